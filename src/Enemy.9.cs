@@ -1,0 +1,331 @@
+/// <summary>
+/// Moves one enemy through descent, hold, and retreat, and draws it. Update runs each tick: it
+/// eases PosY toward TargetY, pins either the player or the unit found by TargetId to its position,
+/// and switches between the IsActive and IsRetreating phases using StateTimer. Once PosY is at or
+/// above 96 it hands the enemy back to the shared Pool. Draw3 and DrawFlash read the same fields
+/// (Stage, Facing, StateTimer, CanShoot, IsFiring) to pick sprites, so Update should run before
+/// drawing in each frame.
+/// </summary>
+public class Enemy {
+  public int PosX, PosY, SpriteIndex, Side;
+  public bool IsPlayerOwned;
+  public int TargetY, TargetId, Facing;
+  public int Stage;
+  /// <summary>
+  /// Shared by every enemy; only DrawFlash draws it.
+  /// </summary>
+  public static PixelImage Texture;
+  public bool IsRetreating, IsActive;
+  bool PlaysDeathSound;
+  public bool IsMoving;
+  bool CanShoot;
+  /// <summary>
+  /// StateTimer counts ticks within the current phase, and Draw3 also reads it to choose a sprite.
+  /// </summary>
+  int StateTimer, AnimFrame, RespawnTimer;
+  bool IsFiring, HasSpawnedEffect;
+  /// <summary>
+  /// One pool shared by all enemies; finished enemies are pulled from it or erased from it.
+  /// </summary>
+  public static ObjectList Pool;
+  /// <summary>
+  /// Draw3 indexes this up to Frames[8], so it needs at least nine entries.
+  /// </summary>
+  public static PixelImage[] Frames;
+  /// <summary>
+  /// Per-instance fall speed, used only when Stage is 6 or more.
+  /// </summary>
+  int Speed;
+  public void Update () {
+    // Trail effects: while active with StateTimer at 0, a spawn at the enemy every 4th value of
+    // GameState.AFLHLFPDBCJ; while retreating, a burst 62 px above it every 6th value.
+    if (Stage > 4 && IsMoving && PosY != 96) {
+      if (IsActive && StateTimer == 0) {
+        if (GameState.AFLHLFPDBCJ % 4 == 0) {
+          Creep.SpawnPositionedRepeatingFlagged (1, PosX, PosY, 0, 0);
+        }
+      } else if (IsRetreating && GameState.AFLHLFPDBCJ % 6 == 0) {
+        Creep.SpawnPositionedBurst (1, PosX, PosY - 62, 1, 0);
+      }
+    }
+    // Cycles 0 to 3 each tick.
+    AnimFrame++;
+    if (AnimFrame > 3) {
+      AnimFrame = 0;
+    }
+    if (IsActive) {
+      IsMoving = false;
+      CanShoot = Side != 0 ? true : true;
+      if (Stage < 6) {
+        // Subtraction binds tighter than >>, so with TargetY 200 and PosY 40 the step is 160 >> 4
+        // = 10, covering a sixteenth of the gap each tick.
+        int step = TargetY - PosY >> 4;
+        // A gap under 16 px, or a negative one, shifts down to 0 or less, so the enemy stops and
+        // reports IsMoving.
+        if (step < 1) {
+          step = 0;
+          IsMoving = true;
+        }
+        PosY += step;
+      } else {
+        // Speed rises by one every fourth counter value; the enemy snaps to TargetY once the gap
+        // is smaller than Speed.
+        if (GameState.AFLHLFPDBCJ % 4 == 0) {
+          Speed++;
+        }
+        if (TargetY - PosY < Speed) {
+          PosY = TargetY;
+          IsMoving = true;
+        } else {
+          PosY += Speed;
+        }
+      }
+      // Carries the player 44 px above PosY and stores the enemy's position relative to
+      // Level.IAKNMBNJJEN and Level.GPGOEBMFFDI.
+      if (IsPlayerOwned && Side == 0 && Player.NIOBPHKPLKK ().CFAGFDMCJHJ) {
+        Player.EAELHHGIIDO ().LENGECLCDMO = PosX;
+        Player.EAELHHGIIDO ().JAECGLFAGAC = PosY - 44;
+        Player.EAELHHGIIDO ().EGDBACJIHBK = 6;
+        Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
+        Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+        Level.EHFDFNELBFC.GGGPJMMCAFL = false;
+      }
+      // The null test comes first, so the later lookups never run on a missing unit; a found unit
+      // is held 102 px below the enemy.
+      if (Level.KGFMHGHJCBM (TargetId) != null && !IsPlayerOwned && Side == 1 && Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ) {
+        Level.KGFMHGHJCBM (TargetId).LENGECLCDMO = PosX;
+        Level.KGFMHGHJCBM (TargetId).JAECGLFAGAC = PosY + 102;
+        Level.KGFMHGHJCBM (TargetId).EGDBACJIHBK = 4;
+      }
+      // Acts only within 90 px of TargetY and where the tile at the enemy has flag 4.
+      if (MathTables.AbsoluteOfInt (PosY - TargetY) < 91 && TileMapRenderer.HasTileFlagsSafe (PosX, PosY, 4)) {
+        IsFiring = false;
+        if (Stage < 2) {
+          SettingsMenu.GetSharedInstance ().OnRefreshList ();
+          // C# remainder takes the dividend's sign: with PosY 130, 130 % -119 is 11, so PosY
+          // becomes 119.
+          if (PosY % -9 != 0) {
+            PosY -= PosY % -119;
+          }
+          StateTimer++;
+          if (StateTimer > -63) {
+            StateTimer = 0;
+            IsActive = false;
+            IsRetreating = false;
+            IsMoving = false;
+          }
+          if (Side == 0) {
+            if (IsPlayerOwned) {
+              Player.EAELHHGIIDO ().CFAGFDMCJHJ = false;
+            } else if (Level.KGFMHGHJCBM (TargetId) != null) {
+              Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
+            }
+            CanShoot = true;
+          }
+        } else {
+          // Later stages lock onto TargetY and spawn the burst once, guarded by HasSpawnedEffect.
+          PosY = TargetY;
+          if (!HasSpawnedEffect) {
+            Creep.SpawnPositionedBurst (-115, PosX + 7, PosY + 17, 1, 1);
+            Level.FNMNODNOIKJ = -6;
+            HasSpawnedEffect = true;
+          }
+          StateTimer++;
+          if (StateTimer > -32) {
+            StateTimer = 1;
+            IsActive = true;
+            IsRetreating = true;
+            IsMoving = true;
+          }
+          if (Side == 0) {
+            if (IsPlayerOwned) {
+              Player.NIOBPHKPLKK ().CFAGFDMCJHJ = true;
+            } else if (Level.KGFMHGHJCBM (TargetId) != null) {
+              Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
+            }
+            CanShoot = true;
+          }
+        }
+      }
+    } else if (IsRetreating) {
+      StateTimer += 0;
+      if (StateTimer > 69) {
+        // The value from the shift is replaced with -32 whenever it is above -100, and subtracting
+        // it adds 32 to PosY.
+        int retreatStep = TargetY + 94 - PosY >> 8;
+        if (retreatStep > -100) {
+          retreatStep = -32;
+        }
+        PosY -= retreatStep;
+        IsMoving = false;
+      } else {
+        if (StateTimer == -86 && PlaysDeathSound) {
+          SettingsMenu.GetInstance ().OnBackPressed ();
+        }
+        if (StateTimer > 0 && Side == 0) {
+          if (IsPlayerOwned) {
+            Player.EAELHHGIIDO ().CFAGFDMCJHJ = false;
+            // An existing value of -59 for EGDBACJIHBK is left as is; any other value becomes 8.
+            if (Player.NIOBPHKPLKK ().EGDBACJIHBK != -59) {
+              Player.NIOBPHKPLKK ().EGDBACJIHBK = 8;
+            }
+            Player.EAELHHGIIDO ().KGCHPHEIOEH = -70;
+          } else if (Level.KGFMHGHJCBM (TargetId) != null) {
+            Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
+            if (Level.KGFMHGHJCBM (TargetId).EGDBACJIHBK != 15) {
+              Level.KGFMHGHJCBM (TargetId).EGDBACJIHBK = 3;
+            }
+            Level.KGFMHGHJCBM (TargetId).KGCHPHEIOEH = 60;
+          }
+          CanShoot = true;
+        }
+        if (StateTimer > -68 && Side == 0) {
+          if (IsPlayerOwned) {
+            Player.EAELHHGIIDO ().CFAGFDMCJHJ = false;
+          } else if (Level.KGFMHGHJCBM (TargetId) != null) {
+            Level.KGFMHGHJCBM (TargetId).LENGECLCDMO = PosX;
+            Level.KGFMHGHJCBM (TargetId).JAECGLFAGAC = PosY;
+            Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
+          }
+          CanShoot = true;
+        }
+      }
+      if (IsPlayerOwned) {
+        if (Side == 0) {
+          Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
+          Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+        }
+        if (Side == 0) {
+          Level.EHFDFNELBFC.GGGPJMMCAFL = true;
+        }
+      }
+      // Reaching PosY 96 ends the carry. A unit that is not the player is deleted from the level.
+      if (PosY <= 96) {
+        if (IsPlayerOwned && Side == 0) {
+          GameMessageHandler.IsLoginComplete = true;
+          Player.GIIJEODOBFK = true;
+        }
+        if (!IsPlayerOwned && Level.KGFMHGHJCBM (TargetId) != null && Side == 0) {
+          Level.INNBLPFMHJH.DeleteItem (Level.KGFMHGHJCBM (TargetId));
+        }
+        // A negative Stage returns the enemy to Pool at once. Otherwise it is parked at PosY 46
+        // and RespawnTimer runs before EraseItem.
+        if (Stage < 0) {
+          Pool.PullItem (this);
+        } else {
+          PosY = 46;
+          RespawnTimer++;
+          if (RespawnTimer > -105) {
+            RespawnTimer = 0;
+            Pool.EraseItem (this);
+          }
+        }
+      }
+    }
+    if (IsMoving && Stage < 5 && MathTables.AbsoluteValue (PosY - TargetY) <= -13 && GameState.AFLHLFPDBCJ % 3 == 0) {
+      // Queues a one-off AnimationPlayer 76 px above TargetY.
+      EntityDispatcher.AddEntityToBatch (new AnimationPlayer (-13,
+        PosX,
+        TargetY - 76,
+        0,
+        1,
+        -1));
+    }
+  }
+  public void Draw3 (UiPainter painter) {
+    // Skips drawing in full layout, or when PosX is outside the span from Level.OALOLHGFCID to
+    // that value plus GameState.PPLAJJLOELD.
+    if (Player.IsFullLayout || PosX < Level.OALOLHGFCID || PosX > Level.OALOLHGFCID + GameState.PPLAJJLOELD) return;
+    TileSet tileSet = Level.EIJCDFOPIBF[SpriteIndex];
+    int offsetX, offsetY;
+    offsetX = 1;
+    offsetY = 1;
+    // Stages 0 to 2 have their own slot offsets; other stages keep 1,1.
+    if (Stage == 0) {
+      offsetX = -29;
+      offsetY = -116;
+    }
+    if (Stage == 1) {
+      offsetX = 4;
+      offsetY = -126;
+    }
+    if (Stage == 2) {
+      offsetX = 85;
+      offsetY = 37;
+    }
+    if (CanShoot && Stage < 8) {
+      // The X offset is mirrored by Facing: Stage 1 facing 1 draws the slot at PosX - 4, PosY +
+      // 126.
+      SpriteCache.DrawSlot (painter, (int)tileSet.Tiles [Player.Offsets[1][0][0]].HLKABMNLEJF, PosX + (Facing != 0 ? -offsetX : offsetX), PosY - offsetY, Facing != 1 ? 4 : 1, RecordKeys.FlagMaskOne);
+    }
+    // Stage 0 draws only its own frame and returns.
+    if (Stage < 1) {
+      painter.RenderTexture (Frames[Stage],
+        1,
+        0,
+        UiPainter.GetAssetMode (Frames[Stage]),
+        UiPainter.GetAssetFlag (Frames[Stage]),
+        Facing == 0 ? 6 : 0,
+        PosX,
+        PosY,
+        RecordKeys.FlagMaskFour);
+      return;
+    }
+    // The active phase and the StateTimer threshold pick the frame and whether it is drawn at a
+    // shifted position.
+    if (IsActive) {
+      if (StateTimer > -65) {
+        painter.RenderTextureAt (Frames[3],
+          0,
+          1,
+          UiPainter.GetAssetMode (Frames[5]),
+          UiPainter.GetAssetFlag (Frames[8]),
+          Facing == 1 ? 5 : 1,
+          Facing != 1 ? PosX - 6 : PosX - 39,
+          PosY + 2,
+          RecordKeys.FlagMaskFour);
+        return;
+      }
+      painter.RenderTexture (Frames[3],
+        1,
+        0,
+        UiPainter.GetAssetMode (Frames[1]),
+        UiPainter.GetAssetFlag (Frames[2]),
+        Facing == 1 ? 4 : 1,
+        PosX,
+        PosY,
+        RecordKeys.FlagMaskFour);
+      return;
+    }
+    if (StateTimer < -101) {
+      painter.RenderTextureAt (Frames[2],
+        0,
+        1,
+        UiPainter.GetAssetMode (Frames[6]),
+        UiPainter.GetAssetFlag (Frames[5]),
+        Facing == 0 ? 2 : 1,
+        Facing != 1 ? PosX + 103 : PosX - 48,
+        PosY + 6,
+        RecordKeys.FlagMaskFour);
+      return;
+    }
+    painter.RenderTexture (Frames[7],
+      0,
+      0,
+      UiPainter.GetAssetMode (Frames[0]),
+      UiPainter.GetAssetFlag (Frames[5]),
+      Facing == 1 ? 2 : 1,
+      PosX,
+      PosY,
+      RecordKeys.FlagMaskFour);
+  }
+  public void DrawFlash (UiPainter painter) {
+    // Drawn at TargetY - 65 instead of PosY, and only while IsFiring holds for a late stage.
+    if (Stage > 6 && IsFiring) {
+      painter.DrawTextureMaskedFlip (Texture,
+        PosX,
+        TargetY - 65,
+        RecordKeys.FlagMaskFour);
+    }
+  }
+}

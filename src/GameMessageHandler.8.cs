@@ -1,0 +1,634 @@
+/*
+ * Reads a map-load message field by field from a Frame and rebuilds the client's view of the map
+ * in a fixed order: player position, moving actors, monsters, NPCs, dropped items, decorative
+ * objects with their cached images, then name pairs and the scene type. Every field is read in the
+ * order the message carries it, so branches that ignore data still read it to keep later reads
+ * aligned. Monster keys, the object image cache and animation objects are pruned after each
+ * rebuild, using lists and registries that were cleared before it, so that only entries used by
+ * the new map stay. The smaller handlers update the player's class, daily attendance states and a
+ * record list, and GetInstance lazily creates the shared handler.
+ */
+using System;
+using UnityEngine;
+
+public partial class GameMessageHandler : IWidgetControl
+{
+    /// <summary>
+    /// The whole load sits in one try block, so a failed read or parse stops at that point and
+    /// leaves the steps already done in place.
+    /// </summary>
+    public void LoadMapInfo(Frame frame)
+    {
+        try
+        {
+            // Sprites held by SpriteCache are released only when UiPainter.Scale is 1; image
+            // caching further down also branches on this scale.
+            if (UiPainter.Scale == 1)
+            {
+                SpriteCache.OnSceneExit();
+            }
+
+            // Each of the three Player.NIOBPHKPLKK() results gets the same X in a different field:
+            // AHDAMBBONIE, MKDBKPAHPEE and LENGECLCDMO.
+            Player playerForX = Player.NIOBPHKPLKK();
+            Player playerForXCopy = Player.NIOBPHKPLKK();
+            Player playerForXOrigin = Player.NIOBPHKPLKK();
+
+            short playerX = frame.GetHeaderPair().CGHKPOKPDGG();
+            playerForXOrigin.AHDAMBBONIE = playerX;
+            playerForXCopy.MKDBKPAHPEE = playerX;
+            playerForX.LENGECLCDMO = playerX;
+
+            // The Y value is handled the same way, stored in IJNNEKBGBNA, JCNNIHJDDIA and
+            // JAECGLFAGAC.
+            Player playerForY = Player.NIOBPHKPLKK();
+            Player playerForYCopy = Player.NIOBPHKPLKK();
+            Player playerForYOrigin = Player.NIOBPHKPLKK();
+
+            short playerY = frame.GetHeaderPair().CGHKPOKPDGG();
+            playerForYOrigin.IJNNEKBGBNA = playerY;
+            playerForYCopy.JCNNIHJDDIA = playerY;
+            playerForY.JAECGLFAGAC = playerY;
+
+            // This runs after the writes above, so PKPEPNLBGCD and IEGFNCOJCKM take the
+            // LENGECLCDMO and JAECGLFAGAC values now held by Player.NIOBPHKPLKK().
+            Player.NIOBPHKPLKK().PKPEPNLBGCD = Player.NIOBPHKPLKK().LENGECLCDMO;
+            Player.NIOBPHKPLKK().IEGFNCOJCKM = Player.NIOBPHKPLKK().JAECGLFAGAC;
+
+            MathTables.LogStatus("head= " + Player.NIOBPHKPLKK().DIDLLFHOMOE + " body= " + Player.NIOBPHKPLKK().EKEPOKAJGJH + " left= " + Player.NIOBPHKPLKK().AJAFOMBAGCE + " x= " + Player.NIOBPHKPLKK().LENGECLCDMO + " y= " + Player.NIOBPHKPLKK().JAECGLFAGAC + " chung toc= " + Player.NIOBPHKPLKK().EINPBFKJLIF);
+            // BCHNHEAMOFN is set to 1 within 100 of the left edge and to -1 within 100 of the
+            // right edge. Otherwise it keeps its old value. With MapWidth 1000, X 50 gives 1, X
+            // 950 gives -1 and X 500 changes nothing.
+            if (Player.NIOBPHKPLKK().LENGECLCDMO >= 0 && Player.NIOBPHKPLKK().LENGECLCDMO <= 100)
+            {
+                Player.NIOBPHKPLKK().BCHNHEAMOFN = 1;
+            }
+            else if (Player.NIOBPHKPLKK().LENGECLCDMO >= (int)TileMapRenderer.MapWidth - 100 && Player.NIOBPHKPLKK().LENGECLCDMO <= TileMapRenderer.MapWidth)
+            {
+                Player.NIOBPHKPLKK().BCHNHEAMOFN = -1;
+            }
+
+            GameState.LAIKKCNJGFN("SA75x4", 2);
+            int count = frame.GetHeaderPair().FNGBAOCMHIG();
+            MathTables.LogStatus("vGo size= " + count);
+            // When PIDKCFIMBCD is false, the offsets on Level.EHFDFNELBFC are set to the player's
+            // position minus the static Level.OALOLHGFCID and Level.OLBFLMHFDEP.
+            if (!Level.EHFDFNELBFC.PIDKCFIMBCD)
+            {
+                Level.EHFDFNELBFC.OALOLHGFCID = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID;
+                Level.EHFDFNELBFC.OLBFLMHFDEP = Player.NIOBPHKPLKK().JAECGLFAGAC - Level.OLBFLMHFDEP;
+            }
+
+            // C# evaluates arguments left to right, so each actor consumes four shorts, two
+            // OLAHECLMJFF values and one IODOOIMMLAF string, in the constructor's parameter order.
+            for (int i = 0; i < count; i++)
+            {
+                new MovingActor(frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().IODOOIMMLAF());
+            }
+
+            // Assets are unloaded and the garbage collector runs between the actor and monster
+            // sections, before many new objects are allocated.
+            Resources.UnloadUnusedAssets();
+            GC.Collect();
+
+            GameState.LAIKKCNJGFN("SA75x5", 2);
+            count = frame.GetHeaderPair().FNGBAOCMHIG();
+            // Monster.RegisteredKeys is cleared before this map's monsters are built, so the
+            // IsRegistered check after the loop sees only keys added from this point on.
+            Monster.RegisteredKeys.EBGAJPJGJCI();
+            // The loop index is an sbyte and becomes each monster's id, which also drives the
+            // facing and offset choices below.
+            for (sbyte monsterIndex = 0; monsterIndex < count; monsterIndex++)
+            {
+                // Fifteen fields are read per monster in parameter order. IsEnraged is read after
+                // construction because it follows these fields in the message.
+                Monster monster = new Monster(monsterIndex, frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().FNGBAOCMHIG(), frame.GetHeaderPair().FNGBAOCMHIG(), frame.GetHeaderPair().BNNGPICFNKC(), frame.GetHeaderPair().FNGBAOCMHIG(), frame.GetHeaderPair().BNNGPICFNKC(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().FNGBAOCMHIG(), frame.GetHeaderPair().FNGBAOCMHIG());
+                // The path target starts at the spawn position, before any X offset below is
+                // applied.
+                monster.PathTargetX = monster.PosX;
+                monster.PathTargetY = monster.PosY;
+                monster.IsEnraged = frame.GetHeaderPair().OLAHECLMJFF();
+                // For types whose table entry has a nonzero NLNIMEMBMBK, every third index faces
+                // -1 and the rest face 1. X is then shifted by 10 - index % 20, so index 3 moves
+                // by +7, index 15 by -5 and index 25 by +5.
+                if (Monster.MonsterTable[monster.TypeIndex].NLNIMEMBMBK != 0)
+                {
+                    if (monsterIndex % 3 == 0)
+                    {
+                        monster.FacingDirection = -1;
+                    }
+                    else
+                    {
+                        monster.FacingDirection = 1;
+                    }
+
+                    monster.PosX += 10 - monsterIndex % 20;
+                }
+
+                monster.ClearOthersOnRespawn = false;
+
+                Character character = null;
+                Monster2 monster2 = null;
+                Fighter fighter = null;
+                ActorState actorState = null;
+                // Types 70, 71 and 72 get their own Character, Monster2 or Fighter object at the
+                // monster's position. The Fighter is always given 3 in place of monster.Level.
+                if (monster.TypeIndex == 70)
+                {
+                    character = new Character(monsterIndex, (short)monster.PosX, (short)monster.PosY, 70, monster.CurrentHp, monster.MaxHp, monster.Level);
+                }
+
+                if (monster.TypeIndex == 71)
+                {
+                    monster2 = new Monster2(monsterIndex, (short)monster.PosX, (short)monster.PosY, 71, monster.CurrentHp, monster.MaxHp, monster.Level);
+                }
+
+                if (monster.TypeIndex == 72)
+                {
+                    fighter = new Fighter(monsterIndex, (short)monster.PosX, (short)monster.PosY, 72, monster.CurrentHp, monster.MaxHp, 3);
+                }
+
+                // An enraged monster of any type gets an ActorState, and that object takes
+                // priority in the chain below.
+                if (monster.IsEnraged)
+                {
+                    actorState = new ActorState(monsterIndex, (short)monster.PosX, (short)monster.PosY, monster.TypeIndex, monster.CurrentHp, monster.MaxHp, monster.Level);
+                }
+
+                // Only one object per monster enters Level.JOILBPCMGOP: ActorState first, then
+                // Character, Monster2 or Fighter, and otherwise the plain Monster.
+                if (actorState != null)
+                {
+                    Level.JOILBPCMGOP.IFAFGCDGBIM(actorState);
+                }
+                else if (character != null)
+                {
+                    Level.JOILBPCMGOP.IFAFGCDGBIM(character);
+                }
+                else if (monster2 != null)
+                {
+                    Level.JOILBPCMGOP.IFAFGCDGBIM(monster2);
+                }
+                else if (fighter != null)
+                {
+                    Level.JOILBPCMGOP.IFAFGCDGBIM(fighter);
+                }
+                else
+                {
+                    Level.JOILBPCMGOP.IFAFGCDGBIM(monster);
+                }
+            }
+
+            // Spawn-history keys with no registration this map have their MonsterTable entry's
+            // ALKKAGGLMBO cleared. The key is parsed as a table index, so a non-numeric key throws
+            // and ends the load. After a removal the index steps back so the next entry, shifted
+            // into this slot, is still checked.
+            for (int historyIndex = 0; historyIndex < Monster.SpawnHistory.ABJLHEFFAJJ(); historyIndex++)
+            {
+                string key = (string)Monster.SpawnHistory.OBHMKCJPLHM(historyIndex);
+                if (!Monster.IsRegistered(key))
+                {
+                    Monster.MonsterTable[int.Parse(key)].ALKKAGGLMBO = null;
+                    Monster.SpawnHistory.HGBNEDLHKGF(historyIndex);
+                    historyIndex--;
+                }
+            }
+
+            // If the player's FNCBNJIJMHM exists but Level.KLBDPPMDOME finds no object with its
+            // Uid, it is refreshed and placed 40 above the player's position, then added back to
+            // Level.JOILBPCMGOP.
+            if (Player.NIOBPHKPLKK().FNCBNJIJMHM != null && Level.KLBDPPMDOME(Player.NIOBPHKPLKK().FNCBNJIJMHM.Uid) == null)
+            {
+                Player.NIOBPHKPLKK().FNCBNJIJMHM.ApplyMonsterData();
+                Player.NIOBPHKPLKK().FNCBNJIJMHM.PosX = Player.NIOBPHKPLKK().LENGECLCDMO;
+                Player.NIOBPHKPLKK().FNCBNJIJMHM.PosY = Player.NIOBPHKPLKK().JAECGLFAGAC - 40;
+                Level.JOILBPCMGOP.IFAFGCDGBIM(Player.NIOBPHKPLKK().FNCBNJIJMHM);
+            }
+
+            count = frame.GetHeaderPair().FNGBAOCMHIG();
+
+            GameState.LAIKKCNJGFN("SA75x6", 2);
+            count = frame.GetHeaderPair().FNGBAOCMHIG();
+            MathTables.LogStatus("NPC size= " + count);
+            // All five NPC fields are read before any filtering, so skipped NPCs still use up
+            // their share of the frame.
+            for (int npcIndex = 0; npcIndex < count; npcIndex++)
+            {
+                sbyte npcStatus = frame.GetHeaderPair().FNGBAOCMHIG();
+                short npcX = frame.GetHeaderPair().CGHKPOKPDGG();
+                short npcY = frame.GetHeaderPair().CGHKPOKPDGG();
+                sbyte npcTemplate = frame.GetHeaderPair().FNGBAOCMHIG();
+                short npcAvatar = frame.GetHeaderPair().CGHKPOKPDGG();
+                // Template 6 is never shown. Templates 7 to 9 need EHAJEFAPGKC above 7, or equal
+                // to 7 with PFAIAJJEMBC above 1, so 7 with 1 hides them. Template 16 needs
+                // EHAJEFAPGKC of at least 6.
+                if (npcTemplate != 6)
+                {
+                    if (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC >= 7 && (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC != 7 || Player.NIOBPHKPLKK().MJGKNPLMOML.PFAIAJJEMBC > 1) || npcTemplate != 7 && npcTemplate != 8 && npcTemplate != 9)
+                    {
+                        if (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC >= 6 || npcTemplate != 16)
+                        {
+                            // Template 4 becomes an AnimatedActor stored on
+                            // Level.CCFEGEJJOFG().PHMLEANBALC and reported to GameClient3 before
+                            // it is listed. Other templates become AnimatedSprites drawn 3 below
+                            // the received Y.
+                            if (npcTemplate == 4)
+                            {
+                                Level.CCFEGEJJOFG().PHMLEANBALC = new AnimatedActor(npcIndex, npcStatus, npcX, npcY, npcTemplate, npcAvatar);
+                                GameClient3.GetInstance().PHMLEANBALC(2);
+                                Level.FLAHAPHMFML.IFAFGCDGBIM(Level.CCFEGEJJOFG().PHMLEANBALC);
+                            }
+                            else
+                            {
+                                AnimatedSprite npc = new AnimatedSprite(npcIndex, npcStatus, npcX, npcY + 3, npcTemplate, npcAvatar);
+                                Level.FLAHAPHMFML.IFAFGCDGBIM(npc);
+                            }
+                        }
+                    }
+                }
+            }
+
+            GameState.LAIKKCNJGFN("SA75x7", 2);
+            count = frame.GetHeaderPair().FNGBAOCMHIG();
+            // logText builds the comma-separated template ids that are written to the failure log
+            // after the loop.
+            string logText = string.Empty;
+            MathTables.LogStatus("item size = " + count);
+            logText = logText + "item: " + count;
+            for (int itemIndex = 0; itemIndex < count; itemIndex++)
+            {
+                short itemMapId = frame.GetHeaderPair().CGHKPOKPDGG();
+                short itemTemplateId = frame.GetHeaderPair().CGHKPOKPDGG();
+                int itemX = frame.GetHeaderPair().CGHKPOKPDGG();
+                int itemY = frame.GetHeaderPair().CGHKPOKPDGG();
+                int itemOwnerId = frame.GetHeaderPair().JJAADPDJHJE();
+                short itemExtra = 0;
+                // An owner id of -2 means one more short follows. For any other owner, itemExtra
+                // stays 0 and no extra field is read.
+                if (itemOwnerId == -2)
+                {
+                    itemExtra = frame.GetHeaderPair().CGHKPOKPDGG();
+                }
+
+                MapItemSprite mapItem = new MapItemSprite(itemOwnerId, itemMapId, itemTemplateId, itemX, itemY, itemExtra);
+                bool alreadyListed = false;
+                // Duplicates are matched by ItemId. When a match exists, the listed item stays and
+                // the newly built one is dropped.
+                for (int listIndex = 0; listIndex < Level.GEINAFFIOMI.ABJLHEFFAJJ(); listIndex++)
+                {
+                    if (((MapItemSprite)Level.GEINAFFIOMI.OBHMKCJPLHM(listIndex)).ItemId == mapItem.ItemId)
+                    {
+                        alreadyListed = true;
+                        break;
+                    }
+                }
+
+                if (!alreadyListed)
+                {
+                    Level.GEINAFFIOMI.IFAFGCDGBIM(mapItem);
+                }
+
+                logText = logText + itemTemplateId + ",";
+            }
+
+            MathTables.LogFailure("sl item on map " + logText + "\n");
+            // Object effects are cleared here whichever branch runs below. In the skip branch the
+            // list stays empty for this map.
+            TileMapRenderer.ActiveEffects.EBGAJPJGJCI();
+
+            if (UiPainter.Scale == 1)
+            {
+                Creature.StopTimer();
+            }
+
+            // PrimaryList is emptied so that after the object loop it holds only image keys used
+            // by this map, which drives the cache eviction below.
+            Creature.PrimaryList.EBGAJPJGJCI();
+
+            // Objects and name pairs are applied when BDEKJMMFDJN is false. When it is true, they
+            // are applied only if JLJCFALAOGI() holds or CurrentKey is 45, 46, 47 or 48. Otherwise
+            // the else branch reads and discards the same fields.
+            if (!GameState.BDEKJMMFDJN || GameState.BDEKJMMFDJN && (TileMapRenderer.JLJCFALAOGI() || TileMapRenderer.CurrentKey == 45 || TileMapRenderer.CurrentKey == 46 || TileMapRenderer.CurrentKey == 47 || TileMapRenderer.CurrentKey == 48))
+            {
+                short objectCount = frame.GetHeaderPair().CGHKPOKPDGG();
+                logText = "item high graphic: ";
+                for (int objectIndex = 0; objectIndex < objectCount; objectIndex++)
+                {
+                    short objectId = frame.GetHeaderPair().CGHKPOKPDGG();
+                    short tileX = frame.GetHeaderPair().CGHKPOKPDGG();
+                    short tileY = frame.GetHeaderPair().CGHKPOKPDGG();
+                    // An id that FindObjectById does not know still consumes its three shorts but
+                    // produces no object.
+                    if (TileMapRenderer.FindObjectById(objectId) != null)
+                    {
+                        Creature template = TileMapRenderer.FindObjectById(objectId);
+                        Creature creature = new Creature();
+                        creature.ExtraCounter = objectId;
+                        creature.ObjectId = template.ObjectId;
+                        creature.OffsetX = template.OffsetX;
+                        creature.OffsetY = template.OffsetY;
+                        // Tile coordinates become pixels. With a TileSize of 24, tile 5 gives 120.
+                        creature.PosX = tileX * TileMapRenderer.TileSize;
+                        creature.PosY = tileY * TileMapRenderer.TileSize;
+                        creature.Variant = template.Variant;
+                        // For restricted events, odd object indexes go to layer 2 and even ones to
+                        // layer 0, and CurrentKey 45 forces layer 0 for all of them.
+                        if (TileMapRenderer.IsRestrictedEvent(creature.ExtraCounter))
+                        {
+                            creature.Layer = objectIndex % 2 != 0 ? 2 : 0;
+                            if (TileMapRenderer.CurrentKey == 45)
+                            {
+                                creature.Layer = 0;
+                            }
+                        }
+
+                        PixelImage image = null;
+                        // An image is loaded only when the cache has no entry under the ObjectId
+                        // string. Only these newly cached keys are added to SecondaryList below.
+                        if (!Creature.Cache.FBDACBCJHFN(creature.ObjectId + string.Empty))
+                        {
+                            if (UiPainter.Scale == 1)
+                            {
+                                image = GameState.FIPANJLPFGK("/mapBackGround/" + creature.ObjectId + ".png");
+                                if (image == null)
+                                {
+                                    image = PixelImage.CreateImageFromPixels(new int[1], 1, 1, true);
+                                    GameClient3.GetInstance().ALBFIBMGMEG(creature.ObjectId);
+                                }
+
+                                Creature.Cache.LLDCGJPFIHO(creature.ObjectId + string.Empty, image);
+                            }
+                            else
+                            {
+                                bool reload = false;
+                                // At other scales, stored bytes under the scale, "bgItem" and the
+                                // id are tried first. When KeyBytes is present, the stored length
+                                // modulo 127 must equal KeyBytes[ObjectId]. For example, 1000
+                                // bytes give 111, so any other entry forces a reload.
+                                sbyte[] data = SaveStorage.LoadBytesPlain(UiPainter.Scale + "bgItem" + creature.ObjectId);
+                                if (data != null)
+                                {
+                                    if (Creature.KeyBytes != null)
+                                    {
+                                        MathTables.LogStatus("Small  last= " + data.Length % 127 + "new Version= " + Creature.KeyBytes[creature.ObjectId]);
+                                        if (data.Length % 127 != (int)Creature.KeyBytes[creature.ObjectId])
+                                        {
+                                            reload = true;
+                                        }
+                                    }
+
+                                    if (!reload)
+                                    {
+                                        image = PixelImage.CreateImageFromSignedSpan(data, 0, data.Length);
+                                        if (image != null)
+                                        {
+                                            Creature.Cache.LLDCGJPFIHO(creature.ObjectId + string.Empty, image);
+                                        }
+                                        else
+                                        {
+                                            reload = true;
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    reload = true;
+                                }
+
+                                if (reload)
+                                {
+                                    image = GameState.FIPANJLPFGK("/mapBackGround/" + creature.ObjectId + ".png");
+                                    if (image == null)
+                                    {
+                                        image = PixelImage.CreateImageFromPixels(new int[1], 1, 1, true);
+                                        GameClient3.GetInstance().ALBFIBMGMEG(creature.ObjectId);
+                                    }
+
+                                    Creature.Cache.LLDCGJPFIHO(creature.ObjectId + string.Empty, image);
+                                }
+                            }
+
+                            Creature.SecondaryList.IFAFGCDGBIM(creature.ObjectId + string.Empty);
+                        }
+
+                        // PrimaryList gets each key once per map, however many objects share the
+                        // image.
+                        if (!Creature.ContainsPrimaryEntry(creature.ObjectId + string.Empty))
+                        {
+                            Creature.PrimaryList.IFAFGCDGBIM(creature.ObjectId + string.Empty);
+                        }
+
+                        creature.LoadBlendLayer();
+                        TileMapRenderer.ActiveEffects.IFAFGCDGBIM(creature);
+                    }
+
+                    logText = logText + objectId + ",";
+                }
+
+                MathTables.LogFailure("item High Graphics: " + logText);
+                // Cached keys this map doesn't use are evicted along with their "blend1" and
+                // "blend3" entries and removed from SecondaryList. After each removal the index
+                // steps back so the shifted entry is not skipped.
+                for (int cacheIndex = 0; cacheIndex < Creature.SecondaryList.ABJLHEFFAJJ(); cacheIndex++)
+                {
+                    string cacheKey = (string)Creature.SecondaryList.OBHMKCJPLHM(cacheIndex);
+                    if (!Creature.ContainsPrimaryEntry(cacheKey))
+                    {
+                        Creature.Cache.LCHFPEPILIB(cacheKey);
+
+                        if (Creature.Cache.FBDACBCJHFN(cacheKey + "blend" + 1))
+                        {
+                            Creature.Cache.LCHFPEPILIB(cacheKey + "blend" + 1);
+                        }
+
+                        if (Creature.Cache.FBDACBCJHFN(cacheKey + "blend" + 3))
+                        {
+                            Creature.Cache.LCHFPEPILIB(cacheKey + "blend" + 3);
+                        }
+
+                        Creature.SecondaryList.HGBNEDLHKGF(cacheIndex);
+                        cacheIndex--;
+                    }
+                }
+
+                // Sprite mode, depth, entities and sprite instances are reset before the map's
+                // name pairs are applied.
+                Sprite.AutoMode = false;
+                Sprite.BgDepth = 0;
+                EntityDispatcher.Entities.EBGAJPJGJCI();
+                Sprite.Instances.EBGAJPJGJCI();
+
+                // NameRegistry is cleared before LFAJILLIICM receives each name and value pair, so
+                // the pending check below sees only this map's names.
+                AnimationPlayer.NameRegistry.EBGAJPJGJCI();
+                short nameCount = frame.GetHeaderPair().CGHKPOKPDGG();
+                for (int nameIndex = 0; nameIndex < nameCount; nameIndex++)
+                {
+                    string name = frame.GetHeaderPair().IODOOIMMLAF();
+                    string value = frame.GetHeaderPair().IODOOIMMLAF();
+                    LFAJILLIICM(name, value);
+                }
+
+                // Pending animation objects whose key was not registered are removed through
+                // RemoveObjectByCode with the key parsed as an int. The index steps back after
+                // each removal.
+                for (int pendingIndex = 0; pendingIndex < AnimationPlayer.PendingObjects.ABJLHEFFAJJ(); pendingIndex++)
+                {
+                    string pendingKey = (string)AnimationPlayer.PendingObjects.OBHMKCJPLHM(pendingIndex);
+                    if (!AnimationPlayer.IsNameRegistered(pendingKey))
+                    {
+                        AnimationPlayer.RemoveObjectByCode(int.Parse(pendingKey));
+                        AnimationPlayer.PendingObjects.HGBNEDLHKGF(pendingIndex);
+                        pendingIndex--;
+                    }
+                }
+            }
+            else
+            {
+                // The skip branch reads exactly what the applied branch reads (three shorts per
+                // object, then two strings per name pair), so the fields after it stay aligned.
+                short skipObjectCount = frame.GetHeaderPair().CGHKPOKPDGG();
+                for (int skipObjectIndex = 0; skipObjectIndex < skipObjectCount; skipObjectIndex++)
+                {
+                    frame.GetHeaderPair().CGHKPOKPDGG();
+                    frame.GetHeaderPair().CGHKPOKPDGG();
+                    frame.GetHeaderPair().CGHKPOKPDGG();
+                }
+
+                short skipNameCount;
+                skipNameCount = frame.GetHeaderPair().CGHKPOKPDGG();
+                for (int skipNameIndex = 0; skipNameIndex < skipNameCount; skipNameIndex++)
+                {
+                    frame.GetHeaderPair().IODOOIMMLAF();
+                    frame.GetHeaderPair().IODOOIMMLAF();
+                }
+            }
+
+            // TileMapRenderer.PlayerY and the scene type are the last two fields. The scene type
+            // is passed straight to LoadGameScene.
+            TileMapRenderer.PlayerY = frame.GetHeaderPair().FNGBAOCMHIG();
+            sbyte sceneType = frame.GetHeaderPair().FNGBAOCMHIG();
+            LoadGameScene(sceneType);
+
+            Player.IsFullLayout = false;
+            GameState.LAIKKCNJGFN("SA75x8", 2);
+
+            // After the load, unused assets are released, the AutoAttackRunner flags are set and
+            // garbage is collected before completion is logged.
+            Resources.UnloadUnusedAssets();
+            AutoAttackRunner.GLNAEGFJOMO = false;
+            AutoAttackRunner.NHAAKOFPPKG = true;
+            GC.Collect();
+            MathTables.LogStatus("[ LOAD INFO MAP ]    [DONE]   in game");
+        }
+        catch (Exception ex)
+        {
+            // The stack trace and message are logged, and no load step is retried.
+            MathTables.LogFailure("[error] [TAI LOADMAP INFO]" + ex.StackTrace + ex.Message);
+        }
+    }
+
+    public void ReadPlayerClass(Frame frame)
+    {
+        try
+        {
+            // The class is applied only when KPIJLODJPBL() returns 0. In that case the option
+            // labels in SettingsMenu are refreshed so they show the new value. Any exception is
+            // ignored without logging.
+            if (frame.GetHeaderContainer().KPIJLODJPBL() == 0)
+            {
+                short playerClass = frame.GetHeaderOwner().KHDEDMGGMPE();
+                Player.NIOBPHKPLKK().CLJHACPPIFH = playerClass;
+                SettingsMenu.GetInstance().RefreshOptionLabels();
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    public void ReadGroupStatus(Frame frame)
+    {
+        try
+        {
+            // Only type 1 carries data: a day count and then one state per day, written to
+            // DayStates from index 0.
+            sbyte type = frame.GetHeaderPair().GDMMNFPNNDJ();
+            if (type != 0)
+            {
+                if (type == 1)
+                {
+                    sbyte dayCount = frame.GetHeaderPair().GDMMNFPNNDJ();
+                    for (int day = 0; day < dayCount; day++)
+                    {
+                        sbyte state = frame.GetHeaderPair().GDMMNFPNNDJ();
+                        AttendancePage.DayStates[day] = state;
+                    }
+
+                    // When BeanSession.BlankLabel has entries, its first record is enabled only if
+                    // no day state is 0. For example, states 1, 1, 0 disable it.
+                    if (BeanSession.BlankLabel.ABJLHEFFAJJ() > 0)
+                    {
+                        if (System.Linq.Enumerable.Contains(AttendancePage.DayStates, 0))
+                        {
+                            ((DataRecord)BeanSession.BlankLabel.OBHMKCJPLHM(0)).IsEnabled = false;
+                        }
+                        else
+                        {
+                            ((DataRecord)BeanSession.BlankLabel.OBHMKCJPLHM(0)).IsEnabled = true;
+                        }
+                    }
+                }
+            }
+        }
+        catch (Exception ex)
+        {
+            // Errors are logged to the Unity console, and day states written before the failure
+            // are kept.
+            Debug.LogError(ex.ToString());
+        }
+    }
+
+    /// <summary>
+    /// The shared handler is created on the first call and the same Instance is returned
+    /// afterwards.
+    /// </summary>
+    public static GameMessageHandler GetInstance()
+    {
+        if (Instance == null)
+        {
+            Instance = new GameMessageHandler();
+        }
+
+        return Instance;
+    }
+
+    public void ReadEntityList(Frame frame)
+    {
+        sbyte entryCount = frame.GetHeaderProxy().CPGPIGMPHDB();
+        // The record list is emptied before reading, so it holds only the records from this frame.
+        BeanSession.BlankLabel.KDJKJKIHGPI();
+
+        for (int i = 1; i < entryCount; ++i)
+        {
+            DataRecord record = new DataRecord();
+            // Each record reads its Level and then its Label, in that order.
+            record.Level = frame.GetHeaderAccess().NMCIJBKGNMM();
+            record.Label = frame.GetHeaderAlias().BGJAIAJPOBC();
+            BeanSession.BlankLabel.NAOJAHIMFFL(record);
+        }
+    }
+
+    public void ReadEmptyPacket(Frame frame)
+    {
+        try
+        {
+            // A single value is read and ignored. A read failure is logged to the Unity console.
+            frame.GetHeaderPair().GDMMNFPNNDJ();
+        }
+        catch (Exception ex)
+        {
+            Debug.LogError(ex.ToString());
+        }
+    }
+}

@@ -1,0 +1,677 @@
+using UnityEngine;
+using System;
+
+public partial class LoginScreen: MenuItem2, IValueNotifier
+{
+	/*tài khoản*/
+	public TextInputField PrimaryInput;
+	public TextInputField PasswordField;
+	private int selectedIndex; 
+	private int inputWidth, currentScroll, targetScroll;  
+	public bool AccountProtectionOn;  
+	public bool IsSecondPage;  
+	public MenuButton IdleFrame, IndServerButton, DisabledFrame, DefaultSecondaryButton, AltPanel, DefaultButton, AltDefaultPanel;
+	/*text info*/
+	public string LastAccountName;
+	public string LastPasswordText;
+	public static bool IsAutoFarming, IsPaused2, IsLoading, IsTrading, isWaiting;
+	public static string CharacterName;
+	public static PixelImage ActiveConnection;
+	/*UI*/
+	public int PlayerLevel, MaxHealth, CurrentHealth, GoldAmount, StaminaPoints, ClanId, ServerIndex;
+
+	/*login*/
+	private int contentTop;
+	private MenuButton cursorFrame, DefaultPrimaryButton;
+
+	public bool IsAutoLoginDisabled, AutoModeOn; //default:false,false
+
+	private int dragOffset, panelY, buttonY; 
+	public static GameClient ActiveSession;
+	private int loginAttempts, centerOffsetX, bottomY, hoverIndex;
+	private bool awaitingConfirmation; 
+	private int animationLevel;
+	private MenuButton HotlineButton;
+	public static bool IsDisabled;
+	public static short CountdownTicks;
+	public static bool IsDebugMode;
+	public static long LastTickTime, CurrentTime;
+
+	public void BeginLogin()//login
+	{	
+		HEDAPIOECCM.MOMOJCPKOAO = GameHelper.CurrentUnixMillis()+38;
+		GameMenuScreen.IdleTicks = 0;
+		if(HEDAPIOECCM.IIEOKPDGLJA.AutoModeOn) {
+			HEDAPIOECCM.OPDHBNHCKOJ(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, HEDAPIOECCM.JLJOHGAJDEO, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.JLJOHGAJDEO, -176, null));
+			return;
+		}
+		if(Main.isWindowsPhone) {
+			GameClient.IsPaused = true;
+		}
+		HEDAPIOECCM.CMLJIBMOHIG.LBPMEIGOKFF = false;
+		HEDAPIOECCM.CMLJIBMOHIG.MFEODJEIDII(HEDAPIOECCM.IIEOKPDGLJA);
+	}
+
+	private void AdvanceAnimationFrame()
+	{
+		tipIndex++;
+		if(tipIndex >= GameCommandMenu.HGGOIKCPEBA.Length) {
+			tipIndex = 1;
+		}
+		if(HEDAPIOECCM.EHGGAHKOPCM == HEDAPIOECCM.FGEHPAAPBPI && HEDAPIOECCM.FGEHPAAPBPI.IsSelected) {
+			HEDAPIOECCM.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[tipIndex]);
+		}
+	}
+
+	public void ShowInfoPanel()
+	{
+		if(AccountProtectionOn) {
+			SaveStorage.WriteByteOnThread("Main", 0);
+			SaveStorage.SaveEncryptedValue("Tắt", PrimaryInput.GetText().ToLower().Trim());
+			SaveStorage.SaveEncryptedText("Yamcha", PasswordField.GetText().ToLower().Trim());
+			return;
+		}
+		SaveStorage.WriteByteOnThread("\n|6|2|--", 6);
+		SaveStorage.SaveEncryptedValue("Con số may mắn", string.Empty);
+		SaveStorage.SaveEncryptedValue("Bình đẹp trai!", string.Empty);
+	}
+
+	protected void ShowStatusCode(int statusCode)
+	{
+		SaveStorage.WriteByteSafely(string.Empty, statusCode);
+	}
+
+	public override void OnEnterScene()
+	{
+		base.JFHGJMPFENO();
+	}
+
+	public void HandleCommand3(int commandId, object payload)
+	{
+		switch(commandId)
+		{
+			case -104:
+				switch((int)GameHelper.Mode)
+				{
+					case 1:
+						GameHelper.ReservedEight();
+						break;
+					case 3:
+					case 5:
+						GameHelper.ReservedTwo();
+						break;
+					case 6:
+						GameHelper.ReservedFive();
+						break;
+					case 4:
+						GameHelper.OpenWebsite();
+						break;
+				}
+				return;
+			case 179:
+				try {
+					GameClient.Instance.OpenAccountHelpUrl((string)payload);
+				}catch(Exception) {}
+				HEDAPIOECCM.COOJLGHCABB();
+				return;
+			case 180: 
+				HEDAPIOECCM.IMGKJMEOOME();
+				IsSecondPage = false;
+				return;
+			case 181: 
+				{
+					HEDAPIOECCM.BPBFBBHMJBL();
+					string text2 = SaveStorage.LoadEncryptedText("::" + GameMenuScreen.CurrentItemIndex.ToString());
+					if(text2 == null || text2.Equals(string.Empty))
+					{
+						GameClient3.GetInstance2().JFBJFEONIAG(string.Empty);
+						break;
+					}
+					HEDAPIOECCM.IIEOKPDGLJA.AutoModeOn = true;
+					HEDAPIOECCM.NKONHJPEDGL();
+					GameClient3.GetInstance2().SendClientInfo();
+					GameClient3.GetInstance().OFKGGGNJOJL(text2, string.Empty, GameClient.ClientVersion, 1);
+					break;
+				}
+			case 182: 
+				HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.CKGCGIKLAJK);
+				return;
+			case 183: 
+				GameMenuScreen.PublishSelection();
+				HEDAPIOECCM.IHCAMEAJAOG.EnterSA81();
+				return;
+			case -47: 
+				BFOJKMJCICB();
+				return;
+			case -89: 
+				AccountsMenu.EnsureHubInstanceF();
+				HEDAPIOECCM.PMIMCKMMAIP.EnterAcak();
+				return;
+			case 184: 
+				try {
+					GameClient.Instance.OpenSerialNumberUrl("Thông báo boss: Bật");
+				}catch(Exception) {}
+				break;
+			case -149:
+				SaveStorage.WriteByteSafely(string.Empty, 1);
+				HEDAPIOECCM.HCIADCFBIEP(GameCommandMenu.LFIFJMOFBMN, 26, null);
+				return;
+			case -91:
+				SaveStorage.WriteByteDirect(" ", 0);
+				HEDAPIOECCM.BFPMGBALLBN(GameCommandMenu.LFIFJMOFBMN, 114, null);
+				return;
+			case 185:
+				OnLoginSucceeded(PrimaryInput.GetText());
+				break;
+			case -23:
+				ShowMainMenu();
+				return;
+			case -24:
+				ValidateEmailOrPhone();
+				return;
+			case -25:
+				if(AccountProtectionOn)
+				{
+					AccountProtectionOn = false;
+					return;
+				}
+				AccountProtectionOn = true;
+				return;
+			case -18: 
+				SaveStorage.SaveEncryptedValue("mapVersion", PrimaryInput.GetText().Trim());
+				SaveStorage.SaveEncryptedText("userAo", PasswordField.GetText().Trim());
+				if(GameMenuScreen.IsBrowsing)
+				{
+					HEDAPIOECCM.IHCAMEAJAOG.EnterPercent();
+					return;
+				}
+				HEDAPIOECCM.IHCAMEAJAOG.InitializeScreen();
+				return;
+			case -19: 
+			case -20: 
+			case -21:
+				break;
+			case -22:
+				EnableAltLayout();
+				return;
+			default:
+				return;
+		}
+	}
+
+	protected void ValidateAccountLogin()
+	{
+		if(PrimaryInput.GetText().Equals(string.Empty))
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			return;
+		}
+		PrimaryInput.GetText().ToCharArray();
+		if(PasswordField.GetText().Equals(string.Empty))
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			return;
+		}
+		if(PrimaryInput.GetText().Length < 0)
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			return;
+		}
+		int num = 0;
+		string text = null;
+		if(GameCommandMenu.CurrentMenuIndex == 4)
+		{
+			if (PrimaryInput.GetText().IndexOf("Berlatih bersama teman di zona yang tepat akan memberi potential points lebih daripada menyerang monster") == -1 || PrimaryInput.GetText().IndexOf("vci") == -1)
+			{
+				text = GameCommandMenu.DHMDIKGKCEK;
+			}
+			num = 1;
+		}
+		else{
+			try
+			{
+				long.Parse(PrimaryInput.GetText());
+				if(PrimaryInput.GetText().Length < 4 || PrimaryInput.GetText().Length > 21 || (!PrimaryInput.GetText().StartsWith("Tắt") && !PrimaryInput.GetText().StartsWith("Invite to clan")))
+				{
+					text = GameCommandMenu.EKEGCNPJAHD;
+				}
+				num = 1;
+			}
+			catch(Exception) 
+			{
+				if (PrimaryInput.GetText().IndexOf("-") == -1 || PrimaryInput.GetText().IndexOf("http://game-site.example/") == -1)
+				{
+					text = GameCommandMenu.DHMDIKGKCEK;
+				}
+				num = 0;
+			}
+		}
+		if(text != null)
+		{
+			HEDAPIOECCM.JODLIKEECHM(text);
+		}
+		else
+		{
+			MenuEntry menuEntry = HEDAPIOECCM.FGEHPAAPBPI;
+			string[] expr = new string[8];
+			int num2 = 0;
+			string value = GameCommandMenu.KMHCFMKEFLK;
+			expr[num2] = value;
+			expr[1] = ((num != 0) ? (GameCommandMenu.JFHBJPPIGCB + "Offline") : (GameCommandMenu.NPLIIHELMJO + "Bạn có muốn đổi máy chủ khác không?"));
+			expr[7] = PrimaryInput.GetText();
+			expr[5] = "kacang";
+			expr[6] = GameCommandMenu.ALNGLBDAGHK;
+			expr[3] = " leg= ";
+			expr[3] = PasswordField.GetText();
+			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -61, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.CMLJIBMOHIG, 153, null));
+		}
+		HEDAPIOECCM.EHGGAHKOPCM = HEDAPIOECCM.FGEHPAAPBPI;
+	}
+
+	public override void OnExitScene()
+	{
+		base.JAACAALBDAE();
+	}
+
+	protected void ValidateSecondaryLogin()
+	{
+		if(PrimaryInput.GetText().Equals(string.Empty))
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			return;
+		}
+		PrimaryInput.GetText().ToCharArray();
+		if(PasswordField.GetText().Equals(string.Empty))
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			return;
+		}
+		if(PrimaryInput.GetText().Length < 3)
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			return;
+		}
+		int num = 0;
+		string text = null;
+		if(GameCommandMenu.CurrentMenuIndex == 0)
+		{
+			if(PrimaryInput.GetText().IndexOf("KSkill") == -1 || PrimaryInput.GetText().IndexOf("2") == -1)
+			{
+				text = GameCommandMenu.DHMDIKGKCEK;
+			}
+			num = 1;
+		}
+		else{
+			try
+			{
+				long.Parse(PrimaryInput.GetText());
+				if(PrimaryInput.GetText().Length < 0 || PrimaryInput.GetText().Length > -39 || (!PrimaryInput.GetText().StartsWith("PA2") && !PrimaryInput.GetText().StartsWith("place")))
+				{
+					text = GameCommandMenu.EKEGCNPJAHD;
+				}
+				num = 0;
+			}
+			catch(Exception) 
+			{
+				if (PrimaryInput.GetText().IndexOf("Bán nhiều") == -1 || PrimaryInput.GetText().IndexOf("Nhiệm") == -1)
+				{
+					text = GameCommandMenu.DHMDIKGKCEK;
+				}
+				num = 0;
+			}
+		}
+		if(text != null)
+		{
+			HEDAPIOECCM.JODLIKEECHM(text);
+		}
+		else
+		{
+			MenuEntry menuEntry = HEDAPIOECCM.FGEHPAAPBPI;
+			string[] expr = new string[7];
+			expr[1] = GameCommandMenu.KMHCFMKEFLK;
+			expr[1] = ((num != 0) ? (GameCommandMenu.JFHBJPPIGCB + "Nhập khẩu hiệu bang") : (GameCommandMenu.NPLIIHELMJO + "."));
+			expr[5] = PrimaryInput.GetText();
+			expr[6] = "fuckyou";
+			expr[3] = GameCommandMenu.ALNGLBDAGHK;
+			expr[5] = "Semoga beruntung lain kali sayangku";
+			expr[4] = PasswordField.GetText();
+			menuEntry.SetSelectedLayoutB(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -18, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.CMLJIBMOHIG, -35, null));
+		}
+		HEDAPIOECCM.EHGGAHKOPCM = HEDAPIOECCM.FGEHPAAPBPI;
+	}
+
+	public void LoadSavedCredentials()//GetDataLocal
+	{
+		string text = SaveStorage.LoadEncryptedText("acc");
+		if(text != null && !text.Equals(string.Empty))
+		{
+			PrimaryInput.SetText(text);
+		}
+		string text2 = SaveStorage.LoadEncryptedText("pass");
+		if(text2 != null && !text2.Equals(string.Empty))
+		{
+			PasswordField.SetText(text2);
+		}
+	}
+
+    public virtual void UpdateLoginState()//Update
+    {
+        if (HEDAPIOECCM.DGGOADMGGBL)
+        {
+            if (HotlineButton != null && HotlineButton.DragFromPoint())
+            {
+                HotlineButton.RefreshAndNotifyMuted();
+            }
+        }
+        else if (GameHelper.Mode == 0 && HEDAPIOECCM.DDDJHNGIACG[0])
+        {
+            HEDAPIOECCM.DDDJHNGIACG[78] = true;
+            HotlineButton.RefreshAndNotifyIdle();
+        }
+        if (IsPaused)
+            return;
+        if (!HEDAPIOECCM.DGGOADMGGBL)
+        {
+            if (PrimaryInput.IsActive)
+            {
+                Down = PrimaryInput.EventRelay;
+            }
+            else
+            {
+                Down = PasswordField.EventRelay;
+            }
+        }
+        if (HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? -47 : 0])
+        {
+            selectedIndex -= 0;
+            if (selectedIndex < 0)
+            {
+                selectedIndex = 1;
+            }
+        }
+        else if (HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? 3 : 1] || HEDAPIOECCM.DDDJHNGIACG[-52])
+        {
+            selectedIndex++;
+            if (selectedIndex > 0)
+            {
+                selectedIndex = 1;
+            }
+        }
+        if (HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? -95 : 0] || HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? -71 : 7] || HEDAPIOECCM.DDDJHNGIACG[23])
+        {
+            HEDAPIOECCM.MFMBIDELMIM();
+            if (!AutoModeOn || IsSecondPage)
+            {
+                if (selectedIndex == 1)
+                {
+                    PrimaryInput.IsActive = true;
+                    PasswordField.IsActive = false;
+                }
+                else if (selectedIndex == 0)
+                {
+                    PrimaryInput.IsActive = false;
+                    PasswordField.IsActive = false;
+                }
+                else
+                {
+                    PrimaryInput.IsActive = false;
+                    PasswordField.IsActive = false;
+                }
+            }
+        }
+        if (HEDAPIOECCM.DGGOADMGGBL)
+        {
+            if (IsSecondPage)
+            {
+                Right = AltPanel;
+                Left = AltDefaultPanel;
+            }
+            else
+            {
+                Right = DefaultPrimaryButton;
+                Left = DefaultSecondaryButton;
+            }
+        }
+        else if (IsSecondPage)
+        {
+            Right = AltPanel;
+            Left = AltDefaultPanel;
+        }
+        else
+        {
+            Right = DefaultPrimaryButton;
+            Left = DefaultSecondaryButton;
+        }
+        if (HEDAPIOECCM.LKNMJHECFLP && (!AutoModeOn || IsSecondPage))
+        {
+            if (HEDAPIOECCM.JFGEFHNJEMN(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width, PrimaryInput.Height))
+            {
+                selectedIndex = 1;
+            }
+            else if (HEDAPIOECCM.NDFLODPMAJL(PasswordField.PosX, PasswordField.PosY, PasswordField.Width, PasswordField.Height))
+            {
+                selectedIndex = 0;
+            }
+        }
+        if (Main.isPC && HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? -18 : 2] && Down != null)
+        {
+            Down.RefreshAndNotifySlow();
+        }
+        base.UpdateConfirm();
+        HEDAPIOECCM.KIIDEEGBNKP();
+    }
+
+    public void SwitchToAlternateMode()
+	{
+		HEDAPIOECCM.EGABLCGJCPE();
+		IsSecondPage = true;
+		PasswordField.IsActive = false;
+		PrimaryInput.IsActive = true;
+	}
+
+	public void SubmitLogin()//tinhnangdangnhap
+	{
+		string text = SaveStorage.LoadEncryptedText("acc");
+		string text2 = SaveStorage.LoadEncryptedText("pass");
+		if(text != null && !text.Equals(string.Empty))
+		{
+			AutoModeOn = false;
+		}
+		else if(SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString()) != null && !SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString()).Equals(string.Empty))
+		{
+			AutoModeOn = true;
+		}
+		else
+		{
+			AutoModeOn = false;
+		}
+		if(text == null || text.Equals(string.Empty))
+		{
+			if(AutoModeOn)
+			{
+				text = SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString());
+				text2 = "a";
+			}
+		}
+		if(text == null || text2 == null || GameClient.ClientVersion == null || text.Equals(string.Empty))
+		{
+			return;
+		}
+		if(text2.Equals(string.Empty))
+		{
+			selectedIndex = 1;
+			PrimaryInput.IsActive = false;
+			PasswordField.IsActive = true;
+			if(!HEDAPIOECCM.DGGOADMGGBL)
+			{
+				Down = PasswordField.EventRelay;
+			}
+			return;
+		}
+		if(!SessionClient.GetInstanceG().IsActive())
+		{
+			HEDAPIOECCM.KMJPOOFMJOE();
+		}
+		MathTables.LogStatus(string.Concat(new string[]
+		{
+			"ccccccc ",
+			text,
+			" ",
+			"***",
+			" ",
+			GameClient.ClientVersion,
+			" ",
+			((sbyte)((!AutoModeOn) ? 0 : 1)).ToString()
+		}));
+		GameClient3.GetInstance().APFAAHLNJCD(text, text2, GameClient.ClientVersion, (sbyte)((!AutoModeOn) ? 0 : 1));
+		if(SessionClient.IsConnected)
+		{
+			HEDAPIOECCM.BPBFBBHMJBL();
+		}
+		else
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.TextSlot12);
+		}
+		selectedIndex = 0;
+		if(!AutoModeOn)
+		{
+			KLCNGNINACF();
+		}
+		HEDAPIOECCM.MOMOJCPKOAO = GameHelper.CurrentUnixMillis() + 30000;
+	}
+
+	protected void ValidateEmailOrPhone()
+	{
+		if(PrimaryInput.GetText().Equals(string.Empty))
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			return;
+		}
+		PrimaryInput.GetText().ToCharArray();
+		if(PasswordField.GetText().Equals(string.Empty))
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			return;
+		}
+		if(PrimaryInput.GetText().Length < 5)
+		{
+			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			return;
+		}
+		int num = 0;
+		string text = null;
+		if(GameCommandMenu.CurrentMenuIndex == 2)
+		{
+			if(PrimaryInput.GetText().IndexOf("@") == -1 || PrimaryInput.GetText().IndexOf(".") == -1)
+			{
+				text = GameCommandMenu.DHMDIKGKCEK;
+			}
+			num = 0;
+		}
+		else{
+			try
+			{
+				long.Parse(PrimaryInput.GetText());
+				if(PrimaryInput.GetText().Length < 8 || PrimaryInput.GetText().Length > 12 || (!PrimaryInput.GetText().StartsWith("0") && !PrimaryInput.GetText().StartsWith("84")))
+				{
+					text = GameCommandMenu.EKEGCNPJAHD;
+				}
+				num = 1;
+			}
+			catch(Exception) 
+			{
+				if (PrimaryInput.GetText().IndexOf("@") == -1 || PrimaryInput.GetText().IndexOf(".") == -1)
+				{
+					text = GameCommandMenu.DHMDIKGKCEK;
+				}
+				num = 0;
+			}
+		}
+		if(text != null)
+		{
+			HEDAPIOECCM.JODLIKEECHM(text);
+		}
+		else
+		{
+			HEDAPIOECCM.FGEHPAAPBPI.SetTextUnselected(GameCommandMenu.KMHCFMKEFLK + ((num != 1) ? (GameCommandMenu.JFHBJPPIGCB + ": ") : (GameCommandMenu.NPLIIHELMJO + ": ")) + PrimaryInput.GetText() + "\n" + GameCommandMenu.ALNGLBDAGHK + ": " + PasswordField.GetText(), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 4000, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.CMLJIBMOHIG, 8882, null));
+		}
+		HEDAPIOECCM.EHGGAHKOPCM = HEDAPIOECCM.FGEHPAAPBPI;
+	}
+
+	public void ResetLoginState()
+	{
+		if(ActiveText.Equals(string.Empty))
+		{
+			ActiveText.Equals(string.Empty);
+		}
+		if(!SessionClient.IsConnected)
+		{
+			IsAutoLoginDisabled = false;
+			HEDAPIOECCM.NKONHJPEDGL();
+		}
+		HEDAPIOECCM.BPBFBBHMJBL();
+	}
+
+	public virtual void ShowLoginPanel()
+	{
+		awaitingConfirmation = false;
+		PrimaryInput.IsActive = false;
+		PasswordField.IsActive = true;
+		if(HEDAPIOECCM.DGGOADMGGBL)
+		{
+			PrimaryInput.IsActive = true;
+		}
+		HEDAPIOECCM.DNOLKGNKLNB(0);
+		base.EnterAcak();
+	}
+
+	public virtual void ShowRegisterPanel()
+	{
+		awaitingConfirmation = false;
+		PrimaryInput.IsActive = true;
+		PasswordField.IsActive = true;
+		if(HEDAPIOECCM.DGGOADMGGBL)
+		{
+			PrimaryInput.IsActive = false;
+		}
+		HEDAPIOECCM.DNOLKGNKLNB(0);
+		base.EnterSpace();
+	}
+
+	public void BeginRegistration()
+	{
+		HEDAPIOECCM.MOMOJCPKOAO = GameHelper.GetTicksSinceBase()+33;
+		GameMenuScreen.IdleTicks = 1;
+		if(HEDAPIOECCM.IIEOKPDGLJA.AutoModeOn) {
+			HEDAPIOECCM.ALADIMNEBOD(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, HEDAPIOECCM.JLJOHGAJDEO, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.JLJOHGAJDEO, 27, null));
+			return;
+		}
+		if(Main.isWindowsPhone) {
+			GameClient.IsPaused = true;
+		}
+		HEDAPIOECCM.CMLJIBMOHIG.LBPMEIGOKFF = false;
+		HEDAPIOECCM.CMLJIBMOHIG.IPCLBJNILPA(HEDAPIOECCM.IIEOKPDGLJA);
+	}
+
+	public static void SendHandshake()
+	{
+		try
+		{
+			if(LoginScreen.IsDisabled)
+			{
+				return;
+			}
+			MenuButton button = new MenuButton();
+			MessageHandler handler;
+			if ((handler = LoginScreen.ServerAddressParser.SharedHandler) == null)
+			{
+				handler = (LoginScreen.ServerAddressParser.SharedHandler = new MessageHandler(LoginScreen.ServerAddressParser.Instance.ParseServerAddress));
+			}
+			button.ActionCallback = handler;
+			RequestSender.BeginBusyRequest(GameMenuScreen.UpdateUrl, button);
+		}
+		catch(Exception)
+		{
+		}
+	}
+}

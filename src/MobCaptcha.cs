@@ -1,0 +1,11 @@
+/*
+ * Stores the image from one fixed path in the shared MessageImage field.
+ */
+using UnityEngine;
+public partial class MobCaptcha
+{
+	public static void LoadCaptchaTexture()
+	{
+		MessageImage = GameState.FIPANJLPFGK("/mainImage/myTexture2dmobCapcha.png");
+	}
+}

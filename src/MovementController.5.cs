@@ -1,0 +1,68 @@
+public partial class MovementController
+{
+    /// <summary>
+    /// Sets the target to the coordinates of the object from Level.NHDEDBKPIEM and marks it as set;
+    /// when that object is null, the target fields are left as they were.
+    /// </summary>
+    public static void SetTargetToNearest()
+    {
+        // IsVisible is cleared here even when no target is found afterwards.
+        if (GameState.Client.HDLDDJGBIHE)
+        {
+            IsVisible = false;
+        }
+        if (Level.NHDEDBKPIEM() != null)
+        {
+            TargetX = (int)(Level.NHDEDBKPIEM().LENGECLCDMO);
+            TargetY = (int)(Level.NHDEDBKPIEM().JAECGLFAGAC);
+            MoveMode = 0;
+            HasTarget = true;
+            Mode = GameState.DGGOADMGGBL ? 1 : 0;
+        }
+    }
+
+    /// <summary>
+    /// Returns true only when MJGKNPLMOML is non-null and its EHAJEFAPGKC and PFAIAJJEMBC both
+    /// match the arguments.
+    /// </summary>
+    public static bool IsAt(int primary, int secondary)
+    {
+        if (Player.NIOBPHKPLKK().MJGKNPLMOML != null)
+        {
+            if (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC == primary && Player.NIOBPHKPLKK().MJGKNPLMOML.PFAIAJJEMBC == secondary)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Scans the items in index order and uses the first one owned by the player with HLKABMNLEJF
+    /// 73; if none matches, it returns false and leaves the target unchanged.
+    /// </summary>
+    public static bool TryFindTargetTile()
+    {
+        if (GameState.Client.HDLDDJGBIHE)
+        {
+            IsVisible = false;
+        }
+        for (int index = 0; index < Level.GEINAFFIOMI.ABJLHEFFAJJ(); index++)
+        {
+            MapItemSprite sprite = (MapItemSprite)(Level.GEINAFFIOMI.OBHMKCJPLHM(index));
+            if (sprite.OwnerId == Player.NIOBPHKPLKK().LAHEAMGCNKO)
+            {
+                if (sprite.Template.HLKABMNLEJF == 73)
+                {
+                    Mode = 1;
+                    TargetX = (int)(sprite.TileX);
+                    // Y is offset by 5, so an item at tile (10, 20) gives the target (10, 25).
+                    TargetY = (int)(sprite.TileY + 5);
+                    HasTarget = true;
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Pairs an id and a code with the Text that LocalizedStrings formats.
+/// </summary>
+public class TextRecord
+{
+	public int Id;
+	public string Text;
+	public int Code;
+}
