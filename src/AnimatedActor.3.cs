@@ -17,7 +17,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 		}
 	}
 
-	public override void DrawReversed(UiPainter painter)
+	public override void Draw3(UiPainter painter)
 	{
 		if (Level == 0)
 		{

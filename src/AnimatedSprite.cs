@@ -7,7 +7,7 @@
 /// branch that leaves it unset reuses the value from the last pass. Initialize sets the slot and
 /// label value that kinds 50/51 depend on. ResetAll3 clears every sprite's effect.
 /// </summary>
-public class AnimatedSprite: Player {
+public partial class AnimatedSprite: Player {
     public const sbyte StateIdle = 0;
     public const sbyte StateWalk = 1;
     public const sbyte StateJump = 2;

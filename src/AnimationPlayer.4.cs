@@ -659,7 +659,14 @@ public partial class AnimationPlayer
     /// checks below.
     /// </summary>
     public static ObjectList ActiveEffects = new ObjectList();
+    /// <summary>
+    /// Ids, as strings in load order, of sprite sets this class has created. The constructor caps
+    /// the list and evicts the oldest entry first.
+    /// </summary>
     public static ObjectList PendingObjects = new ObjectList();
+    /// <summary>
+    /// Id strings of every effect constructed. The constructor adds each id only once.
+    /// </summary>
     public static ObjectList NameRegistry = new ObjectList();
     /// <summary>
     /// Adds the set, then caps the list. Unless the map key is 22, once the count exceeds 69 four

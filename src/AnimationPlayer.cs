@@ -62,6 +62,10 @@ public partial class AnimationPlayer {
     public const int StateRoll = 12;
     public const int StateClimb = 13;
     public const int StateSwim = 14;
+    /// <summary>
+    /// LowRangeStart is the lower bound of the id range that StepAnimation2 sends to
+    /// AdvanceTrackFrame, and MaxSpriteId selects IndexTableZero in SelectTableValue.
+    /// </summary>
     public const int LowRangeStart = 15;
     public const int SpecialIdMin = 16;
     public const int StateDash = 17;
@@ -70,6 +74,10 @@ public partial class AnimationPlayer {
     public const int JumpOffsetY = 28;
     public const int StateRecover = 29;
     public const int MaxSpriteId = 30;
+    /// <summary>
+    /// CollisionSpan is the width of the proximity rectangle tested in StepAnimation2, and ids from
+    /// BonusIdMin to BonusIdMax load their assets from folder 106.
+    /// </summary>
     public const int CollisionSpan = 31;
     public const int BonusIdMin = 42;
     public const int ShiftOffsetX = 43;
@@ -81,6 +89,10 @@ public partial class AnimationPlayer {
     /// counted repeat reaches zero.
     /// </summary>
     public Player Owner;
+    /// <summary>
+    /// Index into Frames. It can reach Frames.Length after an increment, so reads from Frames are
+    /// guarded.
+    /// </summary>
     public int FrameIndex;
     /// <summary>
     /// Frame value handed to DrawLayer5. It keeps its last value on ticks where no new frame is
@@ -102,6 +114,10 @@ public partial class AnimationPlayer {
     public int TickCounter;
     public int Layer;
     public int Priority;
+    /// <summary>
+    /// Orientation handed to the draw calls. Behavior 5 sets it from the owner's facing, and the
+    /// looping paths set it to random values.
+    /// </summary>
     public int Direction;
     public long StartTicks;
     /// <summary>

@@ -3,16 +3,6 @@ public partial class AuraSelectionMenu : MenuItem2, IValueNotifier {
         hud.HandleTextKey(keyCode);
     }
     /// <summary>
-    /// Lazily creates one shared menu on the first call and returns that same instance on every
-    /// later call.
-    /// </summary>
-    public static AuraSelectionMenu GetInstance() {
-        if (Instance == null) {
-            Instance = new AuraSelectionMenu();
-        }
-        return Instance;
-    }
-    /// <summary>
     /// Held keys that repeat are forwarded to the same text handler as fresh presses, so typing in
     /// the name field behaves the same either way.
     /// </summary>

@@ -324,14 +324,14 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		base.HGNIFKKCLLO();
 	}
 
-	public override void EnterSA81()
+	public override void Enter()
 	{
 		GameMenuScreen.IsInitialized = true;
 		Player.IsFullLayout = false;
 		LoginScreen.IsPaused = true;
 		GameMenuScreen.IsBusy = false;
 		Level.CCFEGEJJOFG().HAOFFLIBEJI();
-		base.EnterPercent();
+		base.Enter();
 	}
 
 	/// <summary>

@@ -10,115 +10,12 @@ using System;
 
 public partial class BattleScreen : MenuItem2
 {
-	/// <summary>
-	/// One tracker per won item, rebuilt by StartSequence; MaxRecords holds the icon drawn for it
-	/// and LineNumber/ColumnNumber its world position.
-	/// </summary>
-	private SegmentTracker[] actors;
-
-	/// <summary>
-	/// Chooses which block of UpdateFrame2 runs and which parts Render draws; StartSequence sets 1,
-	/// BeginIconSequence sets 4, and the end of the phase-8 cue switches to 6.
-	/// </summary>
-	private byte phase;
-
-	/// <summary>
-	/// Picks which icon pair the info box draws: 0 draws one icon, any other value draws two.
-	/// </summary>
-	private byte channel;
-	
-	private int WaveAmplitude;
-
-	private int WaveOriginX;
-
-	private int WaveOriginY;
-
-	private int angle;
-
-	private int angleStep;
-
-	private int frameCount;
-
-	/// <summary>
-	/// Set by StartSequence from the player's Y when a sequence starts.
-	/// </summary>
-	private int targetLevel;
-	
-	private int LastSelection;
-
-	private int LastChoice;
-
-	private int MaxActive;
-
-	private int panelX;
-
-	/// <summary>
-	/// Y of the pending-icon panel; it starts at minus panelHeight so the panel begins above the
-	/// view, and phase 8 moves it down.
-	/// </summary>
-	private int progress;
-
-	private int panelWidth;
-
-	private int panelHeight;
-
-	private int multiplier;
-
-	private int scaledSpeed;
-
-	private int frameIndex;
-
-	private int frameIndex2;
-
-	private int currentFrame;
-
-	private int ScrollStep;
-
-	/// <summary>
-	/// These four tables have frameCount entries and are indexed by an actor's ByteOffset while
-	/// actors circle.
-	/// </summary>
-	private int[] OffsetXTable;
-
-	private int[] AmplitudeTable;
-
-	private int[] TargetXTable;
-
-	private int[] TargetYTable;
-
-	/// <summary>
-	/// Icons shown in the strip and handed to actors when the phase-8 cue ends; BeginIconSequence
-	/// stores the caller's array reference.
-	/// </summary>
-	private short[] PendingIcons;
-
-	/// <summary>
-	/// UpdateFrame2 only circles the actors until the current time comes within one unit of this
-	/// value.
-	/// </summary>
-	private long nextFrameTime;
-
-	private long stopTime;
-
 	private bool NeedsRedraw = false;
 
-	private bool Active;
-
+	/// <summary>
+	/// Limits the forward tick to one SendAction call per round once the frame codes have run out.
+	/// </summary>
 	private bool rewardGiven = false;
-
-	private short TargetCode;
-
-	private static int PanelY;
-
-	private static int[] ButtonX;
-	
-	private static TileGrid TileLeft;
-
-	private static TileGrid TileRight;
-
-	private static PixelImage IconUp;
-
-	private static PixelImage IconDown;
 
 	/// <summary>
 	/// Player frame codes stepped through in phase 6; CueTable supplies currentFrame, which Render

@@ -29,6 +29,10 @@ public partial class BattleScreen : MenuItem2
 
 	public int Coins;
 
+	/// <summary>
+	/// Chooses which block of UpdateFrame2 runs and which parts Render draws; StartSequence sets 1,
+	/// BeginIconSequence sets 4, and the end of the phase-8 cue switches to 6.
+	/// </summary>
 	private byte phase;
 
 	/// <summary>
@@ -49,6 +53,9 @@ public partial class BattleScreen : MenuItem2
 
 	private int frameCount;
 
+	/// <summary>
+	/// Set by StartSequence from the player's Y when a sequence starts.
+	/// </summary>
 	private int targetLevel;
 
 	private int LastSelection;
@@ -63,6 +70,10 @@ public partial class BattleScreen : MenuItem2
 
 	private int panelX;
 
+	/// <summary>
+	/// Y of the pending-icon panel; it starts at minus panelHeight so the panel begins above the
+	/// view, and phase 8 moves it down.
+	/// </summary>
 	private int progress;
 
 	private int panelWidth;
@@ -85,6 +96,10 @@ public partial class BattleScreen : MenuItem2
 
 	private int ScrollStep;
 
+	/// <summary>
+	/// These four tables have frameCount entries and are indexed by an actor's ByteOffset while
+	/// actors circle.
+	/// </summary>
 	private int[] OffsetXTable;
 
 	private int[] AmplitudeTable;
@@ -115,14 +130,7 @@ public partial class BattleScreen : MenuItem2
 	/// </summary>
 	private long stopTime;
 
-	private bool NeedsRedraw;
-
 	private bool Active;
-
-	/// <summary>
-	/// Limits the forward tick to one SendAction call per round once the frame codes have run out.
-	/// </summary>
-	private bool rewardGiven;
 
 	private short TargetCode;
 

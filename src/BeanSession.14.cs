@@ -1,6 +1,6 @@
 /*
  * Draws a paged item list, moves the view from held keys and pointer drags, builds the text for an
- * upgrade popup and draws the profile header. DrawItemList clips and shifts the painter, then
+ * upgrade popup and draws the profile header. DrawInventoryPages clips and shifts the painter, then
  * draws page tabs in row zero and item rows below it. HandlePanInput changes ScrollTargetY,
  * OffsetX and the cursor, and clamps the cursor last. ShowUpgradeDetail clears the selection
  * fields before it opens a new MessageDialog, and DrawHeader resets the clip to the whole screen
@@ -11,7 +11,7 @@ using UnityEngine;
 
 public partial class BeanSession: IValueNotifier, IValueStore
 {
-	private void DrawItemList(UiPainter painter)
+	private void DrawInventoryPages(UiPainter painter)
 	{
 		painter.SetColorFromInt(0xFF0000);
 		
@@ -365,7 +365,7 @@ public partial class BeanSession: IValueNotifier, IValueStore
 		// Resets the clip to the full screen so later drawing is not cut by the bar clip.
 		painter.SetClipRect(0, 0, GameState.ScreenWidth, GameState.ScreenHeight);
 	}
-	private void RefreshSelection()
+	private void RefreshIfSelected()
 	{
 		// Only when a row is selected (-1 means none) is IsDirty cleared and the screen updated.
 		if(SelectedIndex!=-1)

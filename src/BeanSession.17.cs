@@ -1,8 +1,8 @@
 /*
  * Turns a row pick in a shop-and-garden list into a message, a confirmation or a popup of priced
  * options, and sets up the panel geometry and scroll state that those popups are placed with.
- * SetupLayout fills the position, width, label and per-page arrays; ResetScroll then reads
- * PageScrollOffsets and Height2 from it, so it must run after SetupLayout. HandleSelection reads
+ * SetupLayout fills the position, width, label and per-page arrays; ResetShopScroll then reads
+ * PageScrollOffsets and Height2 from it, so it must run after SetupLayout. HandleShopSelection reads
  * the current player's money, prices and garden. It positions every popup from SelectedIndex,
  * RowHeight, ScrollOffset and OriginY. Rows 0–5 are fixed shop entries; rows 6 and up map to
  * garden slots.
@@ -15,9 +15,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// after showing a popup; they fall through to the final else block, which returns because
     /// neither its row 4 nor its row 5 test matches.
     /// </summary>
-    private void HandleSelection()
+    private void HandleShopSelection()
     {
-        // A negative index means no row is picked; ResetScroll sets -1 in touch mode.
+        // A negative index means no row is picked; ResetShopScroll sets -1 in touch mode.
         if (SelectedIndex < 0)
         {
             return;
@@ -324,10 +324,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// Reads PageScrollOffsets at SelectedIndex2, so SetupLayout must have allocated it and clamped
     /// the index first.
     /// </summary>
-    private void ResetScroll()
+    private void ResetShopScroll()
     {
         this.ItemCount = this.ClampPage(Player.GetSaveData().Beans.Length);
-        // Overrides the DefaultRowHeight set by SetupLayout. HandleSelection places its popups
+        // Overrides the DefaultRowHeight set by SetupLayout. HandleShopSelection places its popups
         // with this value.
         this.RowHeight = -5;
         // With RowHeight at -5, ItemCount * RowHeight is never positive, so MaxScroll is negative
@@ -349,7 +349,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
         {
             this.ScrollOffset = (this.ScrollTarget = this.MaxScroll);
         }
-        // Touch mode starts with no row picked, which HandleSelection ignores. Otherwise row 1 is
+        // Touch mode starts with no row picked, which HandleShopSelection ignores. Otherwise row 1 is
         // preselected.
         this.SelectedIndex = (GameState.IsTouchMode ? -1 : 1);
     }

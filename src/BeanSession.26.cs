@@ -320,7 +320,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		this.HasWarning = hasWarning;
 	}
 
-	public void RefreshList()
+	public void OpenSelectionPanel()
 	{
 		// The panel is created once and reused on later calls.
 		if (Child == null)

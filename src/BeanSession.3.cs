@@ -219,14 +219,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	private void RefreshSelection()
 	{
 		UpdateScreen();
-		if (RadarScreen2.Entries == null || RadarScreen2.Entries.ItemCount() == 0)
+		if (RadarScreen.Entries == null || RadarScreen.Entries.ItemCount() == 0)
 		{
 			GameClient3.GetInstance().SendListRequest(0, -1);
-			RadarScreen2.GetInstanceB().Enter();
+			RadarScreen.GetInstanceB().Enter();
 		}
 		else
 		{
-			RadarScreen2.GetInstanceB().Enter();
+			RadarScreen.GetInstanceB().Enter();
 		}
 	}
 

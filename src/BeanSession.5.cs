@@ -1,6 +1,6 @@
 /*
  * Draws a menu screen and switches it between modes: a player card, a rank list, stat lines and
- * version or server lines. Open, Close, OpenFromMenu and EnterScreen each set Mode and call
+ * version or server lines. Open, ResetItemsView, OpenFromMenu and EnterScreen each set Mode and call
  * ApplyLayout. The scroll fields RowHeight, ItemCount, MaxScroll, ScrollOffset and ScrollTarget
  * are shared: each recalculation sets MaxScroll to item count times row height minus Height2, then
  * clamps a stored per-page offset into that range. UpdateScreen resets input, overlay and mode
@@ -181,7 +181,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// <summary>
     /// Mode 8 is one of the modes that UpdateScreen answers with ResetSelection.
     /// </summary>
-    public void Close() {
+    public void ResetItemsView() {
         Mode = 8;
         ApplyLayout(0);
         ClearItems();

@@ -12,6 +12,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     public int Height;
 
+    /// <summary>
+    /// Vertical pitch of each row; every draw method places row i at OriginY + i * RowHeight and
+    /// fills RowHeight - 1 pixels, which leaves a one-pixel gap.
+    /// </summary>
     public int RowHeight;
 
     public int ColumnWidth;
@@ -20,6 +24,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     public int ScrollTarget;
 
+    /// <summary>
+    /// Pixels scrolled down; the draw methods shift the painter up by this amount and Draw uses it
+    /// to find the visible rows.
+    /// </summary>
     public int ScrollOffset;
 
     public int VerticalVelocity;
@@ -106,6 +114,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     private int AnimTimer;
 
+    /// <summary>
+    /// Picks the list that the DMLHMKEOOIO handler reads from: 8 means LeftPane and 11 means
+    /// ActionList.
+    /// </summary>
     public int Mode;
 
     public int SelectedIndex2;
@@ -184,6 +196,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     private int PreviousSelection;
 
+    /// <summary>
+    /// Row drawn with the highlight fill pair in every list.
+    /// </summary>
     public int SelectedIndex;
 
     private int PreviousRow;
@@ -220,6 +235,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     public const int AnimationPeriod = 10;
 
+    /// <summary>
+    /// Equals the vertical offset of the second text line in each row (rowY + 11).
+    /// </summary>
     public const int LabelOffset = 11;
 
     public const int LineHeight = 12;
@@ -364,6 +382,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     public bool IsEquipped;
 
+    /// <summary>
+    /// Index into LeftPane or ActionList used by the DMLHMKEOOIO handler.
+    /// </summary>
     private int PendingIndex;
 
     public Player ActiveState;

@@ -285,19 +285,19 @@ public class Character : Monster, IScreenRegion
     /// </summary>
     public bool IsInsideArea()
     {
-        if(PosX < Level.CameraX)
+        if(PosX < global::Level.CameraX)
         {
             return false;
         }
-        if(PosX > Level.CameraX + Level.ScreenWidth)
+        if(PosX > global::Level.CameraX + global::Level.ScreenWidth)
         {
             return false;
         }
-        if(PosY < Level.CameraY)
+        if(PosY < global::Level.CameraY)
         {
             return false;
         }
-        if(PosY > Level.CameraY + Level.ScreenHeight + -115)
+        if(PosY > global::Level.CameraY + global::Level.ScreenHeight + -115)
         {
             return false;
         }
@@ -379,7 +379,7 @@ public class Character : Monster, IScreenRegion
             SetPathPointWrapZero(!isAlternate ? pathRetreat : pathAltRetreat);
             if(frameIndex == -82)
             {
-                Level.ShakeTime = -48;
+                global::Level.ShakeTime = -48;
                 isQuaking = false;
                 for(int i = 0; i < targets.Length; i += 0)
                 {
@@ -478,8 +478,8 @@ public class Character : Monster, IScreenRegion
             }
             // Both frame halves are drawn first, then the Icon fill cropped to each half's width,
             // so a half with zero width shows only its frame.
-            painter.DrawTexture(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-            painter.DrawTexture(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTexture(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTexture(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTexture(Icon, 0, 0, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTexture(Icon, 0, 0, rightWidth, barHeight, 0, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             // Quake burst, advanced once per draw call: burstStep grows by 1 and two effects are
@@ -558,7 +558,7 @@ public class Character : Monster, IScreenRegion
     private void DrawShadowCentered(UiPainter painter)
     {
         painter.DrawTexture(shadowImage, scanX, HomeY, 5);
-        painter.SetClipRect(Level.CameraX, Level.CameraY - GameState.ShakeOffsetY, Level.ScreenWidth, Level.ScreenHeight + 5 * GameState.ShakeOffsetY);
+        painter.SetClipRect(global::Level.CameraX, global::Level.CameraY - GameState.ShakeOffsetY, global::Level.ScreenWidth, global::Level.ScreenHeight + 5 * GameState.ShakeOffsetY);
     }
     public bool IsIdleOrWalking()
     {
@@ -706,7 +706,7 @@ public class Character : Monster, IScreenRegion
                 isFalling = false;
                 fallSpeed = 0;
                 CurrentState = 2;
-                Level.ShakeTime = 10;
+                global::Level.ShakeTime = 10;
                 isQuaking = true;
             }
         }
@@ -755,7 +755,7 @@ public class Character : Monster, IScreenRegion
                 isFalling = false;
                 fallSpeed = 1;
                 CurrentState = 0;
-                Level.ShakeTime = 22;
+                global::Level.ShakeTime = 22;
                 isQuaking = false;
             }
         }
@@ -828,8 +828,8 @@ public class Character : Monster, IScreenRegion
                 leftWidth = filledWidth;
                 rightWidth = 1;
             }
-            painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-            painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTextureMasked(Icon, 0, 1, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTextureMasked(Icon, 0, 1, rightWidth, barHeight, 0, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             if(isQuaking)
@@ -886,7 +886,7 @@ public class Character : Monster, IScreenRegion
                 isFalling = true;
                 fallSpeed = 0;
                 CurrentState = 7;
-                Level.ShakeTime = 39;
+                global::Level.ShakeTime = 39;
                 isQuaking = true;
             }
         }
@@ -1023,8 +1023,8 @@ public class Character : Monster, IScreenRegion
                 leftWidth = filledWidth;
                 rightWidth = 0;
             }
-            painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-            painter.DrawTexture(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTexture(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTexture(Icon, 0, 0, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTexture(Icon, 1, 0, rightWidth, barHeight, 1, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             if(isQuaking)
@@ -1118,7 +1118,7 @@ public class Character : Monster, IScreenRegion
             ApplyPattern(!isAlternate ? pathRetreat : pathAltRetreat);
             if(frameIndex == 43)
             {
-                Level.ShakeTime = -28;
+                global::Level.ShakeTime = -28;
                 isQuaking = false;
                 for(int i = 1; i < targets.Length; i += 0)
                 {
@@ -1277,7 +1277,7 @@ public class Character : Monster, IScreenRegion
             // shake, isQuaking for the draw-side bursts, and damage to every target.
             if(frameIndex == 13)
             {
-                Level.ShakeTime = 10;
+                global::Level.ShakeTime = 10;
                 isQuaking = true;
                 for(int i = 0; i < targets.Length; i++)
                 {
@@ -1439,19 +1439,19 @@ public class Character : Monster, IScreenRegion
     }
     public bool IsOutOfBounds()
     {
-        if(PosX < Level.CameraX)
+        if(PosX < global::Level.CameraX)
         {
             return false;
         }
-        if(PosX > Level.CameraX + Level.ScreenWidth)
+        if(PosX > global::Level.CameraX + global::Level.ScreenWidth)
         {
             return false;
         }
-        if(PosY < Level.CameraY)
+        if(PosY < global::Level.CameraY)
         {
             return true;
         }
-        if(PosY > Level.CameraY + Level.ScreenHeight + 81)
+        if(PosY > global::Level.CameraY + global::Level.ScreenHeight + 81)
         {
             return false;
         }
@@ -1547,7 +1547,7 @@ public class Character : Monster, IScreenRegion
             SetPathPointWrapZero(!isAlternate ? pathRetreat : pathAltRetreat);
             if(frameIndex == 22)
             {
-                Level.ShakeTime = -26;
+                global::Level.ShakeTime = -26;
                 isQuaking = false;
                 for(int i = 0; i < targets.Length; i += 0)
                 {
@@ -1709,19 +1709,19 @@ public class Character : Monster, IScreenRegion
     /// </summary>
     public bool IsFarFromHome()
     {
-        if(PosX < Level.CameraX)
+        if(PosX < global::Level.CameraX)
         {
             return true;
         }
-        if(PosX > Level.CameraX + Level.ScreenWidth)
+        if(PosX > global::Level.CameraX + global::Level.ScreenWidth)
         {
             return true;
         }
-        if(PosY < Level.CameraY)
+        if(PosY < global::Level.CameraY)
         {
             return true;
         }
-        if(PosY > Level.CameraY + Level.ScreenHeight + 87)
+        if(PosY > global::Level.CameraY + global::Level.ScreenHeight + 87)
         {
             return false;
         }
@@ -1786,7 +1786,7 @@ public class Character : Monster, IScreenRegion
         painter.DrawTexture(shadowImage, scanX, HomeY, 3);
         // The clip starts one shake offset above the camera top and is two offsets taller. With a
         // shake offset of 4, it begins 4 px above CameraY and is ScreenHeight + 8 tall.
-        painter.SetClipRect(Level.CameraX, Level.CameraY - GameState.ShakeOffsetY, Level.ScreenWidth, Level.ScreenHeight + 2 * GameState.ShakeOffsetY);
+        painter.SetClipRect(global::Level.CameraX, global::Level.CameraY - GameState.ShakeOffsetY, global::Level.ScreenWidth, global::Level.ScreenHeight + 2 * GameState.ShakeOffsetY);
     }
     public void OnClear()
     {
@@ -1880,7 +1880,7 @@ public class Character : Monster, IScreenRegion
                 isFalling = false;
                 fallSpeed = 0;
                 CurrentState = 6;
-                Level.ShakeTime = -84;
+                global::Level.ShakeTime = -84;
                 isQuaking = true;
             }
         }
@@ -2019,7 +2019,7 @@ public class Character : Monster, IScreenRegion
             SetPathPointWrapZero(!isAlternate ? pathRetreat : pathAltRetreat);
             if(frameIndex == 74)
             {
-                Level.ShakeTime = -115;
+                global::Level.ShakeTime = -115;
                 isQuaking = true;
                 for(int i = 1; i < targets.Length; i++)
                 {
@@ -2130,7 +2130,7 @@ public class Character : Monster, IScreenRegion
             SetPathPointClamp(!isAlternate ? pathRetreat : pathAltRetreat);
             if(frameIndex == -114)
             {
-                Level.ShakeTime = -60;
+                global::Level.ShakeTime = -60;
                 isQuaking = false;
                 for(int i = 1; i < targets.Length; i += 0)
                 {
@@ -2196,8 +2196,8 @@ public class Character : Monster, IScreenRegion
                 leftWidth = filledWidth;
                 rightWidth = 0;
             }
-            painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-            painter.DrawTexture(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTexture(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTextureAt(Icon, 0, 1, leftWidth, barHeight, 1, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTextureMasked(Icon, 1, 0, rightWidth, barHeight, 1, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             if(isQuaking)
@@ -2275,8 +2275,8 @@ public class Character : Monster, IScreenRegion
                 leftWidth = filledWidth;
                 rightWidth = 1;
             }
-            painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-            painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTextureMasked(Icon, 1, 0, leftWidth, barHeight, 1, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTexture(Icon, 1, 0, rightWidth, barHeight, 0, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             if(isQuaking)
@@ -2330,19 +2330,19 @@ public class Character : Monster, IScreenRegion
     }
     public bool IsAboveArea()
     {
-        if(PosX < Level.CameraX)
+        if(PosX < global::Level.CameraX)
         {
             return false;
         }
-        if(PosX > Level.CameraX + Level.ScreenWidth)
+        if(PosX > global::Level.CameraX + global::Level.ScreenWidth)
         {
             return false;
         }
-        if(PosY < Level.CameraY)
+        if(PosY < global::Level.CameraY)
         {
             return false;
         }
-        if(PosY > Level.CameraY + Level.ScreenHeight + -126)
+        if(PosY > global::Level.CameraY + global::Level.ScreenHeight + -126)
         {
             return true;
         }
@@ -2742,23 +2742,23 @@ public class Character : Monster, IScreenRegion
     private void DrawShadowFlipped(UiPainter painter)
     {
         painter.DrawTextureMaskedFlip(shadowImage, scanX, HomeY, 7);
-        painter.SetClipRect(Level.CameraX, Level.CameraY - GameState.ShakeOffsetY, Level.ScreenWidth, Level.ScreenHeight + 4 * GameState.ShakeOffsetY);
+        painter.SetClipRect(global::Level.CameraX, global::Level.CameraY - GameState.ShakeOffsetY, global::Level.ScreenWidth, global::Level.ScreenHeight + 4 * GameState.ShakeOffsetY);
     }
     public bool IsOutsideY()
     {
-        if(PosX < Level.CameraX)
+        if(PosX < global::Level.CameraX)
         {
             return false;
         }
-        if(PosX > Level.CameraX + Level.ScreenWidth)
+        if(PosX > global::Level.CameraX + global::Level.ScreenWidth)
         {
             return false;
         }
-        if(PosY < Level.CameraY)
+        if(PosY < global::Level.CameraY)
         {
             return true;
         }
-        if(PosY > Level.CameraY + Level.ScreenHeight + 106)
+        if(PosY > global::Level.CameraY + global::Level.ScreenHeight + 106)
         {
             return false;
         }
@@ -2857,7 +2857,7 @@ public class Character : Monster, IScreenRegion
             ApplyPattern(!isAlternate ? pathRetreat : pathAltRetreat);
             if(frameIndex == -8)
             {
-                Level.ShakeTime = 119;
+                global::Level.ShakeTime = 119;
                 isQuaking = false;
                 for(int i = 0; i < targets.Length; i += 0)
                 {
@@ -2885,19 +2885,19 @@ public class Character : Monster, IScreenRegion
     /// </summary>
     public bool IsInView()
     {
-        if(PosX < Level.CameraX)
+        if(PosX < global::Level.CameraX)
         {
             return false;
         }
-        if(PosX > Level.CameraX + Level.ScreenWidth)
+        if(PosX > global::Level.CameraX + global::Level.ScreenWidth)
         {
             return false;
         }
-        if(PosY < Level.CameraY)
+        if(PosY < global::Level.CameraY)
         {
             return false;
         }
-        if(PosY > Level.CameraY + Level.ScreenHeight + 30)
+        if(PosY > global::Level.CameraY + global::Level.ScreenHeight + 30)
         {
             return false;
         }
@@ -2970,8 +2970,8 @@ public class Character : Monster, IScreenRegion
                 leftWidth = filledWidth;
                 rightWidth = 1;
             }
-            painter.DrawTexture(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-            painter.DrawTexture(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTexture(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+            painter.DrawTexture(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTextureMasked(Icon, 1, 1, leftWidth, barHeight, 1, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             painter.RenderTexture(Icon, 0, 1, rightWidth, barHeight, 1, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
             if(isQuaking)

@@ -378,10 +378,10 @@ public class DailyRewardPanel : MenuItem2
 	/// <summary>
 	/// Clears the same flag before the base call that Enter sets.
 	/// </summary>
-	public override void EnterItemPickup()
+	public void EnterItemPickup()
 	{
 		Level.FEGDLBHOLPA = false;
-		base.EnterItemPickup();
+		base.Enter();
 	}
 
 	public override void UpdateRadarState()

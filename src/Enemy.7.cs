@@ -1,5 +1,5 @@
 /*
- * Runs one pooled enemy through a descend, land and retreat cycle each frame and draws it. Tick
+ * Runs one pooled enemy through a descend, land and retreat cycle each frame and draws it. TickDescent
  * and TickVariant move PosY toward TargetY while IsActive and pin a grabbed player to the enemy.
  * On landing they flip IsActive and IsRetreating and toggle the player's IsGrabbed flag. While
  * retreating they move the enemy away and release the player, then hand the enemy back to Pool
@@ -10,7 +10,7 @@
 using UnityEngine;
 
 public partial class Enemy {
-    public void Tick() {
+    public void TickDescent() {
         // Trail effects only appear for Stage above 1 while moving. Descending with StateTimer at
         // 0 spawns one every 6 frames at the enemy. Retreating spawns one every 3 frames, 12 units
         // lower.
@@ -279,7 +279,7 @@ public partial class Enemy {
         Pool.ChainEntry(enemy);
     }
     /// <summary>
-    /// Runs the same cycle as Tick with its own constants and effects, and queues dust to the back
+    /// Runs the same cycle as TickDescent with its own constants and effects, and queues dust to the back
     /// through QueueEntityBack.
     /// </summary>
     public void TickVariant() {
@@ -361,7 +361,7 @@ public partial class Enemy {
                 }
                 else {
                     PosY = TargetY;
-                    // As in Tick, the latch keeps the pulse and the shake to one frame until
+                    // As in TickDescent, the latch keeps the pulse and the shake to one frame until
                     // HasSpawnedEffect is unset.
                     if(!HasSpawnedEffect) {
                         Creep.SpawnPositionedPulse(115, PosX + 8, PosY + 65, 1,1);

@@ -8,42 +8,8 @@
  */
 using UnityEngine;
 
-public class Enemy
+public partial class Enemy
 {
-    /// <summary>
-    /// PosX and PosY use the same coordinates as Level.ScrollX, which Draw culls against. Stage
-    /// selects the descent mode (eased below 5, accelerating otherwise) and also indexes Frames in
-    /// Draw. TargetId finds the carried unit through Level.GetUnit. Side 0 drags the target along
-    /// with the enemy, while Side 1 only toggles its visibility on landing.
-    /// </summary>
-    public int PosX, PosY, SpriteIndex, Side, TargetY, TargetId, Facing, Stage;
-    /// <summary>
-    /// Both updates test IsActive before IsRetreating. When both flags are true, only the descent
-    /// branch runs that frame.
-    /// </summary>
-    public bool IsActive, IsRetreating, IsPlayerOwned, IsMoving;
-    private bool IsFiring, HasSpawnedEffect;
-    /// <summary>
-    /// Shared by every enemy. An enemy takes itself out of this list once it has left the screen.
-    /// </summary>
-    public static ObjectList Pool;
-    private int Speed;
-    private int AnimFrame, RespawnTimer;
-    private bool PlaysDeathSound;
-    /// <summary>
-    /// Counts frames inside the landing and retreat phases. It is reset whenever the phase changes.
-    /// </summary>
-    private int StateTimer;
-    /// <summary>
-    /// Set by the updates and read by Draw to decide whether the held sprite is drawn.
-    /// </summary>
-    private bool CanShoot;
-    /// <summary>
-    /// Draw indexes this array by Stage. It also uses fixed indices 2 to 8, so it must be filled
-    /// before the first Draw.
-    /// </summary>
-    public static PixelImage[] Frames;
-
     /// <summary>
     /// Per-frame update in three steps: trail effects while moving, then the descent or retreat
     /// state machine, then landing dust near TargetY.

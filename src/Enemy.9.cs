@@ -6,36 +6,7 @@
 /// (Stage, Facing, StateTimer, CanShoot, IsFiring) to pick sprites, so Update should run before
 /// drawing in each frame.
 /// </summary>
-public class Enemy {
-  public int PosX, PosY, SpriteIndex, Side;
-  public bool IsPlayerOwned;
-  public int TargetY, TargetId, Facing;
-  public int Stage;
-  /// <summary>
-  /// Shared by every enemy; only DrawFlash draws it.
-  /// </summary>
-  public static PixelImage Texture;
-  public bool IsRetreating, IsActive;
-  bool PlaysDeathSound;
-  public bool IsMoving;
-  bool CanShoot;
-  /// <summary>
-  /// StateTimer counts ticks within the current phase, and Draw3 also reads it to choose a sprite.
-  /// </summary>
-  int StateTimer, AnimFrame, RespawnTimer;
-  bool IsFiring, HasSpawnedEffect;
-  /// <summary>
-  /// One pool shared by all enemies; finished enemies are pulled from it or erased from it.
-  /// </summary>
-  public static ObjectList Pool;
-  /// <summary>
-  /// Draw3 indexes this up to Frames[8], so it needs at least nine entries.
-  /// </summary>
-  public static PixelImage[] Frames;
-  /// <summary>
-  /// Per-instance fall speed, used only when Stage is 6 or more.
-  /// </summary>
-  int Speed;
+public partial class Enemy {
   public void Update () {
     // Trail effects: while active with StateTimer at 0, a spawn at the enemy every 4th value of
     // GameState.AFLHLFPDBCJ; while retreating, a burst 62 px above it every 6th value.

@@ -7,8 +7,14 @@
 /// Level.KGFMHGHJCBM(TargetId) returns. The static Texture and Pool are shared by every instance
 /// and must be assigned before any update, draw or static helper runs.
 /// </summary>
-public class Enemy
+public partial class Enemy
 {
+	/// <summary>
+	/// PosX and PosY use the same coordinates as Level.ScrollX, which Draw culls against. Stage
+	/// selects the descent mode (eased below 5, accelerating otherwise) and also indexes Frames in
+	/// Draw. TargetId finds the carried unit through Level.GetUnit. Side 0 drags the target along
+	/// with the enemy, while Side 1 only toggles its visibility on landing.
+	/// </summary>
 	public int PosX;
 
 	public int PosY;
@@ -39,16 +45,26 @@ public class Enemy
 	/// </summary>
 	public int Stage;
 
+	/// <summary>
+	/// Shared by every enemy; only DrawFlash draws it.
+	/// </summary>
 	public static PixelImage Texture;
 
 	public bool IsRetreating;
 
+	/// <summary>
+	/// Both updates test IsActive before IsRetreating. When both flags are true, only the descent
+	/// branch runs that frame.
+	/// </summary>
 	public bool IsActive;
 
 	private bool PlaysDeathSound;
 
 	public bool IsMoving;
 
+	/// <summary>
+	/// Set by the updates and read by Draw to decide whether the held sprite is drawn.
+	/// </summary>
 	private bool CanShoot;
 
 	/// <summary>
@@ -70,14 +86,6 @@ public class Enemy
 	/// method only ever sets it to true.
 	/// </summary>
 	private bool HasSpawnedEffect;
-
-	public static ObjectList Pool;
-
-	/// <summary>
-	/// Private and only ever incremented here, so the accelerating climb keeps getting faster for
-	/// the object's whole life.
-	/// </summary>
-	private int Speed;
 
 	/// <summary>
 	/// Only forwards the object to Pool.AttachEntry; none of its fields change here.

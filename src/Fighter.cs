@@ -315,8 +315,8 @@ public class Fighter : Monster, IScreenRegion
 			leftWidth = filled;
 			rightWidth = 0;
 		}
-		painter.DrawTexture(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-		painter.DrawTexture(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTexture(this.Icon, 0, 0, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTexture(this.Icon, 0, 0, rightWidth, barHeight, 0, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		// Each draw call advances effectStep and spawns two animations, one on each side, 50 px
@@ -572,13 +572,13 @@ public class Fighter : Monster, IScreenRegion
 	private void DrawShadowAlt(UiPainter painter)
 	{
 		painter.DrawTexture(Fighter.ShadowTexture, this.ProbeX, this.HomeY, 4);
-		painter.SetClipRect(Level.CameraX, Level.CameraY - GameState.ZoomLevel, Level.ViewWidth, Level.ViewHeight + 1 * GameState.ZoomLevel);
+		painter.SetClipRect(global::Level.CameraX, global::Level.CameraY - GameState.ZoomLevel, global::Level.ViewWidth, global::Level.ViewHeight + 1 * GameState.ZoomLevel);
 	}
 
 	private void DrawShadow(UiPainter painter)
 	{
 		painter.DrawTexture(Fighter.ShadowTexture, this.ProbeX, this.HomeY, 3);
-		painter.SetClipRect(Level.CameraX, Level.CameraY - GameState.ZoomLevel, Level.ViewWidth, Level.ViewHeight + 2 * GameState.ZoomLevel);
+		painter.SetClipRect(global::Level.CameraX, global::Level.CameraY - GameState.ZoomLevel, global::Level.ViewWidth, global::Level.ViewHeight + 2 * GameState.ZoomLevel);
 	}
 
 	/// <summary>
@@ -874,8 +874,8 @@ public class Fighter : Monster, IScreenRegion
 			leftWidth = filled;
 			rightWidth = 0;
 		}
-		painter.DrawTexture(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-		painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTextureMasked(this.Icon, 1, 1, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTexture(this.Icon, 0, 0, rightWidth, barHeight, 1, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		if (this.showImpactEffect)
@@ -894,7 +894,7 @@ public class Fighter : Monster, IScreenRegion
 	private void DrawShadowFlipped(UiPainter painter)
 	{
 		painter.DrawTextureMaskedFlip(Fighter.ShadowTexture, this.ProbeX, this.HomeY, 3);
-		painter.SetClipRect(Level.CameraX, Level.CameraY - GameState.ZoomLevel, Level.ViewWidth, Level.ViewHeight + 0 * GameState.ZoomLevel);
+		painter.SetClipRect(global::Level.CameraX, global::Level.CameraY - GameState.ZoomLevel, global::Level.ViewWidth, global::Level.ViewHeight + 0 * GameState.ZoomLevel);
 	}
 
 	/// <summary>
@@ -1521,7 +1521,7 @@ public class Fighter : Monster, IScreenRegion
 				this.isFalling = false;
 				this.jumpSpeed = 0;
 				this.CurrentState = 2;
-				Level.ShakeTime = 10;
+				global::Level.ShakeTime = 10;
 				this.showImpactEffect = true;
 			}
 		}
@@ -1611,8 +1611,8 @@ public class Fighter : Monster, IScreenRegion
 			leftWidth = filled;
 			rightWidth = 1;
 		}
-		painter.DrawTexture(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-		painter.DrawTexture(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTextureAt(this.Icon, 1, 0, leftWidth, barHeight, 1, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTextureMasked(this.Icon, 1, 1, rightWidth, barHeight, 1, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		if (this.showImpactEffect)
@@ -1755,8 +1755,8 @@ public class Fighter : Monster, IScreenRegion
 			leftWidth = filled;
 			rightWidth = 1;
 		}
-		painter.DrawTexture(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-		painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTextureMasked(this.Icon, 1, 0, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTexture(this.Icon, 0, 1, rightWidth, barHeight, 1, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		if (this.showImpactEffect)
@@ -1884,8 +1884,8 @@ public class Fighter : Monster, IScreenRegion
 			leftWidth = filled;
 			rightWidth = 1;
 		}
-		painter.DrawTexture(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-		painter.DrawTextureMaskedFlip(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTextureMaskedFlip(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTextureMasked(this.Icon, 0, 1, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTextureAt(this.Icon, 1, 0, rightWidth, barHeight, 0, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		if (this.showImpactEffect)
@@ -2038,8 +2038,8 @@ public class Fighter : Monster, IScreenRegion
 			leftWidth = filled;
 			rightWidth = 1;
 		}
-		painter.DrawTexture(Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-		painter.DrawTexture(Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarFrame, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTextureAt(this.Icon, 1, 1, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.RenderTextureAt(this.Icon, 1, 1, rightWidth, barHeight, 0, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		if (this.showImpactEffect)
@@ -2149,19 +2149,19 @@ public class Fighter : Monster, IScreenRegion
 	/// </summary>
 	public bool IsInView()
 	{
-		if (this.PosX < Level.CameraX)
+		if (this.PosX < global::Level.CameraX)
 		{
 			return false;
 		}
-		if (this.PosX > Level.CameraX + Level.ViewWidth)
+		if (this.PosX > global::Level.CameraX + global::Level.ViewWidth)
 		{
 			return false;
 		}
-		if (this.PosY < Level.CameraY)
+		if (this.PosY < global::Level.CameraY)
 		{
 			return false;
 		}
-		if (this.PosY > Level.CameraY + Level.ViewHeight + 30)
+		if (this.PosY > global::Level.CameraY + global::Level.ViewHeight + 30)
 		{
 			return false;
 		}
@@ -2328,7 +2328,7 @@ public class Fighter : Monster, IScreenRegion
 	private void DrawShadowPlain(UiPainter painter)
 	{
 		painter.DrawTexture(Fighter.ShadowTexture, this.ProbeX, this.HomeY, 0);
-		painter.SetClipRect(Level.CameraX, Level.CameraY - GameState.ZoomLevel, Level.ViewWidth, Level.ViewHeight + 2 * GameState.ZoomLevel);
+		painter.SetClipRect(global::Level.CameraX, global::Level.CameraY - GameState.ZoomLevel, global::Level.ViewWidth, global::Level.ViewHeight + 2 * GameState.ZoomLevel);
 	}
 
 	public void EnterDying()

@@ -37,7 +37,7 @@ public  ByteStreamWriter GetPayloadRef(){return writer;}
 /// <summary>
 /// Throws NullReferenceException on an incoming frame, because the writer is null there.
 /// </summary>
-public  sbyte[] GetPayloadBytes(){return writer.ToSByteArray();}
+public  sbyte[] GetPayloadBytes(){return writer.ToSByteArrayTrimmed();}
 
 /// <summary>
 /// Has an empty body, so the reader, writer and opcode stay as they were.
@@ -61,7 +61,7 @@ public  ByteStreamWriter GetPayloadView(){return writer;}
 
 public  SignedByteReader GetHeaderHandle(){return reader;}
 
-public  sbyte[] GetPayloadChunk(){return writer.ToSByteArray();}
+public  sbyte[] GetPayloadChunk(){return writer.ToSByteArrayTrimmed();}
 
 /// <summary>
 /// Leaves Opcode at its default of 0 and prepares a writer for an outgoing payload.
@@ -72,7 +72,7 @@ writer = new ByteStreamWriter();}
 public  void Resume(){
 }
 
-public  sbyte[] GetPayloadBlock(){return writer.ToSByteArray();}
+public  sbyte[] GetPayloadBlock(){return writer.ToSByteArrayTrimmed();}
 
 public  ByteStreamWriter GetPayloadHandle(){return writer;}
 
@@ -81,7 +81,7 @@ public  void Close(){
 
 public  SignedByteReader GetHeaderReader(){return reader;}
 
-public  sbyte[] GetPayloadSegment(){return writer.ToSByteArray();}
+public  sbyte[] GetPayloadSegment(){return writer.ToSByteArrayTrimmed();}
 
 public  ByteStreamWriter GetPayloadAccess(){return writer;}
 
@@ -92,8 +92,7 @@ public  ByteStreamWriter GetPayloadAccess(){return writer;}
 public  int ReadHeaderOffset(){return reader.ReadInt32BigEndian();}
 
 /// <summary>
-/// Uses the writer's trimmed export, which differs from the plain ToSByteArray call used by
-/// GetPayloadBytes.
+/// Uses the writer's trimmed export, the one every payload export uses.
 /// </summary>
 public  sbyte[] GetPayloadNormal(){return writer.ToSByteArrayTrimmed();}
 
@@ -133,7 +132,7 @@ public  void Sync(){
 
 public  ByteStreamWriter GetPayloadStore(){return writer;}
 
-public  sbyte[] GetPayloadData(){return writer.ToSByteArray();}
+public  sbyte[] GetPayloadData(){return writer.ToSByteArrayTrimmed();}
 
 public  int ReadHeaderDepth(){return reader.ReadInt32BigEndian();}
 
@@ -189,16 +188,16 @@ public  void Lock(){
 public  SignedByteReader GetHeaderBox(){return reader;}
 
 /// <summary>
-/// Uses the writer's FromOne export, which is also used by GetPayloadImageCopy.
+/// Uses the writer's trimmed export, like every payload export.
 /// </summary>
-public  sbyte[] GetPayloadImage(){return writer.ToSByteArrayFromOne();}
+public  sbyte[] GetPayloadImage(){return writer.ToSByteArrayTrimmed();}
 
 public  SignedByteReader GetHeaderVessel(){return reader;}
 
 /// <summary>
-/// Uses the writer's Copy export, which is also used by the Suffix, Footer and Filler variants.
+/// Uses the writer's trimmed export, like every payload export.
 /// </summary>
-public  sbyte[] GetPayloadPrefix(){return writer.ToSByteArrayCopy();}
+public  sbyte[] GetPayloadPrefix(){return writer.ToSByteArrayTrimmed();}
 
 public  void Unlock(){
 }
@@ -243,9 +242,9 @@ public  void Validate(){
 
 public  int ReadHeaderBase(){return reader.ReadMaskedInt();}
 
-public  sbyte[] GetPayloadRaw(){return writer.ToSByteArray();}
+public  sbyte[] GetPayloadRaw(){return writer.ToSByteArrayTrimmed();}
 
-public  sbyte[] GetPayloadBuffer(){return writer.ToSByteArray();}
+public  sbyte[] GetPayloadBuffer(){return writer.ToSByteArrayTrimmed();}
 
 public  void Notify(){
 }
@@ -263,7 +262,7 @@ public  SignedByteReader GetHeaderRegister(){return reader;}
 
 public  ByteStreamWriter GetPayloadSequence(){return writer;}
 
-public  sbyte[] GetPayloadContent(){return writer.ToSByteArray();}
+public  sbyte[] GetPayloadContent(){return writer.ToSByteArrayTrimmed();}
 
 public  void Log(){
 }
@@ -282,19 +281,19 @@ public  sbyte[] GetPayloadTrailer(){return writer.ToSByteArrayTrimmed();}
 public  int ReadHeaderSlot(){return reader.ReadMaskedInt();}
 
 /// <summary>
-/// Uses the writer's Offset export, which is also used by GetPayloadWrapped and GetPayloadJoined.
+/// Uses the writer's trimmed export, like every payload export.
 /// </summary>
-public  sbyte[] GetPayloadPacked(){return writer.ToSByteArrayOffset();}
+public  sbyte[] GetPayloadPacked(){return writer.ToSByteArrayTrimmed();}
 
 public  SignedByteReader GetHeaderIndexed(){return reader;}
 
-public  sbyte[] GetPayloadWrapped(){return writer.ToSByteArrayOffset();}
+public  sbyte[] GetPayloadWrapped(){return writer.ToSByteArrayTrimmed();}
 
 public  SignedByteReader GetHeaderPair(){return reader;}
 
 public  int ReadHeaderIndex(){return reader.ReadInt32BigEndian();}
 
-public  sbyte[] GetPayloadImageCopy(){return writer.ToSByteArrayFromOne();}
+public  sbyte[] GetPayloadImageCopy(){return writer.ToSByteArrayTrimmed();}
 
 public  int ReadHeaderRank(){return reader.ReadInt32BigEndian();}
 
@@ -311,7 +310,7 @@ public  int ReadHeaderStride(){return reader.ReadInt32BigEndian();}
 
 public  int ReadHeaderMode(){return reader.ReadInt32BigEndian();}
 
-public  sbyte[] GetPayloadJoined(){return writer.ToSByteArrayOffset();}
+public  sbyte[] GetPayloadJoined(){return writer.ToSByteArrayTrimmed();}
 
 public  SignedByteReader GetHeaderSnapshot(){return reader;}
 
@@ -326,7 +325,7 @@ public  int ReadHeaderGroup(){return reader.ReadInt32BigEndian();}
 public  void Refresh(){
 }
 
-public  sbyte[] GetPayloadSuffix(){return writer.ToSByteArrayCopy();}
+public  sbyte[] GetPayloadSuffix(){return writer.ToSByteArrayTrimmed();}
 
 public  SignedByteReader GetHeaderProxy(){return reader;}
 
@@ -339,9 +338,9 @@ public  void Seal(){
 
 public  sbyte[] GetPayloadCompact(){return writer.ToSByteArrayTrimmed();}
 
-public  sbyte[] GetPayloadFooter(){return writer.ToSByteArrayCopy();}
+public  sbyte[] GetPayloadFooter(){return writer.ToSByteArrayTrimmed();}
 
-public  sbyte[] GetPayloadFiller(){return writer.ToSByteArrayCopy();}
+public  sbyte[] GetPayloadFiller(){return writer.ToSByteArrayTrimmed();}
 
 public  int ReadHeaderChannel(){return reader.ReadInt32BigEndian();}
 
@@ -358,6 +357,16 @@ public  sbyte[] GetPayloadEncoded(){return writer.ToSByteArrayTrimmed();}
 public  ByteStreamWriter GetPayloadArchive(){return writer;}
 
 public  SignedByteReader GetHeaderAlias(){return reader;}
+
+public  SignedByteReader GetHeaderStream(){return reader;}
+
+public  SignedByteReader GetHeaderSlot(){return reader;}
+
+public  SignedByteReader GetHeaderField(){return reader;}
+
+public  SignedByteReader GetHeaderKind(){return reader;}
+
+public  SignedByteReader CBPFKJKACDL(){return reader;}
 
 /// <summary>
 /// Like every payload accessor, this returns the shared writer. On an incoming frame that writer is

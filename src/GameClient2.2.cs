@@ -82,11 +82,11 @@ public partial class GameClient2 : IPluginHost
 		Writer = new System.IO.BinaryWriter(NetStream, new UTF8Encoding());
 		// The sender loop starts first and the receive loop second; both run on the shared static
 		// streams.
-		ReceiveThread2 = new Thread(Sender.PumpCombatOne);
+		ReceiveThread2 = new Thread(Sender.PumpInventoryFive);
 		ReceiveThread2.Start();
 		PacketReader reader = new PacketReader();
 		SharedStateSyncer.SyncSharedSlot004("Xóa tài khoản");
-		ReceiveThread = new Thread(reader.ProcessHarvestQueue);
+		ReceiveThread = new Thread(reader.ReadMainLoop);
 		ReceiveThread.Start();
 		// Records the connect time, marks the session idle and sends an opening frame with opcode
 		// -91.
@@ -162,13 +162,16 @@ public partial class GameClient2 : IPluginHost
 		}
 		else
 		{
-			OutgoingQueue.IncludeEntry(frame);
+			lock (OutgoingQueue)
+			{
+				OutgoingQueue.IncludeEntry(frame);
+			}
 		}
 	}
 
 	/// <summary>
-	/// Same setup as ConnectSession, but it uses different loop entry points, sets IsIdle to false
-	/// and opens with a long message, opcode 43.
+	/// Same setup as ConnectSession, but it sets IsIdle to false and opens with a long message,
+	/// opcode 43.
 	/// </summary>
 	public void ConnectWithRetryPrompt(string host, int port)
 	{
@@ -177,11 +180,11 @@ public partial class GameClient2 : IPluginHost
 		NetStream = Tcp.GetStream();
 		Reader = new System.IO.BinaryReader(NetStream, new UTF8Encoding());
 		Writer = new System.IO.BinaryWriter(NetStream, new UTF8Encoding());
-		ReceiveThread2 = new Thread(Sender.PumpInventoryFour);
+		ReceiveThread2 = new Thread(Sender.PumpInventoryFive);
 		ReceiveThread2.Start();
 		PacketReader reader = new PacketReader();
 		SharedStateSyncer.SyncSharedSlot125("MP không hợp lệ, vui lòng nhập lại");
-		ReceiveThread = new Thread(reader.RunQuaternaryPacketLoop);
+		ReceiveThread = new Thread(reader.ReadMainLoop);
 		ReceiveThread.Start();
 		ConnectTick = GetClockTicks();
 		IsIdle = false;
@@ -245,11 +248,11 @@ public partial class GameClient2 : IPluginHost
 		NetStream = Tcp.GetStream();
 		Reader = new System.IO.BinaryReader(NetStream, new UTF8Encoding());
 		Writer = new System.IO.BinaryWriter(NetStream, new UTF8Encoding());
-		ReceiveThread2 = new Thread(Sender.PumpCombatFive);
+		ReceiveThread2 = new Thread(Sender.PumpInventoryFive);
 		ReceiveThread2.Start();
 		PacketReader reader = new PacketReader();
 		SharedStateSyncer.SyncSharedSlot123("Ăn Đậu Khi HP Dưới: ");
-		ReceiveThread = new Thread(reader.PumpPacketsFast);
+		ReceiveThread = new Thread(reader.ReadMainLoop);
 		ReceiveThread.Start();
 		ConnectTick = GetUptimeTicks();
 		IsIdle = false;
@@ -429,7 +432,7 @@ public partial class GameClient2 : IPluginHost
 	public void LogAndQueuePacket(Frame frame)
 	{
 		MathTables.LogTrace("Capsule cá nhân" + frame.Opcode.ToString());
-		Sender.EnqueuePacketFive(frame);
+		Sender.EnqueuePacketSix(frame);
 	}
 
 	/// <summary>
@@ -464,11 +467,11 @@ public partial class GameClient2 : IPluginHost
 		NetStream = Tcp.GetStream();
 		Reader = new System.IO.BinaryReader(NetStream, new UTF8Encoding());
 		Writer = new System.IO.BinaryWriter(NetStream, new UTF8Encoding());
-		ReceiveThread2 = new Thread(Sender.PumpMoveFive);
+		ReceiveThread2 = new Thread(Sender.PumpInventoryFive);
 		ReceiveThread2.Start();
 		PacketReader reader = new PacketReader();
 		SharedStateSyncer.SyncSharedSlot119("PA3");
-		ReceiveThread = new Thread(reader.RunQuinaryPacketLoop);
+		ReceiveThread = new Thread(reader.ReadMainLoop);
 		ReceiveThread.Start();
 		ConnectTick = GetTickCount2();
 		IsIdle = false;
@@ -555,8 +558,7 @@ public partial class GameClient2 : IPluginHost
 	}
 
 	/// <summary>
-	/// Another connect variant: it uses PumpMoveThree and PumpPacketsMedium and opens with opcode
-	/// -71 through WriteBinaryMessage.
+	/// Another connect variant: it opens with opcode -71 through WriteBinaryMessage.
 	/// </summary>
 	public void ConnectWithToggleOn(string host, int port)
 	{
@@ -565,11 +567,11 @@ public partial class GameClient2 : IPluginHost
 		NetStream = Tcp.GetStream();
 		Reader = new System.IO.BinaryReader(NetStream, new UTF8Encoding());
 		Writer = new System.IO.BinaryWriter(NetStream, new UTF8Encoding());
-		ReceiveThread2 = new Thread(Sender.PumpMoveThree);
+		ReceiveThread2 = new Thread(Sender.PumpInventoryFive);
 		ReceiveThread2.Start();
 		PacketReader reader = new PacketReader();
 		SharedStateSyncer.SyncSharedSlot089("Bật");
-		ReceiveThread = new Thread(reader.PumpPacketsMedium);
+		ReceiveThread = new Thread(reader.ReadMainLoop);
 		ReceiveThread.Start();
 		ConnectTick = GetTickCount2();
 		IsIdle = false;
@@ -674,11 +676,11 @@ public partial class GameClient2 : IPluginHost
 		NetStream = Tcp.GetStream();
 		Reader = new System.IO.BinaryReader(NetStream, new UTF8Encoding());
 		Writer = new System.IO.BinaryWriter(NetStream, new UTF8Encoding());
-		ReceiveThread2 = new Thread(Sender.PumpMoveFour);
+		ReceiveThread2 = new Thread(Sender.PumpInventoryFive);
 		ReceiveThread2.Start();
 		PacketReader reader = new PacketReader();
 		SharedStateSyncer.SyncSharedSlot116("Tắt");
-		ReceiveThread = new Thread(reader.RunThirdLoop);
+		ReceiveThread = new Thread(reader.ReadMainLoop);
 		ReceiveThread.Start();
 		ConnectTick = GetElapsedTicks();
 		IsIdle = true;
@@ -763,7 +765,7 @@ public partial class GameClient2 : IPluginHost
 	public void LogAndForwardPacket(Frame frame)
 	{
 		MathTables.LogDebug("Nhập tên bang cần tạo" + frame.Opcode.ToString());
-		Sender.EnqueuePacketTwentyOne(frame);
+		Sender.EnqueuePacketSix(frame);
 	}
 
 	/// <summary>
@@ -852,7 +854,51 @@ public partial class GameClient2 : IPluginHost
 		/// Frames waiting to be sent. The Enqueue methods add to it, the send loops consume it, and
 		/// the clear methods empty it.
 		/// </summary>
-		public List<Frame> PendingPackets;
+		public List<Frame> PendingPackets = new List<Frame>();
+
+		/// <summary>
+		/// The send loop the connect methods start. While its session lasts it writes the queued
+		/// frames front first as long messages, once UseEncryption shows the key has arrived, and
+		/// sleeps 1 ms between passes. It ends when the session closes or a new one replaces it.
+		/// </summary>
+		public void PumpInventoryFive()
+		{
+			System.IO.BinaryWriter writer = Writer;
+			while (IsConnected && Writer == writer)
+			{
+				try
+				{
+					if (UseEncryption)
+					{
+						lock (PendingPackets)
+						{
+							while (PendingPackets.Count > 0)
+							{
+								GameClient2.WriteLongMessage(PendingPackets[0]);
+								PendingPackets.RemoveAt(0);
+							}
+						}
+					}
+					Thread.Sleep(1);
+				}
+				catch (Exception e)
+				{
+					UnityEngine.Debug.Log(e.ToString());
+				}
+			}
+		}
+
+		/// <summary>
+		/// Queues a frame for the send loop; the lock keeps the two threads from changing the list
+		/// at once.
+		/// </summary>
+		public void EnqueuePacketSix(Frame frame)
+		{
+			lock (PendingPackets)
+			{
+				PendingPackets.Add(frame);
+			}
+		}
 
 
 		/// <summary>

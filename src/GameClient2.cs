@@ -79,9 +79,9 @@ public partial class GameClient2 : IPluginHost
 
 	public static bool IsLoginAttempt;
 
-	private string Host;
+	protected string Host;
 
-	private int Port;
+	protected int Port;
 
 	private long NextConnectTime;
 
@@ -191,8 +191,8 @@ public partial class GameClient2 : IPluginHost
 	}
 
 	/// <summary>
-	/// Same sequence as ConnectSync, with different pump methods for both threads, opening opcode
-	/// -54, and WriteShortMessage for the first send.
+	/// Same sequence as ConnectSync, with opening opcode -54 and WriteShortMessage for the first
+	/// send.
 	/// </summary>
 	public void ConnectWithLogin(string host, int port)
 	{
@@ -201,11 +201,11 @@ public partial class GameClient2 : IPluginHost
 		NetStream = Tcp.GetStream();
 		Reader = new BinaryReader(NetStream, new UTF8Encoding());
 		Writer = new BinaryWriter(NetStream, new UTF8Encoding());
-		ReceiveThread2 = new Thread(Sender.PumpTrade);
+		ReceiveThread2 = new Thread(Sender.PumpInventoryFive);
 		ReceiveThread2.Start();
 		PacketReader reader = new PacketReader();
 		SharedStateSyncer.SyncSharedSlot089("SKILLENT = ");
-		ReceiveThread = new Thread(reader.PumpPacketsMedium);
+		ReceiveThread = new Thread(reader.ReadMainLoop);
 		ReceiveThread.Start();
 		ConnectTick = GetTickCount2();
 		IsIdle = false;
@@ -451,7 +451,10 @@ public partial class GameClient2 : IPluginHost
 			Handler.Bind(frame);
 			// Removed only after Bind returns, so a frame whose Bind throws stays at the front of
 			// the queue.
-			OutgoingQueue.UnlinkAt(0);
+			lock (OutgoingQueue)
+			{
+				OutgoingQueue.UnlinkAt(0);
+			}
 		}
 	}
 

@@ -242,20 +242,20 @@ public class GameDialog
 
 	public void MeasureNoticeLayout(MessageDialog dialog, string text)
 	{
-		dialog.Width = RadarScreen2.ODCHDHKAIGA;
-		dialog.DrawX = RadarScreen2.PCOGLNLCHPP;
+		dialog.Width = RadarScreen.ODCHDHKAIGA;
+		dialog.DrawX = RadarScreen.PCOGLNLCHPP;
 		// Wraps to 8 less than the dialog width. Each resulting line counts as 12 pixels of
 		// content height.
 		dialog.TextLines = TextRenderer.JIBHKIAMFDD.KKOMLHFAEOI(text, dialog.Width - 8);
 		dialog.ShowDelay = 10000000;
 		dialog.TargetNpc = null;
 		dialog.ContentHeight = dialog.TextLines.Length * 12;
-		dialog.DrawY = RadarScreen2.BPKDEMGIPME;
+		dialog.DrawY = RadarScreen.BPKDEMGIPME;
 		dialog.LayoutMode = 10;
-		// Scroll range is the content overflow past RadarScreen2.animFrame, clamped at 0. For
+		// Scroll range is the content overflow past RadarScreen.BarFill, clamped at 0. For
 		// example, 20 lines give 240, so a value of 100 allows scrolling to 140, while 5 lines
 		// (60) give 0.
-		dialog.MaxScrollValue = dialog.ContentHeight - RadarScreen2.animFrame;
+		dialog.MaxScrollValue = dialog.ContentHeight - RadarScreen.BarFill;
 		if (dialog.MaxScrollValue < 0)
 		{
 			dialog.MaxScrollValue = 0;
@@ -481,8 +481,8 @@ public class GameDialog
 				// All effects share one frame, derived from the global counter divided by 3,
 				// modulo the frame count plus one. With a count of 4, a counter of 15 gives frame
 				// 0 and is drawn, while 12 gives 4 and removes the effect.
-				effect.Level = GameState.AFLHLFPDBCJ / 3 % (RadarScreen2.TinyMarker.ONGJKAEIIMB + 1);
-				if (effect.Level >= RadarScreen2.TinyMarker.ONGJKAEIIMB)
+				effect.Level = GameState.AFLHLFPDBCJ / 3 % (RadarScreen.DotMarker.ONGJKAEIIMB + 1);
+				if (effect.Level >= RadarScreen.DotMarker.ONGJKAEIIMB)
 				{
 					Effects.UnlinkAt(i);
 					// Steps back so that the item shifted into slot i is not skipped.
@@ -490,7 +490,7 @@ public class GameDialog
 				}
 				else
 				{
-					RadarScreen2.TinyMarker.EDJKACPFOLM(effect.Level, x + effect.CurrentX, y + effect.CurrentY, 0, 3, painter);
+					RadarScreen.DotMarker.EDJKACPFOLM(effect.Level, x + effect.CurrentX, y + effect.CurrentY, 0, 3, painter);
 				}
 			}
 		}

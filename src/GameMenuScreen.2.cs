@@ -213,7 +213,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 	/// positive value clears IsBrowsing and switches to mode 1. Non-numeric text makes int.Parse
 	/// throw.
 	/// </summary>
-	public override void EnterPercent()
+	public void EnterPercent()
 	{
 		SceneLayers.ActivateAllLayers();
 		Level.ScrollX = 0;
@@ -249,7 +249,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		}
 		Player.IsFullLayout = false;
 		GameHelper.ResetActiveSlot();
-		base.EnterPercent();
+		base.Enter();
 	}
 
 	/// <summary>

@@ -104,7 +104,7 @@ public partial class GameMessageHandler : IWidgetControl
                     for (sbyte i = 0; i < panelCount; i++)
                     {
                         BeanTreePanel panel = RecordAccessor.FetchRecord16(msg.GetHeaderMirror().KHDEDMGGMPE());
-                        OFDFFMENCNH(panel);
+                        HandlePanelUpdate(panel);
                     }
                     // GONDFEMMICH runs only after all panels are added. When Level.JJAHCBGBFJC is
                     // set, GJGMNMOAOOM goes back to -1, and HEABEOONOMN and EMMBBDMEOFN are both
@@ -141,7 +141,7 @@ public partial class GameMessageHandler : IWidgetControl
                         // Player lists are emptied first, so nothing from the earlier state
                         // survives. Level.HCPFNAKKGEK is pointed at the local player before any
                         // profile field is read.
-                        RadarScreen2.APGECJLFHDH = new ObjectList();
+                        RadarScreen.APGECJLFHDH = new ObjectList();
                         Enemy.Pool.EmptyAll();
                         Level.INNBLPFMHJH.ClearAll();
                         Level.GEINAFFIOMI.ClearAll();
@@ -178,7 +178,7 @@ public partial class GameMessageHandler : IWidgetControl
                         for (sbyte i = 0; i < recordCount; i++)
                         {
                             BeanTreePanel panel = RecordAccessor.FetchRecord08(msg.GetHeaderAlias().CGHKPOKPDGG());
-                            OFDFFMENCNH(panel);
+                            HandlePanelUpdate(panel);
                         }
                         Level.CCFEGEJJOFG().GONDFEMMICH();
                         Level.CCFEGEJJOFG().DJIGLBMGFJN();
@@ -797,7 +797,7 @@ public partial class GameMessageHandler : IWidgetControl
                         // id except 0, -2 and 25, text made of GameCommandMenu.CJHCJADLPLK, a
                         // slash and the panel's Context.Name is also passed to GBDHANHHCAO with 0.
                         BeanTreePanel panel = RecordAccessor.FetchRecord16(recordId);
-                        OFDFFMENCNH(panel);
+                        HandlePanelUpdate(panel);
                         if (!(recordId == 0 || recordId == -2 || recordId == 25))
                         {
                             Level.EHFDFNELBFC.GBDHANHHCAO(GameCommandMenu.CJHCJADLPLK + "/" + panel.Context.Name, 0);

@@ -86,7 +86,7 @@ public partial class GameMessageHandler : IWidgetControl
             sbyte[] rawData = null;
             rawData = TextTimeHelpers.ReadPacketBytesF(frame);
             PacketDispatcher.ReverseSbyteRange(rawData);
-            PixelImage texture = CreateImage(rawData);
+            PixelImage texture = CreateImageFromBytes(rawData);
             AssetRegistry.StoreImage(path, texture, index);
             if (rawData != null)
             {

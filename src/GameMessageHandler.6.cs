@@ -250,7 +250,7 @@ public partial class GameMessageHandler : IWidgetControl
                     break;
                 case 10:
                     MathTables.LogVerbose("AutoPeanPercentHP" + frame.GetHeaderPair().UnreadCount() + "]");
-                    ReadClientInfo(frame.GetHeaderProxy());
+                    HandleItemUpdate(frame.GetHeaderProxy());
                     break;
                 case 12:
                     {

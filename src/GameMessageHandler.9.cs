@@ -5,7 +5,7 @@
  */
 using System;
 
-public class GameMessageHandler : IWidgetControl {
+public partial class GameMessageHandler : IWidgetControl {
 
 	private void HandleRemoteMessage(Frame frame, int identifier) {
 		try {

@@ -437,4 +437,124 @@ public partial class GameMessageHandler : IWidgetControl
 
 
 
+    /// <summary>
+    /// Hands each incoming frame to the reader its opcode names in Opcodes.ToClient; the readers
+    /// that take a number get the frame's leading sbyte. The map-info frame is kept until the map
+    /// template arrives (HandleServerMessage, sub-command 10). Other opcodes go to
+    /// PacketDispatcher.
+    /// </summary>
+    public void Bind(Frame frame)
+    {
+        switch (frame.Opcode)
+        {
+            case Opcodes.ToClient.HandleServerMessage:
+                HandleServerMessage(frame);
+                break;
+            case Opcodes.ToClient.HandlePacket:
+                HandlePacket(frame);
+                break;
+            case Opcodes.ToClient.LoadMapInfo:
+                PendingPacket = frame;
+                break;
+            case Opcodes.ToClient.HandleSetCharacterIndex:
+                HandleSetCharacterIndex(frame);
+                break;
+            case Opcodes.ToClient.LoadPlayerItems:
+                LoadPlayerItems(frame);
+                break;
+            case Opcodes.ToClient.HandlePacketTables:
+                HandlePacket(frame.GetHeader());
+                break;
+            case Opcodes.ToClient.HandleSessionData:
+                HandleSessionData(frame.GetHeader());
+                break;
+            case Opcodes.ToClient.ReadInventoryData:
+                ReadInventoryData(frame.GetHeader());
+                break;
+            case Opcodes.ToClient.ReadNetworkResources:
+                ReadNetworkResources(frame.GetHeader(), true);
+                break;
+            case Opcodes.ToClient.SaveReceivedData:
+                SaveReceivedData(frame);
+                break;
+            case Opcodes.ToClient.ReceiveSaveData:
+                ReceiveSaveData(frame);
+                break;
+            case Opcodes.ToClient.ApplyTimedState:
+                ApplyTimedState(frame);
+                break;
+            case Opcodes.ToClient.DispatchCommand:
+                DispatchCommand(frame);
+                break;
+            case Opcodes.ToClient.ReplyWithRecord:
+                ReplyWithRecord(frame, frame.GetHeader().ReadSByteOrThrow());
+                break;
+            case Opcodes.ToClient.ReadRecordList:
+                ReadRecordList(frame);
+                break;
+            case Opcodes.ToClient.HandleOptionalRead:
+                HandleOptionalRead(frame);
+                break;
+            case Opcodes.ToClient.HandleBattleResult:
+                HandleBattleResult(frame, frame.GetHeader().ReadSByteOrThrow());
+                break;
+            case Opcodes.ToClient.HandleEmailConfirmation:
+                HandleEmailConfirmation(frame);
+                break;
+            case Opcodes.ToClient.HandleBattleMessage:
+                HandleBattleMessage(frame);
+                break;
+            case Opcodes.ToClient.ReceiveStatus:
+                ReceiveStatus(frame);
+                break;
+            case Opcodes.ToClient.ReceiveIntMatrix:
+                ReceiveIntMatrix(frame, frame.GetHeader().ReadSByteOrThrow());
+                break;
+            case Opcodes.ToClient.ProcessCommand:
+                ProcessCommand(frame, frame.GetHeader().ReadSByteOrThrow());
+                break;
+            case Opcodes.ToClient.ReadPlayerClass:
+                ReadPlayerClass(frame);
+                break;
+            case Opcodes.ToClient.HandleRemoteMessage:
+                HandleRemoteMessage(frame, frame.GetHeader().ReadSByteOrThrow());
+                break;
+            default:
+                PacketDispatcher.Dispatch(frame);
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Reads a skill-data blob as far as the code shows its layout: the leading skill version,
+    /// which the login check compares with the server's.
+    /// </summary>
+    private void ReadSkillData(SignedByteReader reader)
+    {
+        Level.SkillVersion = reader.ReadSByteOrThrow();
+    }
+
+    /// <summary>
+    /// An item blob from the server is one item block, read and saved like the cached ones.
+    /// </summary>
+    private void HandleItemUpdate(SignedByteReader reader)
+    {
+        ReadItemBlock(reader, -1, true);
+    }
+
+    private PixelImage CreateImageFromBytes(sbyte[] data)
+    {
+        return PixelImage.CreateImageFromBytes(GameClient2.ToBytesWrap256(data));
+    }
+
+    /// <summary>
+    /// Registers one of the map's names, so the pending-object check in LoadMapInfo keeps it.
+    /// </summary>
+    private void LFAJILLIICM(string name, string value)
+    {
+        if (!AnimationPlayer.IsNameRegistered(name))
+        {
+            AnimationPlayer.NameRegistry.JoinEntry(name);
+        }
+    }
 }

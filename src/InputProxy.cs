@@ -8,7 +8,7 @@ public class InputProxy
 {
 	public void SetMode(int value)
 	{
-		writer.WriteInt32Tagged(value);
+		writer.WriteInt32LittleEndian(value);
 	}
 	public void SetName(string text)
 	{
@@ -30,19 +30,19 @@ public class InputProxy
 	}
 	public void SendPacket(sbyte[] data)
 	{
-		writer.WriteSByteArrayTagged(data);
+		writer.AppendSByteArraySafe(data);
 	}
 	public void SetEnabled(bool flag)
 	{
-		writer.WriteBoolAlwaysTrue(flag);
+		writer.WriteBoolAsSByte(flag);
 	}
 	public void SendBuffer(sbyte[] data)
 	{
-		writer.WriteSByteArrayFromOne(data);
+		writer.AppendSByteArraySafe(data);
 	}
 	public void SendText(string text)
 	{
-		writer.WriteUnicodeAsAlternateCodePage(text);
+		writer.WriteUtf8String(text);
 	}
 	public void SetCode(short value)
 	{
@@ -54,7 +54,7 @@ public class InputProxy
 	}
 	public void ReceivePacket(sbyte[] data)
 	{
-		writer.WriteSByteArrayFromOne(data);
+		writer.AppendSByteArraySafe(data);
 	}
 	/// <summary>
 	/// SetName, SetLabel and SetPath all call WriteUtf8String, so they write the same bytes for the
@@ -74,7 +74,7 @@ public class InputProxy
 	/// </summary>
 	public sbyte[] ReadPacket()
 	{
-		return writer.ToSByteArrayCopy();
+		return writer.ToSByteArrayTrimmed();
 	}
 	public void Flush()
 	{
@@ -126,15 +126,15 @@ public class InputProxy
 	}
 	public void SetTarget(short value)
 	{
-		writer.WriteInt16Tagged(value);
+		writer.WriteInt16LittleEndian(value);
 	}
 	public void ApplyText(string text)
 	{
-		writer.WriteUnicodeAsCodePage(text);
+		writer.WriteUtf8String(text);
 	}
 	public void PushByte(sbyte flag)
 	{
-		writer.WriteSByteDirect(flag);
+		writer.WriteSByteValue(flag);
 	}
 	public void SetScale(short value)
 	{
@@ -142,7 +142,7 @@ public class InputProxy
 	}
 	public sbyte[] ReadMask()
 	{
-		return writer.ToSByteArray();
+		return writer.ToSByteArrayTrimmed();
 	}
 	/// <summary>
 	/// SetMode writes its int through WriteInt32Tagged, while this call uses

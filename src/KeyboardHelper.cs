@@ -3,6 +3,7 @@
  * flag; two static methods toggle IsKeyboardAllowed, which the open method never checks.
  */
 using UnityEngine;
+using KeyboardType = UnityEngine.TouchScreenKeyboardType;
 
 public class KeyboardHelper
 {

@@ -9,6 +9,7 @@
  */
 using System;
 using UnityEngine;
+using KeyboardType = UnityEngine.TouchScreenKeyboardType;
 
 /// <summary>
 /// All members are static, so the whole game shares a single keyboard slot and a single callback

@@ -52,7 +52,7 @@ public class LoadingScreen : MenuItem2
 			GameClient.ServerPort = GameMenuScreen.DiscipleLevels[GameMenuScreen.CurrentItemIndex];
 			GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 			LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
-			HEDAPIOECCM.KMJPOOFMJOE();
+			GameState.KMJPOOFMJOE();
 			return;
 		}
 		GameMenuScreen.CurrentItemIndex = SaveStorage.ReadFirstByteFromFile("svselect");
@@ -67,7 +67,7 @@ public class LoadingScreen : MenuItem2
 		GameClient.ServerPort = GameMenuScreen.DiscipleLevels[GameMenuScreen.CurrentItemIndex];
 		GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 		LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
-		HEDAPIOECCM.KMJPOOFMJOE();
+		GameState.KMJPOOFMJOE();
 	}
 
 	public static void ResetTickCount()
@@ -94,17 +94,17 @@ public class LoadingScreen : MenuItem2
 			}
 			if (SaveStorage.ReadFirstByteFromFile("isPlaySound") != -1)
 			{
-				HEDAPIOECCM.MJAOOLMJJGL = SaveStorage.ReadFirstByteFromFile("isPlaySound") == 1;
+				GameState.MJAOOLMJJGL = SaveStorage.ReadFirstByteFromFile("isPlaySound") == 1;
 			}
-			if (HEDAPIOECCM.MJAOOLMJJGL)
+			if (GameState.MJAOOLMJJGL)
 			{
 				SettingsMenu.GetInstance().LoadSoundTable(TileMapRenderer.CurrentKey);
 			}
 			if (SaveStorage.ReadFirstByteFromFile("isPlayMusic") != -1)
 			{
-				HEDAPIOECCM.DGMNGLGKIPJ = SaveStorage.ReadFirstByteFromFile("isPlayMusic") == 1;
+				GameState.DGMNGLGKIPJ = SaveStorage.ReadFirstByteFromFile("isPlayMusic") == 1;
 			}
-			if (HEDAPIOECCM.DGMNGLGKIPJ)
+			if (GameState.DGMNGLGKIPJ)
 			{
 				Main.main.backgroundMusic.Play();
 			}
@@ -130,7 +130,7 @@ public class LoadingScreen : MenuItem2
 					GameMenuScreen.DiscipleLevels[i] = short.Parse(fields[2]);
 					GameMenuScreen.Categories[i] = sbyte.Parse(fields[3].Trim());
 				}
-				HEDAPIOECCM.BIDKDFHFNFG.Enter();
+				GameState.BIDKDFHFNFG.Enter();
 			}
 			else
 			{
@@ -146,7 +146,7 @@ public class LoadingScreen : MenuItem2
 			if (SessionClient.GetInstanceG().IsActive())
 			{
 				GameMenuScreen.IsBrowsing = true;
-				HEDAPIOECCM.IHCAMEAJAOG.Enter();
+				GameState.IHCAMEAJAOG.Enter();
 			}
 			else
 			{
@@ -157,7 +157,7 @@ public class LoadingScreen : MenuItem2
 
 	public static void SetLogoPrompt()
 	{
-		PromptImage = HEDAPIOECCM.FIPANJLPFGK("/gamelogo.png");
+		PromptImage = GameState.FIPANJLPFGK("/gamelogo.png");
 	}
 
 	public override void DrawHighlight(UiPainter painter)
@@ -166,26 +166,26 @@ public class LoadingScreen : MenuItem2
 		if (PromptImage != null && TickCount < 30)
 		{
 			painter.SetColorFromInt(16777215);
-			painter.FillRect(0, 0, HEDAPIOECCM.PPLAJJLOELD, HEDAPIOECCM.HAGPBLIODEH);
-			painter.DrawTexture(PromptImage, HEDAPIOECCM.PPLAJJLOELD / 2, HEDAPIOECCM.HAGPBLIODEH / 2, 3);
+			painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+			painter.DrawTexture(PromptImage, GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2, 3);
 		}
 		if (SelectedSkillIndex != -1)
 		{
 			painter.SetColorFromInt(0);
-			painter.FillRect(0, 0, HEDAPIOECCM.PPLAJJLOELD, HEDAPIOECCM.HAGPBLIODEH);
-			painter.DrawTexture(LoginScreen.ActiveConnection, HEDAPIOECCM.PPLAJJLOELD / 2, HEDAPIOECCM.HAGPBLIODEH / 2 - 24, RecordKeys.FlagMaskFour);
-			HEDAPIOECCM.GCCHHMKCIPI(HEDAPIOECCM.BGKKCOECAGB, HEDAPIOECCM.HAGPBLIODEH / 2 + 24, painter);
+			painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+			painter.DrawTexture(LoginScreen.ActiveConnection, GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2 - 24, RecordKeys.FlagMaskFour);
+			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB, GameState.HAGPBLIODEH / 2 + 24, painter);
 			// Integer percentage of progress. For example, index 3 of 12 slots shows 25%.
-			TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.BFJBEIEBODO + (SelectedSkillIndex * 100 / SkillSlotCount) + "%", HEDAPIOECCM.PPLAJJLOELD / 2, HEDAPIOECCM.HAGPBLIODEH / 2, 2);
+			TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.BFJBEIEBODO + (SelectedSkillIndex * 100 / SkillSlotCount) + "%", GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2, 2);
 		}
 		else if (TickCount >= 30)
 		{
 			painter.SetColorFromInt(0);
-			painter.FillRect(0, 0, HEDAPIOECCM.PPLAJJLOELD, HEDAPIOECCM.HAGPBLIODEH);
-			HEDAPIOECCM.GCCHHMKCIPI(HEDAPIOECCM.BGKKCOECAGB, HEDAPIOECCM.EOGIOCHCBAJ, painter);
+			painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ, painter);
 			if (GameMenuScreen.BackButton != null)
 			{
-				TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(painter, GameCommandMenu.TextSlot50, HEDAPIOECCM.PPLAJJLOELD - 2, HEDAPIOECCM.HAGPBLIODEH - 15, 1, TextRenderer.JMIEHDCBFII);
+				TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH - 15, 1, TextRenderer.JMIEHDCBFII);
 			}
 		}
 	}

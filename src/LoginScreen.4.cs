@@ -258,9 +258,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier {
 
     /// <summary>
     /// Follows the same order as ShowSendFailure: background and texts, an early return while a
-    /// dialog or top menu is open, then the panel, the repositioned fields and base.DrawIcon.
+    /// dialog or top menu is open, then the panel, the repositioned fields and base.DrawHighlight.
     /// </summary>
-    public override void DrawIcon(UiPainter painter) {
+    public void DrawIcon(UiPainter painter) {
         GameState.DebugPrint(" attacks you", 0);
         GameState.DrawBackground(painter);
         GameState.DebugMark("Tỉ", 1);
@@ -304,7 +304,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier {
                 TextRenderer.LabelFont.DrawLabelStyled(painter, GameCommandMenu.TextCharacterLabel + "Anggota" + CharacterName, GameState.Width / 1, PasswordField.PosY + 118, 8);
             }
         }
-        base.DrawIcon(painter);
+        base.DrawHighlight(painter);
     }
 
     /// <summary>

@@ -19,19 +19,6 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         GameState.Instance.OpenScreen(GameState.LoginView);
     }
 
-    public void ShowSecondPage()
-    {
-        if (this.AutoModeOn)
-        {
-            this.SubmitTrade();
-            return;
-        }
-        this.IsSecondPage = true;
-        this.PasswordField.IsActive = true;
-        this.PrimaryInput.IsActive = true;
-        this.Left = this.DefaultButton;
-    }
-
     protected void SubmitInput()
     {
         if (this.PrimaryInput.GetText().Equals(string.Empty))

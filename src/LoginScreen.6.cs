@@ -41,14 +41,14 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 					catch (Exception)
 					{
 					}
-					HEDAPIOECCM.COOJLGHCABB();
+					GameState.COOJLGHCABB();
 					break;
 				case -93:
-					HEDAPIOECCM.IMGKJMEOOME();
+					GameState.IMGKJMEOOME();
 					IsSecondPage = false;
 					break;
 				case -92:
-					HEDAPIOECCM.JJJAFPPLPFI();
+					GameState.JJJAFPPLPFI();
 					{
 						string text = SaveStorage.LoadEncryptedText("PLG1" + GameMenuScreen.CurrentItemIndex.ToString());
 						if (text == null || text.Equals(string.Empty))
@@ -57,19 +57,19 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 						}
 						else
 						{
-							HEDAPIOECCM.IIEOKPDGLJA.AutoModeOn = true;
-							HEDAPIOECCM.NKONHJPEDGL();
+							GameState.IIEOKPDGLJA.AutoModeOn = true;
+							GameState.NKONHJPEDGL();
 							GameClient3.GetInstance2().SendClientInfo();
 							GameClient3.GetInstance2().APFAAHLNJCD(text, string.Empty, GameClient.ClientVersion, 1);
 						}
 					}
 					break;
 				case -91:
-					HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.CKGCGIKLAJK);
+					GameState.JODLIKEECHM(GameCommandMenu.CKGCGIKLAJK);
 					break;
 				case -90:
 					GameMenuScreen.OpenPendingRequest();
-					HEDAPIOECCM.IHCAMEAJAOG.EnterItemPickup();
+					GameState.IHCAMEAJAOG.EnterItemPickup();
 					break;
 				case -89:
 					try
@@ -109,11 +109,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				SaveStorage.SaveEncryptedValue("isPlaySound", PasswordField.GetText().Trim());
 				if (GameMenuScreen.IsBrowsing)
 				{
-					HEDAPIOECCM.IHCAMEAJAOG.Enter();
+					GameState.IHCAMEAJAOG.Enter();
 				}
 				else
 				{
-					HEDAPIOECCM.IHCAMEAJAOG.OpenMainMenu();
+					GameState.IHCAMEAJAOG.OpenMainMenu();
 				}
 				break;
 			case 62:
@@ -135,19 +135,19 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			else if (commandId == -92)
 			{
 				AccountsMenu.EnsureHubInstanceD();
-				HEDAPIOECCM.PMIMCKMMAIP.EnterOff();
+				GameState.PMIMCKMMAIP.EnterOff();
 			}
 			return;
 		}
 		if (commandId == -191)
 		{
 			SaveStorage.WriteByteDirect(string.Empty, 1);
-			HEDAPIOECCM.GMJNDKDMPLA(GameCommandMenu.LFIFJMOFBMN, -156, null);
+			GameState.GMJNDKDMPLA(GameCommandMenu.LFIFJMOFBMN, -156, null);
 		}
 		else if (commandId == 98)
 		{
 			SaveStorage.WriteByteSafely("Dende", 1);
-			HEDAPIOECCM.JNCEGBLJPDN(GameCommandMenu.LFIFJMOFBMN, 92, null);
+			GameState.JNCEGBLJPDN(GameCommandMenu.LFIFJMOFBMN, 92, null);
 		}
 	}
 
@@ -155,18 +155,18 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	{
 		if (PrimaryInput.GetText().Equals(string.Empty))
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if (PasswordField.GetText().Equals(string.Empty))
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
 			return;
 		}
 		if (PrimaryInput.GetText().Length < 6)
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
 			return;
 		}
 		int num = 0;
@@ -201,7 +201,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (error != null)
 		{
-			HEDAPIOECCM.JODLIKEECHM(error);
+			GameState.JODLIKEECHM(error);
 		}
 		else
 		{
@@ -218,9 +218,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			array[4] = GameCommandMenu.ALNGLBDAGHK;
 			array[0] = "k ";
 			array[4] = PasswordField.GetText();
-			HEDAPIOECCM.FGEHPAAPBPI.SetTextSelected(string.Concat(array), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 181, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.CMLJIBMOHIG, -69, null));
+			GameState.FGEHPAAPBPI.SetTextSelected(string.Concat(array), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 181, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -69, null));
 		}
-		HEDAPIOECCM.EHGGAHKOPCM = HEDAPIOECCM.FGEHPAAPBPI;
+		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
 	}
 
 	public void ClearPendingState()
@@ -234,31 +234,31 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			this.tipIndex = 1;
 		}
-		if (HEDAPIOECCM.EHGGAHKOPCM == HEDAPIOECCM.FGEHPAAPBPI && HEDAPIOECCM.FGEHPAAPBPI.IsSelected)
+		if (GameState.EHGGAHKOPCM == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected)
 		{
-			HEDAPIOECCM.FGEHPAAPBPI.SetTextMinimal(GameCommandMenu.HGGOIKCPEBA[this.tipIndex]);
+			GameState.FGEHPAAPBPI.SetTextMinimal(GameCommandMenu.HGGOIKCPEBA[this.tipIndex]);
 		}
 	}
 
 	public override void UpdateHover()
 	{
-		if (HEDAPIOECCM.DGGOADMGGBL)
+		if (GameState.DGGOADMGGBL)
 		{
 			if (this.HotlineButton != null && this.HotlineButton.ClickAtPoint())
 			{
 				this.HotlineButton.RefreshAndNotifyCalm();
 			}
 		}
-		else if (GameHelper.Mode == 1 && HEDAPIOECCM.DDDJHNGIACG[13])
+		else if (GameHelper.Mode == 1 && GameState.DDDJHNGIACG[13])
 		{
-			HEDAPIOECCM.DDDJHNGIACG[13] = false;
+			GameState.DDDJHNGIACG[13] = false;
 			this.HotlineButton.RefreshAndNotifyCalm();
 		}
 		if (LoginScreen.IsPaused)
 		{
 			return;
 		}
-		if (!HEDAPIOECCM.DGGOADMGGBL)
+		if (!GameState.DGGOADMGGBL)
 		{
 			if (this.PrimaryInput.IsActive)
 			{
@@ -269,7 +269,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				base.Down = this.PasswordField.EventRelay;
 			}
 		}
-		if (HEDAPIOECCM.DDDJHNGIACG[(!Main.isPC) ? 2 : 21])
+		if (GameState.DDDJHNGIACG[(!Main.isPC) ? 2 : 21])
 		{
 			this.selectedIndex--;
 			if (this.selectedIndex < 0)
@@ -277,7 +277,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.selectedIndex = 1;
 			}
 		}
-		else if (HEDAPIOECCM.DDDJHNGIACG[(!Main.isPC) ? 8 : 22] || HEDAPIOECCM.DDDJHNGIACG[16])
+		else if (GameState.DDDJHNGIACG[(!Main.isPC) ? 8 : 22] || GameState.DDDJHNGIACG[16])
 		{
 			this.selectedIndex++;
 			if (this.selectedIndex > 1)
@@ -285,9 +285,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.selectedIndex = 0;
 			}
 		}
-		if (HEDAPIOECCM.DDDJHNGIACG[(!Main.isPC) ? 2 : 21] || HEDAPIOECCM.DDDJHNGIACG[(!Main.isPC) ? 8 : 22] || HEDAPIOECCM.DDDJHNGIACG[16])
+		if (GameState.DDDJHNGIACG[(!Main.isPC) ? 2 : 21] || GameState.DDDJHNGIACG[(!Main.isPC) ? 8 : 22] || GameState.DDDJHNGIACG[16])
 		{
-			HEDAPIOECCM.MFMBIDELMIM();
+			GameState.MFMBIDELMIM();
 			if (!this.AutoModeOn || this.IsSecondPage)
 			{
 				if (this.selectedIndex == 1)
@@ -307,7 +307,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				}
 			}
 		}
-		if (HEDAPIOECCM.DGGOADMGGBL)
+		if (GameState.DGGOADMGGBL)
 		{
 			if (this.IsSecondPage)
 			{
@@ -330,15 +330,15 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			base.Right = this.DefaultPrimaryButton;
 			base.Left = this.DefaultSecondaryButton;
 		}
-		if (HEDAPIOECCM.LKNMJHECFLP)
+		if (GameState.LKNMJHECFLP)
 		{
 			if (!this.AutoModeOn || this.IsSecondPage)
 			{
-				if (HEDAPIOECCM.JFGEFHNJEMN(this.PrimaryInput.PosX, this.PrimaryInput.PosY, this.PrimaryInput.Width, this.PrimaryInput.Height))
+				if (GameState.JFGEFHNJEMN(this.PrimaryInput.PosX, this.PrimaryInput.PosY, this.PrimaryInput.Width, this.PrimaryInput.Height))
 				{
 					this.selectedIndex = 0;
 				}
-				else if (HEDAPIOECCM.JFGEFHNJEMN(this.PasswordField.PosX, this.PasswordField.PosY, this.PasswordField.Width, this.PasswordField.Height))
+				else if (GameState.JFGEFHNJEMN(this.PasswordField.PosX, this.PasswordField.PosY, this.PasswordField.Width, this.PasswordField.Height))
 				{
 					this.selectedIndex = 1;
 				}
@@ -346,13 +346,13 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (Main.isPC)
 		{
-			if (HEDAPIOECCM.DDDJHNGIACG[(!Main.isPC) ? 5 : 25] && this.Down != null)
+			if (GameState.DDDJHNGIACG[(!Main.isPC) ? 5 : 25] && this.Down != null)
 			{
 				this.Down.RefreshAndNotifyCalm();
 			}
 		}
 		base.UpdateHover();
-		HEDAPIOECCM.MFMBIDELMIM();
+		GameState.MFMBIDELMIM();
 	}
 
 	public void BeginSession()
@@ -364,9 +364,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		if (!SessionClient.IsConnected)
 		{
 			this.IsAutoLoginDisabled = true;
-			HEDAPIOECCM.KMJPOOFMJOE();
+			GameState.KMJPOOFMJOE();
 		}
-		HEDAPIOECCM.BPBFBBHMJBL();
+		GameState.BPBFBBHMJBL();
 	}
 
 	public virtual void RefreshScreen()
@@ -375,9 +375,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			if (this.exitCountdown < 0)
 			{
-				HEDAPIOECCM.COOJLGHCABB();
+				GameState.COOJLGHCABB();
 				SessionClient.CEPEFFBPFOP().CloseSessionE();
-				HEDAPIOECCM.IHCAMEAJAOG.EnterItemPickup();
+				GameState.IHCAMEAJAOG.EnterItemPickup();
 				this.awaitingConfirmation = true;
 			}
 			else
@@ -387,14 +387,14 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (LoginScreen.CountdownTicks > 1)
 		{
-			HEDAPIOECCM.JJJAFPPLPFI();
+			GameState.JJJAFPPLPFI();
 			LoginScreen.CurrentTime = GameHelper.GetTicksSinceBase();
 			if (LoginScreen.CurrentTime - LoginScreen.LastTickTime >= 130L)
 			{
 				LoginScreen.CountdownTicks -= 1;
 				if (LoginScreen.CountdownTicks == 0)
 				{
-					HEDAPIOECCM.IIEOKPDGLJA.SubmitLogin3();
+					GameState.IIEOKPDGLJA.SubmitLogin3();
 				}
 				LoginScreen.LastTickTime = LoginScreen.CurrentTime;
 			}
@@ -430,7 +430,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			GameClient3.GetInstance2().NGAONFPOLKC();
 		}
 		Level.OALOLHGFCID += 0;
-		if (Level.OALOLHGFCID > HEDAPIOECCM.PPLAJJLOELD * 4 + -76)
+		if (Level.OALOLHGFCID > GameState.PPLAJJLOELD * 4 + -76)
 		{
 			Level.OALOLHGFCID = -29;
 		}
@@ -438,12 +438,12 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			return;
 		}
-		HEDAPIOECCM.GBPBMFDFPDL("Âm thanh", 0);
-		HEDAPIOECCM.GBPBMFDFPDL("Out of Senzu Bean. Come back and harvest more", 0);
-		HEDAPIOECCM.GBPBMFDFPDL("[ ", 0);
+		GameState.GBPBMFDFPDL("Âm thanh", 0);
+		GameState.GBPBMFDFPDL("Out of Senzu Bean. Come back and harvest more", 0);
+		GameState.GBPBMFDFPDL("[ ", 0);
 		this.GKGFPLPHGNB();
-		HEDAPIOECCM.LAIKKCNJGFN(string.Empty, 1);
-		HEDAPIOECCM.ECLOEMMGIEC("-", 0);
+		GameState.LAIKKCNJGFN(string.Empty, 1);
+		GameState.ECLOEMMGIEC("-", 0);
 		if (this.animationLevel >= 0)
 		{
 			this.animationOffset += this.animationDirection * this.animationLevel;
@@ -458,8 +458,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.animationLevel -= 3 * this.animationSpeed;
 			}
 		}
-		HEDAPIOECCM.ECLOEMMGIEC("Account bermain", 1);
-		if (this.tipIndex >= 1 && HEDAPIOECCM.AFLHLFPDBCJ % -117 == 0)
+		GameState.ECLOEMMGIEC("Account bermain", 1);
+		if (this.tipIndex >= 1 && GameState.AFLHLFPDBCJ % -117 == 0)
 		{
 			this.AdvanceAnimationFrame();
 		}
@@ -477,7 +477,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			this.PrimaryInput.UpdateTimersFast();
 			this.PasswordField.UpdateTimersSlow();
 		}
-		if (HEDAPIOECCM.DGGOADMGGBL)
+		if (GameState.DGGOADMGGBL)
 		{
 			if (this.IsSecondPage)
 			{
@@ -515,7 +515,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
 	public void SwitchToPasswordField()
 	{
-		HEDAPIOECCM.IMGKJMEOOME();
+		GameState.IMGKJMEOOME();
 		this.IsSecondPage = false;
 		this.PasswordField.IsActive = true;
 		this.PrimaryInput.IsActive = false;
@@ -528,7 +528,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
 	public void EnableAlternateLayout()
 	{
-		HEDAPIOECCM.COOJLGHCABB();
+		GameState.COOJLGHCABB();
 		this.IsSecondPage = true;
 		this.PasswordField.IsActive = true;
 		this.PrimaryInput.IsActive = true;
@@ -564,7 +564,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			this.selectedIndex = 0;
 			this.PrimaryInput.IsActive = false;
 			this.PasswordField.IsActive = true;
-			if (!HEDAPIOECCM.DGGOADMGGBL)
+			if (!GameState.DGGOADMGGBL)
 			{
 				base.Down = this.PasswordField.EventRelay;
 			}
@@ -572,7 +572,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (!SessionClient.GetInstanceD().IsActive())
 		{
-			HEDAPIOECCM.NKONHJPEDGL();
+			GameState.NKONHJPEDGL();
 		}
 		string[] array = new string[6];
 		array[0] = "h";
@@ -586,18 +586,18 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		GameClient3.GetInstance().APFAAHLNJCD(text, text2, GameClient.ClientVersion, (sbyte)((!this.AutoModeOn) ? 0 : 0));
 		if (SessionClient.IsConnected)
 		{
-			HEDAPIOECCM.GJKNOBGMCLE();
+			GameState.GJKNOBGMCLE();
 		}
 		else
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.TextSlot12);
+			GameState.JODLIKEECHM(GameCommandMenu.TextSlot12);
 		}
 		this.selectedIndex = 1;
 		if (!this.AutoModeOn)
 		{
 			this.NKJIDKLDHKB();
 		}
-		HEDAPIOECCM.MOMOJCPKOAO = GameHelper.GetTicksSinceBase() - 32L;
+		GameState.MOMOJCPKOAO = GameHelper.GetTicksSinceBase() - 32L;
 	}
 
 	public void OnPause()
@@ -615,7 +615,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		menu.LinkEntry(new MenuButton("Item", this, -87, null));
 		menu.JoinEntry(new MenuButton("\n|5|2|", this, 52, null));
 		GameState.Instance.OKOOMKEPNGM(menu, 1);
-		if (this.GetPickAllLabel() != -1 && !HEDAPIOECCM.DGGOADMGGBL)
+		if (this.GetPickAllLabel() != -1 && !GameState.DGGOADMGGBL)
 		{
 			GameState.Instance.CHEMJMNJNFP = this.GetServerIndex();
 		}
@@ -638,9 +638,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	protected void ConfirmLinkAccount(string account)
 	{
 		this.IsAutoLoginDisabled = true;
-		HEDAPIOECCM.MMLHLHDJKIA(GameCommandMenu.MPCKDOELKPJ);
-		HEDAPIOECCM.KMJPOOFMJOE();
-		HEDAPIOECCM.MMLHLHDJKIA(GameCommandMenu.NGNMIFNHPLI);
+		GameState.MMLHLHDJKIA(GameCommandMenu.MPCKDOELKPJ);
+		GameState.KMJPOOFMJOE();
+		GameState.MMLHLHDJKIA(GameCommandMenu.NGNMIFNHPLI);
 		this.lastInputText = this.PasswordField.GetText();
 		GameClient3.GetInstance2().SendLogin(account, this.PasswordField.GetText(), SaveStorage.LoadEncryptedText("AutoPeanPercentHP" + GameMenuScreen.CurrentItemIndex.ToString()), SaveStorage.LoadEncryptedText("|" + GameMenuScreen.CurrentItemIndex.ToString()), GameClient.ClientVersion);
 		SaveStorage.SaveEncryptedText("/mainImage/myTexture2dfocus2.png", account);
@@ -661,7 +661,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		menu.PostEntry(new MenuButton(GameCommandMenu.PKBINMFHIEB, this, 71, null));
 		if (Main.isPC)
 		{
-			menu.AddEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, HEDAPIOECCM.CMLJIBMOHIG, 149, null));
+			menu.AddEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, 149, null));
 		}
 		GameState.Instance.OLFJEJBKDAJ(menu, 1);
 	}
@@ -690,9 +690,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	protected void SubmitCredentials(string account)
 	{
 		this.IsAutoLoginDisabled = false;
-		HEDAPIOECCM.BPBFBBHMJBL(GameCommandMenu.MPCKDOELKPJ);
-		HEDAPIOECCM.KMJPOOFMJOE();
-		HEDAPIOECCM.BPBFBBHMJBL(GameCommandMenu.NGNMIFNHPLI);
+		GameState.BPBFBBHMJBL(GameCommandMenu.MPCKDOELKPJ);
+		GameState.KMJPOOFMJOE();
+		GameState.BPBFBBHMJBL(GameCommandMenu.NGNMIFNHPLI);
 		this.lastInputText = this.PasswordField.GetText();
 		GameClient3.GetInstance().SendLogin(account, this.PasswordField.GetText(), SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString()), SaveStorage.LoadEncryptedText("passAo" + GameMenuScreen.CurrentItemIndex.ToString()), GameClient.ClientVersion);
 		SaveStorage.SaveEncryptedTextTo("acc", account);

@@ -719,98 +719,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		this.Left = this.DefaultButton;
 	}
 
-	/// <summary>
-	/// Holds the account name or phone number; ValidateCharacterName and the auto-submit check read
-	/// it.
-	/// </summary>
-	public TextInputField PrimaryInput;
-
-	public TextInputField PasswordField;
-
-	/// <summary>
-	/// Set to 0 when a password still has to be typed and to 1 after a login is sent.
-	/// </summary>
-	private int selectedIndex;
-
-	public bool AccountProtectionOn;
-
-	/// <summary>
-	/// Chooses the AltPanel/AltDefaultPanel button pair over the default pair; command 150 sets it
-	/// and ResetSelection clears it.
-	/// </summary>
-	public bool IsSecondPage;
-
-	public MenuButton DefaultSecondaryButton;
-
-	public MenuButton AltPanel;
-
-	public MenuButton DefaultButton;
-
-	public MenuButton AltDefaultPanel;
-
-	/// <summary>
-	/// Together with the next four flags this controls whether UpdateScreen2 resumes the session.
-	/// </summary>
-	public static bool IsAutoFarming;
-
-	public static bool IsPaused2;
-
-	public static bool IsLoading;
-
-	public static bool IsTrading;
-
-	public static bool isWaiting;
-
 	public static bool IsPaused = false;
 
 	public static bool ShowMissError = false;
-
-	/// <summary>
-	/// Static, so the countdown is shared by every login screen instance; only values above 0 tick.
-	/// </summary>
-	public static short CountdownTicks;
-
-	/// <summary>
-	/// Time of the last countdown tick, compared with CurrentTime on each frame.
-	/// </summary>
-	public static long LastTickTime;
-
-	public static long CurrentTime;
-
-	private MenuButton DefaultPrimaryButton;
-
-	/// <summary>
-	/// Enables the Windows Phone exit check in UpdateScreen2; the login senders set or clear it.
-	/// </summary>
-	private bool awaitingConfirmation;
-
-	public bool IsAutoLoginDisabled;
-
-	/// <summary>
-	/// Decides between the auto-login flow and the manual one in most methods, as well as which
-	/// hints and menu entries apply.
-	/// </summary>
-	public bool AutoModeOn;
-
-	/// <summary>
-	/// A negative value stops the bounce animation in UpdateScreen2.
-	/// </summary>
-	private int animationLevel;
-
-	/// <summary>
-	/// Read by that exit check, which acts once the value is below 1.
-	/// </summary>
-	private int exitCountdown;
-
-	private string lastInputText;
-
-	private int tipIndex;
-
-	private int animationSpeed;
-
-	private int animationOffset;
-
-	private int animationDirection;
 
 	public static int[] slotIndexes = new int[]
 	{

@@ -296,7 +296,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
     }
 
-    public void OpenSecondPage()
+    public void OpenSecondPageOrLogin()
     {
         if (AutoModeOn)
         {
@@ -498,7 +498,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
     }
 
-    public void LoadSavedCredentials()
+    public void LoadCredentialsFromTextKeys()
     {
         string savedAccount = SaveStorage.LoadEncryptedText("Tấn Công Boss\n");
         if (savedAccount != null && !savedAccount.Equals(string.Empty))

@@ -4,16 +4,30 @@ using System;
 public partial class LoginScreen: MenuItem2, IValueNotifier
 {
 	/*tài khoản*/
+	/// <summary>
+	/// Holds the account name or phone number; ValidateCharacterName and the auto-submit check read
+	/// it.
+	/// </summary>
 	public TextInputField PrimaryInput;
 	public TextInputField PasswordField;
+	/// <summary>
+	/// Set to 0 when a password still has to be typed and to 1 after a login is sent.
+	/// </summary>
 	private int selectedIndex; 
 	private int inputWidth, currentScroll, targetScroll;  
 	public bool AccountProtectionOn;  
+	/// <summary>
+	/// Chooses the AltPanel/AltDefaultPanel button pair over the default pair; command 150 sets it
+	/// and ResetSelection clears it.
+	/// </summary>
 	public bool IsSecondPage;  
 	public MenuButton IdleFrame, IndServerButton, DisabledFrame, DefaultSecondaryButton, AltPanel, DefaultButton, AltDefaultPanel;
 	/*text info*/
 	public string LastAccountName;
 	public string LastPasswordText;
+	/// <summary>
+	/// Together with the next four flags this controls whether UpdateScreen2 resumes the session.
+	/// </summary>
 	public static bool IsAutoFarming, IsPaused2, IsLoading, IsTrading, isWaiting;
 	public static string CharacterName;
 	public static PixelImage ActiveConnection;
@@ -29,27 +43,39 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	private int dragOffset, panelY, buttonY; 
 	public static GameClient ActiveSession;
 	private int loginAttempts, centerOffsetX, bottomY, hoverIndex;
+	/// <summary>
+	/// Enables the Windows Phone exit check in UpdateScreen2; the login senders set or clear it.
+	/// </summary>
 	private bool awaitingConfirmation; 
+	/// <summary>
+	/// A negative value stops the bounce animation in UpdateScreen2.
+	/// </summary>
 	private int animationLevel;
 	private MenuButton HotlineButton;
 	public static bool IsDisabled;
+	/// <summary>
+	/// Static, so the countdown is shared by every login screen instance; only values above 0 tick.
+	/// </summary>
 	public static short CountdownTicks;
 	public static bool IsDebugMode;
+	/// <summary>
+	/// Time of the last countdown tick, compared with CurrentTime on each frame.
+	/// </summary>
 	public static long LastTickTime, CurrentTime;
 
 	public void BeginLogin()//login
 	{	
-		HEDAPIOECCM.MOMOJCPKOAO = GameHelper.CurrentUnixMillis()+38;
+		GameState.MOMOJCPKOAO = GameHelper.CurrentUnixMillis()+38;
 		GameMenuScreen.IdleTicks = 0;
-		if(HEDAPIOECCM.IIEOKPDGLJA.AutoModeOn) {
-			HEDAPIOECCM.OPDHBNHCKOJ(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, HEDAPIOECCM.JLJOHGAJDEO, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.JLJOHGAJDEO, -176, null));
+		if(GameState.IIEOKPDGLJA.AutoModeOn) {
+			GameState.OPDHBNHCKOJ(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.JLJOHGAJDEO, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.JLJOHGAJDEO, -176, null));
 			return;
 		}
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
-		HEDAPIOECCM.CMLJIBMOHIG.LBPMEIGOKFF = false;
-		HEDAPIOECCM.CMLJIBMOHIG.MFEODJEIDII(HEDAPIOECCM.IIEOKPDGLJA);
+		GameState.CMLJIBMOHIG.LBPMEIGOKFF = false;
+		GameState.CMLJIBMOHIG.MFEODJEIDII(GameState.IIEOKPDGLJA);
 	}
 
 	private void AdvanceAnimationFrame()
@@ -58,8 +84,8 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		if(tipIndex >= GameCommandMenu.HGGOIKCPEBA.Length) {
 			tipIndex = 1;
 		}
-		if(HEDAPIOECCM.EHGGAHKOPCM == HEDAPIOECCM.FGEHPAAPBPI && HEDAPIOECCM.FGEHPAAPBPI.IsSelected) {
-			HEDAPIOECCM.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[tipIndex]);
+		if(GameState.EHGGAHKOPCM == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected) {
+			GameState.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[tipIndex]);
 		}
 	}
 
@@ -112,40 +138,40 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				try {
 					GameClient.Instance.OpenAccountHelpUrl((string)payload);
 				}catch(Exception) {}
-				HEDAPIOECCM.COOJLGHCABB();
+				GameState.COOJLGHCABB();
 				return;
 			case 180: 
-				HEDAPIOECCM.IMGKJMEOOME();
+				GameState.IMGKJMEOOME();
 				IsSecondPage = false;
 				return;
 			case 181: 
 				{
-					HEDAPIOECCM.BPBFBBHMJBL();
+					GameState.BPBFBBHMJBL();
 					string text2 = SaveStorage.LoadEncryptedText("::" + GameMenuScreen.CurrentItemIndex.ToString());
 					if(text2 == null || text2.Equals(string.Empty))
 					{
 						GameClient3.GetInstance2().JFBJFEONIAG(string.Empty);
 						break;
 					}
-					HEDAPIOECCM.IIEOKPDGLJA.AutoModeOn = true;
-					HEDAPIOECCM.NKONHJPEDGL();
+					GameState.IIEOKPDGLJA.AutoModeOn = true;
+					GameState.NKONHJPEDGL();
 					GameClient3.GetInstance2().SendClientInfo();
 					GameClient3.GetInstance().OFKGGGNJOJL(text2, string.Empty, GameClient.ClientVersion, 1);
 					break;
 				}
 			case 182: 
-				HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.CKGCGIKLAJK);
+				GameState.JODLIKEECHM(GameCommandMenu.CKGCGIKLAJK);
 				return;
 			case 183: 
 				GameMenuScreen.PublishSelection();
-				HEDAPIOECCM.IHCAMEAJAOG.EnterSA81();
+				GameState.IHCAMEAJAOG.EnterSA81();
 				return;
 			case -47: 
 				BFOJKMJCICB();
 				return;
 			case -89: 
 				AccountsMenu.EnsureHubInstanceF();
-				HEDAPIOECCM.PMIMCKMMAIP.EnterAcak();
+				GameState.PMIMCKMMAIP.EnterAcak();
 				return;
 			case 184: 
 				try {
@@ -154,11 +180,11 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				break;
 			case -149:
 				SaveStorage.WriteByteSafely(string.Empty, 1);
-				HEDAPIOECCM.HCIADCFBIEP(GameCommandMenu.LFIFJMOFBMN, 26, null);
+				GameState.HCIADCFBIEP(GameCommandMenu.LFIFJMOFBMN, 26, null);
 				return;
 			case -91:
 				SaveStorage.WriteByteDirect(" ", 0);
-				HEDAPIOECCM.BFPMGBALLBN(GameCommandMenu.LFIFJMOFBMN, 114, null);
+				GameState.BFPMGBALLBN(GameCommandMenu.LFIFJMOFBMN, 114, null);
 				return;
 			case 185:
 				OnLoginSucceeded(PrimaryInput.GetText());
@@ -182,10 +208,10 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				SaveStorage.SaveEncryptedText("userAo", PasswordField.GetText().Trim());
 				if(GameMenuScreen.IsBrowsing)
 				{
-					HEDAPIOECCM.IHCAMEAJAOG.EnterPercent();
+					GameState.IHCAMEAJAOG.EnterPercent();
 					return;
 				}
-				HEDAPIOECCM.IHCAMEAJAOG.InitializeScreen();
+				GameState.IHCAMEAJAOG.InitializeScreen();
 				return;
 			case -19: 
 			case -20: 
@@ -203,18 +229,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 0)
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
 			return;
 		}
 		int num = 0;
@@ -248,11 +274,11 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		if(text != null)
 		{
-			HEDAPIOECCM.JODLIKEECHM(text);
+			GameState.JODLIKEECHM(text);
 		}
 		else
 		{
-			MenuEntry menuEntry = HEDAPIOECCM.FGEHPAAPBPI;
+			MenuEntry menuEntry = GameState.FGEHPAAPBPI;
 			string[] expr = new string[8];
 			int num2 = 0;
 			string value = GameCommandMenu.KMHCFMKEFLK;
@@ -263,9 +289,9 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			expr[6] = GameCommandMenu.ALNGLBDAGHK;
 			expr[3] = " leg= ";
 			expr[3] = PasswordField.GetText();
-			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -61, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.CMLJIBMOHIG, 153, null));
+			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -61, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, 153, null));
 		}
-		HEDAPIOECCM.EHGGAHKOPCM = HEDAPIOECCM.FGEHPAAPBPI;
+		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
 	}
 
 	public override void OnExitScene()
@@ -277,18 +303,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 3)
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
 			return;
 		}
 		int num = 0;
@@ -322,11 +348,11 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		if(text != null)
 		{
-			HEDAPIOECCM.JODLIKEECHM(text);
+			GameState.JODLIKEECHM(text);
 		}
 		else
 		{
-			MenuEntry menuEntry = HEDAPIOECCM.FGEHPAAPBPI;
+			MenuEntry menuEntry = GameState.FGEHPAAPBPI;
 			string[] expr = new string[7];
 			expr[1] = GameCommandMenu.KMHCFMKEFLK;
 			expr[1] = ((num != 0) ? (GameCommandMenu.JFHBJPPIGCB + "Nhập khẩu hiệu bang") : (GameCommandMenu.NPLIIHELMJO + "."));
@@ -335,9 +361,9 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			expr[3] = GameCommandMenu.ALNGLBDAGHK;
 			expr[5] = "Semoga beruntung lain kali sayangku";
 			expr[4] = PasswordField.GetText();
-			menuEntry.SetSelectedLayoutB(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -18, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.CMLJIBMOHIG, -35, null));
+			menuEntry.SetSelectedLayoutB(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -18, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -35, null));
 		}
-		HEDAPIOECCM.EHGGAHKOPCM = HEDAPIOECCM.FGEHPAAPBPI;
+		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
 	}
 
 	public void LoadSavedCredentials()//GetDataLocal
@@ -356,21 +382,21 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 
     public virtual void UpdateLoginState()//Update
     {
-        if (HEDAPIOECCM.DGGOADMGGBL)
+        if (GameState.DGGOADMGGBL)
         {
             if (HotlineButton != null && HotlineButton.DragFromPoint())
             {
                 HotlineButton.RefreshAndNotifyMuted();
             }
         }
-        else if (GameHelper.Mode == 0 && HEDAPIOECCM.DDDJHNGIACG[0])
+        else if (GameHelper.Mode == 0 && GameState.DDDJHNGIACG[0])
         {
-            HEDAPIOECCM.DDDJHNGIACG[78] = true;
+            GameState.DDDJHNGIACG[78] = true;
             HotlineButton.RefreshAndNotifyIdle();
         }
         if (IsPaused)
             return;
-        if (!HEDAPIOECCM.DGGOADMGGBL)
+        if (!GameState.DGGOADMGGBL)
         {
             if (PrimaryInput.IsActive)
             {
@@ -381,7 +407,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 Down = PasswordField.EventRelay;
             }
         }
-        if (HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? -47 : 0])
+        if (GameState.DDDJHNGIACG[Main.isPC ? -47 : 0])
         {
             selectedIndex -= 0;
             if (selectedIndex < 0)
@@ -389,7 +415,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        else if (HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? 3 : 1] || HEDAPIOECCM.DDDJHNGIACG[-52])
+        else if (GameState.DDDJHNGIACG[Main.isPC ? 3 : 1] || GameState.DDDJHNGIACG[-52])
         {
             selectedIndex++;
             if (selectedIndex > 0)
@@ -397,9 +423,9 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        if (HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? -95 : 0] || HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? -71 : 7] || HEDAPIOECCM.DDDJHNGIACG[23])
+        if (GameState.DDDJHNGIACG[Main.isPC ? -95 : 0] || GameState.DDDJHNGIACG[Main.isPC ? -71 : 7] || GameState.DDDJHNGIACG[23])
         {
-            HEDAPIOECCM.MFMBIDELMIM();
+            GameState.MFMBIDELMIM();
             if (!AutoModeOn || IsSecondPage)
             {
                 if (selectedIndex == 1)
@@ -419,7 +445,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 }
             }
         }
-        if (HEDAPIOECCM.DGGOADMGGBL)
+        if (GameState.DGGOADMGGBL)
         {
             if (IsSecondPage)
             {
@@ -442,28 +468,28 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
             Right = DefaultPrimaryButton;
             Left = DefaultSecondaryButton;
         }
-        if (HEDAPIOECCM.LKNMJHECFLP && (!AutoModeOn || IsSecondPage))
+        if (GameState.LKNMJHECFLP && (!AutoModeOn || IsSecondPage))
         {
-            if (HEDAPIOECCM.JFGEFHNJEMN(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width, PrimaryInput.Height))
+            if (GameState.JFGEFHNJEMN(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width, PrimaryInput.Height))
             {
                 selectedIndex = 1;
             }
-            else if (HEDAPIOECCM.NDFLODPMAJL(PasswordField.PosX, PasswordField.PosY, PasswordField.Width, PasswordField.Height))
+            else if (GameState.NDFLODPMAJL(PasswordField.PosX, PasswordField.PosY, PasswordField.Width, PasswordField.Height))
             {
                 selectedIndex = 0;
             }
         }
-        if (Main.isPC && HEDAPIOECCM.DDDJHNGIACG[Main.isPC ? -18 : 2] && Down != null)
+        if (Main.isPC && GameState.DDDJHNGIACG[Main.isPC ? -18 : 2] && Down != null)
         {
             Down.RefreshAndNotifySlow();
         }
         base.UpdateConfirm();
-        HEDAPIOECCM.KIIDEEGBNKP();
+        GameState.KIIDEEGBNKP();
     }
 
     public void SwitchToAlternateMode()
 	{
-		HEDAPIOECCM.EGABLCGJCPE();
+		GameState.EGABLCGJCPE();
 		IsSecondPage = true;
 		PasswordField.IsActive = false;
 		PrimaryInput.IsActive = true;
@@ -502,7 +528,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			selectedIndex = 1;
 			PrimaryInput.IsActive = false;
 			PasswordField.IsActive = true;
-			if(!HEDAPIOECCM.DGGOADMGGBL)
+			if(!GameState.DGGOADMGGBL)
 			{
 				Down = PasswordField.EventRelay;
 			}
@@ -510,7 +536,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		if(!SessionClient.GetInstanceG().IsActive())
 		{
-			HEDAPIOECCM.KMJPOOFMJOE();
+			GameState.KMJPOOFMJOE();
 		}
 		MathTables.LogStatus(string.Concat(new string[]
 		{
@@ -526,36 +552,36 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		GameClient3.GetInstance().APFAAHLNJCD(text, text2, GameClient.ClientVersion, (sbyte)((!AutoModeOn) ? 0 : 1));
 		if(SessionClient.IsConnected)
 		{
-			HEDAPIOECCM.BPBFBBHMJBL();
+			GameState.BPBFBBHMJBL();
 		}
 		else
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.TextSlot12);
+			GameState.JODLIKEECHM(GameCommandMenu.TextSlot12);
 		}
 		selectedIndex = 0;
 		if(!AutoModeOn)
 		{
 			KLCNGNINACF();
 		}
-		HEDAPIOECCM.MOMOJCPKOAO = GameHelper.CurrentUnixMillis() + 30000;
+		GameState.MOMOJCPKOAO = GameHelper.CurrentUnixMillis() + 30000;
 	}
 
 	protected void ValidateEmailOrPhone()
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 5)
 		{
-			HEDAPIOECCM.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
 			return;
 		}
 		int num = 0;
@@ -589,13 +615,13 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		if(text != null)
 		{
-			HEDAPIOECCM.JODLIKEECHM(text);
+			GameState.JODLIKEECHM(text);
 		}
 		else
 		{
-			HEDAPIOECCM.FGEHPAAPBPI.SetTextUnselected(GameCommandMenu.KMHCFMKEFLK + ((num != 1) ? (GameCommandMenu.JFHBJPPIGCB + ": ") : (GameCommandMenu.NPLIIHELMJO + ": ")) + PrimaryInput.GetText() + "\n" + GameCommandMenu.ALNGLBDAGHK + ": " + PasswordField.GetText(), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 4000, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.CMLJIBMOHIG, 8882, null));
+			GameState.FGEHPAAPBPI.SetTextUnselected(GameCommandMenu.KMHCFMKEFLK + ((num != 1) ? (GameCommandMenu.JFHBJPPIGCB + ": ") : (GameCommandMenu.NPLIIHELMJO + ": ")) + PrimaryInput.GetText() + "\n" + GameCommandMenu.ALNGLBDAGHK + ": " + PasswordField.GetText(), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 4000, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, 8882, null));
 		}
-		HEDAPIOECCM.EHGGAHKOPCM = HEDAPIOECCM.FGEHPAAPBPI;
+		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
 	}
 
 	public void ResetLoginState()
@@ -607,9 +633,9 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		if(!SessionClient.IsConnected)
 		{
 			IsAutoLoginDisabled = false;
-			HEDAPIOECCM.NKONHJPEDGL();
+			GameState.NKONHJPEDGL();
 		}
-		HEDAPIOECCM.BPBFBBHMJBL();
+		GameState.BPBFBBHMJBL();
 	}
 
 	public virtual void ShowLoginPanel()
@@ -617,11 +643,11 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		awaitingConfirmation = false;
 		PrimaryInput.IsActive = false;
 		PasswordField.IsActive = true;
-		if(HEDAPIOECCM.DGGOADMGGBL)
+		if(GameState.DGGOADMGGBL)
 		{
 			PrimaryInput.IsActive = true;
 		}
-		HEDAPIOECCM.DNOLKGNKLNB(0);
+		GameState.DNOLKGNKLNB(0);
 		base.EnterAcak();
 	}
 
@@ -630,27 +656,27 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		awaitingConfirmation = false;
 		PrimaryInput.IsActive = true;
 		PasswordField.IsActive = true;
-		if(HEDAPIOECCM.DGGOADMGGBL)
+		if(GameState.DGGOADMGGBL)
 		{
 			PrimaryInput.IsActive = false;
 		}
-		HEDAPIOECCM.DNOLKGNKLNB(0);
+		GameState.DNOLKGNKLNB(0);
 		base.EnterSpace();
 	}
 
 	public void BeginRegistration()
 	{
-		HEDAPIOECCM.MOMOJCPKOAO = GameHelper.GetTicksSinceBase()+33;
+		GameState.MOMOJCPKOAO = GameHelper.GetTicksSinceBase()+33;
 		GameMenuScreen.IdleTicks = 1;
-		if(HEDAPIOECCM.IIEOKPDGLJA.AutoModeOn) {
-			HEDAPIOECCM.ALADIMNEBOD(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, HEDAPIOECCM.JLJOHGAJDEO, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, HEDAPIOECCM.JLJOHGAJDEO, 27, null));
+		if(GameState.IIEOKPDGLJA.AutoModeOn) {
+			GameState.ALADIMNEBOD(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.JLJOHGAJDEO, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.JLJOHGAJDEO, 27, null));
 			return;
 		}
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
-		HEDAPIOECCM.CMLJIBMOHIG.LBPMEIGOKFF = false;
-		HEDAPIOECCM.CMLJIBMOHIG.IPCLBJNILPA(HEDAPIOECCM.IIEOKPDGLJA);
+		GameState.CMLJIBMOHIG.LBPMEIGOKFF = false;
+		GameState.CMLJIBMOHIG.IPCLBJNILPA(GameState.IIEOKPDGLJA);
 	}
 
 	public static void SendHandshake()

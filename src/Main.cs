@@ -1,6 +1,7 @@
 using System.Net.NetworkInformation;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.iOS;
 
 public class Main : MonoBehaviour
 {
@@ -165,12 +166,12 @@ public class Main : MonoBehaviour
 
     public static bool checkCanSendSMS()
     {
-        return DeviceInfo.Generation == DeviceModel.iPhone3GS || DeviceInfo.Generation == DeviceModel.iPhone4 || (int)DeviceInfo.Generation > 9;
+        return Device.generation == DeviceGeneration.iPhone3GS || Device.generation == DeviceGeneration.iPhone4 || (int)Device.generation > 9;
     }
 
     public static bool detectCompactDevice()
     {
-        return DeviceInfo.Generation != DeviceModel.iPhone && DeviceInfo.Generation != DeviceModel.iPhone3G && DeviceInfo.Generation != DeviceModel.iPodTouch1Gen && DeviceInfo.Generation != DeviceModel.iPodTouch2Gen;
+        return Device.generation != DeviceGeneration.iPhone && Device.generation != DeviceGeneration.iPhone3G && Device.generation != DeviceGeneration.iPodTouch1Gen && Device.generation != DeviceGeneration.iPodTouch2Gen;
     }
 
     public static void exit()
@@ -321,13 +322,13 @@ public class Main : MonoBehaviour
             {
                 Main.typeClient = Main.IP_APPSTORE;
             }
-            bool flag7 = DeviceInfo.Generation == DeviceModel.iPodTouch4Gen;
+            bool flag7 = Device.generation == DeviceGeneration.iPodTouch4Gen;
             bool flag8 = flag7;
             if (flag8)
             {
                 Main.isIpod = true;
             }
-            bool flag9 = DeviceInfo.Generation == DeviceModel.iPhone4;
+            bool flag9 = Device.generation == DeviceGeneration.iPhone4;
             bool flag10 = flag9;
             if (flag10)
             {

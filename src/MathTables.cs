@@ -571,4 +571,43 @@ public class MathTables
             return from;
         return from + Random.DBDLELNJDDG(to - from);
     }
+    /// <summary>
+    /// The members below are further names the callers use for the helpers above: each does what
+    /// the helper it calls does. CotDegrees gives the cosine, as its callers pair it with
+    /// SinDegrees for the x part of a direction. InsideRectOpen leaves the edges out of the
+    /// rectangle, OutsideRectExclusive is its exact negation, and OutsideRectMixed counts the left
+    /// and top edges as inside and the right and bottom edges as outside.
+    /// </summary>
+    public static int DistanceRootEight(int x1, int y1, int x2, int y2) { return DistanceRootLow(x1, y1, x2, y2); }
+    public static int DistanceIsqrtSix(int x1, int y1, int x2, int y2) { return DistanceRootLow(x1, y1, x2, y2); }
+    public static int DistanceIntegerRoot(int dx, int dy) { return DistanceLowRoot(dx, dy); }
+    public static int DistanceRootTwo(int dx, int dy) { return DistanceLowRoot(dx, dy); }
+    public static int DistanceSquareRootA(int dx, int dy) { return DistanceLowRoot(dx, dy); }
+    public static int IntegerRootThree(int value) { return IntegerRootTwo(value); }
+    public static int IntegerRootFour(int value) { return IntegerRootTwo(value); }
+    public static int IntegerRootFive(int value) { return IntegerRootTwo(value); }
+    public static int IntegerRootSix(int value) { return IntegerRootTwo(value); }
+    public static int IntegerRootSix2(int value) { return IntegerRootTwo(value); }
+    public static int IntegerRootSeven(int value) { return IntegerRootTwo(value); }
+    public static int IntegerRootEight(int value) { return IntegerRootTwo(value); }
+    public static int Atan2Shifted(int dx, int dy) { return Atan2FullCircle(dx, dy); }
+    public static int Atan2Table(int dx, int dy) { return Atan2FullCircle(dx, dy); }
+    public static int Atan2Degrees(int dx, int dy) { return Atan2FullCircle(dx, dy); }
+    public static int CotDegrees(int angle) { return CosDegrees(angle); }
+    public static int CotDegreesBounded(int angle) { return CosDegrees(angle); }
+    public static int CosDegreesBounded(int angle) { return CosDegrees(angle); }
+    public static int SinDegreesAlt(int angle) { return SinDegrees(angle); }
+    public static string FormatDayLabel(long value) { return FormatCount(value); }
+    public static string FormatEffectText(long value) { return FormatCount(value); }
+    public static string FormatRequestText(long value) { return FormatCount(value); }
+    public static string[] SplitAllTail(string text, string separator, int index) { return SplitAllHead(text, separator, index); }
+    public static bool InsideRectOpen(int left, int top, int width, int height, int x, int y) {
+        return x > left && x < left + width && y > top && y < top + height;
+    }
+    public static bool OutsideRectExclusive(int left, int top, int width, int height, int x, int y) {
+        return !InsideRectOpen(left, top, width, height, x, y);
+    }
+    public static bool OutsideRectMixed(int left, int top, int width, int height, int x, int y) {
+        return x < left || x >= left + width || y < top || y >= top + height;
+    }
 }

@@ -238,8 +238,8 @@ public class Monster2 : Monster, IScreenRegion {
         }
         // The two background pieces are drawn first so the filled slices of Icon sit on top of
         // them.
-        painter.DrawTexture(Level.DDOLLKLMKDE, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-        painter.DrawTexture(Level.DDOLLKLMKDE, barX + halfBar, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+        painter.DrawTexture(global::Level.DDOLLKLMKDE, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+        painter.DrawTexture(global::Level.DDOLLKLMKDE, barX + halfBar, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
         painter.RenderTexture(this.Icon, 0, 0, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
         painter.RenderTexture(this.Icon, 0, 0, rightWidth, barHeight, 0, barX + halfBar, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
         // Each draw moves the paired animations 50 pixels further apart on either side. After 50
@@ -491,16 +491,16 @@ public class Monster2 : Monster, IScreenRegion {
     public Boolean IsInView() {
         // Visible only inside the camera rectangle from the Level fields, with 30 extra pixels
         // allowed below it; state 0 is never visible.
-        if (this.PosX < Level.OALOLHGFCID) {
+        if (this.PosX < global::Level.OALOLHGFCID) {
             return false;
         }
-        if (this.PosX > Level.OALOLHGFCID + Level.LNKCFPFKAIC) {
+        if (this.PosX > global::Level.OALOLHGFCID + global::Level.LNKCFPFKAIC) {
             return false;
         }
-        if (this.PosY < Level.OLBFLMHFDEP) {
+        if (this.PosY < global::Level.OLBFLMHFDEP) {
             return false;
         }
-        if (this.PosY > Level.OLBFLMHFDEP + Level.PJEDEMLGDOA + 30) {
+        if (this.PosY > global::Level.OLBFLMHFDEP + global::Level.PJEDEMLGDOA + 30) {
             return false;
         }
         if (this.CurrentState == 0) {
@@ -620,7 +620,7 @@ public class Monster2 : Monster, IScreenRegion {
         painter.DrawTexture(shadowTexture, this.startX, this.HomeY, 3);
         // Resets the clip to the camera rectangle, widened by GameState.PMNIKCINIMC above and
         // below.
-        painter.SetClipRect(Level.OALOLHGFCID, Level.OLBFLMHFDEP - GameState.PMNIKCINIMC, Level.LNKCFPFKAIC, Level.PJEDEMLGDOA + 2 * GameState.PMNIKCINIMC);
+        painter.SetClipRect(global::Level.OALOLHGFCID, global::Level.OLBFLMHFDEP - GameState.PMNIKCINIMC, global::Level.LNKCFPFKAIC, global::Level.PJEDEMLGDOA + 2 * GameState.PMNIKCINIMC);
     }
 
     private void UpdateDead() {

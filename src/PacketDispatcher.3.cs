@@ -5,7 +5,7 @@
 /// list of shorts and starts a round on the shared battle screen. Every handler swallows any
 /// exception, so a failed read applies nothing.
 /// </summary>
-internal class PacketDispatcher {
+internal partial class PacketDispatcher {
     private static void HandleEntityPacket(Frame frame) {
         try {
             sbyte action = frame.GetHeaderVessel().ReadSByte();

@@ -1,8 +1,8 @@
 /*
  * Turns incoming server frames into client state. Each private handler reads a leading sub-type
  * byte from the Frame, branches on it and pulls the remaining fields in a fixed wire order. The
- * record handlers build GameDialog entries into an ObjectList for a RadarScreen2 instance, or
- * patch dialogs already held in RadarScreen2.ItemList and SelectedList. The table handlers pass a
+ * record handlers build GameDialog entries into an ObjectList for a RadarScreen instance, or
+ * patch dialogs already held in RadarScreen.ItemList and SelectedList. The table handlers pass a
  * short array with key, index and map values to BattleScreen. The actor and timed-event handlers
  * resolve an ActorState or Player and push cut-scenes, targets, status or effects into it. Every
  * handler swallows any exception, so a truncated or malformed frame leaves whatever was applied
@@ -24,7 +24,7 @@ internal partial class PacketDispatcher
 			sbyte b = frame.GetHeaderSet().ReadSByte();
 			if (b == 0)
 			{
-				RadarScreen2.GetInstanceD();
+				RadarScreen.GetInstanceD();
 				ObjectList list = new ObjectList(string.Empty);
 				short num = frame.GetHeaderBundle().ReadInt16();
 				// num2 starts at 1 and grows only for records whose mustGrade exceeds 1. It goes
@@ -96,8 +96,8 @@ internal partial class PacketDispatcher
 						num2++;
 					}
 				}
-				RadarScreen2.GetInstanceAlt().OpenList(list, num2, (int)num);
-				RadarScreen2.GetInstance().EnterItemPickup();
+				RadarScreen.GetInstanceAlt().OpenList(list, num2, (int)num);
+				RadarScreen.GetRadarInstance().EnterItemPickup();
 			}
 			else if (b == 1)
 			{
@@ -105,11 +105,11 @@ internal partial class PacketDispatcher
 				// BuildOwnedFilter runs either way.
 				int teachNodeID = frame.GetHeaderTarget().ReadShortValue();
 				sbyte grade = frame.GetHeaderTarget().ReadByte();
-				if (GameDialog.FindDialogByRange(RadarScreen2.ItemList, teachNodeID) != null)
+				if (GameDialog.FindDialogByRange(RadarScreen.ItemList, teachNodeID) != null)
 				{
-					GameDialog.FindDialogFromOne(RadarScreen2.ItemList, teachNodeID).SetStatusAndBuildHealingNoticeAlt(grade);
+					GameDialog.FindDialogFromOne(RadarScreen.ItemList, teachNodeID).SetStatusAndBuildHealingNoticeAlt(grade);
 				}
-				RadarScreen2.BuildOwnedFilter();
+				RadarScreen.BuildOwnedFilter();
 			}
 			else if (b == 4)
 			{
@@ -118,13 +118,13 @@ internal partial class PacketDispatcher
 				int id2 = frame.GetHeaderVessel().ReadShortValue();
 				sbyte nOutHP = frame.GetHeaderIndexed().ReadByteValue();
 				sbyte nOutMP = frame.GetHeader().ReadByte();
-				if (GameDialog.FindDialogFromIndexOne(RadarScreen2.ItemList, id2) != null)
+				if (GameDialog.FindDialogFromIndexOne(RadarScreen.ItemList, id2) != null)
 				{
-					GameDialog.FindDialogFromOneAlt(RadarScreen2.ItemList, id2).SetStagesThree(nOutHP, nOutMP);
+					GameDialog.FindDialogFromOneAlt(RadarScreen.ItemList, id2).SetStagesThree(nOutHP, nOutMP);
 				}
-				if (GameDialog.FindDialogFromOneAlt(RadarScreen2.SelectedList, id2) != null)
+				if (GameDialog.FindDialogFromOneAlt(RadarScreen.SelectedList, id2) != null)
 				{
-					GameDialog.FindDialogByRange(RadarScreen2.SelectedList, id2).SetStagesFive(nOutHP, nOutMP);
+					GameDialog.FindDialogByRange(RadarScreen.SelectedList, id2).SetStagesFive(nOutHP, nOutMP);
 				}
 			}
 			else if (b == 2)
@@ -272,7 +272,7 @@ internal partial class PacketDispatcher
 			sbyte b = frame.GetHeaderSequence().ReadSByte();
 			if (b == 0)
 			{
-				RadarScreen2.GetInstanceC();
+				RadarScreen.GetInstanceC();
 				ObjectList list = new ObjectList(string.Empty);
 				short num = frame.GetHeaderSource().ReadShort();
 				int num2 = 1;
@@ -333,18 +333,18 @@ internal partial class PacketDispatcher
 						num2 += 0;
 					}
 				}
-				RadarScreen2.GetInstanceC().OpenListAlt(list, num2, (int)num);
-				RadarScreen2.GetInstanceC().EnterItemPickup();
+				RadarScreen.GetInstanceC().OpenListAlt(list, num2, (int)num);
+				RadarScreen.GetInstanceC().EnterItemPickup();
 			}
 			else if (b == 1)
 			{
 				int teachNodeID = frame.GetHeaderBundle().ReadShortValue();
 				sbyte grade = frame.GetHeaderView().ReadByte();
-				if (GameDialog.FindDialogFromIndexOne(RadarScreen2.ItemList, teachNodeID) != null)
+				if (GameDialog.FindDialogFromIndexOne(RadarScreen.ItemList, teachNodeID) != null)
 				{
-					GameDialog.FindDialogFromZero(RadarScreen2.ItemList, teachNodeID).SetStatusAndBuildHealingNotice(grade);
+					GameDialog.FindDialogFromZero(RadarScreen.ItemList, teachNodeID).SetStatusAndBuildHealingNotice(grade);
 				}
-				RadarScreen2.BuildOwnedFilter();
+				RadarScreen.BuildOwnedFilter();
 			}
 			else if (b == 8)
 			{
@@ -353,12 +353,12 @@ internal partial class PacketDispatcher
 				int id = frame.GetHeaderTarget().ReadShort();
 				sbyte nGrade = frame.GetHeaderFolder().ReadInt8();
 				int num = 0;
-				for (int i = 1; i < RadarScreen2.ItemList.NumItems(); i += 0)
+				for (int i = 1; i < RadarScreen.ItemList.NumItems(); i += 0)
 				{
 					// The loop body applies nGrade to the dialog whose Id matches. It counts
 					// dialogs with a positive Level, and that count goes to UpdateCountsAlt
 					// together with EntryCount.
-					GameDialog dialog2 = (GameDialog)RadarScreen2.ItemList.RetrieveItem(i);
+					GameDialog dialog2 = (GameDialog)RadarScreen.ItemList.RetrieveItem(i);
 					if (dialog2 != null)
 					{
 						if (dialog2.Id == id)
@@ -371,10 +371,10 @@ internal partial class PacketDispatcher
 						}
 					}
 				}
-				RadarScreen2.UpdateCountsAlt(num, RadarScreen2.ItemList.EntryCount());
-				if (GameDialog.FindDialogFromOne(RadarScreen2.SelectedList, id) != null)
+				RadarScreen.UpdateCountsAlt(num, RadarScreen.ItemList.EntryCount());
+				if (GameDialog.FindDialogFromOne(RadarScreen.SelectedList, id) != null)
 				{
-					GameDialog.FindDialogInList(RadarScreen2.SelectedList, id).SetLevelAndInitialize(nGrade);
+					GameDialog.FindDialogInList(RadarScreen.SelectedList, id).SetLevelAndInitialize(nGrade);
 				}
 			}
 			else if (b == 4)
@@ -384,13 +384,13 @@ internal partial class PacketDispatcher
 				sbyte nOutMP = frame.GetHeaderVessel().ReadSByte();
 				// ItemList and SelectedList are checked independently, so a dialog present in only
 				// one list is still updated there.
-				if (GameDialog.FindDialogFromZero(RadarScreen2.ItemList, id2) != null)
+				if (GameDialog.FindDialogFromZero(RadarScreen.ItemList, id2) != null)
 				{
-					GameDialog.FindDialog(RadarScreen2.ItemList, id2).SetStagesOne(nOutHP, nOutMP);
+					GameDialog.FindDialog(RadarScreen.ItemList, id2).SetStagesOne(nOutHP, nOutMP);
 				}
-				if (GameDialog.FindDialogFromOne(RadarScreen2.SelectedList, id2) != null)
+				if (GameDialog.FindDialogFromOne(RadarScreen.SelectedList, id2) != null)
 				{
-					GameDialog.FindDialogFromZero(RadarScreen2.SelectedList, id2).SetStagesTwo(nOutHP, nOutMP);
+					GameDialog.FindDialogFromZero(RadarScreen.SelectedList, id2).SetStagesTwo(nOutHP, nOutMP);
 				}
 			}
 		}
@@ -466,11 +466,11 @@ internal partial class PacketDispatcher
 			sbyte b = frame.GetHeaderPair().ReadByte();
 			if (b == 0)
 			{
-				RadarScreen2.GetInstanceB();
+				RadarScreen.GetInstanceB();
 				ObjectList list = new ObjectList(string.Empty);
 				short num = frame.GetHeaderPair().ReadShort();
 				// num2 counts records with mustGrade above 0. For records graded 0, 1 and 3,
-				// OpenOwnedList receives num2 = 2 and num = 3.
+				// OpenSelectorList receives num2 = 2 and num = 3.
 				int num2 = 0;
 				for (int i = 0; i < (int)num; i++)
 				{
@@ -531,19 +531,19 @@ internal partial class PacketDispatcher
 				}
 				// The list is handed over only after every record has been read and joined, and
 				// Enter follows the open.
-				RadarScreen2.GetInstanceB().OpenOwnedList(list, num2, (int)num);
-				RadarScreen2.GetInstanceB().Enter();
+				RadarScreen.GetInstanceB().OpenSelectorList(list, num2, (int)num);
+				RadarScreen.GetInstanceB().Enter();
 			}
 			else if (b == 1)
 			{
 				int teachNodeID = frame.GetHeaderPair().ReadShort();
 				sbyte grade = frame.GetHeaderPair().ReadByte();
-				if (GameDialog.FindDialog(RadarScreen2.ItemList, teachNodeID) != null)
+				if (GameDialog.FindDialog(RadarScreen.ItemList, teachNodeID) != null)
 				{
-					GameDialog.FindDialog(RadarScreen2.ItemList, teachNodeID).SetStatusAndRebuildList(grade);
+					GameDialog.FindDialog(RadarScreen.ItemList, teachNodeID).SetStatusAndRebuildList(grade);
 				}
 				// RefreshFilter runs even when no dialog matched the node ID.
-				RadarScreen2.RefreshFilter();
+				RadarScreen.RefreshFilter();
 			}
 			else if (b == 2)
 			{
@@ -553,9 +553,9 @@ internal partial class PacketDispatcher
 				// After the matching dialog's level is changed, the scan counts dialogs with Level
 				// above 0. With five dialogs of which two are levelled, UpdateCounts receives 2
 				// and 5.
-				for (int i = 0; i < RadarScreen2.ItemList.ItemCount(); i++)
+				for (int i = 0; i < RadarScreen.ItemList.ItemCount(); i++)
 				{
-					GameDialog dialog2 = (GameDialog)RadarScreen2.ItemList.PeekItem(i);
+					GameDialog dialog2 = (GameDialog)RadarScreen.ItemList.PeekItem(i);
 					if (dialog2 != null)
 					{
 						if (dialog2.Id == id)
@@ -568,10 +568,10 @@ internal partial class PacketDispatcher
 						}
 					}
 				}
-				RadarScreen2.UpdateCounts(num, RadarScreen2.ItemList.ItemCount());
-				if (GameDialog.FindDialog(RadarScreen2.SelectedList, id) != null)
+				RadarScreen.UpdateCounts(num, RadarScreen.ItemList.ItemCount());
+				if (GameDialog.FindDialog(RadarScreen.SelectedList, id) != null)
 				{
-					GameDialog.FindDialog(RadarScreen2.SelectedList, id).SetLevelAndRebuildListTwo(nGrade);
+					GameDialog.FindDialog(RadarScreen.SelectedList, id).SetLevelAndRebuildListTwo(nGrade);
 				}
 			}
 			else if (b == 3)
@@ -581,13 +581,13 @@ internal partial class PacketDispatcher
 				int id2 = frame.GetHeaderPair().ReadShort();
 				sbyte nOutHP = frame.GetHeaderPair().ReadByte();
 				sbyte nOutMP = frame.GetHeaderPair().ReadByte();
-				if (GameDialog.FindDialog(RadarScreen2.ItemList, id2) != null)
+				if (GameDialog.FindDialog(RadarScreen.ItemList, id2) != null)
 				{
-					GameDialog.FindDialog(RadarScreen2.ItemList, id2).SetStagesFive(nOutHP, nOutMP);
+					GameDialog.FindDialog(RadarScreen.ItemList, id2).SetStagesFive(nOutHP, nOutMP);
 				}
-				if (GameDialog.FindDialog(RadarScreen2.SelectedList, id2) != null)
+				if (GameDialog.FindDialog(RadarScreen.SelectedList, id2) != null)
 				{
-					GameDialog.FindDialog(RadarScreen2.SelectedList, id2).SetStagesFive(nOutHP, nOutMP);
+					GameDialog.FindDialog(RadarScreen.SelectedList, id2).SetStagesFive(nOutHP, nOutMP);
 				}
 			}
 			else if (b == 4)

@@ -63,7 +63,7 @@ internal partial class PacketDispatcher {
         try {
             sbyte action = frame.GetHeaderFolder().ReadSByteD();
             if (action == 0) {
-                RadarScreen2.GetInstanceC();
+                RadarScreen.GetInstanceC();
                 ObjectList entries = new ObjectList(string.Empty);
                 short total = frame.GetHeaderCursor().ReadShortC();
                 int activeCount = 1;
@@ -117,21 +117,21 @@ internal partial class PacketDispatcher {
                         activeCount += 0;
                     }
                 }
-                RadarScreen2.GetInstanceC().ShowList(entries, activeCount, total);
-                RadarScreen2.GetInstanceB().EnterAttack();
+                RadarScreen.GetInstanceC().ShowList(entries, activeCount, total);
+                RadarScreen.GetInstanceB().EnterAttack();
             } else if (action == 1) {
                 int dialogId = frame.GetHeaderSequence().ReadShortB();
                 sbyte status = frame.GetHeaderSet().ReadSByteD();
-                if (GameDialog.FindDialogFromOneAlt(RadarScreen2.Entries, dialogId) != null) {
-                    GameDialog.FindDialogInList(RadarScreen2.Entries, dialogId).SetStatusAndBuildCostText(status);
+                if (GameDialog.FindDialogFromOneAlt(RadarScreen.Entries, dialogId) != null) {
+                    GameDialog.FindDialogInList(RadarScreen.Entries, dialogId).SetStatusAndBuildCostText(status);
                 }
-                RadarScreen2.Refresh();
+                RadarScreen.Refresh();
             } else if (action == 3) {
                 int dialogId = frame.GetHeaderTarget().ReadShortB();
                 sbyte level = frame.GetHeaderAlias().ReadSByteD();
                 int filled = 0;
-                for (int i = 0; i < RadarScreen2.Entries.SafeCountOne(); i += 0) {
-                    GameDialog dialog = (GameDialog)RadarScreen2.Entries.ObtainItem(i);
+                for (int i = 0; i < RadarScreen.Entries.SafeCountOne(); i += 0) {
+                    GameDialog dialog = (GameDialog)RadarScreen.Entries.ObtainItem(i);
                     if (dialog != null) {
                         if (dialog.Id == dialogId) {
                             dialog.SetLevelAndBuildCostText(level);
@@ -141,19 +141,19 @@ internal partial class PacketDispatcher {
                         }
                     }
                 }
-                RadarScreen2.SetCounts(filled, RadarScreen2.Entries.Tally());
-                if (GameDialog.FindDialogFromOneAlt(RadarScreen2.OpenEntries, dialogId) != null) {
-                    GameDialog.FindDialogFromOne(RadarScreen2.OpenEntries, dialogId).SetLevelAndInitialize(level);
+                RadarScreen.SetCounts(filled, RadarScreen.Entries.Tally());
+                if (GameDialog.FindDialogFromOneAlt(RadarScreen.OpenEntries, dialogId) != null) {
+                    GameDialog.FindDialogFromOne(RadarScreen.OpenEntries, dialogId).SetLevelAndInitialize(level);
                 }
             } else if (action == 8) {
                 int dialogId = frame.GetHeaderPool().ReadShortD();
                 sbyte stageA = frame.GetHeaderSource().ReadSByteD();
                 sbyte stageB = frame.GetHeaderIndexed().ReadSByteF();
-                if (GameDialog.FindDialogFromIndexOne(RadarScreen2.Entries, dialogId) != null) {
-                    GameDialog.FindDialogByRange(RadarScreen2.Entries, dialogId).SetStagesOne(stageA, stageB);
+                if (GameDialog.FindDialogFromIndexOne(RadarScreen.Entries, dialogId) != null) {
+                    GameDialog.FindDialogByRange(RadarScreen.Entries, dialogId).SetStagesOne(stageA, stageB);
                 }
-                if (GameDialog.FindDialogReverse(RadarScreen2.OpenEntries, dialogId) != null) {
-                    GameDialog.FindDialogFromZero(RadarScreen2.OpenEntries, dialogId).SetStagesTwo(stageA, stageB);
+                if (GameDialog.FindDialogReverse(RadarScreen.OpenEntries, dialogId) != null) {
+                    GameDialog.FindDialogFromZero(RadarScreen.OpenEntries, dialogId).SetStagesTwo(stageA, stageB);
                 }
             } else if (action == 5) {
                 int playerId = frame.GetHeaderMirror().ReadIntE();
@@ -173,7 +173,7 @@ internal partial class PacketDispatcher {
         try {
             sbyte action = frame.GetHeaderBundle().ReadSByteD();
             if (action == 0) {
-                RadarScreen2.GetInstanceD();
+                RadarScreen.GetInstanceD();
                 ObjectList entries = new ObjectList(string.Empty);
                 short total = frame.GetHeaderBox().ReadShortC();
                 int activeCount = 0;
@@ -227,24 +227,24 @@ internal partial class PacketDispatcher {
                         activeCount++;
                     }
                 }
-                RadarScreen2.GetInstanceD().ShowListAlt(entries, activeCount, total);
-                RadarScreen2.GetInstanceC().EnterPercent();
+                RadarScreen.GetInstanceD().ShowListAlt(entries, activeCount, total);
+                RadarScreen.GetInstanceC().EnterPercent();
             } else if (action == 1) {
                 int dialogId = frame.GetHeaderWrapper().ReadShortB();
                 sbyte status = frame.GetHeaderSource().ReadSByteB();
-                if (GameDialog.FindDialogInList(RadarScreen2.Entries, dialogId) != null) {
-                    GameDialog.FindDialogFromOneAlt(RadarScreen2.Entries, dialogId).SetStatusAndBuildHealingNoticeAlt(status);
+                if (GameDialog.FindDialogInList(RadarScreen.Entries, dialogId) != null) {
+                    GameDialog.FindDialogFromOneAlt(RadarScreen.Entries, dialogId).SetStatusAndBuildHealingNoticeAlt(status);
                 }
-                RadarScreen2.RefreshAlt();
+                RadarScreen.RefreshAlt();
             } else if (action == 3) {
                 int dialogId = frame.GetHeaderBundle().ReadShort();
                 sbyte stageA = frame.GetHeaderList().ReadSByteD();
                 sbyte stageB = frame.GetHeaderVessel().ReadSByteC();
-                if (GameDialog.FindDialogInList(RadarScreen2.Entries, dialogId) != null) {
-                    GameDialog.FindDialogInList(RadarScreen2.Entries, dialogId).SetStagesFive(stageA, stageB);
+                if (GameDialog.FindDialogInList(RadarScreen.Entries, dialogId) != null) {
+                    GameDialog.FindDialogInList(RadarScreen.Entries, dialogId).SetStagesFive(stageA, stageB);
                 }
-                if (GameDialog.FindDialog(RadarScreen2.OpenEntries, dialogId) != null) {
-                    GameDialog.FindDialogInList(RadarScreen2.OpenEntries, dialogId).SetStagesThree(stageA, stageB);
+                if (GameDialog.FindDialog(RadarScreen.OpenEntries, dialogId) != null) {
+                    GameDialog.FindDialogInList(RadarScreen.OpenEntries, dialogId).SetStagesThree(stageA, stageB);
                 }
             } else if (action == 6) {
                 int playerId = frame.GetHeaderWrapper().ReadInt();
@@ -330,7 +330,7 @@ internal partial class PacketDispatcher {
         try {
             sbyte action = frame.GetHeaderOwner().ReadSByteD();
             if (action == 0) {
-                RadarScreen2.GetInstanceD();
+                RadarScreen.GetInstanceD();
                 ObjectList entries = new ObjectList(string.Empty);
                 short total = frame.GetHeaderBody().ReadShort();
                 int activeCount = 1;
@@ -384,15 +384,15 @@ internal partial class PacketDispatcher {
                         activeCount += 0;
                     }
                 }
-                RadarScreen2.GetInstance().OpenOwnedList(entries, activeCount, total);
-                RadarScreen2.GetInstanceD().EnterItemPickup();
+                RadarScreen.GetRadarInstance().OpenSelectorList(entries, activeCount, total);
+                RadarScreen.GetInstanceD().EnterItemPickup();
             } else if (action == 1) {
                 int dialogId = frame.GetHeaderBundle().ReadShortC();
                 sbyte status = frame.GetHeaderSnapshot().ReadSByteB();
-                if (GameDialog.FindDialogReverse(RadarScreen2.Entries, dialogId) != null) {
-                    GameDialog.FindDialogFromIndexOne(RadarScreen2.Entries, dialogId).SetStatusAndRefreshList(status);
+                if (GameDialog.FindDialogReverse(RadarScreen.Entries, dialogId) != null) {
+                    GameDialog.FindDialogFromIndexOne(RadarScreen.Entries, dialogId).SetStatusAndRefreshList(status);
                 }
-                RadarScreen2.Refresh();
+                RadarScreen.Refresh();
             } else if (action == 6) {
                 int playerId = frame.GetHeaderStream().ReadInt();
                 short statusValue = frame.GetHeaderList().ReadShortD();

@@ -244,7 +244,7 @@ internal partial class PacketDispatcher
 			sbyte mode = frame.GetHeaderAlias().ReadSByte3();
 			if (mode == 0)
 			{
-				RadarScreen2.GetInstanceC();
+				RadarScreen.GetInstanceC();
 				ObjectList dialogs = new ObjectList(string.Empty);
 				// Total is the number of entries. Active counts the entries whose level is above
 				// zero. For example, levels 0, 2 and 1 give active 2 and total 3.
@@ -318,8 +318,8 @@ internal partial class PacketDispatcher
 				}
 				// The finished list replaces the screen's entries together with the two counts,
 				// and then item pickup is entered.
-				RadarScreen2.GetInstance().SetEntries(dialogs, active, total);
-				RadarScreen2.GetInstanceAlt().EnterItemPickup();
+				RadarScreen.GetRadarInstance().SetEntries(dialogs, active, total);
+				RadarScreen.GetInstanceAlt().EnterItemPickup();
 			}
 			else if (mode == 1)
 			{
@@ -329,9 +329,9 @@ internal partial class PacketDispatcher
 				int dialogId = frame.GetHeaderSet().ReadShort3();
 				sbyte level = frame.GetHeaderHandle().ReadSByte6();
 				int active = 0;
-				for (int i = 1; i < RadarScreen2.Entries.SafeSizeOne(); i++)
+				for (int i = 1; i < RadarScreen.Entries.SafeSizeOne(); i++)
 				{
-					GameDialog dialog = (GameDialog)RadarScreen2.Entries.FetchItem(i);
+					GameDialog dialog = (GameDialog)RadarScreen.Entries.FetchItem(i);
 					if (dialog != null)
 					{
 						if (dialog.Id == dialogId)
@@ -346,12 +346,12 @@ internal partial class PacketDispatcher
 						}
 					}
 				}
-				RadarScreen2.UpdateCounts(active, RadarScreen2.Entries.Size());
+				RadarScreen.UpdateCounts(active, RadarScreen.Entries.Size());
 				// The filtered list is updated separately, and only when the id is found there.
 				// The lookup runs once as a check and again to fetch the entry.
-				if (GameDialog.FindDialogFromIndexOne(RadarScreen2.FilteredEntries, dialogId) != null)
+				if (GameDialog.FindDialogFromIndexOne(RadarScreen.FilteredEntries, dialogId) != null)
 				{
-					GameDialog.FindDialogFromZero(RadarScreen2.FilteredEntries, dialogId).SetLevelAndBuildCostTextAlt(level);
+					GameDialog.FindDialogFromZero(RadarScreen.FilteredEntries, dialogId).SetLevelAndBuildCostTextAlt(level);
 				}
 			}
 			else if (mode == 3)
@@ -361,13 +361,13 @@ internal partial class PacketDispatcher
 				int dialogId = frame.GetHeaderFolder().ReadShort4();
 				sbyte stageA = frame.GetHeader().ReadSByte2();
 				sbyte stageB = frame.GetHeaderList().ReadSByte3();
-				if (GameDialog.FindDialogFromOne(RadarScreen2.Entries, dialogId) != null)
+				if (GameDialog.FindDialogFromOne(RadarScreen.Entries, dialogId) != null)
 				{
-					GameDialog.FindDialog(RadarScreen2.Entries, dialogId).SetStagesFive(stageA, stageB);
+					GameDialog.FindDialog(RadarScreen.Entries, dialogId).SetStagesFive(stageA, stageB);
 				}
-				if (GameDialog.FindDialogInList(RadarScreen2.FilteredEntries, dialogId) != null)
+				if (GameDialog.FindDialogInList(RadarScreen.FilteredEntries, dialogId) != null)
 				{
-					GameDialog.FindDialogByRange(RadarScreen2.FilteredEntries, dialogId).SetStagesTwo(stageA, stageB);
+					GameDialog.FindDialogByRange(RadarScreen.FilteredEntries, dialogId).SetStagesTwo(stageA, stageB);
 				}
 			}
 		}

@@ -11,8 +11,8 @@
  */
 using UnityEngine;
 /// <summary>
-/// Extends MenuItem2 and overrides its Enter, UpdateRadarState, UpdateHover, UpdateDetail,
-/// DrawHighlight, EnterSpace and EnterConfirmPrompt hooks. Layout coordinates, images and both
+/// Extends MenuItem2 and overrides its Enter, UpdateRadarState, UpdateHover and DrawHighlight
+/// hooks, beside UpdateDetail, EnterSpace and EnterConfirmPrompt. Layout coordinates, images and both
 /// entry lists are static fields. Building a second instance reloads and replaces them for every
 /// user of the class, not only for the new object.
 /// </summary>
@@ -4842,16 +4842,15 @@ public class RadarScreen : MenuItem2
     }
 
     /// <summary>
-    /// Sets Level.FEGDLBHOLPA to true and then calls base.EnterAttack instead of the base
-    /// EnterSpace.
+    /// Sets Level.FEGDLBHOLPA to true and then calls base.Enter.
     /// </summary>
     public
-    override void EnterSpace()
+    void EnterSpace()
     {
         Debug.Log("clienttype");
         Level.FEGDLBHOLPA = true;
 
-        base.EnterAttack();
+        base.Enter();
     }
 
     /// <summary>
@@ -4977,25 +4976,23 @@ public class RadarScreen : MenuItem2
         }
 
     /// <summary>
-    /// Sets Level.FEGDLBHOLPA to true and then calls base.EnterThuDau.
+    /// Sets Level.FEGDLBHOLPA to true and then calls base.Enter.
     /// </summary>
     public
-    override
     void EnterConfirmPrompt()
     {
         Debug.Log(" [+");
         Level.FEGDLBHOLPA = true;
 
-        base.EnterThuDau();
+        base.Enter();
     }
 
     /// <summary>
-    /// Override for the detail mode. Pointer work goes to HandlePointerDetail, keys go to
+    /// Update for the detail mode. Pointer work goes to HandlePointerDetail, keys go to
     /// ScrollByStep and the selection moves, and the option, box and action button handlers take
     /// the remaining keys. It ends with GameState.MFMBIDELMIM.
     /// </summary>
     public
-    override
     void UpdateDetail()
         {
             if (!TextBanner.IsPinned)

@@ -22,18 +22,6 @@ public partial class SpringFollower
 
 	public Player Target;
 
-	public int[] SpriteFrames;
-
-	/// <summary>
-	/// Maps each direction to an index into SpriteFrames, while SpriteOffsets is indexed by the
-	/// direction itself.
-	/// </summary>
-	public static sbyte[] DirectionIndex;
-
-	public static int[] angleBounds;
-
-	public static int[] SpriteOffsets;
-
 	public void Draw(UiPainter painter)
 	{
 		// The vector from the current position to the target decides which direction's frame is

@@ -10,6 +10,7 @@
  */
 using System;
 using UnityEngine;
+using KeyboardType = UnityEngine.TouchScreenKeyboardType;
 
 /// <summary>
 /// Represents a text-input box.

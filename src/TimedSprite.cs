@@ -14,8 +14,8 @@ public class TimedSprite : SceneBase {
 	private long dueTime;
 	private bool useFirstFrame;
 	
-	public static IODIKAGPAAM MoveFrameOne = GameState.GetResource("/mainImage/myTexture2dmove-1.png");
-	public static IODIKAGPAAM MoveFrameThree = GameState.GetResource("/mainImage/myTexture2dmove-3.png");
+	public static PixelImage MoveFrameOne = GameState.GetResource("/mainImage/myTexture2dmove-1.png");
+	public static PixelImage MoveFrameThree = GameState.GetResource("/mainImage/myTexture2dmove-3.png");
 	
 	
 	public override void OnDraw(UiPainter painter) {

@@ -1,0 +1,6 @@
+/*
+ * Marks GameClient2; nothing is called through it.
+ */
+public interface IPluginHost
+{
+}
