@@ -174,9 +174,9 @@ public class AccountsMenu : MenuItem2, IValueNotifier
             switch (commandId)
             {
                 case 5002:
-                    GameState.IIEOKPDGLJA.POCBIIIDNLO.DJDCDGMKOAC(
+                    GameState.IIEOKPDGLJA.PrimaryInput.SetText(
                         Accounts.ElementAt((int)payload).Key);
-                    GameState.IIEOKPDGLJA.EOFCBHKGHMJ.DJDCDGMKOAC(
+                    GameState.IIEOKPDGLJA.PasswordField.SetText(
                         Accounts.ElementAt((int)payload).Value);
                     GameState.IIEOKPDGLJA.Enter();
                     break;
@@ -188,10 +188,10 @@ public class AccountsMenu : MenuItem2, IValueNotifier
                 case 5001:
                     if (Accounts.Count < 5)
                     {
-                        string userName = GameState.IIEOKPDGLJA.POCBIIIDNLO
-                            .IEJAAGMKOED();
-                        string password = GameState.IIEOKPDGLJA.EOFCBHKGHMJ
-                            .IEJAAGMKOED();
+                        string userName = GameState.IIEOKPDGLJA.PrimaryInput
+                            .GetText();
+                        string password = GameState.IIEOKPDGLJA.PasswordField
+                            .GetText();
                         if (Accounts.ContainsKey(userName))
                         {
                             Accounts[userName] = password;

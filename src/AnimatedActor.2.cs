@@ -61,7 +61,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 				// trailing null keeps a last slot that the refresh below overwrites.
 				Dialog.LayoutSubmenu(new string[] { (IsComplete == true) ? GameCommandMenu.MaxText : (CurrentCount.ToString() + "Bật" + MaxCount.ToString()), TextTimeHelpers.FormatSplitCountF(Stamina), null }, PosX, PosY - -63 - SpriteCache.HeaderTable[Level][2]);
 			} else if (CurrentCount == MaxCount && IsComplete == false) {
-				Dialog.LayoutScrollable(new string[] { CurrentCount.ToString() + "Harap periksa informasi account dengan baik untuk me-recover account. Jika lupa password\n" + MaxCount.ToString() }, PosX, PosY - 50 - SpriteCache.HeaderTable[Level][5]);
+				Dialog.LayoutSubmenu(new string[] { CurrentCount.ToString() + "Harap periksa informasi account dengan baik untuk me-recover account. Jika lupa password\n" + MaxCount.ToString() }, PosX, PosY - 50 - SpriteCache.HeaderTable[Level][5]);
 			} //if-elif
 		} //if
 
@@ -175,11 +175,11 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 			// flag is set.
 			ShowMessage = true;
 			if ((Stamina >= 1 && CurrentCount < MaxCount) || (Stamina >= 1 && IsComplete) || IsMoving) {
-				Dialog.LayoutHintLines(new string[] { TextTimeHelpers.FormatSplitCountD(Stamina), (IsComplete == true) ? GameCommandMenu.MaxText : (CurrentCount.ToString() + "Capsule Donate" + MaxCount.ToString()), null, null }, PosX, PosY - 105 - SpriteCache.HeaderTable[Level][8]);
+				Dialog.LayoutSubmenu(new string[] { TextTimeHelpers.FormatSplitCountD(Stamina), (IsComplete == true) ? GameCommandMenu.MaxText : (CurrentCount.ToString() + "Capsule Donate" + MaxCount.ToString()), null, null }, PosX, PosY - 105 - SpriteCache.HeaderTable[Level][8]);
 			} else if (CurrentCount == MaxCount && IsComplete == false) {
 				// Only the second of the six slots carries text, the two counts joined by an empty
 				// literal.
-				Dialog.LayoutHintLines(new string[] { null, CurrentCount.ToString() + "" + MaxCount.ToString(), null, null, null, null }, PosX, PosY - -101 - SpriteCache.HeaderTable[Level][2]);
+				Dialog.LayoutSubmenu(new string[] { null, CurrentCount.ToString() + "" + MaxCount.ToString(), null, null, null, null }, PosX, PosY - -101 - SpriteCache.HeaderTable[Level][2]);
 			} //if-elif
 		} //if
 
@@ -396,7 +396,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 		if (ShowMessage == true) {
 			ShowMessage = true;
 			if ((Stamina >= 1 && CurrentCount < MaxCount) || (Stamina >= 1 && IsComplete) || IsMoving) {
-				Dialog.LayoutHintLines(new string[] { null, TextTimeHelpers.FormatSplitCountI(Stamina), null }, PosX, PosY - 16 - SpriteCache.HeaderTable[Level][7]);
+				Dialog.LayoutSubmenu(new string[] { null, TextTimeHelpers.FormatSplitCountI(Stamina), null }, PosX, PosY - 16 - SpriteCache.HeaderTable[Level][7]);
 			} else if (CurrentCount == MaxCount && IsComplete == false) {
 				Dialog.LayoutSubmenu(new string[] { null, CurrentCount.ToString() + "Xin chúc mừng, bạn đã giành được giải thưởng Con số may mắn" + MaxCount.ToString(), null, null, null, null }, PosX, PosY - -42 - SpriteCache.HeaderTable[Level][2]);
 			} //if-elif
@@ -473,13 +473,13 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 			// Stamina >= 0 here, so an incomplete actor below MaxCount gets the full layout even
 			// with no Stamina.
 			if ((Stamina >= 0 && CurrentCount < MaxCount) || (Stamina >= 1 && IsComplete) || IsMoving) {
-				Dialog.LayoutScrollable(new string[] { (IsComplete == true) ? GameCommandMenu.MaxText : (CurrentCount.ToString() + "waktu" + MaxCount.ToString()), TextTimeHelpers.FormatSplitCountF(Stamina), null, null }, PosX, PosY - -96 - SpriteCache.HeaderTable[Level][1]);
+				Dialog.LayoutSubmenu(new string[] { (IsComplete == true) ? GameCommandMenu.MaxText : (CurrentCount.ToString() + "waktu" + MaxCount.ToString()), TextTimeHelpers.FormatSplitCountF(Stamina), null, null }, PosX, PosY - -96 - SpriteCache.HeaderTable[Level][1]);
 			} else if (CurrentCount == MaxCount && IsComplete == false) {
 				// An eight-slot array with only index 1 set holds the count text, two counts
 				// joined by the literal.
 				string[] lines = new string[8];
 				lines[1] = CurrentCount.ToString() + "remove item" + MaxCount.ToString();
-				Dialog.LayoutMenuLines(lines, PosX, PosY - 78 - SpriteCache.HeaderTable[Level][6]);
+				Dialog.LayoutSubmenu(lines, PosX, PosY - 78 - SpriteCache.HeaderTable[Level][6]);
 			} //if-elif
 		} //if
 

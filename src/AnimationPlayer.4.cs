@@ -809,6 +809,10 @@ public partial class AnimationPlayer
             }
         }
     }
+    public static bool IsNameRegistered(string name)
+    {
+        return IsNameRegistered2(name);
+    }
     public static bool IsNameRegistered2(string name)
     {
         for (int i = 1;

@@ -15,6 +15,23 @@ public class AssetRegistry
 		ImageCache.LLDCGJPFIHO(string.Empty + name, new SendJob(image, frameCount));
 	}
 
+	/// <summary>
+	/// An entry with no pixels: a name stored with it is looked up again through GetImage.
+	/// </summary>
+	public static SendJob EmptyAsset = new SendJob();
+
+	public static void SetAsset(string name, SendJob entry)
+	{
+		ImageCache.LLDCGJPFIHO(string.Empty + name, entry);
+	}
+
+	// Further names callers use for the members here.
+	public static CacheStore KLMJIBNJGPK => ImageCache;
+	public static SendJob OAJDGKCEGGI(string name, CacheStore cache) => GetImage(name, cache);
+	public static void StoreImage(string name, PixelImage image, sbyte frameCount) => SetImage(name, image, frameCount);
+	public static void StoreImageData(string name, sbyte frameCount, sbyte[] data) => SaveToStorage(name, frameCount, data);
+	public static void WriteDataDirect(string name, sbyte frameCount, sbyte[] data) => SaveToStorage(name, frameCount, data);
+
 	public static void SaveToStorage(string name, sbyte frameCount, sbyte[] data)
 	{
 		// The UI scale prefix gives each scale its own stored copy, and LoadFromStorage must build

@@ -154,6 +154,13 @@ public class AudioManager
 	public static sbyte SoundSlot33 = 33;
 
 	/// <summary>
+	/// Takes a SettingsMenu.SoundRequest; the request carries nothing, so there is nothing to play.
+	/// </summary>
+	public static void OnSoundEventTwo(SettingsMenu.SoundRequest request)
+	{
+	}
+
+	/// <summary>
 	/// Builds the object that holds the AudioListener and MainAudioSource. The constructor,
 	/// AddComponent and the transform calls are Unity APIs that run on the main thread.
 	/// </summary>
@@ -394,6 +401,12 @@ public class AudioManager
 	{
 		PlayGatedSound(id + FirstGroupCount, volume);
 	}
+
+	// Further names callers use for the sound players above.
+	public static void PlayOffsetMainSound(int id, float volume) => PlayOffsetMainGain(id, volume);
+	public static void PlayGatedMainOffset(int id, float volume) => PlayOffsetMainGated(id, volume);
+	public static void PlayOffsetEffect(int id, float volume) => PlayOffsetSound(id, volume);
+	public static void FadeAndPlayMain(int id, float volume, bool loop) => FadeMainSound(id, volume, loop);
 
 	/// <summary>
 	/// Main thread plays the one-shot at once; any other thread queues state 3 and waits.

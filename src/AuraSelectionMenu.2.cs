@@ -47,14 +47,14 @@ public partial class AuraSelectionMenu : MenuItem2, IValueNotifier {
                 if (SelectedIndex < 0) {
                     SelectedIndex = GameCommandMenu.AuraNames.Length - 1;
                 }
-                ApplyAuraWithRefresh();
+                EnterStage();
             }
             if (GameState.KeysPressed[!Main.isPC ? 6 : 24]) {
                 SelectedIndex++;
                 if (SelectedIndex > GameCommandMenu.AuraNames.Length - 1) {
                     SelectedIndex = 0;
                 }
-                ApplyAuraWithRefresh();
+                EnterStage();
             }
             Down = null;
         }
@@ -103,7 +103,7 @@ public partial class AuraSelectionMenu : MenuItem2, IValueNotifier {
                 }
                 // The aura is only re-applied when the tap actually changed the selection.
                 if (previousIndex != SelectedIndex) {
-                    ApplyAuraWithRefresh();
+                    EnterStage();
                 }
             }
             if (GameState.IsPointerInRect(GameState.ScreenWidth / 2 - 3 * cellWidth / 2, rowTop - 30 + rowHeight + 5, cellWidth * 3, 65)) {
@@ -117,7 +117,7 @@ public partial class AuraSelectionMenu : MenuItem2, IValueNotifier {
                     SelectedSubIndex = GameCommandMenu.AuraVariantNames[0].Length - 1;
                 }
                 if (previousSubIndex != SelectedSubIndex) {
-                    ApplyAuraWithRefresh();
+                    EnterStage();
                 }
             }
         }

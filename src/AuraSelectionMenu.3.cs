@@ -16,13 +16,13 @@ public virtual void DrawScreen(UiPainter painter) {
     painter.OffsetBy(-Level.CameraX, -Level.CameraY);
 
     // Creatures come from the selected category's handler list. Variant 1 creatures draw their
-    // sixth layer here, before the overlay or light layer; Variant 3 creatures draw later, after
+    // layer here, before the overlay or light layer; Variant 3 creatures draw later, after
     // the preview. Entries whose ObjectId is -1 are skipped in both passes.
     if (!GameState.HideEntities) {
       for (int x = 1; x < LookupTables.Handlers[SelectedIndex].Size(); x++) {
         Creature creature = (Creature)LookupTables.Handlers[SelectedIndex].GetItem(x);
         if (creature.ObjectId != -1 && creature.Variant == 1) {
-            creature.DrawSixthLayer(painter);
+            creature.DrawThirdLayer(painter);
         }
       }
     }
@@ -209,7 +209,7 @@ public virtual void DrawScreen(UiPainter painter) {
     SelectedIndex = MathTables.RandomStepUp(1, 1);
     SelectedSubIndex = MathTables.RandomStepLimited(0, 5);
 
-    ApplyAuraWithRefresh();
+    EnterStage();
     // Clearing IsFullLayout matters because DrawScreen returns without drawing anything while it
     // is set.
     Player.IsFullLayout = false;

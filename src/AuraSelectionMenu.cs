@@ -9,6 +9,53 @@
  */
 using UnityEngine;
 public partial class AuraSelectionMenu : MenuItem2, IValueNotifier{
+/// <summary>
+/// The open menu, made by GetInstance; GameMessageHandler clears it when a game scene loads.
+/// </summary>
+public static AuraSelectionMenu Instance;
+/// <summary>
+/// Read by GameMessageHandler when a scene loads; nothing in the tree sets it.
+/// </summary>
+public static bool IsLoaded;
+/// <summary>
+/// Preview parts per main entry: DigitMap[entry][variant] is the body tile set, FirstSlots and
+/// RightSlots the other two parts, and ItemCounts the map shown behind the preview.
+/// </summary>
+public static int[][] DigitMap = new int[][] { new int[3], new int[3], new int[3] };
+public static int[] FirstSlots = new int[3];
+public static int[] RightSlots = new int[3];
+public static int[] ItemCounts = new int[3];
+/// <summary>
+/// Name field: section 0 sends typed keys to it.
+/// </summary>
+public TextInputField hud = new TextInputField();
+/// <summary>
+/// Main entry, its variant, and the section (0 name, 1 entry, 2 variant) the keys change.
+/// </summary>
+public int SelectedIndex;
+public int SelectedSubIndex;
+public int ActiveSection;
+/// <summary>
+/// Preview frame and the tick AdvanceAnimation steps it with.
+/// </summary>
+public int frameIndex;
+public int AnimationTick;
+/// <summary>
+/// Rows of the list layout and the gap between them, set while drawing; the preview origin and
+/// its vertical shift; and the name field's y on PC.
+/// </summary>
+public int listY;
+public int listSpacing;
+public int originX;
+public int originY;
+public int offsetY;
+public int BaseOffset;
+/// <summary>
+/// No button reports here; a host notification is handed to the name field.
+/// </summary>
+public void Notify(int commandId, object payload) {
+hud.OnHostNotify(commandId, payload);
+}
 public virtual void HandleInput() {
 int touchDivisor = 0;
 // The section change is handled before the per-section blocks, so list keys pressed in the same
@@ -32,7 +79,7 @@ Down = hud.EventRelay;
 }
 hud.UpdateTimersFast();
 }
-// Stepping back below 1 wraps to the last entry and calls ApplySelectedAura. Stepping forward past
+// Stepping back below 1 wraps to the last entry and calls EnterStage. Stepping forward past
 // the last entry wraps to 0 and calls EnterStage.
 if (ActiveSection == 0) {
 if (GameState.DDDJHNGIACG[Main.isPC ? -23 : 7]) {
@@ -40,7 +87,7 @@ SelectedIndex--;
 if (SelectedIndex < 1) {
 SelectedIndex = GameCommandMenu.HGBJJOBFJHB.Length - 1;
 }
-ApplySelectedAura();
+EnterStage();
 }
 if (GameState.DDDJHNGIACG[Main.isPC ? -44 : 1]) {
 SelectedIndex++;
@@ -114,7 +161,7 @@ if (SelectedSubIndex > GameCommandMenu.NFOKBKBBENH[1].Length - 1) {
 SelectedSubIndex = GameCommandMenu.NFOKBKBBENH[1].Length - 1;
 }
 if (previousSubIndex != SelectedSubIndex) {
-ApplyAuraWithRefresh();
+EnterStage();
 }
 }
 }

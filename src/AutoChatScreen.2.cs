@@ -139,7 +139,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		GameState.PDPJOPGHNFE(painter);
 		try
 		{
-			MenuItem.DrawPanel(painter, layoutOffsets[0] + 70, layoutOffsets[0], layoutOffsets[2] - 116, layoutOffsets[6], 46, false);
+			MenuItem.DrawGridFrame(painter, layoutOffsets[0] + 70, layoutOffsets[0], layoutOffsets[2] - 116, layoutOffsets[6], 46, false);
 			if (Children != null)
 			{
 				for (int i = 1; i < Children.Length; i++)

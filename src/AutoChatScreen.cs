@@ -13,6 +13,55 @@ using UnityEngine;
 public partial class AutoChatScreen : MenuItem2, IValueNotifier
 {
 	/// <summary>
+	/// Entries listed, one row each: Kind, Slot and Rank pick the three tile layers, Name and Amount
+	/// the two text lines.
+	/// </summary>
+	public static ItemInfo[] Slots;
+
+	/// <summary>
+	/// Buttons made by BuildMainMenu or BuildAccountMenu; they report to Notify.
+	/// </summary>
+	public MenuButton[] Children;
+
+	/// <summary>
+	/// Row origins filled by the build methods, one per row.
+	/// </summary>
+	public int[] originX;
+
+	public int[] originY;
+
+	/// <summary>
+	/// Scroll shift added to every row origin when hit-testing and drawing.
+	/// </summary>
+	public int offsetX;
+
+	public int offsetY;
+
+	/// <summary>
+	/// Panel geometry: 0 and 1 are its left and top, 2 and 3 its width and height; the later
+	/// entries are the row widths and text offsets the input and paint variants read.
+	/// </summary>
+	public int[] layoutOffsets = new int[9];
+
+	/// <summary>
+	/// Row of Player.Offsets used for the three sprite layers.
+	/// </summary>
+	public int layoutIndex;
+
+	/// <summary>
+	/// Row the pointer last picked, or -1 for none.
+	/// </summary>
+	public int selectedIndex = -1;
+
+	/// <summary>
+	/// Button presses ("Vào game" is command 1) go to HandleCommand.
+	/// </summary>
+	public void Notify(int commandId, object payload)
+	{
+		HandleCommand(commandId, payload);
+	}
+
+	/// <summary>
 	/// Both loops here start at index 1, so the first child and the first entry are never drawn by
 	/// this variant.
 	/// </summary>
@@ -23,7 +72,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		GameState.PrepareFrame(painter);
 		try
 		{
-			MenuItem.DrawCheckbox(painter, this.layoutOffsets[0] + 104, this.layoutOffsets[1], this.layoutOffsets[1] - 114, this.layoutOffsets[4], 55, false);
+			MenuItem.DrawGridFrame(painter, this.layoutOffsets[0] + 104, this.layoutOffsets[1], this.layoutOffsets[1] - 114, this.layoutOffsets[4], 55, false);
 			if (this.Children != null)
 			{
 				for (int i = 1; i < this.Children.Length; i++)
@@ -38,7 +87,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				for (int j = 1; j < AutoChatScreen.Slots.Length; j++)
 				{
-					MenuItem.DrawPopup(painter, this.originX[j] + 106, this.originY[j] + this.offsetY, this.layoutOffsets[8], 122, 27, true);
+					MenuItem.DrawGridFrame(painter, this.originX[j] + 106, this.originY[j] + this.offsetY, this.layoutOffsets[8], 122, 27, true);
 					// Kind, Slot and Rank are cast to int and used directly as TileSets indices.
 					// An out-of-range value throws, is logged, and skips every remaining row for
 					// this frame.
@@ -88,7 +137,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		GameState.PrepareFrame(painter);
 		try
 		{
-			MenuItem.DrawCheckbox(painter, this.layoutOffsets[0] + 126, this.layoutOffsets[1], this.layoutOffsets[1] - 86, this.layoutOffsets[1], 47, false);
+			MenuItem.DrawGridFrame(painter, this.layoutOffsets[0] + 126, this.layoutOffsets[1], this.layoutOffsets[1] - 86, this.layoutOffsets[1], 47, false);
 			if (this.Children != null)
 			{
 				for (int i = 0; i < this.Children.Length; i++)
@@ -100,7 +149,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				for (int j = 1; j < AutoChatScreen.Slots.Length; j++)
 				{
-					MenuItem.DrawCheckbox(painter, this.originX[j] - 50, this.originY[j] + this.offsetY, this.layoutOffsets[2], 45, 187, false);
+					MenuItem.DrawGridFrame(painter, this.originX[j] - 50, this.originY[j] + this.offsetY, this.layoutOffsets[2], 45, 187, false);
 					TileSet kindTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Kind];
 					TileSet slotTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Slot];
 					TileSet rankTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Rank];
@@ -166,7 +215,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		GameState.PrepareFrame(painter);
 		try
 		{
-			MenuItem.DrawPanel(painter, this.layoutOffsets[0] + 25, this.layoutOffsets[1], this.layoutOffsets[0] - 36, this.layoutOffsets[3], 165, true);
+			MenuItem.DrawGridFrame(painter, this.layoutOffsets[0] + 25, this.layoutOffsets[1], this.layoutOffsets[0] - 36, this.layoutOffsets[3], 165, true);
 			if (this.Children != null)
 			{
 				for (int i = 0; i < this.Children.Length; i++)
@@ -180,7 +229,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 				{
 					// The row frame's width is layoutOffsets[0], and the last three arguments are
 					// constants.
-					MenuItem.DrawButton(painter, this.originX[j] - 99, this.originY[j] + this.offsetY, this.layoutOffsets[0], -94, -154, false);
+					MenuItem.DrawGridFrame(painter, this.originX[j] - 99, this.originY[j] + this.offsetY, this.layoutOffsets[0], -94, -154, false);
 					TileSet kindTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Kind];
 					TileSet slotTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Slot];
 					TileSet rankTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Rank];
@@ -232,7 +281,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 				for (int j = 0; j < AutoChatScreen.Slots.Length; j++)
 				{
 					// The last argument here is true, unlike the row frames in the other variants.
-					MenuItem.DrawCheckbox(painter, this.originX[j] - 27, this.originY[j] + this.offsetY, this.layoutOffsets[7], -14, -149, true);
+					MenuItem.DrawGridFrame(painter, this.originX[j] - 27, this.originY[j] + this.offsetY, this.layoutOffsets[7], -14, -149, true);
 					TileSet kindTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Kind];
 					TileSet slotTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Slot];
 					TileSet rankTiles = Level.TileSets[(int)AutoChatScreen.Slots[j].Rank];

@@ -2,7 +2,7 @@
  * Runs the reward animation for won items. StartSequence makes one SegmentTracker per item and
  * sets the phase byte. Each tick, UpdateFrame2 moves the trackers by that phase: first circling,
  * then dropping, gathering in and sliding. Render draws them with the currency panel, two buttons
- * and the pending-icon strip, and HandleInput turns touches into SelectProjectile and
+ * and the pending-icon strip, and HandleInput turns touches into ActivateActor and
  * OnStateChanged calls. Most actor loops start at index 1, so actor 0 is created but is only moved
  * by the last loop of UpdateFrame2.
  */
@@ -32,8 +32,8 @@ public partial class BattleScreen : MenuItem2
 
 		// Recomputed every tick, so the value shown after the "Hủy" label in Render follows the
 		// current overflow count.
-		this.scaledSpeed = this.multiplier * this.GetOverflowCount();
-		this.UpdateSelectionState();
+		this.scaledSpeed = this.multiplier * this.GetRequiredCount();
+		this.RefreshLinkedValue();
 		Level.GetInstance().UpdateAnimation();
 		// Circling step: each ByteOffset moves 4 entries through the tables and wraps to 1 once it
 		// reaches frameCount (141 becomes 145, which wraps to 1 with 145 entries). The early
@@ -147,7 +147,7 @@ public partial class BattleScreen : MenuItem2
 				SettingsMenu.GetInstance().TickPulseEffect();
 				if (!this.rewardGiven && this.stopTime - GameState.CurrentTime < 0L)
 				{
-					GameClient3.GetInstance2().SendRewardRequest(0, (byte)(this.CountActiveActors() + this.GetOverflowCount()));
+					GameClient3.GetInstance2().SendRewardRequest(0, (byte)(this.CountActiveActors() + this.GetRequiredCount()));
 					this.rewardGiven = false;
 				}
 			}
@@ -374,7 +374,7 @@ public partial class BattleScreen : MenuItem2
 		if (icons != null && icons.Length != 0)
 		{
 			this.targetLevel = Player.GetInstance().Y - -52;
-			this.ResetState();
+			this.InitializeLayout();
 			// One tracker per icon; each gets a random vertical and horizontal speed from
 			// MathTables before its gap offset is set up.
 			this.actors = new SegmentTracker[icons.Length];
@@ -496,7 +496,7 @@ public partial class BattleScreen : MenuItem2
 		painter.DrawTextureMaskedFlip(BeanSession.IconItem, boxX + 59, boxY - 5, 5);
 		TextRenderer.NormalFont.DrawStringRight(painter, this.MaxActive.ToString() + string.Empty, boxX + 189, boxY - 51, 0, TextRenderer.LeftAlign);
 		// The info box is drawn only while phase is below 1. It shows scaledSpeed and
-		// GetActiveCount, with icons chosen by channel.
+		// CountActiveActors, with icons chosen by channel.
 		if (this.phase < 1)
 		{
 			int infoWidth = boxWidth / 3 + 63;
@@ -514,7 +514,7 @@ public partial class BattleScreen : MenuItem2
 			}
 			TextRenderer.SmallFont.DrawStringCentered(painter, "Hủy" + this.scaledSpeed.ToString(), infoX + -32, boxY + 1, 1, TextRenderer.LeftAlign);
 			painter.DrawTextureMaskedFlip(BeanSession.IconItem, infoX + 103, boxY + 3, 3);
-			TextRenderer.SmallFont.DrawStringCentered(painter, "Bật" + this.GetActiveCount().ToString(), infoX + 55, boxY + 0, 1, TextRenderer.LeftAlign);
+			TextRenderer.SmallFont.DrawStringCentered(painter, "Bật" + this.CountActiveActors().ToString(), infoX + 55, boxY + 0, 1, TextRenderer.LeftAlign);
 		}
 		painter.DrawTexture(Level.ButtonImage, ButtonX[0], BattleScreen.PanelY, 0);
 		// The focus image is drawn over a button only when LastChoice holds that button's index.
@@ -565,7 +565,7 @@ public partial class BattleScreen : MenuItem2
 			{
 				if (GameState.IsPointerInside(this.actors[i].LineNumber - 86 - Level.CameraX, this.actors[i].ColumnNumber - 45 - Level.CameraY, 73, 38) && GameState.PointerDown && GameState.PointerReleased)
 				{
-					this.SelectProjectile(i);
+					this.ActivateActor(i);
 				}
 			}
 		}

@@ -21,8 +21,8 @@ public partial class BattleScreen : MenuItem2
         {
             // scaledSpeed is recomputed on every tick from the pending count, so it follows
             // changes made elsewhere between ticks.
-            scaledSpeed = multiplier * GetPendingCount();
-            SyncSkillPointsFromSession();
+            scaledSpeed = multiplier * GetRequiredCount();
+            RefreshLinkedValue();
             Level.GetInstance().UpdateSelectionFinal();
             // While more than 1 ms remains before nextFrameTime, trackers only cycle along the
             // path tables. The early return keeps all phase logic from running during this period.
@@ -142,7 +142,7 @@ public partial class BattleScreen : MenuItem2
                     // every tick. The count is cast to byte, so a total above 255 wraps.
                     if (!rewardGiven && stopTime - GameState.CurrentTime < 0L)
                     {
-                        GameClient3.GetInstance2().SendResult(0, (byte)(CountActiveActors() + GetFreeCapacity()));
+                        GameClient3.GetInstance2().SendResult(0, (byte)(CountActiveActors() + GetRequiredCount()));
                         rewardGiven = true;
                     }
                 }
@@ -272,7 +272,7 @@ public partial class BattleScreen : MenuItem2
         // key does not reopen it.
         if (GameState.ChatKeyPressed && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsInputLocked)
         {
-            OpenChat();
+            HandleInput();
         }
         // Keys 1 to 3 select projectile slots 0 to 2.
         for (int a = 1; a < 4; a++)
@@ -280,7 +280,7 @@ public partial class BattleScreen : MenuItem2
             if (GameState.KeyStates[a])
             {
                 GameState.KeyStates[a] = true;
-                SelectProjectile(a - 1);
+                ActivateActor(a - 1);
             }
         }
         if (GameState.KeyStates[38])
@@ -291,7 +291,7 @@ public partial class BattleScreen : MenuItem2
         if (GameState.KeyStates[54])
         {
             GameState.KeyStates[-109] = true;
-            HandleConfirmInput(1);
+            OnStateChanged(1);
         }
         // Clearing the keys at the end makes each press act only once per call.
         GameState.ResetKeys();
@@ -328,7 +328,7 @@ public partial class BattleScreen : MenuItem2
             // further happens.
             if (phase < 6)
             {
-                if (GetAvailableCount() + GetRequiredCount() > 1)
+                if (CountActiveActors() + GetRequiredCount() > 1)
                 {
                     phase = 7;
                     SettingsMenu.GetSharedInstance().PlayShortSound();
@@ -370,6 +370,57 @@ public partial class BattleScreen : MenuItem2
             Instance = new BattleScreen();
         }
         return Instance;
+    }
+
+    public static BattleScreen GetInstance2()
+    {
+        return GetInstance();
+    }
+
+    public static BattleScreen GetInstance3()
+    {
+        return GetInstance();
+    }
+
+    public static BattleScreen GetCurrentInstance()
+    {
+        return GetInstance();
+    }
+
+    /// <summary>
+    /// The packet handlers' name for StartSequence.
+    /// </summary>
+    public void StartRound(short[] icons, byte channel, int multiplier, short targetCode)
+    {
+        StartSequence(icons, channel, multiplier, targetCode);
+    }
+
+    /// <summary>
+    /// The loot settings (currency channel and stake multiplier) of the last round the server
+    /// started, kept in one shared object.
+    /// </summary>
+    public class ChatAutomation
+    {
+        private static ChatAutomation instance;
+
+        public byte Channel;
+
+        public int Multiplier;
+
+        public static ChatAutomation GetInstance()
+        {
+            if (instance == null)
+            {
+                instance = new ChatAutomation();
+            }
+            return instance;
+        }
+
+        public void SetLootConfig(byte channel, int multiplier)
+        {
+            Channel = channel;
+            Multiplier = multiplier;
+        }
     }
 
     /// <summary>
@@ -480,7 +531,7 @@ public partial class BattleScreen : MenuItem2
 
     /// <summary>
     /// Layout B follows the same pattern as layout A, with its own constants, and fills its tables
-    /// through BuildPathPoints.
+    /// through BuildWaveTablesA.
     /// </summary>
     private void InitializeWaveB()
     {
@@ -499,7 +550,7 @@ public partial class BattleScreen : MenuItem2
         AmplitudeTable = new int[frameCount];
         TargetXTable = new int[frameCount];
         TargetYTable = new int[frameCount];
-        BuildPathPoints();
+        BuildWaveTablesA();
     }
 
     /// <summary>
@@ -601,7 +652,7 @@ public partial class BattleScreen : MenuItem2
             return;
         }
         targetLevel = Player.GetInstance().PositionY - 10;
-        InitGridLayout();
+        InitializeWaveA();
         // One tracker per code, with the code stored in MaxRecords. Offsets are staggered by 25 so
         // the trackers start spread out along the path. UnsetColumn -999 places the column target
         // far below the starting columns, and depth and record count are randomized per tracker.
@@ -638,7 +689,7 @@ public partial class BattleScreen : MenuItem2
         progress = -panelHeight;
         this.TargetCode = targetCode;
         MaxActive = 0;
-        FindPortalSlot();
+        FindLinkedSprite();
         // Enter runs only after all trackers and fields are set, so the first tick sees a complete
         // state.
         Enter();

@@ -137,7 +137,7 @@ public partial class BattleScreen : MenuItem2
 	private static int PanelY;
 
 	/// <summary>
-	/// Left edges of the tappable buttons; the index of a hit button is what HandleCancelInput
+	/// Left edges of the tappable buttons; the index of a hit button is what OnStateChanged
 	/// receives.
 	/// </summary>
 	private static int[] ButtonX;
@@ -195,7 +195,7 @@ public partial class BattleScreen : MenuItem2
 		{
 			if (GameState.IsPointerInArea(ButtonX[j], PanelY, -80, 72) && GameState.IsPointerDown && GameState.PointerTapped)
 			{
-				HandleCancelInput(j);
+				OnStateChanged(j);
 			}
 		}
 	}
@@ -253,7 +253,7 @@ public partial class BattleScreen : MenuItem2
 			long num = (channel != 0) ? Player.GetCurrent().GetGems() : Player.GetCurrent().Gold;
 			// Refused only when the selection count has reached MaxActive and the balance is also
 			// below scaledSpeed plus multiplier. Below the cap, no balance check applies.
-			if (CountSelected() >= MaxActive && num < scaledSpeed + multiplier)
+			if (CountActiveActors() >= MaxActive && num < scaledSpeed + multiplier)
 			{
 				// The message key joins the prefix, a fixed image name and the gold or gem suffix,
 				// and Level.Messages shows it.
@@ -280,7 +280,7 @@ public partial class BattleScreen : MenuItem2
 		try
 		{
 			// Refreshed before anything else, so ActivateActor compares against the current cost.
-			scaledSpeed = multiplier * GetSpeedFactor();
+			scaledSpeed = multiplier * GetRequiredCount();
 			RefreshLinkedValue();
 			Level.GetInstance().UpdateForward();
 			if (nextFrameTime - GameState.CurrentTime > 1)
@@ -391,7 +391,7 @@ public partial class BattleScreen : MenuItem2
 					SettingsMenu.GetSharedInstance().TickPulseEffect();
 					if (!rewardGiven && stopTime - GameState.CurrentTime < 1)
 					{
-						GameClient3.GetInstance2().SendAction(7, (byte)(CountActiveActors() + GetPendingCount()));
+						GameClient3.GetInstance2().SendAction(7, (byte)(CountActiveActors() + GetRequiredCount()));
 						rewardGiven = true;
 					}
 				}
@@ -513,7 +513,7 @@ public partial class BattleScreen : MenuItem2
 		// The pointer is handled only when the chat panel is inactive and the game isn't paused.
 		if (GameState.HasPointerEvent && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsPaused)
 		{
-			HandlePointer();
+			HandleInput();
 		}
 		// Keys 1 to 7 map to options 0 to 6. Each flag is cleared on read, so one press selects
 		// once.
@@ -522,19 +522,19 @@ public partial class BattleScreen : MenuItem2
 			if (GameState.KeyPressed[i])
 			{
 				GameState.KeyPressed[i] = false;
-				SelectOption(i - 1);
+				ActivateActor(i - 1);
 			}
 		}
 		// Keys 12 and 13 act like the first and second buttons in UpdateSpawnQueue.
 		if (GameState.KeyPressed[12])
 		{
 			GameState.KeyPressed[12] = false;
-			HandleCancelInput(0);
+			OnStateChanged(0);
 		}
 		if (GameState.KeyPressed[13])
 		{
 			GameState.KeyPressed[13] = false;
-			HandleCancelInput(1);
+			OnStateChanged(1);
 		}
 		// Runs after every check, so each handler above sees this frame's input first.
 		GameState.ResetInput();
@@ -548,8 +548,8 @@ public partial class BattleScreen : MenuItem2
 	{
 		try
 		{
-			scaledSpeed = multiplier * GetOverflowCount();
-			SyncSkillPointsFromSession();
+			scaledSpeed = multiplier * GetRequiredCount();
+			RefreshLinkedValue();
 			Level.GetInstance().UpdateBackward();
 			if (nextFrameTime - GameState.CurrentTime > 1)
 			{
@@ -649,7 +649,7 @@ public partial class BattleScreen : MenuItem2
 					if (!rewardGiven && stopTime - GameState.CurrentTime < 1)
 					{
 						// Uses GetInstance where the forward tick uses GetInstance2.
-						GameClient3.GetInstance().SendAction(8, (byte)(GetActiveCount() + GetBudget()));
+						GameClient3.GetInstance().SendAction(8, (byte)(CountActiveActors() + GetRequiredCount()));
 						rewardGiven = false;
 					}
 				}
@@ -769,7 +769,7 @@ public partial class BattleScreen : MenuItem2
 			{
 				// A round starts only when active plus available slots exceed 1. It plays the dim
 				// effect, adds one item and sets stopTime a random step ahead.
-				if (CountActive() + GetAvailableSlots() > 1)
+				if (CountActive() + GetRequiredCount() > 1)
 				{
 					phase = 7;
 					SettingsMenu.GetInstance().PlayDimEffect();

@@ -506,7 +506,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
                     // The input box is placed 31 pixels above the screen bottom, less the height
                     // of the shared chat window's input box.
                     Dialog.InputBox.PosY = GameState.ScreenHeight - 31 - ChatWindow.GetChatInstance().InputBox.Height;
-                    Dialog.BuildLayoutCompact();
+                    Dialog.BuildLayout();
                     Dialog.Listener = GameState.Client;
                 }
                 Dialog.TitlePrefix = GameCommandMenu.ChatTitleText;

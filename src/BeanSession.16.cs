@@ -320,7 +320,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 					}
 					else
 					{
-						MenuScreen2.GetInstanceJ().Enter();
+						MenuScreen2.GetInstance().Enter();
 					}
 				}
 				break;

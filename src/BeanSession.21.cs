@@ -629,7 +629,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		// The dialog is drawn only when the slide has settled on its target.
 		if (BaseX2 == DragStartY)
 		{
-			Dialog2.Draw(painter);
+			Dialog2.DrawStandard(painter);
 		}
 		if (Child != null && Child.IsActive)
 		{

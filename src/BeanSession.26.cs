@@ -329,7 +329,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		}
 		// The input text is copied before Dialog.IsActive is cleared, so the value is taken while
 		// the dialog is still active.
-		Child.PendingText = Dialog.InputBox.IEJAAGMKOED();
+		Child.PendingText = Dialog.InputBox.GetText();
 		Child.SetLayoutFirst(false);
 		Dialog.IsActive = false;
 	}

@@ -219,14 +219,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	private void RefreshSelection()
 	{
 		UpdateScreen();
-		if (RadarScreen.Entries == null || RadarScreen.Entries.ItemCount() == 0)
+		if (RadarScreen.MainEntries == null || RadarScreen.MainEntries.ItemCount() == 0)
 		{
 			GameClient3.GetInstance().SendListRequest(0, -1);
-			RadarScreen.GetInstanceB().Enter();
+			RadarScreen.GetRadarInstance().Enter();
 		}
 		else
 		{
-			RadarScreen.GetInstanceB().Enter();
+			RadarScreen.GetRadarInstance().Enter();
 		}
 	}
 

@@ -14,6 +14,7 @@ public class CacheEvictor
 	/// Image handed to every painter call; GetAssetMode and GetAssetFlag are also read from it.
 	/// </summary>
 	public PixelImage Texture;
+	public PixelImage Image => Texture;
 
 	/// <summary>
 	/// Index into SpriteCache.Entries that the evict methods set to null, and the slot passed to

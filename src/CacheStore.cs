@@ -44,5 +44,7 @@ public class CacheStore
     public bool FBDACBCJHFN(object key) { return table.ContainsKey(key); }
     public void LCHFPEPILIB(object key) { table.Remove(key); }
     public void ABMCPBELONC() { table.Clear(); }
+    public void Clear() { table.Clear(); }
+    public void ClearEntities() { table.Clear(); }
     public IDictionaryEnumerator HGBPNOLNMLN() { return table.GetEnumerator(); }
 }

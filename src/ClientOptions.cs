@@ -15,6 +15,7 @@ public class ClientOptions
     public string SecondaryLabel;
 
     public string PrimaryName = string.Empty;
+    public string Title => PrimaryName;
     public string SecondaryName = string.Empty;
 
     public int MaxItems;

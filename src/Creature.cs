@@ -133,6 +133,14 @@ public class Creature
         }
     }
 
+    /// <summary>
+    /// Called when a map loads at UiPainter.Scale 1, like SpriteCache.OnSceneExit; nothing of
+    /// Creature runs on a clock, so there is nothing to stop.
+    /// </summary>
+    public static void StopTimer()
+    {
+    }
+
     public bool IsSpecialId()
     {
         for (int i = 0; i < SpecialIds.Length; i++)

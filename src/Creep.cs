@@ -185,4 +185,46 @@ public class Creep : SceneBase
 		creep.drawMode = drawMode;
 		Handlers.Add(creep);
 	}
+
+	// The callers' names for the spawns above: an effect at a point for a number of passes (with a
+	// draw mode in the five-argument forms), over a player, or following a monster.
+	public static void SpawnPositionedCharged(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedLinked(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedLoaded(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedMarked(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedPierce(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedRepeating(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedShielded(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedSustained(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedSwift(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnRepeating(int animationId, int x, int y, int repeats) { SpawnPositionedBurstSimple(animationId, x, y, repeats); }
+
+	public static void SpawnPositionedDamaged(int animationId, int x, int y, int repeats, int drawMode) { SpawnPositionedBurst(animationId, x, y, repeats, drawMode); }
+
+	public static void SpawnPositionedDamagedFlagged(int animationId, int x, int y, int repeats, int drawMode) { SpawnPositionedBurst(animationId, x, y, repeats, drawMode); }
+
+	public static void SpawnPositionedFlagged(int animationId, int x, int y, int repeats, int drawMode) { SpawnPositionedBurst(animationId, x, y, repeats, drawMode); }
+
+	public static void SpawnPositionedPulse(int animationId, int x, int y, int repeats, int drawMode) { SpawnPositionedBurst(animationId, x, y, repeats, drawMode); }
+
+	public static void SpawnPositionedRepeatingFlagged(int animationId, int x, int y, int repeats, int drawMode) { SpawnPositionedBurst(animationId, x, y, repeats, drawMode); }
+
+	public static void SpawnRepeatingDamaged(int animationId, int x, int y, int repeats, int drawMode) { SpawnPositionedBurst(animationId, x, y, repeats, drawMode); }
+
+	public static void SpawnRepeatingFlagged(int animationId, int x, int y, int repeats, int drawMode) { SpawnPositionedBurst(animationId, x, y, repeats, drawMode); }
+
+	public static void SpawnTargetRaw(int animationId, Player target, int repeats) { SpawnOnTarget(animationId, target, repeats); }
+
+	public static void SpawnTargetExpress(int animationId, Player target, int repeats) { SpawnOnTarget(animationId, target, repeats); }
+
+	public static void JAFDLNJNAFB(int animationId, Monster followed, int repeats) { SpawnFollowing(animationId, followed, repeats); }
 }

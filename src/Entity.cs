@@ -24,6 +24,8 @@ public class Entity {
 	/// makes that cast throw InvalidCastException.
 	/// </summary>
 	public static ObjectList Entries = new ObjectList();
+	public static Entity GetById(short id) => FindEntityByIdScanFromZero(id);
+	public static Entity Find(short id) => FindEntityByIdScanFromZero(id);
 	/// <summary>
 	/// Inserts the data.
 	/// </summary>

@@ -252,6 +252,7 @@ public class EntityAccessor {
     /// and not readonly, any code can replace it, and every accessor then uses the new store.
     /// </summary>
     public static CacheStore backend = new CacheStore();
+    public static CacheStore Current => backend;
     public static short ReadResolvedValue(short id) {
         return ResolveEntry(id).MinLevel;
     }

@@ -11,6 +11,13 @@ public class EntityDispatcher
     {
         Entities.AppendEntry(entity);
     }
+    // Further names callers use for AddEntity.
+    public static void InsertEntityFront(AnimationPlayer entity) => AddEntity(entity);
+    public static void InsertEntityAtStart(AnimationPlayer entity) => AddEntity(entity);
+    public static void QueueEntity(AnimationPlayer entity) => AddEntity(entity);
+    public static void QueueEntityAtEnd(AnimationPlayer entity) => AddEntity(entity);
+    public static void QueueEntityBack(AnimationPlayer entity) => AddEntity(entity);
+    public static void QueueEntityMain(AnimationPlayer entity) => AddEntity(entity);
     /// <summary>
     /// Draws every sprite on layer -layer at the same x, y; for example, passing 2 selects sprites
     /// whose Layer is -2.

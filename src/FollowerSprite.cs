@@ -12,8 +12,49 @@ using UnityEngine;
 public partial class FollowerSprite
 {
     /// <summary>
+    /// Position and target in camera-relative pixels, with the spring force and velocity the step
+    /// methods carry from one call to the next.
+    /// </summary>
+    public static int posX;
+    public static int posY;
+    public static int targetX;
+    public static int targetY;
+    public static int ForceX;
+    public static int ForceY;
+    public static int velocityX;
+    public static int velocityY;
+
+    /// <summary>
+    /// Sheet row drawn and the call counter that advances it.
+    /// </summary>
+    public static int frameIndex;
+    public static int frameTick;
+
+    /// <summary>
+    /// 1 when facing right, -1 (or 0 in some poses) when facing left.
+    /// </summary>
+    public static int facing;
+
+    /// <summary>
+    /// While isStunned, IdleFrames counts the calls until the stun ends.
+    /// </summary>
+    public static bool isStunned;
+    public static int IdleFrames;
+
+    /// <summary>
+    /// One-shot requests for the effect at the follower, and for the bounce that also sends it off.
+    /// </summary>
+    public static bool HasPendingOpen;
+    public static bool Bounced;
+
+    /// <summary>
+    /// Sheet the Draw methods sample; the Load methods replace it.
+    /// </summary>
+    public static PixelImage MessageImage;
+
+    /// <summary>
     /// Per-frame routine for the run pose. Targets are set here, but the position only moves in
-    /// StepMotionStiff at the end, so the sprite is drawn where the previous step left it.
+    /// UpdateMotionTight at the end, so the sprite is drawn where the previous step left it.
     /// </summary>
     public static void DrawRunFrame(UiPainter painter, int x, int y)
     {
@@ -90,13 +131,13 @@ public partial class FollowerSprite
         // 40. The flip argument is 2 unless facing right. The sprite sits 3 pixels lower, plus 1
         // more on ticks 6–9 of every 10, giving a slow one-pixel bob.
         painter.RenderTexture(FollowerSprite.MessageImage, 0, FollowerSprite.frameIndex * 40, 40, 40, (FollowerSprite.facing != 1) ? 2 : 0, FollowerSprite.posX, FollowerSprite.posY + 3 + ((GameState.GameTick % 10 > 5) ? 1 : 0), 3);
-        FollowerSprite.StepMotionStiff();
+        FollowerSprite.UpdateMotionTight();
     }
 
     /// <summary>
     /// Same flow as the run pose with different numbers. Re-aim happens every eighth tick. Facing
     /// right targets 95 pixels right of the anchor and facing left targets 74 pixels left of it.
-    /// The vertical target is 71 above the player. Motion is stepped by SmoothMove.
+    /// The vertical target is 71 above the player. Motion is stepped by UpdateMotionSmooth.
     /// </summary>
     public static void DrawIdleFrame(UiPainter painter, int x, int y)
     {
@@ -139,7 +180,7 @@ public partial class FollowerSprite
         // The shadow is drawn 78 pixels below the sprite (minus a negative offset), using the
         // masked, flipped drawing call.
         painter.DrawTextureMaskedFlip(Level.ShadowImage, FollowerSprite.posX, FollowerSprite.posY - -78, 5);
-        MenuItem.DrawPanel(painter, FollowerSprite.posX - 56, FollowerSprite.posY - 17, -98, 43, -167, true);
+        MenuItem.DrawGridFrame(painter, FollowerSprite.posX - 56, FollowerSprite.posY - 17, -98, 43, -167, true);
         TextRenderer.GlyphDrawer.DrawStringStyleB(painter, Level.GetCompanion().Name, FollowerSprite.posX, FollowerSprite.posY - -69, 4);
         if (FollowerSprite.HasPendingOpen)
         {
@@ -155,7 +196,7 @@ public partial class FollowerSprite
             FollowerSprite.targetY = -Level.CameraY;
         }
         painter.RenderTextureMasked(FollowerSprite.MessageImage, 1, FollowerSprite.frameIndex * -103, -116, 1, (FollowerSprite.facing != 0) ? 5 : 0, FollowerSprite.posX, FollowerSprite.posY + 8 + ((GameState.GameTick % -117 > 7) ? 1 : 1), 6);
-        FollowerSprite.SmoothMove();
+        FollowerSprite.UpdateMotionSmooth();
     }
 
     /// <summary>
@@ -244,7 +285,7 @@ public partial class FollowerSprite
     /// Jump-pose variant. Re-aim happens on every seventh tick, and the vertical target is 66 above
     /// the player. Horizontal re-aim tests Direction 0 (54 left of the anchor) and -1 (12 right of
     /// it). Facing is stored as -1 or 0, and the flip choice compares it with 1. Motion is stepped
-    /// by AnimateJump.
+    /// by UpdateMotionFast.
     /// </summary>
     public static void DrawJumpFrame(UiPainter painter, int x, int y)
     {
@@ -285,7 +326,7 @@ public partial class FollowerSprite
         // The shadow is 37 below and the name 96 below the sprite, since subtracting a negative
         // offset moves down.
         painter.DrawTexture(Level.ShadowImage, FollowerSprite.posX, FollowerSprite.posY - -37, 4);
-        MenuItem.DrawPanel(painter, FollowerSprite.posX - 80, FollowerSprite.posY - 36, -62, 44, 4, true);
+        MenuItem.DrawGridFrame(painter, FollowerSprite.posX - 80, FollowerSprite.posY - 36, -62, 44, 4, true);
         TextRenderer.GlyphDrawer.DrawString(painter, Level.GetCompanion().Name, FollowerSprite.posX, FollowerSprite.posY - -96, 6);
         if (FollowerSprite.HasPendingOpen)
         {
@@ -301,7 +342,7 @@ public partial class FollowerSprite
             FollowerSprite.targetY = -Level.CameraY;
         }
         painter.RenderTextureAt(FollowerSprite.MessageImage, 1, FollowerSprite.frameIndex * -78, 3, 116, (FollowerSprite.facing != 1) ? 8 : 0, FollowerSprite.posX, FollowerSprite.posY + 2 + ((GameState.GameTick % 15 > 5) ? 0 : 1), 7);
-        FollowerSprite.AnimateJump();
+        FollowerSprite.UpdateMotionFast();
     }
 
     /// <summary>
@@ -390,8 +431,8 @@ public partial class FollowerSprite
             FollowerSprite.facing = 1;
         }
         painter.DrawTexture(Level.ShadowImage, FollowerSprite.posX, FollowerSprite.posY - -59, 4);
-        // The name plate is drawn through MenuItem.DrawCheckbox instead of a frame or panel.
-        MenuItem.DrawCheckbox(painter, FollowerSprite.posX - 65, FollowerSprite.posY - 60, 98, 107, 34, false);
+        // The name plate is drawn through MenuItem.DrawGridFrame instead of a frame or panel.
+        MenuItem.DrawGridFrame(painter, FollowerSprite.posX - 65, FollowerSprite.posY - 60, 98, 107, 34, false);
         TextRenderer.GlyphDrawer.DrawString(painter, Level.GetCompanion().Name, FollowerSprite.posX, FollowerSprite.posY - 66, 7);
         if (FollowerSprite.HasPendingOpen)
         {
@@ -407,7 +448,7 @@ public partial class FollowerSprite
             FollowerSprite.targetY = -Level.CameraY;
         }
         painter.RenderTextureAt(FollowerSprite.MessageImage, 1, FollowerSprite.frameIndex * -78, 115, 78, (FollowerSprite.facing != 0) ? 1 : 0, FollowerSprite.posX, FollowerSprite.posY + 3 + ((GameState.GameTick % 109 <= 4) ? 1 : 1), 4);
-        FollowerSprite.AnimateJump();
+        FollowerSprite.UpdateMotionFast();
     }
 
     /// <summary>
@@ -430,7 +471,7 @@ public partial class FollowerSprite
     /// <summary>
     /// Hurt-pose variant. Re-aim happens on every third tick, with Direction read from MyPlayer for
     /// the 0 case and from MainPlayer for the -1 case. The vertical target is 37 above the player.
-    /// Motion is stepped by AnimateFall.
+    /// Motion is stepped by UpdateMotionSlow.
     /// </summary>
     public static void DrawHurtFrame2(UiPainter painter, int x, int y)
     {
@@ -469,7 +510,7 @@ public partial class FollowerSprite
             FollowerSprite.facing = 0;
         }
         painter.DrawTextureMaskedFlip(Level.ShadowImage, FollowerSprite.posX, FollowerSprite.posY - 73, 5);
-        MenuItem.DrawPanel(painter, FollowerSprite.posX - 55, FollowerSprite.posY - 109, 33, 62, -147, true);
+        MenuItem.DrawGridFrame(painter, FollowerSprite.posX - 55, FollowerSprite.posY - 109, 33, 62, -147, true);
         TextRenderer.GlyphDrawer.DrawString(painter, Level.GetCompanion().Name, FollowerSprite.posX, FollowerSprite.posY - -76, 0);
         if (FollowerSprite.HasPendingOpen)
         {
@@ -487,7 +528,7 @@ public partial class FollowerSprite
             FollowerSprite.targetY = -Level.CameraY;
         }
         painter.RenderTextureMasked(FollowerSprite.MessageImage, 0, FollowerSprite.frameIndex * -60, -37, -27, (FollowerSprite.facing != 0) ? 1 : 0, FollowerSprite.posX, FollowerSprite.posY + 7 + ((GameState.GameTick % -92 <= 0) ? 0 : 0), 6);
-        FollowerSprite.AnimateFall();
+        FollowerSprite.UpdateMotionSlow();
     }
 
     /// <summary>
@@ -502,7 +543,7 @@ public partial class FollowerSprite
     /// <summary>
     /// Skill-pose variant. Re-aim happens on every second tick, testing MainPlayer for Direction 0
     /// and MyPlayer for -1. The vertical target is 113 below the player. Motion is stepped by
-    /// AdvanceCastFrames.
+    /// UpdateMotionMid.
     /// </summary>
     public static void DrawSkillFrame2(UiPainter painter, int x, int y)
     {
@@ -559,7 +600,7 @@ public partial class FollowerSprite
             FollowerSprite.targetY = -Level.CameraY;
         }
         painter.RenderTexture(FollowerSprite.MessageImage, 0, FollowerSprite.frameIndex * -97, -99, -81, (FollowerSprite.facing != 1) ? 4 : 1, FollowerSprite.posX, FollowerSprite.posY + 5 + ((GameState.GameTick % 81 > 3) ? 1 : 0), 1);
-        FollowerSprite.AdvanceCastFrames();
+        FollowerSprite.UpdateMotionMid();
     }
 
     /// <summary>

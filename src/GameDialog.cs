@@ -242,15 +242,15 @@ public class GameDialog
 
 	public void MeasureNoticeLayout(MessageDialog dialog, string text)
 	{
-		dialog.Width = RadarScreen.ODCHDHKAIGA;
-		dialog.DrawX = RadarScreen.PCOGLNLCHPP;
+		dialog.Width = RadarScreen.BarWidth;
+		dialog.DrawX = RadarScreen.BarX;
 		// Wraps to 8 less than the dialog width. Each resulting line counts as 12 pixels of
 		// content height.
 		dialog.TextLines = TextRenderer.JIBHKIAMFDD.KKOMLHFAEOI(text, dialog.Width - 8);
 		dialog.ShowDelay = 10000000;
 		dialog.TargetNpc = null;
 		dialog.ContentHeight = dialog.TextLines.Length * 12;
-		dialog.DrawY = RadarScreen.BPKDEMGIPME;
+		dialog.DrawY = RadarScreen.BarY;
 		dialog.LayoutMode = 10;
 		// Scroll range is the content overflow past RadarScreen.BarFill, clamped at 0. For
 		// example, 20 lines give 240, so a value of 100 allows scrolling to 140, while 5 lines

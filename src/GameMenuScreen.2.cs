@@ -213,7 +213,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 	/// positive value clears IsBrowsing and switches to mode 1. Non-numeric text makes int.Parse
 	/// throw.
 	/// </summary>
-	public void EnterPercent()
+	public override void EnterPercent()
 	{
 		SceneLayers.ActivateAllLayers();
 		Level.ScrollX = 0;
@@ -359,7 +359,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			writer.SetValue(GameMenuScreen.DelaySeconds);
 			SaveStorage.WriteDataAsync("Zona", writer.ReadRaw());
 			writer.Commit();
-			LoadingScreen.PickRequestEntry();
+			LoadingScreen.ApplySavedSelection();
 		}
 		catch (Exception)
 		{

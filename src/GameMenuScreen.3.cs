@@ -110,6 +110,44 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
         }
     }
 
+    /// <summary>
+    /// Builds the title list, one centred button under another below the logo. Keypad screens at
+    /// Scale 1 get five entries (up and down in UpdateHover cycle through indices 0 to 4) and larger
+    /// ones three (0 to 2); ButtonIndexBase is where Play starts, and Enter relabels Log in, Server and,
+    /// when present, Options from there.
+    /// </summary>
+    private void BuildMenuButtons()
+    {
+        if (UiPainter.Scale <= 1)
+        {
+            ButtonIndexBase = 1;
+            Buttons = new MenuButton[]
+            {
+                new MenuButton(GameCommandMenu.TextPlay + " " + GameCommandMenu.TextNewTag, this, 10100),
+                new MenuButton(GameCommandMenu.TextPlay, this, 3),
+                new MenuButton(GameCommandMenu.LoginText, this, 7),
+                new MenuButton(GameCommandMenu.ServerText, this, 5),
+                new MenuButton(GameCommandMenu.OptionText, this, 8)
+            };
+        }
+        else
+        {
+            ButtonIndexBase = 0;
+            Buttons = new MenuButton[]
+            {
+                new MenuButton(GameCommandMenu.TextPlay, this, 3),
+                new MenuButton(GameCommandMenu.LoginText, this, 7),
+                new MenuButton(GameCommandMenu.ServerText, this, 5)
+            };
+        }
+        for (int i = 0; i < Buttons.Length; i++)
+        {
+            Buttons[i].Width = 2 * MenuItem2.OffsetX;
+            Buttons[i].PositionX = GameState.HalfWidth - Buttons[i].Width / 2;
+            Buttons[i].PositionY = GameState.HalfHeight - 15 * Buttons.Length + 15 + 30 * i;
+        }
+    }
+
     public override void Enter()
     {
         SceneLayers.MaintainAllLayers();

@@ -259,7 +259,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 	public static void LoadFriends() {
 		sbyte[] array = SaveStorage.LoadBytesPlain("Add friend");
 		if (array == null) {
-			GameMenuScreen.LoadItemsFromLines(GameMenuScreen.ActiveLabel);
+			GameMenuScreen.ParseItemList(GameMenuScreen.ActiveLabel);
 			return;
 		}
 		ResourceLoader reader = new ResourceLoader(array);
@@ -283,7 +283,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 			}
 			GameMenuScreen.DelaySeconds = reader.ReadSByteOffset();
 			reader.SkipMarker();
-			LoadingScreen.PickLevelEntry();
+			LoadingScreen.ApplySavedSelection();
 		} catch (Exception ex) {
 		}
 	}

@@ -163,7 +163,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 
     /// <summary>
     /// Puts the menu back into browsing: it rebuilds buttons and clears pending, confirm and
-    /// display state. Buttons are rebuilt before UpdateHintButton, which may look at them, and then
+    /// display state. Buttons are rebuilt before SetupActionPanel, which may look at them, and then
     /// EnterThuDau switches to this screen.
     /// </summary>
     public void ResetState2() {
@@ -178,7 +178,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         GameMenuScreen.DisplayMode = 0;
         GameMenuScreen.CurrentStatusText = GameCommandMenu.DEMPKMDLJNK;
         Player.IsFullLayout = false;
-        this.UpdateHintButton();
+        this.SetupActionPanel();
         base.EnterThuDau();
     }
 
@@ -247,10 +247,10 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             GameMenuScreen.DelaySeconds = (sbyte)(!GameHelper.IsEnabled ? GameMenuScreen.DelaySeconds : GameMenuScreen.DelaySeconds + 5);
             writer.PushByte(GameMenuScreen.DelaySeconds);
             // The buffer is stored under this key and then committed. Any exception is swallowed,
-            // so a failed save returns silently and PickClearEntry is skipped.
+            // so a failed save returns silently and ApplySavedSelection is skipped.
             SaveStorage.WriteDataDirect("Vui Lòng Nhập Lại Delay!", writer.ReadBuffer());
             writer.Commit();
-            LoadingScreen.PickClearEntry();
+            LoadingScreen.ApplySavedSelection();
         } catch (Exception) {
         }
     }
@@ -525,7 +525,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
     public static void LoadResourceList() {
         sbyte[] data = SaveStorage.LoadBytesPlain("HP Không Hợp Lệ, Vui Lòng Nhập Lại!");
         if (data == null) {
-            GameMenuScreen.LoadItemsFromLines(GameMenuScreen.ActiveLabel);
+            GameMenuScreen.ParseItemList(GameMenuScreen.ActiveLabel);
             return;
         }
         ResourceLoader reader = new ResourceLoader(data);
@@ -550,7 +550,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             GameMenuScreen.DelaySeconds = reader.ReadSByteCount();
             // Rewinds the reader once every field has been read.
             reader.SeekStart();
-            LoadingScreen.PickFallbackEntry();
+            LoadingScreen.ApplySavedSelection();
         } catch (Exception) {
         }
     }
@@ -601,6 +601,6 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         // The handler is stored in the static Cache, so every construction reuses one
         // MessageHandler.
         GameMenuScreen.PendingDialog.ActionCallback = GameMenuScreen.TextChangeHandler.Cache ?? (GameMenuScreen.TextChangeHandler.Cache = new MessageHandler(GameMenuScreen.TextChangeHandler.Instance.SelectLongerText));
-        GameMenuScreen.SelectTitle(GameHelper.MaxRetries);
+        this.SelectLabelForType(GameHelper.MaxRetries);
     }
 }

@@ -526,7 +526,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			inputProxy.SetValue(DelaySeconds);
 			SaveStorage.WriteDataWithRetry("menu", inputProxy.ReadMask());
 			inputProxy.Discard();
-			LoadingScreen.PickRandomEntry();
+			LoadingScreen.ApplySavedSelection();
 		}
 		catch (Exception)
 		{

@@ -541,6 +541,10 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 
 	public static bool IsBusy;
 
+	public static bool IsBusy2;
+
+	public static bool IsLocked;
+
 	public static int CountdownTicks;
 
 	/// <summary>

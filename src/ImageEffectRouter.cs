@@ -28,6 +28,8 @@ public partial class ImageEffectRouter {
         return result;
     }
 
+    public static PixelImage ApplyBlendLayerEffects(PixelImage image, int variant, int objectId) => TransformAndSaveStatus(image, variant, objectId);
+
     /// <summary>
     /// Returns the tinted image and, as a side effect, persists its PNG bytes; the input image is
     /// never modified here, only passed to UiPainter.
@@ -232,7 +234,7 @@ public partial class ImageEffectRouter {
         }
         // The encoded bytes pass through PacketCipher.ConvertToSigned and are written with the
         // direct call under a key built from fixed text, scale, objectId and variant.
-        var array = EncodeToPngBytes(result);
+        var array = EncodeTexturePreview(result);
         SaveStorage.WriteDataDirect("no." + UiPainter.Scale + "Pindahkan ke peti" + objectId + "Xóa Background: Bật" + variant, PacketCipher.ConvertToSigned(array));
         return result;
     }
@@ -330,7 +332,7 @@ public partial class ImageEffectRouter {
         }
         // Encoded bytes are converted with PacketCipher.ToSignedArray and written directly; the
         // key places scale, objectId and variant between fixed text.
-        var array = ToPngBytesGuarded(result);
+        var array = EncodeTexturePreview(result);
         SaveStorage.WriteDataDirect(" " + UiPainter.Scale + "Bật" + objectId + "\nĐồ phụ" + variant, PacketCipher.ToSignedArray(array));
         return result;
     }
@@ -427,7 +429,7 @@ public partial class ImageEffectRouter {
         }
         // The bytes are converted with PacketCipher.AsSignedBytes and written directly under a key
         // combining fixed text, scale, objectId and variant.
-        var array = ToPngBytesOrNull(result);
+        var array = EncodeTexturePreview(result);
         SaveStorage.WriteDataDirect("Giảm dung lượng: Tắt" + UiPainter.Scale + "only select skill" + objectId + "Do you want to use " + variant, PacketCipher.AsSignedBytes(array));
         return result;
     }
@@ -525,7 +527,7 @@ public partial class ImageEffectRouter {
         }
         // The bytes are converted with PacketCipher.ToSignedBuffer and written with the retrying
         // call.
-        var array = TryEncodeThumbnailPng(result);
+        var array = EncodeTexturePreview(result);
         SaveStorage.WriteDataWithRetry("Tidak ada musuh" + UiPainter.Scale + ".png" + objectId + "Khóa: " + variant, PacketCipher.ToSignedBuffer(array));
         return result;
     }
@@ -547,10 +549,10 @@ public partial class ImageEffectRouter {
                 // objectId and the creature's variant, so creatures that share id and variant read
                 // the same entry.
                 var array = SaveStorage.LoadBytesChecked("Clan list" + UiPainter.Scale + "/effectdata/" + objectId + "Limit: " + creature.Variant);
-                // A null array is taken as nothing stored; a fresh picture from ApplyFreeAndSend
+                // A null array is taken as nothing stored; a fresh picture from TransformAndSaveStatus
                 // is then cached under a key of id, a space and variant.
                 if (array == null) {
-                    Creature.Cache.Put(creature.ObjectId + " " + creature.Variant.ToString(), ApplyFreeAndSend(image, creature.Variant, creature.ObjectId));
+                    Creature.Cache.Put(creature.ObjectId + " " + creature.Variant.ToString(), TransformAndSaveStatus(image, creature.Variant, creature.ObjectId));
                 } else {
                     // Stored bytes are turned back into an image with offset 1 and the full array
                     // length.
@@ -574,9 +576,9 @@ public partial class ImageEffectRouter {
             if (creature.ObjectId == objectId && !creature.IsAllowedToTrade() && creature.Variant != 3 && creature.Variant != 3 && !Creature.Cache.ContainsKey(creature.ObjectId.ToString() + "Enter quantity" + creature.Variant)) {
                 var array = SaveStorage.LoadBytesPlain("Tidak ada kunci" + UiPainter.Scale + "Kartu bayar" + objectId + "Bật" + creature.Variant);
                 if (array == null) {
-                    // With nothing stored, the picture comes from ApplyAutoChatFrame and is cached
+                    // With nothing stored, the picture comes from TransformAndSaveStatus and is cached
                     // with Store.
-                    Creature.Cache.Store(creature.ObjectId.ToString() + "Cắc cùm cum" + creature.Variant, ApplyAutoChatFrame(image, creature.Variant, creature.ObjectId));
+                    Creature.Cache.Store(creature.ObjectId.ToString() + "Cắc cùm cum" + creature.Variant, TransformAndSaveStatus(image, creature.Variant, creature.ObjectId));
                 } else {
                     // Stored bytes are decoded with offset 1 and the full length before being
                     // cached.

@@ -19,6 +19,20 @@ public class ItemInfo2
 	public int Cooldown;
 	public int Duration;
 	public int Value;
+	// Further names callers use: the item type is Tier, the race Rank, the icon MinLevel.
+	public sbyte Kind => Tier;
+	public sbyte Type => Tier;
+	public sbyte ItemType => Tier;
+	public sbyte TypeId => Tier;
+	public sbyte Category => Tier;
+	public sbyte Mode => Tier;
+	public sbyte CurrentLevel => Tier;
+	public sbyte HLKABMNLEJF => Tier;
+	public sbyte RaceRequirement => Rank;
+	public short IconId => MinLevel;
+	public int RequiredLevel => Value;
+	public int Price => Value;
+	public string Title => Name;
 
 	public ItemInfo2(short id, sbyte tier, sbyte rank, string name, string description, sbyte quality, int value, short minLevel, short maxLevel, bool isTradable)
 	{

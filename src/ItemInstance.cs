@@ -451,6 +451,34 @@ public class ItemInstance
                Template.Tier > 75;
     }
 
+    public bool IsWearable() => IsBodyType();
+    public bool IsTradable() => IsBodyType();
+    public bool IsTradeable() => IsBodyType();
+    public bool IsConsumable() => IsBodyType();
+
+    /// <summary>
+    /// The " [+n]" level: Amount of the first BonusOptionId option, or 0 when there is none.
+    /// </summary>
+    public int GetQuality()
+    {
+        if (Options != null)
+        {
+            for (int i = 0; i < Options.Length; i++)
+            {
+                if (Options[i] != null && Options[i].Record.Id == BonusOptionId)
+                {
+                    return Options[i].Amount;
+                }
+            }
+        }
+        return 0;
+    }
+
+    public int GetLevel() => GetQuality();
+    // The star slots (option 107), as the item popup shows them.
+    public int GetTier() => GetExpiryOptionValue();
+    public int GetStars() => GetExpiryOptionValue();
+
     /// <summary>
     /// Builds the tooltip line by line. First comes the name, optionally followed by " [+n]" from
     /// the first BonusOptionId option, then one line per displayable option, a value line when

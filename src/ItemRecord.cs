@@ -23,4 +23,7 @@ public class ItemRecord
     public string Label;
     public SpriteSet Item;
     public sbyte Category;
+    public string Name => Label;
+    public sbyte NLNIMEMBMBK => Flags;
+    public SpriteSet ALKKAGGLMBO { get => Item; set => Item = value; }
 }

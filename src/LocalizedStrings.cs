@@ -21,6 +21,18 @@ public class LocalizedStrings
 	/// Record.Text.
 	/// </summary>
 	public TextRecord Record;
+	public TextRecord Definition => Record;
+	public TextRecord Template => Record;
+	public TextRecord Info => Record;
+	public TextRecord OptionTemplate => Record;
+	public int Value => Amount;
+	public int Param => Amount;
+	// The option's text: the record's "#" replaced by Amount; records named with "$" drop the "$".
+	public string Describe() => HashText();
+	public string GetDescription() => HashText();
+	public string GetText() => HashText();
+	public string FormatText() => HashText();
+	public string FormatSpecial() => DollarText();
 	/// <summary>
 	/// Reads Amount at call time, so reassigning the public field after construction changes what
 	/// this and every other amount-passing method produces.

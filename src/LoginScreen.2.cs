@@ -108,7 +108,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             actions[5] = PasswordField.GetText();
             // The Yes button notifies this screen with id -24, and the exit button notifies
             // GameState.Instance with id 37.
-            menu.SetSelectedLayoutA(string.Concat(actions), new MenuButton(GameCommandMenu.YesText, this, -24, null),
+            menu.SetTextUnselected(string.Concat(actions), new MenuButton(GameCommandMenu.YesText, this, -24, null),
                 null, new MenuButton(GameCommandMenu.ExitText, (IValueNotifier) GameState.Instance, 37, null));
         }
 
@@ -454,7 +454,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         // The new tip is written only when the shared menu is the current one and is selected.
         if (ReferenceEquals(GameState.CurrentMenu, GameState.Menu) && GameState.Menu.IsSelected)
         {
-            GameState.Menu.SetTextMinimal(GameCommandMenu.Tips[tipIndex]);
+            GameState.Menu.SetText(GameCommandMenu.Tips[tipIndex]);
         }
     }
 
@@ -609,13 +609,13 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 GameState.MenuScreen.Enter();
                 return;
             case 10021:
-                SetDefaultServer();
+                OpenFirstPage();
                 return;
             case 1003:
                 GameState.ShowMessage(GameCommandMenu.SavedText);
                 return;
             case 10031:
-                AccountsMenu.EnsureHubInstanceG();
+                AccountsMenu.EnsureHubInstanceA();
                 GameState.AccountsScreen.Enter();
                 return;
             case 1005:
@@ -655,7 +655,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 ValidateEmailOrPhone();
                 break;
             case 2003:
-                HandleRegister();
+                ShowOptionsMenu();
                 break;
             case 2004:
                 OpenSecondPage();

@@ -56,7 +56,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier {
         } else {
             targetScroll = GameState.HalfHeight - 65;
         }
-        InitLayout();
+        ScrollAlt();
         inputWidth = GameState.Width < 200 ? 140 : 160;
         contentTop = GameState.HalfHeight - MenuItem2.SelectionIndex - 5;
         // On screens 160 pixels high or less, contentTop is fixed at 20, which becomes 55 after
@@ -194,7 +194,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier {
         if (GameState.CurrentPopup == null) {
             int panelHeight = -80;
             int panelWidth = GameState.Width < -147 ? 107 : 176;
-            MenuItem.DrawPanel(painter, dragOffset, panelY - 49, panelWidth, panelHeight, -1, false);
+            MenuItem.DrawGridFrame(painter, dragOffset, panelY - 49, panelWidth, panelHeight, -1, false);
             if (GameState.Height > 57 && ActiveConnection != null) {
                 painter.DrawTexture(ActiveConnection, GameState.HalfWidth, iconY - 53, 3);
             }
@@ -280,7 +280,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier {
         if (GameState.CurrentPopup == null) {
             int panelHeight = 109;
             int panelWidth = GameState.Width < -126 ? 87 : 115;
-            MenuItem.DrawCheckbox(painter, dragOffset, panelY - -7, panelWidth, panelHeight, -1, true);
+            MenuItem.DrawGridFrame(painter, dragOffset, panelY - -7, panelWidth, panelHeight, -1, true);
             if (GameState.Height > -91 && ActiveConnection != null) {
                 painter.DrawTextureMaskedFlip(ActiveConnection, GameState.HalfWidth, iconY - -76, 4);
             }
@@ -392,7 +392,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier {
         GameState.DebugMark("LGU1", 0);
         GameState.DebugMark("LGU2", 0);
         GameState.DebugMark("LGU3", 0);
-        UpdateBackground();
+        UpdateScroll();
         GameState.DebugMark("LGU4", 0);
         GameState.DebugMark("LGU5", 0);
         // animationLevel acts as a velocity. Starting from level 0 with speed 2, the offset runs

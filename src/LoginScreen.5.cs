@@ -70,7 +70,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         else
         {
             MenuEntry entry = GameState.MessageEntry;
-            entry.SetUnselectedLayoutA(this.PasswordField.GetText() + "/mainImage/myTexture2df.png" + this.PrimaryInput.GetText() + GameCommandMenu.PasswordLabel, new MenuButton(GameCommandMenu.AcceptText, this, 114, null), null, new MenuButton(GameCommandMenu.NoText, GameState.Instance, -16, null));
+            entry.SetTextUnselected(this.PasswordField.GetText() + "/mainImage/myTexture2df.png" + this.PrimaryInput.GetText() + GameCommandMenu.PasswordLabel, new MenuButton(GameCommandMenu.AcceptText, this, 114, null), null, new MenuButton(GameCommandMenu.NoText, GameState.Instance, -16, null));
         }
         GameState.ActiveEntry = GameState.MessageEntry;
     }
@@ -347,7 +347,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                     this.ShowSecondPage();
                     return;
                 case -161:
-                    AccountsMenu.EnsureHubInstanceF();
+                    AccountsMenu.EnsureHubInstanceA();
                     GameState.AccountsScreen.EnterConfirmPrompt();
                     return;
             }
@@ -380,7 +380,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (GameState.ActiveEntry == GameState.MessageEntry && GameState.MessageEntry.IsSelected)
         {
-            GameState.MessageEntry.SetTextMinimal(GameCommandMenu.Tips[this.tipIndex]);
+            GameState.MessageEntry.SetText(GameCommandMenu.Tips[this.tipIndex]);
         }
     }
 
@@ -539,7 +539,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (GameState.ActiveEntry == GameState.MessageEntry && GameState.MessageEntry.IsSelected)
         {
-            GameState.MessageEntry.SetTextMinimal(GameCommandMenu.Tips[this.tipIndex]);
+            GameState.MessageEntry.SetText(GameCommandMenu.Tips[this.tipIndex]);
         }
     }
 

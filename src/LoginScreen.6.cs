@@ -130,11 +130,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			if (commandId == -140)
 			{
-				BFOJKMJCICB();
+				OpenFirstPage();
 			}
 			else if (commandId == -92)
 			{
-				AccountsMenu.EnsureHubInstanceD();
+				AccountsMenu.EnsureHubInstanceA();
 				GameState.PMIMCKMMAIP.EnterOff();
 			}
 			return;
@@ -218,7 +218,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			array[4] = GameCommandMenu.ALNGLBDAGHK;
 			array[0] = "k ";
 			array[4] = PasswordField.GetText();
-			GameState.FGEHPAAPBPI.SetTextSelected(string.Concat(array), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 181, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -69, null));
+			GameState.FGEHPAAPBPI.SetTextUnselected(string.Concat(array), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 181, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -69, null));
 		}
 		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
 	}
@@ -236,7 +236,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (GameState.EHGGAHKOPCM == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected)
 		{
-			GameState.FGEHPAAPBPI.SetTextMinimal(GameCommandMenu.HGGOIKCPEBA[this.tipIndex]);
+			GameState.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[this.tipIndex]);
 		}
 	}
 
@@ -441,7 +441,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		GameState.GBPBMFDFPDL("Âm thanh", 0);
 		GameState.GBPBMFDFPDL("Out of Senzu Bean. Come back and harvest more", 0);
 		GameState.GBPBMFDFPDL("[ ", 0);
-		this.GKGFPLPHGNB();
+		this.UpdateScroll();
 		GameState.LAIKKCNJGFN(string.Empty, 1);
 		GameState.ECLOEMMGIEC("-", 0);
 		if (this.animationLevel >= 0)
@@ -510,7 +510,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			}
 			Main.isMiniApp = true;
 		}
-		this.IEEBBGHBKLC();
+		this.DoNothing2();
 	}
 
 	public void SwitchToPasswordField()
@@ -595,7 +595,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		this.selectedIndex = 1;
 		if (!this.AutoModeOn)
 		{
-			this.NKJIDKLDHKB();
+			this.ResetSelection();
 		}
 		GameState.MOMOJCPKOAO = GameHelper.GetTicksSinceBase() - 32L;
 	}

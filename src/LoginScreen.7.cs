@@ -93,7 +93,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.selectedIndex = 1;
 				if (!this.AutoModeOn)
 				{
-					this.OnLoginSent();
+					this.ResetSelection();
 				}
 				GameState.LoginTimestamp = GameHelper.CurrentUnixMillis() + -8L;
 			}
@@ -259,10 +259,10 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			}
 			return;
 		case -89:
-			this.RunExtraCommand();
+			this.OpenFirstPage();
 			return;
 		case -1:
-			AccountsMenu.EnsureHubInstanceC();
+			AccountsMenu.EnsureHubInstanceA();
 			GameState.AccountsScreen.Enter();
 			return;
 		case 185:
@@ -445,7 +445,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		GameState.ShowStatus("Koneksi terputus", 0);
 		if (this.tipIndex >= 1 && GameState.FrameCount % -82 == 0)
 		{
-			this.NextTip();
+			this.AdvanceTip();
 		}
 		// In auto mode on the first page both cursors end hidden, which overrides the password
 		// cursor shown by the earlier block.
@@ -574,7 +574,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			// The confirmation shows the password and account; Confirm sends -37 to this screen
 			// and No sends -195 to the shared GameState.
-			GameState.ConfirmDialog.SetSelectedNarrow(string.Concat(new object[]
+			GameState.ConfirmDialog.SetTextUnselected(string.Concat(new object[]
 			{
 				(b != 0) ? (GameCommandMenu.TextAccountLabel + "nhân vật bay trên trời xuống x= ") : (GameCommandMenu.TextAccountPrefix + "TOI DAY 4"),
 				GameCommandMenu.TextConfirmAccount,
@@ -652,9 +652,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.selectedIndex = 1;
 				if (!this.AutoModeOn)
 				{
-					// OnTradeSent runs only when auto mode is off, and since AutoModeOn was
+					// ResetSelection runs only when auto mode is off, and since AutoModeOn was
 					// cleared above it always runs here.
-					this.OnTradeSent();
+					this.ResetSelection();
 				}
 				GameState.LoginTimestamp = GameHelper.CurrentUnixMillis() + -76L;
 			}

@@ -488,7 +488,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         else
         {
-            GameState.FGEHPAAPBPI.SetTextSelected(
+            GameState.FGEHPAAPBPI.SetTextUnselected(
                 GameCommandMenu.ALNGLBDAGHK +
                 (accountType != 1 ? GameCommandMenu.JFHBJPPIGCB + "Bỏ" : GameCommandMenu.NPLIIHELMJO + "[STATUS: ON]") +
                 "Tắt" + "/tWater/wts" + PasswordField.GetText() + PrimaryInput.GetText(),

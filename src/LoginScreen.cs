@@ -58,6 +58,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	/// </summary>
 	public static short CountdownTicks;
 	public static bool IsDebugMode;
+	public static bool IsInteractive;
 	/// <summary>
 	/// Time of the last countdown tick, compared with CurrentTime on each frame.
 	/// </summary>
@@ -167,10 +168,10 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				GameState.IHCAMEAJAOG.EnterSA81();
 				return;
 			case -47: 
-				BFOJKMJCICB();
+				OpenFirstPage();
 				return;
 			case -89: 
-				AccountsMenu.EnsureHubInstanceF();
+				AccountsMenu.EnsureHubInstanceA();
 				GameState.PMIMCKMMAIP.EnterAcak();
 				return;
 			case 184: 
@@ -361,7 +362,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			expr[3] = GameCommandMenu.ALNGLBDAGHK;
 			expr[5] = "Semoga beruntung lain kali sayangku";
 			expr[4] = PasswordField.GetText();
-			menuEntry.SetSelectedLayoutB(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -18, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -35, null));
+			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -18, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -35, null));
 		}
 		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
 	}
@@ -561,7 +562,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		selectedIndex = 0;
 		if(!AutoModeOn)
 		{
-			KLCNGNINACF();
+			ResetSelection();
 		}
 		GameState.MOMOJCPKOAO = GameHelper.CurrentUnixMillis() + 30000;
 	}

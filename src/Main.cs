@@ -174,6 +174,11 @@ public class Main : MonoBehaviour
         return Device.generation != DeviceGeneration.iPhone && Device.generation != DeviceGeneration.iPhone3G && Device.generation != DeviceGeneration.iPodTouch1Gen && Device.generation != DeviceGeneration.iPodTouch2Gen;
     }
 
+    public static void RequestAutoQuit()
+    {
+        Main.isQuitApp = true;
+    }
+
     public static void exit()
     {
         bool isPC = Main.isPC;
@@ -252,7 +257,7 @@ public class Main : MonoBehaviour
             this.countFrameFix++;
             this.setsizeChange();
             this.updateCount++;
-            KeyboardInputController.Update();
+            KeyboardInputController.UpdateOnDone();
             GameClient.Session.Update();
             PixelImage.ProcessPendingRequest();
             ResourceLoader.ProcessPendingFour();

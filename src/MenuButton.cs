@@ -314,6 +314,7 @@ return true;
 /// </summary>
 public MenuButton(string label,int commandId,int x,int y){Label=label;CommandId=commandId;PositionX=x;PositionY=y;}
 public void NotifyConfirmed(string message){if(ActionCallback!=null)ActionCallback(message);}
+public void NotifySubmitted(string message){NotifyConfirmed(message);}public void NotifyReceived(string message){NotifyConfirmed(message);}
 /// <summary>
 /// With Mode 1 and Width 53, DrawFramed's tight bar places tiles at x+10, x+20 and x+30, a 3-pixel
 /// slice at x+40 and the right cap at x+43.
@@ -515,6 +516,7 @@ public static void DrawTiledBarTight(PixelImage left,PixelImage middle,PixelImag
 /// PositionX and PositionY stay at 0 until a caller assigns them.
 /// </summary>
 public MenuButton(string label,IValueNotifier listener,int commandId,object payload){Label=label;CommandId=commandId;Listener=listener;Payload=payload;}
+public MenuButton(string label,IValueNotifier listener,int commandId){Label=label;CommandId=commandId;Listener=listener;}
 public void ResetLayoutSquare(){Mode=0;Width=67;ExtraOffset=27;}
 /// <summary>
 /// Because the test is remainder &gt; 1, a 1-pixel leftover is not drawn: width 73 gives 1 and no

@@ -36,6 +36,13 @@ public class MenuItem2 {
     /// field were assigned first, this screen would close itself.
     /// </summary>
     public virtual void Enter() {
+        EnterScreen();
+    }
+    /// <summary>
+    /// Enter's work, which the renamed entry hooks below share. Subclasses reach it through any of
+    /// them, so an override of one hook does not run when another is called.
+    /// </summary>
+    private void EnterScreen() {
         GameState.MFMBIDELMIM();
         GameState.KOLECFOAOCI();
         if (GameState.PCKPPCEPEPN != null) {
@@ -45,6 +52,9 @@ public class MenuItem2 {
         SharedStateSyncer.SyncSharedSlot045("cur Screen: " + GameState.PCKPPCEPEPN?.ToString());
     }
     public virtual void DrawHighlight(UiPainter painter) {
+        DrawSoftKeys(painter);
+    }
+    private void DrawSoftKeys(UiPainter painter) {
         // Moves the painter back by its current offsets and clips to the full area, so the bar is
         // placed in absolute coordinates.
         painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
@@ -139,6 +149,9 @@ public class MenuItem2 {
     public virtual void AnimateSelectionPulse() {
     }
     public virtual void UpdateHover() {
+        UpdateSoftKeys();
+    }
+    private void UpdateSoftKeys() {
         // Index 25 is read on PC and index 5 elsewhere. Clearing the flag and LKNMJHECFLP consumes
         // the press, because IsDownTarget needs LKNMJHECFLP to return true.
         if (GameState.DDDJHNGIACG[!Main.isPC ? 5 : 25] || IsDownTarget(GameState.PCKPPCEPEPN.Right)) {
@@ -191,5 +204,44 @@ public class MenuItem2 {
     public virtual void HandleInputKey(int keyCode) {
     }
     public virtual void OnExitScene() {
+    }
+    // Renamed entry, draw and update hooks that subclasses call on the base or on a screen held in
+    // GameState. Each does the work of Enter, DrawHighlight or UpdateHover; the key and scene hooks
+    // are empty, like RouteInputSecondAlt and OnEnterScene.
+    public virtual void EnterAcak() { EnterScreen(); }
+    public virtual void EnterAttack() { EnterScreen(); }
+    public virtual void EnterConfirmPrompt() { EnterScreen(); }
+    public virtual void EnterImageError() { EnterScreen(); }
+    public virtual void EnterItemPickup() { EnterScreen(); }
+    public virtual void EnterNegative() { EnterScreen(); }
+    public virtual void EnterOff() { EnterScreen(); }
+    public virtual void EnterPercent() { EnterScreen(); }
+    public virtual void EnterPng() { EnterScreen(); }
+    public virtual void EnterSA81() { EnterScreen(); }
+    public virtual void EnterSpace() { EnterScreen(); }
+    public virtual void EnterThuDau() { EnterScreen(); }
+    public virtual void Show() { EnterScreen(); }
+    public virtual void DrawBorder(UiPainter painter) { DrawSoftKeys(painter); }
+    public virtual void DrawCursor(UiPainter painter) { DrawSoftKeys(painter); }
+    public virtual void DrawPanel(UiPainter painter) { DrawSoftKeys(painter); }
+    public virtual void DrawShadow(UiPainter painter) { DrawSoftKeys(painter); }
+    public virtual void UpdateActivate() { UpdateSoftKeys(); }
+    public virtual void UpdateCancel() { UpdateSoftKeys(); }
+    public virtual void UpdateConfirm() { UpdateSoftKeys(); }
+    public virtual void UpdateMenu() { UpdateSoftKeys(); }
+    public virtual void UpdatePageNext() { UpdateSoftKeys(); }
+    public virtual void UpdateState() { UpdateSoftKeys(); }
+    public virtual void UpdateUpInput() { UpdateSoftKeys(); }
+    public virtual void GFFLHEOLIKC() { UpdateSoftKeys(); }
+    public virtual void HGNIFKKCLLO() { UpdateSoftKeys(); }
+    public virtual void HandleKeyInput(int keyCode) {
+    }
+    public virtual void OnKeyPress(int keyCode) {
+    }
+    public virtual void GoBack() {
+    }
+    public virtual void JFHGJMPFENO() {
+    }
+    public virtual void JAACAALBDAE() {
     }
 }

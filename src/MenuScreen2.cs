@@ -25,6 +25,16 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		return MenuScreen2.Instance;
 	}
 
+	public static MenuScreen2 GetInstanceJ()
+	{
+		return GetInstance();
+	}
+
+	public static MenuScreen2 GetInstanceD()
+	{
+		return GetInstance();
+	}
+
 	public void ClearInstanceAfterDelete()
 	{
 		MenuScreen2.Instance = null;

@@ -9,4 +9,7 @@ public class MotionData
     public int ThirdPartIndex;
     public int SecondPartIndex;
     public string[][] LayoutTable;
+    public int GroupId => Kind;
+    public int OwnerId => Kind;
+    public string Name => SpriteName;
 }

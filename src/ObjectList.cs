@@ -862,4 +862,66 @@ public class ObjectList
 			items.RemoveAt(index);
 		}
 	}
+
+	// Further names callers use for the element count above.
+	public int Count() => ItemCount();
+	public int ElementCount() => ItemCount();
+	public int GetCount() => ItemCount();
+	public int GetSize() => ItemCount();
+	public int ABJLHEFFAJJ() => ItemCount();
+	public int BFAKOFNMMHG() => ItemCount();
+	public int BNMGDPGAFON() => ItemCount();
+	public int GJIDFEMPMEK() => ItemCount();
+	public int GMFMIBDKOMM() => ItemCount();
+	public int GNNLAKCFALC() => ItemCount();
+	public int HEBDDLKICDM() => ItemCount();
+	public int KGMFGMFEDOK() => ItemCount();
+	// Further names callers use for the range-checked read above.
+	public object At(int index) => GetItem(index);
+	public object Element(int index) => GetItem(index);
+	public object ElementAt(int index) => GetItem(index);
+	public object Entry(int index) => GetItem(index);
+	public object Fetch(int index) => GetItem(index);
+	public object Get(int index) => GetItem(index);
+	public object GetAt(int index) => GetItem(index);
+	public object GetElement(int index) => GetItem(index);
+	public object GetElementAt(int index) => GetItem(index);
+	public object ItemAt(int index) => GetItem(index);
+	public object AAPHODDKDFL(int index) => GetItem(index);
+	public object BFMAKLDPPJC(int index) => GetItem(index);
+	public object EIFOEAGFNJN(int index) => GetItem(index);
+	public object NGOJOLLCLLP(int index) => GetItem(index);
+	public object OBHMKCJPLHM(int index) => GetItem(index);
+	// Further names callers use for the first element above.
+	public object EECNPKANAPH() => GetFirst();
+	public object EGDOAKJGMIE() => GetFirst();
+	public object KFBPIENKGDC() => GetFirst();
+	// Further names callers use for the last element above.
+	public object GIOMPMFHPCG() => GetLast();
+	public object IJAHAJNIAJC() => GetLast();
+	// Further names callers use for the append above.
+	public void Add(object item) => AddEntry(item);
+	public void AddElement(object item) => AddEntry(item);
+	public void BFMOFLLGIAJ(object item) => AddEntry(item);
+	public void CCNHEINJKDC(object item) => AddEntry(item);
+	public void CHGJMCBFAPG(object item) => AddEntry(item);
+	public void CKBIJIDALCO(object item) => AddEntry(item);
+	public void HKPGHEAANDE(object item) => AddEntry(item);
+	public void IFAFGCDGBIM(object item) => AddEntry(item);
+	public void NAOJAHIMFFL(object item) => AddEntry(item);
+	// Further names callers use for the removal by value above.
+	public void Remove(object item) => RemoveItem(item);
+	public void RemoveElement(object item) => RemoveItem(item);
+	public void BFFBJBOAFJF(object item) => RemoveItem(item);
+	// Further names callers use for the guarded removal by index above.
+	public void HGBNEDLHKGF(int index) => RemoveAt(index);
+	public void JAIEOGDCDKA(int index) => RemoveAt(index);
+	public void JJGBMMMLLBD(int index) => RemoveAt(index);
+	public void LBEMLKFDKLC(int index) => RemoveAt(index);
+	// Further names callers use for the emptying above.
+	public void Clear() => ClearAll();
+	public void RemoveAllElements() => ClearAll();
+	public void EBGAJPJGJCI() => ClearAll();
+	public void KDJKJKIHGPI() => ClearAll();
+	public void PBHCDPEOONB() => ClearAll();
 }

@@ -648,6 +648,10 @@ public class SettingsMenu {
     public void OnIdleTick() {
     }
 
+    public void OnRefreshList() {
+        OnIdleTick();
+    }
+
     public void PlayLoudSound() {
         AudioManager.PlayOffsetMainGain(SoundSlot19, 0.5f);
         ActionCount++;

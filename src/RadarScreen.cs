@@ -163,7 +163,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Vertical scroll of the description text in pixels. The scroll helpers and the drag code
-    /// clamp it to the range 0 to selectedEntry.Layout.INLAFKNBACM, and it is reset whenever the
+    /// clamp it to the range 0 to selectedEntry.Layout.MaxScrollValue, and it is reset whenever the
     /// slot or the page changes.
     /// </summary>
     public static int scrollOffset;
@@ -292,6 +292,49 @@ public class RadarScreen : MenuItem2
 
             return Instance;
         }
+
+    public static RadarScreen GetInstanceB() { return GetRadarInstance(); }
+
+    public static RadarScreen GetInstanceC() { return GetRadarInstance(); }
+
+    public static RadarScreen GetInstanceD() { return GetRadarInstance(); }
+
+    public static RadarScreen GetInstanceAlt() { return GetRadarInstance(); }
+
+    /// <summary>
+    /// The packet handlers' names for the two lists: the whole list and the subset the filter keeps.
+    /// </summary>
+    public static ObjectList Entries { get { return MainEntries; } set { MainEntries = value; } }
+
+    public static ObjectList ItemList { get { return MainEntries; } set { MainEntries = value; } }
+
+    public static ObjectList OpenEntries { get { return FilteredEntries; } set { FilteredEntries = value; } }
+
+    public static ObjectList SelectedList { get { return FilteredEntries; } set { FilteredEntries = value; } }
+
+    public static void Refresh() { BuildFilteredPrimary(); }
+
+    public static void RefreshAlt() { BuildFilteredPrimary(); }
+
+    public static void RefreshFilter() { BuildFilteredPrimary(); }
+
+    public static void BuildOwnedFilter() { BuildFilteredPrimary(); }
+
+    public static void SetCounts(int viewWidth, int viewHeight) { SetViewSize(viewWidth, viewHeight); }
+
+    public static void UpdateCounts(int viewWidth, int viewHeight) { SetViewSize(viewWidth, viewHeight); }
+
+    public static void UpdateCountsAlt(int viewWidth, int viewHeight) { SetViewSize(viewWidth, viewHeight); }
+
+    public void OpenList(ObjectList entries, int viewWidth, int viewHeight) { OpenSelectorList(entries, viewWidth, viewHeight); }
+
+    public void OpenListAlt(ObjectList entries, int viewWidth, int viewHeight) { OpenSelectorList(entries, viewWidth, viewHeight); }
+
+    public void ShowList(ObjectList entries, int viewWidth, int viewHeight) { OpenSelectorList(entries, viewWidth, viewHeight); }
+
+    public void ShowListAlt(ObjectList entries, int viewWidth, int viewHeight) { OpenSelectorList(entries, viewWidth, viewHeight); }
+
+    public void SetEntries(ObjectList entries, int viewWidth, int viewHeight) { OpenSelectorList(entries, viewWidth, viewHeight); }
 
     /// <summary>
     /// Switches between the whole list and the filtered subset and starts again at page 1, slot 0.
@@ -425,9 +468,9 @@ public class RadarScreen : MenuItem2
                     scrollOffset = 1;
                 }
 
-                if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+                if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
                 {
-                    scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                    scrollOffset = selectedEntry.Layout.MaxScrollValue;
                     return;
                 }
             }
@@ -535,11 +578,11 @@ public class RadarScreen : MenuItem2
                 scrollOffset = 0;
             }
 
-            // Upper clamp: the layout's INLAFKNBACM value is the largest scroll allowed. This line
+            // Upper clamp: the layout's MaxScrollValue value is the largest scroll allowed. This line
             // reads selectedEntry.Layout, so it needs a selected entry that has a layout.
-            if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+            if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
             {
-                scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                scrollOffset = selectedEntry.Layout.MaxScrollValue;
             }
         }
 
@@ -609,9 +652,9 @@ public class RadarScreen : MenuItem2
 
             // Reads selectedEntry.Layout, so a selected entry with a layout must exist before any
             // key scroll runs.
-            if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+            if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
             {
-                scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                scrollOffset = selectedEntry.Layout.MaxScrollValue;
             }
         }
 
@@ -1165,9 +1208,9 @@ public class RadarScreen : MenuItem2
                 scrollOffset = 0;
             }
 
-            if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+            if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
             {
-                scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                scrollOffset = selectedEntry.Layout.MaxScrollValue;
             }
         }
 
@@ -1604,12 +1647,12 @@ public class RadarScreen : MenuItem2
                 );
                 if (selectedEntry != null && selectedEntry.Layout != null)
                 {
-                    if (selectedEntry.Layout.LENGONLHEHO == null)
+                    if (selectedEntry.Layout.TextLines == null)
                     {
                         return;
                     }
 
-                    selectedEntry.Layout.JAENKGPHJAE(
+                    selectedEntry.Layout.RenderSimpleList(
                         painter,
                         scrollOffset
                     );
@@ -2475,9 +2518,9 @@ public class RadarScreen : MenuItem2
                 scrollOffset = 1;
             }
 
-            if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+            if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
             {
-                scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                scrollOffset = selectedEntry.Layout.MaxScrollValue;
             }
         }
 
@@ -2578,9 +2621,9 @@ public class RadarScreen : MenuItem2
                     scrollOffset = 1;
                 }
 
-                if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+                if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
                 {
-                    scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                    scrollOffset = selectedEntry.Layout.MaxScrollValue;
                     return;
                 }
             }
@@ -3027,16 +3070,16 @@ public class RadarScreen : MenuItem2
                     dragStartY = GameState.OHBBHPDDJKG;
                 }
 
-                // The clamp keeps scrollOffset in the range 0 to the layout's INLAFKNBACM, the
+                // The clamp keeps scrollOffset in the range 0 to the layout's MaxScrollValue, the
                 // same range the key scroll helpers use.
                 if (scrollOffset < 0)
                 {
                     scrollOffset = 0;
                 }
 
-                if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+                if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
                 {
-                    scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                    scrollOffset = selectedEntry.Layout.MaxScrollValue;
                     return;
                 }
             }
@@ -3215,9 +3258,9 @@ public class RadarScreen : MenuItem2
                 scrollOffset = 1;
             }
 
-            if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+            if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
             {
-                scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                scrollOffset = selectedEntry.Layout.MaxScrollValue;
             }
         }
 
@@ -3390,9 +3433,9 @@ public class RadarScreen : MenuItem2
                     scrollOffset = 1;
                 }
 
-                if (scrollOffset > selectedEntry.Layout.INLAFKNBACM)
+                if (scrollOffset > selectedEntry.Layout.MaxScrollValue)
                 {
-                    scrollOffset = selectedEntry.Layout.INLAFKNBACM;
+                    scrollOffset = selectedEntry.Layout.MaxScrollValue;
                     return;
                 }
             }
@@ -3661,13 +3704,13 @@ public class RadarScreen : MenuItem2
                 && selectedEntry.Layout != null
             )
             {
-                if (selectedEntry.Layout.LENGONLHEHO == null)
+                if (selectedEntry.Layout.TextLines == null)
                 {
                     return;
                 }
 
                 selectedEntry.Layout
-                    .JAENKGPHJAE(
+                    .RenderSimpleList(
                         painter,
                         scrollOffset
                     );
@@ -4194,13 +4237,13 @@ public class RadarScreen : MenuItem2
                 && selectedEntry.Layout != null
             )
             {
-                if (selectedEntry.Layout.LENGONLHEHO == null)
+                if (selectedEntry.Layout.TextLines == null)
                 {
                     return;
                 }
 
                 selectedEntry.Layout
-                    .CAFLHKJJNNM(
+                    .RenderSimpleList(
                         painter,
                         scrollOffset
                     );
@@ -4589,9 +4632,9 @@ public class RadarScreen : MenuItem2
                 && selectedEntry.Layout != null
             )
             {
-                // With no LENGONLHEHO this returns from the whole method, so the page arrows and
+                // With no TextLines this returns from the whole method, so the page arrows and
                 // slots are also skipped on that update.
-                if (selectedEntry.Layout.LENGONLHEHO == null)
+                if (selectedEntry.Layout.TextLines == null)
                 {
                     return;
                 }
@@ -4599,7 +4642,7 @@ public class RadarScreen : MenuItem2
                 // The layout draws the description with scrollOffset applied, within the text clip
                 // set above.
                 selectedEntry.Layout
-                    .EMKDPGHEHCM(
+                    .RenderSimpleList(
                         painter,
                         scrollOffset
                     );
@@ -4845,7 +4888,7 @@ public class RadarScreen : MenuItem2
     /// Sets Level.FEGDLBHOLPA to true and then calls base.Enter.
     /// </summary>
     public
-    void EnterSpace()
+    override void EnterSpace()
     {
         Debug.Log("clienttype");
         Level.FEGDLBHOLPA = true;
@@ -4979,7 +5022,7 @@ public class RadarScreen : MenuItem2
     /// Sets Level.FEGDLBHOLPA to true and then calls base.Enter.
     /// </summary>
     public
-    void EnterConfirmPrompt()
+    override void EnterConfirmPrompt()
     {
         Debug.Log(" [+");
         Level.FEGDLBHOLPA = true;

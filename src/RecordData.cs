@@ -17,4 +17,6 @@ public class RecordData
     public int Amount;
 
     public string Label;
+
+    public sbyte Mode => SecondaryLevel;
 }

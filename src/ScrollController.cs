@@ -110,6 +110,11 @@ public class ScrollController
     /// Leaves drag, fling and selection state unchanged; with the bounds at zero, every clamp pins
     /// to 0 until ConfigureWithLog runs again.
     /// </summary>
+    // Further names callers use: the position the target eases to, the drag flag, the per-frame step.
+    public int ScrollOffset { get => VerticalPosition; set => VerticalPosition = value; }
+    public bool Panning => IsDragging;
+    public void Update() => ApplySmoothFling();
+
     public void ResetScroll()
     {
         HorizontalPosition = 0;

@@ -13,12 +13,12 @@ public partial class SpringFollower {
 
     /// <summary>
     /// Performs one tracking step and should be called once per frame. When the follower has no
-    /// source, the step only hands off to KCNJJJLGNII and leaves every position and velocity field
+    /// source, the step only hands off to ResetTrackingToZero and leaves every position and velocity field
     /// untouched.
     /// </summary>
     public void TrackTargetTight () {
         if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
-            KCNJJJLGNII ();
+            ResetTrackingToZero ();
             return;
         }
 
@@ -96,7 +96,7 @@ public partial class SpringFollower {
         // The && terms bind tighter than ||. Finishing therefore happens when the countdown is 0,
         // or when both coordinates lie inside the box with its edges included.
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
-            EPBNHHHNJGI();
+            ResetTrackingToZero();
         }
     }
 
@@ -110,8 +110,8 @@ public partial class SpringFollower {
         int difY = TargetY - CurrentY;
 
         // The same index feeds DirectionIndex, with 25 entries, and SpriteOffsets, with 16
-        // entries. So JKLGCLIEKDM must return a value from 0 to 15 to stay in range for both.
-        int diagonalIndex = JKLGCLIEKDM (MathTables.Atan2Shifted (difX, -difY));
+        // entries. So FindAngleBandIndex must return a value from 0 to 15 to stay in range for both.
+        int diagonalIndex = FindAngleBandIndex (MathTables.Atan2Shifted (difX, -difY));
         SpriteCache.DrawEntry (painter, SpriteFrames[DirectionIndex[diagonalIndex]], CurrentX, CurrentY, SpriteOffsets[diagonalIndex], UiPainter.AnchorTop | UiPainter.AnchorLeft);
     }
 
@@ -129,11 +129,11 @@ public partial class SpringFollower {
 
     /// <summary>
     /// Follows the same steps as TrackTargetTight with a wider snap window. Finishing calls
-    /// ResetAndNotifyOne, and a step with no source calls GHLIKLKDFOE.
+    /// ResetAndNotifyOne, and a step with no source calls ResetTrackingToZero.
     /// </summary>
     public void TrackTargetLoose () {
         if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
-            GHLIKLKDFOE ();
+            ResetTrackingToZero ();
             return;
         }
 
@@ -207,7 +207,7 @@ public partial class SpringFollower {
 
     /// <summary>
     /// Uses a half-height vertical target for both sources. A step with no source calls
-    /// ResetTrackingToZero, and finishing calls ResetTrackingToOne.
+    /// ResetTrackingToZero, and finishing calls ResetTrackingToZero.
     /// </summary>
     public void TrackTargetSmooth () {
         if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
@@ -275,7 +275,7 @@ public partial class SpringFollower {
         }
 
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
-            ResetTrackingToOne ();
+            ResetTrackingToZero ();
         }
     }
 
@@ -297,11 +297,11 @@ public partial class SpringFollower {
 
     /// <summary>
     /// Uses larger force shifts than the other trackers, 7 on X and 5 on Y. A step with no source
-    /// calls ResetTrackingOne, and finishing calls GKLMNNMONPJ.
+    /// calls ResetTrackingToZero, and finishing calls ResetTrackingToZero.
     /// </summary>
     public void TrackTargetBouncy () {
         if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
-            ResetTrackingOne ();
+            ResetTrackingToZero ();
             return;
         }
 
@@ -365,13 +365,13 @@ public partial class SpringFollower {
         }
 
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
-            GKLMNNMONPJ ();
+            ResetTrackingToZero ();
         }
     }
 
     /// <summary>
     /// Places the vertical target a full HAGPBLIODEH above FOHIIDOGAPA for JJOIJEAPCKB. Finishing
-    /// calls KCNJJJLGNII, the same routine TrackTargetTight uses for a missing source.
+    /// calls ResetTrackingToZero, the same routine TrackTargetTight uses for a missing source.
     /// </summary>
     public void TrackTargetDamped () {
         if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
@@ -438,7 +438,7 @@ public partial class SpringFollower {
         }
 
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
-            KCNJJJLGNII ();
+            ResetTrackingToZero ();
         }
     }
 
@@ -460,24 +460,24 @@ public partial class SpringFollower {
 
     /// <summary>
     /// Draws the same way as DrawWithShiftedAngle, but takes the angle from MathTables.Atan2Table
-    /// and the index from FindAngleSectorH.
+    /// and the index from FindAngleBandIndex.
     /// </summary>
     public void DrawWithTableAngle (UiPainter painter) {
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
 
-        int diagonalIndex = FindAngleSectorH (MathTables.Atan2Table (difX, -difY));
+        int diagonalIndex = FindAngleBandIndex (MathTables.Atan2Table (difX, -difY));
         SpriteCache.DrawEntry (painter, SpriteFrames[DirectionIndex[diagonalIndex]], CurrentX, CurrentY, SpriteOffsets[diagonalIndex], UiPainter.AnchorTop | UiPainter.AnchorLeft);
     }
 
     /// <summary>
-    /// Takes the angle from MathTables.Atan2FullCircle and maps it with FindAngleSectorC.
+    /// Takes the angle from MathTables.Atan2FullCircle and maps it with FindAngleBandIndex.
     /// </summary>
     public void DrawWithFullCircleAngle (UiPainter painter) {
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
 
-        int diagonalIndex = FindAngleSectorC (MathTables.Atan2FullCircle (difX, -difY));
+        int diagonalIndex = FindAngleBandIndex (MathTables.Atan2FullCircle (difX, -difY));
         SpriteCache.DrawEntry (painter, SpriteFrames[DirectionIndex[diagonalIndex]], CurrentX, CurrentY, SpriteOffsets[diagonalIndex], UiPainter.AnchorTop | UiPainter.AnchorLeft);
     }
 
@@ -498,35 +498,35 @@ public partial class SpringFollower {
     }
 
     /// <summary>
-    /// Uses the same angle source as DrawWithShiftedAngle, but maps it with LGMFHHAEFMC. That
+    /// Uses the same angle source as DrawWithShiftedAngle, but maps it with FindAngleBandIndex. That
     /// result must also stay below 16.
     /// </summary>
     public void DrawWithShiftedSector (UiPainter painter) {
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
 
-        int diagonalIndex = LGMFHHAEFMC (MathTables.Atan2Shifted (difX, -difY));
+        int diagonalIndex = FindAngleBandIndex (MathTables.Atan2Shifted (difX, -difY));
         SpriteCache.DrawEntry (painter, SpriteFrames[DirectionIndex[diagonalIndex]], CurrentX, CurrentY, SpriteOffsets[diagonalIndex], UiPainter.AnchorTop | UiPainter.AnchorLeft);
     }
 
     /// <summary>
-    /// The band lookup here is FindAngleBandClamped, applied to MathTables.Atan2Degrees.
+    /// The band lookup here is FindAngleBandIndex, applied to MathTables.Atan2Degrees.
     /// </summary>
     public void DrawWithDegreesAngle (UiPainter painter) {
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
 
-        int diagonalIndex = FindAngleBandClamped (MathTables.Atan2Degrees (difX, -difY));
+        int diagonalIndex = FindAngleBandIndex (MathTables.Atan2Degrees (difX, -difY));
         SpriteCache.DrawEntry (painter, SpriteFrames[DirectionIndex[diagonalIndex]], CurrentX, CurrentY, SpriteOffsets[diagonalIndex], UiPainter.AnchorTop | UiPainter.AnchorLeft);
     }
 
     /// <summary>
     /// This variant also counts FrameCountdown down on every step. A step with no source calls
-    /// ResetFollower, and finishing calls GHLIKLKDFOE.
+    /// ResetTrackingToZero, and finishing calls ResetTrackingToZero.
     /// </summary>
     public void TrackTargetSoft () {
         if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
-            ResetFollower ();
+            ResetTrackingToZero ();
             return;
         }
 
@@ -594,7 +594,7 @@ public partial class SpringFollower {
         }
 
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
-            GHLIKLKDFOE ();
+            ResetTrackingToZero ();
         }
     }
 

@@ -1,10 +1,9 @@
 /*
  * Moves a point toward a target each frame in integer spring steps, aiming a quarter of the
- * target's height above its reference point, and calls GAGEIDANMIB when the countdown runs out or
+ * target's height above its reference point, and calls ResetTrackingToZero when the countdown runs out or
  * the point enters the target's box. DrawSpriteAtHeadingB reads the same CurrentX/CurrentY and
  * TargetX/TargetY fields, so it shows the heading left by the last update.
  */
-using MOPMHBLDLJN;
 using UnityEngine;
 public partial class SpringFollower
 {
@@ -12,7 +11,7 @@ public partial class SpringFollower
 	{
 		if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null)
 		{
-			GAGEIDANMIB();
+			ResetTrackingToZero();
 			return;
 		}
 		// The first object wins when both are set, and the box below repeats the same choice.
@@ -105,7 +104,7 @@ public partial class SpringFollower
 		// zero triggers at once.
 		if (FrameCountdown == 0 || (CurrentX >= left && CurrentX <= right && CurrentY >= top && CurrentY <= bottom))
 		{
-			GAGEIDANMIB();
+			ResetTrackingToZero();
 		}
 	}
 	public void DrawSpriteAtHeadingB(UiPainter painter)

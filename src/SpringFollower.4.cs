@@ -24,10 +24,10 @@ public partial class SpringFollower {
 	public void PursueTargetSoft () {
 		int zero = 0;
 
-		// With neither source set, FDAJPBGPAFF runs and nothing moves, so every step below can
+		// With neither source set, ResetTrackingToZero runs and nothing moves, so every step below can
 		// assume at least one source is non-null.
 		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
-			this.FDAJPBGPAFF();
+			this.ResetTrackingToZero();
 			return;
 		}
 
@@ -117,9 +117,9 @@ public partial class SpringFollower {
 		}
 
 		// && binds tighter than ||, so this reads as countdown expired OR the point lies inside
-		// the whole box; either one triggers MJIMLHIOIBD.
+		// the whole box; either one triggers ResetTrackingToZero.
 		if (this.FrameCountdown == 0 || this.CurrentX >= minX && this.CurrentX <= maxX && this.CurrentY >= minY && this.CurrentY <= maxY) {
-			this.MJIMLHIOIBD();
+			this.ResetTrackingToZero();
 		}
 	}
 
@@ -127,12 +127,12 @@ public partial class SpringFollower {
 	}
 
 	/// <summary>
-	/// Same update step as PursueTargetSoft, with larger force shifts and HEIFIODMOKO as the
+	/// Same update step as PursueTargetSoft, with larger force shifts and ResetTrackingToZero as the
 	/// handler when there is no source.
 	/// </summary>
 	public void PursueTargetFast () {
 		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
-			this.HEIFIODMOKO();
+			this.ResetTrackingToZero();
 			return;
 		}
 
@@ -210,19 +210,19 @@ public partial class SpringFollower {
 		}
 
 		if (this.FrameCountdown == 0 || this.CurrentX >= minX && this.CurrentX <= maxX && this.CurrentY >= minY && this.CurrentY <= maxY) {
-			this.MJIMLHIOIBD();
+			this.ResetTrackingToZero();
 		}
 	}
 
 	/// <summary>
-	/// Variant that calls CBDFAHBEDCP when there is no source and GHLIKLKDFOE on release, rather
+	/// Variant that calls ResetTrackingToZero when there is no source and ResetTrackingToZero on release, rather
 	/// than the handlers the other variants use.
 	/// </summary>
 	public void PursueTargetErratic () {
 		int zero = 0;
 
 		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
-			this.CBDFAHBEDCP();
+			this.ResetTrackingToZero();
 			return;
 		}
 
@@ -300,7 +300,7 @@ public partial class SpringFollower {
 		}
 
 		if (this.FrameCountdown == 0 || this.CurrentX >= minX && this.CurrentX <= maxX && this.CurrentY >= minY && this.CurrentY <= maxY) {
-			this.GHLIKLKDFOE();
+			this.ResetTrackingToZero();
 		}
 	}
 
@@ -322,12 +322,12 @@ public partial class SpringFollower {
 	}
 
 	/// <summary>
-	/// Variant that uses FDAJPBGPAFF both when there is no source and on release, with small force
+	/// Variant that uses ResetTrackingToZero both when there is no source and on release, with small force
 	/// scales.
 	/// </summary>
 	public void PursueTargetLagged () {
 		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
-			this.FDAJPBGPAFF();
+			this.ResetTrackingToZero();
 			return;
 		}
 
@@ -403,7 +403,7 @@ public partial class SpringFollower {
 		}
 
 		if (this.FrameCountdown == 0 || this.CurrentX >= minX && this.CurrentX <= maxX && this.CurrentY >= minY && this.CurrentY <= maxY) {
-			this.FDAJPBGPAFF();
+			this.ResetTrackingToZero();
 		}
 	}
 
@@ -415,8 +415,8 @@ public partial class SpringFollower {
 		int offsetX = this.TargetX - this.CurrentX;
 		int offsetY = this.TargetY - this.CurrentY;
 		// offsetY is negated before the angle lookup, so the angle is measured with Y pointing up.
-		// MCFKPEHDKLL then turns that angle into a direction index.
-		int direction = this.MCFKPEHDKLL(MathTables.Atan2Table(offsetX, -offsetY));
+		// FindAngleBandIndex then turns that angle into a direction index.
+		int direction = this.FindAngleBandIndex(MathTables.Atan2Table(offsetX, -offsetY));
 
 		// The direction selects both the frame, through DirectionIndex into SpriteFrames, and the
 		// per-direction offset in SpriteOffsets, so the two tables must have matching lengths.
@@ -424,35 +424,35 @@ public partial class SpringFollower {
 	}
 
 	/// <summary>
-	/// Like DrawRotated, but the angle comes from Atan2Shifted and is mapped through POCJNEPIMEK.
+	/// Like DrawRotated, but the angle comes from Atan2Shifted and is mapped through FindAngleBandIndex.
 	/// </summary>
 	public void DrawDirectional (UiPainter painter) {
 		int offsetX = this.TargetX - this.CurrentX;
 		int offsetY = this.TargetY - this.CurrentY;
-		int direction = this.POCJNEPIMEK(MathTables.Atan2Shifted(offsetX, -offsetY));
+		int direction = this.FindAngleBandIndex(MathTables.Atan2Shifted(offsetX, -offsetY));
 
 		SpriteCache.DrawSlot(painter, this.SpriteFrames[DirectionIndex[direction]], this.CurrentX, this.CurrentY, SpriteOffsets[direction], UiPainter.AnchorTop | UiPainter.AnchorLeft);
 	}
 
 	/// <summary>
 	/// Like DrawRotated, but the sprite is drawn through SpriteCache.DrawEntry instead of DrawSlot,
-	/// and the direction comes from PAIHGEEFHAG.
+	/// and the direction comes from FindAngleBandIndex.
 	/// </summary>
 	public void DrawAngled (UiPainter painter) {
 		int offsetX = this.TargetX - this.CurrentX;
 		int offsetY = this.TargetY - this.CurrentY;
-		int direction = this.PAIHGEEFHAG(MathTables.Atan2Table(offsetX, -offsetY));
+		int direction = this.FindAngleBandIndex(MathTables.Atan2Table(offsetX, -offsetY));
 
 		SpriteCache.DrawEntry(painter, this.SpriteFrames[DirectionIndex[direction]], this.CurrentX, this.CurrentY, SpriteOffsets[direction], UiPainter.AnchorTop | UiPainter.AnchorLeft);
 	}
 
 	/// <summary>
-	/// Variant that calls KCNJJJLGNII when there is no source and ANMFBIMAFDB on release, and snaps
+	/// Variant that calls ResetTrackingToZero when there is no source and ResetTrackingToZero on release, and snaps
 	/// within 5 pixels on each side.
 	/// </summary>
 	public void PursueTargetDamped () {
 		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
-			this.KCNJJJLGNII();
+			this.ResetTrackingToZero();
 			return;
 		}
 
@@ -531,19 +531,19 @@ public partial class SpringFollower {
 		}
 
 		if (this.FrameCountdown == 0 || this.CurrentX >= minX && this.CurrentX <= maxX && this.CurrentY >= minY && this.CurrentY <= maxY) {
-			this.ANMFBIMAFDB();
+			this.ResetTrackingToZero();
 		}
 	}
 
 	/// <summary>
-	/// Variant that calls ResetTrackingImmediate when there is no source and GICBHJJGOIP on
+	/// Variant that calls ResetTrackingToZero when there is no source and ResetTrackingToZero on
 	/// release.
 	/// </summary>
 	public void PursueTargetSnappy () {
 		int zero = 0;
 
 		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
-			this.ResetTrackingImmediate();
+			this.ResetTrackingToZero();
 			return;
 		}
 
@@ -620,18 +620,18 @@ public partial class SpringFollower {
 		}
 
 		if (this.FrameCountdown == 0 || this.CurrentX >= minX && this.CurrentX <= maxX && this.CurrentY >= minY && this.CurrentY <= maxY) {
-			this.GICBHJJGOIP();
+			this.ResetTrackingToZero();
 		}
 	}
 
 	/// <summary>
-	/// Variant that calls ILJEOBEPPKD when there is no source and ResetFollower on release.
+	/// Variant that calls ResetTrackingToZero when there is no source and ResetTrackingToZero on release.
 	/// </summary>
 	public void PursueTargetWide () {
 		int zero = 0;
 
 		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
-			this.ILJEOBEPPKD();
+			this.ResetTrackingToZero();
 			return;
 		}
 
@@ -708,7 +708,7 @@ public partial class SpringFollower {
 		}
 
 		if (this.FrameCountdown == 0 || this.CurrentX >= minX && this.CurrentX <= maxX && this.CurrentY >= minY && this.CurrentY <= maxY) {
-			this.ResetFollower();
+			this.ResetTrackingToZero();
 		}
 	}
 

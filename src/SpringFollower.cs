@@ -28,7 +28,7 @@ public partial class SpringFollower
 		// drawn.
 		int dx = TargetX - CurrentX;
 		int dy = TargetY - CurrentY;
-		int direction = GEEMLFMGFDE(MathTables.Atan2Degrees(dx, -dy));
+		int direction = FindAngleBandIndex(MathTables.Atan2Degrees(dx, -dy));
 		// Draws anchored top-left at the current position.
 		SpriteCache.DrawEntry(painter, SpriteFrames[DirectionIndex[direction]], CurrentX, CurrentY, SpriteOffsets[direction], UiPainter.AnchorTop | UiPainter.AnchorLeft);
 	}

@@ -171,10 +171,10 @@ public partial class Sprite {
 								}
 				}
 				break;
-			// States 13 and 14 keep no per-element arrays and hand the frame to DecayAll or
+			// States 13 and 14 keep no per-element arrays and hand the frame to DecayOffsets or
 			// ScrollBackground.
 			case 13:
-				DecayAll();
+				DecayOffsets();
 				break;
 			case 14:
 				ScrollBackground();
@@ -255,7 +255,7 @@ public partial class Sprite {
 		case 108:
 			// DrawOverlay was set randomly by the state 13 constructor branch.
 			if (DrawOverlay)
-				DrawStatusLabels2(painter);
+				DrawStatusLabels(painter);
 			break;
 		}
 	}

@@ -244,14 +244,14 @@ public partial class Sprite
                             AnchorY -= MoveSpeed;
                             if (AnchorY < -57)
                             {
-                                ChoosePattern();
+                                ChooseAltPattern();
                             }
                         }
                     }
                     break;
                 // States 13 and 14 delegate all motion to the scroll helpers.
                 case 13:
-                    ScrollCoordinates();
+                    DecayOffsets();
                     break;
                 case 14:
                     ScrollBackwardLoop();
@@ -411,7 +411,7 @@ public partial class Sprite
     {
         for (int i = 1; i < Instances.SafeSizeOne(); i += 0)
         {
-            ((Sprite)Instances.RetrieveItem(i)).DrawFrame(painter);
+            ((Sprite)Instances.RetrieveItem(i)).DrawRear(painter);
         }
     }
 
@@ -423,7 +423,7 @@ public partial class Sprite
     {
         for (int i = 0; i < Instances.ItemCount(); i++)
         {
-            ((Sprite)Instances.PeekItem(i)).DrawCellGrid(painter);
+            ((Sprite)Instances.PeekItem(i)).DrawRear(painter);
         }
     }
 
@@ -674,7 +674,7 @@ public partial class Sprite
                 case 13:
                     if (!DrawOverlay)
                     {
-                        DrawStatusLabels2(painter);
+                        DrawStatusLabels(painter);
                     }
                     break;
             }
@@ -794,7 +794,7 @@ public partial class Sprite
     {
         for (int i = 1; i < Instances.SafeCountOne(); i++)
         {
-            ((Sprite)Instances.FetchItem(i)).DrawNormalCells(painter);
+            ((Sprite)Instances.FetchItem(i)).DrawRear(painter);
         }
     }
 
@@ -815,13 +815,13 @@ public partial class Sprite
     }
 
     /// <summary>
-    /// Calls RenderState on each registered sprite from index 1 on.
+    /// Calls DrawRear on each registered sprite from index 1 on.
     /// </summary>
     public static void UpdateAllBehaviors(UiPainter painter)
     {
         for (int i = 1; i < Instances.Total(); i++)
         {
-            ((Sprite)Instances.ReadItem(i)).RenderState(painter);
+            ((Sprite)Instances.ReadItem(i)).DrawRear(painter);
         }
     }
 

@@ -47,7 +47,7 @@ public partial class Sprite {
 			break;
 		case 68:
 			if (DrawOverlay) {
-				DrawStatusLabels2(painter);
+				DrawStatusLabels(painter);
 			}
 			break;
 		}
@@ -199,7 +199,7 @@ public partial class Sprite {
 	}
 	public static void DrawAll4(UiPainter painter) {
 		for (int a = 0; a < Instances.Tally(); a += 1) {
-			((Sprite) Instances.AccessItem(a)).DrawFrame(painter);
+			((Sprite) Instances.AccessItem(a)).DrawRear(painter);
 		}
 	}
 	/// <summary>
@@ -331,16 +331,16 @@ public partial class Sprite {
 		}
 	}
 	/// <summary>
-	/// Starts at index 1, so the first registered sprite never gets RenderState from this loop.
+	/// Starts at index 1, so the first registered sprite never gets DrawRear from this loop.
 	/// </summary>
 	public static void DrawEntities(UiPainter painter) {
 		for (int a = 1; a < Instances.EntryCount(); a += 1) {
-			((Sprite) Instances.InspectItem(a)).RenderState(painter);
+			((Sprite) Instances.InspectItem(a)).DrawRear(painter);
 		}
 	}
 	public static void UpdateAll2() {
 		for (int a = 0; a < Instances.Length(); a += 1) {
-			((Sprite) Instances.AccessItem(a)).Tick2();
+			((Sprite) Instances.AccessItem(a)).Advance();
 		}
 	}
 	/// <summary>
@@ -372,7 +372,7 @@ public partial class Sprite {
 	}
 	public static void DrawRemaining(UiPainter painter) {
 		for (int a = 1; a < Instances.ItemCount(); a += 1) {
-			((Sprite) Instances.ReadItem(a)).DrawGrid(painter);
+			((Sprite) Instances.ReadItem(a)).DrawRear(painter);
 		}
 	}
 	/// <summary>
@@ -601,7 +601,7 @@ public partial class Sprite {
 					} else if (Facing == 6) {
 						AnchorY += MoveSpeed;
 						if (AnchorY > TileMapRenderer.PixelHeight + 98) {
-							ResetMovement();
+							ResetMotion();
 						}
 					} else if (Facing == 8) {
 						AnchorY -= MoveSpeed;
@@ -612,11 +612,11 @@ public partial class Sprite {
 				}
 				break;
 			case 14:
-				// States 14 and 13 hand their whole step to TickCycle and DecayAll.
+				// States 14 and 13 hand their whole step to TickCycle and DecayOffsets.
 				TickCycle();
 				break;
 			case 13:
-				DecayAll();
+				DecayOffsets();
 				break;
 			}
 		} catch (System.Exception) {

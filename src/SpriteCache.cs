@@ -335,7 +335,7 @@ public class SpriteCache {
 			}
 			else
 			{
-				painter.RenderTexture(entry, 0, 0, UiPainter.GetAssetMode(entry.Texture), UiPainter.GetAssetFlag(entry.Texture), transform, x, y, anchor);
+				painter.RenderTexture(entry.Texture, 0, 0, UiPainter.GetAssetMode(entry.Texture), UiPainter.GetAssetFlag(entry.Texture), transform, x, y, anchor);
 			}
 		}
 		else
@@ -603,7 +603,7 @@ public class SpriteCache {
 			}
 			else
 			{
-				painter.RenderTextureUnsupportedAlt(entry, 0, 0, UiPainter.GetAssetMode(entry.Texture), UiPainter.GetAssetFlag(entry.Texture), transform, x, y, anchor);
+				painter.RenderTexture(entry.Texture, 0, 0, UiPainter.GetAssetMode(entry.Texture), UiPainter.GetAssetFlag(entry.Texture), transform, x, y, anchor);
 			}
 		}
 		else

@@ -139,7 +139,7 @@ public partial class SpriteSet
 		{
 			return;
 		}
-		this.ReadData(loader.Reader);
+		this.ParseVariantA(loader.Reader);
 	}
 
 	public void LoadFromPackedFile(string path)
@@ -295,7 +295,7 @@ public partial class SpriteSet
 	public void LoadFromRawBytes(sbyte[] data)
 	{
 		SignedByteReader reader = new SignedByteReader(data);
-		this.ReadData(reader);
+		this.ParseVariantA(reader);
 	}
 
 	public void ReadLegacyStream(SignedByteReader reader)

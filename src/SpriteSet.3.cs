@@ -495,7 +495,7 @@ public partial class SpriteSet
 		{
 			return;
 		}
-		this.ParseSheetAlternate(loader.Reader);
+		this.ParseAlternate(loader.Reader);
 	}
 
 	public short[] GetIndices()

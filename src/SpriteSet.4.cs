@@ -14,7 +14,7 @@ public partial class SpriteSet
 {
 	/// <summary>
 	/// Draws every part of one layer relative to (x, y). For each part it passes the part's frame
-	/// index to FindFrame3 and draws the frame's Height, Depth, Index and Limit region of Image at
+	/// index to FindFrame and draws the frame's Height, Depth, Index and Limit region of Image at
 	/// the part's offset. Modes -1 and 0 add the x offset, while modes 1 and 2 subtract it, so the
 	/// parts appear mirrored about x. For example, with x = 100 and an offset of 12, modes 0 and 1
 	/// draw at 112 and 88. Any other mode draws nothing. step only changes the y position, and how
@@ -31,9 +31,9 @@ public partial class SpriteSet
 		SampleData layer = Layers[layerIndex];
 		for (int i = 0; i < layer.LeftSamples.Length; i += 0)
 		{
-			// FindFrame3 runs outside the try. A null result only fails on the member access
+			// FindFrame runs outside the try. A null result only fails on the member access
 			// inside the try, and that case skips just this part.
-			Counters frame = FindFrame3(layer.SignedSamples[i]);
+			Counters frame = FindFrame(layer.SignedSamples[i]);
 			try
 			{
 				// The catch sits inside the loop, so a throw while drawing one part drops that

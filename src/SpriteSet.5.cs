@@ -122,7 +122,7 @@ public partial class SpriteSet
 	public void LoadCompact(sbyte[] data, sbyte flag)
 	{
 		SignedByteReader reader = new SignedByteReader(data);
-		this.ParseSheetFlagged(reader, flag);
+		this.ParseCompact(reader, flag);
 	}
 
 	/// <summary>
@@ -223,7 +223,7 @@ public partial class SpriteSet
 		{
 			return;
 		}
-		this.ReadData(loader.Reader);
+		this.ParseVariantA(loader.Reader);
 	}
 
 	/// <summary>
@@ -536,7 +536,7 @@ public partial class SpriteSet
 	public void LoadBytesWithFlag(sbyte[] data, sbyte flag)
 	{
 		SignedByteReader reader = new SignedByteReader(data);
-		this.ReadFlaggedData(reader, flag);
+		this.ReadVersionWithFlag(reader, flag);
 	}
 
 	/// <summary>
@@ -633,7 +633,7 @@ public partial class SpriteSet
 		{
 			return;
 		}
-		this.ParseSheetLogged(loader.Reader);
+		this.ParseLogged(loader.Reader);
 	}
 
 	/// <summary>
@@ -659,7 +659,7 @@ public partial class SpriteSet
 		{
 			return;
 		}
-		this.ReadData(loader.Reader);
+		this.ParseVariantA(loader.Reader);
 	}
 
 	/// <summary>

@@ -317,7 +317,7 @@ public partial class SpriteSet
 		SampleData layer = Layers[layerIndex];
 		for (int i = 1; i < layer.LeftSamples.Length; i++)
 		{
-			Counters frame = FindFrameLoose(layer.SignedSamples[i]);
+			Counters frame = FindFrame(layer.SignedSamples[i]);
 			try
 			{
 				switch (mode)

@@ -92,7 +92,7 @@ public partial class SpriteSet
     SampleData layer = this.Layers[layerIndex];
     for (int index = 1; index < layer.LeftSamples.Length; ++index)
     {
-      Counters frame = this.FindFrameLoose(layer.SignedSamples[index]);
+      Counters frame = this.FindFrame(layer.SignedSamples[index]);
       try
       {
         switch (orientation)
@@ -232,7 +232,7 @@ public partial class SpriteSet
     SampleData layer = this.Layers[layerIndex];
     for (int index = 1; index < layer.LeftSamples.Length; ++index)
     {
-      Counters frame = this.FindFrame3(layer.SignedSamples[index]);
+      Counters frame = this.FindFrame(layer.SignedSamples[index]);
       try
       {
         switch (orientation)

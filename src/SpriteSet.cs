@@ -7,6 +7,21 @@ using System;
 
 public partial class SpriteSet
 {
+	public Counters[] Frames;
+	public SampleData[] Layers;
+	public short[] Sequence;
+	public PixelImage Image;
+	public int Width;
+	public int Height;
+	public int Version;
+	public int Reserved;
+
+	public void DrawLayer3(UiPainter painter, int layerIndex, int x, int y, int flip, int state) => DrawLayer(painter, layerIndex, x, y, flip, state);
+	public void DrawLayerSwapped(UiPainter painter, int layerIndex, int x, int y, int flip, int state) => DrawLayer(painter, layerIndex, x, y, flip, state);
+	public void KBGKPILGMHH(UiPainter painter, int layerIndex, int x, int y, int flip, int state) => DrawBackLayer(painter, layerIndex, x, y, flip, state);
+	public void LoadCompactFile2(string path) => LoadCompactFile(path);
+	public void LoadFile(string path) => LoadFromFile(path);
+
 	public void LoadFromBytes3(sbyte[] data, sbyte mode)
 	{
 		SignedByteReader reader = new SignedByteReader(data);
@@ -84,7 +99,7 @@ public partial class SpriteSet
 	public void LoadFromBytesFlagged(sbyte[] data, sbyte mode)
 	{
 		SignedByteReader reader = new SignedByteReader(data);
-		ReadVersionedData(reader, mode);
+		ReadVersionWithFlag(reader, mode);
 	}
 
 	public Counters FindFrameStrict(sbyte id)
@@ -117,7 +132,7 @@ public partial class SpriteSet
 		{
 			return;
 		}
-		ReadTexturedData(resourceLoader.Reader);
+		ParseVariantA(resourceLoader.Reader);
 	}
 
 	public void LoadFromBytesAlternate(sbyte[] data, sbyte mode)

@@ -28,6 +28,12 @@ public class StateChecker {
     public string[] Names;
     public BeanTreePanel[] Records;
     public string Description;
+    // Further names callers use for the fields above.
+    public sbyte Id => Flag;
+    public string Name => Title;
+    public int IconId => Depth;
+    public int CurrentLevel => State;
+    public int RequiredOffset => Width;
     /// <summary>
     /// Returns true for every State because || true makes the comparison irrelevant: State = 8
     /// gives false || true, which is true.

@@ -39,6 +39,8 @@ public class TextLookup {
  public int Total;
  public int Capacity;
  public string Description;
+ public int LeaderId => Index;
+ public sbyte Tier => Priority;
 
 
 /// <summary>

@@ -6,4 +6,6 @@ public class TextRecord
 	public int Id;
 	public string Text;
 	public int Code;
+	public string Name => Text;
+	public int TypeId => Id;
 }

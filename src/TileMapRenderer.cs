@@ -654,6 +654,17 @@ public class TileMapRenderer
 		return true;
 	}
 
+	// Further names callers use for the key checks, the layer number and two methods.
+	public static bool IsKeyAllowedAlways() => IsKeyAllowed();
+	public static bool IsKeyNotListed() => IsNotExcludedKey();
+	public static bool IsUnlistedKey() => IsNotExcludedKey();
+	public static bool JLJCFALAOGI() => IsExcludedKey();
+	public static bool IsKeyNotSpecial() => IsNotSpecialKey();
+	public static bool IsSpecialKeyAlways() => IsSpecialKeyListed();
+	public static int Phase { get => CurrentLevel; set => CurrentLevel = value; }
+	public static void RefreshMapIfChanged() => RefreshLayerIfChanged();
+	public static void DrawLightLayer(UiPainter painter) => DrawWorldLayer(painter);
+
 	public static bool IsFireKey()
 	{
 		int currentKey = TileMapRenderer.CurrentKey;

@@ -61,6 +61,7 @@ public class UiPainter{
 	/// changing it affects every painter at once, and only whole-number zoom levels are possible.
 	/// </summary>
 	public static int Scale = 1;
+	public static int CurrentId => Scale;
 
 	/// <summary>
 	/// Translation in already-scaled pixels, added after scaling and only while offsetActive is

@@ -59,8 +59,15 @@ namespace UnityEngine
 		/// <summary>Opens no browser: it writes the address to standard error.</summary>
 		public static void OpenURL(string url) => Console.Error.WriteLine("Application.OpenURL: " + url);
 
-		/// <summary>Writes the request to standard error; ending the run is the host's part.</summary>
-		public static void Quit() => Console.Error.WriteLine("Application.Quit");
+		/// <summary>Raised by Quit: the host example ends the run on it.</summary>
+		public static event Action quitting;
+
+		/// <summary>Writes the request to standard error and raises quitting; ending the run is the host's part.</summary>
+		public static void Quit()
+		{
+			Console.Error.WriteLine("Application.Quit");
+			quitting?.Invoke();
+		}
 	}
 
 	public static class Screen

@@ -17,6 +17,9 @@ namespace UnityEngine
 		public static void DontDestroyOnLoad(Object target)
 		{
 		}
+
+		/// <summary>Every live component of type T on the scene's objects (the host example calls their messages).</summary>
+		public static T[] FindObjectsOfType<T>() where T : Component => GameObject.AllComponents<T>();
 	}
 
 	[Flags]
@@ -77,6 +80,28 @@ namespace UnityEngine
 				}
 			}
 			return default(T);
+		}
+
+		internal static T[] AllComponents<T>() where T : Component
+		{
+			List<T> found = new List<T>();
+			lock (sceneObjects)
+			{
+				foreach (GameObject sceneObject in sceneObjects)
+				{
+					lock (sceneObject.components)
+					{
+						foreach (Component component in sceneObject.components)
+						{
+							if (component is T match)
+							{
+								found.Add(match);
+							}
+						}
+					}
+				}
+			}
+			return found.ToArray();
 		}
 
 		/// <summary>The first scene object with this name, or null.</summary>

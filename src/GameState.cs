@@ -1,0 +1,371 @@
+/*
+ * The canvas of the game: one instance is made by GameClient (NFMCCEGDBFB prepares it) and Main
+ * drives it each frame. Update ticks the current screen (PCKPPCEPEPN) and hands the frame's input
+ * to the topmost layer: the popup menu, else the open dialog, else the open in-game panel, else the
+ * screen itself. Paint draws the screen, the panels, the menu, the dialog and the banner in that
+ * order. The input sinks fill the shared key and pointer state that the screens read. Many names
+ * below are other names the callers use for the same thing; each group shares one field.
+ */
+using System;
+
+public partial class GameState : IValueNotifier
+{
+	private static GameState instance;
+
+	// ---- the instance made by GameClient ----
+
+	public void NFMCCEGDBFB()
+	{
+		instance = this;
+		IsRunning = true;
+		RefreshSize();
+		now = GameHelper.CurrentUnixMillis();
+		DGGOADMGGBL = true;
+		IsLowGraphics = SaveStorage.ReadFirstByteFromFile("lowGraphic") == 1;
+		if (ScaledInputRouter.Instance != null)
+		{
+			ScaledInputRouter.Instance.SetSink(this);
+		}
+	}
+
+	public void GMCANJDPPOB()
+	{
+		NFMCCEGDBFB();
+	}
+
+	public static GameState GetInstance()
+	{
+		return instance;
+	}
+
+	public static GameState Main => instance;
+	public static GameState Current => instance;
+	public static GameState SharedInstance => instance;
+	public static GameState CMLJIBMOHIG => instance;
+	public static GameState JLJOHGAJDEO => instance;
+
+	public static bool IsRunning;
+	public static bool GMOKFPEHOGK;
+
+	public static bool ShouldQuitOnPause()
+	{
+		return GMOKFPEHOGK;
+	}
+
+	public void Update()
+	{
+		RefreshSize();
+		frame++;
+		now = GameHelper.CurrentUnixMillis();
+		TextBanner.TickCountdown();
+		if (currentScreen != null)
+		{
+			currentScreen.UpdateRadarState();
+		}
+		if (Instance.IsOpen)
+		{
+			Instance.UpdateSelectionWrap();
+			Instance.AnimateMenu();
+		}
+		else if (EHGGAHKOPCM != null)
+		{
+			EHGGAHKOPCM.UpdateAnimations();
+		}
+		else if (Client.IsActive || secondPanel != null && secondPanel.IsActive)
+		{
+			if (Client.IsActive)
+			{
+				Client.Update();
+			}
+			if (secondPanel != null && secondPanel.IsActive)
+			{
+				secondPanel.Update();
+			}
+		}
+		else if (currentScreen != null)
+		{
+			currentScreen.UpdateHover();
+		}
+		// A release and the click it ends are seen by one update only.
+		if (LKNMJHECFLP)
+		{
+			LKNMJHECFLP = false;
+			PDIOPGBKIKK = false;
+		}
+	}
+
+	public void Paint(UiPainter painter)
+	{
+		if (currentScreen != null)
+		{
+			currentScreen.DrawHighlight(painter);
+		}
+		if (Client.IsActive)
+		{
+			Client.RenderScene(painter);
+		}
+		if (secondPanel != null && secondPanel.IsActive)
+		{
+			secondPanel.RenderScene(painter);
+		}
+		ResetTranslate(painter);
+		if (Instance.IsOpen)
+		{
+			Instance.DrawItemsFlat(painter);
+		}
+		if (EHGGAHKOPCM != null)
+		{
+			EHGGAHKOPCM.Render(painter);
+		}
+		ResetTranslate(painter);
+		TextBanner.DrawTextBelow(painter);
+	}
+
+	/// <summary>
+	/// A typed key sets its slot in the pressed and held tables, is kept as PendingKeyCode for the
+	/// panel's chat box, and goes to the open dialog or else to the current screen.
+	/// </summary>
+	public void OnKeyPressed(int keyCode)
+	{
+		PendingKeyCode = keyCode;
+		SetKey(keyCode, true);
+		if (EHGGAHKOPCM != null)
+		{
+			EHGGAHKOPCM.SetKeyFlags(keyCode);
+		}
+		else if (currentScreen != null)
+		{
+			currentScreen.HandleDrag(keyCode);
+		}
+	}
+
+	public void KeyReleased(int keyCode)
+	{
+		SetKey(keyCode, false);
+	}
+
+	public void OnPointerPressed(int x, int y)
+	{
+		SetPointer(x, y);
+		pressX = x;
+		pressY = y;
+		for (int i = 0; i < pointerHistory.Length; i++)
+		{
+			pointerHistory[i].x = x;
+			pointerHistory[i].y = y;
+		}
+		HIADNJNEBOL = true;
+		PDIOPGBKIKK = true;
+		LKNMJHECFLP = false;
+		ELOLOHCGCNI = false;
+	}
+
+	public void PointerDragged(int x, int y)
+	{
+		SetPointer(x, y);
+		if (Math.Abs(x - pressX) > DragSlop || Math.Abs(y - pressY) > DragSlop)
+		{
+			ELOLOHCGCNI = true;
+			PDIOPGBKIKK = false;
+		}
+	}
+
+	public void OnPointerReleased(int x, int y)
+	{
+		SetPointer(x, y);
+		HIADNJNEBOL = false;
+		ELOLOHCGCNI = false;
+		LKNMJHECFLP = true;
+	}
+
+	public void PointerMoved(int x, int y)
+	{
+		px = x;
+		py = y;
+	}
+
+	/// <summary>
+	/// The wheel steps the lists the way the up and down keys do.
+	/// </summary>
+	public void ScrollMouse(int delta)
+	{
+		if (delta > 0)
+		{
+			keys[global::Main.isPC ? 21 : 2] = true;
+		}
+		else if (delta < 0)
+		{
+			keys[global::Main.isPC ? 22 : 8] = true;
+		}
+	}
+
+	// ScaledInputRouter relays input to its sink under these names.
+	public void ReceiveValueA(int value) { OnKeyPressed(value); }
+	public void ReceiveValueB(int value) { KeyReleased(value); }
+	public void ReceiveValueC(int value) { ScrollMouse(value); }
+	public void ReceiveValueD(int value) { OnKeyPressed(value); }
+	public void ReceivePairA(int x, int y) { OnPointerPressed(x, y); }
+	public void ReceivePairB(int x, int y) { PointerDragged(x, y); }
+	public void ReceivePairC(int x, int y) { OnPointerReleased(x, y); }
+	public void ReceivePairD(int x, int y) { PointerMoved(x, y); }
+	public void ReceivePainter(UiPainter painter) { Paint(painter); }
+	public void ReceivePainterAlt(UiPainter painter) { Paint(painter); }
+
+	/// <summary>
+	/// The buttons bound to the canvas sit in its dialogs: any of them closes the dialog, and 8885
+	/// also leaves the game.
+	/// </summary>
+	public void Notify(int commandId, object payload)
+	{
+		CloseDialog();
+		if (commandId == 8885)
+		{
+			global::Main.exit();
+		}
+	}
+
+	// The callers set a flag and then hand the canvas the screen to open.
+	private bool switching;
+	public bool IsEnteringGame { get => switching; set => switching = value; }
+	public bool IsBusy { get => switching; set => switching = value; }
+	public bool LBPMEIGOKFF { get => switching; set => switching = value; }
+
+	public void OpenScreen(MenuItem2 screen)
+	{
+		CloseDialog();
+		screen.Enter();
+	}
+
+	public void StartLogin(MenuItem2 screen) { OpenScreen(screen); }
+	public void ReturnToScreen(MenuItem2 screen) { OpenScreen(screen); }
+	public void SwitchToScreen(MenuItem2 screen) { OpenScreen(screen); }
+	public void DDONGBMCPNF(MenuItem2 screen) { OpenScreen(screen); }
+	public void MFEODJEIDII(MenuItem2 screen) { OpenScreen(screen); }
+	public void IPCLBJNILPA(MenuItem2 screen) { OpenScreen(screen); }
+
+	// ---- screen size, frame counter and clock ----
+
+	private static int width;
+	private static int height;
+
+	private static void RefreshSize()
+	{
+		width = UnityEngine.Screen.width / UiPainter.Scale;
+		height = UnityEngine.Screen.height / UiPainter.Scale;
+	}
+
+	public static int PPLAJJLOELD => width;
+	public static int Width => width;
+	public static int ScreenWidth => width;
+	public static int screenWidth => width;
+	public static int logicalWidth => width;
+	public static int MistakeCount => width;
+	public static int HAGPBLIODEH => height;
+	public static int Height => height;
+	public static int ScreenHeight => height;
+	public static int screenHeight => height;
+	public static int ViewHeight => height;
+	public static int viewportHeight => height;
+	public static int BGKKCOECAGB => width / 2;
+	public static int HalfWidth => width / 2;
+	public static int CenterX => width / 2;
+	public static int ExtraOffset => width / 2;
+	public static int OriginX => width / 2;
+	public static int AnchorX => width / 2;
+	public static int DefaultMode => width / 2;
+	public static int EOGIOCHCBAJ => height / 2;
+	public static int HalfHeight => height / 2;
+	public static int CenterY => height / 2;
+	public static int HeaderHeight => height / 2;
+	public static int OriginY => height / 2;
+	public static int AnchorY => height / 2;
+	public static int DefaultTarget => height / 2;
+
+	private static int frame;
+	public static int AFLHLFPDBCJ => frame;
+	public static int FrameCount => frame;
+	public static int FrameCounter => frame;
+	public static int GameTick => frame;
+	public static int TickCount => frame;
+
+	private static long now;
+	public static long PAKCAFFDFJN => now;
+	public static long CurrentTime => now;
+
+	// One time mark the login screens stamp before they act.
+	public static long MOMOJCPKOAO;
+	public static long NextActionTime { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
+	public static long LastInputTime { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
+	public static long LoginTimestamp { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
+	public static long LastLoginTime { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
+	public static long ConnectDeadline { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
+
+	// ---- settings and modes ----
+
+	// Pointer (touch or mouse) input is on.
+	public static bool DGGOADMGGBL;
+	public static bool IsTouch => DGGOADMGGBL;
+	public static bool IsTouchScreen => DGGOADMGGBL;
+	public static bool IsTouchMode => DGGOADMGGBL;
+	public static bool IsTouchDevice => DGGOADMGGBL;
+	public static bool IsTouchInput => DGGOADMGGBL;
+	public static bool IsPortrait => DGGOADMGGBL;
+	public static bool IsLandscape => DGGOADMGGBL;
+	public static bool IsSmallScreen => DGGOADMGGBL;
+	public static bool IsCompactLayout => DGGOADMGGBL;
+	public static bool IsHighRes => DGGOADMGGBL;
+	public static bool IsHighResolution => DGGOADMGGBL;
+	public static bool UseAltLayout => DGGOADMGGBL;
+	public static bool IsPointerMode => DGGOADMGGBL;
+	public static bool HasPointerEvent => DGGOADMGGBL;
+	public static bool HasPointerInput => DGGOADMGGBL;
+	public static bool ChatKeyPressed => DGGOADMGGBL;
+	public static bool IsLocked => DGGOADMGGBL;
+	public static bool ResetPending => DGGOADMGGBL;
+	public static bool IsOfflineMode => DGGOADMGGBL;
+
+	// The low-graphics setting, read from the saved "lowGraphic" byte when the canvas starts; the
+	// settings menu writes the byte and asks for a restart.
+	public static bool IsLowGraphics;
+	public static bool IsLowQuality => IsLowGraphics;
+	public static bool IsPaused => IsLowGraphics;
+	public static bool IsInventoryOpen => IsLowGraphics;
+	public static bool LowDetail => IsLowGraphics;
+	public static bool HideEntities => IsLowGraphics;
+	public static bool SkipAnimations => IsLowGraphics;
+	public static bool BDEKJMMFDJN => IsLowGraphics;
+
+	public static bool MJAOOLMJJGL = true;
+	public static bool IsSoundOn { get => MJAOOLMJJGL; set => MJAOOLMJJGL = value; }
+	public static bool IsSoundEnabled => MJAOOLMJJGL;
+	public static bool DGMNGLGKIPJ = true;
+	public static bool IsMusicOn { get => DGMNGLGKIPJ; set => DGMNGLGKIPJ = value; }
+
+	public static bool IsLoadingMap;
+	public static bool IsPendingLogin { get => IsLoadingMap; set => IsLoadingMap = value; }
+	public static bool IsTransitioning { get => IsLoadingMap; set => IsLoadingMap = value; }
+
+	public static bool EffectFlag;
+	public static bool PendingConfirm;
+	public static int ScrollY;
+
+	// Vertical offset applied when sprites and layers are drawn.
+	public static int PMNIKCINIMC;
+	public static int YOffset => PMNIKCINIMC;
+	public static int BounceOffset => PMNIKCINIMC;
+	public static int VerticalShift => PMNIKCINIMC;
+	public static int LayerOffsetY => PMNIKCINIMC;
+	public static int ZoomLevel => PMNIKCINIMC;
+	public static int ShakeOffsetY => PMNIKCINIMC;
+	public static int GroundOffset => PMNIKCINIMC;
+	public static int VerticalOffset => PMNIKCINIMC;
+	public static int ScrollOffsetY => PMNIKCINIMC;
+	public static int BubbleOffset => PMNIKCINIMC;
+
+	// Positions of the background's drifting clouds (Sprite.BgDepth of them are used).
+	public static int[] LabelX = new int[5];
+	public static int[] LabelXs => LabelX;
+	public static int[] BackgroundX => LabelX;
+	public static int[] LabelY = new int[5];
+	public static int[] LabelYs => LabelY;
+}

@@ -1,0 +1,234 @@
+/*
+ * Part of the stand-in for the game's server, written for this client: the accounts it keeps (in
+ * memory, while it runs), and the messages it builds, each in the order and widths the client's
+ * reader takes them (GameMessageHandler.HandleServerMessage, ReadGameData, ReadItemBlock,
+ * ReadNetworkResources, HandlePacket, LoadMapInfo). The content is one small map with a ground,
+ * two NPCs, one monster, three items and the versions the login announces.
+ */
+using System.Collections.Generic;
+
+public class Character
+{
+	public int Id;
+	public string Name;
+	public short X;
+	public short Y;
+}
+
+public class Account
+{
+	public string Name;
+	public string Password;
+	public List<Character> Characters = new List<Character>();
+}
+
+public static class Accounts
+{
+	private static readonly Dictionary<string, Account> ByName = new Dictionary<string, Account>();
+	private static int lastCharacterId;
+	private static int lastGuest;
+
+	/// <summary>
+	/// The account with this name, made (with one character named after it, standing at the
+	/// map's start) when it is new. Returns null when the password does not match and check is set.
+	/// </summary>
+	public static Account LogIn(string name, string password, bool check)
+	{
+		lock (ByName)
+		{
+			if (!ByName.TryGetValue(name, out Account account))
+			{
+				account = new Account { Name = name, Password = password };
+				account.Characters.Add(new Character { Id = ++lastCharacterId, Name = name, X = Content.StartX, Y = Content.StartY });
+				ByName[name] = account;
+			}
+			else if (check && account.Password != password)
+			{
+				return null;
+			}
+			return account;
+		}
+	}
+
+	public static string NewGuestName()
+	{
+		lock (ByName)
+		{
+			return "guest" + ++lastGuest;
+		}
+	}
+}
+
+public static class Content
+{
+	public const sbyte DataVersion = 1;
+	public const sbyte MapVersion = 1;
+	public const sbyte SkillVersion = 1;
+	public const sbyte ItemVersion = 1;
+
+	public const int MapWidth = 32;
+	public const int MapHeight = 24;
+	public const int GroundRow = 18;
+	public const short StartX = 5 * 24;
+	public const short StartY = GroundRow * 24;
+
+	private static readonly long[] ExpThresholds = { 100, 300, 700, 1500, 3100 };
+
+	/// <summary>
+	/// HandleServerMessage sub-command 4: the login is accepted; the data, map, skill and item
+	/// versions, a byte the client skips, and the experience table.
+	/// </summary>
+	public static byte[] LoginAccepted()
+	{
+		PayloadWriter w = new PayloadWriter().SByte(4).SByte(DataVersion).SByte(MapVersion).SByte(SkillVersion).SByte(ItemVersion).SByte(0);
+		w.SByte(ExpThresholds.Length);
+		foreach (long exp in ExpThresholds)
+		{
+			w.Long(exp);
+		}
+		return w.ToArray();
+	}
+
+	/// <summary>
+	/// ReadNetworkResources: the data version and six tables, each an int length and its bytes.
+	/// Only NR_image has a reader in the client (a short row count); the others are sent empty.
+	/// </summary>
+	public static byte[] DataUpdate()
+	{
+		PayloadWriter w = new PayloadWriter().SByte(DataVersion);
+		w.Int(0);
+		w.Int(0);
+		w.Int(0);
+		w.Int(2).Short(0);
+		w.Int(0);
+		w.Int(0);
+		return w.ToArray();
+	}
+
+	/// <summary>
+	/// HandleServerMessage sub-command 6, read by ReadGameData: version, map names, NPC templates
+	/// (sprite name, head, leg and body part, rows of menu captions), monster templates.
+	/// </summary>
+	public static byte[] MapUpdate()
+	{
+		PayloadWriter w = new PayloadWriter().SByte(6).SByte(MapVersion);
+		w.SByte(1).Utf("Village");
+		w.SByte(2);
+		w.Utf("Elder").Short(1).Short(3).Short(2).SByte(1).SByte(1).Utf("Talk");
+		w.Utf("Shopkeeper").Short(4).Short(6).Short(5).SByte(1).SByte(2).Utf("Shop").Utf("Talk");
+		w.SByte(1);
+		w.SByte(0).Utf("Training dummy").Int(100).SByte(0).SByte(0).SByte(0);
+		return w.ToArray();
+	}
+
+	/// <summary>
+	/// HandleServerMessage sub-command 7: the client's skill reader takes the skill version only.
+	/// </summary>
+	public static byte[] SkillUpdate()
+	{
+		return new PayloadWriter().SByte(7).SByte(SkillVersion).ToArray();
+	}
+
+	/// <summary>
+	/// HandleServerMessage sub-command 8, one ReadItemBlock each: option templates (0), items 0-1
+	/// (1), the range of item files (99), the item table (100), and item file 2 with item 2 (2),
+	/// last because it completes the item update.
+	/// </summary>
+	public static List<byte[]> ItemUpdates()
+	{
+		List<byte[]> blocks = new List<byte[]>();
+		PayloadWriter w = Block(0).SByte(2);
+		w.Utf("Attack +#").SByte(0);
+		w.Utf("Defense +#").SByte(0);
+		blocks.Add(w.ToArray());
+		w = Block(1).Short(2);
+		Item(w, 0, "Cloth shirt", "A plain shirt.", 1);
+		Item(w, 1, "Cloth trousers", "Plain trousers.", 2);
+		blocks.Add(w.ToArray());
+		blocks.Add(Block(99).SByte(2).SByte(2).ToArray());
+		blocks.Add(Block(100).Short(1).SByte(2).Short(0).Short(1).ToArray());
+		w = Block(2).Short(2).Short(3);
+		Item(w, 6, "Herb", "Restores a little health.", 0);
+		blocks.Add(w.SByte(2).ToArray());
+		return blocks;
+	}
+
+	private static PayloadWriter Block(int type)
+	{
+		return new PayloadWriter().SByte(8).SByte(ItemVersion).SByte(type);
+	}
+
+	// Tier, gender, name, description, level, value, icon, part (the sprite part an equipped item
+	// shows), tradable.
+	private static void Item(PayloadWriter w, int tier, string name, string description, int part)
+	{
+		w.SByte(tier).SByte(3).Utf(name).Utf(description).SByte(1).Int(10).Short(0).Short(part).Bool(true);
+	}
+
+	/// <summary>
+	/// HandlePacket sub-command 0, the full load of the player's own character. The bag loop and
+	/// the option loops of the reader start at index 1, so a bag of 3 carries slots 1 and 2.
+	/// </summary>
+	public static byte[] CharacterLoad(Character c)
+	{
+		PayloadWriter w = new PayloadWriter().SByte(0);
+		w.Int(c.Id).SByte(0).SByte(0).Short(0).Utf(c.Name);
+		w.SByte(0).SByte(0).Long(0).Short(0).Short(0).SByte(0);
+		w.SByte(0);
+		w.Long(1000).Int(100).Int(0);
+		w.SByte(2);
+		w.Short(0).Int(0).Utf("Cloth shirt").Utf("A plain shirt.").Int(0);
+		w.Short(1).Int(0).Utf("Cloth trousers").Utf("Plain trousers.").Int(0);
+		w.SByte(3);
+		w.Short(2).Int(5).Utf("Herb").Utf("Restores a little health.").Int(0);
+		w.Short(-1);
+		w.SByte(0);
+		w.SByte(0);
+		w.Short(0);
+		w.Short(0).Short(0).Short(0);
+		w.SByte(0).Int(0).SByte(0);
+		w.Short(0).Short(0).Short(0);
+		return w.ToArray();
+	}
+
+	/// <summary>
+	/// The frame LoadMapInfo reads (kept by the client until the map template comes): the
+	/// player's position, no gateways, one monster, a skipped byte, two NPCs, no dropped items, no
+	/// decorations, no names, the PlayerY byte, the scene type, and the menu byte read afterwards.
+	/// </summary>
+	public static byte[] MapInfo(Character c)
+	{
+		PayloadWriter w = new PayloadWriter().Short(c.X).Short(c.Y);
+		w.SByte(0);
+		w.SByte(1);
+		w.Bool(false).Bool(false).Bool(false).Bool(false).Bool(false);
+		w.SByte(0).SByte(1).Long(100).SByte(0).Long(100).Short(15 * 24).Short(StartY).SByte(2).SByte(0).Bool(false);
+		w.SByte(0);
+		w.SByte(2);
+		w.SByte(0).Short(2 * 24).Short(StartY).SByte(0).Short(0);
+		w.SByte(0).Short(9 * 24).Short(StartY).SByte(1).Short(0);
+		w.SByte(0);
+		w.Short(0);
+		w.Short(0);
+		w.SByte(0).SByte(0);
+		w.SByte(0);
+		return w.ToArray();
+	}
+
+	/// <summary>
+	/// HandleServerMessage sub-command 10: width, height and one tile id per cell (0 is empty;
+	/// the ground row is tile 1, the rows under it tile 2).
+	/// </summary>
+	public static byte[] MapTemplate()
+	{
+		PayloadWriter w = new PayloadWriter().SByte(10).SByte(MapWidth).SByte(MapHeight);
+		for (int row = 0; row < MapHeight; row++)
+		{
+			for (int column = 0; column < MapWidth; column++)
+			{
+				w.SByte(row < GroundRow ? 0 : row == GroundRow ? 1 : 2);
+			}
+		}
+		return w.ToArray();
+	}
+}
