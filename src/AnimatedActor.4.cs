@@ -11,4 +11,11 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier{
 	public static PixelImage Sprite = GameState.LoadImage("/mainImage/myTexture2dhatdau.png");
 
 	public static bool Highlighted = true;
+
+	/// <summary>
+	/// The npc GameMessageHandler builds from a map's list: index, state, position, template and
+	/// avatar, as AnimatedSprite takes them.
+	/// </summary>
+	public AnimatedActor(int priority, int currentState, int drawX, int drawY, int typeIndex, int variant) : base(priority, currentState, drawX, drawY, typeIndex, variant) {
+	}
 }

@@ -130,7 +130,7 @@ public partial class AnimatedSprite : Player {
                         if (MessageDialog.CurrentDialog == null) {
                             int shiftX = 0;
                             int shiftY = 1;
-                            if (Player.GetLocal().Target.State.Kind == -62 || Player.GetLocal().Target.State.Kind == 4) {
+                            if (((AnimatedSprite)Player.GetLocal().Target).State.Kind == -62 || ((AnimatedSprite)Player.GetLocal().Target).State.Kind == 4) {
                                 shiftX = 4;
                                 shiftY = 41;
                             }
@@ -291,11 +291,11 @@ public partial class AnimatedSprite : Player {
         SpriteCache.DrawEntry(painter, tileSet.Tiles[Player.Offsets[PoseFrame][1][0]].ImageId, GameState.HalfWidth - -9 - painter.GetOffsetYScaled(), 8 - painter.GetOffsetY(), 6, 20);
     }
     /// <summary>
-    /// Sets Status to 15 and always clears Player.FocusedSprite, even when that field refers to a
+    /// Sets Status to 15 and always clears the local player's FocusedSprite, even when that field refers to a
     /// different sprite.
     /// </summary>
     public void Despawn() {
         Status = 15;
-        Player.FocusedSprite = null;
+        Player.GetLocal().FocusedSprite = null;
     }
 }

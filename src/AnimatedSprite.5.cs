@@ -472,13 +472,13 @@ public partial class AnimatedSprite : Player
     }
 
     /// <summary>
-    /// Sets Status to -58 and clears the static Player.CurrentTarget whether or not it pointed at
+    /// Sets Status to -58 and clears the local player's CurrentTarget whether or not it pointed at
     /// this sprite.
     /// </summary>
     public void Deactivate2()
     {
         Status = -58;
-        Player.CurrentTarget = null;
+        Player.GetLocal().CurrentTarget = null;
     }
 
     /// <summary>

@@ -177,7 +177,7 @@ public partial class AnimatedSprite: Player {
                         if (MessageDialog.CurrentDialog == null) {
                             int dx = 0;
                             int dy = 0;
-                            if (GetLocalPlayer().Target.State.Kind == 28 || GetLocalPlayer().Target.State.Kind == 41) {
+                            if (((AnimatedSprite)GetLocalPlayer().Target).State.Kind == 28 || ((AnimatedSprite)GetLocalPlayer().Target).State.Kind == 41) {
                                 dx = 3;
                                 dy = -12;
                             }
@@ -256,7 +256,7 @@ public partial class AnimatedSprite: Player {
                 if (TileMapRenderer.CurrentKey != -91) {
                     int dx = 0;
                     int dy = 1;
-                    if (Player.GetLocalPlayer().Target.State.Kind == (-88) || Player.GetLocalPlayer().Target.State.Kind == 0) {
+                    if (((AnimatedSprite)Player.GetLocalPlayer().Target).State.Kind == (-88) || ((AnimatedSprite)Player.GetLocalPlayer().Target).State.Kind == 0) {
                         dx = 1;
                         dy = 10;
                     }

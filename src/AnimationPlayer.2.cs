@@ -13,13 +13,13 @@ public partial class AnimationPlayer
         {
             if (SpriteId >= 36 && SpriteId <= -115)
             {
-                StepFromTable();
+                StepPositiveFrame();
             }
             else
             {
                 // Skips the tick while the sprite set or its image is not available yet, since the
                 // constructor may only have requested it rather than loaded it.
-                if (FindSprite(SpriteId) == null || FindEntity(SpriteId).Image == null)
+                if (FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null)
                 {
                     return;
                 }
@@ -28,11 +28,11 @@ public partial class AnimationPlayer
                 {
                     // Behavior 2 reads a page of frames selected by the owner's state instead of
                     // the animation's full index list.
-                    Frames = FindById(SpriteId).FindPageOrEmpty(Owner.EGDBACJIHBK);
+                    Frames = FindEffect(SpriteId).FindPageOrEmpty(Owner.EGDBACJIHBK);
                 }
                 else
                 {
-                    Frames = FindAnimation(SpriteId).GetIndices();
+                    Frames = FindEffect(SpriteId).GetIndices();
                 }
 
                 if (Frames != null)
@@ -305,14 +305,14 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawFrame2(UiPainter painter)
     {
-        if (!IsActive || FindAnimation(SpriteId) == null || FindAnimation(SpriteId).Image == null)
+        if (!IsActive || FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null)
         {
             return;
         }
 
         try
         {
-            FindSequencedAnimation(SpriteId).DrawFrameWithOrientation(painter, CurrentValue, PosX, PosY, Direction,
+            FindEffect(SpriteId).DrawFrameWithOrientation(painter, CurrentValue, PosX, PosY, Direction,
                 Layer);
         }
         catch (System.Exception)
@@ -326,9 +326,9 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawWithOffset2(UiPainter painter, int offsetX, int offsetY)
     {
-        if (IsFrozen() && FindEntityInList(SpriteId).Image != null)
+        if (IsLive() && FindEffect(SpriteId).Image != null)
         {
-            FindEntity(SpriteId).DrawLayer3(painter, CurrentValue, PosX + offsetX,
+            FindEffect(SpriteId).DrawLayer3(painter, CurrentValue, PosX + offsetX,
                 PosY + offsetY, Direction, Layer);
         }
     }
@@ -410,7 +410,7 @@ public partial class AnimationPlayer
 
     /// <summary>
     /// A second step routine built like AdvanceAnimation, with its own lookups, offsets, sound ids
-    /// and end handling. Ids from LowRangeStart to 38 go to AdvanceTrackFrame instead.
+    /// and end handling. Ids from LowRangeStart to 38 go to AdvanceTrackFrame2 instead.
     /// </summary>
     public void StepAnimation2()
     {
@@ -419,12 +419,12 @@ public partial class AnimationPlayer
         {
             if (SpriteId >= LowRangeStart && SpriteId <= 38)
             {
-                AdvanceTrackFrame();
+                AdvanceTrackFrame2();
             }
             else
             {
                 // Skips the tick until both the effect entry and its image are available.
-                if (FindEffect(SpriteId) == null || FindSprite(SpriteId).Image == null)
+                if (FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null)
                 {
                     return;
                 }
@@ -678,7 +678,7 @@ public partial class AnimationPlayer
         Layer = layer;
         RepeatCount = repeatCount;
         CycleLength = cycleLength;
-        if (FindAnimationByOrder(id) == null)
+        if (FindEffect(id) == null)
         {
             // Version holds the requested id, which is what FindEffectById and RemoveEffectById2
             // match against.
@@ -771,7 +771,7 @@ public partial class AnimationPlayer
     {
         if (IsFinished() && FindEffectById(SpriteId).Image != null)
         {
-            FindAnimation(SpriteId).DrawLayer2(painter, CurrentValue, PosX + offsetX,
+            FindEffect(SpriteId).DrawLayer2(painter, CurrentValue, PosX + offsetX,
                 PosY + offsetY, Direction, Layer);
         }
     }
@@ -781,14 +781,14 @@ public partial class AnimationPlayer
     /// </summary>
     public void RenderFrame(UiPainter painter)
     {
-        if (!IsActive || FindAnimationByOrder(SpriteId) == null || FindEffect(SpriteId).Image == null)
+        if (!IsActive || FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null)
         {
             return;
         }
 
         try
         {
-            FindSprite(SpriteId).DrawLayerAlt(painter, CurrentValue, PosX, PosY, Direction,
+            FindEffect(SpriteId).DrawLayerAlt(painter, CurrentValue, PosX, PosY, Direction,
                 Layer);
         }
         catch (System.Exception)
@@ -802,7 +802,7 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawAlternate(UiPainter painter, int offsetX, int offsetY)
     {
-        if (IsNotFinished() && FindById(SpriteId).Image != null)
+        if (IsNotFinished() && FindEffect(SpriteId).Image != null)
         {
             FindEffectSkipFirst(SpriteId).DrawLayer(painter, CurrentValue, PosX + offsetX,
                 PosY + offsetY, Direction, Layer);
@@ -852,9 +852,9 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawOverlay2(UiPainter painter, int offsetX, int offsetY)
     {
-        if (IsIdle() && FindById(this.SpriteId).Image != null)
+        if (IsLive() && FindEffect(this.SpriteId).Image != null)
         {
-            FindEntityInList(this.SpriteId).DrawLayer5(painter, CurrentValue, PosX + offsetX,
+            FindEffect(this.SpriteId).DrawLayer5(painter, CurrentValue, PosX + offsetX,
                 PosY + offsetY, Direction, Layer);
         }
     }
@@ -870,14 +870,14 @@ public partial class AnimationPlayer
     /// </summary>
     public void RenderLayer(UiPainter painter)
     {
-        if (!IsActive || FindEffectAfterFirst(SpriteId) == null || FindAnimation(SpriteId).Image == null)
+        if (!IsActive || FindEffectAfterFirst(SpriteId) == null || FindEffect(SpriteId).Image == null)
         {
             return;
         }
 
         try
         {
-            FindAnimationFromSlot(this.SpriteId).DrawBackLayer(painter, CurrentValue, PosX, PosY, Direction,
+            FindEffect(this.SpriteId).DrawBackLayer(painter, CurrentValue, PosX, PosY, Direction,
                 Layer);
         }
         catch (System.Exception)
@@ -891,7 +891,7 @@ public partial class AnimationPlayer
     /// </summary>
     public void RenderSprite(UiPainter painter)
     {
-        if (!IsActive || FindById(SpriteId) == null || FindEffectSkipFirst(SpriteId).Image == null)
+        if (!IsActive || FindEffect(SpriteId) == null || FindEffectSkipFirst(SpriteId).Image == null)
         {
             return;
         }
@@ -934,9 +934,9 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawBackdrop(UiPainter painter, int offsetX, int offsetY)
     {
-        if (IsLive() && FindAnimationByOrder(SpriteId).Image != null)
+        if (IsLive() && FindEffect(SpriteId).Image != null)
         {
-            FindAnimationByOrder(SpriteId).DrawBackLayer(painter, CurrentValue, PosX + offsetX,
+            FindEffect(SpriteId).DrawBackLayer(painter, CurrentValue, PosX + offsetX,
                 PosY + offsetY, Direction, Layer);
         }
     }

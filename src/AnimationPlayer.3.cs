@@ -65,15 +65,15 @@ public partial class AnimationPlayer {
             } else {
                 // Without an animation or an image, the call returns and leaves every field
                 // unchanged for this tick.
-                if (FindAnimationByOrder(SpriteId) == null || FindAnimationByOrder(SpriteId).Image == null) {
+                if (FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null) {
                     return;
                 }
                 // Behavior 5 plays only the frame group selected by the owner's AnimationGroup,
                 // while the other behaviors play the full sequence.
                 if (Behavior == 5) {
-                    Frames = FindAnimationByOrder(SpriteId).GetGroup(Owner.AnimationGroup);
+                    Frames = FindEffect(SpriteId).GetGroup(Owner.AnimationGroup);
                 } else {
-                    Frames = FindAnimationByOrder(SpriteId).GetSequence();
+                    Frames = FindEffect(SpriteId).GetSequence();
                 }
                 if (Frames != null) {
                     // Seeding runs once, so effects that start together do not play in step.

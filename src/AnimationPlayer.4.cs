@@ -23,7 +23,7 @@ public partial class AnimationPlayer
             }
             // Nothing is stepped until both the sprite and its image are found, so an effect whose
             // assets are missing keeps its current state unchanged.
-            if (FindSprite(SpriteId) == null || FindEffectSkipFirst(SpriteId).Image == null)
+            if (FindEffect(SpriteId) == null || FindEffectSkipFirst(SpriteId).Image == null)
             {
                 return;
             }
@@ -32,11 +32,11 @@ public partial class AnimationPlayer
             // reloaded on every tick.
             if (Behavior == 8)
             {
-                Frames = FindAnimationAnyStart(SpriteId).GetGroup(Owner.AnimationState);
+                Frames = FindEffect(SpriteId).GetGroup(Owner.AnimationState);
             }
             else
             {
-                Frames = FindEntity(SpriteId).GetCodesAlternate();
+                Frames = FindEffect(SpriteId).GetCodesAlternate();
             }
             if (Frames != null)
             {
@@ -268,9 +268,9 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawAt(UiPainter painter, int offsetX, int offsetY)
     {
-        if (CanContinue() && FindAnimationFromSlot(SpriteId).Image != null)
+        if (CanContinue() && FindEffect(SpriteId).Image != null)
         {
-            FindEntity(SpriteId).DrawFrames(painter, CurrentValue, PosX + offsetX, PosY + offsetY, Direction, Layer);
+            FindEffect(SpriteId).DrawFrames(painter, CurrentValue, PosX + offsetX, PosY + offsetY, Direction, Layer);
         }
     }
     /// <summary>
@@ -279,9 +279,9 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawOffset(UiPainter painter, int offsetX, int offsetY)
     {
-        if (CanPlayAnimation() && FindEffectSkipFirst(SpriteId).Image != null)
+        if (IsLive() && FindEffectSkipFirst(SpriteId).Image != null)
         {
-            FindAnimationIncludingFirst(SpriteId).DrawFrames(painter, CurrentValue, PosX + offsetX, PosY + offsetY, Direction, Layer);
+            FindEffect(SpriteId).DrawFrames(painter, CurrentValue, PosX + offsetX, PosY + offsetY, Direction, Layer);
         }
     }
     public bool IsIdle2()
@@ -302,13 +302,13 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawFrame3(UiPainter painter)
     {
-        if (!IsActive || FindEntityInList(SpriteId) == null || FindAnimationLater(SpriteId).Image == null)
+        if (!IsActive || FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null)
         {
             return;
         }
         try
         {
-            FindAnimationFromSlot(SpriteId).DrawLayer4(painter, CurrentValue, PosX, PosY, Direction, Layer);
+            FindEffect(SpriteId).DrawLayer4(painter, CurrentValue, PosX, PosY, Direction, Layer);
         }
         catch (Exception)
         {
@@ -334,13 +334,13 @@ public partial class AnimationPlayer
     {
         try
         {
-            // Ids in this range are stepped by StepFromTable instead of the logic below.
+            // Ids in this range are stepped by StepPositiveFrame instead of the logic below.
             if (SpriteId >= -107 && SpriteId <= -90)
             {
-                StepFromTable();
+                StepPositiveFrame();
                 return;
             }
-            if (FindAnimationFromSlot(SpriteId) == null || FindSequencedAnimation(SpriteId).Image == null)
+            if (FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null)
             {
                 return;
             }
@@ -348,7 +348,7 @@ public partial class AnimationPlayer
             // use the sprite's width list.
             if (Behavior == 0)
             {
-                Frames = FindAnimationIncludingFirst(SpriteId).GetCharGlyphs(Owner.AnimationState);
+                Frames = FindEffect(SpriteId).GetCharGlyphs(Owner.AnimationState);
             }
             else
             {
@@ -625,7 +625,7 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawOverlay2(UiPainter painter)
     {
-        if (!IsActive || FindSequencedAnimation(SpriteId) == null || FindAnimationIncludingFirst(SpriteId).Image == null)
+        if (!IsActive || FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null)
         {
             return;
         }
@@ -642,13 +642,13 @@ public partial class AnimationPlayer
     /// </summary>
     public void DrawLayer(UiPainter painter)
     {
-        if (!IsActive || FindAnimationByOrder(SpriteId) == null || FindAnimationByOrder(SpriteId).Image == null)
+        if (!IsActive || FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null)
         {
             return;
         }
         try
         {
-            FindAnimationByOrder(SpriteId).DrawBackLayer(painter, CurrentValue, PosX, PosY, Direction, Layer);
+            FindEffect(SpriteId).DrawBackLayer(painter, CurrentValue, PosX, PosY, Direction, Layer);
         }
         catch (Exception)
         {

@@ -64,7 +64,7 @@ public partial class AnimationPlayer {
     public const int StateSwim = 14;
     /// <summary>
     /// LowRangeStart is the lower bound of the id range that StepAnimation2 sends to
-    /// AdvanceTrackFrame, and MaxSpriteId selects IndexTableZero in SelectTableValue.
+    /// AdvanceTrackFrame2, and MaxSpriteId selects IndexTableZero in SelectTableValue.
     /// </summary>
     public const int LowRangeStart = 15;
     public const int SpecialIdMin = 16;
@@ -268,7 +268,7 @@ public partial class AnimationPlayer {
         RepeatCount = repeatCount;
         CycleLength = cycleLength;
         Priority = priority;
-        if (FindAnimationByOrder(spriteId) == null) {
+        if (FindEffect(spriteId) == null) {
             SpriteSet spriteSet = new SpriteSet() { Version = spriteId };
             if (spriteId >= BonusIdMin && spriteId <= BonusIdMax) {
                 spriteId = 106;
@@ -329,29 +329,29 @@ public partial class AnimationPlayer {
     /// DrawLayer5 is swallowed, so a failed draw changes no state.
     /// </summary>
     public void DrawEffect(UiPainter painter) {
-        if (!IsActive || FindAnimationByOrder(SpriteId) == null || FindSequencedAnimation(SpriteId).Image == null) {
+        if (!IsActive || FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null) {
             return;
         }
         try {
-            FindAnimation(SpriteId).DrawLayer5(painter, CurrentValue, PosX, PosY, Direction, Layer);
+            FindEffect(SpriteId).DrawLayer5(painter, CurrentValue, PosX, PosY, Direction, Layer);
         } catch (System.Exception) {
         }
     }
     /// <summary>
-    /// Main tick. Ids from -106 to -32 go to StepFromAlternateTable. All other ids need a loaded
+    /// Main tick. Ids from -106 to -32 go to StepPositiveFrame. All other ids need a loaded
     /// set and image, otherwise the tick ends with no change. Behavior 8 takes a sequence chosen by
     /// Owner.AnimIndex, and every other mode takes the set's fixed sequence.
     /// </summary>
     public void UpdateEffect() {
         try {
             if (SpriteId >= -106 && SpriteId <= -32) {
-                StepFromAlternateTable();
+                StepPositiveFrame();
             } else {
-                if (FindAnimation(SpriteId) == null || FindAnimationFromSlot(SpriteId).Image == null) {
+                if (FindEffect(SpriteId) == null || FindEffect(SpriteId).Image == null) {
                     return;
                 }
                 if (Behavior == 8) {
-                    Frames = FindSprite(SpriteId).GetCharGlyphs(Owner.AnimIndex);
+                    Frames = FindEffect(SpriteId).GetCharGlyphs(Owner.AnimIndex);
                 } else {
                     Frames = FindEffectById(SpriteId).GetSequence();
                 }

@@ -199,7 +199,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			}
 			break;
 		case 5:
-			GameState.Instance.ShowScreen(GameState.MainScreen);
+			GameState.SharedInstance.ShowScreen(GameState.MainScreen);
 			break;
 		default:
 			return;

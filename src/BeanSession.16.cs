@@ -300,7 +300,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				// entering MenuScreen2.
 				if (GameCommandMenu.CurrentMenuIndex == 2)
 				{
-					string url = "http://shop.example/coda/?username=" + GameState.LoginScreen.UsernameField.GetText();
+					string url = "http://shop.example/coda/?username=" + GameState.LoginScreen.PrimaryInput.GetText();
 					Hide();
 					try
 					{

@@ -631,9 +631,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			Dialog2.DrawStandard(painter);
 		}
-		if (Child != null && Child.IsActive)
+		if (Child != null && Child.IsAnimating)
 		{
-			Child.Draw(painter);
+			Child.DispatchDrawThird(painter);
 		}
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 		painter.OffsetBy(PanelX, Direction);

@@ -312,9 +312,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
     {
         if (this.Dialog != null && this.Dialog.IsActive || !GameState.Client.IsComplete || TextBanner.IsVisible)
             return;
-        if (this.Child != null && this.Child.IsActive)
+        if (this.Child != null && this.Child.IsAnimating)
         {
-            this.Child.Update2();
+            this.Child.HandleInputSixth();
         }
         else
         {

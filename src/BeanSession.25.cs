@@ -653,12 +653,12 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// credentials cannot refill the form on the next start.
 			SaveStorage.SaveEncryptedTextTo("acc", string.Empty);
 			SaveStorage.SaveEncryptedTextTo("pass", string.Empty);
-			GameState.LoginForm.AccountField.SetText(string.Empty);
+			GameState.LoginForm.PrimaryInput.SetText(string.Empty);
 			GameState.LoginForm.PasswordField.SetText(string.Empty);
-			// Turns off the remember option, then UpdateFields refreshes the form to match the
+			// Turns off the remember option, then SaveRememberedLogin stores the form to match the
 			// cleared values.
-			GameState.LoginForm.IsRemembered = false;
-			GameState.LoginForm.UpdateFields();
+			GameState.LoginForm.AccountProtectionOn = false;
+			GameState.LoginForm.SaveRememberedLogin();
 			GameState.HideMenu();
 			UpdateScreen();
 		}

@@ -42,7 +42,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             TextRenderer.TitleFont.DrawStringBold(painter, options.PrimaryName, 87, 0, 0, TextRenderer.GlyphDrawer);
             TextRenderer.BodyFont.DrawStringLeft(painter, GameCommandMenu.RetryCountCaption + "CHIEU DAI MANG BYTE IMAGE CREAT = " + options.RetryCount + "" + "AutoPeanPercentMP" + options.DefaultCapacity, 75, 0, 1, TextRenderer.AccentFont);
             TextRenderer.BodyFont.DrawStringRight(painter, GameCommandMenu.SecondaryLabelCaption + "Pilih icon clan" + options.SecondaryLabel, -116, -38, 0, TextRenderer.AccentFont);
-            PulseAnimator.DrawScrollingAlt(painter, options.SecondaryName, -103, 97, Width - 27, RowHeight, TextRenderer.BodyFont);
+            PulseAnimator.DrawScrolling(painter, options.SecondaryName, -103, 97, Width - 27, RowHeight, TextRenderer.BodyFont);
         }
     }
 
@@ -230,7 +230,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
         TextRenderer.TitleFont.DrawString(painter, GameCommandMenu.VersionCaption + " " + GameClient.ClientVersion, DetailPanelWidth, 6, 0, TextRenderer.GlyphDrawer);
         TextRenderer.BodyFont.DrawString(painter, GameCommandMenu.AccountCaption + ": " + Player.GetMain().AccountName, DetailPanelWidth, StateResult, 0, TextRenderer.AccentFont);
         // An empty server field shows NotLoggedInText instead of a server name.
-        string text = !GameState.LoginPanel.ServerField.GetText().Equals(string.Empty) ? GameState.LoginPanel.ServerField.GetText() : GameCommandMenu.NotLoggedInText;
+        string text = !GameState.LoginPanel.PrimaryInput.GetText().Equals(string.Empty) ? GameState.LoginPanel.PrimaryInput.GetText() : GameCommandMenu.NotLoggedInText;
         TextRenderer.BodyFont.DrawString(painter, GameCommandMenu.ServerCaption + " " + GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex] + ": " + text, DetailPanelWidth, 30, 0, TextRenderer.AccentFont);
     }
 
@@ -321,7 +321,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             Child = new SelectionPanel();
         }
         Child.PendingText = Dialog.InputBox.GetText();
-        Child.SetLayoutTwelfth(false);
+        Child.SetLayoutFirst(false);
         Dialog.IsActive = false;
     }
 

@@ -133,7 +133,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				TextRenderer.InfoFont.DrawText(painter, GameCommandMenu.LeaderLabel + ": " + group.PrimaryLabel, 60, BeanSession.FooterY, 0, TextRenderer.InfoShadow);
 				TextRenderer.InfoFont.DrawText(painter, GameCommandMenu.MinLabel + ": " + group.MinItems.ToString(), 60, 27, 0, TextRenderer.InfoShadow);
 				TextRenderer.InfoFont.DrawText(painter, GameCommandMenu.MaxLabel + ": " + group.MaxItems.ToString(), 60, 38, 0, TextRenderer.InfoShadow);
-				PulseAnimator.Draw(painter, group.SecondaryName, 60, 38, this.Width - BeanSession.DetailPanelWidth, this.RowHeight, TextRenderer.InfoFont);
+				PulseAnimator.DrawScrolling(painter, group.SecondaryName, 60, 38, this.Width - BeanSession.DetailPanelWidth, this.RowHeight, TextRenderer.InfoFont);
 				return;
 			}
 		}
@@ -145,7 +145,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			TextRenderer.TitleFont.DrawText(painter, options.PrimaryName, 60, 4, 0, TextRenderer.GlyphDrawer);
 			TextRenderer.InfoFont.DrawText(painter, GameCommandMenu.MembersLabel + ": " + options.RetryCount.ToString() + "/" + options.DefaultCapacity.ToString(), 60, BeanSession.FooterY, 0, TextRenderer.InfoShadow);
 			TextRenderer.InfoFont.DrawText(painter, GameCommandMenu.NoticeLabel + ": " + options.SecondaryLabel, 60, 27, 0, TextRenderer.InfoShadow);
-			PulseAnimator.Draw(painter, options.SecondaryName, 60, 38, this.Width - BeanSession.DetailPanelWidth, this.RowHeight, TextRenderer.InfoFont);
+			PulseAnimator.DrawScrolling(painter, options.SecondaryName, 60, 38, this.Width - BeanSession.DetailPanelWidth, this.RowHeight, TextRenderer.InfoFont);
 		}
 	}
 

@@ -164,7 +164,7 @@ public class ChatBubblePanel : IValueNotifier
 							TextRenderer.HintFont.DrawString(painter, "Nhấn Y để chat", this.TextX + this.BoxWidth / 2 + 15, this.TextY + this.BoxHeight - 8, 2);
 						}
 					}
-					PulseAnimator.DrawTextBox(painter, text, this.TextX + 34 - 10, this.TextY + this.BoxHeight / 2 + 2 + 5, this.BoxWidth - 36, this.BoxHeight, TextRenderer.FontStyle5);
+					PulseAnimator.DrawScrolling(painter, text, this.TextX + 34 - 10, this.TextY + this.BoxHeight / 2 + 2 + 5, this.BoxWidth - 36, this.BoxHeight, TextRenderer.FontStyle5);
 				}
 			}
 		}

@@ -99,7 +99,7 @@ public class Creep : SceneBase
 		}
 		// Every 11th frame, whatever the mode, a target that is neither the local player nor in
 		// Level.Players ends the effect.
-		if (GameState.FrameCount % 11 == 0 && target != null && !ReferenceEquals(target, Player.GetLocal()) && !Level.Players.Contains(target))
+		if (GameState.FrameCount % 11 == 0 && target != null && !ReferenceEquals(target, Player.GetLocal()) && !Level.Players.HasItem(target))
 		{
 			Handlers.Remove(this);
 		}

@@ -28,6 +28,23 @@ public class GameDialog
 		return null;
 	}
 
+	// The packet handlers' names for FindDialog, for the setters below it, and for the
+	// ConfigureAndBuildSimpleList and status and level setters further down.
+	public static GameDialog FindDialogByRange(ObjectList dialogs, int id) { return FindDialog(dialogs, id); }
+
+	public static GameDialog FindDialogFromIndexOne(ObjectList dialogs, int id) { return FindDialog(dialogs, id); }
+
+	public static GameDialog FindDialogFromOne(ObjectList dialogs, int id) { return FindDialog(dialogs, id); }
+
+	public static GameDialog FindDialogFromOneAlt(ObjectList dialogs, int id) { return FindDialog(dialogs, id); }
+
+	public static GameDialog FindDialogFromZero(ObjectList dialogs, int id) { return FindDialog(dialogs, id); }
+
+	public static GameDialog FindDialogInList(ObjectList dialogs, int id) { return FindDialog(dialogs, id); }
+
+	public static GameDialog FindDialogReverse(ObjectList dialogs, int id) { return FindDialog(dialogs, id); }
+
+
 	public const sbyte ModeOff = 0;
 
 	public const sbyte ModeOn = 1;
@@ -289,6 +306,38 @@ public class GameDialog
 		Status = status;
 		BuildSimpleList();
 	}
+
+	public void Configure(int id, int left, int top, sbyte category, sbyte mode, short typeIndex, string caption, string message, Player bounds, LocalizedStrings[] entries) { ConfigureAndBuildSimpleList(id, left, top, category, mode, typeIndex, caption, message, bounds, entries); }
+
+	public void ConfigureAndBuildPasswordText(int id, int left, int top, sbyte category, sbyte mode, short typeIndex, string caption, string message, Player bounds, LocalizedStrings[] entries) { ConfigureAndBuildSimpleList(id, left, top, category, mode, typeIndex, caption, message, bounds, entries); }
+
+	public void ConfigureAndBuildZoneText(int id, int left, int top, sbyte category, sbyte mode, short typeIndex, string caption, string message, Player bounds, LocalizedStrings[] entries) { ConfigureAndBuildSimpleList(id, left, top, category, mode, typeIndex, caption, message, bounds, entries); }
+
+	public void SetStatusAndBuildCostText(short status) { SetStatusAndBuildSimpleList((sbyte)status); }
+
+	public void SetStatusAndBuildHealingNotice(short status) { SetStatusAndBuildSimpleList((sbyte)status); }
+
+	public void SetStatusAndBuildCostTextAlt(short status) { SetStatusAndBuildSimpleList((sbyte)status); }
+
+	public void SetStatusAndBuildCostTextFour(short status) { SetStatusAndBuildSimpleList((sbyte)status); }
+
+	public void SetStatusAndBuildHealingNoticeAlt(short status) { SetStatusAndBuildSimpleList((sbyte)status); }
+
+	public void SetStatusAndBuildPasswordText(short status) { SetStatusAndBuildSimpleList((sbyte)status); }
+
+	public void SetLevelAndBuildCost(sbyte level) { SetLevelAndRebuildList(level); }
+
+	public void SetLevelAndBuildCostText(sbyte level) { SetLevelAndRebuildList(level); }
+
+	public void SetLevelAndBuildCostTextAlt(sbyte level) { SetLevelAndRebuildList(level); }
+
+	public void SetLevelAndBuildCostTextTwo(sbyte level) { SetLevelAndRebuildList(level); }
+
+	public void SetLevelAndBuildSlogan(sbyte level) { SetLevelAndRebuildList(level); }
+
+	public void SetLevelAndBuildZoneMenu(sbyte level) { SetLevelAndRebuildList(level); }
+
+	public void SetLevelAndInitialize(sbyte level) { SetLevelAndRebuildList(level); }
 
 	public void SetStatusAndRefreshList(sbyte status)
 	{

@@ -107,7 +107,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 	}
 
 	/// <summary>
-	/// Same steps as StartBrowseSession with DisplayMode 0, ActionKind 1, OpenCardEntry and command
+	/// Same steps as StartBrowseSession with DisplayMode 0, ActionKind 1 and command
 	/// 2.
 	/// </summary>
 	public void StartPurchaseSession()
@@ -119,7 +119,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		GameMenuScreen.DisplayMode = 0;
 		GameMenuScreen.ActionKind = 1;
 		GameMenuScreen.IsCatalogOpen = true;
-		GameState.MenuScreenInstance.OpenCardEntry();
+		GameState.MenuScreenInstance.InitializeScreen();
 		GameMenuScreen.IsConfirmMode = false;
 		GameMenuScreen.ActionPanel.IsPressed = false;
 		Right = new MenuButton(string.Empty, this, 2, null);

@@ -497,7 +497,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		GameMenuScreen.DisplayMode = 1;
 		GameMenuScreen.ActionKind = 1;
 		GameMenuScreen.IsCatalogOpen = true;
-		GameState.MenuScreen.OpenCardEntry();
+		GameState.MenuScreen.InitializeScreen();
 		GameMenuScreen.IsConfirmMode = false;
 		GameMenuScreen.ActionPanel.IsPressed = false;
 		this.Right = new MenuButton(string.Empty, this, 6, null);

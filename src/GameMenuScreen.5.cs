@@ -17,7 +17,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
     /// Static initializers run from top to bottom, so each label field below that copies this
     /// value, directly or through another field, sees it already set.
     /// </summary>
-    public static string DefaultServerAddress = "Local:203.0.113.10:14447:0,0,0";
+    public static string DefaultServerAddress = Environment.GetEnvironmentVariable("GAME_SERVER_LIST") ?? "Local:203.0.113.10:14447:0,0,0";
 
     public static string FallbackLabel = GameMenuScreen.DefaultServerAddress;
 

@@ -58,7 +58,7 @@ public partial class GameMessageHandler : IWidgetControl
         {
             Player.GetCurrent().ActivePanel = panel;
         }
-        Player.GetCurrent().ReceivedPanels.Enqueue(panel);
+        Player.GetCurrent().ReceivedPanels.AddElement(panel);
         if (panel.Context.CurrentLevel == 1 || panel.Context.CurrentLevel == 4 || panel.Context.CurrentLevel == 2 || panel.Context.CurrentLevel == 3)
         {
             // RequiredOffset 3 with Offset 0 fails here, so the panel is not qualified.
@@ -68,7 +68,7 @@ public partial class GameMessageHandler : IWidgetControl
                 {
                     GameClient3.GetInstance().RefreshSelection(Player.GetCurrent().SelectedId);
                 }
-                Player.GetCurrent().QualifiedPanels.Enqueue(panel);
+                Player.GetCurrent().QualifiedPanels.AddElement(panel);
             }
         }
     }

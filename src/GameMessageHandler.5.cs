@@ -169,7 +169,7 @@ public partial class GameMessageHandler : IWidgetControl
                         {
                             if (((BeanTreePanel)Player.GetLocalPlayer().Beans.ElementAt(m)).Context.Id == updated.Context.Id)
                             {
-                                Player.GetLocalPlayer().Beans.SetElementAt(updated, m);
+                                Player.GetLocalPlayer().Beans.SetElementAt(m, updated);
                                 break;
                             }
                         }
@@ -178,7 +178,7 @@ public partial class GameMessageHandler : IWidgetControl
                         {
                             if (((BeanTreePanel)Player.GetLocalPlayer().StoredBeans.ElementAt(n)).Context.Id == updated.Context.Id)
                             {
-                                Player.GetLocalPlayer().StoredBeans.SetElementAt(updated, n);
+                                Player.GetLocalPlayer().StoredBeans.SetElementAt(n, updated);
                                 break;
                             }
                         }

@@ -435,8 +435,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
 
         // IsSwitching is set before OpenScreen is called.
-        GameState.Instance.IsSwitching = true;
-        GameState.Instance.OpenScreen(GameState.LoginScreenInstance);
+        GameState.SharedInstance.IsSwitching = true;
+        GameState.SharedInstance.OpenScreen(GameState.LoginScreenInstance);
     }
 
     /// <summary>
@@ -893,8 +893,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             GameClient.IsPaused = false;
         }
 
-        GameState.Instance.IsSwitching = true;
-        GameState.Instance.ShowScreen(GameState.LoginScreenInstance);
+        GameState.SharedInstance.IsSwitching = true;
+        GameState.SharedInstance.ShowScreen(GameState.LoginScreenInstance);
     }
 
     public void ContinueOrShowSecondPage()

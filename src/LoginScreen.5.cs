@@ -15,8 +15,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             GameClient.IsPaused = true;
         }
-        GameState.Instance.IsFromLogin = true;
-        GameState.Instance.OpenScreen(GameState.LoginView);
+        GameState.SharedInstance.IsFromLogin = true;
+        GameState.SharedInstance.OpenScreen(GameState.LoginView);
     }
 
     protected void SubmitInput()
@@ -556,8 +556,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             GameClient.IsPaused = false;
         }
-        GameState.Instance.IsFromLogin = false;
-        GameState.Instance.OpenShopScreen(GameState.LoginView);
+        GameState.SharedInstance.IsFromLogin = false;
+        GameState.SharedInstance.OpenShopScreen(GameState.LoginView);
     }
 
     protected void ShowNotice(int value)
@@ -623,8 +623,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             GameClient.IsPaused = true;
         }
-        GameState.Instance.IsFromLogin = false;
-        GameState.Instance.OpenScreen(GameState.LoginView);
+        GameState.SharedInstance.IsFromLogin = false;
+        GameState.SharedInstance.OpenScreen(GameState.LoginView);
     }
 
     public void ShowUpgradeStatus()

@@ -70,7 +70,7 @@ public class Main : MonoBehaviour
         if (flag)
         {
             Vector3 mousePosition = UnityEngine.Input.mousePosition;
-            GameClient.Session.PointerPressed((int)(mousePosition.x / (float)UiPainter.Scale), (int)(((float)UnityEngine.Screen.height - mousePosition.y) / (float)UiPainter.Scale) + UiPainter.ScrollOffset);
+            GameClient.Session.OnPointerPressed((int)(mousePosition.x / (float)UiPainter.Scale), (int)(((float)UnityEngine.Screen.height - mousePosition.y) / (float)UiPainter.Scale) + UiPainter.ScrollOffset);
             this.mousePoint.x = mousePosition.x / (float)UiPainter.Scale;
             this.mousePoint.y = mousePosition.y / (float)UiPainter.Scale + (float)UiPainter.ScrollOffset;
         }
@@ -90,7 +90,7 @@ public class Main : MonoBehaviour
             Vector3 mousePosition3 = UnityEngine.Input.mousePosition;
             this.mousePoint.x = mousePosition3.x / (float)UiPainter.Scale;
             this.mousePoint.y = mousePosition3.y / (float)UiPainter.Scale + (float)UiPainter.ScrollOffset;
-            GameClient.Session.PointerReleased((int)(mousePosition3.x / (float)UiPainter.Scale), (int)(((float)UnityEngine.Screen.height - mousePosition3.y) / (float)UiPainter.Scale) + UiPainter.ScrollOffset);
+            GameClient.Session.OnPointerReleased((int)(mousePosition3.x / (float)UiPainter.Scale), (int)(((float)UnityEngine.Screen.height - mousePosition3.y) / (float)UiPainter.Scale) + UiPainter.ScrollOffset);
         }
         bool anyKeyDown = UnityEngine.Input.anyKeyDown;
         bool flag4 = anyKeyDown && UnityEngine.Event.current.type == EventType.KeyDown;
@@ -122,7 +122,7 @@ public class Main : MonoBehaviour
             bool flag13 = flag12;
             if (flag13)
             {
-                GameClient.Session.KeyPressed(num);
+                GameClient.Session.OnKeyPressed(num);
             }
         }
         bool flag14 = UnityEngine.Event.current.type == EventType.KeyUp;

@@ -143,7 +143,7 @@ public partial class MovementController {
                 // Compares the two key objects by reference. When they match, TryTrackMarker runs
                 // first, and PickNextWaypoint runs only if no owned marker was found
                 // (TryTrackMarker returned true).
-                if ((object)Level.GetCurrentKey() == TileMapRenderer.CurrentKey) {
+                if (Level.GetCurrentKey() == TileMapRenderer.CurrentKey) {
                   if (!TryTrackMarker()) {
                     PickNextWaypoint();
                   }
@@ -202,7 +202,7 @@ public partial class MovementController {
                 TargetY = Level.GetScene().Entrance.TileY + -101;
                 MoveMode = 1;
               } else {
-                if ((object)Level.GetCurrentKey() == TileMapRenderer.CurrentKey) {
+                if (Level.GetCurrentKey() == TileMapRenderer.CurrentKey) {
                   if (!TryTrackTarget()) {
                     PickWaypointFallback();
                   }

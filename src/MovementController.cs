@@ -467,7 +467,7 @@ public partial class MovementController {
     public static void DrawPlayer(UiPainter painter) {
         if (MessageDialog.TopMenu == null && !Player.GetInstance().IsHidden && !Player.GetCurrent().IsDead) {
             DrawAimIndicator(painter);
-            if (GameState.Instance.PopupCount == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.IsBusy && GameState.CurrentScene == Level.GetMain() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == 0)) {
+            if (GameState.Instance.PopupCount == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GetLocal().IsBusy && GameState.CurrentScene == Level.GetMain() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == 0)) {
                 if (HasTarget) {
                     // Shifting by the negative view origin converts the map-space target into
                     // screen position before drawing.

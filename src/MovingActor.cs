@@ -60,7 +60,7 @@ public class MovingActor : IValueNotifier
                     GameClient3.GetInstance().SendFocusedItem();
                     // Only the item branch locks the player, and it clears selection and focus
                     // only after both sends.
-                    Player.IsLocked = true;
+                    Player.GetMyPlayer().IsLocked = true;
                     Player.IsWaitingResponse = true;
                     GameState.ClearSelection();
                     GameState.ResetFocus();

@@ -1577,7 +1577,7 @@ public class RadarScreen : MenuItem2
                         PanelWidth - 61,
                         PanelHeight / 4
                     );
-                    selectedEntry.PlayAnimationFrame10(painter, InfoX, InfoY);
+                    selectedEntry.PlayAnimationFrame9(painter, InfoX, InfoY);
                     Level.DNHDGOGNILD(
                         painter
                     );
@@ -1702,14 +1702,14 @@ public class RadarScreen : MenuItem2
                             1
                         );
                     }
-                    GameDialog entry = GameDialog.FindDialogFromOneAlt(
+                    GameDialog entry = GameDialog.FindDialog(
                         FilteredEntries,
                         slotIds[i]
                     );
                     if (IsAlternateView)
                     {
                         entry = GameDialog
-                            .FindDialogReverse(
+                            .FindDialog(
                                 MainEntries,
                                 slotIds[i]
                             );
@@ -1737,7 +1737,7 @@ public class RadarScreen : MenuItem2
                             1,
                             RecordKeys.FlagMaskSeven
                         );
-                        entry.UpdateEffects2(
+                        entry.UpdateEffects5(
                             painter,
                             slotPositions[i][1],
                             slotPositions[i][0]
@@ -1857,10 +1857,10 @@ public class RadarScreen : MenuItem2
                 }
             }
 
-            selectedEntry = GameDialog.FindDialogByRange(FilteredEntries, slotIds[selectedSlot]);
+            selectedEntry = GameDialog.FindDialog(FilteredEntries, slotIds[selectedSlot]);
             if (IsAlternateView)
             {
-                selectedEntry = GameDialog.FindDialogInList(MainEntries, slotIds[selectedSlot]);
+                selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
             }
 
             Level.CCFEGEJJOFG().HGNIFKKCLLO();
@@ -2368,7 +2368,7 @@ public class RadarScreen : MenuItem2
                 }
             }
 
-            selectedEntry = GameDialog.FindDialogReverse(FilteredEntries, slotIds[selectedSlot]);
+            selectedEntry = GameDialog.FindDialog(FilteredEntries, slotIds[selectedSlot]);
             if (IsAlternateView)
             {
                 selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
@@ -3623,7 +3623,7 @@ public class RadarScreen : MenuItem2
                     PanelWidth - 50,
                     PanelHeight / 1
                 );
-                selectedEntry.PlayAnimationFrame10(
+                selectedEntry.PlayAnimationFrame9(
                     painter,
                     InfoX,
                     InfoY
@@ -3767,14 +3767,14 @@ public class RadarScreen : MenuItem2
                         1
                     );
                 }
-                GameDialog entry = GameDialog.FindDialogFromZero(
+                GameDialog entry = GameDialog.FindDialog(
                     FilteredEntries,
                     slotIds[i]
                 );
                 if (IsAlternateView)
                 {
                     entry = GameDialog
-                        .FindDialogReverse(
+                        .FindDialog(
                             MainEntries,
                             slotIds[i]
                         );
@@ -3803,7 +3803,7 @@ public class RadarScreen : MenuItem2
                         0,
                         RecordKeys.FlagMaskSeven
                     );
-                    entry.UpdateEffects9(
+                    entry.UpdateEffects5(
                         painter,
                         slotPositions[i][0],
                         slotPositions[i][0]
@@ -3970,10 +3970,10 @@ public class RadarScreen : MenuItem2
                 }
             }
 
-            selectedEntry = GameDialog.FindDialogReverse(FilteredEntries, slotIds[selectedSlot]);
+            selectedEntry = GameDialog.FindDialog(FilteredEntries, slotIds[selectedSlot]);
             if (IsAlternateView)
             {
-                selectedEntry = GameDialog.FindDialogFromOneAlt(MainEntries, slotIds[selectedSlot]);
+                selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
             }
 
             Level.CCFEGEJJOFG().PFJNDNCLEHO();
@@ -4160,7 +4160,7 @@ public class RadarScreen : MenuItem2
                     PanelWidth - -101,
                     PanelHeight / 4
                 );
-                selectedEntry.PlayAnimationFrame1(painter, InfoX, InfoY);
+                selectedEntry.PlayAnimationFrame9(painter, InfoX, InfoY);
                 Level.DNHDGOGNILD(
                     painter
                 );
@@ -4300,14 +4300,14 @@ public class RadarScreen : MenuItem2
                         0
                     );
                 }
-                GameDialog entry = GameDialog.FindDialogFromZero(
+                GameDialog entry = GameDialog.FindDialog(
                     FilteredEntries,
                     slotIds[i]
                 );
                 if (IsAlternateView)
                 {
                     entry = GameDialog
-                        .FindDialogByRange(
+                        .FindDialog(
                             MainEntries,
                             slotIds[i]
                         );

@@ -416,7 +416,7 @@ public partial class SpringFollower {
 		int offsetY = this.TargetY - this.CurrentY;
 		// offsetY is negated before the angle lookup, so the angle is measured with Y pointing up.
 		// FindAngleBandIndex then turns that angle into a direction index.
-		int direction = this.FindAngleBandIndex(MathTables.Atan2Table(offsetX, -offsetY));
+		int direction = FindAngleBandIndex(MathTables.Atan2Table(offsetX, -offsetY));
 
 		// The direction selects both the frame, through DirectionIndex into SpriteFrames, and the
 		// per-direction offset in SpriteOffsets, so the two tables must have matching lengths.
@@ -429,7 +429,7 @@ public partial class SpringFollower {
 	public void DrawDirectional (UiPainter painter) {
 		int offsetX = this.TargetX - this.CurrentX;
 		int offsetY = this.TargetY - this.CurrentY;
-		int direction = this.FindAngleBandIndex(MathTables.Atan2Shifted(offsetX, -offsetY));
+		int direction = FindAngleBandIndex(MathTables.Atan2Shifted(offsetX, -offsetY));
 
 		SpriteCache.DrawSlot(painter, this.SpriteFrames[DirectionIndex[direction]], this.CurrentX, this.CurrentY, SpriteOffsets[direction], UiPainter.AnchorTop | UiPainter.AnchorLeft);
 	}
@@ -441,7 +441,7 @@ public partial class SpringFollower {
 	public void DrawAngled (UiPainter painter) {
 		int offsetX = this.TargetX - this.CurrentX;
 		int offsetY = this.TargetY - this.CurrentY;
-		int direction = this.FindAngleBandIndex(MathTables.Atan2Table(offsetX, -offsetY));
+		int direction = FindAngleBandIndex(MathTables.Atan2Table(offsetX, -offsetY));
 
 		SpriteCache.DrawEntry(painter, this.SpriteFrames[DirectionIndex[direction]], this.CurrentX, this.CurrentY, SpriteOffsets[direction], UiPainter.AnchorTop | UiPainter.AnchorLeft);
 	}

@@ -304,7 +304,7 @@ public partial class Sprite
                         break;
                     }
                 }
-                DrawSprites(painter, ActiveSprite);
+                DrawSprites2(painter, ActiveSprite);
                 break;
         }
     }

@@ -97,8 +97,8 @@ public partial class Sprite
 					this.xPositions[k] -= this.VelocityX[k];
 					if ((float)this.xPositions[k] < -(float)this.VelocityX[k])
 					{
-						this.Directions[k] = MathTables.AbsoluteMagnitude(MathTables.RandomStepTowards(1, 3));
-						this.VelocityX[k] = this.Directions[k];
+						Directions[k] = MathTables.AbsoluteMagnitude(MathTables.RandomStepTowards(1, 3));
+						this.VelocityX[k] = Directions[k];
 						this.xPositions[k] = GameState.ScreenWidth + this.VelocityX[k];
 					}
 				}
@@ -286,10 +286,10 @@ public partial class Sprite
 				}
 				break;
 			case 13:
-				this.DecayOffsets();
+				DecayOffsets();
 				break;
 			case 14:
-				this.TickCycle();
+				TickCycle();
 				break;
 			}
 		}

@@ -26,20 +26,7 @@ public static class UnityPlayer
 
 	public static int Main()
 	{
-		Application.quitting += () => quitting = true;
-		Assembly game = typeof(global::Main).Assembly;
-		foreach (MethodInfo method in game.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
-		{
-			if (method.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null)
-			{
-				method.Invoke(null, null);
-			}
-		}
-		new GameObject("BackgroundMusic").AddComponent<AudioSource>();
-		GameObject camera = new GameObject("Main Camera");
-		camera.AddComponent<Camera>();
-		camera.AddComponent<AudioSource>();
-		camera.AddComponent<global::Main>();
+		Boot();
 		string line;
 		while (!quitting && (line = Console.ReadLine()) != null)
 		{
@@ -53,22 +40,17 @@ public static class UnityPlayer
 			{
 				case "click":
 				case "tap":
-					Click(rest);
+					string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					Click(float.Parse(xy[0]), float.Parse(xy[1]));
 					break;
 				case "key":
 					Press((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
 					break;
 				case "type":
-					foreach (char c in rest)
-					{
-						Press(KeyOf(c));
-					}
+					Type(rest);
 					break;
 				case "wait":
-					for (int i = int.Parse(rest); i > 0 && !quitting; i--)
-					{
-						Frame();
-					}
+					Wait(int.Parse(rest));
 					break;
 				case "print":
 					Print();
@@ -85,10 +67,47 @@ public static class UnityPlayer
 		return 0;
 	}
 
-	private static void Click(string at)
+	/// <summary>True once the game asked to quit (Application.Quit) or the person did.</summary>
+	public static bool Quitting => quitting;
+
+	/// <summary>Runs the load-time methods and makes the scene: BackgroundMusic, and Main Camera with Main.</summary>
+	public static void Boot()
 	{
-		string[] xy = at.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		Input.mousePosition = new Vector3(float.Parse(xy[0]), Screen.height - float.Parse(xy[1]), 0f);
+		Application.quitting += () => quitting = true;
+		Assembly game = typeof(global::Main).Assembly;
+		foreach (MethodInfo method in game.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+		{
+			if (method.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null)
+			{
+				method.Invoke(null, null);
+			}
+		}
+		new GameObject("BackgroundMusic").AddComponent<AudioSource>();
+		GameObject camera = new GameObject("Main Camera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<AudioSource>();
+		camera.AddComponent<global::Main>();
+	}
+
+	public static void Wait(int frames)
+	{
+		for (int i = frames; i > 0 && !quitting; i--)
+		{
+			Frame();
+		}
+	}
+
+	public static void Type(string text)
+	{
+		foreach (char c in text)
+		{
+			Press(KeyOf(c));
+		}
+	}
+
+	public static void Click(float x, float y)
+	{
+		Input.mousePosition = new Vector3(x, Screen.height - y, 0f);
 		Input.MouseButtonsHeld[0] = true;
 		Input.MouseButtonsPressed[0] = true;
 		Frame();
@@ -97,7 +116,7 @@ public static class UnityPlayer
 		Frame();
 	}
 
-	private static void Press(KeyCode key)
+	public static void Press(KeyCode key)
 	{
 		Input.KeysHeld.Add(key);
 		Input.anyKeyDown = true;
@@ -170,13 +189,17 @@ public static class UnityPlayer
 		}
 	}
 
+	/// <summary>The text the last frame drew, top to bottom, each line "[x,y] text".</summary>
+	public static List<string> Screenful()
+	{
+		return GUI.FrameLabels.OrderBy(l => (int)l.position.y).ThenBy(l => l.position.x)
+			.Select(l => $"[{(int)l.position.x,4},{(int)l.position.y,4}] {l.text}").ToList();
+	}
+
 	private static void Print()
 	{
 		Console.WriteLine("---- screen " + Screen.width + "x" + Screen.height);
-		foreach ((Rect position, string text) in GUI.FrameLabels.OrderBy(l => (int)l.position.y).ThenBy(l => l.position.x))
-		{
-			Console.WriteLine($"[{(int)position.x,4},{(int)position.y,4}] {text}");
-		}
+		Screenful().ForEach(Console.WriteLine);
 		Console.WriteLine("----");
 	}
 }

@@ -1,0 +1,42 @@
+/*
+ * An entity of the SceneLayers lists: the layer passes update it (IAFFHMGCEJI, LNIKKLJLFBL,
+ * AHKANEKHIBF) and paint it (KIFAFNNINJI, DFPBBCIADPH, DGLCCCDLCLG), and drop it once its
+ * MOACHDELBBF (removed) flag is set. The hooks do nothing here; an entity that moves or draws
+ * overrides them. EPMEIGPCIBA holds the tile sizes of the image registry TileGrid reads
+ * ({ width, height, tile count } per index); nothing registers images, so HCMPPFGKJEG finds none.
+ */
+public class Entity2
+{
+	public bool MOACHDELBBF;
+
+	public static int[][] EPMEIGPCIBA = new int[0][];
+
+	public static PixelImage HCMPPFGKJEG(int index)
+	{
+		return null;
+	}
+
+	public virtual void IAFFHMGCEJI()
+	{
+	}
+
+	public virtual void LNIKKLJLFBL()
+	{
+	}
+
+	public virtual void AHKANEKHIBF()
+	{
+	}
+
+	public virtual void KIFAFNNINJI(UiPainter painter)
+	{
+	}
+
+	public virtual void DFPBBCIADPH(UiPainter painter)
+	{
+	}
+
+	public virtual void DGLCCCDLCLG(UiPainter painter)
+	{
+	}
+}
