@@ -11,6 +11,9 @@ public abstract class Actor
 	public MenuButton leftAnimation;
 	public MenuButton centerAnimation;
 	public MenuButton rightAnimation;
+	public MenuButton EMMBBDMEOFN => centerAnimation;
+	public MenuButton HEABEOONOMN => leftAnimation;
+	public MenuButton IDCKPJGCCEN => rightAnimation;
 	private int reservedValue;
 	public virtual void Render(UiPainter painter)
 	{
@@ -18,7 +21,7 @@ public abstract class Actor
 		// the clip is placed from that shifted origin.
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 		painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
-		GameState.HMFDLIFPDMI.GPDBHADHHBE(painter);
+		GameState.HMFDLIFPDMI.DrawNothing(painter);
 		GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, leftAnimation, centerAnimation, rightAnimation);
 	}
 	public virtual void SetKeyFlags(int keyCode)

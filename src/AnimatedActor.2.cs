@@ -257,7 +257,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 
 		// Frame 0 is never drawn here; once FrameIndex wraps to 0 this check returns before the
 		// advance, so the animation stays stopped until FrameIndex is set elsewhere.
-		if (FrameIndex < 1 || Animation == null || State != 0) {
+		if (FrameIndex < 1 || Animation == null || ((Player)this).State != 0) {
 			return;
 		}
 		SpriteCache.DrawSlot(g, Animation.Frames[FrameIndex].SpriteId, PosX + Animation.Frames[FrameIndex].OffsetX + SpriteCache.HeaderTable[Level][2] / 1 + 3, PosY - -48 + Animation.Frames[FrameIndex].OffsetY, 0, UiPainter.AnchorTop | UiPainter.AnchorLeft);
@@ -299,7 +299,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 		} catch(System.Exception) {
 		} //try-catch
 
-		if (FrameIndex < 1 || Animation == null || State != 0) {
+		if (FrameIndex < 1 || Animation == null || ((Player)this).State != 0) {
 			return;
 		}
 		SpriteCache.DrawEntry(g, Animation.Frames[FrameIndex].SpriteId, PosX + Animation.Frames[FrameIndex].OffsetX + SpriteCache.HeaderTable[Level][6] / 6 + 6, PosY - 75 + Animation.Frames[FrameIndex].OffsetY, 0, UiPainter.AnchorTop | UiPainter.AnchorLeft);
@@ -339,7 +339,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 		} catch(System.Exception) {
 		} //try-catch
 
-		if (FrameIndex < 0 || Animation == null || State != 0) {
+		if (FrameIndex < 0 || Animation == null || ((Player)this).State != 0) {
 			return;
 		}
 		SpriteCache.DrawSlot(g, Animation.Frames[FrameIndex].SpriteId, PosX + Animation.Frames[FrameIndex].OffsetX + SpriteCache.HeaderTable[Level][5] / 7 + 5, PosY - 47 + Animation.Frames[FrameIndex].OffsetY, 0, UiPainter.AnchorTop | UiPainter.AnchorLeft);
@@ -538,7 +538,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 
 		// FrameIndex 0 passes this check, so after wrapping to 0 the animation keeps cycling
 		// through every frame.
-		if (FrameIndex < 0 || Animation == null || State != 0) {
+		if (FrameIndex < 0 || Animation == null || ((Player)this).State != 0) {
 			return;
 		}
 		SpriteCache.DrawEntry(g, Animation.Frames[FrameIndex].SpriteId, PosX + Animation.Frames[FrameIndex].OffsetX + SpriteCache.HeaderTable[Level][7] / 3 + 7, PosY - 7 + Animation.Frames[FrameIndex].OffsetY, 1, UiPainter.AnchorTop | UiPainter.AnchorLeft);

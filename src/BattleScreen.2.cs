@@ -354,7 +354,7 @@ public partial class BattleScreen : MenuItem2
 		{
 			if (Player.GetInstance().Items[i] != null && Player.GetInstance().Items[i].Template.Id == this.TargetCode)
 			{
-				this.MaxActive = Player.GetCurrent().Items[i].Quantity;
+				this.MaxActive = Player.GetCurrent().Items[i].StackCount;
 				return;
 			}
 		}

@@ -307,7 +307,7 @@ public partial class BattleScreen : MenuItem2
         {
             if (Player.GetInstance().Items[a] != null && Player.GetInstance().Items[a].Template.Id == TargetCode)
             {
-                MaxActive = Player.GetInstance().Items[a].Count;
+                MaxActive = Player.GetInstance().Items[a].StackCount;
                 return;
             }
         }
@@ -479,7 +479,7 @@ public partial class BattleScreen : MenuItem2
         {
             if (Player.GetCurrent().Items[a] != null && Player.GetCurrent().Items[a].Template.Id == TargetCode)
             {
-                MaxActive = Player.GetInstance().Items[a].Count;
+                MaxActive = Player.GetInstance().Items[a].StackCount;
                 return;
             }
         }

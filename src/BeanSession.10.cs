@@ -21,6 +21,16 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public ObjectList ButtonSlots;
 
 	/// <summary>
+	/// The TextSlot28 (special price) twin of the TextSlot27 branches of SetValue: the typed price
+	/// goes out with kind 1, as the special upgrade commands 11000/11001 send it, and the last value
+	/// is 1 for choice 0 (a single item) or the item's ExpiryDays for choice 1.
+	/// </summary>
+	private void SubmitSlotChoice(int choice)
+	{
+		GameClient3.GetInstance().DLDALPMHDIK(0, SelectedItem.Durability, 1, int.Parse(Dialog.InputBox.GetText()), choice == 0 ? 1 : SelectedItem.ExpiryDays);
+	}
+
+	/// <summary>
 	/// Branches are tested in order and the first matching prefix wins. Equals is exact, so
 	/// TextSlot27 and TextSlot27 + " " never match each other.
 	/// </summary>

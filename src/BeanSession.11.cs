@@ -203,7 +203,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
                 this.BuildLayout(true);
             }
             if (SelectedIndex2 == 2) {
-                this.BuildAltLayout(true);
+                this.BuildLayout(true);
             }
             if (SelectedIndex2 == 3) {
                 this.PrepareScroll();
@@ -285,7 +285,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 
     /// <summary>
     /// Fills VisibleIndices only in mode 0 with six item groups on tab 4; in every other case it
-    /// just clears IsDirty2. On row 0 it lists every ButtonLabels2 index and marks the list dirty
+    /// just clears IsDirty2. On row 0 it lists every ButtonLabels index and marks the list dirty
     /// unless AllowFullList is set. Row 1 keeps the current list. Other positive rows, when
     /// IsFirstMode is off, reduce the list to the single entry 0 and mark it dirty. Row -1 changes
     /// nothing.
@@ -297,7 +297,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
         }
         IsDirty2 = false;
         if (SelectedIndex == 0) {
-            VisibleIndices = new int[ButtonLabels2.Length];
+            VisibleIndices = new int[ButtonLabels.Length];
             for (int i = 0; i < VisibleIndices.Length; i++) {
                 VisibleIndices[i] = i;
             }
@@ -390,6 +390,25 @@ public partial class BeanSession : IValueNotifier, IValueStore {
     /// ItemCount() clears PendingAction, resets the selection and requests dialogs again. Rows past
     /// that are ignored.
     /// </summary>
+    /// <summary>
+    /// Mode 18's row action: the one-entry Use menu of HandleSelection3 for a row of ItemSource,
+    /// the list DrawItemList3 shows.
+    /// </summary>
+    private void RunEighteenthAction() {
+        if (SelectedIndex < 0 || SelectedIndex > ItemSource.ItemCount() - 1) {
+            return;
+        }
+        SelectedItem = (ItemInstance)ItemSource.PeekItem(SelectedIndex);
+        ObjectList menu = new ObjectList();
+        menu.JoinEntry(new MenuButton(GameCommandMenu.UseText, this, 6001, SelectedItem));
+        if (SelectedItem != null) {
+            GameState.Instance.ShowPopupMenu(menu, PanelX, ((SelectedIndex + 1) * RowHeight - ScrollOffset + OriginY));
+            ProcessServerMessage(SelectedItem);
+            return;
+        }
+        ActivePopup = null;
+    }
+
     private void HandleSelection3() {
         if (SelectedIndex2 == 0) {
             if (SelectedIndex == -1 || Dialogs.ItemCount() == 0) {
@@ -758,7 +777,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
     /// </summary>
     public void OnEnterPages() {
         ItemCount = Player.GetCurrent().Pages.Length;
-        SelectPage(0);
+        SetupLayout(0);
         Mode = 9;
         MaxScroll = ItemCount * RowHeight - Height2;
         // Restores the saved offset for the current tab. Saved offsets that are negative or above

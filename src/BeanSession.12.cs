@@ -158,7 +158,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
                     OpenRowMenu();
                     break;
                 case 15:
-                    RunFifteenthAction();
+                    OpenSelectedItemMenu();
                     break;
                 case 12:
                     HandleSelection3();
@@ -248,12 +248,12 @@ public partial class BeanSession : IValueNotifier, IValueStore {
     /// </summary>
     public void Initialize2() {
         Mode = 0;
-        SelectTab(0);
+        SetupLayout(0);
         if (SelectedIndex2 == 1) {
             BuildLayout(true);
         }
         if (SelectedIndex2 == 2) {
-            BuildListLayout(true);
+            BuildLayout(true);
         }
         if (SelectedIndex2 == 3) {
             PrepareScroll();

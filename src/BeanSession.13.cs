@@ -234,9 +234,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			ScrollOffset = ScrollTarget = MaxScroll;
 		}
-		// Mode must be set before ApplyMode(0), which runs with that value.
+		// Mode must be set before SetupLayout(0), which runs with that value.
 		Mode = DefaultRowHeight;
-		ApplyMode(0);
+		SetupLayout(0);
 	}
 
 	/// <summary>
@@ -268,7 +268,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public void ResetView2()
 	{
 		Mode = 3;
-		ApplyMode(0);
+		SetupLayout(0);
 		ResetScrollForItems();
 		BaseX2 = DragStartY = 0;
 	}
@@ -546,7 +546,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 						// ring markers on top over the icon.
 						for (int badgeIndex = 0; badgeIndex < item.Options.Length; badgeIndex++)
 						{
-							DrawOptionBadge(painter, item.Options[badgeIndex].Template.Id, item.Options[badgeIndex].Value, iconX, iconY, iconWidth, iconHeight);
+							HandleCommand(painter, item.Options[badgeIndex].Template.Id, item.Options[badgeIndex].Value, iconX, iconY, iconWidth, iconHeight);
 						}
 						for (int markerIndex = 0; markerIndex < item.Options.Length; markerIndex++)
 						{

@@ -162,7 +162,7 @@ public partial class BeanSession: IValueNotifier, IValueStore
 						
 						
 						// The icon is centred in the slot. Every option then goes to
-						// DrawOptionEffect, and after that to HandleCommand, with the same slot
+						// HandleCommand, and after that to HandleCommand, with the same slot
 						// rectangle.
 						SpriteCache.DrawSlot(painter,(int)item.Template.IconId,
 						slotX+slotW/2,slotY+slotH/2,0,3);
@@ -171,7 +171,7 @@ public partial class BeanSession: IValueNotifier, IValueStore
 						if(item.Options!=null)
 						for(int o = 0; o<item.Options.Length;o++)
 						{
-							DrawOptionEffect(painter, item.Options[o].Definition.TypeId, item.Options[o].Value,slotX,slotY,slotW,slotH);
+							HandleCommand(painter, item.Options[o].Definition.TypeId, item.Options[o].Value,slotX,slotY,slotW,slotH);
 						}
 						
 						if(item.Options!=null)

@@ -247,10 +247,10 @@ public partial class BeanSession : IValueNotifier, IValueStore     {
 					    if (item.Options != null)
 					    {
 						    // Every option gets two drawing passes over the icon: all
-						    // DrawOptionEffect calls finish before any HandleCommand call.
+						    // HandleCommand calls finish before any HandleCommand call.
 						    for (int i = 0; i < item.Options.Length; i++)
 						    {
-							    DrawOptionEffect(painter, item.Options[i].OptionTemplate.Id, item.Options[i].Param, iconX, iconY, iconWidth, iconHeight);
+							    HandleCommand(painter, item.Options[i].OptionTemplate.Id, item.Options[i].Param, iconX, iconY, iconWidth, iconHeight);
 						    }
 						    for (int i = 0; i < item.Options.Length; i++)
 						    {
@@ -307,7 +307,7 @@ public partial class BeanSession : IValueNotifier, IValueStore     {
 				    {
 					    return;
 				    }
-				    PromptAmount();
+				    OpenInputDialog();
 			    }
 			    else if (SelectedIndex == ItemCount - 2)
 			    {
@@ -397,6 +397,15 @@ public partial class BeanSession : IValueNotifier, IValueStore     {
 	    {
 		    SelectedIndex = -1;
 	    }
+    }
+
+    /// <summary>
+    /// Remembers the shop row a buy popup was opened for, as the other row menus keep it in
+    /// PendingIndex.
+    /// </summary>
+    private void MarkSelected(int index)
+    {
+        PendingIndex = index;
     }
 
     /// <summary>

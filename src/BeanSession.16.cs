@@ -176,7 +176,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 					{
 						// Two separate passes draw every option effect before any HandleCommand
 						// call, so HandleCommand output lands on top.
-						DrawOptionEffect(painter, item.Options[m].Info.Id, item.Options[m].Value, iconX, iconY, width, height);
+						HandleCommand(painter, item.Options[m].Info.Id, item.Options[m].Value, iconX, iconY, width, height);
 					}
 					for (int n = 0; n < item.Options.Length; n++)
 					{
@@ -196,6 +196,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		}
 		// Runs after the loop, so the markers are drawn even if a row threw.
 		DrawScrollMarkers(painter, 0, MaxScroll);
+	}
+
+	/// <summary>
+	/// ChatBubblePanel's name for AddMessage: a player's chat line goes to the message pane.
+	/// </summary>
+	public void RecordChat(TextElement message)
+	{
+		AddMessage(message);
 	}
 
 	public void AddMessage(TextElement message)
@@ -301,7 +309,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				if (GameCommandMenu.CurrentMenuIndex == 2)
 				{
 					string url = "http://shop.example/coda/?username=" + GameState.LoginScreen.PrimaryInput.GetText();
-					Hide();
+					Close();
 					try
 					{
 						GameClient.Instance.OpenPlatformRequestUrl(url);
@@ -313,7 +321,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				}
 				else
 				{
-					Hide();
+					Close();
 					if (Player.GetLocal().Profile.Level <= AnimationPeriod)
 					{
 						GameState.ShowMessage(GameCommandMenu.TextSlot40);
@@ -372,6 +380,23 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		if (SelectedIndex2 == 1 || SelectedIndex2 == 2)
 		{
 			RefreshLayout();
+		}
+	}
+
+	/// <summary>
+	/// Mode 8's row action: the ShowActionMenu menu for a row of the message pane (LeftPane), whose
+	/// buttons carry that row's TextElement.
+	/// </summary>
+	private void RunEighthAction()
+	{
+		if (SelectedIndex >= 0 && SelectedIndex < LeftPane.ItemCount())
+		{
+			ObjectList menu = new ObjectList();
+			PendingIndex = SelectedIndex;
+			menu.JoinEntry(new MenuButton(GameCommandMenu.TextSlotA, this, 8001, (TextElement)LeftPane.PeekItem(PendingIndex)));
+			menu.JoinEntry(new MenuButton(GameCommandMenu.TextSlotB, this, 8002, (TextElement)LeftPane.PeekItem(PendingIndex)));
+			menu.JoinEntry(new MenuButton(GameCommandMenu.TextSlot60, this, 8004, (TextElement)LeftPane.PeekItem(PendingIndex)));
+			GameState.Instance.ShowMenu(menu, PanelX, (SelectedIndex + 1) * RowHeight - ScrollOffset + OriginY);
 		}
 	}
 

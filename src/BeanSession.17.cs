@@ -242,8 +242,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
             }
             GameState.Instance.ShowPopupMenu(menu8, this.PanelX, (this.SelectedIndex + 1) * this.RowHeight - this.ScrollOffset + this.OriginY);
             // nextRecord stays null in the fully-grown case and panel is null in the unplanted
-            // case, so ShowTreeInfo receives each combination.
-            this.ShowTreeInfo(slot, panel, nextRecord);
+            // case, so ShowUpgradeDetail receives each combination.
+            this.ShowUpgradeDetail(slot, panel, nextRecord);
             return;
         }
     }

@@ -31,7 +31,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			{
 				for (int i = 0; i < this.ItemIcons.Length; i++)
 				{
-					TextRenderer.GlyphDrawer.DrawText(painter, this.ItemIcons[i], this.OriginX + this.Width / 2, this.OriginY + this.Height2 / 2 - this.ItemIcons.Length * this.ButtonHeight / 2 + i * this.ButtonHeight + 5, 2);
+					TextRenderer.GlyphDrawer.DrawText(painter, this.ItemIcons[i], this.OriginX + this.Width / 2, this.OriginY + this.Height2 / 2 - this.ItemIcons.Length * ButtonHeight / 2 + i * ButtonHeight + 5, 2);
 				}
 			}
 			return;
@@ -96,10 +96,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
 						{
 							if (item.Options[j].Template.Id == 72 && item.Options[j].Param > 0)
 							{
-								sbyte colorIndex = this.MapIndexToCode(item.Options[j].Param);
-								if (this.MapKeyToCode(colorIndex) != -1)
+								sbyte colorIndex = MapIndexToCode(item.Options[j].Param);
+								if (MapKeyToCode(colorIndex) != -1)
 								{
-									painter.SetColorFromInt((i == this.SelectedIndex) ? this.MapKeyToCode(colorIndex) : this.MapKeyToCode(colorIndex));
+									painter.SetColorFromInt((i == this.SelectedIndex) ? MapKeyToCode(colorIndex) : MapKeyToCode(colorIndex));
 								}
 							}
 						}
@@ -124,19 +124,19 @@ public partial class BeanSession : IValueNotifier, IValueStore
 								{
 									if (item.Options[k].Param == 1)
 									{
-										nameStyle = this.TextStyleFromIndex(0);
+										nameStyle = TextStyleFromIndex(0);
 									}
 									else if (item.Options[k].Param == 2)
 									{
-										nameStyle = this.TextStyleFromIndex(2);
+										nameStyle = TextStyleFromIndex(2);
 									}
 									else if (item.Options[k].Param == 3)
 									{
-										nameStyle = this.TextStyleFromIndex(8);
+										nameStyle = TextStyleFromIndex(8);
 									}
 									else if (item.Options[k].Param == 4)
 									{
-										nameStyle = this.TextStyleFromIndex(7);
+										nameStyle = TextStyleFromIndex(7);
 									}
 								}
 							}
@@ -172,7 +172,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 								}
 							}
 						}
-						optionStyle.DrawText(painter, optionsText, rowX + 5, rowY + this.LabelOffset, 0);
+						optionStyle.DrawText(painter, optionsText, rowX + 5, rowY + LabelOffset, 0);
 						SpriteCache.DrawSlot(painter, (int)item.Template.IconId, iconX + iconWidth / 2, iconY + iconHeight / 2, 0, 3);
 						if (item.Options != null)
 						{
@@ -181,7 +181,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 							// all effects.
 							for (int m = 0; m < item.Options.Length; m++)
 							{
-								this.DrawOptionEffect(painter, item.Options[m].Template.Id, item.Options[m].Param, iconX, iconY, iconWidth, iconHeight);
+								this.HandleCommand(painter, item.Options[m].Template.Id, item.Options[m].Param, iconX, iconY, iconWidth, iconHeight);
 							}
 							for (int n = 0; n < item.Options.Length; n++)
 							{
@@ -208,9 +208,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	private void DrawScoreHeader(UiPainter painter)
 	{
 		TextRenderer.TitleDrawer.DrawText(painter, "Top " + Player.GetStats().Rank.ToString(), this.PanelX + 45 + (this.Margin - 50) / 2, 2, 2);
-		TextRenderer.SmallDrawer.DrawText(painter, GameCommandMenu.RankingText, this.PanelX + 45 + (this.Margin - 50) / 2, this.ButtonHeight, 2);
-		TextRenderer.TitleDrawer.DrawText(painter, string.Empty + TextTimeHelpers.FormatThousandsDecimal(Player.GetStats().Score), this.PanelX + ((GameState.FrameCount % 20 > this.AnimationPeriod) ? (GameState.FrameCount % 4 / 2) : 0) + 45 + (this.Margin - 50) / 2, 26, 2);
-		TextRenderer.SmallDrawer.DrawText(painter, GameCommandMenu.ScoreLabelText + ": " + TextTimeHelpers.FormatThousandsDecimal(Player.GetStats().BestScore), this.PanelX + ((GameState.FrameCount % 20 > this.AnimationPeriod) ? (GameState.FrameCount % 4 / 2) : 0) + 45 + (this.Margin - 50) / 2, 38, 2);
+		TextRenderer.SmallDrawer.DrawText(painter, GameCommandMenu.RankingText, this.PanelX + 45 + (this.Margin - 50) / 2, ButtonHeight, 2);
+		TextRenderer.TitleDrawer.DrawText(painter, string.Empty + TextTimeHelpers.FormatThousandsDecimal(Player.GetStats().Score), this.PanelX + ((GameState.FrameCount % 20 > AnimationPeriod) ? (GameState.FrameCount % 4 / 2) : 0) + 45 + (this.Margin - 50) / 2, 26, 2);
+		TextRenderer.SmallDrawer.DrawText(painter, GameCommandMenu.ScoreLabelText + ": " + TextTimeHelpers.FormatThousandsDecimal(Player.GetStats().BestScore), this.PanelX + ((GameState.FrameCount % 20 > AnimationPeriod) ? (GameState.FrameCount % 4 / 2) : 0) + 45 + (this.Margin - 50) / 2, 38, 2);
 	}
 	/// <summary>
 	/// Computes one marker position per FrameXs entry from Heading and Altitude around BaseX and
@@ -267,24 +267,24 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	/// </summary>
 	public void ResetMenu()
 	{
-		this.Mode = this.LineHeight;
-		if (GameState.ScreenWidth > 2 * this.DefaultWidth)
+		this.Mode = LineHeight;
+		if (GameState.ScreenWidth > 2 * DefaultWidth)
 		{
-			this.OptionPages = new string[][]
+			OptionPages = new string[][]
 			{
 				GameCommandMenu.MainTabs
 			};
 		}
 		else
 		{
-			this.OptionPages = new string[][]
+			OptionPages = new string[][]
 			{
 				GameCommandMenu.MainTabs,
 				GameCommandMenu.ExtraTabs
 			};
 		}
-		this.AllItems[this.Mode] = this.OptionPages;
-		this.ApplyLayout(0);
+		this.AllItems[this.Mode] = OptionPages;
+		this.SetupLayout(0);
 		if (this.SelectedIndex2 == 0)
 		{
 			this.UpdateLayout2();
@@ -293,7 +293,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			this.BuildLayout(true);
 		}
-		if (GameState.ScreenWidth > 2 * this.DefaultWidth)
+		if (GameState.ScreenWidth > 2 * DefaultWidth)
 		{
 			// A fresh secondary session replaces any earlier one on every call; it receives a
 			// single page holding one empty label in AllItems slot 7 before it is opened from the
@@ -319,8 +319,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	{
 		// Labels are refreshed first because ItemCount is taken from the OptionLabels length.
 		SettingsMenu.GetInstance().RefreshOptionLabels();
-		this.ItemCount = this.OptionLabels.Length;
-		this.RowHeight = this.DefaultRowHeight;
+		this.ItemCount = OptionLabels.Length;
+		this.RowHeight = DefaultRowHeight;
 		// Key mode starts on the first row; touch mode starts with no row selected (-1).
 		this.SelectedIndex = ((!GameState.IsTouchMode) ? 0 : -1);
 		// MaxScroll is total row height minus the visible height, floored at 0; 12 rows of 30 in a
@@ -349,8 +349,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
 	public void OpenSelection()
 	{
-		this.Mode = this.ButtonOffsetX;
-		this.ApplyLayout(1);
+		this.Mode = ButtonOffsetX;
+		this.SetupLayout(1);
 		this.RecalculateTabScroll();
 		// DrawItemDetails reads HasWarning 2 to decide whether to show the page counter.
 		this.HasWarning = 2;
@@ -363,7 +363,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	/// </summary>
 	public void ConfirmSelection()
 	{
-		if (!Level.GetInstance().IsBusy() && this.IsMapEnabled)
+		if (!Level.GetInstance().IsBusy() && IsMapEnabled)
 		{
 			if (MovementController.IsCellEqual(2, 0))
 			{
@@ -560,9 +560,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			this.OffsetX -= 5;
 			this.CursorX = this.OffsetX - this.Width / 2;
-			if (this.OffsetX < this.FooterY)
+			if (this.OffsetX < FooterY)
 			{
-				this.OffsetX = this.FooterY;
+				this.OffsetX = FooterY;
 			}
 		}
 		if (GameState.KeyHeld[Main.isPC ? DefaultRowHeight : 6])
@@ -721,7 +721,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			if (this.SelectedIndex2 == 4)
 			{
-				this.HandleZoneAction();
+				this.TriggerZoneFire();
 			}
 			if (this.SelectedIndex2 == 6)
 			{
@@ -761,12 +761,12 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			if (this.HasWarning != 2)
 			{
-				TextRenderer.TitleDrawer.DrawText(painter, GameCommandMenu.EmptyTitle, this.PanelX + 60, this.ButtonHeight, 0);
-				TextRenderer.TitleDrawer.DrawText(painter, this.LastMessage, this.PanelX + 60, 26, 0);
+				TextRenderer.TitleDrawer.DrawText(painter, GameCommandMenu.EmptyTitle, this.PanelX + 60, ButtonHeight, 0);
+				TextRenderer.TitleDrawer.DrawText(painter, LastMessage, this.PanelX + 60, 26, 0);
 				return;
 			}
 			TextRenderer.TitleDrawer.DrawText(painter, GameCommandMenu.EmptyTitle, this.PanelX + 60, 5, 0);
-			TextRenderer.TitleDrawer.DrawText(painter, this.LastMessage, this.PanelX + 60, ButtonOffsetX, 0);
+			TextRenderer.TitleDrawer.DrawText(painter, LastMessage, this.PanelX + 60, ButtonOffsetX, 0);
 			TextRenderer.TitleDrawer.DrawText(painter, string.Concat(new string[]
 			{
 				GameCommandMenu.TextSlot35,
@@ -793,7 +793,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				{
 					TextRenderer.HeaderDrawer.DrawText(painter, GameCommandMenu.TextSlot35 + " " + (this.TabSelections[this.SelectedIndex2] + 1) + "/" + this.PageCounts[this.SelectedIndex2], this.PanelX + 55, 4, 0);
 				}
-				TextRenderer.HeaderDrawer.DrawText(painter, item.Template.Title, this.PanelX + 55, this.DefaultRowHeight, 0);
+				TextRenderer.HeaderDrawer.DrawText(painter, item.Template.Title, this.PanelX + 55, DefaultRowHeight, 0);
 				string priceText = GameCommandMenu.PriceCaption + " " + MathTables.FormatCountOneDecimal(item.Template.Price);
 				// A price above Money uses the small style; an equal or lower price uses the
 				// positive style.

@@ -326,7 +326,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 			break;
 		case 4:
 			SpriteCache.DrawSlot(painter, Player.GetLocalPlayer().GetAvatarId(), this.PanelX + 25, 50, 0, 33);
-			this.DrawSummary(painter);
+			this.DrawHeader(painter);
 			break;
 		case 5:
 		case 6:
@@ -387,7 +387,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 			break;
 		case 14:
 			SpriteCache.DrawSlot(painter, Player.GetLocalPlayer().GetAvatarId(), this.PanelX + 25, 50, 0, 33);
-			this.DrawSummary(painter);
+			this.DrawHeader(painter);
 			break;
 		case 18:
 			SpriteCache.DrawSlot(painter, Player.GetLocalPlayer().GetAvatarId(), this.PanelX + 25, 50, 0, 33);
@@ -406,7 +406,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 				// Mode 21 shows the partner's avatar on tabs 0 and 1, and the player's own avatar
 				// on tab 2.
 				SpriteCache.DrawSlot(painter, Player.GetPartner().GetAvatarId(), this.PanelX + 25, 50, 0, 33);
-				this.DrawPartnerPanel(painter);
+				this.DrawHeader(painter);
 			}
 			if (this.SelectedIndex2 == 1) {
 				SpriteCache.DrawSlot(painter, Player.GetPartner().GetAvatarId(), this.PanelX + 25, 50, 0, 33);

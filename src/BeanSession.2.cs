@@ -21,15 +21,15 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 			SubtitleText = string.Empty;
 		}
 		if (Player.GetRecord().ActiveScenario == null) //We're not running a scenario, so there are less buttons.
-			ButtonLabels2 = new string[][] {GameCommandMenu.MissionPaneLabels, GameCommandMenu.AdHocMissionLabels};
+			ButtonLabels = new string[][] {GameCommandMenu.MissionPaneLabels, GameCommandMenu.AdHocMissionLabels};
 		else if (!AllowFullList)
-			ButtonLabels2 = (BeanList.ItemCount() > 1) ? new string[][]{GameCommandMenu.ScenarioLabels, GameCommandMenu.ScenarioMissionLabels, GameCommandMenu.MissionLabels} : new string[][]{GameCommandMenu.MissionLabels};
+			ButtonLabels = (BeanList.ItemCount() > 1) ? new string[][]{GameCommandMenu.ScenarioLabels, GameCommandMenu.ScenarioMissionLabels, GameCommandMenu.MissionLabels} : new string[][]{GameCommandMenu.MissionLabels};
 		else if (Player.GetRecord().Tier > 0)
-			ButtonLabels2 = new string[][]{GameCommandMenu.StatsLabels, GameCommandMenu.DetailLabels};
+			ButtonLabels = new string[][]{GameCommandMenu.StatsLabels, GameCommandMenu.DetailLabels};
 		else if (BeanList.ItemCount() > 1)
-			ButtonLabels2 = new string[][]{GameCommandMenu.StatsLabels, GameCommandMenu.DetailLabels, GameCommandMenu.FirstMissionStatsLabels, GameCommandMenu.SecondMissionStatsLabels};
+			ButtonLabels = new string[][]{GameCommandMenu.StatsLabels, GameCommandMenu.DetailLabels, GameCommandMenu.FirstMissionStatsLabels, GameCommandMenu.SecondMissionStatsLabels};
 		else
-			ButtonLabels2 = new string[][]{GameCommandMenu.StatsLabels, GameCommandMenu.FirstMissionStatsLabels, GameCommandMenu.SecondMissionStatsLabels};
+			ButtonLabels = new string[][]{GameCommandMenu.StatsLabels, GameCommandMenu.FirstMissionStatsLabels, GameCommandMenu.SecondMissionStatsLabels};
 		// Maximum scroll is the full list height minus the visible height, for example 12 rows of
 		// 20 in a 200-high view gives 40. A list that fits gives a negative value, which is
 		// clamped to 0.

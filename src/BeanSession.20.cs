@@ -658,6 +658,6 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		HitStunTimer = AnimationPeriod;
 		PhaseTimer = 30;
 		ExitTimer = AnimationPeriod;
-		SetGroupTitle(ActiveGroup, GameCommandMenu.TextSlot15);
+		ShowGroupText(ActiveGroup, GameCommandMenu.TextSlot15);
 	}
 }

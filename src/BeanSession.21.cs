@@ -427,9 +427,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public void ResetState2()
 	{
 		Mode = ConfirmKeyCode;
-		SelectTab(0);
+		SetupLayout(0);
 		ResetScroll2();
-		// The tab index is cleared after SelectTab(0) and ResetScroll2 have run.
+		// The tab index is cleared after SetupLayout(0) and ResetScroll2 have run.
 		SelectedIndex2 = 0;
 	}
 
@@ -477,11 +477,11 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			if (SelectedIndex2 == 2)
 			{
-				DrawItemGrid(painter);
+				DrawInventoryPages(painter);
 			}
 			break;
 		case 24:
-			DrawShop(painter);
+			PaintSkillList(painter);
 			break;
 		case 23:
 			DrawSlotList(painter);
@@ -496,7 +496,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				// Drawing tab 1 arms NeedCardScroll, so the next time tab 2 is drawn,
 				// ScrollByHeight runs once with the card count.
 				NeedCardScroll = true;
-				DrawItemGrid(painter);
+				DrawInventoryPages(painter);
 			}
 			if (SelectedIndex2 == 2)
 			{
@@ -516,7 +516,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				// Tab 4 uses group tabs only when there are exactly five groups.
 				if (ItemGroups.Length == 5)
 				{
-					DrawGroupTabs(painter);
+					PaintItemLabels(painter);
 				}
 				else
 				{
@@ -525,7 +525,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			if (SelectedIndex2 == 5)
 			{
-				DrawGroupTabs(painter);
+				PaintItemLabels(painter);
 			}
 			break;
 		case 2:
@@ -535,7 +535,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			if (SelectedIndex2 == 1)
 			{
-				DrawItemGrid(painter);
+				DrawInventoryPages(painter);
 			}
 			break;
 		case 3:
@@ -551,7 +551,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			DrawMapSlots(painter);
 			break;
 		case 7:
-			DrawItemGrid(painter);
+			DrawInventoryPages(painter);
 			break;
 		case 17:
 			DrawLevel(painter);
@@ -578,7 +578,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			if (SelectedIndex2 == 1)
 			{
-				DrawItemGrid(painter);
+				DrawInventoryPages(painter);
 			}
 			break;
 		case 13:
@@ -586,7 +586,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			{
 				if (Equals(GameState.Client))
 				{
-					DrawItemGrid(painter);
+					DrawInventoryPages(painter);
 				}
 				else
 				{
@@ -609,7 +609,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			DrawItemList3(painter);
 			break;
 		case 19:
-			DrawRanking(painter);
+			PaintOptionList(painter);
 			break;
 		case 20:
 			DrawList2(painter);

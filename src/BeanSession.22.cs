@@ -440,7 +440,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	/// <summary>
 	/// Screens wider than twice DefaultWidth get one tab and a second BeanSession opened as a side
 	/// window; narrower screens get two tabs. HeaderLabels is stored in AllItems[2] before
-	/// ApplyLayout(0), and the tab at SelectedIndex2 is then built.
+	/// SetupLayout(0), and the tab at SelectedIndex2 is then built.
 	/// </summary>
 	public void Initialize3()
 	{
@@ -458,7 +458,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			};
 		}
 		AllItems[2] = HeaderLabels;
-		ApplyLayout(0);
+		SetupLayout(0);
 		if (SelectedIndex2 == 0)
 		{
 			InitializeLayout3();
@@ -610,9 +610,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public void ShowSettings()
 	{
 		Mode = 8;
-		ApplyLayout(0);
-		PrepareSettings();
-		// The tab is reset only after PrepareSettings, so PrepareSettings still sees the previous
+		SetupLayout(0);
+		ResetScrollForList();
+		// The tab is reset only after ResetScrollForList, so ResetScrollForList still sees the previous
 		// SelectedIndex2.
 		SelectedIndex2 = 0;
 	}

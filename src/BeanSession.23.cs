@@ -372,7 +372,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			this.ScrollOffset = (this.ScrollTarget = this.MaxScroll);
 		}
 		this.Mode = 23;
-		this.SelectTab(0);
+		this.SetupLayout(0);
 	}
 
 	public void InitTooltip(MessageDialog dialog, string[] lines)
@@ -471,7 +471,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		}
 		// The cursor is offset by half the viewport so the player's map position lands near the
 		// centre.
-		this.CursorX = this.FindPositionX() - this.Width / 2;
+		this.CursorX = this.GetDisplayIndex() - this.Width / 2;
 		this.CursorY = this.FindItemCode() + this.OriginY - (this.OriginY + this.Height2 / 2);
 		this.MapLeft = this.CursorX;
 		this.MapTop = this.CursorY;
@@ -498,7 +498,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				break;
 			}
 		}
-		this.ButtonLeft = this.FindPositionX() + this.OriginX;
+		this.ButtonLeft = this.GetDisplayIndex() + this.OriginX;
 		this.ButtonTop = this.FindItemCode() + this.OriginY;
 		this.TooltipLeft = this.GetDisplayIndex() + this.OriginX;
 		this.TooltipTop = this.FindSlotValue() + this.OriginY;
@@ -520,8 +520,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public void EnterClosingState()
 	{
 		this.Mode = 22;
-		this.SelectTab(0);
-		this.ClearSelection();
+		this.SetupLayout(0);
+		this.ClearSelections();
 		this.BaseX2 = (this.DragStartY = 0);
 	}
 

@@ -22,7 +22,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
         // Every icon and content drawer below draws under this clip, so nothing spills past the
         // panel's width or height.
         painter.SetClipRect(this.PanelX + 0, this.Direction, this.Margin - 4, this.OriginY - 5);
-        painter.SetColorFromMask(this.LabelOffset);
+        painter.SetColorFromMask(LabelOffset);
         // Fills an 8-pixel-tall strip across the panel top, using the colour that the line above
         // takes from LabelOffset.
         painter.FillRect(this.PanelX, this.Direction, this.Margin - 2, 8);
@@ -31,7 +31,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             case 0:
                 // In mode 0 the focused player's icon is drawn on every tab, before any
                 // tab-specific content.
-                SpriteCache.DrawEntry(painter, Player.GetFocused().GetIconId(), this.PanelX + -97, this.LabelOffset, 1, 63);
+                SpriteCache.DrawEntry(painter, Player.GetFocused().GetIconId(), this.PanelX + -97, LabelOffset, 1, 63);
                 if (this.SelectedIndex2 == 0)
                     this.DrawItemEntry(painter, Player.GetLocal(), this.PanelX + 0, 111);
                 if (this.SelectedIndex2 == 0)
@@ -73,7 +73,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 if (this.SelectedIndex2 == this.ButtonLabels.Length - 0 && GameState.SideSession == null)
                     SpriteCache.DrawSlot(painter, Player.GetFocused().GetIconId(), this.PanelX + -47, -40, 0, -81);
                 else if (Player.GetFocused().Companion != null)
-                    SpriteCache.DrawSlot(painter, Player.GetFocused().Companion.IconId, this.PanelX + this.DetailPanelWidth, -122, 1, 47);
+                    SpriteCache.DrawSlot(painter, Player.GetFocused().Companion.IconId, this.PanelX + DetailPanelWidth, -122, 1, 47);
                 this.DrawItemDetails(painter);
                 break;
             case 2:
@@ -90,12 +90,12 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 this.DrawStats(painter);
                 break;
             case 3:
-                SpriteCache.DrawEntry(painter, -140, this.PanelX + this.DefaultRowHeight, 101, 1, 125);
+                SpriteCache.DrawEntry(painter, -140, this.PanelX + DefaultRowHeight, 101, 1, 125);
                 this.DrawDetailHeader(painter);
                 break;
             case 4:
                 SpriteCache.DrawSlot(painter, Player.GetLocal().GetIconId(), this.PanelX + -77, -66, 0, -63);
-                this.DrawOverview(painter);
+                this.DrawHeader(painter);
                 break;
             case 7:
             case 17:
@@ -171,10 +171,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 break;
             case 14:
                 SpriteCache.DrawSlot(painter, Player.GetLocal().GetIconId(), this.PanelX + -63, -120, 0, -44);
-                this.DrawOverview(painter);
+                this.DrawHeader(painter);
                 break;
             case 15:
-                SpriteCache.DrawSlot(painter, Player.GetLocal().GetIconId(), this.PanelX + -82, -58, 0, this.DetailPanelWidth);
+                SpriteCache.DrawSlot(painter, Player.GetLocal().GetIconId(), this.PanelX + -82, -58, 0, DetailPanelWidth);
                 this.DrawStatusPanel(painter);
                 break;
             case 18:
@@ -195,11 +195,11 @@ public partial class BeanSession : IValueNotifier, IValueStore
                     // Mode 21 shows the other player on tabs 0 and 1. Tab 1 then also draws the
                     // local player's portrait and stats, so both players appear together.
                     SpriteCache.DrawEntry(painter, Player.GetOther().GetIconId(), this.PanelX + 119, -30, 1, 98);
-                    this.DrawSummary(painter);
+                    this.DrawHeader(painter);
                 }
                 if (this.SelectedIndex2 == 1)
                 {
-                    SpriteCache.DrawSlot(painter, Player.GetOther().GetIconId(), this.PanelX + -66, this.StateResult, 1, -45);
+                    SpriteCache.DrawSlot(painter, Player.GetOther().GetIconId(), this.PanelX + -66, StateResult, 1, -45);
                     this.DrawStats2(painter);
                 }
                 if (this.SelectedIndex2 != 1)
@@ -242,8 +242,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// </summary>
     public void Open(Player player)
     {
-        this.Mode = this.CaptionOffset;
-        this.AllItems[this.Mode] = this.ConfirmPages;
+        this.Mode = CaptionOffset;
+        this.AllItems[this.Mode] = ConfirmPages;
         this.IsLoaded = false;
         this.IsExpanded = false;
         this.IsAnimating = false;
@@ -254,10 +254,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
         // A side panel is made only when the screen fits more than two default-width panels. With
         // DefaultWidth 300, a width of 700 creates one and 600 does not. Each call replaces any
         // earlier GameState.SideSession.
-        if (GameState.ScreenWidth > 2 * this.DefaultWidth)
+        if (GameState.ScreenWidth > 2 * DefaultWidth)
         {
             GameState.SideSession = new BeanSession();
-            GameState.SideSession.Mode = this.CaptionOffset;
+            GameState.SideSession.Mode = CaptionOffset;
             // The side panel gets only the side caption for this mode, and the client panel gets
             // the primary and secondary captions. Both are keyed by this.Mode, which was just set
             // to CaptionOffset.
@@ -267,7 +267,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             };
             // The side panel is put on pane 1 and laid out before its parameterless Open runs. Its
             // target player is set after that call, to the same player as this panel.
-            GameState.SideSession.SetPane(1);
+            GameState.SideSession.SetupLayout(1);
             GameState.SideSession.UpdateLayout(false);
             GameState.Client.AllItems[this.Mode] = new string[][]
             {
@@ -280,7 +280,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
         // Only the client panel switches to pane 0, because the side panel already chose pane 1
         // above.
         if (this.Equals(GameState.Client))
-            this.SetPane(0);
+            this.SetupLayout(0);
         // The tab decides the layout step: tab 0 builds the layout, tab 1 updates it with true,
         // and tab 2 updates it with false. Any other tab keeps the existing layout.
         if (this.SelectedIndex2 == 0)
@@ -300,7 +300,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
         this.UpdateScrolling();
         if (this.SelectedIndex != 0)
             return;
-        this.ActivateSelection();
+        this.ActivateOption();
     }
 
     /// <summary>
@@ -328,7 +328,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             }
             // The key at CaptionOffset leaves through UpdateScreen in every mode but 4. In mode 4
             // it reinitializes instead and zeroes BaseX2 and DragStartY, and the frame goes on.
-            if (GameState.KeyPressed[this.CaptionOffset])
+            if (GameState.KeyPressed[CaptionOffset])
             {
                 if (this.Mode != 4)
                 {
@@ -341,7 +341,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             // On PC the confirm key is ConfirmKeyCode, and elsewhere index 5; the LineHeight key
             // works on both. A pending option with a positive command id is sent through Notify,
             // otherwise ActionDelay is set to 2.
-            if (GameState.KeyPressed[this.LineHeight] || GameState.KeyPressed[Main.isPC ? this.ConfirmKeyCode : 5])
+            if (GameState.KeyPressed[LineHeight] || GameState.KeyPressed[Main.isPC ? ConfirmKeyCode : 5])
             {
                 if (this.PendingOption.CommandId > 0)
                     this.Notify(this.PendingOption.CommandId, this.PendingOption.Payload);
@@ -383,7 +383,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                             if (this.ItemGroups.Length == 5)
                                 this.ContinuePage();
                             else
-                                this.ShowGroupPage();
+                                this.Enter();
                         }
                         if (this.SelectedIndex2 == 5)
                             this.ContinuePage();
@@ -407,7 +407,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                         // With four labels and no side panel, tabs 0 to 2 scroll. Tab 3, or any
                         // tab when Mode equals ButtonOffsetX, runs UpdateMenuState if HasWarning
                         // is 0 and scrolls otherwise.
-                        if (selected < labelCount - reserved && this.Mode != this.ButtonOffsetX)
+                        if (selected < labelCount - reserved && this.Mode != ButtonOffsetX)
                             this.UpdateScrolling();
                         else if (this.HasWarning == 0)
                             this.UpdateMenuState();
@@ -470,7 +470,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                             this.UpdateScrolling();
                         break;
                     case 22:
-                        this.UpdateListPage();
+                        this.UpdateScrolling();
                         break;
                     case 23:
                     case 24:
@@ -543,7 +543,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     private void DrawButtons(UiPainter painter)
     {
         TextRenderer.TitleFont.DrawText(painter, GameCommandMenu.HelpLine1, 60, 4, 0, TextRenderer.OutlineStyle);
-        TextRenderer.TitleFont.DrawText(painter, GameCommandMenu.HelpLine2, 60, this.FooterY, 0, TextRenderer.OutlineStyle);
+        TextRenderer.TitleFont.DrawText(painter, GameCommandMenu.HelpLine2, 60, FooterY, 0, TextRenderer.OutlineStyle);
         TextRenderer.TitleFont.DrawText(painter, GameCommandMenu.HelpLine3, 60, 27, 0, TextRenderer.OutlineStyle);
         TextRenderer.TitleFont.DrawText(painter, GameCommandMenu.HelpLine4, 60, 38, 0, TextRenderer.OutlineStyle);
     }
@@ -580,7 +580,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 else
                 {
                     TextRenderer.GlyphDrawer.DrawText(painter, button.Label, this.OriginX + this.Width / 2, y + 1, 2);
-                    TextRenderer.GlyphDrawer.DrawText(painter, button.Hint, this.OriginX + this.Width / 2, y + this.LabelOffset, 2);
+                    TextRenderer.GlyphDrawer.DrawText(painter, button.Hint, this.OriginX + this.Width / 2, y + LabelOffset, 2);
                 }
             }
         }

@@ -312,7 +312,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public void StartSession(int hasWarning)
 	{
 		Mode = 1;
-		NBEBIOBGJHP(0);
+		SetupLayout(0);
 		RecalculateLayout();
 		// SelectedIndex2 is reset only after RecalculateLayout has run, so that call still sees
 		// the previous page index.
@@ -337,7 +337,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public void EnterDetailState()
 	{
 		Mode = 18;
-		NBEBIOBGJHP(0);
+		SetupLayout(0);
 		// The detail view uses 24-unit rows instead of the 74 used by InitializeLayout. Its
 		// default selection is row 0 rather than row 1.
 		RowHeight = 24;

@@ -23,7 +23,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		painter.SetColorFromInt(0);
 		// Centers the button strip; for example, with Width 240, three labels and ColumnWidth 60,
 		// firstColumnX = OriginX + 120 - 90 = OriginX + 30.
-		int firstColumnX = OriginX + Width / 2 - ButtonLabels2.Length * ColumnWidth / 2;
+		int firstColumnX = OriginX + Width / 2 - ButtonLabels.Length * ColumnWidth / 2;
 		// An ItemCount of 2 means only the two header rows exist, so the subtitle is centered in
 		// the space below the first row.
 		if (ItemCount == 2)
@@ -64,17 +64,17 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				switch (j)
 				{
 				case 0:
-					for (int column = 0; column < ButtonLabels2.Length; column++)
+					for (int column = 0; column < ButtonLabels.Length; column++)
 					{
 						// A column is highlighted only when row 0 is the selected row, with
 						// PreviousRow used as the column index inside it.
 						painter.SetColorFromInt((column == PreviousRow && j == SelectedIndex) ? 16383818 : 15723751);
 						painter.FillRect(firstColumnX + column * ColumnWidth, rowY, ColumnWidth - 1, ItemTypeSpeed);
-						for (int k = 0; k < ButtonLabels2[column].Length; k++)
+						for (int k = 0; k < ButtonLabels[column].Length; k++)
 						{
 							// Row 0 begins at OriginY, so label line k sits k * LabelOffset below
 							// the panel top, centered in its column.
-							TextRenderer.ShadowFont.DrawText(painter, ButtonLabels2[column][k], firstColumnX + column * ColumnWidth + ColumnWidth / 2, OriginY + k * LabelOffset, 2);
+							TextRenderer.ShadowFont.DrawText(painter, ButtonLabels[column][k], firstColumnX + column * ColumnWidth + ColumnWidth / 2, OriginY + k * LabelOffset, 2);
 						}
 					}
 					break;

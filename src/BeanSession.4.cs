@@ -4,7 +4,7 @@
  * painters share one layout: they clip to the OriginX/OriginY/Width/Height2 box, shift by
  * ScrollOffset, skip rows outside the view and call DrawScrollMarkers last. ComputeLayout and
  * EnterLoadedState set RowHeight, SelectedIndex and the scroll bounds that those painters and
- * OpenRowMenu read. Each mode switch writes Mode and then calls ApplyMode(0).
+ * OpenRowMenu read. Each mode switch writes Mode and then calls SetupLayout(0).
  */
 using System;
 
@@ -50,7 +50,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 						GameCommandMenu.UpgradesText,
 						" ",
 						Player.Current().FirstStatUpgrades
-					}), textX + 5, rowY + this.BaseHeight, 0);
+					}), textX + 5, rowY + BaseHeight, 0);
 				}
 				if (row == 1) {
 					SpriteCache.DrawSlot(painter, 569, iconX + 4, iconY + 4, 0, 0);
@@ -65,7 +65,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 						GameCommandMenu.UpgradesText,
 						" ",
 						Player.Current().SecondStatUpgrades
-					}), textX + 5, rowY + this.BaseHeight, 0);
+					}), textX + 5, rowY + BaseHeight, 0);
 				}
 				if (row == 2) {
 					SpriteCache.DrawSlot(painter, 568, iconX + 4, iconY + 4, 0, 0);
@@ -81,7 +81,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 						GameCommandMenu.UpgradesText,
 						" ",
 						Player.Current().ThirdStatUpgrades
-					}), textX + 5, rowY + this.BaseHeight, 0);
+					}), textX + 5, rowY + BaseHeight, 0);
 				}
 				if (row == 3) {
 					SpriteCache.DrawSlot(painter, 721, iconX + 4, iconY + 4, 0, 0);
@@ -97,7 +97,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 						GameCommandMenu.UpgradesText,
 						" ",
 						Player.Current().FourthStatUpgrades
-					}), textX + 5, rowY + this.BaseHeight, 0);
+					}), textX + 5, rowY + BaseHeight, 0);
 				}
 				if (row == 4) {
 					SpriteCache.DrawSlot(painter, 719, iconX + 4, iconY + 4, 0, 0);
@@ -119,7 +119,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 						GameCommandMenu.UpgradesText,
 						" ",
 						Player.Current().BonusUpgrades
-					}), textX + 5, rowY + this.BaseHeight, 0);
+					}), textX + 5, rowY + BaseHeight, 0);
 				}
 				if (row == 5) {
 					if (BeanSession.ServerName != null) {
@@ -128,7 +128,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 						// drawn with BodyFont, one line per LineHeight.
 						string[] lines = TextRenderer.NoticeFont.WrapLines(BeanSession.ServerName, 120);
 						for (int i = 0; i < lines.Length; i++) {
-							TextRenderer.BodyFont.DrawText(painter, lines[i], textX + 5, rowY + 3 + i * this.LineHeight, 0);
+							TextRenderer.BodyFont.DrawText(painter, lines[i], textX + 5, rowY + 3 + i * LineHeight, 0);
 						}
 					} else {
 						TextRenderer.BodyFont.DrawText(painter, string.Empty, textX + 5, rowY + 9, 0);
@@ -148,11 +148,11 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 						// Offset is the number of stages reached. It equals node.Width only when
 						// every stage is done.
 						if (progress.Offset == node.Width) {
-							TextRenderer.BodyFont.DrawText(painter, GameCommandMenu.CompletedText, textX + 5, rowY + this.BaseHeight, 0);
+							TextRenderer.BodyFont.DrawText(painter, GameCommandMenu.CompletedText, textX + 5, rowY + BaseHeight, 0);
 						} else if (progress.Context.IsState4Alt2()) {
 							string progressLabel = GameCommandMenu.ProgressText + ": ";
 							int barX = TextRenderer.BodyFont.MeasureWidth(progressLabel) + textX + 5;
-							int barY = rowY + this.BaseHeight;
+							int barY = rowY + BaseHeight;
 							TextRenderer.BodyFont.DrawText(painter, progressLabel, textX + 5, barY, 0);
 							TextRenderer.BodyFont.DrawText(painter, "(" + progress.FormatPercentValue() + ")", textX + textWidth - 5, barY, 1);
 							barY += 4;
@@ -178,7 +178,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 								MathTables.FormatCount(nextRecord.Anchor),
 								" ",
 								GameCommandMenu.CurrencyText
-							}), textX + 5, rowY + this.BaseHeight, 0);
+							}), textX + 5, rowY + BaseHeight, 0);
 						}
 					} else {
 						BeanTreePanel firstRecord = node.Records[0];
@@ -190,7 +190,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 							MathTables.FormatCount(firstRecord.Anchor),
 							" ",
 							GameCommandMenu.UnlockSuffixText
-						}), textX + 5, rowY + this.BaseHeight, 0);
+						}), textX + 5, rowY + BaseHeight, 0);
 					}
 				}
 			}
@@ -222,11 +222,11 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 			this.ScrollTarget = (this.ScrollOffset = this.MaxScroll);
 		}
 		this.Mode = 70;
-		this.ApplyMode(0);
+		this.SetupLayout(0);
 	}
 	public void ShowDetails() {
 		this.Mode = 19;
-		this.ApplyMode(0);
+		this.SetupLayout(0);
 		this.RecalculateScroll2();
 		// Clears the horizontal base and the drag start for the new mode.
 		this.BaseX2 = (this.DragStartY = 0);
@@ -250,7 +250,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 					// Each layer j is positioned 4 frames behind the layer before it. This makes
 					// the layers trail one another as FrameCount advances.
 					int markerX = x + BeanSession.WrapIndex(step * i, GameState.FrameCount - j * 4 * 1, radiusX, radiusY, half);
-					int markerY = y + BeanSession.WrapIndexY(step * i, GameState.FrameCount - j * 4 * 1, radiusX, radiusY, half);
+					int markerY = y + BeanSession.WrapIndex(step * i, GameState.FrameCount - j * 4 * 1, radiusX, radiusY, half);
 					painter.SetColorFromInt(BeanSession.GradientPalettes[palette][j]);
 					painter.FillRect(markerX, markerY, BeanSession.ChannelCounts[j], BeanSession.ChannelCounts[j]);
 				}
@@ -313,24 +313,24 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 		// centred by alignment 2 within the margin.
 		if (this.footerLines != null) {
 			for (int i = 0; i < this.footerLines.Length; i++) {
-				TextRenderer.FooterFont.DrawText(painter, this.footerLines[i], this.PanelX + 45 + (this.Margin - 50) / 2, 5 + i * this.ButtonHeight, 2);
+				TextRenderer.FooterFont.DrawText(painter, this.footerLines[i], this.PanelX + 45 + (this.Margin - 50) / 2, 5 + i * ButtonHeight, 2);
 			}
 		}
 	}
 	private void OpenRowMenu() {
 		// A menu opens only when a row is selected and the list is non-empty.
-		if (this.SelectedIndex >= 0 && this.MainItems.ItemCount() != 0) {
+		if (this.SelectedIndex >= 0 && this.ActionList.ItemCount() != 0) {
 			ObjectList menu = new ObjectList();
 			// PendingIndex records the row the menu was opened for. Both buttons, with ids 10000
 			// and 10001, carry that row's item.
 			this.PendingIndex = this.SelectedIndex;
-			menu.JoinEntry(new MenuButton(GameCommandMenu.PrimaryActionText, this, 10000, this.MainItems.PeekItem(this.PendingIndex)));
-			menu.JoinEntry(new MenuButton(GameCommandMenu.SecondaryActionText, this, 10001, this.MainItems.PeekItem(this.PendingIndex)));
+			menu.JoinEntry(new MenuButton(GameCommandMenu.PrimaryActionText, this, 10000, this.ActionList.PeekItem(this.PendingIndex)));
+			menu.JoinEntry(new MenuButton(GameCommandMenu.SecondaryActionText, this, 10001, this.ActionList.PeekItem(this.PendingIndex)));
 			// The menu is placed at the selected row's bottom edge in screen space. Index 2, row
 			// height 24, scroll 10 and origin 40 give 72-10+40=102.
 			GameState.Instance.ShowContextMenu(menu, this.PanelX, (this.SelectedIndex + 1) * this.RowHeight - this.ScrollOffset + this.OriginY);
 			// The selected item is cast to TextElement for the announcement.
-			this.ShowAnnouncement((TextElement)this.MainItems.PeekItem(this.SelectedIndex));
+			this.ShowAnnouncement((TextElement)this.ActionList.PeekItem(this.SelectedIndex));
 		}
 	}
 	private void DrawPlaceholder(UiPainter painter) {
@@ -458,7 +458,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 	}
 	public void EnterLoadedState() {
 		this.Mode = 11;
-		this.ApplyMode(0);
+		this.SetupLayout(0);
 		this.RowHeight = 24;
 		// Uses the same touch-mode rule as ComputeLayout: no selection in touch mode, the first
 		// row otherwise.

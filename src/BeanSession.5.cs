@@ -1,7 +1,7 @@
 /*
  * Draws a menu screen and switches it between modes: a player card, a rank list, stat lines and
  * version or server lines. Open, ResetItemsView, OpenFromMenu and EnterScreen each set Mode and call
- * ApplyLayout. The scroll fields RowHeight, ItemCount, MaxScroll, ScrollOffset and ScrollTarget
+ * SetupLayout. The scroll fields RowHeight, ItemCount, MaxScroll, ScrollOffset and ScrollTarget
  * are shared: each recalculation sets MaxScroll to item count times row height minus Height2, then
  * clamps a stored per-page offset into that range. UpdateScreen resets input, overlay and mode
  * state and can place a respawn button. Dialog, a ChatWindow, serves both text inputs;
@@ -135,10 +135,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// </summary>
     public void Open(sbyte flag) {
         Mode = BaseHeight;
-        ApplyLayout(0);
+        SetupLayout(0);
         RowHeight = DefaultRowHeight;
         SelectedIndex = GameState.IsTouch ? -1 : 0;
-        RefreshItems();
+        ResetScrollForList();
         BeanSession session = this;
         int value;
         if (flag == 0) {
@@ -183,8 +183,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// </summary>
     public void ResetItemsView() {
         Mode = 8;
-        ApplyLayout(0);
-        ClearItems();
+        SetupLayout(0);
+        ResetScrollForList();
         SelectedIndex2 = 0;
     }
 
@@ -221,7 +221,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     public void OpenFromMenu() {
         Mode = 7;
-        ApplyLayout(1);
+        SetupLayout(1);
         BuildLayout(true);
         SelectedIndex2 = 0;
     }
@@ -415,7 +415,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             GameState.ActiveSession.AllItems[Mode] = new string[1][] {
                 GameCommandMenu.WideScreenPage
             };
-            GameState.ActiveSession.ApplyLayout(1);
+            GameState.ActiveSession.SetupLayout(1);
             GameState.ActiveSession.UpdateLayout(false);
             GameState.Client.AllItems[Mode] = new string[2][] {
                 GameCommandMenu.ConfirmPageFirst,

@@ -433,7 +433,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                         // so everything from the second pass lies on top of every frame.
                         for (int option = 0; option < item.Options.Length; option++)
                         {
-                            DrawOptionFrame(painter, item.Options[option].Definition.Id, item.Options[option].Value, iconX, rowY, iconW, rowH);
+                            HandleCommand(painter, item.Options[option].Definition.Id, item.Options[option].Value, iconX, rowY, iconW, rowH);
                         }
                         for (int option = 0; option < item.Options.Length; option++)
                         {
@@ -453,7 +453,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
         {
         }
         // The scroll indicator is drawn whether or not the row loop threw.
-        DrawScrollIndicator(painter);
+        DrawScrollMarkers(painter);
     }
     /// <summary>
     /// Calls ShowText on every sprite in Level.Sprites whose State.GroupId equals groupId. A group

@@ -543,7 +543,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                     // Row 0 buttons are centred, so the column is the pointer's offset from the
                     // centred start. For example, OriginX 0, Width 400, 4 labels and ColumnWidth
                     // 50 give startX 100, and PointerX 260 gives column 3.
-                    startX = this.OriginX + this.Width / 2 - this.ButtonLabels2.Length * this.ColumnWidth / 2;
+                    startX = this.OriginX + this.Width / 2 - this.ButtonLabels.Length * this.ColumnWidth / 2;
                     this.PreviousRow = (GameState.PointerX - startX) / this.ColumnWidth;
                 }
                 else
@@ -641,7 +641,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
         }
         // Applies layout 2, then refreshes only the content of tabs 0, 1 and 2; other tabs keep
         // their state.
-        this.ApplyLayout(2);
+        this.SetupLayout(2);
         if (this.SelectedIndex2 == 0)
         {
             this.UpdateListScroll();
@@ -686,9 +686,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
             painter.FillRect(textX, textY, textWidth, textHeight);
             painter.SetColorFromInt((i != this.SelectedIndex) ? 9993045 : 9541120);
             painter.FillRect(iconX, iconY, iconWidth, iconHeight);
-            // Every MainItems entry must be a TextElement, or the cast throws
+            // Every ActionList entry must be a TextElement, or the cast throws
             // InvalidCastException.
-            TextElement element = (TextElement)this.MainItems.PeekItem(i);
+            TextElement element = (TextElement)this.ActionList.PeekItem(i);
             if (element.Effect.IconId != -1)
             {
                 SpriteCache.DrawSlot(painter, element.Effect.IconId, iconX, iconY, 0, 0);

@@ -28,7 +28,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             // example, that is SelectedIndex2 == 4.
             if (Mode == 1 && SelectedIndex2 == ButtonLabels.Length - 1 && GameState.ActiveSession == null && HasWarning != 2)
             {
-                DrawSummaryPage(painter);
+                DrawPanel4(painter);
                 return;
             }
             painter.SetColorFromInt(0xff0000);
@@ -617,7 +617,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 Altitude = MathTables.AbsoluteMagnitude(Altitude + AnimationPeriod);
                 if (Altitude == 20)
                 {
-                    ShowGroupMessage(ActiveGroup, GameCommandMenu.TextSlot16);
+                    ShowGroupText(ActiveGroup, GameCommandMenu.TextSlot16);
                 }
             }
             else if (GameState.FrameCount % 20 == 0) //đếm 20
@@ -643,7 +643,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 IsComplete = true;
                 if (AnimFrame == 4)
                 {
-                    GameState.Client.Reload();
+                    GameState.Client.RefreshList();
                 }
             }
             UpdateWaves();
@@ -668,7 +668,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             {
                 EntityDispatcher.InsertEntityFront(new AnimationPlayer((short)CancelAction, (BaseX - AnimationPeriod), (BaseY + ConfirmKeyCode), 4, 1, 1));
             }
-            ShowGroupMessage(ActiveGroup, GameCommandMenu.TextSlot17);
+            ShowGroupText(ActiveGroup, GameCommandMenu.TextSlot17);
             HasOverlay = false;
         }
         if (HasOverlay)
@@ -699,7 +699,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             IsComplete = true;
             if (AnimFrame == 4)
             {
-                GameState.Client.Reload();
+                GameState.Client.RefreshList();
             }
         }
     }
@@ -712,7 +712,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     {
 
         Mode = AnimationPeriod;
-        SetDelay(0);
+        SetupLayout(0);
         RecalculateScrollBounds();
         GameStateRef = player;
     }

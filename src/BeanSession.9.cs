@@ -180,7 +180,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public void ResetSelection()
 	{
 		this.Mode = 20;
-		this.SelectTab(0);
+		this.SetupLayout(0);
 		this.BuildMenuOptions();
 		this.BaseX2 = (this.DragStartY = 0);
 	}
@@ -232,6 +232,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			this.ScrollOffset = (this.ScrollTarget = this.MaxScroll);
 		}
+	}
+
+	/// <summary>
+	/// ItemInstance's name for ComputeEntryCost.
+	/// </summary>
+	public int JMCEKINBOFI(ItemInstance item)
+	{
+		return ComputeEntryCost(item);
 	}
 
 	/// <summary>
@@ -637,7 +645,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	/// </summary>
 	public void RefreshItemCount()
 	{
-		this.ItemCount = this.MainItems.ItemCount();
+		this.ItemCount = this.ActionList.ItemCount();
 		this.MaxScroll = this.ItemCount * this.RowHeight - this.Height2;
 		if (this.MaxScroll < 0)
 		{

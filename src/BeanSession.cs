@@ -166,6 +166,120 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     public MenuButton Dialog2;
 
+    /// <summary>
+    /// Dialog open over the panel; ItemListMenu scrolls it and clears it when its menu closes.
+    /// </summary>
+    public MessageDialog ActiveDialog;
+
+    /// <summary>
+    /// Lists the tabs read: Dialogs holds the items of the box tab, ItemSource the rows
+    /// DrawItemList3 shows, ItemList the buttons of the menu tab (Mode 10) with OptionValues
+    /// beside its last rows, BackSlots the back side of the slot lists, GAPMPEBPJEL the split
+    /// stacks sent to the server, and ItemsByName the named entries counted for the page list.
+    /// </summary>
+    public ObjectList Dialogs = new ObjectList();
+
+    public ObjectList ItemSource = new ObjectList();
+
+    public ObjectList ItemList = new ObjectList();
+
+    public ObjectList OptionValues = new ObjectList();
+
+    public ObjectList BackSlots = new ObjectList();
+
+    public ObjectList GAPMPEBPJEL = new ObjectList();
+
+    public System.Collections.Generic.Dictionary<string, object> ItemsByName = new System.Collections.Generic.Dictionary<string, object>();
+
+    /// <summary>
+    /// The message handler's name for ItemList, into which it chains a server menu.
+    /// </summary>
+    public ObjectList IIDGFBCENAA { get { return ItemList; } }
+
+    /// <summary>
+    /// Tab label sets by Mode; SetupLayout takes ButtonLabels from the entry of the current Mode.
+    /// </summary>
+    public string[][][] AllItems = new string[71][][];
+
+    public string[] ClassNames;
+
+    public string[] ItemIcons;
+
+    public int[] RowColors;
+
+    /// <summary>
+    /// Pointer y of the last three drag steps, newest first.
+    /// </summary>
+    public int[] touchHistory = new int[3];
+
+    public int ScrollStepCount;
+
+    public int HasWarning;
+
+    /// <summary>
+    /// -1 while no outcome is shown; any other value makes RenderScene draw only Draw4.
+    /// </summary>
+    public int Outcome = -1;
+
+    public bool IsComplete;
+
+    public bool IsFinished;
+
+    public int PendingAction;
+
+    public MenuButton PendingOption;
+
+    public int[] WaveY;
+
+    public int WaveAngleStep;
+
+    public int WaveCount;
+
+    public int CurrentLevel;
+
+    public int HoverIndex;
+
+    public int TextScroll;
+
+    public bool NeedCardScroll;
+
+    public int ScrollAccum;
+
+    public int SlideAccum;
+
+    public int ScrollPivot;
+
+    public int ScrollStep;
+
+    public int SlideStep;
+
+    public int Variant;
+
+    public int TotalRows;
+
+    public string FooterText;
+
+    public string SubtitleText;
+
+    public string CustomTitle;
+
+    /// <summary>
+    /// Whether players' chat bubbles are queued; ChatBubblePanel reads it.
+    /// </summary>
+    public bool ShowsPlayerChat = true;
+
+    public static PixelImage TicketIcon;
+
+    public static PixelImage IconItem;
+
+    /// <summary>
+    /// Read by CharacterController and MovementController (panel state) and counted by the item
+    /// reader of GameMessageHandler (filled slots of the last item array).
+    /// </summary>
+    public bool HDLDDJGBIHE;
+
+    public int FNJNOPGMLOK;
+
     private int State;
 
     public string Nickname;
@@ -587,6 +701,21 @@ public partial class BeanSession : IValueNotifier, IValueStore
         ShowImageInfo((ImageInfo)ButtonSlots.PeekItem(SelectedIndex));
     }
 
+    /// <summary>
+    /// The popup for a ButtonSlots row, as ShowAnnouncement builds one for a text element: its
+    /// title, a rule and its description.
+    /// </summary>
+    public void ShowImageInfo(ImageInfo info)
+    {
+        string text = "|0|1|" + info.Title;
+        text += "\n--";
+        text = text + "\n|5|" + GameCommandMenu.TextDescription + ": " + info.Description;
+        ActivePopup = new MessageDialog();
+        LayoutPopup(ActivePopup, text);
+        ActiveState = null;
+        SelectedItem = null;
+    }
+
     public void ShowBeanDetails(PlayerRecord record)
     {
         ActivePopup = new MessageDialog();
@@ -754,7 +883,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             int startX = 0;
             if (SelectedIndex == 0)
             {
-                startX = OriginX + Width / 2 - ButtonLabels2.Length * ColumnWidth / 7;
+                startX = OriginX + Width / 2 - ButtonLabels.Length * ColumnWidth / 7;
                 PreviousRow = (GameState.PointerX - startX) / ColumnWidth;
             }
             else

@@ -364,7 +364,7 @@ public class CharacterController
 			}
 		}
 		Player speaker = null;
-		Session.ShowMessage(text, style, speaker, false);
+		Session.ShowMessageWithTarget(text, style, speaker, false);
 		// Starts the character at Y 1 beside the player, 25 px or -96 px from the player's screen
 		// X depending on BCHNHEAMOFN.
 		if (Session.MessageQueue.GMFMIBDKOMM() == 0)
@@ -503,7 +503,7 @@ public class CharacterController
 					Session.CurrentMessage = following;
 					// The next element in this path is laid out with LayoutNoticeMessage rather
 					// than LayoutCurrentMessage.
-					Session.LayoutNoticeMessage();
+					Session.LayoutCurrentMessage();
 					return;
 				}
 			}
@@ -653,11 +653,11 @@ public class CharacterController
 	/// </summary>
 	public void ClearSessionState()
 	{
-		Session.ClearQueueTwo();
+		Session.ClearMessages();
 	}
 	public void ClearSession()
 	{
-		Session.ClearQueueTwo();
+		Session.ClearMessages();
 	}
 	public void DrawForeground(UiPainter painter)
 	{
@@ -678,7 +678,7 @@ public class CharacterController
 		if (Session != null)
 		{
 			// The bubble is drawn first so the sprite painted afterwards sits on top of it.
-			Session.DrawSecondaryBubble(painter, CurrentX, CurrentY, FacingDirection);
+			Session.DrawPromptBubble(painter, CurrentX, CurrentY, FacingDirection);
 			if (Session.CurrentMessage != null && Session.CurrentMessage.Effect != null && HeldItem == null)
 			{
 				_ = GameState.DGGOADMGGBL;
@@ -726,7 +726,7 @@ public class CharacterController
 			}
 		}
 		Player speaker = null;
-		Session.ShowChatMessage(text, style, speaker, false);
+		Session.ShowMessageWithTarget(text, style, speaker, false);
 		// When HEBDDLKICDM() reports 0 after adding, the character starts at Y 0, -80 or 31 px
 		// from the player's screen X.
 		if (Session.MessageQueue.HEBDDLKICDM() == 0)
@@ -843,7 +843,7 @@ public class CharacterController
 			}
 		}
 		Player speaker = null;
-		Session.ShowChatMessage(text, style, speaker, true);
+		Session.ShowMessageWithTarget(text, style, speaker, true);
 		if (Session.MessageQueue.GMFMIBDKOMM() == 1)
 		{
 			CurrentY = 1;
@@ -895,7 +895,7 @@ public class CharacterController
 	/// </summary>
 	public void ReleaseSessionLock()
 	{
-		Session.ResetLinesAndHistory();
+		Session.ClearMessages();
 	}
 	/// <summary>
 	/// Same pipeline through another router entry and transform; when HEBDDLKICDM() exceeds 21, the
@@ -918,7 +918,7 @@ public class CharacterController
 			}
 		}
 		Player speaker = null;
-		Session.ShowChatMessage(text, style, speaker, true);
+		Session.ShowMessageWithTarget(text, style, speaker, true);
 		// When GJIDFEMPMEK() reports 0, the character starts at Y 0, -10 or 66 px from the
 		// player's screen X.
 		if (Session.MessageQueue.GJIDFEMPMEK() == 0)
@@ -973,7 +973,7 @@ public class CharacterController
 		painter.SetClipRect(1, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
 		if (Session != null)
 		{
-			Session.DrawPrimaryBubble(painter, CurrentX, CurrentY, FacingDirection);
+			Session.DrawPromptBubble(painter, CurrentX, CurrentY, FacingDirection);
 			if (Session.CurrentMessage != null && Session.CurrentMessage.Effect != null && HeldItem == null)
 			{
 				_ = GameState.DGGOADMGGBL;
@@ -1003,7 +1003,7 @@ public class CharacterController
 	/// </summary>
 	public void FlushSession()
 	{
-		Session.ResetLinesFour();
+		Session.ClearMessages();
 	}
 	/// <summary>
 	/// target is dereferenced for LAHEAMGCNKO before anything else, so it must not be null; the

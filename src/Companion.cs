@@ -1,5 +1,17 @@
 public partial class Companion
 {
+	public static int posX;
+	public static int posY;
+	public static int targetX;
+	public static int targetY;
+	public static int ForceX;
+	public static int ForceY;
+	public static int velocityX;
+	public static int velocityY;
+	public static int frameIndex;
+	public static int frameTick;
+	public static PixelImage MessageImage;
+
 	public static void StepMotionStiff()
 	{
 		if (posY != targetY)

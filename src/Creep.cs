@@ -222,6 +222,8 @@ public class Creep : SceneBase
 
 	public static void SpawnRepeatingFlagged(int animationId, int x, int y, int repeats, int drawMode) { SpawnPositionedBurst(animationId, x, y, repeats, drawMode); }
 
+	public static void SpawnPositionedBurst(int animationId, Player target, int repeats) { SpawnOnTarget(animationId, target, repeats); }
+
 	public static void SpawnTargetRaw(int animationId, Player target, int repeats) { SpawnOnTarget(animationId, target, repeats); }
 
 	public static void SpawnTargetExpress(int animationId, Player target, int repeats) { SpawnOnTarget(animationId, target, repeats); }

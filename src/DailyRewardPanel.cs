@@ -378,7 +378,7 @@ public class DailyRewardPanel : MenuItem2
 	/// <summary>
 	/// Clears the same flag before the base call that Enter sets.
 	/// </summary>
-	public void EnterItemPickup()
+	public override void EnterItemPickup()
 	{
 		Level.FEGDLBHOLPA = false;
 		base.Enter();

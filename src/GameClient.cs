@@ -36,8 +36,8 @@ public class GameClient
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
 		GameClient.Session.NFMCCEGDBFB();
-		LoadingScreen.SetExtensionPrompt();
-		LoadingScreen.ReplayFromTickOne();
+		LoadingScreen.SetLogoPrompt();
+		LoadingScreen.ResetTickCount();
 		GameState.PCKPPCEPEPN = new LoadingScreen();
 	}
 
@@ -74,7 +74,7 @@ public class GameClient
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
 		GameClient.Session.GMCANJDPPOB();
-		LoadingScreen.SetCommaPrompt();
+		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
 		GameState.PCKPPCEPEPN = new LoadingScreen();
 	}
@@ -93,8 +93,8 @@ public class GameClient
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
 		GameClient.Session.NFMCCEGDBFB();
-		LoadingScreen.SetNoFriendPrompt();
-		LoadingScreen.ReplayFromTickOne();
+		LoadingScreen.SetLogoPrompt();
+		LoadingScreen.ResetTickCount();
 		GameState.PCKPPCEPEPN = new LoadingScreen();
 	}
 
@@ -108,8 +108,8 @@ public class GameClient
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
 		GameClient.Session.GMCANJDPPOB();
-		LoadingScreen.SetBeanPrompt();
-		LoadingScreen.ResetTickForMenu();
+		LoadingScreen.SetLogoPrompt();
+		LoadingScreen.ResetTickCount();
 		GameState.PCKPPCEPEPN = new LoadingScreen();
 	}
 
@@ -127,8 +127,8 @@ public class GameClient
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
 		GameClient.Session.GMCANJDPPOB();
-		LoadingScreen.SetStarInputPrompt();
-		LoadingScreen.StartAtTickOne();
+		LoadingScreen.SetLogoPrompt();
+		LoadingScreen.ResetTickCount();
 		GameState.PCKPPCEPEPN = new LoadingScreen();
 	}
 
@@ -143,7 +143,7 @@ public class GameClient
 		GameClient.Session = new GameState();
 		GameClient.Session.GMCANJDPPOB();
 		LoadingScreen.SetLogoPrompt();
-		LoadingScreen.ResetTickOnEnter();
+		LoadingScreen.ResetTickCount();
 		GameState.PCKPPCEPEPN = new LoadingScreen();
 	}
 
@@ -158,7 +158,7 @@ public class GameClient
 		GameClient.Session = new GameState();
 		GameClient.Session.GMCANJDPPOB();
 		LoadingScreen.SetLogoPrompt();
-		LoadingScreen.ResetTickForLoad();
+		LoadingScreen.ResetTickCount();
 		GameState.PCKPPCEPEPN = new LoadingScreen();
 	}
 

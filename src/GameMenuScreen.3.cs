@@ -187,7 +187,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
         try
         {
             AreaTypeCounts = new int[3];
-            GameCommandMenu.ApplyLanguage(loader.ReadSByteField());
+            GameCommandMenu.JBAELFNAHMA(loader.ReadSByteField());
             sbyte count = loader.ReadSByteField();
             ItemNames = new string[(int)count];
             ItemDescriptions = new string[(int)count];

@@ -86,7 +86,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 			LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
 		}
 		if (commandId == 4) {
-			this.EnsureRootCreated();
+			EnsureRootCreated();
 			if (GameMenuScreen.ItemNames.Length == 0) {
 				return;
 			}
@@ -209,7 +209,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 
 	public override void UpdateHover() {
 		if (GameState.IsTouchScreen) {
-			this.UpdateFocusedItem();
+			UpdateFocusedItem();
 			if (this.HeaderLabel != null && this.HeaderLabel.ClickAtPoint()) {
 				this.HeaderLabel.RefreshAndNotifyCalm();
 			}
@@ -268,7 +268,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		}
 		try {
 			GameMenuScreen.AreaTypeCounts = new int[5];
-			GameCommandMenu.ShowSaleMenu(reader.ReadSByteOffset());
+			GameCommandMenu.JBAELFNAHMA(reader.ReadSByteOffset());
 			sbyte b = reader.ReadSByteField();
 			GameMenuScreen.ItemNames = new string[(int)b];
 			GameMenuScreen.ItemDescriptions = new string[(int)b];
@@ -344,7 +344,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		GameClient.ConnectionTimeout = GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex];
 		SaveStorage.WriteByteSafely(string.Empty, GameMenuScreen.CurrentItemIndex);
 		if (GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex) {
-			GameCommandMenu.ShowInventoryMenu(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+			GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 		}
 		LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
 		this.BuildMenuButtons();
@@ -445,7 +445,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		GameMenuScreen.AreaTypeCounts = new int[3];
 		string[] array = MathTables.SplitAllHead(text.Trim(), ",", 0);
 		MathTables.LogStatus("tem leng= " + array.Length.ToString());
-		GameCommandMenu.ApplyMenuIndex(sbyte.Parse(array[array.Length - 2]));
+		GameCommandMenu.JBAELFNAHMA(sbyte.Parse(array[array.Length - 2]));
 		GameMenuScreen.ItemNames = new string[array.Length - 2];
 		GameMenuScreen.ItemDescriptions = new string[array.Length - 2];
 		GameMenuScreen.DiscipleLevels = new short[array.Length - 2];
@@ -519,7 +519,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		GameClient.ConnectionTimeout = GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex];
 		SaveStorage.WriteByteDirect("svselect", GameMenuScreen.CurrentItemIndex);
 		if (GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex) {
-			GameCommandMenu.ApplyMenuIndex(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+			GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 		}
 		LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
 		this.BuildMenuButtons();

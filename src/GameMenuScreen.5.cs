@@ -213,7 +213,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         // ShowAutoBeanMenu runs only when the entry's category differs from the current menu
         // index.
         if (GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex) {
-            GameCommandMenu.ShowAutoBeanMenu(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+            GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
         }
         LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
         this.BuildMenuButtons();
@@ -533,7 +533,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             // There are six slots, so a category outside 0 to 5 throws mid-loop. The empty catch
             // then leaves the arrays partly filled.
             GameMenuScreen.AreaTypeCounts = new int[6];
-            GameCommandMenu.ShowCardCodeMenu(reader.ReadSByteTrail());
+            GameCommandMenu.JBAELFNAHMA(reader.ReadSByteTrail());
             // A negative count makes the array allocation throw, and the catch absorbs it.
             sbyte count = reader.ReadSByteSpan();
             GameMenuScreen.ItemNames = new string[(int)count];

@@ -145,7 +145,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		SaveStorage.WriteByteSafely("kk", CurrentItemIndex);
 		if (Categories[CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex)
 		{
-			GameCommandMenu.ShowMusicMenu(Categories[CurrentItemIndex]);
+			GameCommandMenu.JBAELFNAHMA(Categories[CurrentItemIndex]);
 		}
 		LoginScreen.CharacterName = ItemNames[CurrentItemIndex];
 		BuildMenuButtons();

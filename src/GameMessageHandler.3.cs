@@ -141,7 +141,7 @@ public partial class GameMessageHandler : IWidgetControl
                         // Player lists are emptied first, so nothing from the earlier state
                         // survives. Level.HCPFNAKKGEK is pointed at the local player before any
                         // profile field is read.
-                        RadarScreen.APGECJLFHDH = new ObjectList();
+                        RadarScreen.MainEntries = new ObjectList();
                         Enemy.Pool.EmptyAll();
                         Level.INNBLPFMHJH.ClearAll();
                         Level.GEINAFFIOMI.ClearAll();
@@ -318,7 +318,7 @@ public partial class GameMessageHandler : IWidgetControl
                                         if (optionId != -1)
                                         {
                                             Player.EAELHHGIIDO().OOAEOBPOPBK[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
-                                            Player.EAELHHGIIDO().OOAEOBPOPBK[slot].LJKAMKGIEOG();
+                                            Player.EAELHHGIIDO().OOAEOBPOPBK[slot].UpdateCompare();
                                         }
                                     }
                                 }
@@ -352,7 +352,7 @@ public partial class GameMessageHandler : IWidgetControl
                                     if (optionId != -1)
                                     {
                                         Player.EAELHHGIIDO().KEMMMEEIBAA[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
-                                        Player.EAELHHGIIDO().KEMMMEEIBAA[slot].PFNGNGPCMLB();
+                                        Player.EAELHHGIIDO().KEMMMEEIBAA[slot].UpdateCompare();
                                     }
                                 }
                                 GameState.Client.FNJNOPGMLOK++;

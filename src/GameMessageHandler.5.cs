@@ -520,7 +520,7 @@ public partial class GameMessageHandler : IWidgetControl
                     GameMenuScreen.ActiveLabel = menuText;
                 }
 
-                GameMenuScreen.LoadItemsFromText(GameMenuScreen.ActiveLabel);
+                GameMenuScreen.ParseItemList(GameMenuScreen.ActiveLabel);
                 try
                 {
                     BeanSession.IsMuted = frame.GetHeaderHolder().PullSByte() == 1;

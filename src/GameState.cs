@@ -229,6 +229,8 @@ public partial class GameState : IValueNotifier
 	public bool IsEnteringGame { get => switching; set => switching = value; }
 	public bool IsBusy { get => switching; set => switching = value; }
 	public bool LBPMEIGOKFF { get => switching; set => switching = value; }
+	public bool IsSwitching { get => switching; set => switching = value; }
+	public bool IsFromLogin { get => switching; set => switching = value; }
 
 	public void OpenScreen(MenuItem2 screen)
 	{
@@ -242,6 +244,8 @@ public partial class GameState : IValueNotifier
 	public void DDONGBMCPNF(MenuItem2 screen) { OpenScreen(screen); }
 	public void MFEODJEIDII(MenuItem2 screen) { OpenScreen(screen); }
 	public void IPCLBJNILPA(MenuItem2 screen) { OpenScreen(screen); }
+	public void ShowScreen(MenuItem2 screen) { OpenScreen(screen); }
+	public void OpenShopScreen(MenuItem2 screen) { OpenScreen(screen); }
 
 	// ---- screen size, frame counter and clock ----
 

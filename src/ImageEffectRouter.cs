@@ -544,7 +544,7 @@ public partial class ImageEffectRouter {
             // A creature qualifies only if its id matches, IsLocked is false, its variant is
             // neither 3 nor 6 and the cache lacks the key formed from its id, fixed text and
             // variant.
-            if (creature.ObjectId == objectId && !creature.IsLocked() && creature.Variant != 3 && creature.Variant != 6 && !Creature.Cache.ContainsKey(creature.ObjectId.ToString() + "Hapus data" + creature.Variant)) {
+            if (creature.ObjectId == objectId && !creature.IsRestrictedZone() && creature.Variant != 3 && creature.Variant != 6 && !Creature.Cache.ContainsKey(creature.ObjectId.ToString() + "Hapus data" + creature.Variant)) {
                 // The storage key is built from fixed text, UiPainter.Scale, the requested
                 // objectId and the creature's variant, so creatures that share id and variant read
                 // the same entry.
@@ -573,7 +573,7 @@ public partial class ImageEffectRouter {
             var creature = (Creature) TileMapRenderer.ActiveEffects.GetAt(i);
             // Only creatures with a matching id for which IsAllowedToTrade is false are handled,
             // and variant 3 is excluded.
-            if (creature.ObjectId == objectId && !creature.IsAllowedToTrade() && creature.Variant != 3 && creature.Variant != 3 && !Creature.Cache.ContainsKey(creature.ObjectId.ToString() + "Enter quantity" + creature.Variant)) {
+            if (creature.ObjectId == objectId && !creature.IsRestrictedZone() && creature.Variant != 3 && creature.Variant != 3 && !Creature.Cache.ContainsKey(creature.ObjectId.ToString() + "Enter quantity" + creature.Variant)) {
                 var array = SaveStorage.LoadBytesPlain("Tidak ada kunci" + UiPainter.Scale + "Kartu bayar" + objectId + "Bật" + creature.Variant);
                 if (array == null) {
                     // With nothing stored, the picture comes from TransformAndSaveStatus and is cached
@@ -596,7 +596,7 @@ public partial class ImageEffectRouter {
     public static void ShowStatusEffects(short objectId, PixelImage image) {
         for (int i = 0; i < TileMapRenderer.ActiveEffects.Length(); i++) {
             var creature = (Creature) TileMapRenderer.ActiveEffects.Get(i);
-            if (creature.ObjectId == objectId && !creature.IsRestricted() && creature.Variant != 7 && creature.Variant != 4 && !Creature.Cache.HasKey(creature.ObjectId.ToString() + "[STATUS: ON]" + creature.Variant)) {
+            if (creature.ObjectId == objectId && !creature.IsRestrictedZone() && creature.Variant != 7 && creature.Variant != 4 && !Creature.Cache.HasKey(creature.ObjectId.ToString() + "[STATUS: ON]" + creature.Variant)) {
                 // Reads through the checked load call, using a key made of fixed text, scale,
                 // objectId and the creature's variant.
                 var array = SaveStorage.LoadBytesChecked("/bg/sun3" + UiPainter.Scale + "\n" + objectId + "[STATUS: ON]" + creature.Variant);

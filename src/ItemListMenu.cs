@@ -8,7 +8,7 @@
 /// state or runs the selected command, depending on which flag was set. The offset and scroll
 /// fields are static, so all instances share them.
 /// </summary>
-public class ItemListMenu
+public class ItemListMenu : IValueNotifier
 {
 	public bool IsOpen;
 	public ObjectList Items;
@@ -150,11 +150,11 @@ public class ItemListMenu
 		TextBanner.ClearTextQuiet();
 		if (closeRequested)
 		{
-			GameState.Client.ActiveDialog = null;
+			GameState.Client.ActivePopup = null;
 			Player.ActiveCommand = null;
-			if (GameState.CurrentScreen != null && GameState.CurrentScreen.ActiveDialog != null)
+			if (GameState.Remote != null && GameState.Remote.ActivePopup != null)
 			{
-				GameState.CurrentScreen.ActiveDialog = null;
+				GameState.Remote.ActivePopup = null;
 				return;
 			}
 		}
@@ -164,10 +164,10 @@ public class ItemListMenu
 			{
 				return;
 			}
-			GameState.Client.ActiveDialog = null;
-			if (GameState.CurrentScreen != null && GameState.CurrentScreen.ActiveDialog != null)
+			GameState.Client.ActivePopup = null;
+			if (GameState.Remote != null && GameState.Remote.ActivePopup != null)
 			{
-				GameState.CurrentScreen.ActiveDialog = null;
+				GameState.Remote.ActivePopup = null;
 			}
 			if (SelectedIndex >= 0)
 			{
@@ -394,7 +394,7 @@ public class ItemListMenu
 			{
 				isClosing = true;
 				performOnClose = true;
-				GameState.Client.ActiveDialog = null;
+				GameState.Client.ActivePopup = null;
 				return;
 			}
 			SelectAndActivate();
@@ -438,6 +438,7 @@ public class ItemListMenu
 	public void OnOpenEntry(int commandId, object payload)
 	{
 	}
+	public void Notify(int commandId, object payload) { OnOpenEntry(commandId, payload); }
 	public void UpdateSelectionWrap()
 	{
 		if (Level.GetInstance().IsPaused && Level.GetInstance().IsInputLocked || (!IsOpen || IsOutOfBounds()))
@@ -540,16 +541,16 @@ public class ItemListMenu
 			}
 		}
 		bool pointerOutsideDialog = true;
-		if (GameState.Client.ActiveDialog != null && GameState.Client.ActiveDialog.HasScrollBar)
+		if (GameState.Client.ActivePopup != null && GameState.Client.ActivePopup.HasScrollBar)
 		{
-			if (!GameState.IsPointerHoldIn(GameState.Client.ActiveDialog.DrawX, 0, GameState.Client.ActiveDialog.Width + 2, GameState.Client.ActiveDialog.ContentHeight))
+			if (!GameState.IsPointerHoldIn(GameState.Client.ActivePopup.DrawX, 0, GameState.Client.ActivePopup.Width + 2, GameState.Client.ActivePopup.ContentHeight))
 			{
 				pointerOutsideDialog = true;
 			}
 			else
 			{
 				pointerOutsideDialog = false;
-				GameState.Client.ActiveDialog.HandleMenuInput();
+				GameState.Client.ActivePopup.HandleMenuInput();
 			}
 		}
 		// A release outside the row, and outside any scrolling dialog under the pointer, closes
@@ -687,4 +688,43 @@ public class ItemListMenu
 		NormalLabel = GameState.LoadImage("/mainImage/myTexture2dbtMenu1.png");
 		SelectedLabel = GameState.LoadImage("/mainImage/myTexture2dbtMenu2.png");
 	}
+
+	// The callers' names for the members above.
+	public bool PIHGIEGCJHF => IsOpen;
+	public bool IsTouch => IsOpen;
+	public bool IsTouchMode => IsOpen;
+	public bool ShowHints => IsOpen;
+	public bool IsGuideEnabled => IsOpen;
+	public bool IsHintMode => IsOpen;
+	public bool IsPaused => IsOpen;
+	public bool IsInputLocked => IsOpen;
+	public bool IsPanelVisible => IsOpen;
+	public bool IsMenuOpen { get => IsOpen; set => IsOpen = value; }
+	public int CHEMJMNJNFP { get => SelectedIndex; set => SelectedIndex = value; }
+	public int POBNDLFFPDF => FrameCounter;
+	public int IdleTicks => FrameCounter;
+	public int TransitionTicks => FrameCounter;
+	public int PopupCount => FrameCounter;
+	public int TickCount => FrameCounter;
+	public int PendingActions => FrameCounter;
+	public int PanelTop => ScrollY;
+	public int ScreenHeight => ScrollY;
+	public int PopupAnchorY { get => ScrollY; set => ScrollY = value; }
+	public int PanelWidth => ViewWidth;
+	public void ShowMenu(ObjectList items, int x, int y) { OpenMenuAtBase(items, x, y); }
+	public void OpenMenu(ObjectList items, int x, int y) { OpenMenuAtBase(items, x, y); }
+	public void ShowPopupMenu(ObjectList items, int x, int y) { OpenMenuAtBase(items, x, y); }
+	public void ShowContextMenu(ObjectList items, int x, int y) { OpenMenuAtBase(items, x, y); }
+	public void ShowMenuAt(ObjectList items, int x, int y) { OpenMenuAtBase(items, x, y); }
+	public void ShowMenuBelow(ObjectList items, int x, int y) { OpenMenuAtBase(items, x, y); }
+	public void PlaceMenu(ObjectList items, int x, int y) { OpenMenuAtBase(items, x, y); }
+	public void ShowMenu(ObjectList items, int position) { LoadItemsPlain(items, position); }
+	public void OpenMenu(ObjectList items, int position) { LoadItemsPlain(items, position); }
+	public void HJNMECPGCMA(ObjectList items, int position) { LoadItemsPlain(items, position); }
+	public void OKOOMKEPNGM(ObjectList items, int position) { LoadItemsPlain(items, position); }
+	public void OLFJEJBKDAJ(ObjectList items, int position) { LoadItemsPlain(items, position); }
+	public void BEKFEIBDNPJ(ObjectList items, int position) { LoadItemsPlain(items, position); }
+	public void OpenList(ObjectList items, int position) { LoadItemsPlain(items, position); }
+	public void ShowList(ObjectList items, int position) { LoadItemsPlain(items, position); }
+	public void ShowMenuList(ObjectList items, int position) { LoadItemsPlain(items, position); }
 }

@@ -298,6 +298,8 @@ public class ListPanel : Actor {
 		Reset();
 	}
 
+	public void Show(string text, MenuButton button, int mode) { ShowText(text, button, mode); }
+
 	public virtual void SetMarkerIndex(int keyCode) {
 		Layout.HandleKeypadKey(keyCode);
 		base.SetKeyFlags(keyCode);

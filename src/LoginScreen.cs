@@ -701,4 +701,13 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		{
 		}
 	}
+
+	/// <summary>
+	/// Takes the typed keys away from the account and password fields once the login is done.
+	/// </summary>
+	public void Hide()
+	{
+		PrimaryInput.IsActive = false;
+		PasswordField.IsActive = false;
+	}
 }

@@ -4,6 +4,8 @@
 using UnityEngine;
 public partial class MobCaptcha
 {
+	public static PixelImage MessageImage;
+
 	public static void LoadCaptchaTexture()
 	{
 		MessageImage = GameState.FIPANJLPFGK("/mainImage/myTexture2dmobCapcha.png");

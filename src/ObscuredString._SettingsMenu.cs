@@ -68,6 +68,7 @@ public class SettingsMenu {
     public static int FrameCounter = 1;
 
     public bool IsReady;
+    public bool IsLoggedIn;
     public int ActionCount;
     
     public static SettingsMenu GetInstance() { 
@@ -126,6 +127,9 @@ public class SettingsMenu {
     public bool IsPremiumUnlocked() {
         return false;
     }
+
+    public bool CanReload => IsPremiumUnlocked();
+    public bool IsUnlocked => IsPremiumUnlocked();
 
     public bool IsHostAvailable() {
         try {
@@ -499,15 +503,15 @@ public class SettingsMenu {
     public void ReloadProfile() {
         SessionClient.GetInstanceG().Detach();
         GameState.Client.UpdateScreen();
-        GameState.Profile.ResetState();
-        GameState.Profile.SaveAll();
+        GameState.Profile.ResetSession();
+        GameState.Profile.OnSaveRequested();
     }
 
     public void ResetProgress() {
         SessionClient.GetInstanceC().CloseSessionF();
         GameState.Client.UpdateScreen();
-        GameState.Profile.ClearProgress();
-        GameState.Profile.SaveProgress();
+        GameState.Profile.ResetSession();
+        GameState.Profile.OnSaveRequested();
     }
 
     public void OnCloseShop() {
@@ -519,8 +523,8 @@ public class SettingsMenu {
     public void ApplyDefaults() {
         SessionClient.GetInstanceG().CloseSessionF();
         GameState.Client.UpdateScreen();
-        GameState.Profile.ResetState();
-        GameState.Profile.LoadDefaults();
+        GameState.Profile.ResetSession();
+        GameState.Profile.OnSaveRequested();
     }
 
     public void TickPulseEffect() {
@@ -533,8 +537,8 @@ public class SettingsMenu {
     public void ResetSettings() {
         SessionClient.GetInstance().CloseSession();
         GameState.Client.UpdateScreen();
-        GameState.Profile.ResetOptions();
-        GameState.Profile.SaveOptions();
+        GameState.Profile.ResetSession();
+        GameState.Profile.OnSaveRequested();
     }
 
     public void PlayFadeOutEffect() {
@@ -604,8 +608,8 @@ public class SettingsMenu {
     public void ResetLocalSave() {
         SessionClient.GetSharedInstance().CloseSessionF();
         GameState.Client.UpdateScreen();
-        GameState.Profile.ClearLocalData();
-        GameState.Profile.SaveAll();
+        GameState.Profile.ResetSession();
+        GameState.Profile.OnSaveRequested();
     }
 
     public void PlayFinalCue() {

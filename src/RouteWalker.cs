@@ -126,8 +126,8 @@ public class RouteWalker : SceneBase {
         }
         // This runs only when GameState.AFLHLFPDBCJ is a multiple of 11. It skips the player
         // returned by Player.NIOBPHKPLKK(), and removes the walker when
-        // Level.INNBLPFMHJH.IGFFLCFMGFI rejects the followed player.
-        if (GameState.AFLHLFPDBCJ%11==0&&followedPlayer!=null&&followedPlayer!=Player.NIOBPHKPLKK()&&!Level.INNBLPFMHJH.IGFFLCFMGFI(followedPlayer)) {
+        // the followed player is no longer in Level.INNBLPFMHJH.
+        if (GameState.AFLHLFPDBCJ%11==0&&followedPlayer!=null&&followedPlayer!=Player.NIOBPHKPLKK()&&!Level.INNBLPFMHJH.HasItem(followedPlayer)) {
             Listeners.BFFBJBOAFJF(this);
         }
     }

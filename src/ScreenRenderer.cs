@@ -527,7 +527,7 @@ public class ScreenRenderer
         return Palette;
     }
 
-    public void DrawListLabels(
+    public void DrawLinesRight(
         UiPainter painter,
         int x,
         int y,
@@ -596,7 +596,7 @@ public class ScreenRenderer
         }
     }
 
-    public void DrawListSpaced(
+    public void DrawLinesLeft(
         UiPainter painter,
         int x,
         int y,
@@ -1148,6 +1148,8 @@ public class ScreenRenderer
     }
 
     public void DrawNothing(UiPainter painter) { }
+
+    public void PaintBackground(UiPainter painter) { DrawNothing(painter); }
 
     /// <summary>
     /// Fills with the same value DrawWindowFrame uses for its border lines.
@@ -1745,7 +1747,7 @@ public class ScreenRenderer
     /// Draws a bevel box, then each line centred on x + width / 2, one ScaledHeight apart. With y
     /// 100 and ScaledHeight 14 the lines go at 106, 120, 134; an empty array draws only the box.
     /// </summary>
-    public void DrawLabelList(
+    public void DrawLinesCentered(
         UiPainter painter,
         int x,
         int y,
@@ -1787,6 +1789,13 @@ public class ScreenRenderer
         int column,
         int row
     ) { }
+
+    public void DrawPanel(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
+    public void DrawFrame(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
+    public void MHIFMFFGJPL(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
+    public void KBGKPILGMHH(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
+    public void LMDKALMMIPA(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
+    public void HCHMLIMCJIE(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
 
     /// <summary>
     /// Splits the top and bottom edges into two segments around a gap in the middle, where
@@ -2072,6 +2081,11 @@ public class ScreenRenderer
             );
         }
     }
+
+    public void PCHBBIDLNGI(UiPainter painter, MenuButton left, MenuButton center, MenuButton right) { DrawCommandButtons(painter, left, center, right); }
+    public void PaintCommands(UiPainter painter, MenuButton left, MenuButton center, MenuButton right) { DrawCommandButtons(painter, left, center, right); }
+    public void DrawCommands(UiPainter painter, MenuButton left, MenuButton center, MenuButton right) { DrawCommandButtons(painter, left, center, right); }
+    public void PCHBBIDLNGI(UiPainter painter, params MenuButton[] buttons) { DrawCommandButtons(painter, buttons); }
 
     /// <summary>
     /// Draws any number of buttons, each at its own position instead of in a fixed slot. Null

@@ -63,7 +63,7 @@ public class StarField
 			{
 				trails.ExtractAt( i );
 			}
-			trail.DrawTrailFromSix( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -77,7 +77,7 @@ public class StarField
 			{
 				trails.DropAt( i );
 			}
-			trail.DrawInitialTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -90,7 +90,7 @@ public class StarField
 			{
 				trails.DiscardAt( i );
 			}
-			trail.DrawSevenRows( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -105,7 +105,7 @@ public class StarField
 			{
 				trails.PullAt( i );
 			}
-			trail.DrawInitialTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -132,7 +132,7 @@ public class StarField
 			{
 				trails.PullAt( i );
 			}
-			trail.DrawMirrorTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -145,7 +145,7 @@ public class StarField
 			{
 				trails.PullAt( i );
 			}
-			trail.DrawRearTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -158,7 +158,7 @@ public class StarField
 			{
 				trails.DeleteAt( i );
 			}
-			trail.DrawTrailFour( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -172,7 +172,7 @@ public class StarField
 			{
 				trails.DropAt( i );
 			}
-			trail.DrawRearTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -185,7 +185,7 @@ public class StarField
 			{
 				trails.DiscardAt( i );
 			}
-			trail.DrawTrailFromSix( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -213,7 +213,7 @@ public class StarField
 			{
 				trails.EraseAt( i );
 			}
-			trail.DrawRearTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -226,7 +226,7 @@ public class StarField
 			{
 				trails.UnlinkAt( i );
 			}
-			trail.DrawRearSegments( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -239,7 +239,7 @@ public class StarField
 			{
 				trails.DiscardAt( i );
 			}
-			trail.DrawBottomTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -252,7 +252,7 @@ public class StarField
 			{
 				trails.DeleteAt( i );
 			}
-			trail.DrawMirrorTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -265,7 +265,7 @@ public class StarField
 			{
 				trails.PullAt( i );
 			}
-			trail.DrawGlowTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -279,7 +279,7 @@ public class StarField
 			{
 				trails.TakeOutAt( i );
 			}
-			trail.DrawTrailFromSix( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -292,7 +292,7 @@ public class StarField
 			{
 				trails.DropAt( i );
 			}
-			trail.DrawGlowTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 
@@ -305,7 +305,7 @@ public class StarField
 			{
 				trails.RemoveAt( i );
 			}
-			trail.DrawSevenTrail( painter );
+			trail.DrawBorderTrail( painter );
 		}
 	}
 

@@ -952,7 +952,7 @@ public class TileMapRenderer
 						{
 							color = 16711680;
 						}
-						Sprite.SpawnAt(color, TileMapRenderer.labelY + TileMapRenderer.ModeMine);
+						Sprite.SpawnAt3(color, TileMapRenderer.labelY + TileMapRenderer.ModeMine);
 					}
 				}
 			}
