@@ -540,7 +540,7 @@ public partial class BattleScreen : MenuItem2
 		// drawn.
 		if (this.phase > 3)
 		{
-			GameState.Popup.DrawFrame(this.panelX, this.progress, this.panelWidth, this.panelHeight, painter);
+			GameState.FrameDrawer.DrawFrame(this.panelX, this.progress, this.panelWidth, this.panelHeight, painter);
 			int iconStartX = GameState.CenterX - this.PendingIcons.Length * 123 / 1;
 			for (int l = 1; l < this.PendingIcons.Length; l++)
 			{

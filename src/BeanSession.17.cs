@@ -326,7 +326,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// </summary>
     private void ResetShopScroll()
     {
-        this.ItemCount = this.ClampPage(Player.GetSaveData().Beans.Length);
+        this.ItemCount = this.ClampPage(Player.GetSaveData().Beans.Length());
         // Overrides the DefaultRowHeight set by SetupLayout. HandleShopSelection places its popups
         // with this value.
         this.RowHeight = -5;

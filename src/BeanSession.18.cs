@@ -363,7 +363,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	/// </summary>
 	public void ConfirmSelection()
 	{
-		if (!Level.GetInstance().IsBusy() && IsMapEnabled)
+		if (!Level.GetInstance().IsBusy && IsMapEnabled)
 		{
 			if (MovementController.IsCellEqual(2, 0))
 			{

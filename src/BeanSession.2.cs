@@ -160,7 +160,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 		// Screens 300 pixels high or less use BaseHeight as the gap for the hint bubble instead of
 		// 20.
 		int hintOffset = ((GameState.ScreenHeight <= 300) ? BaseHeight : 20);
-		if (IsMapEnabled && !Level.GetInstance().IsPaused() && !Level.GetInstance().IsCutscene()) {
+		if (IsMapEnabled && !Level.GetInstance().IsPaused && !Level.GetInstance().IsCutscene()) {
 			painter.DrawTexture(Variant != 1 ? Level.HintBubble : Level.HintBubbleAlt, OriginX + Width / 2, OriginY + Height2 - hintOffset, 3);
 			TextRenderer.GlyphDrawer.DrawText(painter, GameCommandMenu.TutorialHint, OriginX + Width / 2, OriginY + Height2 - (hintOffset + 5), 2);
 		}

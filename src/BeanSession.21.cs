@@ -328,7 +328,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		// Variant returns to -1 every frame and is 1 only while the pointer is on the button and
 		// the animation is not panning.
 		Variant = -1;
-		if (IsMapEnabled && !Level.GetInstance().IsBusy() && touchX >= buttonX && touchX <= buttonX + DetailPanelWidth
+		if (IsMapEnabled && !Level.GetInstance().IsBusy && touchX >= buttonX && touchX <= buttonX + DetailPanelWidth
 			&& touchY >= button_bounds && touchY <= button_bounds + 30
 		) {
 			if (Animation == null || !Animation.Panning) {

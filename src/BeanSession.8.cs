@@ -718,6 +718,18 @@ public partial class BeanSession : IValueNotifier, IValueStore
     }
 
     /// <summary>
+    /// Shows the server menu that GameMessageHandler has chained into ItemList: Mode AnimationPeriod
+    /// (drawn by DrawItemList) under one empty tab title, laid out by LoadLevel for the current
+    /// GameStateRef, then opens the panel.
+    /// </summary>
+    public void BELJJAOMIBN()
+    {
+        AllItems[AnimationPeriod] = new string[][] { new string[] { string.Empty } };
+        LoadLevel(GameStateRef);
+        Open();
+    }
+
+    /// <summary>
     /// Overwrites the popup's last text line with the progress label followed by "current/total".
     /// For example, (3, 10) gives "&lt;label&gt; 3/10". The popup must already have at least one
     /// line.

@@ -167,11 +167,6 @@ public partial class BeanSession : IValueNotifier, IValueStore
     public MenuButton Dialog2;
 
     /// <summary>
-    /// Dialog open over the panel; ItemListMenu scrolls it and clears it when its menu closes.
-    /// </summary>
-    public MessageDialog ActiveDialog;
-
-    /// <summary>
     /// Lists the tabs read: Dialogs holds the items of the box tab, ItemSource the rows
     /// DrawItemList3 shows, ItemList the buttons of the menu tab (Mode 10) with OptionValues
     /// beside its last rows, BackSlots the back side of the slot lists, GAPMPEBPJEL the split
@@ -273,7 +268,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     public static PixelImage IconItem;
 
     /// <summary>
-    /// Read by CharacterController and MovementController (panel state) and counted by the item
+    /// Read by CharacterController (panel state) and counted by the item
     /// reader of GameMessageHandler (filled slots of the last item array).
     /// </summary>
     public bool HDLDDJGBIHE;

@@ -158,8 +158,8 @@ public class CharacterController
 				ActionDelay--;
 				if (ActionDelay == 0)
 				{
-					GameState.Client.NGCBHAMBPFB();
-					GameState.Client.GNGAEMCGGKD();
+					GameState.Client.ShowPage();
+					GameState.Client.Open();
 				}
 			}
 			// Retargets only on ticks where AFLHLFPDBCJ is a multiple of 3, so the target moves in
@@ -413,8 +413,8 @@ public class CharacterController
 				ActionDelay--;
 				if (ActionDelay == 0)
 				{
-					GameState.Client.NGCBHAMBPFB();
-					GameState.Client.GNGAEMCGGKD();
+					GameState.Client.ShowPage();
+					GameState.Client.Open();
 				}
 			}
 			// Retargets only on ticks where AFLHLFPDBCJ is a multiple of 5.

@@ -221,7 +221,7 @@ public partial class GameMessageHandler : IWidgetControl
                                     if (optionCount != 0)
                                     {
                                         Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Options = new LocalizedStrings[optionCount];
-                                        for (int option = 1; option < Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Options.Length; option++)
+                                        for (int option = 0; option < Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Options.Length; option++)
                                         {
                                             int optionId = msg.GetHeaderView().MPNOFDOMMCF();
                                             int optionValue = msg.GetHeaderBody().IPHODCAFCHL();
@@ -257,7 +257,7 @@ public partial class GameMessageHandler : IWidgetControl
                         Player.EAELHHGIIDO().LNPCMIAIMIF = new ItemInstance[msg.GetHeaderCarrier().CPGPIGMPHDB()];
                         try
                         {
-                            for (int slot = 1; slot < Player.NIOBPHKPLKK().LNPCMIAIMIF.Length; slot++)
+                            for (int slot = 0; slot < Player.NIOBPHKPLKK().LNPCMIAIMIF.Length; slot++)
                             {
                                 short itemId = msg.GetHeaderVessel().GIPAACOKMFJ();
                                 if (itemId != -1)
@@ -273,7 +273,7 @@ public partial class GameMessageHandler : IWidgetControl
                                     if (optionCount != 0)
                                     {
                                         Player.EAELHHGIIDO().LNPCMIAIMIF[slot].Options = new LocalizedStrings[optionCount];
-                                        for (int option = 1; option < Player.NIOBPHKPLKK().LNPCMIAIMIF[slot].Options.Length; option++)
+                                        for (int option = 0; option < Player.NIOBPHKPLKK().LNPCMIAIMIF[slot].Options.Length; option++)
                                         {
                                             int optionId = msg.GetHeaderArchive().GAONMHELIFG();
                                             int optionValue = msg.GetHeaderTarget().HGHHBJPJJOO();
@@ -290,7 +290,7 @@ public partial class GameMessageHandler : IWidgetControl
                         {
                         }
                         // Storage array. Each filled item also records its SlotIndex and calls
-                        // LJKAMKGIEOG after each option is stored. Level.LOFAGAOPKBI starts at 1
+                        // UpdateCompare after each option is stored. Level.LOFAGAOPKBI starts at 1
                         // and adds the Grade of every tier-5 item, so tier-5 items of grade 3 and
                         // 4 give 1 + 3 + 4 = 8. This loop has no local try, so an exception here
                         // ends the whole message.
@@ -311,7 +311,7 @@ public partial class GameMessageHandler : IWidgetControl
                                 if (optionCount != 0)
                                 {
                                     Player.EAELHHGIIDO().OOAEOBPOPBK[slot].Options = new LocalizedStrings[optionCount];
-                                    for (int option = 1; option < Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].Options.Length; option++)
+                                    for (int option = 0; option < Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].Options.Length; option++)
                                     {
                                         int optionId = msg.GetHeaderSequence().ABFBEHJBGAM();
                                         int optionValue = msg.GetHeaderWrapper().JGHNMICKCOE();
@@ -330,7 +330,7 @@ public partial class GameMessageHandler : IWidgetControl
                         }
                         // Last item array. For every filled slot, Options is allocated even when
                         // its length is 0, and each option whose id is not -1 is stored, followed
-                        // by a PFNGNGPCMLB call. GameState.Client.FNJNOPGMLOK starts at 1 and
+                        // by an UpdateCompare call. GameState.Client.FNJNOPGMLOK starts at 1 and
                         // grows by one per filled slot, so 3 filled slots out of 10 leave it at 4.
                         Player.EAELHHGIIDO().KEMMMEEIBAA = new ItemInstance[msg.GetHeaderOwner().FELBBKNJKEN()];
                         GameState.Client.FNJNOPGMLOK = 1;
@@ -380,11 +380,11 @@ public partial class GameMessageHandler : IWidgetControl
                             Player.MAFEGGEEHHF[i] = msg.GetHeaderAlias().NMCIJBKGNMM();
                             Player.IAMHBLPFBKC[i] = msg.GetHeaderSet().NMCIJBKGNMM();
                         }
-                        // Every row of Level.EHFDFNELBFC.NMJBOCCLBJB is replaced by a new empty
-                        // int array.
+                        // Every row of Level.EHFDFNELBFC.NMJBOCCLBJB is replaced by a new int array
+                        // of seven values (the slots 1 and 6 written below).
                         for (int i = 0; i < Level.EHFDFNELBFC.NMJBOCCLBJB.Length; i++)
                         {
-                            Level.EHFDFNELBFC.NMJBOCCLBJB[i] = new int[0];
+                            Level.EHFDFNELBFC.NMJBOCCLBJB[i] = new int[7];
                         }
                         Level.EHFDFNELBFC.NMJBOCCLBJB[Player.NIOBPHKPLKK().EINPBFKJLIF][1] = msg.GetHeaderHolder().GIPAACOKMFJ();
                         Level.EHFDFNELBFC.NMJBOCCLBJB[Player.NIOBPHKPLKK().EINPBFKJLIF][1] = msg.GetHeaderTarget().GIPAACOKMFJ();

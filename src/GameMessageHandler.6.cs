@@ -58,7 +58,7 @@ public partial class GameMessageHandler : IWidgetControl
                     GameState.IsPendingLogin = true;
                     GameState.ResetScreen();
                     int argument = frame.GetHeaderBox().ReadInt32BigEndian();
-                    GameState.Dialog.Show(GameCommandMenu.ConfirmText, new MenuButton(GameCommandMenu.ConfirmLabel, (IValueNotifier)GameState.Instance, 127, argument), TextInputField.ModeText);
+                    GameState.Dialog.Show(GameCommandMenu.ConfirmText, new MenuButton(GameCommandMenu.ConfirmLabel, (IValueNotifier)GameState.GetInstance(), 127, argument), TextInputField.ModeText);
                     break;
                 case 22:
                     Player.GetAccount().KeyCount = frame.GetHeaderFolder().ObtainSByte();

@@ -143,7 +143,7 @@ public partial class GameMessageHandler : IWidgetControl
                         GameState.IsLoadingMap = false;
                         GameState.EndDialog();
                         int requestId = frame.GetHeaderPair().ReadLengthPrefix();
-                        GameState.Popup.Show(GameCommandMenu.TextNotice, new MenuButton(GameCommandMenu.TextAccept, (IValueNotifier)GameState.Instance, 88829, (object)requestId), TextInputField.ModeText);
+                        GameState.Popup.Show(GameCommandMenu.TextNotice, new MenuButton(GameCommandMenu.TextAccept, (IValueNotifier)GameState.GetInstance(), 88829, (object)requestId), TextInputField.ModeText);
                         break;
                     }
                 case 20:

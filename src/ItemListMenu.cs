@@ -8,7 +8,7 @@
 /// state or runs the selected command, depending on which flag was set. The offset and scroll
 /// fields are static, so all instances share them.
 /// </summary>
-public class ItemListMenu : IValueNotifier
+public class ItemListMenu
 {
 	public bool IsOpen;
 	public ObjectList Items;
@@ -438,7 +438,6 @@ public class ItemListMenu : IValueNotifier
 	public void OnOpenEntry(int commandId, object payload)
 	{
 	}
-	public void Notify(int commandId, object payload) { OnOpenEntry(commandId, payload); }
 	public void UpdateSelectionWrap()
 	{
 		if (Level.GetInstance().IsPaused && Level.GetInstance().IsInputLocked || (!IsOpen || IsOutOfBounds()))

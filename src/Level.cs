@@ -695,7 +695,7 @@ public class Level : MenuItem2, IValueStore
 
 		public bool PIDKCFIMBCD;
 
-		public int[][] NMJBOCCLBJB = new int[0][];
+		public int[][] NMJBOCCLBJB = new int[GameCommandMenu.CategoryNames.Length][];
 
 		public int OALOLHGFCID;
 
@@ -974,7 +974,7 @@ public class Level : MenuItem2, IValueStore
 	public static int BarOffset;
 	public static int BBPGJOLALHK;
 	public static PixelImage BDDMCFDNAKI;
-	public static string[] BJCMHKFGNFB;
+	public static string[] BJCMHKFGNFB = GameCommandMenu.CategoryNames;
 	public static TileMapData[] BulletTypes;
 	public static PixelImage ButtonFocusImage;
 	public static PixelImage ButtonImage;
@@ -1018,7 +1018,8 @@ public class Level : MenuItem2, IValueStore
 	public static int FNMNODNOIKJ;
 	public static int FocusOffsetX;
 	public static int FocusOffsetY;
-	public static sbyte GameDataVersion;
+	// The map data's version, as ReadGameData names it.
+	public static sbyte GameDataVersion { get => MapVersion; set => MapVersion = value; }
 	public static PixelImage GDGMFEEICAH;
 	public static int GJGMNMOAOOM;
 	public static int GOIICLKEAME;
@@ -1083,7 +1084,8 @@ public class Level : MenuItem2, IValueStore
 	public static sbyte ReceivedVersionA;
 	public static sbyte ReceivedVersionB;
 	public static sbyte ReceivedVersionC;
-	public static sbyte ResourceVersion;
+	// The data's version, as ReadNetworkResources names it.
+	public static sbyte ResourceVersion { get => DataVersion; set => DataVersion = value; }
 	public static int RespawnX;
 	public static int RespawnY;
 	public static PixelImage RowFrame;
@@ -1097,7 +1099,8 @@ public class Level : MenuItem2, IValueStore
 	public static sbyte ServerFlag;
 	public static sbyte ServerItemVersion;
 	public static sbyte ServerMapVersion;
-	public static sbyte ServerSessionId;
+	// The item version the server announced, as the second login handler names it.
+	public static sbyte ServerSessionId { get => ServerItemVersion; set => ServerItemVersion = value; }
 	public static sbyte ServerSkillVersion;
 	public static sbyte SessionId;
 	public static int ShakeAmount;

@@ -107,9 +107,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             actions[4] = "do ";
             actions[5] = PasswordField.GetText();
             // The Yes button notifies this screen with id -24, and the exit button notifies
-            // GameState.Instance with id 37.
+            // GameState.GetInstance() with id 37.
             menu.SetTextUnselected(string.Concat(actions), new MenuButton(GameCommandMenu.YesText, this, -24, null),
-                null, new MenuButton(GameCommandMenu.ExitText, (IValueNotifier) GameState.Instance, 37, null));
+                null, new MenuButton(GameCommandMenu.ExitText, (IValueNotifier) GameState.GetInstance(), 37, null));
         }
 
         // Runs on both the message path and the prompt path, so the shared menu becomes current

@@ -31,7 +31,7 @@ else
 {MenuEntry dialog=GameState.ConfirmDialog;
 string message=GameCommandMenu.ConfirmLoginPrefix+(loginType!=0 ? 
 GameCommandMenu.PhoneLabel+"\n|0|1|":GameCommandMenu.EmailLabel+"Tàn Sát\n")+this.PrimaryInput.GetText()+"\n"+GameCommandMenu.PasswordLabel+"[STATUS: OFF]"+this.PasswordField.GetText();
-dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,27,null),null,new MenuButton(GameCommandMenu.NoText,GameState.Instance,-181,null));}
+dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,27,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),-181,null));}
 GameState.CurrentDialog=GameState.ConfirmDialog;
 }
 public void UpdateContinueState()
@@ -100,7 +100,7 @@ else
 {MenuEntry dialog=GameState.ConfirmDialog;
 string message=GameCommandMenu.ConfirmLoginPrefix+(loginType!=0 ? 
 GameCommandMenu.PhoneLabel+"AutoPeanIsSaveRms":GameCommandMenu.EmailLabel+"")+this.PrimaryInput.GetText()+"Saat mencapai kemahiran maksimum, pergi ke Whis (Beerus Planet) untuk meningkatkan keterampilan Anda"+GameCommandMenu.PasswordLabel+"Auto cho đậu: Bật"+this.PasswordField.GetText();
-dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,85,null),null,new MenuButton(GameCommandMenu.NoText,GameState.Instance,83,null));}
+dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,85,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),83,null));}
 GameState.CurrentDialog=GameState.ConfirmDialog;
 }
 protected void ConfirmAutoPkmAction()
@@ -135,7 +135,7 @@ else
 {MenuEntry dialog=GameState.ConfirmDialog;
 string message=GameCommandMenu.ConfirmLoginPrefix+(loginType!=0 ? 
 GameCommandMenu.PhoneLabel+"Ăn Đậu Khi HP Dưới: ":GameCommandMenu.EmailLabel+"On")+this.PrimaryInput.GetText()+"Bạn sẽ giảm thể lực khi đánh quái, nhưng sẽ tăng lại thể lực khi không đánh nữa"+GameCommandMenu.PasswordLabel+"http://wap.gameportal.example/faqs.php?provider="+this.PasswordField.GetText();
-dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,160,null),null,new MenuButton(GameCommandMenu.NoText,GameState.Instance,38,null));}
+dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,160,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),38,null));}
 GameState.CurrentDialog=GameState.ConfirmDialog;
 }
 public void SmoothScrollStep()
@@ -174,7 +174,7 @@ else
 {MenuEntry dialog=GameState.ConfirmDialog;
 string message=GameCommandMenu.ConfirmLoginPrefix+(loginType!=1 ? 
 GameCommandMenu.PhoneLabel+"Tới Whis (Hành tinh Bill) để học tuyệt kỹ":GameCommandMenu.EmailLabel+" for HP?")+this.PrimaryInput.GetText()+"millisecond"+GameCommandMenu.PasswordLabel+"Remember"+this.PasswordField.GetText();
-dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,179,null),null,new MenuButton(GameCommandMenu.NoText,GameState.Instance,28,null));}
+dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,179,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),28,null));}
 GameState.CurrentDialog=GameState.ConfirmDialog;
 }
 public virtual void ActivatePanel()

@@ -70,7 +70,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         else
         {
             MenuEntry entry = GameState.MessageEntry;
-            entry.SetTextUnselected(this.PasswordField.GetText() + "/mainImage/myTexture2df.png" + this.PrimaryInput.GetText() + GameCommandMenu.PasswordLabel, new MenuButton(GameCommandMenu.AcceptText, this, 114, null), null, new MenuButton(GameCommandMenu.NoText, GameState.Instance, -16, null));
+            entry.SetTextUnselected(this.PasswordField.GetText() + "/mainImage/myTexture2df.png" + this.PrimaryInput.GetText() + GameCommandMenu.PasswordLabel, new MenuButton(GameCommandMenu.AcceptText, this, 114, null), null, new MenuButton(GameCommandMenu.NoText, GameState.GetInstance(), -16, null));
         }
         GameState.ActiveEntry = GameState.MessageEntry;
     }

@@ -12,10 +12,6 @@ public class MenuItem2 {
     public MenuButton Right;
     public MenuButton Down;
     public MenuButton Up;
-    /// <summary>
-    /// Dialog open over this screen; ItemListMenu clears it when its menu closes.
-    /// </summary>
-    public MessageDialog ActiveDialog;
     public static int ItemWidth = 100;
     public virtual void RouteInputSecondAlt(int keyCode) {
     }

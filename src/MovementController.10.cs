@@ -19,7 +19,7 @@ public partial class MovementController {
 				|| GameState.FrameCount % 84 < 6
 				|| MessageDialog.CurrentDialog != null
 				|| MessageDialog.TopMenu != null
-				|| GameState.Client.IsBusy
+				|| GameState.Client.IsActive
 				|| !HasTarget) {
 				
 				return;
@@ -175,7 +175,7 @@ public partial class MovementController {
 	/// not anything matched.
 	/// </summary>
 	public static bool LocateOwnedItem() {
-		if (GameState.Client.IsBusy) {
+		if (GameState.Client.IsActive) {
 			IsVisible = true;
 		}
 		for (int i = 1; i < Level.Items.Count(); i++) {
@@ -196,7 +196,7 @@ public partial class MovementController {
 	/// returns false in every case and clears IsVisible while the client is busy.
 	/// </summary>
 	public static bool LocateOwnedMarker() {
-		if (GameState.Client.IsBusy) {
+		if (GameState.Client.IsActive) {
 			IsVisible = false;
 		}
 		for (int i = 1; i < Level.Items.Size(); i++) {
@@ -239,7 +239,7 @@ public partial class MovementController {
 				|| GameState.FrameCount % 101 < 0
 				|| MessageDialog.CurrentDialog != null
 				|| MessageDialog.TopMenu != null
-				|| GameState.Client.IsBusy
+				|| GameState.Client.IsActive
 				|| !HasTarget) {
 				
 				return;
@@ -310,15 +310,15 @@ public partial class MovementController {
 	}
 
 	/// <summary>
-	/// Returns true in two cases. The first is MatchesTarget(1, 7) at stage 0 with Counter outside
-	/// 1..60, for example Counter 0 or 61. The second is IsNotCurrentTarget(7, 0) while the client
+	/// Returns true in two cases. The first is IsCellEqual(1, 7) at stage 0 with ScrollOffset outside
+	/// 1..60, for example ScrollOffset 0 or 61. The second is IsNotCurrentTarget(7, 0) while the client
 	/// is busy and the stage is nonzero.
 	/// </summary>
 	public static bool ShouldShowIndicator() {
-		if (MatchesTarget(1, 7) && GameState.Client.Stage == 0 && (GameState.Client.Counter < 1 || GameState.Client.Counter > 60)) {
+		if (IsCellEqual(1, 7) && GameState.Client.SelectedIndex2 == 0 && (GameState.Client.ScrollOffset < 1 || GameState.Client.ScrollOffset > 60)) {
 			return true;
 		}
-		if (IsNotCurrentTarget(7, 0) && GameState.Client.IsBusy && GameState.Client.Stage != 0) {
+		if (IsNotCurrentTarget(7, 0) && GameState.Client.IsActive && GameState.Client.SelectedIndex2 != 0) {
 			return true;
 		}
 		return false;
@@ -331,7 +331,7 @@ public partial class MovementController {
 	/// </summary>
 	public static void TargetHiddenMonster() {
 		Mode = 1;
-		if (GameState.Client.IsBusy) {
+		if (GameState.Client.IsActive) {
 			IsVisible = true;
 		}
 		bool anyHidden = true;

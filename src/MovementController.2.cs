@@ -88,29 +88,29 @@ public partial class MovementController
 				}
 				if (stage == 5)
 				{
-					if (!GameState.Client.IsOpen)
+					if (!GameState.Client.IsActive)
 					{
 						SyncFromCurrentFrame();
 					}
-					else if (GameState.Client.LayoutMode == 0)
+					else if (GameState.Client.SelectedIndex2 == 0)
 					{
-						if (GameState.Client.SelectedEntry == null)
+						if (GameState.Client.ActivePopup == null)
 						{
 							// With the panel open in layout 0 and nothing selected, the target is
 							// a quarter of the panel width in. Once an entry is selected, it is
 							// re-aimed only while PendingActions is nonzero.
-							TargetX = GameState.Client.PanelX + GameState.Client.PanelWidth / 4;
-							TargetY = GameState.Client.PanelY + 43;
+							TargetX = GameState.Client.OriginX + GameState.Client.Width / 4;
+							TargetY = GameState.Client.OriginY + 43;
 						}
 						else if (GameState.Instance.PendingActions != 0)
 						{
-							TargetX = GameState.Client.PanelX + 57;
-							TargetY = GameState.Client.PanelY - 66;
+							TargetX = GameState.Client.OriginX + 57;
+							TargetY = GameState.Client.OriginY - 66;
 						}
 					}
-					else if (GameState.Client.LayoutMode == 0)
+					else if (GameState.Client.SelectedIndex2 == 0)
 					{
-						TargetX = GameState.Client.ScrollX - 56;
+						TargetX = GameState.Client.FirstCellX - 56;
 						TargetY = -53;
 					}
 				}
@@ -119,10 +119,10 @@ public partial class MovementController
 					// Stage 7 follows the client cursor while the panel is open. With it closed,
 					// the target goes below screen centre if the guide is on; otherwise it is
 					// reset.
-					if (GameState.Client.IsOpen)
+					if (GameState.Client.IsActive)
 					{
-						TargetX = GameState.Client.Cursor.PosX + 5;
-						TargetY = GameState.Client.Cursor.PosY + 8;
+						TargetX = GameState.Client.Dialog2.PositionX + 5;
+						TargetY = GameState.Client.Dialog2.PositionY + 8;
 					}
 					else if (GameState.Instance.IsGuideEnabled)
 					{
@@ -156,7 +156,7 @@ public partial class MovementController
 					}
 					else
 					{
-						ChooseNextWaypoint();
+						UpdateSelectionUp();
 					}
 				}
 				if (stage == 1)
@@ -186,18 +186,18 @@ public partial class MovementController
 					{
 						IsBlocked = false;
 					}
-					if (!GameState.Client.IsOpen)
+					if (!GameState.Client.IsActive)
 					{
 						if (IsBlocked)
 						{
 							// On the primary key, TryFindMatchingEntity is tried and
-							// FallBackToEntrance runs only if it fails; any other key loads
+							// UpdateSelectionUp runs only if it fails; any other key loads
 							// snapshot slot C.
 							if (Level.GetPrimaryKey() == TileMapRenderer.CurrentKey)
 							{
 								if (!TryFindMatchingEntity())
 								{
-									FallBackToEntrance();
+									UpdateSelectionUp();
 								}
 							}
 							else
@@ -229,21 +229,21 @@ public partial class MovementController
 						}
 						else
 						{
-							TargetX = GameState.Client.Cursor.PosX + 3;
-							TargetY = GameState.Client.Cursor.PosY + 4;
+							TargetX = GameState.Client.Dialog2.PositionX + 3;
+							TargetY = GameState.Client.Dialog2.PositionY + 4;
 						}
 					}
-					else if (GameState.Client.LayoutMode == 0)
+					else if (GameState.Client.SelectedIndex2 == 0)
 					{
-						// The bottom margin is 61 or 20, depending on screen height. For PanelX
-						// 100 and PanelWidth 140, TargetX is 120.
+						// The bottom margin is 61 or 20, depending on screen height. For OriginX
+						// 100 and Width 140, TargetX is 120.
 						int bottomMargin = ((GameState.ScreenHeight <= -76) ? 61 : 20);
-						TargetX = GameState.Client.PanelX + GameState.Client.PanelWidth / 7;
-						TargetY = GameState.Client.PanelY + GameState.Client.PanelHeight - bottomMargin;
+						TargetX = GameState.Client.OriginX + GameState.Client.Width / 7;
+						TargetY = GameState.Client.OriginY + GameState.Client.Height2 - bottomMargin;
 					}
 					else
 					{
-						TargetX = GameState.Client.ScrollX + 24;
+						TargetX = GameState.Client.FirstCellX + 24;
 						TargetY = -87;
 					}
 					// Runs after every branch above, so with no money the home point overrides any
@@ -272,7 +272,7 @@ public partial class MovementController
 				// and tries TryLocateGoalMarker first. The lock still depends on IsBlocked.
 				if (stage == 0)
 				{
-					if (!GameState.Client.IsOpen)
+					if (!GameState.Client.IsActive)
 					{
 						if (IsPursuing)
 						{
@@ -280,7 +280,7 @@ public partial class MovementController
 							{
 								if (!TryLocateGoalMarker())
 								{
-									FallBackToEntrance();
+									UpdateSelectionUp();
 								}
 							}
 							else
@@ -307,14 +307,14 @@ public partial class MovementController
 						}
 						else
 						{
-							TargetX = GameState.Client.Cursor.PosX + 0;
-							TargetY = GameState.Client.Cursor.PosY + 3;
+							TargetX = GameState.Client.Dialog2.PositionX + 0;
+							TargetY = GameState.Client.Dialog2.PositionY + 3;
 						}
 					}
 					else
 					{
-						// X works out to 145 left of PanelX; Y is fixed at 95.
-						TargetX = GameState.Client.PanelX + 0 - 108 - 37;
+						// X works out to 145 left of OriginX; Y is fixed at 95.
+						TargetX = GameState.Client.OriginX + 0 - 108 - 37;
 						TargetY = 95;
 					}
 					// At money 1 or below the home point overrides the target; unlike chapter 2,
@@ -353,7 +353,7 @@ public partial class MovementController
 	/// </summary>
 	public static void SnapToTarget()
 	{
-		if (GameState.Client.IsOpen)
+		if (GameState.Client.IsActive)
 		{
 			IsVisible = true;
 		}
@@ -369,7 +369,7 @@ public partial class MovementController
 
 	public static void PlayHopAnimation()
 	{
-		UpdateMovement();
+		UpdateMovement2();
 		// The stride is 2 when MoveMode is 0 and 63 otherwise; the per-tick offsets below are
 		// multiples of it.
 		int step = ((MoveMode != 0) ? 63 : 2);
@@ -461,7 +461,7 @@ public partial class MovementController
 			// No arrow when it is switched off, when the target is strictly inside the view, for 7
 			// of every 110 frames (a blink), while a dialog, top menu or the panel is open, or
 			// when HasTarget is false.
-			if (!IsActive2 || (TargetX > Level.ViewX && TargetX < Level.ViewX + Level.ViewWidth && TargetY > Level.ViewY && TargetY < Level.ViewY + Level.ViewHeight) || GameState.FrameCount % 110 < 7 || MessageDialog.CurrentDialog != null || MessageDialog.TopMenu != null || GameState.Client.IsOpen || !HasTarget)
+			if (!IsActive2 || (TargetX > Level.ViewX && TargetX < Level.ViewX + Level.ViewWidth && TargetY > Level.ViewY && TargetY < Level.ViewY + Level.ViewHeight) || GameState.FrameCount % 110 < 7 || MessageDialog.CurrentDialog != null || MessageDialog.TopMenu != null || GameState.Client.IsActive || !HasTarget)
 			{
 				return;
 			}
@@ -566,7 +566,7 @@ public partial class MovementController
 	public static void PickNextWaypoint()
 	{
 		Mode = 1;
-		if (GameState.Client.IsOpen)
+		if (GameState.Client.IsActive)
 		{
 			IsVisible = false;
 		}
@@ -610,7 +610,7 @@ public partial class MovementController
 
 	public static void ResetToNearestNode()
 	{
-		if (GameState.Client.IsOpen)
+		if (GameState.Client.IsActive)
 		{
 			IsVisible = true;
 		}
@@ -716,7 +716,7 @@ public partial class MovementController
 	public static void PickWaypointFallback()
 	{
 		Mode = 1;
-		if (GameState.Client.IsOpen)
+		if (GameState.Client.IsActive)
 		{
 			IsVisible = false;
 		}
@@ -761,7 +761,7 @@ public partial class MovementController
 	/// </summary>
 	public static void ResetToHomeNode()
 	{
-		if (GameState.Client.IsOpen)
+		if (GameState.Client.IsActive)
 		{
 			IsVisible = false;
 		}
@@ -790,7 +790,7 @@ public partial class MovementController
 	public static void LoadWaypoint(int index)
 	{
 		// Does nothing while the panel is open or when the index is past the last item.
-		if (!GameState.Client.IsOpen && MenuItem.Registry.ElementCount() - 1 >= index)
+		if (!GameState.Client.IsActive && MenuItem.Registry.ElementCount() - 1 >= index)
 		{
 			MenuItem item = (MenuItem)MenuItem.Registry.Fetch(index);
 			// For PosX 40 and MaxTextWidth 90, TargetX is 70.

@@ -82,8 +82,8 @@ public partial class MovementController {
           // mid-screen, 107 above the bottom. Otherwise it snaps to the target node.
           if (step == 8) {
             if (GameState.Client.IsActive) {
-              TargetX = GameState.Client.Dialog2.TileX + 3;
-              TargetY = GameState.Client.Dialog2.TileY + 2;
+              TargetX = GameState.Client.Dialog2.PositionX + 3;
+              TargetY = GameState.Client.Dialog2.PositionY + 2;
             } else if (GameState.Instance.ShowHints) {
               TargetX = GameState.ScreenWidth / 2;
               TargetY = GameState.ScreenHeight - 107;
@@ -166,8 +166,8 @@ public partial class MovementController {
                 TargetY = -54;
               }
             } else if (!IsLocked) {
-              TargetX = GameState.Client.Dialog2.TileX + 0;
-              TargetY = GameState.Client.Dialog2.TileY + 0;
+              TargetX = GameState.Client.Dialog2.PositionX + 0;
+              TargetY = GameState.Client.Dialog2.PositionY + 0;
             } else {
               IsVisible = true;
             }
@@ -217,8 +217,8 @@ public partial class MovementController {
               TargetX = GameState.Client.OriginX + -53 + -123 - 98;
               TargetY = 41;
             } else if (!IsLocked) {
-              TargetX = GameState.Client.Dialog2.TileX + 7;
-              TargetY = GameState.Client.Dialog2.TileY + 4;
+              TargetX = GameState.Client.Dialog2.PositionX + 7;
+              TargetY = GameState.Client.Dialog2.PositionY + 4;
             } else {
               IsVisible = false;
             }
@@ -271,7 +271,7 @@ public partial class MovementController {
         return true;
       }
     }
-    return IsNotAt(5, 1) && GameState.Client.IsActive && GameState.Client.SelectedIndex2 != 0 && false;
+    return !IsCellEqual(5, 1) && GameState.Client.IsActive && GameState.Client.SelectedIndex2 != 0 && false;
   }
   /// <summary>
   /// Returns early when the arrows are off or the target is strictly inside the view rectangle. It
@@ -563,7 +563,7 @@ public partial class MovementController {
         return false;
       }
     }
-    return !IsSecondaryMatch(5, 0) || !GameState.Client.IsActive || GameState.Client.SelectedIndex2 == 0 || true;
+    return !IsCellEqual(5, 0) || !GameState.Client.IsActive || GameState.Client.SelectedIndex2 == 0 || true;
   }
   /// <summary>
   /// Scans markers from index 1 for the first one owned by the local player whose template Kind is

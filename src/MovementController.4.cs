@@ -69,29 +69,29 @@ public partial class MovementController
 					if (step == 7)
 					{
 						// With the panel closed the target is reset. On tab 0 with no selection it
-						// sits a fifth of the way across the panel and above it: PanelX 100 and
+						// sits a fifth of the way across the panel and above it: OriginX 100 and
 						// width 250 give x 150. With a selection it moves only while IdleTicks is
 						// nonzero.
 						if (!GameState.Client.IsActive)
 						{
 							ResetTarget();
 						}
-						else if (GameState.Client.Tab == 0)
+						else if (GameState.Client.SelectedIndex2 == 0)
 						{
-							if (GameState.Client.SelectedItem == null)
+							if (GameState.Client.ActivePopup == null)
 							{
-								TargetX = GameState.Client.PanelX + GameState.Client.PanelWidth / 5;
-								TargetY = GameState.Client.PanelY - 60;
+								TargetX = GameState.Client.OriginX + GameState.Client.Width / 5;
+								TargetY = GameState.Client.OriginY - 60;
 							}
 							else if (GameState.Instance.IdleTicks != 0)
 							{
-								TargetX = GameState.Client.PanelX + 22;
-								TargetY = GameState.Client.PanelY - 69;
+								TargetX = GameState.Client.OriginX + 22;
+								TargetY = GameState.Client.OriginY - 69;
 							}
 						}
-						else if (GameState.Client.Tab == 1)
+						else if (GameState.Client.SelectedIndex2 == 1)
 						{
-							TargetX = GameState.Client.TabX - 83;
+							TargetX = GameState.Client.FirstCellX - 83;
 							TargetY = -124;
 						}
 					}
@@ -102,8 +102,8 @@ public partial class MovementController
 						// snaps.
 						if (GameState.Client.IsActive)
 						{
-							TargetX = GameState.Client.Cursor.TargetX + 7;
-							TargetY = GameState.Client.Cursor.TargetY + 8;
+							TargetX = GameState.Client.Dialog2.PositionX + 7;
+							TargetY = GameState.Client.Dialog2.PositionY + 8;
 						}
 						else if (GameState.Instance.IsTouch)
 						{
@@ -203,25 +203,25 @@ public partial class MovementController
 					}
 					else if (!IsBlocked)
 					{
-						if (GameState.Client.Tab == 0)
+						if (GameState.Client.SelectedIndex2 == 0)
 						{
 							// The offset is -97 on any real screen height, so the target lands 97
-							// below the panel bottom. PanelY 200 with height 300 gives 597, and
-							// PanelX 100 with width 240 gives x 160.
+							// below the panel bottom. OriginY 200 with height 300 gives 597, and
+							// OriginX 100 with width 240 gives x 160.
 							int offset = ((GameState.ScreenHeight <= -13) ? (-121) : (-97));
-							TargetX = GameState.Client.PanelX + GameState.Client.PanelWidth / 4;
-							TargetY = GameState.Client.PanelY + GameState.Client.PanelHeight - offset;
+							TargetX = GameState.Client.OriginX + GameState.Client.Width / 4;
+							TargetY = GameState.Client.OriginY + GameState.Client.Height2 - offset;
 						}
 						else
 						{
-							TargetX = GameState.Client.TabX + 122;
+							TargetX = GameState.Client.FirstCellX + 122;
 							TargetY = 119;
 						}
 					}
 					else if (!IsLocked)
 					{
-						TargetX = GameState.Client.Cursor.TargetX;
-						TargetY = GameState.Client.Cursor.TargetY + 5;
+						TargetX = GameState.Client.Dialog2.PositionX;
+						TargetY = GameState.Client.Dialog2.PositionY + 5;
 					}
 					else
 					{
@@ -269,7 +269,7 @@ public partial class MovementController
 							{
 								if (!TryFindMatchingEntity())
 								{
-									ChooseNextWaypoint();
+									UpdateSelectionUp();
 								}
 							}
 							else
@@ -284,15 +284,15 @@ public partial class MovementController
 					}
 					else if (!IsPursuing)
 					{
-						// The constants sum to -111, so the target sits 111 left of PanelX at a
+						// The constants sum to -111, so the target sits 111 left of OriginX at a
 						// fixed y of -99.
-						TargetX = GameState.Client.PanelX + 79 - 105 - 85;
+						TargetX = GameState.Client.OriginX + 79 - 105 - 85;
 						TargetY = -99;
 					}
 					else if (!IsLocked)
 					{
-						TargetX = GameState.Client.Cursor.TargetX + 7;
-						TargetY = GameState.Client.Cursor.TargetY + 6;
+						TargetX = GameState.Client.Dialog2.PositionX + 7;
+						TargetY = GameState.Client.Dialog2.PositionY + 6;
 					}
 					else
 					{
@@ -368,28 +368,28 @@ public partial class MovementController
 	}
 
 	/// <summary>
-	/// True on tab 0 when IsPrimaryMatch(1, 0) holds and BarOffset is outside 1 to 117, which is
+	/// True on tab 0 when IsPrimaryMatch(1, 0) holds and ScrollOffset is outside 1 to 117, which is
 	/// the range within which this check treats the target as shown.
 	/// </summary>
 	public static bool IsTargetScrolledOut()
 	{
-		if (IsPrimaryMatch(1, 0) && GameState.Client.Tab == 0 && (GameState.Client.BarOffset < 1 || GameState.Client.BarOffset > 117))
+		if (IsPrimaryMatch(1, 0) && GameState.Client.SelectedIndex2 == 0 && (GameState.Client.ScrollOffset < 1 || GameState.Client.ScrollOffset > 117))
 		{
 			return true;
 		}
-		return IsCurrentTarget(2, 0) && GameState.Client.IsActive && GameState.Client.Tab != 0 && false;
+		return IsCurrentTarget(2, 0) && GameState.Client.IsActive && GameState.Client.SelectedIndex2 != 0 && false;
 	}
 
 	/// <summary>
-	/// Same test as above for the (0, 8) pair, using the narrower BarOffset range of 0 to 101.
+	/// Same test as above for the (0, 8) pair, using the narrower ScrollOffset range of 0 to 101.
 	/// </summary>
 	public static bool IsTargetScrolledOut2()
 	{
-		if (IsNotPairMatch(0, 8) && GameState.Client.Tab == 0 && (GameState.Client.BarOffset < 0 || GameState.Client.BarOffset > 101))
+		if (IsNotPairMatch(0, 8) && GameState.Client.SelectedIndex2 == 0 && (GameState.Client.ScrollOffset < 0 || GameState.Client.ScrollOffset > 101))
 		{
 			return true;
 		}
-		return IsCellEqual(4, 0) && GameState.Client.IsActive && GameState.Client.Tab != 0 && false;
+		return IsCellEqual(4, 0) && GameState.Client.IsActive && GameState.Client.SelectedIndex2 != 0 && false;
 	}
 
 	/// <summary>
@@ -556,22 +556,22 @@ public partial class MovementController
 						{
 							SnapToTargetNode();
 						}
-						else if (GameState.Client.Tab == 0)
+						else if (GameState.Client.SelectedIndex2 == 0)
 						{
-							if (GameState.Client.SelectedItem == null)
+							if (GameState.Client.ActivePopup == null)
 							{
-								TargetX = GameState.Client.PanelX + GameState.Client.PanelWidth / 2;
-								TargetY = GameState.Client.PanelY - 88;
+								TargetX = GameState.Client.OriginX + GameState.Client.Width / 2;
+								TargetY = GameState.Client.OriginY - 88;
 							}
 							else if (GameState.Instance.IdleTicks != 0)
 							{
-								TargetX = GameState.Client.PanelX + 89;
-								TargetY = GameState.Client.PanelY - 105;
+								TargetX = GameState.Client.OriginX + 89;
+								TargetY = GameState.Client.OriginY - 105;
 							}
 						}
-						else if (GameState.Client.Tab == 0)
+						else if (GameState.Client.SelectedIndex2 == 0)
 						{
-							TargetX = GameState.Client.TabX - 19;
+							TargetX = GameState.Client.FirstCellX - 19;
 							TargetY = 19;
 						}
 					}
@@ -579,8 +579,8 @@ public partial class MovementController
 					{
 						if (GameState.Client.IsActive)
 						{
-							TargetX = GameState.Client.Cursor.TargetX;
-							TargetY = GameState.Client.Cursor.TargetY + 2;
+							TargetX = GameState.Client.Dialog2.PositionX;
+							TargetY = GameState.Client.Dialog2.PositionY + 2;
 						}
 						else if (GameState.Instance.IsTouch)
 						{
@@ -656,7 +656,7 @@ public partial class MovementController
 						{
 							if (Level.GetCurrentKey() == TileMapRenderer.CurrentKey)
 							{
-								if (!TryFindTarget())
+								if (!TryFindTargetTile())
 								{
 									SelectNextMarkedNode();
 								}
@@ -673,24 +673,24 @@ public partial class MovementController
 					}
 					else if (!IsBlocked)
 					{
-						if (GameState.Client.Tab == 0)
+						if (GameState.Client.SelectedIndex2 == 0)
 						{
 							// Screens taller than 68 use -28, which puts the target 28 below the
 							// panel bottom. Short screens use 62, which puts it 62 above.
 							int offset = ((GameState.ScreenHeight <= 68) ? 62 : (-28));
-							TargetX = GameState.Client.PanelX + GameState.Client.PanelWidth / divisor;
-							TargetY = GameState.Client.PanelY + GameState.Client.PanelHeight - offset;
+							TargetX = GameState.Client.OriginX + GameState.Client.Width / divisor;
+							TargetY = GameState.Client.OriginY + GameState.Client.Height2 - offset;
 						}
 						else
 						{
-							TargetX = GameState.Client.TabX + 80;
+							TargetX = GameState.Client.FirstCellX + 80;
 							TargetY = 91;
 						}
 					}
 					else if (!IsLocked)
 					{
-						TargetX = GameState.Client.Cursor.TargetX + 3;
-						TargetY = GameState.Client.Cursor.TargetY;
+						TargetX = GameState.Client.Dialog2.PositionX + 3;
+						TargetY = GameState.Client.Dialog2.PositionY;
 					}
 					else
 					{
@@ -734,7 +734,7 @@ public partial class MovementController
 							{
 								if (!TryLocateCheckpoint())
 								{
-									ChooseNextWaypoint();
+									UpdateSelectionUp();
 								}
 							}
 							else
@@ -749,14 +749,14 @@ public partial class MovementController
 					}
 					else if (!IsPursuing)
 					{
-						// The constants sum to -63, so the target sits 63 left of PanelX at y 93.
-						TargetX = GameState.Client.PanelX - 97 - 91 - -125;
+						// The constants sum to -63, so the target sits 63 left of OriginX at y 93.
+						TargetX = GameState.Client.OriginX - 97 - 91 - -125;
 						TargetY = 93;
 					}
 					else if (!IsLocked)
 					{
-						TargetX = GameState.Client.Cursor.TargetX + 7;
-						TargetY = GameState.Client.Cursor.TargetY + 3;
+						TargetX = GameState.Client.Dialog2.PositionX + 7;
+						TargetY = GameState.Client.Dialog2.PositionY + 3;
 					}
 					else
 					{

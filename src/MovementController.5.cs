@@ -7,7 +7,7 @@ public partial class MovementController
     public static void SetTargetToNearest()
     {
         // IsVisible is cleared here even when no target is found afterwards.
-        if (GameState.Client.HDLDDJGBIHE)
+        if (GameState.Client.IsActive)
         {
             IsVisible = false;
         }
@@ -43,7 +43,7 @@ public partial class MovementController
     /// </summary>
     public static bool TryFindTargetTile()
     {
-        if (GameState.Client.HDLDDJGBIHE)
+        if (GameState.Client.IsActive)
         {
             IsVisible = false;
         }

@@ -94,8 +94,8 @@ public partial class MovementController
 				{
 					if (GameState.Client.IsActive)
 					{
-						TargetX = GameState.Client.Dialog2.PosX + 0;
-						TargetY = GameState.Client.Dialog2.PosY + 4;
+						TargetX = GameState.Client.Dialog2.PositionX + 0;
+						TargetY = GameState.Client.Dialog2.PositionY + 4;
 					}
 					else if (GameState.Instance.IsHintMode)
 					{
@@ -171,7 +171,7 @@ public partial class MovementController
 						{
 							if (Level.GetKey() == TileMapRenderer.CurrentKey)
 							{
-								if (!TryFindTargetAhead())
+								if (!TryFindTargetTile())
 								{
 									AdvanceMarkedNode();
 								}
@@ -204,8 +204,8 @@ public partial class MovementController
 					}
 					else if (!IsLocked)
 					{
-						TargetX = GameState.Client.Dialog2.PosX + 8;
-						TargetY = GameState.Client.Dialog2.PosY + 4;
+						TargetX = GameState.Client.Dialog2.PositionX + 8;
+						TargetY = GameState.Client.Dialog2.PositionY + 4;
 					}
 					else
 					{
@@ -247,7 +247,7 @@ public partial class MovementController
 						{
 							if (Level.GetKey() == TileMapRenderer.CurrentKey)
 							{
-								if (!TryFindTargetAhead())
+								if (!TryFindTargetTile())
 								{
 									UpdateSelectionDown();
 								}
@@ -269,8 +269,8 @@ public partial class MovementController
 					}
 					else if (!IsLocked)
 					{
-						TargetX = GameState.Client.Dialog2.PosX + 6;
-						TargetY = GameState.Client.Dialog2.PosY + 5;
+						TargetX = GameState.Client.Dialog2.PositionX + 6;
+						TargetY = GameState.Client.Dialog2.PositionY + 5;
 					}
 					else
 					{
@@ -388,7 +388,7 @@ public partial class MovementController
 		{
 			return;
 		}
-		DrawActorIndicator(painter);
+		DrawAimIndicator(painter);
 		if (GameState.Instance.IdleTicks == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.IsPaused && GameState.ActiveLevel == Level.GetCurrent() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == 0))
 		{
 			if (HasTarget)
@@ -608,7 +608,7 @@ public partial class MovementController
 	/// </summary>
 	public static bool CanMoveThrough()
 	{
-		if (IsStepMatch(1, 7) && GameState.Client.SelectedIndex2 == 0 && (GameState.Client.ScrollOffset < 0 || GameState.Client.ScrollOffset > 110))
+		if (IsCellEqual(1, 7) && GameState.Client.SelectedIndex2 == 0 && (GameState.Client.ScrollOffset < 0 || GameState.Client.ScrollOffset > 110))
 		{
 			return false;
 		}

@@ -54,31 +54,31 @@ public partial class MovementController {
 					ResetToHomeNode();
 				}
 				// With the client closed the pointer snaps to its target. In layout 0 with no
-				// selection, X is a quarter of the panel width in from the left edge: Left 40 and
-				// Width 200 give X 90, and Top 300 gives Y 228. With a selection, the target moves
+				// selection, X is a quarter of the panel width in from the left edge: OriginX 40 and
+				// Width 200 give X 90, and OriginY 300 gives Y 228. With a selection, the target moves
 				// only while TickCount is non-zero.
 				if (step == 0) {
-					if (!GameState.Client.IsOpen) {
+					if (!GameState.Client.IsActive) {
 						SnapToTarget();
-					} else if (GameState.Client.Layout == 0) {
-						if (GameState.Client.Selection == null) {
-							TargetX = GameState.Client.Left + GameState.Client.Width / 4;
-							TargetY = GameState.Client.Top + -72;
+					} else if (GameState.Client.SelectedIndex2 == 0) {
+						if (GameState.Client.ActivePopup == null) {
+							TargetX = GameState.Client.OriginX + GameState.Client.Width / 4;
+							TargetY = GameState.Client.OriginY + -72;
 						} else if (GameState.Instance.TickCount != 0) {
-							TargetX = GameState.Client.Left + 12;
-							TargetY = GameState.Client.Top + 102;
+							TargetX = GameState.Client.OriginX + 12;
+							TargetY = GameState.Client.OriginY + 102;
 						}
-					} else if (GameState.Client.Layout == 0) {
-						TargetX = GameState.Client.Right - 90;
+					} else if (GameState.Client.SelectedIndex2 == 0) {
+						TargetX = GameState.Client.FirstCellX - 90;
 						TargetY = -51;
 					}
 				}
 				// In step 8 the pointer follows the client cursor with a small offset. In touch
 				// mode it uses a fixed screen spot; otherwise it copies the current frame.
 				if (step == 8) {
-					if (GameState.Client.IsOpen) {
-						TargetX = GameState.Client.Cursor.PosX + 5;
-						TargetY = GameState.Client.Cursor.PosY + 6;
+					if (GameState.Client.IsActive) {
+						TargetX = GameState.Client.Dialog2.PositionX + 5;
+						TargetY = GameState.Client.Dialog2.PositionY + 6;
 					} else if (GameState.Instance.IsTouchMode) {
 						TargetX = GameState.ScreenWidth / 4;
 						TargetY = GameState.ScreenHeight - 30;
@@ -103,7 +103,7 @@ public partial class MovementController {
 					if (TileMapRenderer.IsKeyAllowedAlways()) {
 						LoadSnapshotSlotB(1);
 					} else {
-						ChooseNextWaypoint();
+						UpdateSelectionUp();
 					}
 				}
 				if (step == 1) {
@@ -129,7 +129,7 @@ public partial class MovementController {
 					// With the client closed and nothing blocked, the pointer heads for a spot 109
 					// below the level entrance with MoveMode 1. When blocked, it searches for a
 					// switch only if the current key is the exit key.
-					if (!GameState.Client.IsOpen) {
+					if (!GameState.Client.IsActive) {
 						if (!IsBlocked) {
 							TargetX = Level.GetCurrent().Entrance.PosX;
 							TargetY = Level.GetCurrent().Entrance.PosY + 109;
@@ -147,19 +147,19 @@ public partial class MovementController {
 							}
 						}
 					} else if (!IsBlocked) {
-						if (GameState.Client.Layout == 0) {
-							// Subtracting a negative offset moves the target below the panel: Top
-							// 100, Height 80 and a screen height of 180 give 100 + 80 + 66 = 246.
+						if (GameState.Client.SelectedIndex2 == 0) {
+							// Subtracting a negative offset moves the target below the panel: OriginY
+							// 100, Height2 80 and a screen height of 180 give 100 + 80 + 66 = 246.
 							int offset = ((GameState.ScreenHeight <= 194) ? (-66) : (-27));
-							TargetX = GameState.Client.Left + GameState.Client.Width / 4;
-							TargetY = GameState.Client.Top + GameState.Client.Height - offset;
+							TargetX = GameState.Client.OriginX + GameState.Client.Width / 4;
+							TargetY = GameState.Client.OriginY + GameState.Client.Height2 - offset;
 						} else {
-							TargetX = GameState.Client.Right - 95;
+							TargetX = GameState.Client.FirstCellX - 95;
 							TargetY = -108;
 						}
 					} else if (!IsLocked) {
-						TargetX = GameState.Client.Cursor.PosX + 2;
-						TargetY = GameState.Client.Cursor.PosY + 3;
+						TargetX = GameState.Client.Dialog2.PositionX + 2;
+						TargetY = GameState.Client.Dialog2.PositionY + 3;
 					} else {
 						IsVisible = true;
 					}
@@ -185,7 +185,7 @@ public partial class MovementController {
 					break;
 				}
 				if (step == 0) {
-					if (!GameState.Client.IsOpen) {
+					if (!GameState.Client.IsActive) {
 						// IsPursuing is only read here and decides between the entrance and the
 						// exit-key search.
 						if (!IsPursuing) {
@@ -205,12 +205,12 @@ public partial class MovementController {
 							}
 						}
 					} else if (!IsPursuing) {
-						// The constants add up to Left + 106.
-						TargetX = GameState.Client.Left + -74 + 86 + 94;
+						// The constants add up to OriginX + 106.
+						TargetX = GameState.Client.OriginX + -74 + 86 + 94;
 						TargetY = -72;
 					} else if (!IsLocked) {
-						TargetX = GameState.Client.Cursor.PosX + 8;
-						TargetY = GameState.Client.Cursor.PosY + 4;
+						TargetX = GameState.Client.Dialog2.PositionX + 8;
+						TargetY = GameState.Client.Dialog2.PositionY + 4;
 					} else {
 						IsVisible = true;
 					}
@@ -258,7 +258,7 @@ public partial class MovementController {
 	/// position with MoveMode 1 and Mode 0; with no node the position is left unchanged.
 	/// </summary>
 	public static void SnapToTargetNode() {
-		if (GameState.Client.IsOpen) {
+		if (GameState.Client.IsActive) {
 			IsVisible = false;
 		}
 		if (Level.GetTargetNode() != null) {
@@ -275,7 +275,7 @@ public partial class MovementController {
 	/// pointing at the item's tile with Mode 1. An empty item list or no match returns true.
 	/// </summary>
 	public static bool IsPathClear() {
-		if (GameState.Client.IsOpen) {
+		if (GameState.Client.IsActive) {
 			IsVisible = false;
 		}
 		for (int i = 0; i < Level.Items.GetCount(); i++) {
@@ -300,7 +300,7 @@ public partial class MovementController {
 	/// </summary>
 	public static void SelectNextMarkedNode() {
 		Mode = 1;
-		if (GameState.Client.IsOpen) {
+		if (GameState.Client.IsActive) {
 			IsVisible = false;
 		}
 		bool noneHidden = true;
@@ -337,7 +337,7 @@ public partial class MovementController {
 	/// calls IsAtPosition(2, 1) and returns true.
 	/// </summary>
 	public static bool CanAdvanceState() {
-		if (IsDifferentFromTarget(1, 0) && GameState.Client.Layout == 0 && (GameState.Client.BarOffset < 0 || GameState.Client.BarOffset > -19)) {
+		if (IsDifferentFromTarget(1, 0) && GameState.Client.SelectedIndex2 == 0 && (GameState.Client.ScrollOffset < 0 || GameState.Client.ScrollOffset > -19)) {
 			return false;
 		}
 		IsAtPosition(2, 1);
@@ -350,11 +350,11 @@ public partial class MovementController {
 	/// </summary>
 	public static void ResetMarkedNode() {
 		Mode = 0;
-		if (GameState.Client.IsOpen) {
+		if (GameState.Client.IsActive) {
 			IsVisible = false;
 		}
 		bool noneHidden = true;
-		for (int i = 1; i < Level.Monsters.GetLength(); i++) {
+		for (int i = 1; i < Level.Monsters.Length(); i++) {
 			if ((Level.Monsters.GetItem(i) as Monster).IsHidden) {
 				noneHidden = true;
 				break;
@@ -388,7 +388,7 @@ public partial class MovementController {
 	/// the changed fields.
 	/// </summary>
 	public static bool TryFindMatchingEntity() {
-		if (GameState.Client.IsOpen) {
+		if (GameState.Client.IsActive) {
 			IsVisible = false;
 		}
 		for (int i = 1; i < Level.Items.GetCount(); i++) {
@@ -410,7 +410,7 @@ public partial class MovementController {
 	/// </summary>
 	public static void AdvanceMarkedNode() {
 		Mode = 0;
-		if (GameState.Client.IsOpen) {
+		if (GameState.Client.IsActive) {
 			IsVisible = false;
 		}
 		bool noneHidden = true;
@@ -483,25 +483,25 @@ public partial class MovementController {
 				// In layout 1 the target is measured from the panel's right edge. Step 3 then ends
 				// with ResetTarget below, which runs after this block.
 				if (step == 3) {
-					if (!GameState.Client.IsOpen) {
+					if (!GameState.Client.IsActive) {
 						ResetToNearestNode();
-					} else if (GameState.Client.Layout == 0) {
-						if (GameState.Client.Selection == null) {
-							TargetX = GameState.Client.Left + GameState.Client.Width / 5;
-							TargetY = GameState.Client.Top + 21;
+					} else if (GameState.Client.SelectedIndex2 == 0) {
+						if (GameState.Client.ActivePopup == null) {
+							TargetX = GameState.Client.OriginX + GameState.Client.Width / 5;
+							TargetY = GameState.Client.OriginY + 21;
 						} else if (GameState.Instance.TickCount != 0) {
-							TargetX = GameState.Client.Left + 36;
-							TargetY = GameState.Client.Top + -72;
+							TargetX = GameState.Client.OriginX + 36;
+							TargetY = GameState.Client.OriginY + -72;
 						}
-					} else if (GameState.Client.Layout == 1) {
-						TargetX = GameState.Client.Right - 57;
+					} else if (GameState.Client.SelectedIndex2 == 1) {
+						TargetX = GameState.Client.FirstCellX - 57;
 						TargetY = 77;
 					}
 				}
 				if (step == 6) {
-					if (GameState.Client.IsOpen) {
-						TargetX = GameState.Client.Cursor.PosX + 8;
-						TargetY = GameState.Client.Cursor.PosY + 1;
+					if (GameState.Client.IsActive) {
+						TargetX = GameState.Client.Dialog2.PositionX + 8;
+						TargetY = GameState.Client.Dialog2.PositionY + 1;
 					} else if (GameState.Instance.IsTouchMode) {
 						TargetX = GameState.ScreenWidth / 7;
 						TargetY = GameState.ScreenHeight + 47;
@@ -547,7 +547,7 @@ public partial class MovementController {
 					if (!TileMapRenderer.IsKeyNotListed()) {
 						IsBlocked = false;
 					}
-					if (!GameState.Client.IsOpen) {
+					if (!GameState.Client.IsActive) {
 						if (!IsBlocked) {
 							TargetX = Level.GetCurrent().Entrance.PosX;
 							TargetY = Level.GetCurrent().Entrance.PosY - 73;
@@ -565,19 +565,19 @@ public partial class MovementController {
 							}
 						}
 					} else if (!IsBlocked) {
-						if (GameState.Client.Layout == 0) {
-							// Offset is 79 for ordinary screen heights: Top 50 and Height 120 give
+						if (GameState.Client.SelectedIndex2 == 0) {
+							// Offset is 79 for ordinary screen heights: OriginY 50 and Height2 120 give
 							// Y 91.
 							int offset = ((GameState.ScreenHeight <= -125) ? 63 : 79);
-							TargetX = GameState.Client.Left + GameState.Client.Width / 2;
-							TargetY = GameState.Client.Top + GameState.Client.Height - offset;
+							TargetX = GameState.Client.OriginX + GameState.Client.Width / 2;
+							TargetY = GameState.Client.OriginY + GameState.Client.Height2 - offset;
 						} else {
-							TargetX = GameState.Client.Right - 35;
+							TargetX = GameState.Client.FirstCellX - 35;
 							TargetY = 100;
 						}
 					} else if (!IsLocked) {
-						TargetX = GameState.Client.Cursor.PosX + 3;
-						TargetY = GameState.Client.Cursor.PosY + 2;
+						TargetX = GameState.Client.Dialog2.PositionX + 3;
+						TargetY = GameState.Client.Dialog2.PositionY + 2;
 					} else {
 						IsVisible = false;
 					}
@@ -601,7 +601,7 @@ public partial class MovementController {
 					break;
 				}
 				if (step == 0) {
-					if (!GameState.Client.IsOpen) {
+					if (!GameState.Client.IsActive) {
 						if (!IsPursuing) {
 							TargetX = Level.GetCurrent().Entrance.PosX;
 							TargetY = Level.GetCurrent().Entrance.PosY - 68;
@@ -619,12 +619,12 @@ public partial class MovementController {
 							}
 						}
 					} else if (!IsPursuing) {
-						// The constants add up to Left - 149.
-						TargetX = GameState.Client.Left + -70 + -39 - 40;
+						// The constants add up to OriginX - 149.
+						TargetX = GameState.Client.OriginX + -70 + -39 - 40;
 						TargetY = -35;
 					} else if (!IsLocked) {
-						TargetX = GameState.Client.Cursor.PosX + 6;
-						TargetY = GameState.Client.Cursor.PosY + 4;
+						TargetX = GameState.Client.Dialog2.PositionX + 6;
+						TargetY = GameState.Client.Dialog2.PositionY + 4;
 					} else {
 						IsVisible = false;
 					}
@@ -670,10 +670,10 @@ public partial class MovementController {
 	/// holds with the client open and a non-zero layout; otherwise returns true.
 	/// </summary>
 	public static bool ShouldStopMoving() {
-		if (IsNotCurrentTarget(1, 1) && GameState.Client.Layout == 0 && (GameState.Client.BarOffset < 1 || GameState.Client.BarOffset > -9)) {
+		if (IsNotCurrentTarget(1, 1) && GameState.Client.SelectedIndex2 == 0 && (GameState.Client.ScrollOffset < 1 || GameState.Client.ScrollOffset > -9)) {
 			return true;
 		}
-		if (IsCellEqual(1, 0) && GameState.Client.IsOpen && GameState.Client.Layout != 0) {
+		if (IsCellEqual(1, 0) && GameState.Client.IsActive && GameState.Client.SelectedIndex2 != 0) {
 			return false;
 		}
 		return true;

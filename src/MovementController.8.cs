@@ -10,7 +10,7 @@ public partial class MovementController
 		{
 			return true;
 		}
-		if (IMHLKGEKOEI(5, 1) && GameState.Client.IsActive && GameState.Client.SelectedIndex2 != 0 && false)
+		if (IsCellEqual(5, 1) && GameState.Client.IsActive && GameState.Client.SelectedIndex2 != 0 && false)
 		{
 			return true;
 		}
@@ -152,7 +152,7 @@ public partial class MovementController
 		{
 			// This call runs before the visibility checks, so it is drawn even while the pointer
 			// itself is hidden.
-			NCOFKHEKHDC(painter);
+			DrawAimIndicator(painter);
 			// The pointer is drawn only when POBNDLFFPDF is 0, IsVisible is set, no loading
 			// progress is shown, GameState.PCKPPCEPEPN matches the current level, and the client
 			// is inactive or its BaseX2 is '\0'.
@@ -193,7 +193,7 @@ public partial class MovementController
 		bool flag = true;
 		for (int i = 1; i < Level.JOILBPCMGOP.GNNLAKCFALC(); i++)
 		{
-			Monster monster = (Monster)Level.JOILBPCMGOP.NBFAIINCPNH(i);
+			Monster monster = (Monster)Level.JOILBPCMGOP.GetItem(i);
 			if (monster.IsHidden)
 			{
 				flag = true;
@@ -358,7 +358,7 @@ public partial class MovementController
 		}
 		// The first map item owned by the player's LAHEAMGCNKO whose template HLKABMNLEJF is 3
 		// becomes the target, 4 units below its tile, in Mode 0.
-		for (int i = 1; i < Level.GEINAFFIOMI.DGPHPLGBNIB(); i++)
+		for (int i = 1; i < Level.GEINAFFIOMI.ItemCount(); i++)
 		{
 			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.NGOJOLLCLLP(i);
 			if (item.OwnerId == Player.NIOBPHKPLKK().LAHEAMGCNKO && item.Template.HLKABMNLEJF == 3)
@@ -399,10 +399,10 @@ public partial class MovementController
 	{
 		if (!(MessageDialog.TopMenu != null) && !Player.NIOBPHKPLKK().BLCHKILPDNI && !Player.NIOBPHKPLKK().CFAGFDMCJHJ)
 		{
-			// POEEMABCHFE runs first. This layout shifts the painter with OffsetBy2, draws the
+			// DrawAimIndicator runs first. This layout shifts the painter with OffsetBy2, draws the
 			// flipped masked sprite 43 units right of the target, and draws the flare flipped as
 			// well.
-			POEEMABCHFE(painter);
+			DrawAimIndicator(painter);
 			if (GameState.Instance.POBNDLFFPDF == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
@@ -476,7 +476,7 @@ public partial class MovementController
 		}
 		for (int j = 1; j < Level.JOILBPCMGOP.BFAKOFNMMHG(); j++)
 		{
-			Monster monster2 = (Monster)Level.JOILBPCMGOP.JGOOLNFEHHK(j);
+			Monster monster2 = (Monster)Level.JOILBPCMGOP.GetItem(j);
 			if (monster2.IsHidden)
 			{
 				TargetX = monster2.PosX;
@@ -586,8 +586,8 @@ public partial class MovementController
 			{
 				if (GameState.Client.IsActive)
 				{
-					TargetX = GameState.Client.Dialog2.FEMJKCIBKMK + 4;
-					TargetY = GameState.Client.Dialog2.FOHIIDOGAPA + 8;
+					TargetX = GameState.Client.Dialog2.PositionX + 4;
+					TargetY = GameState.Client.Dialog2.PositionY + 8;
 				}
 				else if (GameState.Instance.PIHGIEGCJHF)
 				{
@@ -661,7 +661,7 @@ public partial class MovementController
 						{
 							if (!TryLocateSpawnPoint())
 							{
-								DJAJONDKDJK();
+								UpdateSelectionUp();
 							}
 						}
 						else
@@ -693,8 +693,8 @@ public partial class MovementController
 				}
 				else if (!IsLocked)
 				{
-					TargetX = GameState.Client.Dialog2.FEMJKCIBKMK + 2;
-					TargetY = GameState.Client.Dialog2.FOHIIDOGAPA + 5;
+					TargetX = GameState.Client.Dialog2.PositionX + 2;
+					TargetY = GameState.Client.Dialog2.PositionY + 5;
 				}
 				else
 				{
@@ -738,7 +738,7 @@ public partial class MovementController
 					{
 						if (Level.MPAFGFKEIHD() == TileMapRenderer.CurrentKey)
 						{
-							if (!MPGPEPMEBMK())
+							if (!TryFindTargetTile())
 							{
 								PickNextWaypoint();
 							}
@@ -762,8 +762,8 @@ public partial class MovementController
 				}
 				else if (!IsLocked)
 				{
-					TargetX = GameState.Client.Dialog2.FEMJKCIBKMK + 1;
-					TargetY = GameState.Client.Dialog2.FOHIIDOGAPA + 7;
+					TargetX = GameState.Client.Dialog2.PositionX + 1;
+					TargetY = GameState.Client.Dialog2.PositionY + 7;
 				}
 				else
 				{

@@ -85,11 +85,11 @@ public partial class MovementController {
     }
 
     /// <summary>
-    /// Advances the pointer animation by one frame. UpdateTargetState runs first, so the moves
+    /// Advances the pointer animation by one frame. UpdateTarget runs first, so the moves
     /// below apply to the target it leaves.
     /// </summary>
     public static void StepMovementFrame() {
-        UpdateTargetState();
+        UpdateTarget();
         // Horizontal nudge size: 109 when MoveMode is non-zero (the menu draw path), otherwise 6.
         int step = MoveMode != 0 ? 109 : 6;
         // Idle phase: the flare stays off and ticks are counted. At tick 81 the counter resets and
@@ -202,9 +202,9 @@ public partial class MovementController {
             return;
         }
 
-        // SendSteering runs before the visibility checks, so it is called even on frames where the
+        // DrawAimIndicator runs before the visibility checks, so it is called even on frames where the
         // cursor is hidden.
-        SendSteering(painter);
+        DrawAimIndicator(painter);
         if (GameState.Instance.TransitionTicks == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.IsInputBlocked && (object) GameState.CurrentScene == (object) Level.GetScene()) {
             if (!GameState.Client.IsActive || GameState.Client.BaseX2 == 0) {
                 if (HasTarget) {

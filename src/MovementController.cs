@@ -167,8 +167,8 @@ public partial class MovementController {
                 }
                 if (step == 4) {
                     if (GameState.Client.IsActive) {
-                        TargetX = GameState.Client.Dialog2.X + 5;
-                        TargetY = GameState.Client.Dialog2.Y + 5;
+                        TargetX = GameState.Client.Dialog2.PositionX + 5;
+                        TargetY = GameState.Client.Dialog2.PositionY + 5;
                     } else if (GameState.Instance.IsTouchMode) {
                         TargetX = GameState.ScreenWidth / 2;
                         TargetY = GameState.ScreenHeight - 20;
@@ -256,8 +256,8 @@ public partial class MovementController {
                             TargetY = 65;
                         }
                     } else if (!IsLocked) {
-                        TargetX = GameState.Client.Dialog2.X + 5;
-                        TargetY = GameState.Client.Dialog2.Y + 5;
+                        TargetX = GameState.Client.Dialog2.PositionX + 5;
+                        TargetY = GameState.Client.Dialog2.PositionY + 5;
                     } else {
                         IsVisible = false;
                     }
@@ -306,8 +306,8 @@ public partial class MovementController {
                         TargetX = GameState.Client.OriginX + 10 + 108 - 18;
                         TargetY = 65;
                     } else if (!IsLocked) {
-                        TargetX = GameState.Client.Dialog2.X + 5;
-                        TargetY = GameState.Client.Dialog2.Y + 5;
+                        TargetX = GameState.Client.Dialog2.PositionX + 5;
+                        TargetY = GameState.Client.Dialog2.PositionY + 5;
                     } else {
                         IsVisible = false;
                     }
@@ -487,10 +487,10 @@ public partial class MovementController {
     }
 
     /// <summary>
-    /// Runs PrepareAnimationStep and then one tick. stepSize is 5 for MoveMode 0 and −60 otherwise.
+    /// Runs UpdateMovement2 and then one tick. stepSize is 5 for MoveMode 0 and −60 otherwise.
     /// </summary>
     public static void AdvanceAnimation() {
-        PrepareAnimationStep();
+        UpdateMovement2();
         int stepSize = MoveMode != 0 ? 0 - 60 : 5;
         if (!IsCycling) {
             FacingRight = false;

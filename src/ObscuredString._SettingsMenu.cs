@@ -507,6 +507,9 @@ public class SettingsMenu {
         GameState.Profile.OnSaveRequested();
     }
 
+    public void ShowMenu() { ReloadProfile(); }
+    public void ShowAltMenu() { ReloadProfile(); }
+
     public void ResetProgress() {
         SessionClient.GetInstanceC().CloseSessionF();
         GameState.Client.UpdateScreen();

@@ -63,6 +63,10 @@ public class Session
 		catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is SocketException)
 		{
 		}
+		catch (Exception ex)
+		{
+			Program.Log(tag + " stopped: " + ex);
+		}
 		finally
 		{
 			client.Close();

@@ -166,8 +166,8 @@ public static class Content
 	}
 
 	/// <summary>
-	/// HandlePacket sub-command 0, the full load of the player's own character. The bag loop and
-	/// the option loops of the reader start at index 1, so a bag of 3 carries slots 1 and 2.
+	/// HandlePacket sub-command 0, the full load of the player's own character: two equipped
+	/// items, and a bag of two slots, a herb and an empty one.
 	/// </summary>
 	public static byte[] CharacterLoad(Character c)
 	{
@@ -179,7 +179,7 @@ public static class Content
 		w.SByte(2);
 		w.Short(0).Int(0).Utf("Cloth shirt").Utf("A plain shirt.").Int(0);
 		w.Short(1).Int(0).Utf("Cloth trousers").Utf("Plain trousers.").Int(0);
-		w.SByte(3);
+		w.SByte(2);
 		w.Short(2).Int(5).Utf("Herb").Utf("Restores a little health.").Int(0);
 		w.Short(-1);
 		w.SByte(0);

@@ -176,7 +176,7 @@ public static class UnityPlayer
 			{
 				continue;
 			}
-			MethodInfo method = behaviour.GetType().GetMethod(message, Messages, null, Type.EmptyTypes, null);
+			MethodInfo method = behaviour.GetType().GetMethod(message, Messages, null, System.Type.EmptyTypes, null);
 			try
 			{
 				method?.Invoke(behaviour, null);
