@@ -428,8 +428,6 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 				GameMenuScreen.ActionCooldown = 30;
 				return;
 			}
-		} else if (GameMenuScreen.ActionCooldown <= 0) {
-			GameMenuScreen.IdleTicks = 0;
 		}
 	}
 
