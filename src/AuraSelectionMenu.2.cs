@@ -1,5 +1,5 @@
 public partial class AuraSelectionMenu : MenuItem2, IValueNotifier {
-    public virtual void OnKeyPressed(int keyCode) {
+    public override void HandleDrag(int keyCode) {
         hud.HandleTextKey(keyCode);
     }
     /// <summary>

@@ -215,5 +215,11 @@ public virtual void DrawScreen(UiPainter painter) {
     Player.IsFullLayout = false;
     hud.SetFocus(false);
     GameMenuScreen.IdleTicks = 0;
+    // The name field sits centred above the lists, sized like the login screen's fields.
+    hud.Width = 160;
+    hud.Height = MenuItem2.SelectionIndex + 2;
+    hud.PosX = GameState.PPLAJJLOELD / 2 - hud.Width / 2;
+    BaseOffset = 20;
+    Right = new MenuButton(GameCommandMenu.OkText, this, 1);
   }
 }

@@ -19,9 +19,10 @@ public static AuraSelectionMenu Instance;
 public static bool IsLoaded;
 /// <summary>
 /// Preview parts per main entry: DigitMap[entry][variant] is the body tile set, FirstSlots and
-/// RightSlots the other two parts, and ItemCounts the map shown behind the preview.
+/// RightSlots the other two parts, and ItemCounts the map shown behind the preview. Enter2 picks
+/// the first variant among five.
 /// </summary>
-public static int[][] DigitMap = new int[][] { new int[3], new int[3], new int[3] };
+public static int[][] DigitMap = new int[][] { new int[5], new int[5], new int[5] };
 public static int[] FirstSlots = new int[3];
 public static int[] RightSlots = new int[3];
 public static int[] ItemCounts = new int[3];
@@ -51,9 +52,19 @@ public int originY;
 public int offsetY;
 public int BaseOffset;
 /// <summary>
-/// No button reports here; a host notification is handed to the name field.
+/// The OK button (command 1) sends the new character: the typed name, the main entry and its
+/// variant; an empty name shows its message and sends nothing. Other notifications go to the
+/// name field.
 /// </summary>
 public void Notify(int commandId, object payload) {
+if (commandId == 1) {
+if (hud.GetText() == string.Empty) {
+GameState.ShowMessage(GameCommandMenu.MJEGCNOODIH);
+return;
+}
+GameClient3.GetInstance().CreateCharacter(hud.GetText(), (sbyte)SelectedIndex, (sbyte)SelectedSubIndex);
+return;
+}
 hud.OnHostNotify(commandId, payload);
 }
 public virtual void HandleInput() {

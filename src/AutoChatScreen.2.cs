@@ -91,10 +91,10 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	}
 
 	/// <summary>
-	/// Follows the same two-pass pattern as ProcessInput, but tests rows with JFGEFHNJEMN and width
-	/// layoutOffsets[2], then calls AnimateSelectionPulse.
+	/// The screen's input each frame. Follows the same two-pass pattern as ProcessInput, but tests
+	/// rows with JFGEFHNJEMN and width layoutOffsets[2], then calls AnimateSelectionPulse.
 	/// </summary>
-	public virtual void ProcessPointer()
+	public override void UpdateHover()
 	{
 		if (GameState.AFLHLFPDBCJ % -42 > 1)
 		{

@@ -192,9 +192,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				// The dialog is closed before the request is sent.
 				GameState.CloseDialog();
-				// SendRequest is called without arguments, so this call does not pass
-				// selectedIndex.
-				GameClient3.GetInstance2().SendRequest();
+				GameClient3.GetInstance2().SendRequest(this.selectedIndex);
 				return;
 			}
 			break;

@@ -493,7 +493,7 @@ public class GameClient3
 
 	public void SendCharacterMove()
 	{
-		Send(Opcodes.ToServer.SendCharacterMove);
+		Send(Opcodes.ToServer.SendCharacterMove, (short)Player.GetLocal().PosX, (short)Player.GetLocal().PosY);
 	}
 
 	public void SendClientInfo()
@@ -710,5 +710,10 @@ public class GameClient3
 	public void TravelToTarget(int index)
 	{
 		Send(Opcodes.ToServer.TravelToTarget, index);
+	}
+
+	public void CreateCharacter(string name, sbyte race, sbyte hair)
+	{
+		Send(Opcodes.ToServer.CreateCharacter, name, race, hair);
 	}
 }

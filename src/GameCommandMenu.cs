@@ -600,9 +600,9 @@ public static class GameCommandMenu
 	public static string[] AuraNames = new string[] { "Race 1", "Race 2", "Race 3" };
 	public static string[] CategoryNames = new string[] { "Race 1", "Race 2", "Race 3" };
 	public static string[] HGBJJOBFJHB = new string[] { "Race 1", "Race 2", "Race 3" };
-	public static string[][] AuraVariantNames = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" } };
+	public static string[][] AuraVariantNames = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" } };
 	public static string[][] SubCategoryNames = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" } };
-	public static string[][] NFOKBKBBENH = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" } };
+	public static string[][] NFOKBKBBENH = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" } };
 	public static string[] Captions = new string[] { "Tap to start", "Please wait" };
 	public static string[] EmptyListHint = new string[] { "No missions yet.", "Pick one from the list." };
 	public static string[] LocationTextParts = new string[] { "Find ", " at ", ".", "Unknown place." };

@@ -114,7 +114,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
     /// Builds the title list, one centred button under another below the logo. Keypad screens at
     /// Scale 1 get five entries (up and down in UpdateHover cycle through indices 0 to 4) and larger
     /// ones three (0 to 2); ButtonIndexBase is where Play starts, and Enter relabels Log in, Server and,
-    /// when present, Options from there.
+    /// when present, Options from there. With pointer input, the title's other commands that no
+    /// other screen carries follow in a column at the right edge, reached by tapping only.
     /// </summary>
     private void BuildMenuButtons()
     {
@@ -126,7 +127,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
                 new MenuButton(GameCommandMenu.TextPlay + " " + GameCommandMenu.TextNewTag, this, 10100),
                 new MenuButton(GameCommandMenu.TextPlay, this, 3),
                 new MenuButton(GameCommandMenu.LoginText, this, 7),
-                new MenuButton(GameCommandMenu.ServerText, this, 5),
+                new MenuButton(GameCommandMenu.ServerText + ": " + ItemNames[CurrentItemIndex], this, 5),
                 new MenuButton(GameCommandMenu.OptionText, this, 8)
             };
         }
@@ -137,15 +138,37 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
             {
                 new MenuButton(GameCommandMenu.TextPlay, this, 3),
                 new MenuButton(GameCommandMenu.LoginText, this, 7),
-                new MenuButton(GameCommandMenu.ServerText, this, 5)
+                new MenuButton(GameCommandMenu.ServerText + ": " + ItemNames[CurrentItemIndex], this, 5)
             };
         }
-        for (int i = 0; i < Buttons.Length; i++)
+        int count = Buttons.Length;
+        for (int i = 0; i < count; i++)
         {
             Buttons[i].Width = 2 * MenuItem2.OffsetX;
             Buttons[i].PositionX = GameState.HalfWidth - Buttons[i].Width / 2;
-            Buttons[i].PositionY = GameState.HalfHeight - 15 * Buttons.Length + 15 + 30 * i;
+            Buttons[i].PositionY = GameState.HalfHeight - 15 * count + 15 + 30 * i;
         }
+        if (!GameState.DGGOADMGGBL)
+        {
+            return;
+        }
+        System.Collections.Generic.List<MenuButton> taps = new System.Collections.Generic.List<MenuButton>(Buttons);
+        if (ButtonIndexBase == 0)
+        {
+            taps.Add(new MenuButton(GameCommandMenu.TextPlay + " " + GameCommandMenu.TextNewTag, this, 10100));
+            taps.Add(new MenuButton(GameCommandMenu.OptionText, this, 8));
+        }
+        taps.Add(new MenuButton(GameCommandMenu.PlayNowLabel, this, 11));
+        taps.Add(new MenuButton(GameCommandMenu.TextChangeServer, this, 17));
+        taps.Add(new MenuButton("Clear data", this, 14));
+        taps.Add(new MenuButton(GameCommandMenu.TextExit, this, 12));
+        for (int i = count; i < taps.Count; i++)
+        {
+            taps[i].Width = 2 * MenuItem2.OffsetX;
+            taps[i].PositionX = GameState.Width - taps[i].Width - 4;
+            taps[i].PositionY = 40 + 30 * (i - count);
+        }
+        Buttons = taps.ToArray();
     }
 
     public override void Enter()

@@ -428,6 +428,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 				GameMenuScreen.ActionCooldown = 30;
 				return;
 			}
+		} else {
+			// The session is up: slot 2 marks the server connected, which ends the connect loop above.
+			GameMenuScreen.ActiveSlot = 2;
 		}
 	}
 

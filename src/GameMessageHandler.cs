@@ -454,6 +454,7 @@ public partial class GameMessageHandler : IWidgetControl
                 HandlePacket(frame);
                 break;
             case Opcodes.ToClient.LoadMapInfo:
+                Level.ReadMapHead(frame.GetHeader());
                 PendingPacket = frame;
                 break;
             case Opcodes.ToClient.HandleSetCharacterIndex:
@@ -473,6 +474,7 @@ public partial class GameMessageHandler : IWidgetControl
                 break;
             case Opcodes.ToClient.ReadNetworkResources:
                 ReadNetworkResources(frame.GetHeader(), true);
+                HandleDataUpdate();
                 break;
             case Opcodes.ToClient.SaveReceivedData:
                 SaveReceivedData(frame);
@@ -519,6 +521,15 @@ public partial class GameMessageHandler : IWidgetControl
             case Opcodes.ToClient.HandleRemoteMessage:
                 HandleRemoteMessage(frame, frame.GetHeader().ReadSByteOrThrow());
                 break;
+            case Opcodes.ToClient.ReadCharacterList:
+                ReadCharacterList(frame);
+                break;
+            case Opcodes.ToClient.QueueTextDialog:
+                MessageDialog.QueueTextDialog(frame.GetHeader().ReadStringRaw(), null);
+                break;
+            case Opcodes.ToClient.SetupAndActivate:
+                MenuScreen.GetInstance().SetupAndActivate(frame.GetHeader().ReadSByteOrThrow(), frame.GetHeader().ReadStringRaw());
+                break;
             default:
                 PacketDispatcher.Dispatch(frame);
                 break;
@@ -532,6 +543,24 @@ public partial class GameMessageHandler : IWidgetControl
     private void ReadSkillData(SignedByteReader reader)
     {
         Level.SkillVersion = reader.ReadSByteOrThrow();
+    }
+
+    /// <summary>
+    /// Once the data tables are saved, their version is saved beside them as the map, skill and
+    /// item versions are, and the login goes on as after those when all four now match.
+    /// </summary>
+    private void HandleDataUpdate()
+    {
+        SaveStorage.WriteDataDirect("NRdataVersion", new sbyte[] { Level.DataVersion });
+        LoginScreen.IsPaused2 = false;
+        if (Level.ServerDataVersion == Level.DataVersion && Level.ServerMapVersion == Level.MapVersion && Level.ServerSkillVersion == Level.SkillVersion && Level.ServerItemVersion == Level.SessionId)
+        {
+            Level.GetInstance().LoadDataCache();
+            Level.GetInstance().LoadMapCache();
+            Level.GetInstance().LoadSkillCache();
+            Level.GetInstance().LoadItemCache();
+            GameClient3.GetInstance().ConfirmClientReady();
+        }
     }
 
     /// <summary>

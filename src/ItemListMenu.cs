@@ -698,7 +698,8 @@ public class ItemListMenu
 	public bool IsPaused => IsOpen;
 	public bool IsInputLocked => IsOpen;
 	public bool IsPanelVisible => IsOpen;
-	public bool IsMenuOpen { get => IsOpen; set => IsOpen = value; }
+	// Only set (AuraSelectionMenu.Enter2), never read: a plain field, not IsOpen.
+	public bool IsMenuOpen;
 	public int CHEMJMNJNFP { get => SelectedIndex; set => SelectedIndex = value; }
 	public int POBNDLFFPDF => FrameCounter;
 	public int IdleTicks => FrameCounter;

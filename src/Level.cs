@@ -630,6 +630,33 @@ public class Level : MenuItem2, IValueStore
 	}
 
 	/// <summary>
+	/// The head of the map-info message, read before the rest is kept for the map template: the
+	/// map's tile set, then that set's row of the tile tables LoadLayerData applies (a count; per
+	/// entry the flag bits, a count and the tile numbers that get them).
+	/// </summary>
+	public static void ReadMapHead(SignedByteReader reader)
+	{
+		TileMapRenderer.CurrentLevel = reader.ReadSByteOrThrow();
+		int set = TileMapRenderer.CurrentLevel - 1;
+		if (TileMapRenderer.TileEffectIds == null || TileMapRenderer.TileEffectIds.Length <= set)
+		{
+			System.Array.Resize(ref TileMapRenderer.TileEffectIds, set + 1);
+			System.Array.Resize(ref TileMapRenderer.TileEffectValues, set + 1);
+		}
+		TileMapRenderer.TileEffectIds[set] = new int[reader.ReadSByteOrThrow()];
+		TileMapRenderer.TileEffectValues[set] = new int[TileMapRenderer.TileEffectIds[set].Length][];
+		for (int i = 0; i < TileMapRenderer.TileEffectIds[set].Length; i++)
+		{
+			TileMapRenderer.TileEffectIds[set][i] = reader.ReadInt32BigEndian();
+			TileMapRenderer.TileEffectValues[set][i] = new int[reader.ReadSByteOrThrow()];
+			for (int j = 0; j < TileMapRenderer.TileEffectValues[set][i].Length; j++)
+			{
+				TileMapRenderer.TileEffectValues[set][i][j] = reader.ReadByteOffsetWrap();
+			}
+		}
+	}
+
+	/// <summary>
 	/// Paints the visible part of the world: background, tiles, items, NPCs, monsters, the other
 	/// players and the local player, then the info lines and the chat reply button on top.
 	/// </summary>
@@ -647,7 +674,8 @@ public class Level : MenuItem2, IValueStore
 		{
 			((MapItemSprite)GEINAFFIOMI.PeekItem(i)).DrawStandingSprite(painter);
 		}
-		for (int i = 0; i < FLAHAPHMFML.Size(); i++)
+		// NPCs are drawn from the body-part sets and the pose table, as Player.Draw3 is, once loaded.
+		for (int i = 0; TileSets != null && Player.Offsets != null && i < FLAHAPHMFML.Size(); i++)
 		{
 			((Player)FLAHAPHMFML.PeekItem(i)).Draw3(painter);
 		}
@@ -661,12 +689,31 @@ public class Level : MenuItem2, IValueStore
 		}
 		Player.GetLocal().Draw3(painter);
 		ResetView(painter);
+		DrawHud(painter);
 		Info.Board.Paint(painter);
 		NoticeBox.Paint(painter);
 		if (ChatPanel.ConfirmButton != null)
 		{
 			ChatPanel.ConfirmButton.DrawStandard(painter);
 		}
+	}
+
+	/// <summary>
+	/// The HUD in the top-left corner, under the info line: the local player's name and his gold
+	/// as the character load formats it.
+	/// </summary>
+	private static void DrawHud(UiPainter painter)
+	{
+		TextRenderer.PrimaryFont.DrawString(painter, Player.GetLocal().Name, 5, 18, 0);
+		TextRenderer.PrimaryFont.DrawString(painter, Player.GetLocal().KPPAIEOACNL + GameCommandMenu.GoldSuffix, 5, 34, 0);
+	}
+
+	/// <summary>
+	/// Closes the dialog left open over the world, such as the wait box of the login.
+	/// </summary>
+	public void CloseDialogs()
+	{
+		GameState.CloseDialogs();
 	}
 
 	/// <summary>
@@ -992,7 +1039,7 @@ public class Level : MenuItem2, IValueStore
 	public static int CreepDrawCount;
 	public static ItemRecord2 CurrentItem;
 	public static ItemRecord2 CurrentTrade;
-	public static sbyte DataVersion;
+	public static sbyte DataVersion = (sbyte)SaveStorage.ReadFirstByteFromFile("NRdataVersion");
 	public static PixelImage DDOLLKLMKDE;
 	public static PixelImage DHBEDDDHJNM;
 	public static bool EEMCBODHIJI;
@@ -1061,7 +1108,7 @@ public class Level : MenuItem2, IValueStore
 	public static PixelImage LockImage;
 	public static long LOFAGAOPKBI;
 	public static int[] MapRegions;
-	public static sbyte MapVersion;
+	public static sbyte MapVersion = (sbyte)SaveStorage.ReadFirstByteFromFile("NRmapVersion");
 	public static int MapWidth;
 	public static int MarginBottom;
 	public static int MarginLeft;
@@ -1102,7 +1149,7 @@ public class Level : MenuItem2, IValueStore
 	// The item version the server announced, as the second login handler names it.
 	public static sbyte ServerSessionId { get => ServerItemVersion; set => ServerItemVersion = value; }
 	public static sbyte ServerSkillVersion;
-	public static sbyte SessionId;
+	public static sbyte SessionId = (sbyte)SaveStorage.ReadFirstByteFromFile("NRitemVersion");
 	public static int ShakeAmount;
 	public static int ShakeOffset;
 	public static int ShakeTime;
@@ -1112,7 +1159,7 @@ public class Level : MenuItem2, IValueStore
 	public static bool ShowChatAlert;
 	public static bool ShowNotice;
 	public static bool ShowRecordInfo;
-	public static sbyte SkillVersion;
+	public static sbyte SkillVersion = (sbyte)SaveStorage.ReadFirstByteFromFile("NRskillVersion");
 	public static bool SkipCachedLoad;
 	public static PixelImage SlotFrameTexture;
 	public static int SpawnX;
@@ -1192,7 +1239,6 @@ public class Level : MenuItem2, IValueStore
 	public static void ShowResult(short value, short value2, int value3, int value4, int value5, int value6, int value7, int value8, object value9) { }
 	public bool CILMLEBGEFC(object value) { return false; }
 	public void ClearState() { }
-	public void CloseDialogs() { }
 	public void DJIGLBMGFJN() { }
 	public bool EBDAHAPNBMH() { return false; }
 	public void EDLJCJNNAGD(int value, object value2) { }

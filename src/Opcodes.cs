@@ -145,6 +145,10 @@ public static class Opcodes
 		public const sbyte SetStatusText = 125;
 		public const sbyte ShowStore = 126;
 		public const sbyte TravelToTarget = 127;
+		/// <summary>
+		/// AuraSelectionMenu's new character: its name, main choice and sub-choice.
+		/// </summary>
+		public const sbyte CreateCharacter = -1;
 	}
 
 	public static class ToClient
@@ -186,6 +190,19 @@ public static class Opcodes
 		public const sbyte ProcessCommand = 22; // +sbyte
 		public const sbyte ReadPlayerClass = 23;
 		public const sbyte HandleRemoteMessage = 24; // +sbyte
+		/// <summary>
+		/// The account's characters, the answer once the client has its data and to a creation.
+		/// </summary>
+		public const sbyte ReadCharacterList = 25;
+		/// <summary>
+		/// MessageDialog.QueueTextDialog: a text, one page per line ('\n'), shown at once or after
+		/// the open dialog.
+		/// </summary>
+		public const sbyte QueueTextDialog = 26;
+		/// <summary>
+		/// MenuScreen.SetupAndActivate: the form of N fields, an sbyte count and the title.
+		/// </summary>
+		public const sbyte SetupAndActivate = 27;
 
 		// PacketDispatcher.Dispatch
 		public const sbyte ReadPlayerAction = 30;

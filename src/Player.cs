@@ -297,6 +297,7 @@ public class Player : IScreenRegion
 		{
 			painter.DrawTexture(Level.ShadowImage, PosX, PosY, UiPainter.AnchorLeft | UiPainter.AnchorTop);
 		}
+		TextRenderer.SecondaryFont.DrawString(painter, Name, PosX, PosY - Height - 50, 2);
 		if (Level.TileSets == null || Offsets == null || PoseIndex >= Offsets.Length)
 		{
 			return;
@@ -861,7 +862,7 @@ public class Player : IScreenRegion
 	public long JCGCLELOPNK;
 	public short JCNNIHJDDIA;
 	public FocusRegion JJOIJEAPCKB;
-	public string JKBMFHDFGPE;
+	public string JKBMFHDFGPE { get { return Name; } set { Name = value; } }
 	public ItemInstance[] KEMMMEEIBAA;
 	public int KeyCount;
 	public int KGCHPHEIOEH;

@@ -6,7 +6,9 @@
  * request carries (Session.cs). Every frame in and out is logged in one line on standard output.
  * A line typed on standard input sends a message to every connected client:
  *   send <ToClient name> [b:sbyte B:byte z:bool h:short i:int l:long s:text "text"] ...
- * e.g. `send HandleServerMessage b:35 "Hello"`.
+ * e.g. `send HandleServerMessage b:35 "Hello"`, or a short form of it (ServerMessages.cs), e.g.
+ * `info "Hello"`; `on <request name or connect> <line>` holds the line until a client sends that
+ * request (or gets its key) and then sends it to that client.
  */
 using System;
 using System.Collections.Generic;
@@ -58,53 +60,68 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			List<string> words = Split(line);
-			if (words.Count == 0)
+			Run(line, null);
+		}
+	}
+
+	/// <summary>
+	/// Runs one console line: a send to every client (or to the one given), a short form of one
+	/// (ServerMessages.Expand), or `on <event> <line>`, held until a client's event.
+	/// </summary>
+	public static void Run(string line, Session only)
+	{
+		List<string> words = Split(line);
+		if (words.Count > 2 && words[0] == "on")
+		{
+			ServerMessages.Hold(words[1], string.Join(" ", words.GetRange(2, words.Count - 2)));
+			return;
+		}
+		words = ServerMessages.Expand(words);
+		if (words == null)
+		{
+			return;
+		}
+		if (words.Count < 2 || words[0] != "send")
+		{
+			Log("usage: send <ToClient name> [b:1 B:200 z:1 h:2 i:3 l:4 s:text \"some text\"] ... | " + ServerMessages.Usage + " | on <request name or connect> <line>");
+			return;
+		}
+		if (!OpcodeNames.TryFindToClient(words[1], out sbyte opcode))
+		{
+			Log("no message named " + words[1] + " in Opcodes.ToClient");
+			return;
+		}
+		PayloadWriter payload = new PayloadWriter();
+		string bad = null;
+		for (int i = 2; i < words.Count && bad == null; i++)
+		{
+			if (!Append(payload, words[i]))
 			{
-				continue;
+				bad = words[i];
 			}
-			if (words[0] != "send" || words.Count < 2)
+		}
+		if (bad != null)
+		{
+			Log("cannot read the value " + bad);
+			return;
+		}
+		Session[] targets;
+		lock (Sessions)
+		{
+			targets = only != null ? new[] { only } : Sessions.ToArray();
+		}
+		int sent = 0;
+		foreach (Session session in targets)
+		{
+			if (session.HasKey)
 			{
-				Log("usage: send <ToClient name> [b:1 B:200 z:1 h:2 i:3 l:4 s:text \"some text\"] ...");
-				continue;
+				session.Send(opcode, payload.ToArray(), string.Join(" ", words.GetRange(2, words.Count - 2)).Replace("\n", "\\n"));
+				sent++;
 			}
-			if (!OpcodeNames.TryFindToClient(words[1], out sbyte opcode))
-			{
-				Log("no message named " + words[1] + " in Opcodes.ToClient");
-				continue;
-			}
-			PayloadWriter payload = new PayloadWriter();
-			string bad = null;
-			for (int i = 2; i < words.Count && bad == null; i++)
-			{
-				if (!Append(payload, words[i]))
-				{
-					bad = words[i];
-				}
-			}
-			if (bad != null)
-			{
-				Log("cannot read the value " + bad);
-				continue;
-			}
-			Session[] targets;
-			lock (Sessions)
-			{
-				targets = Sessions.ToArray();
-			}
-			int sent = 0;
-			foreach (Session session in targets)
-			{
-				if (session.HasKey)
-				{
-					session.Send(opcode, payload.ToArray(), string.Join(" ", words.GetRange(2, words.Count - 2)));
-					sent++;
-				}
-			}
-			if (sent == 0)
-			{
-				Log("no client connected");
-			}
+		}
+		if (sent == 0)
+		{
+			Log("no client connected");
 		}
 	}
 

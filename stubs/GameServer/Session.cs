@@ -20,6 +20,7 @@ public class Session
 	private byte[] key;
 	private int readIndex;
 	private int writeIndex;
+	private Account account;
 	private Character character;
 	private bool inWorld;
 
@@ -44,6 +45,7 @@ public class Session
 			byte[] newKey = new byte[16];
 			RandomNumberGenerator.Fill(newKey);
 			Send(Opcodes.ToClient.SessionKey, newKey, "key=" + Convert.ToHexString(newKey) + " (plain)");
+			ServerMessages.Happened(this, "connect");
 			while (true)
 			{
 				sbyte opcode = (sbyte)ReadByte();
@@ -52,12 +54,9 @@ public class Session
 				string name = OpcodeNames.ToServer(opcode);
 				Dictionary<string, object> fields = new Dictionary<string, object>();
 				string text = RequestLayouts.Decode(name, payload, fields);
-				if (name == "SendCharacterMove" && character != null)
-				{
-					text += " at x=" + character.X + " y=" + character.Y + " (last known; the request carries no position)";
-				}
 				Program.Log(tag + " <- " + name + " (" + opcode + ") len=" + length + text);
 				Answer(name, fields);
+				ServerMessages.Happened(this, name);
 			}
 		}
 		catch (Exception ex) when (ex is IOException || ex is ObjectDisposedException || ex is SocketException)
@@ -86,6 +85,14 @@ public class Session
 				LogIn(Text(fields, "account"), Text(fields, "password"), !(fields.TryGetValue("type", out object type) && (sbyte)type == 1));
 				break;
 			case "SendLogin":
+				// The register page: a saved guest's account (and characters) takes the new name and
+				// password; without one the account is made new. Either way it then logs in.
+				if (Accounts.Bind(Text(fields, "guestUser"), Text(fields, "account"), Text(fields, "password")))
+				{
+					Program.Log(tag + " guest \"" + Text(fields, "guestUser") + "\" bound to \"" + Text(fields, "account") + "\"");
+				}
+				LogIn(Text(fields, "account"), Text(fields, "password"), true);
+				break;
 			case "SendLoginAlt":
 				LogIn(Text(fields, "account"), Text(fields, "password"), true);
 				break;
@@ -117,9 +124,35 @@ public class Session
 					Send(Opcodes.ToClient.HandleServerMessage, block, "sub=8 item data version=" + Content.ItemVersion + " block=" + (sbyte)block[2]);
 				}
 				break;
+			case "SendCharacterMove":
+				if (character != null && fields.ContainsKey("y"))
+				{
+					character.X = (short)fields["x"];
+					character.Y = (short)fields["y"];
+				}
+				break;
 			case "ConfirmClientReady":
 			case "ConfirmItemsLoaded":
-				EnterWorld();
+				if (account != null && character == null)
+				{
+					SendCharacterList();
+				}
+				break;
+			case "CreateCharacter":
+				if (account != null && character == null)
+				{
+					Character made = Accounts.Create(account, Text(fields, "name"), fields.TryGetValue("race", out object race) ? (sbyte)race : (sbyte)0, fields.TryGetValue("hair", out object hair) ? (sbyte)hair : (sbyte)0);
+					Program.Log(tag + " character created for \"" + account.Name + "\": id=" + made.Id + " name=\"" + made.Name + "\" race=" + made.Race + " hair=" + made.Hair);
+					SendCharacterList();
+				}
+				break;
+			case "SendRequest":
+				// On the choose screen the request carries the chosen row.
+				if (account != null && character == null && fields.TryGetValue("index", out object row) && (int)row >= 0 && (int)row < account.Characters.Count)
+				{
+					character = account.Characters[(int)row];
+					EnterWorld();
+				}
 				break;
 		}
 	}
@@ -137,13 +170,23 @@ public class Session
 			Program.Log(tag + " login refused: no account name, or a wrong password for \"" + account + "\"");
 			return;
 		}
-		character = found.Characters[0];
+		this.account = found;
+		character = null;
 		inWorld = false;
 		Send(Opcodes.ToClient.HandleServerMessage, Content.LoginAccepted(), "sub=4 login accepted for \"" + account + "\" versions data=" + Content.DataVersion + " map=" + Content.MapVersion + " skill=" + Content.SkillVersion + " item=" + Content.ItemVersion + " exp levels=5");
 	}
 
 	/// <summary>
-	/// Once the client has all the data: its character, the map info (kept by the client), then the
+	/// The account's characters: none opens the client's create screen, any its choose screen.
+	/// </summary>
+	private void SendCharacterList()
+	{
+		List<string> names = account.Characters.ConvertAll(c => "\"" + c.Name + "\"");
+		Send(Opcodes.ToClient.ReadCharacterList, Content.CharacterList(account), "characters of \"" + account.Name + "\": " + (names.Count == 0 ? "none" : string.Join(", ", names)));
+	}
+
+	/// <summary>
+	/// Once a character is chosen: the character, the map info (kept by the client), then the
 	/// map template that makes it load both and enter the world.
 	/// </summary>
 	private void EnterWorld()

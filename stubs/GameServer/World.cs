@@ -13,6 +13,9 @@ public class Character
 	public string Name;
 	public short X;
 	public short Y;
+	// The main choice and sub-choice the create screen sent.
+	public sbyte Race;
+	public sbyte Hair;
 }
 
 public class Account
@@ -29,8 +32,8 @@ public static class Accounts
 	private static int lastGuest;
 
 	/// <summary>
-	/// The account with this name, made (with one character named after it, standing at the
-	/// map's start) when it is new. Returns null when the password does not match and check is set.
+	/// The account with this name, made (with no character yet) when it is new. Returns null when
+	/// the password does not match and check is set.
 	/// </summary>
 	public static Account LogIn(string name, string password, bool check)
 	{
@@ -39,7 +42,6 @@ public static class Accounts
 			if (!ByName.TryGetValue(name, out Account account))
 			{
 				account = new Account { Name = name, Password = password };
-				account.Characters.Add(new Character { Id = ++lastCharacterId, Name = name, X = Content.StartX, Y = Content.StartY });
 				ByName[name] = account;
 			}
 			else if (check && account.Password != password)
@@ -47,6 +49,39 @@ public static class Accounts
 				return null;
 			}
 			return account;
+		}
+	}
+
+	/// <summary>
+	/// Adds a character to the account, standing at the map's start.
+	/// </summary>
+	public static Character Create(Account account, string name, sbyte race, sbyte hair)
+	{
+		lock (ByName)
+		{
+			Character character = new Character { Id = ++lastCharacterId, Name = name, Race = race, Hair = hair, X = Content.StartX, Y = Content.StartY };
+			account.Characters.Add(character);
+			return character;
+		}
+	}
+
+	/// <summary>
+	/// Gives the guest's account the new name and password, when the guest is known and the name
+	/// is free.
+	/// </summary>
+	public static bool Bind(string guest, string name, string password)
+	{
+		lock (ByName)
+		{
+			if (guest == string.Empty || name == string.Empty || !ByName.TryGetValue(guest, out Account account) || ByName.ContainsKey(name))
+			{
+				return false;
+			}
+			ByName.Remove(guest);
+			account.Name = name;
+			account.Password = password;
+			ByName[name] = account;
+			return true;
 		}
 	}
 
@@ -166,6 +201,20 @@ public static class Content
 	}
 
 	/// <summary>
+	/// ReadCharacterList: per character its id, name, the three part sets its row draws (head 0,
+	/// body 1, legs 2, the ones the stand-in's characters wear) and the amount under its name.
+	/// </summary>
+	public static byte[] CharacterList(Account account)
+	{
+		PayloadWriter w = new PayloadWriter().SByte(account.Characters.Count);
+		foreach (Character c in account.Characters)
+		{
+			w.Int(c.Id).Utf(c.Name).Short(0).Short(1).Short(2).Long(0);
+		}
+		return w.ToArray();
+	}
+
+	/// <summary>
 	/// HandlePacket sub-command 0, the full load of the player's own character: two equipped
 	/// items, and a bag of two slots, a herb and an empty one.
 	/// </summary>
@@ -192,13 +241,16 @@ public static class Content
 	}
 
 	/// <summary>
-	/// The frame LoadMapInfo reads (kept by the client until the map template comes): the
-	/// player's position, no gateways, one monster, a skipped byte, two NPCs, no dropped items, no
-	/// decorations, no names, the PlayerY byte, the scene type, and the menu byte read afterwards.
+	/// The map-info frame: its head (Level.ReadMapHead: tile set 1, whose tile 1 is floor and tile
+	/// 2 solid ground), then what LoadMapInfo reads (kept by the client until the map template
+	/// comes): the player's position, no gateways, one monster, a skipped byte, two NPCs, no
+	/// dropped items, no decorations, no names, the PlayerY byte, the scene type, and the menu byte
+	/// read afterwards.
 	/// </summary>
 	public static byte[] MapInfo(Character c)
 	{
-		PayloadWriter w = new PayloadWriter().Short(c.X).Short(c.Y);
+		PayloadWriter w = new PayloadWriter().SByte(1).SByte(2).Int(0x2).SByte(1).SByte(1).Int(0x20).SByte(1).SByte(2);
+		w.Short(c.X).Short(c.Y);
 		w.SByte(0);
 		w.SByte(1);
 		w.Bool(false).Bool(false).Bool(false).Bool(false).Bool(false);

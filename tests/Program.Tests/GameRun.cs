@@ -72,6 +72,13 @@ public sealed class GameRun : IDisposable
 		}
 	}
 
+	/// <summary>Types a line on the server stand-in's console, e.g. `on connect info "Hello"`.</summary>
+	public void Tell(string line)
+	{
+		server.StandardInput.WriteLine(line);
+		server.StandardInput.Flush();
+	}
+
 	/// <summary>Plays the script (host example lines) and returns what the host printed.</summary>
 	public string Play(params string[] lines)
 	{

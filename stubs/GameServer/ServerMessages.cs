@@ -1,0 +1,124 @@
+/*
+ * Part of the stand-in for the game's server, written for this client: short console forms of the
+ * messages the client shows (forms, notices, the server list ...), each written out as the `send`
+ * line whose fields its reader takes in order, and console lines held until a client's event.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+public static class ServerMessages
+{
+	private delegate List<string> Form(List<string> args);
+
+	private static readonly Dictionary<string, (string Usage, Form Fields)> Forms = new Dictionary<string, (string, Form)>
+	{
+		// HandleServerMessage 16: the two-field form (MenuScreen2).
+		["form2"] = ("form2", a => Words("HandleServerMessage", "b:16")),
+		// HandleServerMessage 18: the one-field popup with the request's id.
+		["popup"] = ("popup <id>", a => Words("HandleServerMessage", "b:18", "i:" + a[0])),
+		// HandleServerMessage 20: the player's rank, shown on the info board.
+		["rank"] = ("rank <n>", a => Words("HandleServerMessage", "b:20", "b:" + a[0])),
+		// HandleServerMessage 35: one line on the info board.
+		["info"] = ("info <text>", a => Words("HandleServerMessage", "b:35", Text(a[0]))),
+		// HandleEmailConfirmation type 2: the server list ("name:host:port:area,...,language,delay"),
+		// the mute flag and the index saved with it.
+		["servers"] = ("servers <list> [mute] [index]", a => Words("HandleEmailConfirmation", "b:2", Text(a[0]), "b:" + Arg(a, 1, "0"), "b:" + Arg(a, 2, "0"))),
+		// SetupAndActivate: the form of N fields (MenuScreen) with its title.
+		["form"] = ("form <count> <title>", a => Words("SetupAndActivate", "b:" + a[0], Text(a[1]))),
+		// QueueTextDialog: a paged message (MessageDialog); '|' starts a new page.
+		["dialog"] = ("dialog <page|page...>", a => Words("QueueTextDialog", Text(a[0].Replace('|', '\n')))),
+		// HandlePacket 118: the server's menu list, each entry "caption:hint:id".
+		["menu"] = ("menu <caption:hint:id> ...", MenuList),
+	};
+
+	private static readonly List<(string Event, string Line)> Held = new List<(string, string)>();
+
+	public static string Usage => string.Join(" | ", Forms.Values.Select(f => f.Usage));
+
+	/// <summary>
+	/// The send line of a short form, the words themselves when they are no short form, or null
+	/// (after logging why) when a short form lacks its values.
+	/// </summary>
+	public static List<string> Expand(List<string> words)
+	{
+		if (words.Count == 0 || !Forms.TryGetValue(words[0], out (string Usage, Form Fields) form))
+		{
+			return words;
+		}
+		try
+		{
+			return form.Fields(words.GetRange(1, words.Count - 1));
+		}
+		catch (Exception ex) when (ex is ArgumentOutOfRangeException || ex is IndexOutOfRangeException)
+		{
+			Program.Log("usage: " + form.Usage);
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// Keeps a console line until a client sends the named request ("connect": gets its key).
+	/// </summary>
+	public static void Hold(string name, string line)
+	{
+		lock (Held)
+		{
+			Held.Add((name, line));
+		}
+		Program.Log("held until " + name + ": " + line);
+	}
+
+	/// <summary>
+	/// Runs, for this client only and once each, the lines held for this event.
+	/// </summary>
+	public static void Happened(Session session, string name)
+	{
+		List<string> lines = new List<string>();
+		lock (Held)
+		{
+			for (int i = 0; i < Held.Count; i++)
+			{
+				if (Held[i].Event == name)
+				{
+					lines.Add(Held[i].Line);
+					Held.RemoveAt(i--);
+				}
+			}
+		}
+		foreach (string line in lines)
+		{
+			Program.Run(line, session);
+		}
+	}
+
+	private static List<string> MenuList(List<string> entries)
+	{
+		List<string> words = Words("HandlePacket", "b:118", "b:" + entries.Count);
+		foreach (string entry in entries)
+		{
+			string[] parts = entry.Trim('"').Split(':');
+			words.Add(Text(parts[0]));
+			words.Add(Text(parts[1]));
+			words.Add("h:" + parts[2]);
+		}
+		return words;
+	}
+
+	private static List<string> Words(params string[] words)
+	{
+		List<string> list = new List<string> { "send" };
+		list.AddRange(words);
+		return list;
+	}
+
+	private static string Text(string word)
+	{
+		return "\"" + word.Trim('"') + "\"";
+	}
+
+	private static string Arg(List<string> args, int index, string fallback)
+	{
+		return index < args.Count ? args[index] : fallback;
+	}
+}
