@@ -1,5 +1,7 @@
 public partial class BeanSession : IValueNotifier, IValueStore {
     public void Update() {
+        // The slide in or out and the scroll ease on every frame the panel is up.
+        UpdateScroll();
         // While the chat dialog is active it takes the whole frame, so pending prompts, scrolling,
         // input, delayed actions and the per-player sync all wait until it closes.
         if (Dialog != null && Dialog.IsActive) {
@@ -81,7 +83,8 @@ public partial class BeanSession : IValueNotifier, IValueStore {
             Child.AnimateScrollSixth();
             return;
         }
-        HandleInput();
+        // The frame's input step: keys, pointer, tabs and the mode's row handler.
+        Update2();
         // The selection effect is created once, the first time a page is active with a selection.
         // After that it is reused and only stepped.
         if (IsPageActive() && HasSelection) {

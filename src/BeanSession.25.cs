@@ -136,6 +136,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			GameClient3.GetInstance().SendSlotAction(7, -1, -1, -1);
 			UpdateScreen();
 		}
+		if (commandId == 8000)
+		{
+			ShowRowDetails(data);
+		}
 		if (commandId == 8003)
 		{
 			TextElement element = (TextElement)data;

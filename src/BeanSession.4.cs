@@ -222,6 +222,8 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 			this.ScrollTarget = (this.ScrollOffset = this.MaxScroll);
 		}
 		this.Mode = 70;
+		// The page's one tab is the menu row that opened it.
+		this.AllItems[70] = new string[][] { new string[] { BeanSession.ItemLabels[2], string.Empty } };
 		this.SetupLayout(0);
 	}
 	public void ShowDetails() {

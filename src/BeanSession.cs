@@ -267,12 +267,6 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     public static PixelImage IconItem;
 
-    /// <summary>
-    /// Read by CharacterController (panel state) and counted by the item
-    /// reader of GameMessageHandler (filled slots of the last item array).
-    /// </summary>
-    public bool HDLDDJGBIHE;
-
     public int FNJNOPGMLOK;
 
     private int State;

@@ -666,8 +666,8 @@ public class CharacterController
 		// than the daily reward panel; any true value hides the character.
 		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.CCFEGEJJOFG() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
 		// Besides otherScreen, drawing is skipped for an open MessageDialog.TopMenu, IsRunning
-		// false, Player.GIIJEODOBFK, or HDLDDJGBIHE while the level check holds.
-		if (((!Equals((object)Level.PMPEIHFAEJL) || !Level.CCFEGEJJOFG().EBDAHAPNBMH()) && (!Equals((object)Level.PMPEIHFAEJL) || Level.CCFEGEJJOFG().KNGGAMLEAGD == null) && Level.EEMCBODHIJI == visible) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.HDLDDJGBIHE && Equals((object)Level.PMPEIHFAEJL))
+		// false, Player.GIIJEODOBFK, or an open in-game panel while the level check holds.
+		if (((!Equals((object)Level.PMPEIHFAEJL) || !Level.CCFEGEJJOFG().EBDAHAPNBMH()) && (!Equals((object)Level.PMPEIHFAEJL) || Level.CCFEGEJJOFG().KNGGAMLEAGD == null) && Level.EEMCBODHIJI == visible) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}
@@ -788,7 +788,7 @@ public class CharacterController
 		// Here otherScreen is true only when PCKPPCEPEPN is none of the level, battle screen,
 		// attendance page or daily reward panel; Level.EEMCBODHIJI false also hides the character.
 		bool otherScreen = (object)GameState.PCKPPCEPEPN != (object)Level.CCFEGEJJOFG() && (object)GameState.PCKPPCEPEPN != (object)BattleScreen.GetSharedInstance() && (object)GameState.PCKPPCEPEPN != (object)AttendancePage.ObtainInstance() && !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
-		if ((Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.HDLDDJGBIHE && Equals((object)Level.PMPEIHFAEJL))
+		if ((Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}
@@ -965,7 +965,7 @@ public class CharacterController
 		// Built like the DrawForeground test, with other accessors for the battle screen,
 		// attendance page and daily reward panel.
 		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.CCFEGEJJOFG() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance4() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetSharedInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.FetchInstance());
-		if ((Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.HDLDDJGBIHE && Equals((object)Level.PMPEIHFAEJL))
+		if ((Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}

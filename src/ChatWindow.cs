@@ -743,13 +743,13 @@ public class ChatWindow : IValueNotifier
 	}
 
 	/// <summary>
-	/// Activates both the window and the box, but keeps whatever Listener was set earlier; the
-	/// channelName argument only changes ChannelName.
+	/// Activates both the window and the box, with the given listener and channel.
 	/// </summary>
 	public void OpenChat(IValueStore listener, string channelName)
 	{
 		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
 		ChannelName = channelName;
+		Listener = listener;
 		if (Main.isWindowsPhone)
 		{
 			InputBox.UseCustomKeyboard = false;

@@ -268,12 +268,16 @@ public static class GameCommandMenu
 	public static string TextInputTitle = "Player name";
 	public static string TextInputHint = "Enter a name";
 	public static string CloseEditorPrompt = "Close the editor?";
-	public static string PHHDPMFFEON = "Request text";
-	public static string BMGCMMGNIHK = "Clan request";
-	public static string NDNNIOKIGEK = "Message text";
-	public static string KGLIOBFNGDB = "Search name";
+	// The titles BeanSession.SetValue tells its prompts apart by, each the text of the prompt that
+	// leads to it: the clan's message board (ShowNameDialog), a new clan (ShowConfirmDialog2), a
+	// world chat line (the menu's chat row), a player search (ShowConfirmDialog3), the clan notice
+	// (OpenInputDialog).
+	public static string PHHDPMFFEON = "Clan message";
+	public static string BMGCMMGNIHK = "Clan name";
+	public static string NDNNIOKIGEK = "Chat";
+	public static string KGLIOBFNGDB = "Player name";
 	public static string HMIAFDIEJKA = "Please enter a name.";
-	public static string LENBBAKCDJN = "New name";
+	public static string LENBBAKCDJN = "Clan notice";
 	public static string MJEGCNOODIH = "Please enter a name.";
 	public static string NumberDialogTitle = "Amount";
 	public static string NumberDialogHint = "Enter an amount";

@@ -219,14 +219,14 @@ public partial class GameMessageHandler : IWidgetControl
                 short npcY = frame.GetHeaderPair().CGHKPOKPDGG();
                 sbyte npcTemplate = frame.GetHeaderPair().FNGBAOCMHIG();
                 short npcAvatar = frame.GetHeaderPair().CGHKPOKPDGG();
-                // Template 6 is never shown. Templates 7 to 9 need EHAJEFAPGKC above 7, or equal
-                // to 7 with PFAIAJJEMBC above 1, so 7 with 1 hides them. Template 16 needs
-                // EHAJEFAPGKC of at least 6.
+                // Template 6 is never shown. Templates 7 to 9 need the tutorial Stage above 7, or
+                // equal to 7 with Step above 1, so 7 with 1 hides them. Template 16 needs a Stage
+                // of at least 6.
                 if (npcTemplate != 6)
                 {
-                    if (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC >= 7 && (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC != 7 || Player.NIOBPHKPLKK().MJGKNPLMOML.PFAIAJJEMBC > 1) || npcTemplate != 7 && npcTemplate != 8 && npcTemplate != 9)
+                    if (Player.NIOBPHKPLKK().Tutorial.Stage >= 7 && (Player.NIOBPHKPLKK().Tutorial.Stage != 7 || Player.NIOBPHKPLKK().Tutorial.Step > 1) || npcTemplate != 7 && npcTemplate != 8 && npcTemplate != 9)
                     {
-                        if (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC >= 6 || npcTemplate != 16)
+                        if (Player.NIOBPHKPLKK().Tutorial.Stage >= 6 || npcTemplate != 16)
                         {
                             // Template 4 becomes an AnimatedActor stored on
                             // Level.CCFEGEJJOFG().PHMLEANBALC and reported to GameClient3 before

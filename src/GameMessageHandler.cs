@@ -524,6 +524,18 @@ public partial class GameMessageHandler : IWidgetControl
             case Opcodes.ToClient.ReadCharacterList:
                 ReadCharacterList(frame);
                 break;
+            case Opcodes.ToClient.ReadChatMessage:
+                ReadChatMessage(frame);
+                break;
+            case Opcodes.ToClient.ReadPlayerList:
+                ReadPlayerList(frame);
+                break;
+            case Opcodes.ToClient.ReadClan:
+                ReadClan(frame);
+                break;
+            case Opcodes.ToClient.ReadTutorial:
+                ReadTutorial(frame);
+                break;
             case Opcodes.ToClient.QueueTextDialog:
                 MessageDialog.QueueTextDialog(frame.GetHeader().ReadStringRaw(), null);
                 break;

@@ -1,8 +1,8 @@
 /*
  * The key and pointer state that GameState's input sinks fill and the screens read and clear.
  * Keys land in slots: the mobile slots 0-13 (digits, and 2/8/4/6/5 for up, down, left, right and
- * fire, 12/13 for the soft keys) or, on PC, 21-25 for up, down, left, right and fire, 15 for send
- * and 16 for the next field.
+ * fire, 12/13 for the soft keys) or, on PC, 21-25 for up, down, left, right and fire, 15 for send,
+ * 14 for the chat window's clear and 16 for the next field.
  */
 using System;
 
@@ -60,6 +60,9 @@ public partial class GameState
 		case -7:
 		case -22:
 			slot = 13;
+			break;
+		case -9:
+			slot = 14;
 			break;
 		case 9:
 			slot = 16;

@@ -21,6 +21,10 @@ public partial class GameState : IValueNotifier
 		RefreshSize();
 		now = GameHelper.CurrentUnixMillis();
 		DGGOADMGGBL = true;
+		// The world's chat window sits where the panel's prompts do and gets its buttons once.
+		ChatWindow chat = ChatWindow.GetPanelInstance();
+		chat.InputBox.PosY = HAGPBLIODEH - 35 - chat.InputBox.Height;
+		chat.BuildLayout();
 		IsLowGraphics = SaveStorage.ReadFirstByteFromFile("lowGraphic") == 1;
 		if (ScaledInputRouter.Instance != null)
 		{
@@ -76,6 +80,8 @@ public partial class GameState : IValueNotifier
 			if (Client.IsActive)
 			{
 				Client.Update();
+				// The panel's prompt takes the typed keys and the soft keys while it is open.
+				Client.UpdateHudButtons();
 			}
 			if (secondPanel != null && secondPanel.IsActive)
 			{
@@ -84,6 +90,17 @@ public partial class GameState : IValueNotifier
 		}
 		else if (currentScreen != null)
 		{
+			// The world's chat window (opened from a speech bubble) takes the typed keys while open.
+			ChatWindow chat = ChatWindow.GetPanelInstance();
+			if (chat.IsActive)
+			{
+				chat.UpdateChatInput();
+				if (chat.IsActive && PendingKeyCode != 0)
+				{
+					chat.RefreshSendState(PendingKeyCode);
+				}
+				PendingKeyCode = 0;
+			}
 			currentScreen.UpdateHover();
 		}
 		// A release and the click it ends are seen by one update only.
@@ -99,10 +116,17 @@ public partial class GameState : IValueNotifier
 		if (currentScreen != null)
 		{
 			currentScreen.DrawHighlight(painter);
+			ResetTranslate(painter);
+			ChatWindow.GetPanelInstance().DrawChat(painter);
 		}
 		if (Client.IsActive)
 		{
 			Client.RenderScene(painter);
+			ResetTranslate(painter);
+			if (Client.Dialog != null)
+			{
+				Client.Dialog.DrawChat(painter);
+			}
 		}
 		if (secondPanel != null && secondPanel.IsActive)
 		{

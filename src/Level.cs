@@ -294,6 +294,19 @@ public class Level : MenuItem2, IValueStore
 
 	private bool moved;
 
+	private TouchAimController joystick;
+
+	/// <summary>
+	/// The left soft key (F1, or a tap on the bar's left strip) opens the in-game panel; the key
+	/// has no listener, so its press comes back through EDLJCJNNAGD.
+	/// </summary>
+	public const int OpenMenuCommand = 1;
+
+	public Level()
+	{
+		Left = new MenuButton(GameCommandMenu.MenuLabel, OpenMenuCommand);
+	}
+
 	public static Level GetInstance()
 	{
 		if (Instance == null)
@@ -502,9 +515,28 @@ public class Level : MenuItem2, IValueStore
 			((MapItemSprite)GEINAFFIOMI.PeekItem(i)).TickFollow();
 		}
 		Info.Board.Update();
+		CharacterController.GetSharedInstance().UpdateBehavior();
 		NoticeBox.Update();
 		UpdateFlyingTexts();
 		UpdateCamera();
+		MenuItem.RunAllHoverUpdates();
+		MovementController.AdvanceAnimation();
+		LogTutorialHand();
+	}
+
+	private static string tutorialHand;
+
+	/// <summary>
+	/// Logs where the tutorial hand points (MovementController) each time that changes.
+	/// </summary>
+	private static void LogTutorialHand()
+	{
+		string hand = !MovementController.IsVisible ? "hidden" : "at " + MovementController.TargetX + "," + MovementController.TargetY + (MovementController.HasTarget ? " on the map" : " on the screen");
+		if (hand != tutorialHand)
+		{
+			tutorialHand = hand;
+			MathTables.LogStatus("tutorial hand " + hand);
+		}
 	}
 
 	public void UpdateForward()
@@ -529,6 +561,13 @@ public class Level : MenuItem2, IValueStore
 	public override void UpdateHover()
 	{
 		Player player = Player.GetLocal();
+		// With the analog setting on (touch devices), a drag in the lower part of the screen works
+		// the on-screen joystick, which holds the direction keys read below.
+		if (joystick == null)
+		{
+			joystick = new TouchAimController();
+		}
+		joystick.UpdateAimTargetLow();
 		if (ChatPanel.ConfirmButton != null && ChatPanel.ConfirmButton.ClickAtPoint())
 		{
 			ChatPanel.ConfirmButton.RefreshAndNotifyCalm();
@@ -688,10 +727,18 @@ public class Level : MenuItem2, IValueStore
 			((Player)INNBLPFMHJH.PeekItem(i)).Draw3(painter);
 		}
 		Player.GetLocal().Draw3(painter);
+		MenuItem.DrawAllOverlays(painter);
 		ResetView(painter);
+		MovementController.DrawPlayer(painter);
+		ResetView(painter);
+		if (joystick != null)
+		{
+			joystick.DrawStartAndEndGuides(painter);
+		}
 		DrawHud(painter);
 		Info.Board.Paint(painter);
 		NoticeBox.Paint(painter);
+		CharacterController.GetSharedInstance().DrawBackground(painter);
 		if (ChatPanel.ConfirmButton != null)
 		{
 			ChatPanel.ConfirmButton.DrawStandard(painter);
@@ -1042,7 +1089,10 @@ public class Level : MenuItem2, IValueStore
 	public static sbyte DataVersion = (sbyte)SaveStorage.ReadFirstByteFromFile("NRdataVersion");
 	public static PixelImage DDOLLKLMKDE;
 	public static PixelImage DHBEDDDHJNM;
-	public static bool EEMCBODHIJI;
+	/// <summary>
+	/// Whether the world's guide (CharacterController) and the speech bubbles it shows are drawn.
+	/// </summary>
+	public static bool EEMCBODHIJI = true;
 	public static EffectTemplate[] Effects;
 	public static int EffectY;
 	public static int EGGGFKMBNFH;
@@ -1241,7 +1291,13 @@ public class Level : MenuItem2, IValueStore
 	public void ClearState() { }
 	public void DJIGLBMGFJN() { }
 	public bool EBDAHAPNBMH() { return false; }
-	public void EDLJCJNNAGD(int value, object value2) { }
+	public void EDLJCJNNAGD(int value, object value2)
+	{
+		if (value == OpenMenuCommand)
+		{
+			GameState.Client.OpenMenu();
+		}
+	}
 	public void EFAJPNPNOCN(UiPainter painter, int value) { }
 	public void EMHNJGJOANI() { }
 	public void FNLHHAEPAPC() { }
@@ -1252,8 +1308,43 @@ public class Level : MenuItem2, IValueStore
 	public bool IsCutscene() { return false; }
 	public void JMOFJOJLGGM() { }
 	public void LBMOMCOIAJB() { }
-	public void LoadData() { }
-	public void LoadDataCache() { }
+	public void LoadData() { LoadDataCache(); }
+
+	/// <summary>
+	/// Reads the saved NR_part table: the body-part sets and the pose table characters are drawn
+	/// with. A short count of sets, each an sbyte kind (TileSet gives its tile count) and per tile
+	/// a short image id and sbyte x and y offsets; then an sbyte count of poses, each the head, legs
+	/// and body as sbyte tile index, x and y offset.
+	/// </summary>
+	public void LoadDataCache()
+	{
+		try
+		{
+			SignedByteReader reader = new SignedByteReader(SaveStorage.LoadBytesPlain("NR_part"));
+			TileSets = new TileSet[reader.ReadInt16BigEndian()];
+			for (int i = 0; i < TileSets.Length; i++)
+			{
+				TileSets[i] = new TileSet(reader.ReadSByteOrThrow());
+				for (int t = 0; t < TileSets[i].Tiles.Length; t++)
+				{
+					TileSets[i].Tiles[t] = new TileData { Flags = reader.ReadInt16BigEndian(), OffsetX = reader.ReadSByteOrThrow(), OffsetY = reader.ReadSByteOrThrow() };
+				}
+			}
+			Player.Offsets = new int[reader.ReadSByteOrThrow()][][];
+			for (int pose = 0; pose < Player.Offsets.Length; pose++)
+			{
+				Player.Offsets[pose] = new int[3][];
+				for (int part = 0; part < 3; part++)
+				{
+					Player.Offsets[pose][part] = new int[] { reader.ReadSByteOrThrow(), reader.ReadSByteOrThrow(), reader.ReadSByteOrThrow() };
+				}
+			}
+		}
+		catch (System.Exception ex)
+		{
+			UnityEngine.Debug.LogError("NR_part: " + ex.Message);
+		}
+	}
 	public void LoadDataTables() { }
 	public void LoadItemCache() { }
 	public void LoadItems() { }

@@ -17,10 +17,10 @@ public partial class MovementController
 	/// </summary>
 	public static void UpdateGhostMovement()
 	{
-		if (Player.GetCurrent().CurrentStep != null && GameState.CurrentScene == Level.Instance)
+		if (Player.GetCurrent().Tutorial != null && GameState.CurrentScene == Level.Instance)
 		{
-			int chapter = Player.GetInstance().CurrentStep.Chapter;
-			int stage = Player.GetInstance().CurrentStep.Stage;
+			int chapter = Player.GetInstance().Tutorial.Stage;
+			int stage = Player.GetInstance().Tutorial.Step;
 			// Defaults for every chapter. A stage with no branch below keeps these and whatever
 			// target the previous call left.
 			HasTarget = true;
@@ -37,7 +37,7 @@ public partial class MovementController
 			// Covers every chapter outside 0 to 3. Only chapter -117, stage 6 gets a target: the
 			// first registered menu item whose top is at most 20.
 			default:
-				if (Player.GetInstance().CurrentStep.Chapter == -117 && Player.GetInstance().CurrentStep.Stage == 6)
+				if (Player.GetInstance().Tutorial.Stage == -117 && Player.GetInstance().Tutorial.Step == 6)
 				{
 					for (int i = 0; i < MenuItem.Registry.ItemCount(); i++)
 					{
@@ -340,7 +340,7 @@ public partial class MovementController
 
 	public static bool IsAtCell(int chapter, int stage)
 	{
-		if (Player.GetCurrent().CurrentStep != null && Player.GetInstance().CurrentStep.Chapter == chapter && Player.GetCurrent().CurrentStep.Stage == stage && false)
+		if (Player.GetCurrent().Tutorial != null && Player.GetInstance().Tutorial.Stage == chapter && Player.GetCurrent().Tutorial.Step == stage && false)
 		{
 			return true;
 		}
@@ -780,7 +780,7 @@ public partial class MovementController
 	/// </summary>
 	public static bool IsCellEqual(int chapter, int stage)
 	{
-		if (Player.GetCurrent().CurrentStep != null && Player.GetCurrent().CurrentStep.Chapter == chapter && Player.GetCurrent().CurrentStep.Stage == stage)
+		if (Player.GetCurrent().Tutorial != null && Player.GetCurrent().Tutorial.Stage == chapter && Player.GetCurrent().Tutorial.Step == stage)
 		{
 			return true;
 		}

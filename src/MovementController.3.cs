@@ -20,11 +20,11 @@ public partial class MovementController {
   public static void UpdateBehavior() {
     // Receives the vertical inset in chapter 2 when the client panel's first index is selected.
     int offset = 0;
-    if (Player.GetMain().Quest != null && (object)GameState.CurrentScene == (object)Level.MainScene) {
+    if (Player.GetMain().Tutorial != null && (object)GameState.CurrentScene == (object)Level.MainScene) {
       // Chapter comes from the local player and step from the main player; the switch keys on
       // chapter and each case then tests step.
-      int chapter = Player.GetLocal().Quest.Chapter;
-      int step = Player.GetMain().Quest.Step;
+      int chapter = Player.GetLocal().Tutorial.Stage;
+      int step = Player.GetMain().Tutorial.Step;
       // These defaults are rewritten on every call, so a case that sets nothing leaves a known
       // state. MoveMode 0 makes DrawOverlay draw the cursor, and IsActive2 false suppresses the
       // edge arrows.
@@ -241,7 +241,7 @@ public partial class MovementController {
           // stops at the first item with PosY at most -23. It centres on the item's text width:
           // PosX 20 and MaxTextWidth 100 give TargetX 70. The return skips the hiding lines after
           // the loop.
-          if (Player.GetLocal().Quest.Chapter == 119 && Player.GetMain().Quest.Step == 1) {
+          if (Player.GetLocal().Tutorial.Stage == 119 && Player.GetMain().Tutorial.Step == 1) {
             for (int index = 1; index < MenuItem.Registry.Total(); index++) {
               MenuItem item = (MenuItem)MenuItem.Registry.Entry(index);
               if (item.PosY <= -23) {

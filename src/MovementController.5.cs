@@ -22,14 +22,14 @@ public partial class MovementController
     }
 
     /// <summary>
-    /// Returns true only when MJGKNPLMOML is non-null and its EHAJEFAPGKC and PFAIAJJEMBC both
+    /// Returns true only when Tutorial is non-null and its Stage and Step both
     /// match the arguments.
     /// </summary>
     public static bool IsAt(int primary, int secondary)
     {
-        if (Player.NIOBPHKPLKK().MJGKNPLMOML != null)
+        if (Player.NIOBPHKPLKK().Tutorial != null)
         {
-            if (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC == primary && Player.NIOBPHKPLKK().MJGKNPLMOML.PFAIAJJEMBC == secondary)
+            if (Player.NIOBPHKPLKK().Tutorial.Stage == primary && Player.NIOBPHKPLKK().Tutorial.Step == secondary)
             {
                 return true;
             }

@@ -18,9 +18,9 @@ public partial class MovementController {
 	/// the else branch shows the pointer with IsActive2 set.
 	/// </summary>
 	public static void UpdateCharacterState() {
-		if (Player.GetInstance().CurrentTask != null && GameState.CurrentScene == Level.Scene) {
-			int stage = Player.GetInstance().CurrentTask.Stage;
-			int step = Player.GetActive().CurrentTask.Step;
+		if (Player.GetInstance().Tutorial != null && GameState.CurrentScene == Level.Scene) {
+			int stage = Player.GetInstance().Tutorial.Stage;
+			int step = Player.GetActive().Tutorial.Step;
 			// These defaults are written on every call so that values from an earlier call never
 			// carry over; the stage and step branches below then override them.
 			HasTarget = true;
@@ -229,7 +229,7 @@ public partial class MovementController {
 				// Only stages outside 0 to 3 reach here. The scan starts at index 1, and the first
 				// menu item with PosY at or below 111 sets the target and returns early, which
 				// skips the visibility reset below.
-				if (Player.GetInstance().CurrentTask.Stage == -69 && Player.GetActive().CurrentTask.Step == 3) {
+				if (Player.GetInstance().Tutorial.Stage == -69 && Player.GetActive().Tutorial.Step == 3) {
 					for (int i = 1; i < MenuItem.Registry.GetSize(); i++) {
 						MenuItem item = MenuItem.Registry.GetAt(i) as MenuItem;
 						if (item.PosY <= 111) {
@@ -448,9 +448,9 @@ public partial class MovementController {
 	/// </summary>
 	public static void UpdateActionState() {
 		int divisor = 0;
-		if (Player.GetActive().CurrentTask != null && GameState.CurrentScene == Level.Scene) {
-			int stage = Player.GetInstance().CurrentTask.Stage;
-			int step = Player.GetActive().CurrentTask.Step;
+		if (Player.GetActive().Tutorial != null && GameState.CurrentScene == Level.Scene) {
+			int stage = Player.GetInstance().Tutorial.Stage;
+			int step = Player.GetActive().Tutorial.Step;
 			HasTarget = false;
 			MoveMode = 1;
 			Mode = 0;
@@ -641,7 +641,7 @@ public partial class MovementController {
 			default:
 				// For stage 87, step 3, the first menu item at or above PosY -122 is targeted at
 				// its full text width to the right, and the method returns early.
-				if (Player.GetActive().CurrentTask.Stage == 87 && Player.GetActive().CurrentTask.Step == 3) {
+				if (Player.GetActive().Tutorial.Stage == 87 && Player.GetActive().Tutorial.Step == 3) {
 					for (int i = 0; i < MenuItem.Registry.GetSize(); i++) {
 						MenuItem item = MenuItem.Registry.GetElementAt(i) as MenuItem;
 						if (item.PosY <= -122) {

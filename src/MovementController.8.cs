@@ -72,9 +72,9 @@ public partial class MovementController
 
 	public static bool IsNotSecondaryMatch(int stage, int step)
 	{
-		// The null test on MJGKNPLMOML comes first, so its EHAJEFAPGKC and PFAIAJJEMBC fields are
+		// The null test on Tutorial comes first, so its Stage and Step fields are
 		// read only when the object exists; they are compared with stage and step.
-		if (Player.EAELHHGIIDO().MJGKNPLMOML != null && Player.EAELHHGIIDO().MJGKNPLMOML.EHAJEFAPGKC == stage && Player.EAELHHGIIDO().MJGKNPLMOML.PFAIAJJEMBC == step)
+		if (Player.EAELHHGIIDO().Tutorial != null && Player.EAELHHGIIDO().Tutorial.Stage == stage && Player.EAELHHGIIDO().Tutorial.Step == step)
 		{
 			return true;
 		}
@@ -83,7 +83,7 @@ public partial class MovementController
 
 	public static bool IsPrimaryMatch(int stage, int step)
 	{
-		if (Player.NIOBPHKPLKK().MJGKNPLMOML != null && Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC == stage && Player.NIOBPHKPLKK().MJGKNPLMOML.PFAIAJJEMBC == step && false)
+		if (Player.NIOBPHKPLKK().Tutorial != null && Player.NIOBPHKPLKK().Tutorial.Stage == stage && Player.NIOBPHKPLKK().Tutorial.Step == step && false)
 		{
 			return true;
 		}
@@ -450,7 +450,7 @@ public partial class MovementController
 
 	public static bool IsNotPrimaryMatch(int stage, int step)
 	{
-		if (Player.NIOBPHKPLKK().MJGKNPLMOML != null && Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC == stage && Player.NIOBPHKPLKK().MJGKNPLMOML.PFAIAJJEMBC == step && false)
+		if (Player.NIOBPHKPLKK().Tutorial != null && Player.NIOBPHKPLKK().Tutorial.Stage == stage && Player.NIOBPHKPLKK().Tutorial.Step == step && false)
 		{
 			return true;
 		}
@@ -508,14 +508,14 @@ public partial class MovementController
 	{
 		// Without a lesson object, or when GameState.PCKPPCEPEPN differs from Level.CMLJIBMOHIG,
 		// the pointer stays visible at its previous target.
-		if (Player.EAELHHGIIDO().MJGKNPLMOML == null || GameState.PCKPPCEPEPN != Level.CMLJIBMOHIG)
+		if (Player.EAELHHGIIDO().Tutorial == null || GameState.PCKPPCEPEPN != Level.CMLJIBMOHIG)
 		{
 			IsVisible = true;
 			IsActive2 = false;
 			return;
 		}
-		int stage = Player.EAELHHGIIDO().MJGKNPLMOML.EHAJEFAPGKC;
-		int step = Player.NIOBPHKPLKK().MJGKNPLMOML.PFAIAJJEMBC;
+		int stage = Player.EAELHHGIIDO().Tutorial.Stage;
+		int step = Player.NIOBPHKPLKK().Tutorial.Step;
 		// Flags are reset on every call, so each stage branch starts in screen space, MoveMode 0
 		// and Mode 0.
 		HasTarget = false;
@@ -785,9 +785,9 @@ public partial class MovementController
 			}
 			return;
 		default:
-			// Only a lesson whose EHAJEFAPGKC is -2 and PFAIAJJEMBC is 0 scans the menu registry.
+			// Only a lesson whose Stage is -2 and Step is 0 scans the menu registry.
 			// Every other lesson falls through to the visible, active state below.
-			if (Player.NIOBPHKPLKK().MJGKNPLMOML.EHAJEFAPGKC != -2 || Player.NIOBPHKPLKK().MJGKNPLMOML.PFAIAJJEMBC != 0)
+			if (Player.NIOBPHKPLKK().Tutorial.Stage != -2 || Player.NIOBPHKPLKK().Tutorial.Step != 0)
 			{
 				break;
 			}
@@ -818,7 +818,7 @@ public partial class MovementController
 	{
 		// Returns false only when the lesson fields equal stage and step, and true otherwise,
 		// including when no lesson object exists.
-		if (Player.NIOBPHKPLKK().MJGKNPLMOML != null && Player.EAELHHGIIDO().MJGKNPLMOML.EHAJEFAPGKC == stage && Player.EAELHHGIIDO().MJGKNPLMOML.PFAIAJJEMBC == step)
+		if (Player.NIOBPHKPLKK().Tutorial != null && Player.EAELHHGIIDO().Tutorial.Stage == stage && Player.EAELHHGIIDO().Tutorial.Step == step)
 		{
 			return false;
 		}

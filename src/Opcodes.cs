@@ -233,5 +233,15 @@ public static class Opcodes
 		public const sbyte ApplyUnitSpawnEvent = 55;
 		public const sbyte ApplyWorldSnapshot = 56;
 		public const sbyte ApplyUnitEventCompact = 57;
+
+		// GameMessageHandler.Bind: the social messages (GameMessageHandler.Social.cs)
+		public const sbyte ReadChatMessage = 60;
+		public const sbyte ReadPlayerList = 61;
+		public const sbyte ReadClan = 62;
+
+		/// <summary>
+		/// GameMessageHandler.ReadTutorial: the player's tutorial stage and step, two sbytes.
+		/// </summary>
+		public const sbyte ReadTutorial = 70;
 	}
 }

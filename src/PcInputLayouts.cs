@@ -2,7 +2,8 @@
  * The keyboard layout of the PC client: the codes its arrow, enter, back and soft keys send. The
  * arrows and fire keys use the negative codes that Actor.SetKeyFlags reads (-1 up, -2 down, -3 left,
  * -4 right, -5 fire, -6 and -7 the left and right soft keys); backspace sends -8, which
- * TextInputField deletes with on PC, and tab its character code 9.
+ * TextInputField deletes with on PC, delete -9, the chat window's clear key, and tab its character
+ * code 9.
  */
 using UnityEngine;
 
@@ -19,6 +20,7 @@ public static class PcInputLayouts
 		KeyMapper.ControlKeys[KeyCode.F2] = -7;
 		KeyMapper.ControlKeys[KeyCode.Escape] = -7;
 		KeyMapper.ControlKeys[KeyCode.Backspace] = -8;
+		KeyMapper.ControlKeys[KeyCode.Delete] = -9;
 		KeyMapper.ControlKeys[KeyCode.Tab] = 9;
 	}
 }

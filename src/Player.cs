@@ -508,12 +508,10 @@ public class Player : IScreenRegion
 	}
 
 	/// <summary>
-	/// A step of a guide, a quest or a task: chapter, stage and step.
+	/// A step of a guide, a quest or a task: its stage and the step in it.
 	/// </summary>
 	public class StepData
 	{
-		public int Chapter;
-
 		public int Stage;
 
 		public int Step;
@@ -629,16 +627,6 @@ public class Player : IScreenRegion
 		public int LMMMEECCPIK;
 	}
 
-	/// <summary>
-	/// How far the character is in the main task line: task and sub-task.
-	/// </summary>
-	public class TaskProgress
-	{
-		public int EHAJEFAPGKC;
-
-		public int PFAIAJJEMBC;
-	}
-
 	public class ProfileData
 	{
 		public int Level;
@@ -707,6 +695,8 @@ public class Player : IScreenRegion
 	public int AreaId;
 	public object AttackTarget;
 	public sbyte BagId;
+	// The bag, the worn equipment and the box, as the character load (GameMessageHandler sub-command 0)
+	// fills them under their other names; the panel lists the equipment first, then the bag (Items).
 	public ItemInstance[] BagItems;
 	public int Balance;
 	public int BCHNHEAMOFN;
@@ -719,7 +709,7 @@ public class Player : IScreenRegion
 	public ObjectList BJEAGLGCMFP = new ObjectList();
 	public MarkData BJEPKKKNIFO;
 	public bool BLCHKILPDNI;
-	public ItemInstance[] BonusItems;
+	public ItemInstance[] BonusItems { get => EquippedItems; set => EquippedItems = value; }
 	public int BonusPercent;
 	public object BonusUpgrades;
 	public ItemInstance[] BoxItems;
@@ -727,15 +717,18 @@ public class Player : IScreenRegion
 	public bool CanDrop;
 	public bool CanMove;
 	public bool CanUpgrade;
-	public ItemInstance[] CardItems;
-	public ItemInstance[] Cards;
+	public ItemInstance[] CardItems { get => EquippedItems; set => EquippedItems = value; }
+	public ItemInstance[] Cards { get => BagItems; set => BagItems = value; }
 	public bool CFAGFDMCJHJ;
 	public int CharacterId;
 	public short CharacterIndex;
-	public string CharName;
+	public string CharName { get { return Name; } set { Name = value; } }
 	public sbyte CHBOIPFDMNN;
 	public short CJLHMPMLBLA;
-	public object Clan;
+	/// <summary>
+	/// The player's clan (ActiveScenario), null while he has none.
+	/// </summary>
+	public ClientOptions Clan { get { return ActiveScenario; } set { ActiveScenario = value; } }
 	public int ClassId;
 	public int ClassIndex;
 	public int ClassType;
@@ -752,9 +745,7 @@ public class Player : IScreenRegion
 	public object Currency;
 	public MapData CurrentMap;
 	public object CurrentMove;
-	public StepData CurrentStep;
 	public SkillSlot CurrentTarget;
-	public StepData CurrentTask;
 	public int Damage;
 	public int Defense;
 	public Player DHELDCLJGJF;
@@ -774,14 +765,14 @@ public class Player : IScreenRegion
 	public int ElementType;
 	public Level.EffectTemplate Emote;
 	public int EmoteFrame;
-	public ItemInstance[] Equipment;
+	public ItemInstance[] Equipment { get => EquippedItems; set => EquippedItems = value; }
 	public ItemInstance[] EquippedItems;
 	public int Exp;
 	public int Experience;
 	public int ExperienceMax;
 	public int ExpPercent;
 	public int ExpToNext;
-	public ItemInstance[] ExtraItems;
+	public ItemInstance[] ExtraItems { get => EquippedItems; set => EquippedItems = value; }
 	public int Facing;
 	public int FacingDir;
 	public int FDCJOPKNKFG;
@@ -809,7 +800,7 @@ public class Player : IScreenRegion
 	public TreeData Garden;
 	public string Gems;
 	public long GLILLOBFJFB;
-	public long Gold;
+	public long Gold { get => Money; set => Money = value; }
 	public short GPDGFGPGNNB;
 	public int GrabX;
 	public int GrabY;
@@ -822,7 +813,7 @@ public class Player : IScreenRegion
 	public bool HasReward;
 	public bool HasSpecialEffect;
 	public bool HasStatusFormat;
-	public ItemInstance[] HDMIDDBIGBH;
+	public ItemInstance[] HDMIDDBIGBH { get => EquippedItems; set => EquippedItems = value; }
 	public long Health;
 	public object HeldObject;
 	public int HeldX;
@@ -837,7 +828,7 @@ public class Player : IScreenRegion
 	public short IJNNEKBGBNA;
 	public int IMMLODEIHJL;
 	public InventoryData Inventory;
-	public ItemInstance[] InventoryItems;
+	public ItemInstance[] InventoryItems { get => BagItems; set => BagItems = value; }
 	public bool IsAlive;
 	public bool IsAttached;
 	public bool IsBusy;
@@ -855,7 +846,18 @@ public class Player : IScreenRegion
 	public bool IsTimedStateOn;
 	public bool IsVisible;
 	public ItemInstance[][] ItemPages;
-	public ItemInstance[] Items;
+	public ItemInstance[] Items
+	{
+		get
+		{
+			ItemInstance[] worn = EquippedItems ?? new ItemInstance[0];
+			ItemInstance[] bag = BagItems ?? new ItemInstance[0];
+			ItemInstance[] all = new ItemInstance[worn.Length + bag.Length];
+			worn.CopyTo(all, 0);
+			bag.CopyTo(all, worn.Length);
+			return all;
+		}
+	}
 	public object[][] ItemsByTab;
 	public object ItemTarget;
 	public long JCBFBLMNNCG;
@@ -869,13 +871,13 @@ public class Player : IScreenRegion
 	public int KHGHILLBNDD;
 	public int KIDHPGNMBJN;
 	public int Kind;
-	public ClanData KKMJPHHPDOD;
+	public ClanData KKMJPHHPDOD { get { return ActiveScenario == null ? null : new ClanData { LMMMEECCPIK = ActiveScenario.PrimaryLimit }; } }
 	public string KPPAIEOACNL;
 	public bool LCKOCAAONNP;
 	public sbyte LevelChoice;
 	public int LevelState;
 	public int LifeState;
-	public ItemInstance[] LNPCMIAIMIF;
+	public ItemInstance[] LNPCMIAIMIF { get => BagItems; set => BagItems = value; }
 	public object LPJAMIGKHHG;
 	public int MAANCLDFFLN;
 	public bool MAFIOGCMODH;
@@ -889,7 +891,6 @@ public class Player : IScreenRegion
 	public object MHMCBBLDFND;
 	public int MHNGBAJJEIN;
 	public long MJBCCKKCOCN;
-	public TaskProgress MJGKNPLMOML = new TaskProgress();
 	public short MKDBKPAHPEE;
 	public object MobTarget;
 	public long Money;
@@ -900,10 +901,10 @@ public class Player : IScreenRegion
 	public int NpcId;
 	public object NpcTarget;
 	public ObjectList Objectives = new ObjectList();
-	public long ODGHMDEHPPD;
+	public long ODGHMDEHPPD { get => Money; set => Money = value; }
 	public object OGFBPNMFNCH;
-	public ItemInstance[] OOAEOBPOPBK;
-	public object Opponent;
+	public ItemInstance[] OOAEOBPOPBK { get => BoxItems; set => BoxItems = value; }
+	public ClientOptions Opponent { get { return ActiveScenario; } set { ActiveScenario = value; } }
 	public ClientOptions Options;
 	public int OverrideMode;
 	public int[][] PageIcons;
@@ -928,7 +929,6 @@ public class Player : IScreenRegion
 	public ProfileData Profile;
 	public StepData Progress;
 	public ObjectList QualifiedPanels = new ObjectList();
-	public StepData Quest;
 	public int QuestId;
 	public StepData QuestInfo;
 	public int Race;
@@ -988,6 +988,10 @@ public class Player : IScreenRegion
 	public string TitleName;
 	public string TitleText;
 	public int TransformId;
+	/// <summary>
+	/// How far the character is in the tutorial (the main task line): its stage and the step in it,
+	/// as the server last sent them (GameMessageHandler.ReadTutorial); null until then.
+	/// </summary>
 	public StepData Tutorial;
 	public int UpgradeLevel;
 	public bool UseAltTitle;

@@ -26,7 +26,7 @@ public class SpriteCache {
 	/// Indexed directly by sprite id with no bounds check, so callers must pass ids below its
 	/// length.
 	/// </summary>
-	public static CacheEvictor[] Entries;
+	public static CacheEvictor[] Entries = new CacheEvictor[short.MaxValue];
 	/// <summary>
 	/// Holds, per id, the expected remainder of a saved record's byte length modulo a divisor
 	/// chosen by each load method. When the array is null, the length check is skipped entirely.
@@ -34,9 +34,10 @@ public class SpriteCache {
 	public static sbyte[] Checksums;
 	public static int RefreshCount = 0;
 	/// <summary>
-	/// Length given to Entries whenever a tick method replaces it with a fresh array.
+	/// Length given to Entries whenever a tick method replaces it with a fresh array: every sprite
+	/// id (a short).
 	/// </summary>
-	public static short Capacity = 0;
+	public static short Capacity = short.MaxValue;
 	/// <summary>
 	/// Set by InitPlaceholderImage or InitEmptyPlaceholder. Failed loads store whatever value it
 	/// holds at that moment.
@@ -129,6 +130,14 @@ public class SpriteCache {
 	public SpriteCache()
 	{
 		LoadHeaderTable();
+	}
+
+	/// <summary>
+	/// Sprites not yet loaded are drawn as the 1x1 placeholder until their image comes.
+	/// </summary>
+	static SpriteCache()
+	{
+		InitPlaceholderImage();
 	}
 
 	/// <summary>

@@ -33,6 +33,10 @@ public class Session
 
 	public bool HasKey => key != null;
 
+	public string Tag => tag;
+
+	public bool Connected => client.Connected;
+
 	public void Run()
 	{
 		Program.Log(tag + " connected from " + client.Client.RemoteEndPoint);
@@ -56,6 +60,7 @@ public class Session
 				string text = RequestLayouts.Decode(name, payload, fields);
 				Program.Log(tag + " <- " + name + " (" + opcode + ") len=" + length + text);
 				Answer(name, fields);
+				Activities.Answer(this, name, fields);
 				ServerMessages.Happened(this, name);
 			}
 		}
@@ -75,6 +80,8 @@ public class Session
 
 	private void Answer(string name, Dictionary<string, object> fields)
 	{
+		// The character in the world before this request (not the one it chooses).
+		Character before = character;
 		switch (name)
 		{
 			case "APFAAHLNJCD":
@@ -155,6 +162,8 @@ public class Session
 				}
 				break;
 		}
+		Social.Answer(this, before, name, fields);
+		TutorialSteps.Answer(this, before, name, fields);
 	}
 
 	private static string Text(Dictionary<string, object> fields, string name)
@@ -197,8 +206,10 @@ public class Session
 		}
 		inWorld = true;
 		Send(Opcodes.ToClient.HandlePacket, Content.CharacterLoad(character), "sub=0 character id=" + character.Id + " name=\"" + character.Name + "\" equipment=2 bag=3");
+		TutorialSteps.Enter(this, character);
 		Send(Opcodes.ToClient.LoadMapInfo, Content.MapInfo(character), "player x=" + character.X + " y=" + character.Y + " monsters=1 npcs=2");
 		Send(Opcodes.ToClient.HandleServerMessage, Content.MapTemplate(), "sub=10 map template " + Content.MapWidth + "x" + Content.MapHeight);
+		Activities.Enter(this);
 	}
 
 	/// <summary>

@@ -107,6 +107,12 @@ public static class Content
 	public const short StartX = 5 * 24;
 	public const short StartY = GroundRow * 24;
 
+	// The map's one gateway, at its right end, three tiles high on the ground.
+	public const short GateLeft = 29 * 24;
+	public const short GateTop = (GroundRow - 3) * 24;
+	public const short GateRight = 31 * 24;
+	public const short GateBottom = GroundRow * 24;
+
 	private static readonly long[] ExpThresholds = { 100, 300, 700, 1500, 3100 };
 
 	/// <summary>
@@ -126,7 +132,8 @@ public static class Content
 
 	/// <summary>
 	/// ReadNetworkResources: the data version and six tables, each an int length and its bytes.
-	/// Only NR_image has a reader in the client (a short row count); the others are sent empty.
+	/// NR_image (a short row count) and NR_part (Level.LoadDataCache) have readers in the client;
+	/// the others are sent empty.
 	/// </summary>
 	public static byte[] DataUpdate()
 	{
@@ -135,8 +142,36 @@ public static class Content
 		w.Int(0);
 		w.Int(0);
 		w.Int(2).Short(0);
+		byte[] parts = Parts();
+		w.Int(parts.Length).Bytes(parts);
 		w.Int(0);
-		w.Int(0);
+		return w.ToArray();
+	}
+
+	/// <summary>
+	/// NR_part: the part sets 0-6 (the ones the stand-in's characters, items and NPCs wear), each
+	/// of kind id % 3 (0 has 3 tiles, 1 has 17, 2 has 14), every tile image 0 at no offset; then two
+	/// poses (standing and its second frame), each head, legs and body as tile, x and y offset.
+	/// </summary>
+	private static byte[] Parts()
+	{
+		int[] tileCounts = { 3, 17, 14 };
+		PayloadWriter w = new PayloadWriter().Short(7);
+		for (int id = 0; id < 7; id++)
+		{
+			w.SByte(id % 3);
+			for (int tile = 0; tile < tileCounts[id % 3]; tile++)
+			{
+				w.Short(0).SByte(0).SByte(0);
+			}
+		}
+		w.SByte(2);
+		for (int pose = 0; pose < 2; pose++)
+		{
+			w.SByte(pose).SByte(0).SByte(24);
+			w.SByte(pose).SByte(0).SByte(0);
+			w.SByte(pose).SByte(0).SByte(12);
+		}
 		return w.ToArray();
 	}
 
@@ -243,15 +278,16 @@ public static class Content
 	/// <summary>
 	/// The map-info frame: its head (Level.ReadMapHead: tile set 1, whose tile 1 is floor and tile
 	/// 2 solid ground), then what LoadMapInfo reads (kept by the client until the map template
-	/// comes): the player's position, no gateways, one monster, a skipped byte, two NPCs, no
-	/// dropped items, no decorations, no names, the PlayerY byte, the scene type, and the menu byte
-	/// read afterwards.
+	/// comes): the player's position, one gateway (its bounds, not static, not silent, its
+	/// caption), one monster, a skipped byte, two NPCs, no dropped items, no decorations, no names,
+	/// the PlayerY byte, the scene type, and the menu byte read afterwards.
 	/// </summary>
 	public static byte[] MapInfo(Character c)
 	{
 		PayloadWriter w = new PayloadWriter().SByte(1).SByte(2).Int(0x2).SByte(1).SByte(1).Int(0x20).SByte(1).SByte(2);
 		w.Short(c.X).Short(c.Y);
-		w.SByte(0);
+		w.SByte(1);
+		w.Short(GateLeft).Short(GateTop).Short(GateRight).Short(GateBottom).Bool(false).Bool(false).Utf("Forest");
 		w.SByte(1);
 		w.Bool(false).Bool(false).Bool(false).Bool(false).Bool(false);
 		w.SByte(0).SByte(1).Long(100).SByte(0).Long(100).Short(15 * 24).Short(StartY).SByte(2).SByte(0).Bool(false);

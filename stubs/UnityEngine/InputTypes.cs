@@ -67,6 +67,7 @@ namespace UnityEngine
 		Space = 32,
 		Minus = 45,
 		Period = 46,
+		Delete = 127,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		UpArrow = 273,

@@ -35,9 +35,11 @@ public class CharacterTests
 	public void TheChooseScreenListsTheNewCharacterAndEntersTheWorldWithIt()
 	{
 		using GameRun run = new GameRun();
-		string screens = run.Play(Then("type hero", "key Return", "wait 30", "print", "click 802 150", "wait 5", "click 520 520", "wait 60"));
-		Assert.True(screens.Contains("hero") && screens.Contains("Vào game"), screens + GameRun.Errors);
+		string screens = run.Play(Then("type hero", "key Return", "wait 30", "print", "click 802 150", "wait 5", "click 520 520", "wait 60", "print"));
+		string[] printouts = screens.Split("---- screen");
+		Assert.True(printouts[1].Contains("hero") && printouts[1].Contains("Vào game"), screens + GameRun.Errors);
 		Assert.Contains("<- SendRequest (111) len=4 index=0", run.ServerLog);
 		Assert.Matches("-> HandlePacket .* name=\"hero\"", run.ServerLog);
+		Assert.True(printouts[2].Contains("hero") && !printouts[2].Contains("Vào game"), screens);
 	}
 }

@@ -37,7 +37,7 @@ public class LoginTests
 		string screens = run.Play(Script(ToLoginScreen, LogInAndEnter, new[] { "print", "key RightArrow", "key RightArrow", "wait 10" }));
 		string world = screens.Split("---- screen")[^1];
 		Assert.True(world.Contains("[  10,  36] hero") && world.Contains("1k gold"), screens + GameRun.Errors);
-		Assert.Contains("-> LoadMapInfo (3) len=77 player x=120 y=432", run.ServerLog);
+		Assert.Contains("-> LoadMapInfo (3) len=95 player x=120 y=432", run.ServerLog);
 		Assert.Contains("<- SendCharacterMove (85) len=4 x=124 y=432", run.ServerLog);
 		Assert.Contains("<- SendCharacterMove (85) len=4 x=128 y=432", run.ServerLog);
 	}

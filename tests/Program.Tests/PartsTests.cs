@@ -1,0 +1,48 @@
+using Xunit;
+
+/// <summary>
+/// Parts the world joins: the tutorial hand, which points at the target of the player's tutorial
+/// step and moves on when the stand-in says the step is done, with the map captions it points at;
+/// and the on-screen joystick of touch devices.
+/// </summary>
+public class PartsTests
+{
+	// Log in with a new account, make the character and enter the world (as LoginTests does).
+	private static readonly string[] ToTheWorld = { "wait 130", "click 400 290", "wait 5", "click 400 290", "wait 200", "click 500 322", "wait 20", "click 380 282", "wait 5", "type tester1", "click 380 352", "wait 5", "type secret", "click 420 482", "wait 20", "click 500 262", "wait 60", "type hero", "key Return", "wait 30", "click 802 150", "wait 5", "click 520 520", "wait 60" };
+
+	[Fact]
+	public void TheTutorialHandPointsAtTheGatewayThenAtItsCaptionOnceTheWalkThereIsDone()
+	{
+		using GameRun run = new GameRun();
+		string screens = run.Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(ToTheWorld, new[] { "click 1000 420", "wait 100", "click 1000 420", "wait 100", "print" })));
+		Assert.Contains("-> ReadTutorial (70) len=2 stage=0 step=0", run.ServerLog);
+		Assert.Contains("-> ReadTutorial (70) len=2 stage=0 step=1", run.ServerLog);
+		string errors = GameRun.Errors.ToString();
+		int first = errors.IndexOf("tutorial hand at 596,400 on the map");
+		Assert.True(first >= 0 && errors.IndexOf("tutorial hand at 695,336 on the map", first) > first, errors);
+		Assert.Contains("] Forest", screens.Split("---- screen")[^1]);
+	}
+
+	[Fact]
+	public void TheJoystickHoldsTheKeyOfTheDragDirectionOnlyWhileTheAnalogSettingIsOn()
+	{
+		UnityEngine.Screen.SetResolution(800, 480, false);
+		GameState state = new GameState();
+		TouchAimController stick = new TouchAimController();
+		int right = !Main.isPC ? 6 : 24;
+		int y = GameState.screenHeight - 100;
+		state.OnPointerPressed(100, y);
+		state.PointerDragged(130, y);
+		stick.UpdateAimTargetLow();
+		Assert.False(GameState.keyHeld[right]);
+		Level.touchControls = 1;
+		stick.UpdateAimTargetLow();
+		state.PointerDragged(131, y);
+		stick.UpdateAimTargetLow();
+		Assert.True(GameState.keyHeld[right]);
+		state.OnPointerReleased(131, y);
+		stick.UpdateAimTargetLow();
+		Assert.False(GameState.keyHeld[right]);
+		Level.touchControls = 0;
+	}
+}
