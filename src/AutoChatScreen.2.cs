@@ -104,7 +104,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		{
 			layoutIndex = 1;
 		}
-		for (int i = 1; i < Children.Length; i++)
+		for (int i = 0; i < Children.Length; i++)
 		{
 			if (Children[i].DragFromPoint())
 			{

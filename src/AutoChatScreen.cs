@@ -196,7 +196,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 				return;
 			}
 			break;
-		case 5:
+		case 2:
 			GameState.SharedInstance.ShowScreen(GameState.MainScreen);
 			break;
 		default:

@@ -12,13 +12,13 @@ using System;
 
 public partial class BeanSession : IValueNotifier, IValueStore
 {
-	public ObjectList LeftPane;
+	public ObjectList LeftPane = new ObjectList();
 
-	public ObjectList ActionList;
+	public ObjectList ActionList = new ObjectList();
 
 	public ObjectList FrontSlots;
 
-	public ObjectList ButtonSlots;
+	public ObjectList ButtonSlots = new ObjectList();
 
 	/// <summary>
 	/// The TextSlot28 (special price) twin of the TextSlot27 branches of SetValue: the typed price

@@ -383,7 +383,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                             if (this.ItemGroups.Length == 5)
                                 this.ContinuePage();
                             else
-                                this.Enter();
+                                this.UpdateInput();
                         }
                         if (this.SelectedIndex2 == 5)
                             this.ContinuePage();

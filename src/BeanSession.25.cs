@@ -198,9 +198,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		}
 		if (commandId == 1001)
 		{
-			// The slot index comes from the current player's BagItems and is cast to sbyte before
+			// The slot index comes past the current player's EquippedItems and is cast to sbyte before
 			// it is sent with ModeMoveUp.
-			sbyte itemType = (sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, Player.GetCurrent().BagItems);
+			sbyte itemType = (sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, Player.GetCurrent().EquippedItems);
 			GameClient3.GetInstance().RequestItemInfo(ModeMoveUp, itemType, isBonus: false);
 		}
 		if (commandId == 1003)
@@ -228,7 +228,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		}
 		if (commandId == 2000)
 		{
-			ItemInstance[] bagItems = Player.GetCurrent().BagItems;
+			ItemInstance[] bagItems = Player.GetCurrent().EquippedItems;
 			// The bag-based index is always computed first. If HasSelection is true, it is then
 			// replaced by SelectedItem.SlotIndex.
 			sbyte itemType2 = (sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, bagItems);
@@ -255,11 +255,11 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			MathTables.LogStatus("use item");
 			ItemInstance item = (ItemInstance)data;
 			// IsCardAvailable chooses both the index method and the category. True gives
-			// ComputeItemIndex with category 0, and false gives ComputeSlotIndex over BagItems
+			// ComputeItemIndex with category 0, and false gives ComputeSlotIndex past EquippedItems
 			// with category 1.
-			bool isHeroItem = IsCardAvailable(SelectedIndex, CurrentPage, Player.GetCurrent().BagItems);
+			bool isHeroItem = IsCardAvailable(SelectedIndex, CurrentPage, Player.GetCurrent().EquippedItems);
 			sbyte indexItem = 0;
-			indexItem = ((!isHeroItem) ? ((sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, Player.GetCurrent().BagItems)) : ((sbyte)ComputeItemIndex(SelectedIndex, CurrentPage)));
+			indexItem = ((!isHeroItem) ? ((sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, Player.GetCurrent().EquippedItems)) : ((sbyte)ComputeItemIndex(SelectedIndex, CurrentPage)));
 			// With a selection, the category comes from CurrentPage instead: page 0 sends 0 and
 			// any other page sends 1.
 			if (HasSelection)
@@ -312,9 +312,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			MathTables.LogStatus("remove item");
 			// Picks the index and category the same way as 2001 without a selection, but sends
 			// action 1 instead of 0.
-			bool isHeroItem2 = IsCardAvailable(SelectedIndex, CurrentPage, Player.GetCurrent().BagItems);
+			bool isHeroItem2 = IsCardAvailable(SelectedIndex, CurrentPage, Player.GetCurrent().EquippedItems);
 			sbyte indexItem2 = 0;
-			indexItem2 = ((!isHeroItem2) ? ((sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, Player.GetCurrent().BagItems)) : ((sbyte)ComputeItemIndex(SelectedIndex, CurrentPage)));
+			indexItem2 = ((!isHeroItem2) ? ((sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, Player.GetCurrent().EquippedItems)) : ((sbyte)ComputeItemIndex(SelectedIndex, CurrentPage)));
 			GameClient3.GetInstance().SendUseItem(1, (sbyte)(isHeroItem2 ? 0 : 1), indexItem2, -1, false);
 		}
 		if (commandId == 2004)
@@ -329,7 +329,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		}
 		if (commandId == 2005)
 		{
-			sbyte itemType4 = (sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, Player.GetCurrent().BagItems);
+			sbyte itemType4 = (sbyte)ComputeSlotIndex(SelectedIndex, CurrentPage, Player.GetCurrent().EquippedItems);
 			// Uses the bag slot index with ModeResult. Unlike 2000, there is no override from the
 			// selection.
 			GameClient3.GetInstance().RequestItemInfo(ModeResult, itemType4, isBonus: false);

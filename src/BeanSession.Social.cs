@@ -9,10 +9,9 @@
  */
 public partial class BeanSession : IValueNotifier, IValueStore
 {
-	public void ShowPlayerList(int mode, ObjectList rows, string caption)
+	public void ShowPlayerList(int mode, ObjectList rows)
 	{
 		ActionList = rows;
-		AllItems[mode] = new string[][] { new string[] { caption, string.Empty } };
 		Mode = mode;
 		SetupLayout(0);
 		RowHeight = 24;
@@ -24,12 +23,23 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		}
 	}
 
+	/// <summary>
+	/// A player without a clan already on the list of clans only gets the new list; otherwise the
+	/// tab is entered again (which asks for the clans when he has just left his).
+	/// </summary>
 	public void ShowClan()
 	{
+		TextBanner.ClearTextQuiet();
 		if (Mode == 0 && SelectedIndex2 == 4 && ItemGroups.Length != 5)
 		{
-			TextBanner.ClearTextQuiet();
-			Enter();
+			if (Player.GetCurrent().Clan == null && IsFirstMode)
+			{
+				RefreshLayout4();
+			}
+			else
+			{
+				Enter();
+			}
 		}
 	}
 

@@ -59,6 +59,7 @@ public static class GameCommandMenu
 	public static string MCKNKFLMFPB = "OK";
 	public static string EGOAIFEPFFP = "Skip";
 	public static string MenuLabel = "Menu";
+	public static string ShopLabel = "Shop";
 	public static string Details = "Details";
 	public static string TextDetails = "Details";
 	public static string TextInfo = "Info";
@@ -228,8 +229,8 @@ public static class GameCommandMenu
 	public static string ItemText06 = "Change zone";
 	public static string ItemText07 = "Chat";
 	public static string ItemText08 = "Clan";
-	public static string ItemText09 = "Details";
-	public static string ItemText10 = "Settings";
+	public static string ItemText09 = "Settings";
+	public static string ItemText10 = "Log out";
 	public static string ItemText11 = "Reset save";
 	public static string VersionItemText = "Version";
 	public static string BagLabel = "Bag";
@@ -495,7 +496,7 @@ public static class GameCommandMenu
 
 	// Screens, titles and hints
 	public static string AllHeader = "All";
-	public static string MissionHeader = "Missions";
+	public static string MissionHeader = "Messages";
 	public static string OwnerPrefix = "Owner:";
 	public static string EmptyListText = "The list is empty";
 	public static string EmptyText = "Empty";
@@ -548,8 +549,9 @@ public static class GameCommandMenu
 	public static string TextModeButton = "Buttons";
 	public static string TextModeCaption = "Titles";
 	public static string TextModeDetail = "Details";
-	public static string TextModeFooter = "Notices";
-	public static string TextModeLabel = "Labels";
+	// The captions of the player lists: mode 16 the requests, mode 11 the players.
+	public static string TextModeFooter = "Requests";
+	public static string TextModeLabel = "Players";
 	public static string TextModeLine = "Lines";
 	public static string TextModeResult = "Results";
 	public static string TextModeSpeed = "Speed";
@@ -608,20 +610,24 @@ public static class GameCommandMenu
 	public static string[][] SubCategoryNames = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" } };
 	public static string[][] NFOKBKBBENH = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" } };
 	public static string[] Captions = new string[] { "Tap to start", "Please wait" };
-	public static string[] EmptyListHint = new string[] { "No missions yet.", "Pick one from the list." };
+	public static string[] EmptyListHint = new string[] { "No messages yet.", "Open the members to write." };
 	public static string[] LocationTextParts = new string[] { "Find ", " at ", ".", "Unknown place." };
 	public static string[] OkLabels = new string[] { "OK" };
 	public static string[] RespawnLabels = new string[] { "Respawn" };
 	public static string[] UseLabels = new string[] { "Use" };
-	public static string[] MissionPaneLabels = new string[] { "Missions" };
-	public static string[] AdHocMissionLabels = new string[] { "Daily" };
-	public static string[] ScenarioLabels = new string[] { "Story" };
-	public static string[] ScenarioMissionLabels = new string[] { "Missions" };
-	public static string[] MissionLabels = new string[] { "Mission" };
-	public static string[] StatsLabels = new string[] { "Stats" };
-	public static string[] DetailLabels = new string[] { "Details" };
-	public static string[] FirstMissionStatsLabels = new string[] { "Mission", "1" };
-	public static string[] SecondMissionStatsLabels = new string[] { "Mission", "2" };
+	// The buttons of the clan tab's first row (BeanSession.RefreshLayout4, ProcessSelection), each
+	// two lines: without a clan, make one or ask for the clans; in the clan's messages, write one,
+	// ask (SendQuery) or open the members; among the members, the messages, leave, the notice and
+	// SendRequest 3.
+	public static string[] MissionPaneLabels = new string[] { "New", "clan" };
+	public static string[] AdHocMissionLabels = new string[] { "Find", "clans" };
+	public static string[] ScenarioLabels = new string[] { "Write", string.Empty };
+	public static string[] ScenarioMissionLabels = new string[] { "Ask", string.Empty };
+	public static string[] MissionLabels = new string[] { "Members", string.Empty };
+	public static string[] StatsLabels = new string[] { "Messages", string.Empty };
+	public static string[] DetailLabels = new string[] { "Leave", string.Empty };
+	public static string[] FirstMissionStatsLabels = new string[] { "Notice", string.Empty };
+	public static string[] SecondMissionStatsLabels = new string[] { "Clan", "request" };
 	public static string[] MainTabs = new string[] { "Ranking" };
 	public static string[] ExtraTabs = new string[] { "More" };
 	public static string[] FirstTabTitles = new string[] { "Bag" };

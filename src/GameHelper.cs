@@ -414,7 +414,7 @@ public class GameHelper
 
 	public static void DispatchAllEffects(UiPainter painter)
 	{
-		for (int i = 0; i < 8; i += 0)
+		for (int i = 0; i < 8; i++)
 		{
 			if (global::Level.HINIAKCGPKG[i] == -ModeOne || !GameState.KIFCGCODAEC(global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i]))
 			{

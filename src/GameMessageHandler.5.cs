@@ -462,6 +462,8 @@ public partial class GameMessageHandler : IWidgetControl
         Level.GetInstance().SavedX = Player.GetLocalPlayer().SpawnX;
         Level.GetInstance().SavedY = Player.GetLocalPlayer().SpawnY;
         Player.IsWaiting = false;
+        // The choose screen hid the message box (LoginScreen.IsPaused); the world shows it again.
+        LoginScreen.IsPaused = false;
         Level.GetInstance().Enter();
         if (Player.GetLocalPlayer().PositionY <= 10 && loadType != 0 && loadType != 2)
         {

@@ -4,8 +4,8 @@
  *  - a chat line: the sender's id and name, the text, and whether it was said to this player only;
  *    it goes to the speech bubble of the world's chat (CharacterController.QueueMessage), which
  *    also keeps it in the panel's chat log and, on touch screens, puts the "chat" button beside it;
- *  - a player list: its panel mode (11 players, 16 requests), its caption, and per row the
- *    player's id, name and the line shown under the name;
+ *  - a player list: its panel mode (11 players, 16 requests), and per row the player's id, name
+ *    and the line shown under the name;
  *  - the player's clan: whether he has one; if so its id, name and notice, his rank (0 the
  *    leader) and the members (id, name, rank); if not, the clans to join (id, name, notice,
  *    member count).
@@ -33,7 +33,6 @@ public partial class GameMessageHandler : IWidgetControl
 	{
 		SignedByteReader reader = frame.GetHeader();
 		int mode = reader.ReadSByteOrThrow();
-		string caption = reader.ReadStringRaw();
 		ObjectList rows = new ObjectList();
 		for (int count = reader.ReadSByteOrThrow(); count > 0; count--)
 		{
@@ -45,7 +44,7 @@ public partial class GameMessageHandler : IWidgetControl
 			rows.AddEntry(row);
 		}
 		TextBanner.ClearTextQuiet();
-		GameState.Client.ShowPlayerList(mode, rows, caption);
+		GameState.Client.ShowPlayerList(mode, rows);
 	}
 
 	public void ReadClan(Frame frame)
@@ -67,6 +66,10 @@ public partial class GameMessageHandler : IWidgetControl
 				member.Title = reader.ReadStringRaw();
 				member.Priority = reader.ReadSByteOrThrow();
 				members.AddEntry(member);
+				if (member.Priority == 0)
+				{
+					clan.PrimaryLabel = member.Title;
+				}
 			}
 			clan.RetryCount = members.Size();
 			me.ActiveScenario = clan;

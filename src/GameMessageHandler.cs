@@ -533,14 +533,20 @@ public partial class GameMessageHandler : IWidgetControl
             case Opcodes.ToClient.ReadClan:
                 ReadClan(frame);
                 break;
+            case Opcodes.ToClient.ReadShop:
+                ReadShop(frame);
+                break;
             case Opcodes.ToClient.ReadTutorial:
                 ReadTutorial(frame);
                 break;
-            case Opcodes.ToClient.QueueTextDialog:
-                MessageDialog.QueueTextDialog(frame.GetHeader().ReadStringRaw(), null);
+            case Opcodes.ToClient.OpenTextDialog:
+                MessageDialog.OpenTextDialog(frame.GetHeader().ReadStringRaw(), frame.GetHeader().ReadInt32BigEndian(), null);
                 break;
             case Opcodes.ToClient.SetupAndActivate:
                 MenuScreen.GetInstance().SetupAndActivate(frame.GetHeader().ReadSByteOrThrow(), frame.GetHeader().ReadStringRaw());
+                break;
+            case Opcodes.ToClient.HandleNotice:
+                CharacterController.GetSharedInstance().HandleNotice(frame.GetHeader().ReadStringRaw(), frame.GetHeader().ReadSByteOrThrow());
                 break;
             default:
                 PacketDispatcher.Dispatch(frame);

@@ -26,6 +26,8 @@ public partial class GameState : IValueNotifier
 		chat.InputBox.PosY = HAGPBLIODEH - 35 - chat.InputBox.Height;
 		chat.BuildLayout();
 		IsLowGraphics = SaveStorage.ReadFirstByteFromFile("lowGraphic") == 1;
+		// The cosine and tangent tables the angle lookups read (the lucky-pick's paths among them).
+		MathTables.BuildTrigTablesD();
 		if (ScaledInputRouter.Instance != null)
 		{
 			ScaledInputRouter.Instance.SetSink(this);
@@ -77,7 +79,9 @@ public partial class GameState : IValueNotifier
 		}
 		else if (Client.IsActive || secondPanel != null && secondPanel.IsActive)
 		{
-			if (Client.IsActive)
+			// A prompt of the shared chat window opened over the panel (the shop's "buy many")
+			// takes the frame while it is open.
+			if (Client.IsActive && !UpdateSharedChat())
 			{
 				Client.Update();
 				// The panel's prompt takes the typed keys and the soft keys while it is open.
@@ -91,16 +95,7 @@ public partial class GameState : IValueNotifier
 		else if (currentScreen != null)
 		{
 			// The world's chat window (opened from a speech bubble) takes the typed keys while open.
-			ChatWindow chat = ChatWindow.GetPanelInstance();
-			if (chat.IsActive)
-			{
-				chat.UpdateChatInput();
-				if (chat.IsActive && PendingKeyCode != 0)
-				{
-					chat.RefreshSendState(PendingKeyCode);
-				}
-				PendingKeyCode = 0;
-			}
+			UpdateSharedChat();
 			currentScreen.UpdateHover();
 		}
 		// A release and the click it ends are seen by one update only.
@@ -109,6 +104,25 @@ public partial class GameState : IValueNotifier
 			LKNMJHECFLP = false;
 			PDIOPGBKIKK = false;
 		}
+	}
+
+	/// <summary>
+	/// Gives the typed keys to the shared chat window while it is open; false when it is closed.
+	/// </summary>
+	private static bool UpdateSharedChat()
+	{
+		ChatWindow chat = ChatWindow.GetPanelInstance();
+		if (!chat.IsActive)
+		{
+			return false;
+		}
+		chat.UpdateChatInput();
+		if (chat.IsActive && PendingKeyCode != 0)
+		{
+			chat.RefreshSendState(PendingKeyCode);
+		}
+		PendingKeyCode = 0;
+		return true;
 	}
 
 	public void Paint(UiPainter painter)

@@ -297,14 +297,18 @@ public class Level : MenuItem2, IValueStore
 	private TouchAimController joystick;
 
 	/// <summary>
-	/// The left soft key (F1, or a tap on the bar's left strip) opens the in-game panel; the key
-	/// has no listener, so its press comes back through EDLJCJNNAGD.
+	/// The left soft key (F1, or a tap on the bar's left strip) opens the in-game panel, the right
+	/// one (F2, or the right strip) asks for the shop (SettingsMenu.OpenShopFromMenu); the keys have
+	/// no listener, so their presses come back through EDLJCJNNAGD.
 	/// </summary>
 	public const int OpenMenuCommand = 1;
+
+	public const int OpenShopCommand = 2;
 
 	public Level()
 	{
 		Left = new MenuButton(GameCommandMenu.MenuLabel, OpenMenuCommand);
+		Down = new MenuButton(GameCommandMenu.ShopLabel, OpenShopCommand);
 	}
 
 	public static Level GetInstance()
@@ -518,6 +522,12 @@ public class Level : MenuItem2, IValueStore
 		CharacterController.GetSharedInstance().UpdateBehavior();
 		NoticeBox.Update();
 		UpdateFlyingTexts();
+		// The scene objects (shots, the server's message dialogs) step each tick; one may remove
+		// itself as it steps.
+		for (int i = 0; i < SceneBase.Handlers.Size(); i++)
+		{
+			((SceneBase)SceneBase.Handlers.PeekItem(i)).OnReset();
+		}
 		UpdateCamera();
 		MenuItem.RunAllHoverUpdates();
 		MovementController.AdvanceAnimation();
@@ -560,6 +570,12 @@ public class Level : MenuItem2, IValueStore
 	/// </summary>
 	public override void UpdateHover()
 	{
+		// An open message dialog takes the keys and taps until it closes.
+		if (Player.ActiveDialog != null)
+		{
+			Player.ActiveDialog.HandleMenuInput();
+			return;
+		}
 		Player player = Player.GetLocal();
 		// With the analog setting on (touch devices), a drag in the lower part of the screen works
 		// the on-screen joystick, which holds the direction keys read below.
@@ -727,6 +743,7 @@ public class Level : MenuItem2, IValueStore
 			((Player)INNBLPFMHJH.PeekItem(i)).Draw3(painter);
 		}
 		Player.GetLocal().Draw3(painter);
+		GameHelper.DispatchAllEffects(painter);
 		MenuItem.DrawAllOverlays(painter);
 		ResetView(painter);
 		MovementController.DrawPlayer(painter);
@@ -738,6 +755,11 @@ public class Level : MenuItem2, IValueStore
 		DrawHud(painter);
 		Info.Board.Paint(painter);
 		NoticeBox.Paint(painter);
+		// The open message dialog, on top; earlier pages wait in SceneBase.Handlers for their time.
+		if (Player.ActiveDialog != null)
+		{
+			Player.ActiveDialog.OnDraw(painter);
+		}
 		CharacterController.GetSharedInstance().DrawBackground(painter);
 		if (ChatPanel.ConfirmButton != null)
 		{
@@ -1225,7 +1247,8 @@ public class Level : MenuItem2, IValueStore
 	public bool HasReturnPoint;
 	public MenuButton HEABEOONOMN;
 	public long HMBGKLEGPPG;
-	public TextRecord[] IICBNOLHNGE;
+	// The item option templates (item data block 0), as LocalizedStrings reads them.
+	public TextRecord[] IICBNOLHNGE { get => OptionTemplates; set => OptionTemplates = value; }
 	public int InteractionMode;
 	public bool IsBusy;
 	public bool IsClosing;
@@ -1258,9 +1281,18 @@ public class Level : MenuItem2, IValueStore
 	public TextRecord[] TextRecords;
 	public TextRecord[] TextTable;
 
+	/// <summary>
+	/// The pages drawn over the world (attendance, daily reward, radar) call it after their offsets
+	/// and after each clipped block: it takes the painter back to screen coordinates and the whole
+	/// screen.
+	/// </summary>
+	public static void DNHDGOGNILD(UiPainter painter)
+	{
+		ResetView(painter);
+	}
+
 	// Named by their callers without a sign of what they do: they do nothing here.
 	public static int BPNHEMMIGPN() { return 0; }
-	public static void DNHDGOGNILD(UiPainter painter) { }
 	public static void DrawEffects(UiPainter painter) { }
 	public static void DrawForeground(UiPainter painter) { }
 	public static Player FindNearestNode() { return null; }
@@ -1296,6 +1328,10 @@ public class Level : MenuItem2, IValueStore
 		if (value == OpenMenuCommand)
 		{
 			GameState.Client.OpenMenu();
+		}
+		if (value == OpenShopCommand)
+		{
+			SettingsMenu.GetInstance().OpenShopFromMenu();
 		}
 	}
 	public void EFAJPNPNOCN(UiPainter painter, int value) { }

@@ -195,14 +195,19 @@ public static class Opcodes
 		/// </summary>
 		public const sbyte ReadCharacterList = 25;
 		/// <summary>
-		/// MessageDialog.QueueTextDialog: a text, one page per line ('\n'), shown at once or after
-		/// the open dialog.
+		/// MessageDialog.OpenTextDialog: a text, one page per line ('\n'), and an int, the ticks it
+		/// stays on the world.
 		/// </summary>
-		public const sbyte QueueTextDialog = 26;
+		public const sbyte OpenTextDialog = 26;
 		/// <summary>
 		/// MenuScreen.SetupAndActivate: the form of N fields, an sbyte count and the title.
 		/// </summary>
 		public const sbyte SetupAndActivate = 27;
+		/// <summary>
+		/// CharacterController.HandleNotice: a notice in the speech bubble of the world's guide, its
+		/// text and an sbyte style.
+		/// </summary>
+		public const sbyte HandleNotice = 28;
 
 		// PacketDispatcher.Dispatch
 		public const sbyte ReadPlayerAction = 30;
@@ -238,6 +243,12 @@ public static class Opcodes
 		public const sbyte ReadChatMessage = 60;
 		public const sbyte ReadPlayerList = 61;
 		public const sbyte ReadClan = 62;
+
+		/// <summary>
+		/// GameMessageHandler.ReadShop (GameMessageHandler.Shop.cs): the goods of a shop, which
+		/// open the panel's shop page.
+		/// </summary>
+		public const sbyte ReadShop = 65;
 
 		/// <summary>
 		/// GameMessageHandler.ReadTutorial: the player's tutorial stage and step, two sbytes.

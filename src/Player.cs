@@ -804,10 +804,11 @@ public class Player : IScreenRegion
 	public short GPDGFGPGNNB;
 	public int GrabX;
 	public int GrabY;
-	public ClientOptions Group;
-	public bool HasAltMenu;
+	public ClientOptions Group { get { return ActiveScenario; } set { ActiveScenario = value; } }
+	public bool HasAltMenu { get => HasExtraOption; set => HasExtraOption = value; }
 	public bool HasEntryEffect;
-	public bool HasExtraItem;
+	public bool HasExtraItem { get => HasExtraOption; set => HasExtraOption = value; }
+	// The in-game menu's extra gold-reward row (its labels and its actions read it under these names).
 	public bool HasExtraOption;
 	public bool HasFocus;
 	public bool HasReward;
@@ -948,8 +949,8 @@ public class Player : IScreenRegion
 	public int SelectedId;
 	public Player SelectedTarget;
 	public int Selection;
-	public ItemInstance[][] ShopItems;
-	public ItemInstance[][] ShopPages;
+	public ItemInstance[][] ShopItems { get => ShopTabs; set => ShopTabs = value; }
+	public ItemInstance[][] ShopPages { get => ShopTabs; set => ShopTabs = value; }
 	public ItemInstance[][] ShopTabs;
 	public object SkillTarget;
 	public MenuSlot[] Slots;
@@ -968,7 +969,7 @@ public class Player : IScreenRegion
 	public string StatusText;
 	public short StatusValue;
 	public ObjectList StoredBeans = new ObjectList();
-	public ItemInstance[][] TabItems;
+	public ItemInstance[][] TabItems { get => ShopTabs; set => ShopTabs = value; }
 	public Player Target;
 	public TargetSlot[] Targets;
 	public int TargetX;
@@ -1032,7 +1033,18 @@ public class Player : IScreenRegion
 	public bool LPDEFCGNLOK() { return false; }
 	public void OnAnimationFinished(int value, int value2) { }
 	public void OnEffectFinished(int value, int value2) { }
-	public void PECOAJFMFAE() { }
+	/// <summary>
+	/// The level the experience just read (AKEOOHJLNHJ) reaches: 1, plus one for each threshold of
+	/// the table the login sent (Level.CaptionThresholds) that it has reached.
+	/// </summary>
+	public void PECOAJFMFAE()
+	{
+		CurrentLevel = 1;
+		for (int i = 0; Level.CaptionThresholds != null && i < Level.CaptionThresholds.Length && AKEOOHJLNHJ >= Level.CaptionThresholds[i]; i++)
+		{
+			CurrentLevel++;
+		}
+	}
 	public void RefreshStats() { }
 	public void Reset() { }
 	public void ResetActions() { }

@@ -122,7 +122,8 @@ public static class Activities
 
 	/// <summary>
 	/// ReadEntitySnapshot sub-type 0: the count, then each task's id, icon, category, stage, stages,
-	/// no monster requirement (form 0, -1), caption, description, level, status and no items.
+	/// the monster it asks for (form 0, monster template 0), caption, description, level, status and
+	/// no items.
 	/// </summary>
 	private static void SendTasks(Session session, State state)
 	{
@@ -130,7 +131,7 @@ public static class Activities
 		foreach (Task task in state.Tasks)
 		{
 			w.Short(task.Id).Short(0).SByte(task.Category).SByte(task.Stage).SByte(task.Stages);
-			w.SByte(0).Short(-1);
+			w.SByte(0).Short(0);
 			w.Utf(task.Caption).Utf(task.Description);
 			w.SByte(task.Level).SByte(task.Status).SByte(0);
 		}

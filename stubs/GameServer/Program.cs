@@ -8,7 +8,8 @@
  *   send <ToClient name> [b:sbyte B:byte z:bool h:short i:int l:long s:text "text"] ...
  * e.g. `send HandleServerMessage b:35 "Hello"`, or a short form of it (ServerMessages.cs), e.g.
  * `info "Hello"`; `on <request name or connect> <line>` holds the line until a client sends that
- * request (or gets its key) and then sends it to that client.
+ * request (or gets its key) and then sends it to that client; `exp <name> <amount>` gives the
+ * characters of that name experience, sent when they enter the world.
  */
 using System;
 using System.Collections.Generic;
@@ -74,6 +75,11 @@ public static class Program
 		if (words.Count > 2 && words[0] == "on")
 		{
 			ServerMessages.Hold(words[1], string.Join(" ", words.GetRange(2, words.Count - 2)));
+			return;
+		}
+		if (words.Count == 3 && words[0] == "exp" && long.TryParse(words[2], out long exp))
+		{
+			Log("experience " + exp + " given to " + Accounts.SetExp(words[1].Trim('"'), exp) + " character(s) named " + words[1]);
 			return;
 		}
 		words = ServerMessages.Expand(words);

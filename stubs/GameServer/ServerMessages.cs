@@ -21,13 +21,29 @@ public static class ServerMessages
 		["rank"] = ("rank <n>", a => Words("HandleServerMessage", "b:20", "b:" + a[0])),
 		// HandleServerMessage 35: one line on the info board.
 		["info"] = ("info <text>", a => Words("HandleServerMessage", "b:35", Text(a[0]))),
+		// HandleNotice: a notice in the world's guide's speech bubble, with its style.
+		["notice"] = ("notice <text> [style]", a => Words("HandleNotice", Text(a[0]), "b:" + Arg(a, 1, "0"))),
 		// HandleEmailConfirmation type 2: the server list ("name:host:port:area,...,language,delay"),
 		// the mute flag and the index saved with it.
 		["servers"] = ("servers <list> [mute] [index]", a => Words("HandleEmailConfirmation", "b:2", Text(a[0]), "b:" + Arg(a, 1, "0"), "b:" + Arg(a, 2, "0"))),
 		// SetupAndActivate: the form of N fields (MenuScreen) with its title.
 		["form"] = ("form <count> <title>", a => Words("SetupAndActivate", "b:" + a[0], Text(a[1]))),
-		// QueueTextDialog: a paged message (MessageDialog); '|' starts a new page.
-		["dialog"] = ("dialog <page|page...>", a => Words("QueueTextDialog", Text(a[0].Replace('|', '\n')))),
+		// OpenTextDialog: a paged message (MessageDialog); '|' starts a new page; it stays for the
+		// ticks given (50 a second).
+		["dialog"] = ("dialog <page|page...> [ticks]", a => Words("OpenTextDialog", Text(a[0].Replace('|', '\n')), "i:" + Arg(a, 1, "500"))),
+		// HandlePacket 4: the character's counters (gold first, as the world's corner shows it).
+		["counters"] = ("counters <gold> [second] [hp] [mp] [third]", a => Words("HandlePacket", "b:4", "l:" + a[0], "i:" + Arg(a, 1, "0"), "l:" + Arg(a, 2, "0"), "l:" + Arg(a, 3, "0"), "i:" + Arg(a, 4, "0"))),
+		// HandlePacket 5 and 6: hit points and ki, each change shown as a number rising over the player.
+		["hp"] = ("hp <value>", a => Words("HandlePacket", "b:5", "l:" + a[0])),
+		["mp"] = ("mp <value>", a => Words("HandlePacket", "b:6", "l:" + a[0])),
+		// HandlePacket 15: a player (by id) with its hit points and ki stands at x, y.
+		["place"] = ("place <player id> <x> <y> [hp] [mp]", a => Words("HandlePacket", "b:15", "i:" + a[0], "l:" + Arg(a, 3, "100"), "l:" + Arg(a, 4, "100"), "h:" + a[1], "h:" + a[2])),
+		// The world's updates: a monster (by its index on the map) walks to x, y or dies; a
+		// player (by id) plays an animation or gets an effect.
+		["walk"] = ("walk <monster> <x> <y>", a => Words("HandleMonsterUpdate", "b:10", "b:" + a[0], "h:" + a[1], "h:" + a[2])),
+		["kill"] = ("kill <monster>", a => Words("HandleMonsterUpdate", "b:23", "b:" + a[0])),
+		["animate"] = ("animate <player id> <animation> [first] [second] [duration] [flag]", a => Words("ReadPlayerAction", "b:0", "i:" + a[0], "h:" + a[1], "b:" + Arg(a, 2, "0"), "b:" + Arg(a, 3, "0"), "h:" + Arg(a, 4, "20"), "b:" + Arg(a, 5, "0"))),
+		["effect"] = ("effect <player id> <animation> [dx] [dy] [duration] [layer]", a => Words("ApplyEffectChange", "b:0", "i:" + a[0], "h:" + a[1], "b:" + Arg(a, 2, "0"), "b:" + Arg(a, 3, "0"), "h:" + Arg(a, 4, "20"), "b:" + Arg(a, 5, "0"))),
 		// HandlePacket 118: the server's menu list, each entry "caption:hint:id".
 		["menu"] = ("menu <caption:hint:id> ...", MenuList),
 	};

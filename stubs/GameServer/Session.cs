@@ -164,6 +164,7 @@ public class Session
 		}
 		Social.Answer(this, before, name, fields);
 		TutorialSteps.Answer(this, before, name, fields);
+		Bag.Answer(this, before, name, fields);
 	}
 
 	private static string Text(Dictionary<string, object> fields, string name)

@@ -42,7 +42,7 @@ public static class Social
 			Seen[character] = session;
 			Character target = Find(Number(fields, "charId") ?? -1);
 			Clan clan = Clans.FirstOrDefault(c => c.Members.Contains(character));
-			string text = fields.TryGetValue("text", out object value) ? (string)value : string.Empty;
+			string text = fields.TryGetValue("text", out object value) ? value as string ?? string.Empty : string.Empty;
 			switch (name)
 			{
 				case "EMEANFDHNNA":
@@ -194,7 +194,7 @@ public static class Social
 
 	private static void SendList(Session session, int mode, string caption, List<Character> rows, List<string> labels)
 	{
-		PayloadWriter w = new PayloadWriter().SByte(mode).Utf(caption).SByte(rows.Count);
+		PayloadWriter w = new PayloadWriter().SByte(mode).SByte(rows.Count);
 		for (int i = 0; i < rows.Count; i++)
 		{
 			w.Int(rows[i].Id).Utf(rows[i].Name).Utf(labels[i]);

@@ -16,6 +16,8 @@ public class Character
 	// The main choice and sub-choice the create screen sent.
 	public sbyte Race;
 	public sbyte Hair;
+	// Experience, sent with the character (the client works its level out from the login's table).
+	public long Exp;
 }
 
 public class Account
@@ -82,6 +84,26 @@ public static class Accounts
 			account.Password = password;
 			ByName[name] = account;
 			return true;
+		}
+	}
+
+	/// <summary>
+	/// Gives the characters of that name the experience (the console's `exp <name> <amount>`).
+	/// </summary>
+	public static int SetExp(string name, long exp)
+	{
+		lock (ByName)
+		{
+			int count = 0;
+			foreach (Account account in ByName.Values)
+			{
+				foreach (Character character in account.Characters.FindAll(c => c.Name == name))
+				{
+					character.Exp = exp;
+					count++;
+				}
+			}
+			return count;
 		}
 	}
 
@@ -207,9 +229,10 @@ public static class Content
 	public static List<byte[]> ItemUpdates()
 	{
 		List<byte[]> blocks = new List<byte[]>();
-		PayloadWriter w = Block(0).SByte(2);
+		PayloadWriter w = Block(0).SByte(3);
 		w.Utf("Attack +#").SByte(0);
 		w.Utf("Defense +#").SByte(0);
+		w.Utf("Health +#").SByte(0);
 		blocks.Add(w.ToArray());
 		w = Block(1).Short(2);
 		Item(w, 0, "Cloth shirt", "A plain shirt.", 1);
@@ -256,18 +279,12 @@ public static class Content
 	public static byte[] CharacterLoad(Character c)
 	{
 		PayloadWriter w = new PayloadWriter().SByte(0);
-		w.Int(c.Id).SByte(0).SByte(0).Short(0).Utf(c.Name);
-		w.SByte(0).SByte(0).Long(0).Short(0).Short(0).SByte(0);
+		// Id, a byte, the race the create screen chose, the head part, the name.
+		w.Int(c.Id).SByte(0).SByte(c.Race).Short(0).Utf(c.Name);
+		w.SByte(0).SByte(0).Long(c.Exp).Short(0).Short(0).SByte(0);
 		w.SByte(0);
-		w.Long(1000).Int(100).Int(0);
-		w.SByte(2);
-		w.Short(0).Int(0).Utf("Cloth shirt").Utf("A plain shirt.").Int(0);
-		w.Short(1).Int(0).Utf("Cloth trousers").Utf("Plain trousers.").Int(0);
-		w.SByte(2);
-		w.Short(2).Int(5).Utf("Herb").Utf("Restores a little health.").Int(0);
-		w.Short(-1);
-		w.SByte(0);
-		w.SByte(0);
+		// The money, the worn equipment, bag, box and accessories, as the character keeps them.
+		Bag.WriteLoad(w, c);
 		w.Short(0);
 		w.Short(0).Short(0).Short(0);
 		w.SByte(0).Int(0).SByte(0);

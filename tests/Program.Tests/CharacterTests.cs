@@ -42,4 +42,12 @@ public class CharacterTests
 		Assert.Matches("-> HandlePacket .* name=\"hero\"", run.ServerLog);
 		Assert.True(printouts[2].Contains("hero") && !printouts[2].Contains("Vào game"), screens);
 	}
+
+	[Fact]
+	public void TheChooseScreensBackReturnsToTheTitleMenu()
+	{
+		using GameRun run = new GameRun();
+		string screens = run.Play(Then("type hero", "key Return", "wait 30", "click 690 520", "wait 30", "print"));
+		Assert.True(screens.Contains("Log in") && !screens.Contains("Vào game"), screens + GameRun.Errors);
+	}
 }

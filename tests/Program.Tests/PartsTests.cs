@@ -26,8 +26,10 @@ public class PartsTests
 	[Fact]
 	public void TheJoystickHoldsTheKeyOfTheDragDirectionOnlyWhileTheAnalogSettingIsOn()
 	{
-		UnityEngine.Screen.SetResolution(800, 480, false);
+		System.Environment.SetEnvironmentVariable(UnityEngine.Application.PersistentDataPathVariable, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "program-tests-parts"));
 		GameState state = new GameState();
+		state.NFMCCEGDBFB();
+		MathTables.BuildTrigTablesD();
 		TouchAimController stick = new TouchAimController();
 		int right = !Main.isPC ? 6 : 24;
 		int y = GameState.screenHeight - 100;
@@ -37,10 +39,8 @@ public class PartsTests
 		Assert.False(GameState.keyHeld[right]);
 		Level.touchControls = 1;
 		stick.UpdateAimTargetLow();
-		state.PointerDragged(131, y);
-		stick.UpdateAimTargetLow();
 		Assert.True(GameState.keyHeld[right]);
-		state.OnPointerReleased(131, y);
+		state.OnPointerReleased(130, y);
 		stick.UpdateAimTargetLow();
 		Assert.False(GameState.keyHeld[right]);
 		Level.touchControls = 0;

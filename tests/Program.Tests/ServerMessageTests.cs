@@ -1,12 +1,19 @@
+using System.Linq;
 using Xunit;
 
 /// <summary>
-/// What the server sends and the client shows: each family of messages told to the server
-/// stand-in's console, sent when the client reaches the named request, read through the dispatch.
+/// What the server sends and the client shows: each family of messages is told to the server
+/// stand-in's console, sent when the client makes the named request, and read through the dispatch.
 /// </summary>
 public class ServerMessageTests
 {
 	private static readonly string[] ToTitle = { "wait 130", "click 400 290", "wait 5", "click 400 290", "wait 200" };
+
+	// A new account makes its character and enters the world, which sends AADFBAGBONP.
+	private static string[] InWorld(params string[] lines)
+	{
+		return ToTitle.Concat(new[] { "key Return", "wait 60", "type hero", "key Return", "wait 60", "click 802 150", "wait 5", "click 520 520", "wait 100" }).Concat(lines).ToArray();
+	}
 
 	[Fact]
 	public void ServerListPushedByTheServerIsTheListOfTheNextStart()
@@ -17,5 +24,56 @@ public class ServerMessageTests
 		string screens = run.Play("wait 400", "print");
 		Assert.Contains("HandleEmailConfirmation (18)", run.ServerLog);
 		Assert.True(screens.Contains("Server: Alpha"), screens + GameRun.Errors);
+	}
+
+	[Fact]
+	public void FormsSendWhatWasTypedAndCancelReturnsToTheWorld()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on AADFBAGBONP form2");
+		run.Tell("on OIHCHBKNHJD form 2 \"Name and city\"");
+		run.Tell("on SendInputFields form2");
+		string[] printouts = run.Play(InWorld("print", "key DownArrow", "wait 2", "type second", "wait 2", "key UpArrow", "wait 2", "type first", "wait 2", "key Return", "wait 20",
+			"click 300 370", "wait 3", "type ann", "wait 2", "click 300 440", "wait 3", "type hue", "wait 2", "print", "key Return", "wait 20", "print", "key F1", "wait 10", "print")).Split("---- screen");
+		Assert.True(printouts[1].Contains("Please fill in both fields."), string.Join("", printouts) + run.ServerLog);
+		Assert.Contains("<- OIHCHBKNHJD (35) len=15 first=\"first\" second=\"second\"", run.ServerLog);
+		Assert.Contains("Name and city", printouts[2]);
+		Assert.Contains("<- SendInputFields (93) len=11 count=2 text=\"ann\" text=\"hue\"", run.ServerLog);
+		Assert.Contains("Please fill in both fields.", printouts[3]);
+		Assert.DoesNotContain("Please fill in both fields.", printouts[4]);
+		Assert.Contains("Menu", printouts[4]);
+	}
+
+	[Fact]
+	public void NoticesShowOnTheBoardAndInPagedDialogs()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on AADFBAGBONP dialog \"First page|Second page\"");
+		run.Tell("on AADFBAGBONP info \"Hello board\"");
+		// A step of the player sends its move; the guide's bubble then shows the notice.
+		run.Tell("on SendCharacterMove notice \"Boss appears soon\"");
+		string[] printouts = run.Play(InWorld("print", "key Return", "wait 15", "print", "key Return", "wait 15", "print", "key RightArrow", "wait 20", "print")).Split("---- screen");
+		Assert.True(printouts[1].Contains("First page") && printouts[1].Contains("Hello board"), string.Join("", printouts) + GameRun.Errors);
+		Assert.True(printouts[2].Contains("Second page") && !printouts[2].Contains("First page"));
+		Assert.DoesNotContain("Second page", printouts[3]);
+		Assert.Contains("Boss appears", printouts[4]);
+	}
+
+	[Fact]
+	public void CharacterCountersShowInTheCorner()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on AADFBAGBONP counters 3000000");
+		string screens = run.Play(InWorld("print"));
+		Assert.True(screens.Contains("3m gold"), screens + GameRun.Errors);
+	}
+
+	[Fact]
+	public void APlayerPlacedByTheServerMovesInTheWorld()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on AADFBAGBONP place 1 300 432");
+		string screens = run.Play(InWorld("print"));
+		Assert.True(screens.Contains("[ 490, 212] hero"), screens + GameRun.Errors);
 	}
 }

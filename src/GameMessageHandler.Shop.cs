@@ -1,0 +1,47 @@
+/*
+ * The server's shop (Opcodes.ToClient.ReadShop), read in the order the server writes it: the kind
+ * of shop (the panel's HasWarning: 0 buys with either currency and adds a last tab that sells from
+ * the bag, 4 offers the three choices 30001-30003, 8 buys by row), then per tab its label and its
+ * goods: template id, the two prices, the rent time, the price of goods bought with charges (shown
+ * worn, IsEquipped), the consignment phase and the count. The goods become the player's ShopTabs
+ * and the panel opens on its shop page (mode 1).
+ */
+public partial class GameMessageHandler : IWidgetControl
+{
+	public void ReadShop(Frame frame)
+	{
+		SignedByteReader reader = frame.GetHeader();
+		int kind = reader.ReadSByteOrThrow();
+		int tabCount = reader.ReadSByteOrThrow();
+		ItemInstance[][] tabs = new ItemInstance[tabCount][];
+		string[][] labels = new string[kind == 0 ? tabCount + 1 : tabCount][];
+		for (int tab = 0; tab < tabCount; tab++)
+		{
+			labels[tab] = new string[] { reader.ReadStringRaw(), string.Empty };
+			tabs[tab] = new ItemInstance[reader.ReadSByteOrThrow()];
+			for (int row = 0; row < tabs[tab].Length; row++)
+			{
+				ItemInstance item = new ItemInstance();
+				item.Template = EntityAccessor.QueryEntry(reader.ReadInt16BigEndian());
+				item.PrimaryBonus = reader.ReadInt32BigEndian();
+				item.SecondaryBonus = reader.ReadInt32BigEndian();
+				item.ExpiryTicks = reader.ReadInt64BigEndian();
+				item.Charges = reader.ReadInt32BigEndian();
+				item.IsEquipped = item.Charges > 0;
+				item.Phase = reader.ReadSByteOrThrow();
+				item.Grade = reader.ReadInt32BigEndian();
+				item.SlotIndex = row;
+				tabs[tab][row] = item;
+			}
+		}
+		if (kind == 0)
+		{
+			labels[tabCount] = new string[] { GameCommandMenu.BagLabel, string.Empty };
+		}
+		Player.GetLocal().ShopTabs = tabs;
+		TextBanner.ClearTextQuiet();
+		GameState.Client.AllItems[1] = labels;
+		GameState.Client.StartSession(kind);
+		GameState.Client.Open();
+	}
+}

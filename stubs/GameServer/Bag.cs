@@ -1,0 +1,397 @@
+/*
+ * Part of the stand-in for the game's server, written for this client: what a character carries
+ * (its worn equipment, bag, box and accessories, and its gold, gems and third currency), kept per
+ * character while the server runs, the shop it sells from, and the requests of the in-game panel
+ * that change them (src/BeanSession.25.cs Notify and the shop's ShowStore). Index and category
+ * are as the panel sends them: for item use category 0 the worn equipment, 1 the bag, 2 the bag
+ * seen from the box screen; for a sale from the shop's bag tab 0 the bag, 1 the box. The only reader that fills the client's bag, equipment and box is the character
+ * load (HandlePacket sub-command 0), so every change is answered with it; its reader also empties
+ * the map's lists (GameMessageHandler.3.cs), which the client fills again only on entering a map.
+ * The shop goes out as GameMessageHandler.ReadShop reads it. What is refused, or has no reader
+ * (item details), is answered with a line on the info board (HandleServerMessage 35).
+ */
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+public static class Bag
+{
+	private class Template
+	{
+		public short Id;
+		public string Name;
+		public string Description;
+		// The equipment slot it is worn in, or -1 when it is used up instead.
+		public int Slot;
+		public int Price;
+		// Its one option: the option template (World.cs ItemUpdates block 0) and its amount.
+		public int Option;
+		public int Amount;
+	}
+
+	// The item templates the item data (World.cs ItemUpdates) announces.
+	private static readonly Template[] Templates =
+	{
+		new Template { Id = 0, Name = "Cloth shirt", Description = "A plain shirt.", Slot = 0, Price = 10, Option = 1, Amount = 2 },
+		new Template { Id = 1, Name = "Cloth trousers", Description = "Plain trousers.", Slot = 1, Price = 10, Option = 1, Amount = 1 },
+		new Template { Id = 2, Name = "Herb", Description = "Restores a little health.", Slot = -1, Price = 10, Option = 2, Amount = 10 },
+	};
+
+	public class Stack
+	{
+		public short Id;
+		public int Count;
+		public string Caption = string.Empty;
+	}
+
+	public class Belongings
+	{
+		public readonly Stack[] Worn = new Stack[2];
+		public readonly Stack[] Bag = new Stack[10];
+		public readonly Stack[] Box = new Stack[6];
+		public readonly Stack[] Accessories = new Stack[2];
+		public long Gold = 1000;
+		public int Gems = 100;
+		public int Third;
+	}
+
+	/// <summary>
+	/// One row of the shop: its template, its prices in gold and gems, the rent time (ticks), and
+	/// the price of the charge-bought (worn) goods.
+	/// </summary>
+	private class Offer
+	{
+		public short Id;
+		public int Gold;
+		public int Gems;
+		public long Rent;
+		public int Charges;
+	}
+
+	private const sbyte ShopKind = 0;
+
+	// Two tabs of goods; the client adds the tab that sells from the bag.
+	private static readonly (string Label, Offer[] Offers)[] Shop =
+	{
+		("Clothes", new[] { new Offer { Id = 0, Gold = 20 }, new Offer { Id = 1, Gold = 30, Gems = 2 }, new Offer { Id = 1, Rent = 7 } }),
+		("Goods", new[] { new Offer { Id = 2, Gold = 5, Gems = 1 }, new Offer { Id = 2, Charges = 3 } }),
+	};
+
+	private static readonly ConditionalWeakTable<Character, Belongings> All = new ConditionalWeakTable<Character, Belongings>();
+
+	public static Belongings Of(Character c)
+	{
+		return All.GetValue(c, _ =>
+		{
+			Belongings b = new Belongings();
+			b.Worn[0] = new Stack { Id = 0, Count = 1 };
+			b.Worn[1] = new Stack { Id = 1, Count = 1 };
+			b.Bag[0] = new Stack { Id = 2, Count = 5 };
+			return b;
+		});
+	}
+
+	/// <summary>
+	/// The money and the four item arrays of the character load, in the order and widths its
+	/// reader takes them.
+	/// </summary>
+	public static void WriteLoad(PayloadWriter w, Character c)
+	{
+		Belongings b = Of(c);
+		w.Long(b.Gold).Int(b.Gems).Int(b.Third);
+		WriteSlots(w, b.Worn, false);
+		WriteSlots(w, b.Bag, false);
+		WriteSlots(w, b.Box, true);
+		WriteSlots(w, b.Accessories, true);
+	}
+
+	// Each slot: the template id (-1 empty), the count, caption, description, the option count
+	// (an sbyte in the box and accessory arrays, an int in the others) and its one option.
+	private static void WriteSlots(PayloadWriter w, Stack[] slots, bool byteOptionCount)
+	{
+		w.SByte(slots.Length);
+		foreach (Stack s in slots)
+		{
+			if (s == null)
+			{
+				w.Short(-1);
+				continue;
+			}
+			w.Short(s.Id).Int(s.Count).Utf(s.Caption).Utf(Find(s.Id).Description);
+			if (byteOptionCount)
+			{
+				w.SByte(1);
+			}
+			else
+			{
+				w.Int(1);
+			}
+			w.Int(Find(s.Id).Option).Int(Find(s.Id).Amount);
+		}
+	}
+
+	private static Template Find(short id)
+	{
+		foreach (Template t in Templates)
+		{
+			if (t.Id == id)
+			{
+				return t;
+			}
+		}
+		return null;
+	}
+
+	public static void Answer(Session session, Character c, string name, Dictionary<string, object> f)
+	{
+		if (c == null)
+		{
+			return;
+		}
+		Belongings b = Of(c);
+		string done = null;
+		switch (name)
+		{
+			case "RequestItemInfo":
+				done = ItemInfo(session, b, (sbyte)f["mode"], (sbyte)f["index"], (bool)f["isBonus"]);
+				break;
+			case "SendUseItem":
+				done = UseItem(session, b, (sbyte)f["type"], (sbyte)f["category"], (sbyte)f["index"]);
+				break;
+			case "SendSaleAction":
+				if ((int)f["type"] == 0)
+				{
+					done = Sell(session, b, (sbyte)f["kind"] == 0 ? b.Bag : b.Box, (short)f["id"]);
+				}
+				else
+				{
+					Info(session, "Nothing of yours is on sale.");
+				}
+				break;
+			case "SendShopAction":
+				done = Buy(session, b, (int)f["type"], (int)f["id"]);
+				break;
+			case "ShowStore":
+				SendShop(session);
+				break;
+			case "SendRefresh":
+				done = "refreshed";
+				break;
+		}
+		if (done != null)
+		{
+			session.Send(Opcodes.ToClient.HandlePacket, Content.CharacterLoad(c), "sub=0 character after " + done + ": " + Describe(b));
+		}
+	}
+
+	private static string ItemInfo(Session session, Belongings b, sbyte mode, sbyte index, bool isBonus)
+	{
+		switch (mode)
+		{
+			case 1:
+				// Take out of the box.
+				return Move(session, b.Box, index, b.Bag, "taken out of the box");
+			case 4:
+				return Wear(session, b, index, isBonus);
+			case 5:
+				return Move(session, isBonus ? b.Accessories : b.Worn, index, b.Bag, "taken off");
+			default:
+				// 0 a bag item, 3 a worn one, 6 the upgrade of a bag item, 7 a row of the worn
+				// equipment and bag listed together: its details.
+				Stack[] from = mode == 3 || mode == 7 && index < b.Worn.Length ? b.Worn : b.Bag;
+				index -= (sbyte)(mode == 7 && index >= b.Worn.Length ? b.Worn.Length : 0);
+				Stack s = index >= 0 && index < from.Length ? from[index] : null;
+				Info(session, s == null ? "That slot is empty." : Find(s.Id).Name + " x" + s.Count + ": " + Find(s.Id).Description + " Worth " + Find(s.Id).Price + " gold.");
+				return null;
+		}
+	}
+
+	private static string Wear(Session session, Belongings b, int index, bool asAccessory)
+	{
+		Stack s = index >= 0 && index < b.Bag.Length ? b.Bag[index] : null;
+		if (s == null || Find(s.Id).Slot < 0)
+		{
+			Info(session, s == null ? "That slot is empty." : Find(s.Id).Name + " cannot be worn.");
+			return null;
+		}
+		Stack[] worn = asAccessory ? b.Accessories : b.Worn;
+		int slot = Find(s.Id).Slot;
+		b.Bag[index] = worn[slot];
+		worn[slot] = s;
+		return Find(s.Id).Name + (asAccessory ? " worn as an accessory" : " worn");
+	}
+
+	private static string UseItem(Session session, Belongings b, sbyte type, sbyte category, sbyte index)
+	{
+		Stack[] from = category == 0 ? b.Worn : b.Bag;
+		if (type == 1 && category != 2)
+		{
+			return Move(session, from, index, b.Box, "stored in the box");
+		}
+		if (type == 0 && category == 2)
+		{
+			return Move(session, b.Bag, index, b.Box, "moved to the box");
+		}
+		if (type == 1)
+		{
+			return Sell(session, b, b.Bag, index);
+		}
+		Stack s = index >= 0 && index < from.Length ? from[index] : null;
+		if (type != 0 || s == null || Find(s.Id).Slot >= 0)
+		{
+			Info(session, s == null ? "That slot is empty." : Find(s.Id).Name + " cannot be used up.");
+			return null;
+		}
+		s.Count--;
+		if (s.Count == 0)
+		{
+			from[index] = null;
+		}
+		return "using " + Find(s.Id).Name;
+	}
+
+	private static string Move(Session session, Stack[] from, int index, Stack[] to, string what)
+	{
+		Stack s = index >= 0 && index < from.Length ? from[index] : null;
+		if (s == null)
+		{
+			Info(session, "That slot is empty.");
+			return null;
+		}
+		if (!Put(to, s))
+		{
+			Info(session, "There is no room for " + Find(s.Id).Name + ".");
+			return null;
+		}
+		from[index] = null;
+		return Find(s.Id).Name + " " + what;
+	}
+
+	// Adds to a stack of the same kind (not worn goods), else to the first empty slot.
+	private static bool Put(Stack[] to, Stack s)
+	{
+		for (int i = 0; i < to.Length; i++)
+		{
+			if (to[i] != null && to[i].Id == s.Id && Find(s.Id).Slot < 0 && to[i].Caption == s.Caption)
+			{
+				to[i].Count += s.Count;
+				return true;
+			}
+		}
+		for (int i = 0; i < to.Length; i++)
+		{
+			if (to[i] == null)
+			{
+				to[i] = s;
+				return true;
+			}
+		}
+		return false;
+	}
+
+	private static string Sell(Session session, Belongings b, Stack[] from, int index)
+	{
+		Stack s = index >= 0 && index < from.Length ? from[index] : null;
+		if (s == null)
+		{
+			Info(session, "That slot is empty.");
+			return null;
+		}
+		from[index] = null;
+		b.Gold += (long)Find(s.Id).Price * s.Count;
+		return Find(s.Id).Name + " x" + s.Count + " sold for " + Find(s.Id).Price * s.Count + " gold";
+	}
+
+	/// <summary>
+	/// Shop action 0 buys with gold, 1 with gems, 2 with the third currency, 3 buys the charge-priced
+	/// goods or rents; the id is the template (the shop kind sent by ShowStore names goods by it).
+	/// </summary>
+	private static string Buy(Session session, Belongings b, int type, int id)
+	{
+		Offer offer = null;
+		foreach (var tab in Shop)
+		{
+			foreach (Offer o in tab.Offers)
+			{
+				bool fits = type == 3 ? o.Rent > 0 || o.Charges > 0 : (type == 0 ? o.Gold : type == 1 ? o.Gems : 0) > 0;
+				if (o.Id == id && fits && offer == null)
+				{
+					offer = o;
+				}
+			}
+		}
+		if (offer == null)
+		{
+			Info(session, "That is not sold here.");
+			return null;
+		}
+		long price = type == 0 ? offer.Gold : type == 1 ? offer.Gems : type == 3 ? offer.Charges : 0;
+		long funds = type == 0 || type == 3 ? b.Gold : type == 1 ? b.Gems : b.Third;
+		if (funds < price)
+		{
+			Info(session, "Not enough " + (type == 1 ? "gems" : type == 2 ? "coins" : "gold") + " for " + Find(offer.Id).Name + ".");
+			return null;
+		}
+		Stack s = new Stack { Id = offer.Id, Count = 1, Caption = offer.Rent > 0 && type == 3 ? "rented " + offer.Rent + " days" : string.Empty };
+		if (!Put(b.Bag, s))
+		{
+			Info(session, "The bag is full.");
+			return null;
+		}
+		if (type == 0 || type == 3)
+		{
+			b.Gold -= price;
+		}
+		else if (type == 1)
+		{
+			b.Gems -= (int)price;
+		}
+		else
+		{
+			b.Third -= (int)price;
+		}
+		return (s.Caption != string.Empty ? "renting " : "buying ") + Find(offer.Id).Name + " for " + price + (type == 1 ? " gems" : type == 2 ? " coins" : " gold");
+	}
+
+	/// <summary>
+	/// ReadShop: the kind (the panel's HasWarning), the tab count, and per tab its label and goods:
+	/// template id, gold and gem price, rent time, charge price, consignment phase and count.
+	/// </summary>
+	private static void SendShop(Session session)
+	{
+		PayloadWriter w = new PayloadWriter().SByte(ShopKind).SByte(Shop.Length);
+		List<string> tabs = new List<string>();
+		foreach (var tab in Shop)
+		{
+			w.Utf(tab.Label).SByte(tab.Offers.Length);
+			foreach (Offer o in tab.Offers)
+			{
+				w.Short(o.Id).Int(o.Gold).Int(o.Gems).Long(o.Rent).Int(o.Charges).SByte(-1).Int(1);
+			}
+			tabs.Add("\"" + tab.Label + "\" (" + tab.Offers.Length + ")");
+		}
+		session.Send(Opcodes.ToClient.ReadShop, w.ToArray(), "shop kind=" + ShopKind + " tabs: " + string.Join(", ", tabs));
+	}
+
+	private static string Describe(Belongings b)
+	{
+		return "gold=" + b.Gold + " gems=" + b.Gems + " worn=" + List(b.Worn) + " bag=" + List(b.Bag) + " box=" + List(b.Box) + " accessories=" + List(b.Accessories);
+	}
+
+	private static string List(Stack[] slots)
+	{
+		List<string> names = new List<string>();
+		foreach (Stack s in slots)
+		{
+			if (s != null)
+			{
+				names.Add(Find(s.Id).Name + (s.Count > 1 ? " x" + s.Count : string.Empty) + (s.Caption != string.Empty ? " (" + s.Caption + ")" : string.Empty));
+			}
+		}
+		return "[" + string.Join(", ", names) + "]";
+	}
+
+	private static void Info(Session session, string text)
+	{
+		session.Send(Opcodes.ToClient.HandleServerMessage, new PayloadWriter().SByte(35).Utf(text).ToArray(), "sub=35 info \"" + text + "\"");
+	}
+}

@@ -1,0 +1,73 @@
+using Xunit;
+
+/// <summary>
+/// The in-game panel's activities: the attendance and daily reward pages of the activities list,
+/// the task list of the menu's second row and the six-digit code prompt of the list the menu's
+/// eighth row opens. Each is played in the world and checked in its printout and in the stand-in's
+/// log.
+/// </summary>
+public class ActivityTests
+{
+	// Log in, make and choose the character, open the panel (F1) on its menu tab (the last one).
+	private static readonly string[] ToMenu = { "wait 130", "click 400 290", "wait 5", "click 400 290", "wait 200", "click 500 322", "wait 20", "click 380 282", "wait 5", "type tester1", "click 380 352", "wait 5", "type secret", "click 420 482", "wait 20", "click 500 262", "wait 60", "type hero", "key Return", "wait 30", "click 802 150", "wait 5", "click 520 520", "wait 60", "key F1", "wait 40", "key LeftArrow", "wait 5" };
+
+	// A tap picks a row and a second tap on it runs it; rows are 48 pixels apart from y 178.
+	private static string[] Row(int row)
+	{
+		string tap = "click 230 " + (178 + 48 * row);
+		return new[] { tap, "wait 5", tap, "wait 30" };
+	}
+
+	private static string Play(GameRun run, params string[][] parts)
+	{
+		return run.Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, p => p)));
+	}
+
+	[Fact]
+	public void AttendanceClaimsADayAndShowsItsReward()
+	{
+		using GameRun run = new GameRun();
+		string screens = Play(run, ToMenu, Row(2), Row(0), new[] { "print", "click 374 445", "wait 20", "click 374 360", "wait 20", "print" });
+		string[] printouts = screens.Split("---- screen");
+		Assert.True(printouts[1].Contains("trong tuần này: 0") && !printouts[1].Contains("Đã nhận"), screens + GameRun.Errors);
+		Assert.Contains("trong tuần này: 1", printouts[2]);
+		Assert.Contains("Đã nhận", printouts[2]);
+		Assert.Contains("Phần thưởng ngày 3", printouts[2]);
+		Assert.Contains("<- IJBOAEJCDBP (25) len=4 day=2", run.ServerLog);
+		Assert.Contains("attendance days=0,0,1,0,0,0,0", run.ServerLog);
+		Assert.Contains("<- KJBMLAPIHCN (27) len=4 day=2", run.ServerLog);
+	}
+
+	[Fact]
+	public void DailyRewardClaimsATierAndPicksAGoldBar()
+	{
+		using GameRun run = new GameRun();
+		string screens = Play(run, ToMenu, Row(2), Row(1), new[] { "print", "click 262 445", "wait 20", "click 262 360", "wait 20" });
+		Assert.True(screens.Contains("Số thỏi vàng đã tiêu: 0") && screens.Contains("2000"), screens + GameRun.Errors);
+		Assert.Contains("<- NPLNBEMJDMF (32) len=4 index=1", run.ServerLog);
+		Assert.Contains("<- FLHGKNFHHPL (18) len=4 index=1", run.ServerLog);
+	}
+
+	[Fact]
+	public void TheTaskListPagesByFiveUsesAnEntryAndShowsTheOwnedOnes()
+	{
+		using GameRun run = new GameRun();
+		string screens = Play(run, ToMenu, Row(1), new[] { "print", "key RightArrow", "key RightArrow", "key RightArrow", "wait 10", "print", "key Return", "wait 20", "key F1", "wait 10", "print" });
+		string[] printouts = screens.Split("---- screen");
+		Assert.True(printouts[1].Contains("Lv.1 Task 3"), screens + GameRun.Errors);
+		Assert.Contains("Lv.1 Task 6", printouts[2]);
+		Assert.Contains("Lv.1 Task 2", printouts[3]);
+		Assert.Contains("<- SendListRequest (97) len=8 type=0 id=-1", run.ServerLog);
+		Assert.Contains("<- HEJJDNBGPPD (22) len=8 type=1 id=6", run.ServerLog);
+	}
+
+	[Fact]
+	public void TheCodePromptSendsOnlySixDigits()
+	{
+		using GameRun run = new GameRun();
+		string screens = Play(run, ToMenu, Row(7), Row(0), new[] { "print", "type 12345", "key Return", "wait 20", "key Return", "wait 10" }, Row(7), Row(0), new[] { "type 123456", "key Return", "wait 20" });
+		Assert.True(screens.Contains("Enter the 6-digit code"), screens + GameRun.Errors);
+		Assert.DoesNotContain("code=12345\n", run.ServerLog);
+		Assert.Contains("<- DGMEMELJPPG (12) len=4 code=123456", run.ServerLog);
+	}
+}
