@@ -14,7 +14,6 @@ public static class GameCommandMenu
 
 	// Common buttons
 	public static string Back = "Back";
-	public static string BackLabel = "Back";
 	public static string CloseLabel = "Close";
 	public static string CloseText = "Close";
 	public static string NextLabel = "Next";
@@ -23,8 +22,6 @@ public static class GameCommandMenu
 	public static string CancelLabel = "Cancel";
 	public static string YesText = "Yes";
 	public static string NoText = "No";
-	public static string YesLabel = "Yes";
-	public static string NoLabel = "No";
 	public static string TextYes = "Yes";
 	public static string TextNo = "No";
 	public static string BPPNIDAILOE = "Yes";
@@ -44,7 +41,6 @@ public static class GameCommandMenu
 	public static string DeclineText = "Decline";
 	public static string AgreeText = "Agree";
 	public static string ExitText = "Exit";
-	public static string ExitLabel = "Exit";
 	public static string TextExit = "Exit";
 	public static string CKHKKEKGLOO = "Exit";
 	public static string SelectLabel = "Select";
@@ -67,36 +63,26 @@ public static class GameCommandMenu
 	public static string ViewText = "View";
 
 	// Language / login
-	public static string LoginLabel = "Log in";
 	public static string LoginText = "Log in";
-	public static string RememberLabel = "Remember";
-	public static string RegisterLabel = "Register";
 	public static string TextRegister = "Register";
 	public static string OJOOHCCIDMK = "Register";
 	public static string PlayNowLabel = "Play now";
 	public static string MBMKAGCECKM = "Play now";
 	public static string TextEnterGame = "Play now";
-	public static string ChangeServerLabel = "Change server";
 	public static string TextChangeServer = "Change server";
 	public static string CJOICMLFOKB = "Accounts";
 	public static string TextSecondaryButton = "Accounts";
-	public static string WebsiteLabel = "Website";
 	public static string PKBINMFHIEB = "Website";
 	public static string TextAbout = "About";
 	public static string TextSettings = "Settings";
-	public static string HighGraphicsLabel = "High graphics";
-	public static string LowGraphicsLabel = "Low graphics";
 	public static string TextSlot13 = "Low graphics";
 	public static string TextSlot14 = "High graphics";
-	public static string ServerLabelLong = "Server";
-	public static string ServerLabelShort = "Srv";
 	public static string TextMenuLong = "Menu";
 	public static string TextMenuShort = "Menu";
 	public static string TextServer = "Server";
 	public static string ServerText = "Server";
 	public static string ServerPrefixText = "Server";
 	public static string GLEIMIOJOFM = "Server";
-	public static string ServerLabel = "Server";
 	public static string CharacterLabel = "Server";
 	public static string TextCharacterLabel = "Server";
 	public static string VersionLabel = "Server";
@@ -125,7 +111,6 @@ public static class GameCommandMenu
 	public static string ColorOn = "Phone";
 	public static string ColorOff = "Email";
 	public static string PasswordLabel = "Password";
-	public static string PasswordShortLabel = "Pass";
 	public static string PassLabel = "Password";
 	public static string TextPassword = "Password";
 	public static string TextPasswordLabel = "Password";
@@ -134,7 +119,6 @@ public static class GameCommandMenu
 	public static string LoginRequestText = "Password";
 	public static string LoginPrompt = "Log in with\n";
 	public static string ConfirmLoginPrefix = "Log in with\n";
-	public static string ConfirmAccountText = "Log in with\n";
 	public static string TextConfirmAccount = "Log in with\n";
 	public static string KMHCFMKEFLK = "Log in with\n";
 	public static string EnterUsername = "Please enter your account.";
@@ -163,7 +147,6 @@ public static class GameCommandMenu
 	public static string TextInvalidPhone = "Invalid phone number.";
 	public static string EKEGCNPJAHD = "Invalid phone number.";
 	public static string TextSlot41 = "Leave the current account?";
-	public static string TextSlot42 = "Please wait.";
 	public static string SavedText = "Saved.";
 	public static string TextSettingSaved = "Setting saved.";
 	public static string TextFeatureInfo = "Not available yet.";
