@@ -91,6 +91,11 @@ public sealed class GameRun : IDisposable
 		game.StandardInput.Close();
 		string output = game.StandardOutput.ReadToEnd();
 		game.WaitForExit(120000);
+		// The server logs each frame as it reads it: wait until its log has taken the last ones.
+		for (int length = -1; length != ServerLog.Length; Thread.Sleep(300))
+		{
+			length = ServerLog.Length;
+		}
 		return output;
 	}
 
