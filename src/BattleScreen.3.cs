@@ -388,11 +388,22 @@ public partial class BattleScreen : MenuItem2
     }
 
     /// <summary>
-    /// The packet handlers' name for StartSequence.
+    /// The packet handlers' name for Start2.
     /// </summary>
     public void StartRound(short[] icons, byte channel, int multiplier, short targetCode)
     {
-        StartSequence(icons, channel, multiplier, targetCode);
+        Start2(icons, channel, multiplier, targetCode);
+    }
+
+    // The screen's per-frame tick and drawing, as GameState calls them on the current screen.
+    public override void UpdateRadarState()
+    {
+        AdvanceWave();
+    }
+
+    public override void DrawHighlight(UiPainter painter)
+    {
+        Render(painter);
     }
 
     /// <summary>

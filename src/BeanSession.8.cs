@@ -423,7 +423,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             }
             if (SelectedIndex2 == 3)
             {
-                HandleSelection3();
+                HandleShopSelection();
             }
             if (SelectedIndex2 == 4)
             {

@@ -1,10 +1,12 @@
 /*
  * The server's shop (Opcodes.ToClient.ReadShop), read in the order the server writes it: the kind
  * of shop (the panel's HasWarning: 0 buys with either currency and adds a last tab that sells from
- * the bag, 4 offers the three choices 30001-30003, 8 buys by row), then per tab its label and its
- * goods: template id, the two prices, the rent time, the price of goods bought with charges (shown
- * worn, IsEquipped), the consignment phase and the count. The goods become the player's ShopTabs
- * and the panel opens on its shop page (mode 1).
+ * the bag, 2 the consignment shop whose last tab holds the player's own goods, 4 offers the three
+ * choices 30001-30003, 8 buys by row), then per tab its label (for kind 2 also the page shown and
+ * the page count, which the panel's page counter and paging read) and its goods: template id, the
+ * two prices, the rent time, the price of goods bought with charges (shown worn, IsEquipped), the
+ * consignment phase, the count, the id the consignment requests name it by (Durability) and its
+ * options. The goods become the player's ShopTabs and the panel opens on its shop page (mode 1).
  */
 public partial class GameMessageHandler : IWidgetControl
 {
@@ -15,9 +17,16 @@ public partial class GameMessageHandler : IWidgetControl
 		int tabCount = reader.ReadSByteOrThrow();
 		ItemInstance[][] tabs = new ItemInstance[tabCount][];
 		string[][] labels = new string[kind == 0 ? tabCount + 1 : tabCount][];
+		GameState.Client.TabSelections = new int[labels.Length];
+		GameState.Client.PageCounts = new int[labels.Length];
 		for (int tab = 0; tab < tabCount; tab++)
 		{
 			labels[tab] = new string[] { reader.ReadStringRaw(), string.Empty };
+			if (kind == 2)
+			{
+				GameState.Client.TabSelections[tab] = reader.ReadSByteOrThrow();
+				GameState.Client.PageCounts[tab] = reader.ReadSByteOrThrow();
+			}
 			tabs[tab] = new ItemInstance[reader.ReadSByteOrThrow()];
 			for (int row = 0; row < tabs[tab].Length; row++)
 			{
@@ -30,6 +39,12 @@ public partial class GameMessageHandler : IWidgetControl
 				item.IsEquipped = item.Charges > 0;
 				item.Phase = reader.ReadSByteOrThrow();
 				item.Grade = reader.ReadInt32BigEndian();
+				item.Durability = reader.ReadInt32BigEndian();
+				item.Options = new LocalizedStrings[reader.ReadSByteOrThrow()];
+				for (int option = 0; option < item.Options.Length; option++)
+				{
+					item.Options[option] = new LocalizedStrings(reader.ReadInt32BigEndian(), reader.ReadInt32BigEndian());
+				}
 				item.SlotIndex = row;
 				tabs[tab][row] = item;
 			}

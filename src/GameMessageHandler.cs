@@ -545,6 +545,14 @@ public partial class GameMessageHandler : IWidgetControl
             case Opcodes.ToClient.SetupAndActivate:
                 MenuScreen.GetInstance().SetupAndActivate(frame.GetHeader().ReadSByteOrThrow(), frame.GetHeader().ReadStringRaw());
                 break;
+            case Opcodes.ToClient.ReadPlayerInfo:
+                Player player = new Player();
+                player.LAHEAMGCNKO = frame.GetHeader().ReadInt32BigEndian();
+                if (Level.KGFMHGHJCBM(player.LAHEAMGCNKO) == null && ReadPlayerInfo(player, frame))
+                {
+                    Level.INNBLPFMHJH.AddEntry(player);
+                }
+                break;
             case Opcodes.ToClient.HandleNotice:
                 CharacterController.GetSharedInstance().HandleNotice(frame.GetHeader().ReadStringRaw(), frame.GetHeader().ReadSByteOrThrow());
                 break;

@@ -1199,7 +1199,11 @@ public class Level : MenuItem2, IValueStore
 	public static LevelData[] Paths;
 	public static sbyte PBDKOEAECIA;
 	public static object PMPEIHFAEJL;
-	public static string[] RankNames;
+	/// <summary>
+	/// A player's title by the rank index ReadPlayerInfo reads. No table of them comes with the
+	/// game, so each is named as the rank notice (HandleServerMessage 20) names a rank.
+	/// </summary>
+	public static string[] RankNames = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 128), i => GameCommandMenu.TextRankLabel + " " + i));
 	public static sbyte ReceivedVersionA;
 	public static sbyte ReceivedVersionB;
 	public static sbyte ReceivedVersionC;

@@ -396,6 +396,10 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             PasswordField.PosY = panelY + 55;
             PrimaryInput.DrawInputField(painter);
             PasswordField.DrawInputField(painter);
+            if (GameState.IsTouch && !IsSecondPage)
+            {
+                DefaultButton.DrawFramed(painter);
+            }
             // Field labels are drawn only on screens narrower than 176 pixels, placed 35 pixels
             // left of each field, with the character line centered under the password field.
             if (GameState.Width < 176)

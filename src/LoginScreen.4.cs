@@ -134,6 +134,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier {
             AltDefaultPanel.PositionY = panelY + 110;
             AltPanel.PositionX = GameState.Width / 2 - 84;
             AltPanel.PositionY = DefaultButton.PositionY;
+            // OK now stands where the menu button stood, so the menu moves to the right end of the row.
+            DefaultButton.PositionX = GameState.Width - MenuItem2.OffsetX - 8;
         }
         hoverIndex = 170;
         buttonY = !IsSecondPage ? 100 : 110;

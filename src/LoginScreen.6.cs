@@ -248,6 +248,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			{
 				this.HotlineButton.RefreshAndNotifyCalm();
 			}
+			// On touch the first page's menu (2003) is a button of its own, like the hotline.
+			if (!this.IsSecondPage && this.DefaultButton.ClickAtPoint())
+			{
+				this.DefaultButton.RefreshAndNotifyCalm();
+			}
 		}
 		else if (GameHelper.Mode == 1 && GameState.DDDJHNGIACG[13])
 		{

@@ -505,6 +505,9 @@ public class SettingsMenu {
         GameState.Client.UpdateScreen();
         GameState.Profile.ResetSession();
         GameState.Profile.OnSaveRequested();
+        // As after a server pick: the title connects again, and a new login starts from there.
+        GameState.StartScreen.EnterGame();
+        GameState.StartScreen.Enter();
     }
 
     public void ShowMenu() { ReloadProfile(); }

@@ -208,6 +208,11 @@ public static class Opcodes
 		/// text and an sbyte style.
 		/// </summary>
 		public const sbyte HandleNotice = 28;
+		/// <summary>
+		/// GameMessageHandler.ReadPlayerInfo: another player of the map, its int id and then the
+		/// fields ReadPlayerInfo reads; it joins Level.INNBLPFMHJH.
+		/// </summary>
+		public const sbyte ReadPlayerInfo = 29;
 
 		// PacketDispatcher.Dispatch
 		public const sbyte ReadPlayerAction = 30;

@@ -702,7 +702,7 @@ public class Player : IScreenRegion
 	public int BCHNHEAMOFN;
 	public int BCNKOANINNC;
 	public ObjectList Beans = new ObjectList();
-	public TreeData BeanTree;
+	public TreeData BeanTree = new TreeData();
 	public BeanTreePanel[] BeanTreePanels;
 	public BeanTreePanel[] BeanTrees;
 	public long BestScore;
@@ -828,7 +828,7 @@ public class Player : IScreenRegion
 	public int IEGFNCOJCKM;
 	public short IJNNEKBGBNA;
 	public int IMMLODEIHJL;
-	public InventoryData Inventory;
+	public InventoryData Inventory = new InventoryData();
 	public ItemInstance[] InventoryItems { get => BagItems; set => BagItems = value; }
 	public bool IsAlive;
 	public bool IsAttached;
@@ -1030,7 +1030,11 @@ public class Player : IScreenRegion
 	public void JCLNDNCBIBA(int value, int value2) { }
 	public void JGGEMBMLJKP() { }
 	public void JJIAIHMJGGE(UiPainter painter, int value, int value2, int value3, int value4, bool flag) { }
-	public bool LPDEFCGNLOK() { return false; }
+	/// <summary>
+	/// Whether this other player now shares the local player's non-zero flag (HandlePacket 35,
+	/// whose scan then clears the local player's other targets for that player).
+	/// </summary>
+	public bool LPDEFCGNLOK() { return FDCJOPKNKFG != 0 && FDCJOPKNKFG == GetLocal().FDCJOPKNKFG; }
 	public void OnAnimationFinished(int value, int value2) { }
 	public void OnEffectFinished(int value, int value2) { }
 	/// <summary>

@@ -101,6 +101,9 @@ public static class Activities
 				}
 				break;
 			}
+			case "SendAmountRequest":
+				Info(session, "Nâng dòng " + Number(fields, "index") + " x" + Number(fields, "amount"));
+				break;
 			case "DGMEMELJPPG":
 				Info(session, "Mã " + Number(fields, "code").ToString("D6"));
 				break;

@@ -7,8 +7,12 @@
  * seen from the box screen; for a sale from the shop's bag tab 0 the bag, 1 the box. The only reader that fills the client's bag, equipment and box is the character
  * load (HandlePacket sub-command 0), so every change is answered with it; its reader also empties
  * the map's lists (GameMessageHandler.3.cs), which the client fills again only on entering a map.
- * The shop goes out as GameMessageHandler.ReadShop reads it. What is refused, or has no reader
- * (item details), is answered with a line on the info board (HandleServerMessage 35).
+ * The shop goes out as GameMessageHandler.ReadShop reads it, of the kind set on the console
+ * (`shop <kind>`, 0 by default); the consignment shop (kind 2) adds a last tab of the character's
+ * own goods: the bag's (phase 0) and those it put on sale (phase 1, DLDALPMHDIK); kind 4 is the
+ * gift box instead of goods, whose rows the panel's three choices take into the bag one at a time,
+ * throw away, or take all (SendShopAction 0/1/2 with the row). What is refused,
+ * or has no reader (item details), is answered with a line on the info board (HandleServerMessage 35).
  */
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -49,6 +53,10 @@ public static class Bag
 		public readonly Stack[] Bag = new Stack[10];
 		public readonly Stack[] Box = new Stack[6];
 		public readonly Stack[] Accessories = new Stack[2];
+		// What the character put on sale in the consignment shop, and the price of each.
+		public readonly List<(Stack Goods, int Price)> OnSale = new List<(Stack, int)>();
+		// The gift box (shop kind 4): what waits for the character, a welcome gift at first.
+		public readonly List<Stack> Gifts = new List<Stack> { new Stack { Id = 2, Count = 3 } };
 		public long Gold = 1000;
 		public int Gems = 100;
 		public int Third;
@@ -67,7 +75,7 @@ public static class Bag
 		public int Charges;
 	}
 
-	private const sbyte ShopKind = 0;
+	public static sbyte ShopKind = 0;
 
 	// Two tabs of goods; the client adds the tab that sells from the bag.
 	private static readonly (string Label, Offer[] Offers)[] Shop =
@@ -168,10 +176,21 @@ public static class Bag
 				}
 				break;
 			case "SendShopAction":
-				done = Buy(session, b, (int)f["type"], (int)f["id"]);
+				done = ShopKind == 4 ? Gift(session, b, (int)f["type"], (int)f["id"]) : Buy(session, b, (int)f["type"], (int)f["id"]);
+				if (done != null && ShopKind == 4)
+				{
+					SendShop(session, b);
+				}
 				break;
 			case "ShowStore":
-				SendShop(session);
+				SendShop(session, b);
+				break;
+			case "DLDALPMHDIK":
+				done = PutOnSale(session, b, (int)f["durability"], (int)f["amount"], (int)f["days"]);
+				if (done != null)
+				{
+					SendShop(session, b);
+				}
 				break;
 			case "SendRefresh":
 				done = "refreshed";
@@ -353,28 +372,115 @@ public static class Bag
 	}
 
 	/// <summary>
-	/// ReadShop: the kind (the panel's HasWarning), the tab count, and per tab its label and goods:
-	/// template id, gold and gem price, rent time, charge price, consignment phase and count.
+	/// The gift box: type 0 takes the row into the bag, 1 throws it away, 2 takes every gift.
 	/// </summary>
-	private static void SendShop(Session session)
+	private static string Gift(Session session, Belongings b, int type, int row)
 	{
-		PayloadWriter w = new PayloadWriter().SByte(ShopKind).SByte(Shop.Length);
-		List<string> tabs = new List<string>();
-		foreach (var tab in Shop)
+		if (type == 2)
 		{
-			w.Utf(tab.Label).SByte(tab.Offers.Length);
+			while (b.Gifts.Count > 0 && Gift(session, b, 0, 0) != null)
+			{
+			}
+			return b.Gifts.Count == 0 ? "every gift taken" : null;
+		}
+		if (row < 0 || row >= b.Gifts.Count)
+		{
+			Info(session, "There is no such gift.");
+			return null;
+		}
+		Stack s = b.Gifts[row];
+		if (type == 0 && !Put(b.Bag, s))
+		{
+			Info(session, "There is no room for " + Find(s.Id).Name + ".");
+			return null;
+		}
+		b.Gifts.RemoveAt(row);
+		return Find(s.Id).Name + " x" + s.Count + (type == 0 ? " taken from the gift box" : " thrown away");
+	}
+
+	/// <summary>
+	/// The consignment shop's "sell" (the amount and price prompts of the panel's own-goods tab):
+	/// the count (days) of the bag slot (durability) goes on sale at the price (amount).
+	/// </summary>
+	private static string PutOnSale(Session session, Belongings b, int index, int price, int count)
+	{
+		Stack s = index >= 0 && index < b.Bag.Length ? b.Bag[index] : null;
+		if (s == null || count < 1 || count > s.Count || price < 1)
+		{
+			Info(session, s == null ? "That slot is empty." : "You cannot sell " + count + " " + Find(s.Id).Name + " for " + price + " gold.");
+			return null;
+		}
+		s.Count -= count;
+		if (s.Count == 0)
+		{
+			b.Bag[index] = null;
+		}
+		b.OnSale.Add((new Stack { Id = s.Id, Count = count, Caption = s.Caption }, price));
+		return Find(s.Id).Name + " x" + count + " put on sale for " + price + " gold";
+	}
+
+	/// <summary>
+	/// ReadShop: the kind (the panel's HasWarning), the tab count, and per tab its label (for
+	/// kind 2 the page shown and the page count) and goods: template id, gold and gem price, rent
+	/// time, charge price, consignment phase, count, the id requests name it by and its option.
+	/// </summary>
+	private static void SendShop(Session session, Belongings b)
+	{
+		List<(string Label, List<(Offer Offer, sbyte Phase, int Count, int Id)> Rows)> tabs = new List<(string, List<(Offer, sbyte, int, int)>)>();
+		foreach (var tab in ShopKind == 4 ? new (string Label, Offer[] Offers)[0] : Shop)
+		{
+			List<(Offer, sbyte, int, int)> rows = new List<(Offer, sbyte, int, int)>();
 			foreach (Offer o in tab.Offers)
 			{
-				w.Short(o.Id).Int(o.Gold).Int(o.Gems).Long(o.Rent).Int(o.Charges).SByte(-1).Int(1);
+				rows.Add((o, -1, 1, o.Id));
 			}
-			tabs.Add("\"" + tab.Label + "\" (" + tab.Offers.Length + ")");
+			tabs.Add((tab.Label, rows));
 		}
-		session.Send(Opcodes.ToClient.ReadShop, w.ToArray(), "shop kind=" + ShopKind + " tabs: " + string.Join(", ", tabs));
+		if (ShopKind == 2)
+		{
+			List<(Offer, sbyte, int, int)> own = new List<(Offer, sbyte, int, int)>();
+			for (int i = 0; i < b.Bag.Length; i++)
+			{
+				if (b.Bag[i] != null)
+				{
+					own.Add((new Offer { Id = b.Bag[i].Id }, 0, b.Bag[i].Count, i));
+				}
+			}
+			for (int i = 0; i < b.OnSale.Count; i++)
+			{
+				own.Add((new Offer { Id = b.OnSale[i].Goods.Id, Gold = b.OnSale[i].Price }, 1, b.OnSale[i].Goods.Count, i));
+			}
+			tabs.Add(("Yours", own));
+		}
+		if (ShopKind == 4)
+		{
+			// The gifts, and the panel's last tab, which shows the character (no goods).
+			tabs.Add(("Gifts", b.Gifts.ConvertAll(g => (new Offer { Id = g.Id }, (sbyte)-1, g.Count, 0))));
+			tabs.Add(("Bag", new List<(Offer, sbyte, int, int)>()));
+		}
+		PayloadWriter w = new PayloadWriter().SByte(ShopKind).SByte(tabs.Count);
+		List<string> shown = new List<string>();
+		foreach (var tab in tabs)
+		{
+			w.Utf(tab.Label);
+			if (ShopKind == 2)
+			{
+				w.SByte(0).SByte(1);
+			}
+			w.SByte(tab.Rows.Count);
+			foreach (var (o, phase, count, id) in tab.Rows)
+			{
+				w.Short(o.Id).Int(o.Gold).Int(o.Gems).Long(o.Rent).Int(o.Charges).SByte(phase).Int(count).Int(id);
+				w.SByte(1).Int(Find(o.Id).Option).Int(Find(o.Id).Amount);
+			}
+			shown.Add("\"" + tab.Label + "\" (" + tab.Rows.Count + ")");
+		}
+		session.Send(Opcodes.ToClient.ReadShop, w.ToArray(), "shop kind=" + ShopKind + " tabs: " + string.Join(", ", shown));
 	}
 
 	private static string Describe(Belongings b)
 	{
-		return "gold=" + b.Gold + " gems=" + b.Gems + " worn=" + List(b.Worn) + " bag=" + List(b.Bag) + " box=" + List(b.Box) + " accessories=" + List(b.Accessories);
+		return "gold=" + b.Gold + " gems=" + b.Gems + " worn=" + List(b.Worn) + " bag=" + List(b.Bag) + " box=" + List(b.Box) + " accessories=" + List(b.Accessories) + " on sale=" + List(b.OnSale.ConvertAll(s => s.Goods).ToArray());
 	}
 
 	private static string List(Stack[] slots)

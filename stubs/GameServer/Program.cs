@@ -9,7 +9,8 @@
  * e.g. `send HandleServerMessage b:35 "Hello"`, or a short form of it (ServerMessages.cs), e.g.
  * `info "Hello"`; `on <request name or connect> <line>` holds the line until a client sends that
  * request (or gets its key) and then sends it to that client; `exp <name> <amount>` gives the
- * characters of that name experience, sent when they enter the world.
+ * characters of that name experience, sent when they enter the world; `shop <kind>` sets the kind
+ * of the shop the client is sent (Bag.cs).
  */
 using System;
 using System.Collections.Generic;
@@ -80,6 +81,12 @@ public static class Program
 		if (words.Count == 3 && words[0] == "exp" && long.TryParse(words[2], out long exp))
 		{
 			Log("experience " + exp + " given to " + Accounts.SetExp(words[1].Trim('"'), exp) + " character(s) named " + words[1]);
+			return;
+		}
+		if (words.Count == 2 && words[0] == "shop" && sbyte.TryParse(words[1], out sbyte kind))
+		{
+			Bag.ShopKind = kind;
+			Log("the shop is now of kind " + kind);
 			return;
 		}
 		words = ServerMessages.Expand(words);

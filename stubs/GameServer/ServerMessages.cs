@@ -38,6 +38,11 @@ public static class ServerMessages
 		["mp"] = ("mp <value>", a => Words("HandlePacket", "b:6", "l:" + a[0])),
 		// HandlePacket 15: a player (by id) with its hit points and ki stands at x, y.
 		["place"] = ("place <player id> <x> <y> [hp] [mp]", a => Words("HandlePacket", "b:15", "i:" + a[0], "l:" + Arg(a, 3, "100"), "l:" + Arg(a, 4, "100"), "h:" + a[1], "h:" + a[2])),
+		// ReadPlayerInfo: another player of the map, by id, with its name and hit points, at x, y.
+		["player"] = ("player <id> <name> <x> <y> [hp]", a => Words("ReadPlayerInfo", "i:" + a[0], "b:0", "b:0", "b:0", "b:0", "b:0", "h:-1", Text(a[1]), "l:" + Arg(a, 4, "100"), "l:" + Arg(a, 4, "100"), "h:-1", "h:-1", "b:0", "b:0", "h:" + a[2], "h:" + a[3], "h:0", "h:0", "b:0")),
+		// HandlePacket 35: a player's (by id) flag; another player who shares the local player's
+		// non-zero flag becomes its focused player.
+		["flag"] = ("flag <player id> <flag>", a => Words("HandlePacket", "b:35", "i:" + a[0], "b:" + a[1])),
 		// The world's updates: a monster (by its index on the map) walks to x, y or dies; a
 		// player (by id) plays an animation or gets an effect.
 		["walk"] = ("walk <monster> <x> <y>", a => Words("HandleMonsterUpdate", "b:10", "b:" + a[0], "h:" + a[1], "h:" + a[2])),

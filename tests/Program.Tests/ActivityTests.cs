@@ -2,9 +2,9 @@ using Xunit;
 
 /// <summary>
 /// The in-game panel's activities: the attendance and daily reward pages of the activities list,
-/// the task list of the menu's second row and the six-digit code prompt of the list the menu's
-/// eighth row opens. Each is played in the world and checked in its printout and in the stand-in's
-/// log.
+/// the task list of the menu's second row, the six-digit code prompt of the list the menu's eighth
+/// row opens, the Stats tab's buy rows and the lucky-pick screen a server table opens. Each is
+/// played in the world and checked in its printout and in the stand-in's log.
 /// </summary>
 public class ActivityTests
 {
@@ -59,6 +59,29 @@ public class ActivityTests
 		Assert.Contains("Lv.1 Task 2", printouts[3]);
 		Assert.Contains("<- SendListRequest (97) len=8 type=0 id=-1", run.ServerLog);
 		Assert.Contains("<- HEJJDNBGPPD (22) len=8 type=1 id=6", run.ServerLog);
+	}
+
+	[Fact]
+	public void TheStatsTreeOffersOneTenOrAHundredAndBuysAHundred()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on AADFBAGBONP counters 3000000");
+		string screens = Play(run, ToMenu, new[] { "click 248 118", "wait 10" }, Row(0), new[] { "print", "click 282 260", "wait 30" });
+		Assert.True(screens.Contains("HP Level: 0") && screens.Contains("-1000") && screens.Contains("-10,9k") && screens.Contains("-199k"), screens + GameRun.Errors);
+		Assert.Contains("<- SendAmountRequest (81) len=12 index=0 amount=100", run.ServerLog);
+		Assert.Contains("info \"Nâng dòng 0 x100\"", run.ServerLog);
+	}
+
+	[Fact]
+	public void TheLuckyPickOpensFromTheServersTableAndCloses()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on AADFBAGBONP send ApplyShortTable b:0 b:4 h:10 h:11 h:12 h:13 b:0 i:1 h:5");
+		string screens = Play(run, ToMenu[..^4], new[] { "wait 10", "print", "key F2", "wait 20", "print" });
+		string[] printouts = screens.Split("---- screen");
+		Assert.True(printouts[1].Contains("Hủy1") && printouts[1].Contains("Bật0"), screens + GameRun.Errors);
+		Assert.DoesNotContain("Hủy1", printouts[2]);
+		Assert.Contains("-> ApplyShortTable (50)", run.ServerLog);
 	}
 
 	[Fact]

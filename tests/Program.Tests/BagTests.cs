@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>
 /// The in-game panel opened from the world's soft keys: F1 its tabs and menu rows, the bag tab's
 /// item menus (use, take off) whose requests the stand-in answers with the reloaded character, and
-/// F2 the shop, bought from one at a time and many at a time.
+/// F2 the shop, bought from one at a time and many at a time, the consignment shop (kind 2) and the gift box (kind 4).
 /// </summary>
 public class BagTests
 {
@@ -50,5 +50,28 @@ public class BagTests
 		Assert.Contains("-> ReadShop (65)", run.ServerLog);
 		Assert.Equal(3, Regex.Matches(run.ServerLog, @"<- SendShopAction \(118\) len=12 type=0 id=0 value=0").Count);
 		Assert.Contains("gold=940", run.ServerLog);
+	}
+
+	[Fact]
+	public void TheConsignmentShopPutsTwoOfFiveHerbsOnSaleThroughItsAmountAndPricePrompts()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("shop 2");
+		string screens = Play(run, "key F2", "wait 60", "click 300 118", "wait 20", "click 200 170", "wait 20", "click 36 256", "wait 20", "type 2", "wait 5", "key Return", "wait 40", "type 30", "wait 5", "key Return", "wait 40", "click 300 118", "wait 20", "print");
+		string yours = screens.Split("---- screen")[^1];
+		Assert.Contains("<- DLDALPMHDIK (13) len=20 type=0 durability=0 index=0 amount=30 days=2", run.ServerLog);
+		Assert.Contains("bag=[Herb x3] box=[] accessories=[] on sale=[Herb x2]", run.ServerLog);
+		Assert.True(yours.Contains("[  42, 186] 3") && yours.Contains("[  42, 234] 2") && yours.Contains("[ 402, 234] 30"), screens + GameRun.Errors);
+	}
+
+	[Fact]
+	public void TheGiftBoxGivesItsHerbsIntoTheBagAndEmpties()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("shop 4");
+		string screens = Play(run, "key F2", "wait 60", "click 200 170", "wait 20", "click 24 256", "wait 40", "print");
+		Assert.Contains("<- SendShopAction (118) len=12 type=0 id=0 value=0", run.ServerLog);
+		Assert.Contains("Herb x3 taken from the gift box: gold=1000 gems=100 worn=[Cloth shirt, Cloth trousers] bag=[Herb x8]", run.ServerLog);
+		Assert.DoesNotContain("Herb", screens.Split("---- screen")[^1]);
 	}
 }

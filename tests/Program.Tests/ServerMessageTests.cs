@@ -76,4 +76,31 @@ public class ServerMessageTests
 		string screens = run.Play(InWorld("print"));
 		Assert.True(screens.Contains("[ 490, 212] hero"), screens + GameRun.Errors);
 	}
+
+	[Fact]
+	public void AnotherPlayerSentByTheServerStandsAndMovesInTheWorld()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on AADFBAGBONP player 7 ann 200 432");
+		run.Tell("on SendCharacterMove place 7 260 432");
+		string[] printouts = run.Play(InWorld("print", "key RightArrow", "wait 20", "print")).Split("---- screen");
+		Assert.True(printouts[1].Contains("] ann"), string.Join("", printouts) + run.ServerLog + GameRun.Errors);
+		Assert.NotEqual(printouts[1].Split('\n').First(l => l.EndsWith("] ann")), printouts[2].Split('\n').First(l => l.EndsWith("] ann")));
+	}
+
+	[Fact]
+	public void TheServersMenuListShowsForTheFocusedPlayerAndARowClosesIt()
+	{
+		using GameRun run = new GameRun();
+		// The other player shares the local player's flag, so it becomes the focused one.
+		run.Tell("on AADFBAGBONP flag 1 5");
+		run.Tell("on AADFBAGBONP player 7 ann 200 432");
+		run.Tell("on AADFBAGBONP flag 7 5");
+		run.Tell("on AADFBAGBONP menu \"Trade:Swap items:11\" \"Duel:Fight:12\"");
+		string[] printouts = run.Play(InWorld("print", "key DownArrow", "wait 5", "key Return", "wait 20", "print")).Split("---- screen");
+		Assert.True(printouts[1].Contains("Trade") && printouts[1].Contains("Fight"), string.Join("", printouts) + GameRun.Errors);
+		Assert.DoesNotContain("Fight", printouts[2]);
+		// A row's button (-187, no listener) reaches no handler: only ids above 0 do.
+		Assert.DoesNotContain("<- ", run.ServerLog.Substring(run.ServerLog.IndexOf("b:118")));
+	}
 }

@@ -5,7 +5,7 @@ using Xunit;
 /// The in-game menu's settings (its row 8, mode 19): each toggle is saved as one byte and its
 /// label redrawn; on PC the screen-size row asks first, No (4005) leaves things as they are, Yes
 /// (170391) keeps only the new size and quits, and the next start opens at that size. The row
-/// after it logs out.
+/// after it logs out to the title.
 /// </summary>
 public class SettingsTests
 {
@@ -53,14 +53,14 @@ public class SettingsTests
 	}
 
 	[Fact]
-	public void TheRowAfterSettingsLogsOutTheMenuClosesAndMovesNoLongerReachTheServer()
+	public void TheRowAfterSettingsLogsOutToTheTitleWhichConnectsAgainForANewLogin()
 	{
 		using GameRun run = new GameRun();
 		string screens = run.Play(Then("key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow",
-			"key DownArrow", "key DownArrow", "key DownArrow", "wait 5", "key Return", "wait 60", "key RightArrow", "key RightArrow", "wait 30", "print"));
-		string world = screens.Split("---- screen")[^1];
-		Assert.True(world.Contains("hero") && !world.Contains("Info"), screens + GameRun.Errors);
-		Assert.Contains(" closed", run.ServerLog);
-		Assert.DoesNotContain("SendCharacterMove", run.ServerLog);
+			"key DownArrow", "key DownArrow", "key DownArrow", "wait 5", "key Return", "wait 200", "print", "key Return", "wait 60"));
+		string title = screens.Split("---- screen")[^1];
+		Assert.True(title.Contains("Server: Local") && !title.Contains("hero"), screens + GameRun.Errors);
+		Assert.Contains("#1 closed", run.ServerLog);
+		Assert.Contains("#2 -> HandleServerMessage (1) len=47 sub=4 login accepted for \"guest2\"", run.ServerLog);
 	}
 }

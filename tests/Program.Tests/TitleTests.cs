@@ -121,6 +121,33 @@ public class TitleTests
 		Assert.DoesNotContain("alice12345", File.ReadAllText(Path.Combine(run.DataPath, "PlayerPrefs.json")));
 	}
 
+	// The login screen's Menu (2003), Register in it (2004, the first tap picks the row), the account
+	// and password, then the second page's Log in (2002).
+	private static string[] Register(string account) => new[] { "click 500 326", "wait 10", "click 940 486", "wait 20", "click 230 525", "wait 10", "click 230 525", "wait 10",
+		"click 450 285", "type " + account, "click 450 355", "type pw1", "click 376 485", "wait 10", "print" };
+
+	[Fact]
+	public void TheRegisterPageBindsTheSavedGuestToThePhoneNumber()
+	{
+		using GameRun run = new GameRun();
+		run.Play(Title("click 880 106", "wait 60"));
+		File.WriteAllBytes(Path.Combine(run.DataPath, "userAo0"), new byte[] { 0, 6, (byte)'g', (byte)'u', (byte)'e', (byte)'s', (byte)'t', (byte)'1' });
+		string[] screens = Screens(run.Play(Register("0912345678").Prepend("wait 330").Concat(new[] { "click 440 520", "wait 60" }).ToArray()));
+		Assert.True(screens[0].Contains("Phone: 0912345678"), string.Join("", screens) + GameRun.Errors);
+		Assert.Contains("<- SendLogin (98) len=34 account=\"0912345678\" password=*** guestUser=\"guest1\" guestPass=*** version=\"2.3.7\"", run.ServerLog);
+		Assert.Contains("guest \"guest1\" bound to \"0912345678\"", run.ServerLog);
+		Assert.Contains("login accepted for \"0912345678\"", run.ServerLog);
+	}
+
+	[Fact]
+	public void AnAccountThatIsNeitherPhoneNorEmailIsRefusedAndNothingIsSent()
+	{
+		using GameRun run = new GameRun();
+		string[] screens = Screens(run.Play(Title(Register("abcdef"))));
+		Assert.Contains("Invalid email address.", screens[0]);
+		Assert.DoesNotContain("SendLogin", run.ServerLog);
+	}
+
 	[Fact]
 	public void HotlineOpensTheWebsite()
 	{
