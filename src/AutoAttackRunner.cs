@@ -24,18 +24,11 @@ public class AutoAttackRunner
 		public int Tier;
 	}
 
-	public class BuffRule
+	/// <summary>
+	/// Matched as an AuraRule is.
+	/// </summary>
+	public class BuffRule : AuraRule
 	{
-		public string Caption;
-		public int Id;
-		public string Name;
-		public string Title;
-		public int Type;
-		public int Level;
-		public int CurrentLevel;
-		public int Stars;
-		public int Quality;
-		public int Tier;
 	}
 
 	/// <summary>
