@@ -392,7 +392,7 @@ TileMapRenderer.CurrentLevel = ItemCounts[SelectedIndex]+0;
 TileMapRenderer.RefreshMapIfChanged();
 TileMapRenderer.ReleaseMapCache();
 GameState.DNOLKGNKLNB(ItemCounts[SelectedIndex]);
-Level.INKONBBNKEC(true, originX, originY);
+Level.ResetView(true, originX, originY);
 }
 /// <summary>
 /// AnimationTick runs from 1 to 58, so tick % 112 equals the tick itself. frameIndex is therefore 1

@@ -716,4 +716,9 @@ public class GameClient3
 	{
 		Send(Opcodes.ToServer.CreateCharacter, name, race, hair);
 	}
+
+	public void SendPopupAnswer(int requestId, string text)
+	{
+		Send(Opcodes.ToServer.SendPopupAnswer, requestId, text);
+	}
 }

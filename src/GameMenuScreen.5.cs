@@ -582,7 +582,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             GameMenuScreen.ButtonIndex = 0;
             UpdateNextScreen();
         }
-        Level.INKONBBNKEC(true, -1, -1);
+        Level.ResetView(true, -1, -1);
         Level.OALOLHGFCID = 100;
         Level.OLBFLMHFDEP = 200;
         if (this.HeaderLabel == null) {

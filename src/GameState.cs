@@ -250,11 +250,15 @@ public partial class GameState : IValueNotifier
 	public void ReceivePainterAlt(UiPainter painter) { Paint(painter); }
 
 	/// <summary>
-	/// The buttons bound to the canvas sit in its dialogs: any of them closes the dialog, and 8885
-	/// also leaves the game.
+	/// The buttons bound to the canvas sit in its dialogs: any of them closes the dialog, 8885
+	/// also leaves the game, and the one-field popup's Accept (88829, 127) sends its id and text.
 	/// </summary>
 	public void Notify(int commandId, object payload)
 	{
+		if (commandId == 88829 || commandId == 127)
+		{
+			GameClient3.GetInstance().SendPopupAnswer((int)payload, Dialog.Layout.GetText());
+		}
 		CloseDialog();
 		if (commandId == 8885)
 		{

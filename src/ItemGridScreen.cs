@@ -34,7 +34,7 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
         {
             TileMapRenderer.PlayerX = 4;
         }
-        Level.INKONBBNKEC(true, -1, -1);
+        Level.ResetView(true, -1, -1);
         // Starts the counter at ItemCommandBase, the same value UpdateRadarState wraps it back to.
         Level.OALOLHGFCID = ItemCommandBase;
         Level.OLBFLMHFDEP = 200;

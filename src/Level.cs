@@ -1318,7 +1318,6 @@ public class Level : MenuItem2, IValueStore
 	public static sbyte GetSelectedKind() { return 0; }
 	public static sbyte GetTargetKind() { return 0; }
 	public static Player GetTargetNode() { return null; }
-	public static void INKONBBNKEC(bool flag, int value, int value2) { }
 	public static int MPAFGFKEIHD() { return 0; }
 	public static Player NHDEDBKPIEM() { return null; }
 	public static void OpenScreen(short value, short value2, int value3, int value4, int value5, int value6, int value7, int value8, object value9) { }

@@ -149,6 +149,11 @@ public static class Opcodes
 		/// AuraSelectionMenu's new character: its name, main choice and sub-choice.
 		/// </summary>
 		public const sbyte CreateCharacter = -1;
+		/// <summary>
+		/// The one-field popup's Accept (HandleServerMessage 18, DispatchCommand 20): the id it came
+		/// with and the typed text.
+		/// </summary>
+		public const sbyte SendPopupAnswer = -2;
 	}
 
 	public static class ToClient

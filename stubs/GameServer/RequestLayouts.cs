@@ -23,6 +23,7 @@ public static class RequestLayouts
 		["CGNJENMKHDJ"] = "text:s",
 		["CLGBOIPLFAN"] = "value:i",
 		["CreateCharacter"] = "name:s race:b hair:b",
+		["SendPopupAnswer"] = "id:i text:s",
 		["DGMEMELJPPG"] = "code:i",
 		["DLDALPMHDIK"] = "type:i durability:i index:i amount:i days:i",
 		["DeclineRequest"] = "id:i value:i",

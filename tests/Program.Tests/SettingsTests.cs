@@ -5,7 +5,7 @@ using Xunit;
 /// The in-game menu's settings (its row 8, mode 19): each toggle is saved as one byte and its
 /// label redrawn; on PC the screen-size row asks first, No (4005) leaves things as they are, Yes
 /// (170391) keeps only the new size and quits, and the next start opens at that size. The row
-/// after it logs out to the title.
+/// after it logs out to the title, where a new guest's create screen draws.
 /// </summary>
 public class SettingsTests
 {
@@ -57,10 +57,11 @@ public class SettingsTests
 	{
 		using GameRun run = new GameRun();
 		string screens = run.Play(Then("key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow",
-			"key DownArrow", "key DownArrow", "key DownArrow", "wait 5", "key Return", "wait 200", "print", "key Return", "wait 60"));
-		string title = screens.Split("---- screen")[^1];
+			"key DownArrow", "key DownArrow", "key DownArrow", "wait 5", "key Return", "wait 200", "print", "key Return", "wait 60", "print"));
+		string title = screens.Split("---- screen")[^2];
 		Assert.True(title.Contains("Server: Local") && !title.Contains("hero"), screens + GameRun.Errors);
 		Assert.Contains("#1 closed", run.ServerLog);
 		Assert.Contains("#2 -> HandleServerMessage (1) len=47 sub=4 login accepted for \"guest2\"", run.ServerLog);
+		Assert.Contains("Race 1", screens.Split("---- screen")[^1]);
 	}
 }
