@@ -761,7 +761,7 @@ public partial class BattleScreen : MenuItem2
 	/// </summary>
 	private void OnStateChanged(int state)
 	{
-		int num = 0;
+		int num = 8;
 		LastChoice = state;
 		if (state == 0)
 		{

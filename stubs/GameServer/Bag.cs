@@ -8,10 +8,11 @@
  * load (HandlePacket sub-command 0), so every change is answered with it; its reader also empties
  * the map's lists (GameMessageHandler.3.cs), which the client fills again only on entering a map.
  * The shop goes out as GameMessageHandler.ReadShop reads it, of the kind set on the console
- * (`shop <kind>`, 0 by default); the consignment shop (kind 2) adds a last tab of the character's
- * own goods: the bag's (phase 0) and those it put on sale (phase 1, DLDALPMHDIK); kind 4 is the
+ * (`shop <kind>`, 0 by default; kind 8 lists every offer in one tab, as it buys by row); the
+ * consignment shop (kind 2) adds a last tab of the character's own goods: the bag's (phase 0) and those it put on sale (phase 1, DLDALPMHDIK); kind 4 is the
  * gift box instead of goods, whose rows the panel's three choices take into the bag one at a time,
- * throw away, or take all (SendShopAction 0/1/2 with the row). What is refused,
+ * throw away, or take all (SendShopAction 0/1/2 with the row); the own goods' menu takes goods off
+ * sale and the goods tabs buy (SendItemUpgrade 1 and 3). What is refused,
  * or has no reader (item details), is answered with a line on the info board (HandleServerMessage 35).
  */
 using System.Collections.Generic;
@@ -83,6 +84,9 @@ public static class Bag
 		("Clothes", new[] { new Offer { Id = 0, Gold = 20 }, new Offer { Id = 1, Gold = 30, Gems = 2 }, new Offer { Id = 1, Rent = 7 } }),
 		("Goods", new[] { new Offer { Id = 2, Gold = 5, Gems = 1 }, new Offer { Id = 2, Charges = 3 } }),
 	};
+
+	// The shop of kind 8, which buys by row (SendShopAction with the row): every offer in one tab.
+	private static readonly Offer[] ByRow = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(Shop, tab => tab.Offers));
 
 	private static readonly ConditionalWeakTable<Character, Belongings> All = new ConditionalWeakTable<Character, Belongings>();
 
@@ -191,6 +195,10 @@ public static class Bag
 				{
 					SendShop(session, b);
 				}
+				break;
+			case "SendItemUpgrade":
+				done = Consign(session, b, (int)f["type"], (int)f["durability"], (int)f["index"]);
+				SendShop(session, b);
 				break;
 			case "SendRefresh":
 				done = "refreshed";
@@ -322,7 +330,8 @@ public static class Bag
 
 	/// <summary>
 	/// Shop action 0 buys with gold, 1 with gems, 2 with the third currency, 3 buys the charge-priced
-	/// goods or rents; the id is the template (the shop kind sent by ShowStore names goods by it).
+	/// goods or rents; the id is the template (the shop kind sent by ShowStore names goods by it),
+	/// or in the shop of kind 8 the row.
 	/// </summary>
 	private static string Buy(Session session, Belongings b, int type, int id)
 	{
@@ -332,7 +341,7 @@ public static class Bag
 			foreach (Offer o in tab.Offers)
 			{
 				bool fits = type == 3 ? o.Rent > 0 || o.Charges > 0 : (type == 0 ? o.Gold : type == 1 ? o.Gems : 0) > 0;
-				if (o.Id == id && fits && offer == null)
+				if ((ShopKind == 8 ? System.Array.IndexOf(ByRow, o) == id : o.Id == id) && fits && offer == null)
 				{
 					offer = o;
 				}
@@ -420,6 +429,36 @@ public static class Bag
 	}
 
 	/// <summary>
+	/// The consignment shop's item requests (SendItemUpgrade, named by the row's id): 1 takes goods
+	/// off sale back into the bag, 3 buys goods of a goods tab with gold (index 0) or gems (1), 2
+	/// collects the gold of goods sold (none are, here); other types are only logged. The shop goes
+	/// back after each.
+	/// </summary>
+	private static string Consign(Session session, Belongings b, int type, int id, int index)
+	{
+		if (type == 3)
+		{
+			return Buy(session, b, index, id);
+		}
+		if (type != 1 || id < 0 || id >= b.OnSale.Count)
+		{
+			if (type == 1 || type == 2)
+			{
+				Info(session, type == 2 ? "Nothing of yours has been sold." : "That is not on sale.");
+			}
+			return null;
+		}
+		Stack s = b.OnSale[id].Goods;
+		if (!Put(b.Bag, s))
+		{
+			Info(session, "There is no room for " + Find(s.Id).Name + ".");
+			return null;
+		}
+		b.OnSale.RemoveAt(id);
+		return Find(s.Id).Name + " x" + s.Count + " taken off sale";
+	}
+
+	/// <summary>
 	/// ReadShop: the kind (the panel's HasWarning), the tab count, and per tab its label (for
 	/// kind 2 the page shown and the page count) and goods: template id, gold and gem price, rent
 	/// time, charge price, consignment phase, count, the id requests name it by and its option.
@@ -427,7 +466,7 @@ public static class Bag
 	private static void SendShop(Session session, Belongings b)
 	{
 		List<(string Label, List<(Offer Offer, sbyte Phase, int Count, int Id)> Rows)> tabs = new List<(string, List<(Offer, sbyte, int, int)>)>();
-		foreach (var tab in ShopKind == 4 ? new (string Label, Offer[] Offers)[0] : Shop)
+		foreach (var tab in ShopKind == 4 ? new (string Label, Offer[] Offers)[0] : ShopKind == 8 ? new[] { (Label: "Goods", Offers: ByRow) } : Shop)
 		{
 			List<(Offer, sbyte, int, int)> rows = new List<(Offer, sbyte, int, int)>();
 			foreach (Offer o in tab.Offers)
@@ -456,6 +495,10 @@ public static class Bag
 		{
 			// The gifts, and the panel's last tab, which shows the character (no goods).
 			tabs.Add(("Gifts", b.Gifts.ConvertAll(g => (new Offer { Id = g.Id }, (sbyte)-1, g.Count, 0))));
+			tabs.Add(("Bag", new List<(Offer, sbyte, int, int)>()));
+		}
+		if (ShopKind == 8)
+		{
 			tabs.Add(("Bag", new List<(Offer, sbyte, int, int)>()));
 		}
 		PayloadWriter w = new PayloadWriter().SByte(ShopKind).SByte(tabs.Count);

@@ -3,7 +3,7 @@ using Xunit;
 /// <summary>
 /// The in-game panel's activities: the attendance and daily reward pages of the activities list,
 /// the task list of the menu's second row, the six-digit code prompt of the list the menu's eighth
-/// row opens, the Stats tab's buy rows and the lucky-pick screen a server table opens. Each is
+/// row opens, the Stats tab's buy rows and the lucky-pick screen a server table opens, whose start key keeps it during its icon sequence. Each is
 /// played in the world and checked in its printout and in the stand-in's log.
 /// </summary>
 public class ActivityTests
@@ -82,6 +82,19 @@ public class ActivityTests
 		Assert.True(printouts[1].Contains("Hủy1") && printouts[1].Contains("Bật0"), screens + GameRun.Errors);
 		Assert.DoesNotContain("Hủy1", printouts[2]);
 		Assert.Contains("-> ApplyShortTable (50)", run.ServerLog);
+	}
+
+	[Fact]
+	public void TheLuckyPicksStartKeyDuringItsIconSequenceKeepsTheScreen()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on AADFBAGBONP send ApplyShortTable b:0 b:4 h:10 h:11 h:12 h:13 b:0 i:1 h:5");
+		run.Tell("on AADFBAGBONP send ApplyShortTable b:1 b:2 h:7 h:8");
+		int from = GameRun.Errors.Length;
+		string screens = Play(run, ToMenu[..^4], new[] { "wait 30", "key F1", "wait 30", "print" });
+		Assert.True(screens.Contains("1000") && !screens.Contains("Shop"), screens + GameRun.Errors);
+		Assert.DoesNotContain("DivideByZeroException", GameRun.Errors.ToString(from, GameRun.Errors.Length - from));
+		Assert.Contains("-> ApplyShortTable (50) len=6 b:1 b:2 h:7 h:8", run.ServerLog);
 	}
 
 	[Fact]

@@ -4,13 +4,13 @@ using Xunit;
 /// <summary>
 /// The in-game panel opened from the world's soft keys: F1 its tabs and menu rows, the bag tab's
 /// item menus (use, take off) whose requests the stand-in answers with the reloaded character, and
-/// F2 the shop, bought from one at a time and many at a time, the consignment shop (kind 2) and the gift box (kind 4).
+/// F2 the shop, bought from one at a time and many at a time, the consignment shop (kind 2: on sale, off sale, bought with gems) and the gift box (kind 4).
 /// </summary>
 public class BagTests
 {
 	private static readonly string[] ToWorld = { "wait 130", "click 400 290", "wait 5", "click 400 290", "wait 200", "click 500 322", "wait 20", "click 380 282", "wait 5", "type tester1", "click 380 352", "wait 5", "type secret", "click 420 482", "wait 20", "click 500 262", "wait 60", "type hero", "key Return", "wait 30", "click 802 150", "wait 5", "click 520 520", "wait 60" };
 
-	private static string Play(GameRun run, params string[] lines)
+	internal static string Play(GameRun run, params string[] lines)
 	{
 		return run.Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(ToWorld, lines)));
 	}
@@ -53,15 +53,22 @@ public class BagTests
 	}
 
 	[Fact]
-	public void TheConsignmentShopPutsTwoOfFiveHerbsOnSaleThroughItsAmountAndPricePrompts()
+	public void TheConsignmentShopPutsTwoOfFiveHerbsOnSaleTakesThemOffAndBuysOneWithGems()
 	{
 		using GameRun run = new GameRun();
 		run.Tell("shop 2");
-		string screens = Play(run, "key F2", "wait 60", "click 300 118", "wait 20", "click 200 170", "wait 20", "click 36 256", "wait 20", "type 2", "wait 5", "key Return", "wait 40", "type 30", "wait 5", "key Return", "wait 40", "click 300 118", "wait 20", "print");
-		string yours = screens.Split("---- screen")[^1];
+		string screens = Play(run, "key F2", "wait 60", "click 300 118", "wait 20", "click 200 170", "wait 20", "click 36 256", "wait 20", "type 2", "wait 5", "key Return", "wait 40", "type 30", "wait 5", "key Return", "wait 40", "click 300 118", "wait 20", "print",
+			"click 200 230", "wait 20", "print", "click 36 304", "wait 40", "click 210 118", "wait 20", "click 200 170", "wait 40", "click 294 256", "wait 40", "click 300 118", "wait 20", "print");
+		string[] shown = screens.Split("---- screen");
 		Assert.Contains("<- DLDALPMHDIK (13) len=20 type=0 durability=0 index=0 amount=30 days=2", run.ServerLog);
 		Assert.Contains("bag=[Herb x3] box=[] accessories=[] on sale=[Herb x2]", run.ServerLog);
-		Assert.True(yours.Contains("[  42, 186] 3") && yours.Contains("[  42, 234] 2") && yours.Contains("[ 402, 234] 30"), screens + GameRun.Errors);
+		Assert.True(shown[^3].Contains("[  42, 186] 3") && shown[^3].Contains("[  42, 234] 2") && shown[^3].Contains("[ 402, 234] 30"), screens + GameRun.Errors);
+		Assert.True(shown[^2].Contains("Cancel") && shown[^2].Contains("Options"), screens + GameRun.Errors);
+		Assert.Contains("<- SendItemUpgrade (95) len=20 type=1 durability=0 index=-1 value=-1 days=-1", run.ServerLog);
+		Assert.Contains("Herb x2 taken off sale: gold=1000 gems=100 worn=[Cloth shirt, Cloth trousers] bag=[Herb x5] box=[] accessories=[] on sale=[]", run.ServerLog);
+		Assert.Contains("<- SendItemUpgrade (95) len=20 type=3 durability=2 index=1 value=1 days=-1", run.ServerLog);
+		Assert.Contains("gems=99", run.ServerLog);
+		Assert.Contains("[  42, 186] 6", shown[^1]);
 	}
 
 	[Fact]
