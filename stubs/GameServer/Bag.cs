@@ -33,11 +33,12 @@ public static class Bag
 		public int Amount;
 	}
 
-	// The item templates the item data (World.cs ItemUpdates) announces.
+	// The item templates the item data (World.cs ItemUpdates) announces. The trousers' option 87 is
+	// the one the consignment shop sells at its special price (BeanSession 10013).
 	private static readonly Template[] Templates =
 	{
 		new Template { Id = 0, Name = "Cloth shirt", Description = "A plain shirt.", Slot = 0, Price = 10, Option = 1, Amount = 2 },
-		new Template { Id = 1, Name = "Cloth trousers", Description = "Plain trousers.", Slot = 1, Price = 10, Option = 1, Amount = 1 },
+		new Template { Id = 1, Name = "Cloth trousers", Description = "Plain trousers.", Slot = 1, Price = 10, Option = 87, Amount = 1 },
 		new Template { Id = 2, Name = "Herb", Description = "Restores a little health.", Slot = -1, Price = 10, Option = 2, Amount = 10 },
 	};
 

@@ -222,17 +222,22 @@ public static class Content
 	}
 
 	/// <summary>
-	/// HandleServerMessage sub-command 8, one ReadItemBlock each: option templates (0), items 0-1
+	/// HandleServerMessage sub-command 8, one ReadItemBlock each: option templates (0, up to the
+	/// trousers' 87), items 0-1
 	/// (1), the range of item files (99), the item table (100), and item file 2 with item 2 (2),
 	/// last because it completes the item update.
 	/// </summary>
 	public static List<byte[]> ItemUpdates()
 	{
 		List<byte[]> blocks = new List<byte[]>();
-		PayloadWriter w = Block(0).SByte(3);
+		PayloadWriter w = Block(0).SByte(88);
 		w.Utf("Attack +#").SByte(0);
 		w.Utf("Defense +#").SByte(0);
 		w.Utf("Health +#").SByte(0);
+		for (int i = 3; i < 88; i++)
+		{
+			w.Utf("Option " + i + " +#").SByte(0);
+		}
 		blocks.Add(w.ToArray());
 		w = Block(1).Short(2);
 		Item(w, 0, "Cloth shirt", "A plain shirt.", 1);

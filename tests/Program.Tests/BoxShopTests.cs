@@ -3,7 +3,8 @@ using Xunit;
 /// <summary>
 /// The rest of the panel's items and shop: the box (filled by the bag tab's Store, sold from by the
 /// shop's bag tab), wearing (also as an accessory), auto use, buying with gems, renting, buying for
-/// charges, and the shop of kind 8, which buys by row.
+/// charges, the shop of kind 8, which buys by row, and the consignment's special
+/// price for goods with option 87.
 /// </summary>
 public class BoxShopTests
 {
@@ -63,5 +64,17 @@ public class BoxShopTests
 		Assert.Contains("<- SendShopAction (118) len=12 type=1 id=3 value=0", run.ServerLog);
 		Assert.Contains("buying Herb for 1 gems: gold=1000 gems=99 worn=[Cloth shirt, Cloth trousers] bag=[Herb x6]", run.ServerLog);
 		Assert.Contains("[  62, 330] 6", screens.Split("---- screen")[^1]);
+	}
+
+	[Fact]
+	public void TrousersWithOptionEightySevenGoOnSaleAtTheSpecialPriceInOnePrompt()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("shop 2");
+		string screens = BagTests.Play(run, "key F1", "wait 40", "click 92 118", "wait 20", "click 200 270", "wait 20", "click 30 352", "wait 30", "key Escape", "wait 10",
+			"key F2", "wait 60", "click 300 118", "wait 20", "click 200 218", "wait 20", "click 36 304", "wait 20", "print", "type 40", "wait 5", "key Return", "wait 40");
+		Assert.Contains("Sell price (special)", screens.Split("---- screen")[^1]);
+		Assert.Contains("<- DLDALPMHDIK (13) len=20 type=0 durability=1 index=1 amount=40 days=1", run.ServerLog);
+		Assert.Contains("on sale=[Cloth trousers]", run.ServerLog);
 	}
 }
