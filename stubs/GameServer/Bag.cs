@@ -12,7 +12,8 @@
  * consignment shop (kind 2) adds a last tab of the character's own goods: the bag's (phase 0) and those it put on sale (phase 1, DLDALPMHDIK); kind 4 is the
  * gift box instead of goods, whose rows the panel's three choices take into the bag one at a time,
  * throw away, or take all (SendShopAction 0/1/2 with the row); the own goods' menu takes goods off
- * sale and the goods tabs buy (SendItemUpgrade 1 and 3). What is refused,
+ * sale, and once bought (the console's `sold`, phase 2) collects their gold, and the goods tabs buy
+ * (SendItemUpgrade 1, 2 and 3). What is refused,
  * or has no reader (item details), is answered with a line on the info board (HandleServerMessage 35).
  */
 using System.Collections.Generic;
@@ -57,6 +58,8 @@ public static class Bag
 		public readonly Stack[] Accessories = new Stack[2];
 		// What the character put on sale in the consignment shop, and the price of each.
 		public readonly List<(Stack Goods, int Price)> OnSale = new List<(Stack, int)>();
+		// What of it was bought (the console's `sold`), until the character collects its gold.
+		public readonly List<(Stack Goods, int Price)> Sold = new List<(Stack, int)>();
 		// The gift box (shop kind 4): what waits for the character, a welcome gift at first.
 		public readonly List<Stack> Gifts = new List<Stack> { new Stack { Id = 2, Count = 3 } };
 		public long Gold = 1000;
@@ -90,6 +93,21 @@ public static class Bag
 	private static readonly Offer[] ByRow = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(Shop, tab => tab.Offers));
 
 	private static readonly ConditionalWeakTable<Character, Belongings> All = new ConditionalWeakTable<Character, Belongings>();
+
+	/// <summary>
+	/// The console's `sold`: every character's goods on sale are bought, as another player would.
+	/// </summary>
+	public static int SellAll()
+	{
+		int count = 0;
+		foreach (KeyValuePair<Character, Belongings> entry in All)
+		{
+			count += entry.Value.OnSale.Count;
+			entry.Value.Sold.AddRange(entry.Value.OnSale);
+			entry.Value.OnSale.Clear();
+		}
+		return count;
+	}
 
 	public static Belongings Of(Character c)
 	{
@@ -432,7 +450,7 @@ public static class Bag
 	/// <summary>
 	/// The consignment shop's item requests (SendItemUpgrade, named by the row's id): 1 takes goods
 	/// off sale back into the bag, 3 buys goods of a goods tab with gold (index 0) or gems (1), 2
-	/// collects the gold of goods sold (none are, here); other types are only logged. The shop goes
+	/// collects the gold of goods sold; other types are only logged. The shop goes
 	/// back after each.
 	/// </summary>
 	private static string Consign(Session session, Belongings b, int type, int id, int index)
@@ -440,6 +458,13 @@ public static class Bag
 		if (type == 3)
 		{
 			return Buy(session, b, index, id);
+		}
+		if (type == 2 && id >= 0 && id < b.Sold.Count)
+		{
+			(Stack goods, int price) = b.Sold[id];
+			b.Sold.RemoveAt(id);
+			b.Gold += price;
+			return Find(goods.Id).Name + " x" + goods.Count + " sold, " + price + " gold collected";
 		}
 		if (type != 1 || id < 0 || id >= b.OnSale.Count)
 		{
@@ -489,6 +514,10 @@ public static class Bag
 			for (int i = 0; i < b.OnSale.Count; i++)
 			{
 				own.Add((new Offer { Id = b.OnSale[i].Goods.Id, Gold = b.OnSale[i].Price }, 1, b.OnSale[i].Goods.Count, i));
+			}
+			for (int i = 0; i < b.Sold.Count; i++)
+			{
+				own.Add((new Offer { Id = b.Sold[i].Goods.Id, Gold = b.Sold[i].Price }, 2, b.Sold[i].Goods.Count, i));
 			}
 			tabs.Add(("Yours", own));
 		}

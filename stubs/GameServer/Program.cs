@@ -89,6 +89,11 @@ public static class Program
 			Log("the shop is now of kind " + kind);
 			return;
 		}
+		if (words.Count == 1 && words[0] == "sold")
+		{
+			Log(Bag.SellAll() + " goods on sale bought");
+			return;
+		}
 		words = ServerMessages.Expand(words);
 		if (words == null)
 		{

@@ -4,7 +4,7 @@ using Xunit;
 /// The rest of the panel's items and shop: the box (filled by the bag tab's Store, sold from by the
 /// shop's bag tab), wearing (also as an accessory), auto use, buying with gems, renting, buying for
 /// charges, the shop of kind 8, which buys by row, and the consignment's special
-/// price for goods with option 87.
+/// price for goods with option 87 and the gold of goods bought.
 /// </summary>
 public class BoxShopTests
 {
@@ -67,14 +67,19 @@ public class BoxShopTests
 	}
 
 	[Fact]
-	public void TrousersWithOptionEightySevenGoOnSaleAtTheSpecialPriceInOnePrompt()
+	public void TrousersWithOptionEightySevenGoOnSaleAtTheSpecialPriceAndOnceBoughtTheirGoldIsCollected()
 	{
 		using GameRun run = new GameRun();
 		run.Tell("shop 2");
+		run.Tell("on DLDALPMHDIK sold");
 		string screens = BagTests.Play(run, "key F1", "wait 40", "click 92 118", "wait 20", "click 200 270", "wait 20", "click 30 352", "wait 30", "key Escape", "wait 10",
-			"key F2", "wait 60", "click 300 118", "wait 20", "click 200 218", "wait 20", "click 36 304", "wait 20", "print", "type 40", "wait 5", "key Return", "wait 40");
-		Assert.Contains("Sell price (special)", screens.Split("---- screen")[^1]);
+			"key F2", "wait 60", "click 300 118", "wait 20", "click 200 218", "wait 20", "click 36 304", "wait 20", "print", "type 40", "wait 5", "key Return", "wait 40",
+			"key Escape", "wait 10", "key F2", "wait 60", "click 300 118", "wait 20", "click 200 218", "wait 20", "print", "click 36 304", "wait 40", "print");
+		string[] shown = screens.Split("---- screen");
+		Assert.Contains("Sell price (special)", shown[1]);
 		Assert.Contains("<- DLDALPMHDIK (13) len=20 type=0 durability=1 index=1 amount=40 days=1", run.ServerLog);
-		Assert.Contains("on sale=[Cloth trousers]", run.ServerLog);
+		Assert.Contains("Collect", shown[2]);
+		Assert.Contains("<- SendItemUpgrade (95) len=20 type=2 durability=0 index=-1 value=-1 days=-1", run.ServerLog);
+		Assert.True(run.ServerLog.Contains("Cloth trousers x1 sold, 40 gold collected: gold=1040") && shown[3].Contains("1,04k gold"), screens + run.ServerLog);
 	}
 }
