@@ -563,12 +563,48 @@ public partial class GameMessageHandler : IWidgetControl
     }
 
     /// <summary>
-    /// Reads a skill-data blob as far as the code shows its layout: the leading skill version,
-    /// which the login check compares with the server's.
+    /// Reads a skill-data blob: the leading skill version, which the login check compares with the
+    /// server's, then the bean tree's nodes with the fields the Stats tab's rows, their menu and
+    /// detail read: id, title, stage count, state, icon, the percent flag, description, names and
+    /// the stages. Each stage is a panel (rank, stage reached, cost, time, value, spacing, label)
+    /// kept in RecordAccessor's table by its rank, whence the character load and HandleSkillUpdate
+    /// fetch the player's panels.
     /// </summary>
     private void ReadSkillData(SignedByteReader reader)
     {
         Level.SkillVersion = reader.ReadSByteOrThrow();
+        StateChecker[] nodes = new StateChecker[reader.ReadSByteOrThrow()];
+        for (int i = 0; i < nodes.Length; i++)
+        {
+            StateChecker node = nodes[i] = new StateChecker();
+            node.Flag = reader.ReadSByteOrThrow();
+            node.Title = reader.ReadStringRaw();
+            node.Width = reader.ReadSByteOrThrow();
+            node.State = reader.ReadSByteOrThrow();
+            node.Depth = reader.ReadInt16BigEndian();
+            node.Height = reader.ReadSByteOrThrow();
+            node.Description = reader.ReadStringRaw();
+            node.Names = new string[reader.ReadSByteOrThrow()];
+            for (int j = 0; j < node.Names.Length; j++)
+            {
+                node.Names[j] = reader.ReadStringRaw();
+            }
+            node.Records = new BeanTreePanel[reader.ReadSByteOrThrow()];
+            for (int j = 0; j < node.Records.Length; j++)
+            {
+                BeanTreePanel panel = node.Records[j] = new BeanTreePanel();
+                panel.Context = node;
+                panel.Rank = reader.ReadInt16BigEndian();
+                panel.Offset = reader.ReadSByteOrThrow();
+                panel.Anchor = reader.ReadInt64BigEndian();
+                panel.Duration = reader.ReadInt32BigEndian();
+                panel.Cooldown = reader.ReadInt16BigEndian();
+                panel.Spacing = reader.ReadInt16BigEndian();
+                panel.Label = reader.ReadStringRaw();
+                RecordAccessor.StoreRecord01(panel);
+            }
+        }
+        Player.GetLocal().BeanTree.Nodes = nodes;
     }
 
     /// <summary>

@@ -1123,7 +1123,7 @@ public class Level : MenuItem2, IValueStore
 	public static PixelImage ELANIGPKCME;
 	public static bool EMHLJEDJHLD;
 	public static EffectTemplate[] EmoteAnimations;
-	public static BeanTreePanel[] EquippedBeans;
+	public static BeanTreePanel[] EquippedBeans = new BeanTreePanel[0];
 	public static int ExitX;
 	public static int ExitY;
 	public static PixelImage ExpBarBack;
@@ -1215,7 +1215,7 @@ public class Level : MenuItem2, IValueStore
 	public static int ScreenMode;
 	public static int ScreenShake;
 	public static int ScrollOffset;
-	public static BeanTreePanel[] SelectedBeans;
+	public static BeanTreePanel[] SelectedBeans = new BeanTreePanel[0];
 	public static PixelImage SelectedButtonImage;
 	public static PixelImage SelectedTabTexture;
 	public static sbyte ServerDataVersion;

@@ -564,7 +564,13 @@ public class Player : IScreenRegion
 	{
 		public StateChecker[] Nodes = new StateChecker[0];
 
-		public StateChecker[] Slots = new StateChecker[0];
+		// The Stats tab's rows past the sixth are the nodes: drawn as Nodes, tapped as Slots,
+		// counted as Entries.
+		public StateChecker[] Slots { get => Nodes; set => Nodes = value; }
+
+		public StateChecker[] Entries { get => Nodes; set => Nodes = value; }
+
+		public int Length;
 	}
 
 	public class MarkData
@@ -597,13 +603,6 @@ public class Player : IScreenRegion
 		public int TypeId;
 
 		public int Index;
-	}
-
-	public class InventoryData
-	{
-		public ItemInstance[] Entries = new ItemInstance[0];
-
-		public int Length;
 	}
 
 	/// <summary>
@@ -675,7 +674,7 @@ public class Player : IScreenRegion
 	public BeanTreePanel ActiveBean;
 	public Level.EffectTemplate ActiveEffect;
 	public OptionData ActiveItem;
-	public BeanTreePanel ActivePanel;
+	public BeanTreePanel ActivePanel { get => ActiveBean; set => ActiveBean = value; }
 	public QuestData ActiveQuest;
 	public ClientOptions ActiveScenario;
 	public QuestData ActiveTask;
@@ -701,12 +700,15 @@ public class Player : IScreenRegion
 	public int Balance;
 	public int BCHNHEAMOFN;
 	public int BCNKOANINNC;
+	// The player's panels, one per planted node of the bean tree (ReceivedPanels as the character
+	// load adds them, Beans as HandleSkillUpdate updates them); StoredBeans are the ones it qualifies.
 	public ObjectList Beans = new ObjectList();
+	// The bean tree's nodes, as the skill data (GameMessageHandler.ReadSkillData) brings them.
 	public TreeData BeanTree = new TreeData();
 	public BeanTreePanel[] BeanTreePanels;
 	public BeanTreePanel[] BeanTrees;
 	public long BestScore;
-	public ObjectList BJEAGLGCMFP = new ObjectList();
+	public ObjectList BJEAGLGCMFP { get => Beans; set => Beans = value; }
 	public MarkData BJEPKKKNIFO;
 	public bool BLCHKILPDNI;
 	public ItemInstance[] BonusItems { get => EquippedItems; set => EquippedItems = value; }
@@ -783,7 +785,7 @@ public class Player : IScreenRegion
 	public bool FJFHBGGIDEM;
 	public int Flags;
 	public int FMDPFACJIAD;
-	public ObjectList FMKNMINCPMK = new ObjectList();
+	public ObjectList FMKNMINCPMK { get => StoredBeans; set => StoredBeans = value; }
 	public Monster FNCBNJIJMHM;
 	public object Focus;
 	public AnimatedSprite FocusedNpc;
@@ -797,7 +799,7 @@ public class Player : IScreenRegion
 	public int FrameIndex;
 	public int FrameToggle;
 	public ItemInstance[][] FusionPages;
-	public TreeData Garden;
+	public TreeData Garden { get => BeanTree; set => BeanTree = value; }
 	public string Gems;
 	public long GLILLOBFJFB;
 	public long Gold { get => Money; set => Money = value; }
@@ -828,7 +830,7 @@ public class Player : IScreenRegion
 	public int IEGFNCOJCKM;
 	public short IJNNEKBGBNA;
 	public int IMMLODEIHJL;
-	public InventoryData Inventory = new InventoryData();
+	public TreeData Inventory { get => BeanTree; set => BeanTree = value; }
 	public ItemInstance[] InventoryItems { get => BagItems; set => BagItems = value; }
 	public bool IsAlive;
 	public bool IsAttached;
@@ -879,7 +881,7 @@ public class Player : IScreenRegion
 	public int LevelState;
 	public int LifeState;
 	public ItemInstance[] LNPCMIAIMIF { get => BagItems; set => BagItems = value; }
-	public object LPJAMIGKHHG;
+	public BeanTreePanel LPJAMIGKHHG { get => ActiveBean; set => ActiveBean = value; }
 	public int MAANCLDFFLN;
 	public bool MAFIOGCMODH;
 	public string MAPHPNODHDL;
@@ -929,12 +931,12 @@ public class Player : IScreenRegion
 	public string PrimaryStat;
 	public ProfileData Profile;
 	public StepData Progress;
-	public ObjectList QualifiedPanels = new ObjectList();
+	public ObjectList QualifiedPanels { get => StoredBeans; set => StoredBeans = value; }
 	public int QuestId;
 	public StepData QuestInfo;
 	public int Race;
 	public int Rank;
-	public ObjectList ReceivedPanels = new ObjectList();
+	public ObjectList ReceivedPanels { get => Beans; set => Beans = value; }
 	public int RenderMode;
 	public sbyte Role;
 	public long Score;
@@ -1001,6 +1003,28 @@ public class Player : IScreenRegion
 	public int Variant;
 	public int VelocityY;
 
+	/// <summary>
+	/// The player's panel on a node of the bean tree, matched by the node's id as HandleSkillUpdate
+	/// matches them, or null while the node is not planted.
+	/// </summary>
+	public BeanTreePanel FindProgress(StateChecker checker)
+	{
+		for (int i = 0; i < Beans.Size(); i++)
+		{
+			BeanTreePanel panel = (BeanTreePanel)Beans.ElementAt(i);
+			if (panel.Context.Id == checker.Id)
+			{
+				return panel;
+			}
+		}
+		return null;
+	}
+
+	public BeanTreePanel FindTreePanel(StateChecker checker)
+	{
+		return FindProgress(checker);
+	}
+
 	// Named by their callers without a sign of what they do: they do nothing here.
 	public void AddItem(object value, int value2) { }
 	public void AIACLGMOANH() { }
@@ -1013,8 +1037,6 @@ public class Player : IScreenRegion
 	public void DrawPortrait(UiPainter painter, int value, int value2, int value3, int value4, bool flag) { }
 	public void EKJFMDHLCCM() { }
 	public void EPFEIALNNJE() { }
-	public BeanTreePanel FindProgress(StateChecker checker) { return null; }
-	public BeanTreePanel FindTreePanel(StateChecker checker) { return null; }
 	public void FinishMove() { }
 	public string FormatStatus() { return null; }
 	public string GetAltTitle() { return null; }

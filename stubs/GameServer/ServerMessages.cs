@@ -49,6 +49,9 @@ public static class ServerMessages
 		["kill"] = ("kill <monster>", a => Words("HandleMonsterUpdate", "b:23", "b:" + a[0])),
 		["animate"] = ("animate <player id> <animation> [first] [second] [duration] [flag]", a => Words("ReadPlayerAction", "b:0", "i:" + a[0], "h:" + a[1], "b:" + Arg(a, 2, "0"), "b:" + Arg(a, 3, "0"), "h:" + Arg(a, 4, "20"), "b:" + Arg(a, 5, "0"))),
 		["effect"] = ("effect <player id> <animation> [dx] [dy] [duration] [layer]", a => Words("ApplyEffectChange", "b:0", "i:" + a[0], "h:" + a[1], "b:" + Arg(a, 2, "0"), "b:" + Arg(a, 3, "0"), "h:" + Arg(a, 4, "20"), "b:" + Arg(a, 5, "0"))),
+		// HandlePacket 117, read by HandleSkillUpdate: with a percent (tenths) the growth of the
+		// player's panel of that rank, without it the stage of that rank replaces the panel on its node.
+		["bean"] = ("bean <rank> [percent]", a => a.Count > 1 ? Words("HandlePacket", "b:117", "h:" + a[0], "b:0", "h:" + a[1]) : Words("HandlePacket", "b:117", "h:" + a[0])),
 		// HandlePacket 118: the server's menu list, each entry "caption:hint:id".
 		["menu"] = ("menu <caption:hint:id> ...", MenuList),
 	};

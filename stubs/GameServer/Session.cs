@@ -123,7 +123,7 @@ public class Session
 				Send(Opcodes.ToClient.HandleServerMessage, Content.MapUpdate(), "sub=6 map data version=" + Content.MapVersion + " maps=1 npcTemplates=2 monsterTemplates=1");
 				break;
 			case "RequestSkillUpdate":
-				Send(Opcodes.ToClient.HandleServerMessage, Content.SkillUpdate(), "sub=7 skill data version=" + Content.SkillVersion);
+				Send(Opcodes.ToClient.HandleServerMessage, Content.SkillUpdate(), "sub=7 skill data version=" + Content.SkillVersion + " bean tree nodes=2 stages=3,2");
 				break;
 			case "RequestItemUpdate":
 				foreach (byte[] block in Content.ItemUpdates())
@@ -206,7 +206,7 @@ public class Session
 			return;
 		}
 		inWorld = true;
-		Send(Opcodes.ToClient.HandlePacket, Content.CharacterLoad(character), "sub=0 character id=" + character.Id + " name=\"" + character.Name + "\" equipment=2 bag=3");
+		Send(Opcodes.ToClient.HandlePacket, Content.CharacterLoad(character), "sub=0 character id=" + character.Id + " name=\"" + character.Name + "\" equipment=2 bag=3 panels=10");
 		TutorialSteps.Enter(this, character);
 		Send(Opcodes.ToClient.LoadMapInfo, Content.MapInfo(character), "player x=" + character.X + " y=" + character.Y + " monsters=1 npcs=2");
 		Send(Opcodes.ToClient.HandleServerMessage, Content.MapTemplate(), "sub=10 map template " + Content.MapWidth + "x" + Content.MapHeight);

@@ -214,11 +214,13 @@ public static class Content
 	}
 
 	/// <summary>
-	/// HandleServerMessage sub-command 7: the client's skill reader takes the skill version only.
+	/// HandleServerMessage sub-command 7: the skill version and the bean tree (BeanTree.cs).
 	/// </summary>
 	public static byte[] SkillUpdate()
 	{
-		return new PayloadWriter().SByte(7).SByte(SkillVersion).ToArray();
+		PayloadWriter w = new PayloadWriter().SByte(7).SByte(SkillVersion);
+		BeanTree.Write(w);
+		return w.ToArray();
 	}
 
 	/// <summary>
@@ -287,7 +289,7 @@ public static class Content
 		// Id, a byte, the race the create screen chose, the head part, the name.
 		w.Int(c.Id).SByte(0).SByte(c.Race).Short(0).Utf(c.Name);
 		w.SByte(0).SByte(0).Long(c.Exp).Short(0).Short(0).SByte(0);
-		w.SByte(0);
+		BeanTree.WriteLoad(w);
 		// The money, the worn equipment, bag, box and accessories, as the character keeps them.
 		Bag.WriteLoad(w, c);
 		w.Short(0);

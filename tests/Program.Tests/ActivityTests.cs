@@ -9,16 +9,16 @@ using Xunit;
 public class ActivityTests
 {
 	// Log in, make and choose the character, open the panel (F1) on its menu tab (the last one).
-	private static readonly string[] ToMenu = { "wait 130", "click 400 290", "wait 5", "click 400 290", "wait 200", "click 500 322", "wait 20", "click 380 282", "wait 5", "type tester1", "click 380 352", "wait 5", "type secret", "click 420 482", "wait 20", "click 500 262", "wait 60", "type hero", "key Return", "wait 30", "click 802 150", "wait 5", "click 520 520", "wait 60", "key F1", "wait 40", "key LeftArrow", "wait 5" };
+	internal static readonly string[] ToMenu = { "wait 130", "click 400 290", "wait 5", "click 400 290", "wait 200", "click 500 322", "wait 20", "click 380 282", "wait 5", "type tester1", "click 380 352", "wait 5", "type secret", "click 420 482", "wait 20", "click 500 262", "wait 60", "type hero", "key Return", "wait 30", "click 802 150", "wait 5", "click 520 520", "wait 60", "key F1", "wait 40", "key LeftArrow", "wait 5" };
 
 	// A tap picks a row and a second tap on it runs it; rows are 48 pixels apart from y 178.
-	private static string[] Row(int row)
+	internal static string[] Row(int row)
 	{
 		string tap = "click 230 " + (178 + 48 * row);
 		return new[] { tap, "wait 5", tap, "wait 30" };
 	}
 
-	private static string Play(GameRun run, params string[][] parts)
+	internal static string Play(GameRun run, params string[][] parts)
 	{
 		return run.Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.SelectMany(parts, p => p)));
 	}
