@@ -385,12 +385,6 @@ public partial class BeanSession : IValueNotifier, IValueStore {
     }
 
     /// <summary>
-    /// On tab 0 the rows are the dialog list plus one extra row just past the last entry; on tab 1
-    /// the item menu opens instead. Row -1 or an empty list does nothing. The extra row at index
-    /// ItemCount() clears PendingAction, resets the selection and requests dialogs again. Rows past
-    /// that are ignored.
-    /// </summary>
-    /// <summary>
     /// Mode 18's row action: the one-entry Use menu of HandleSelection3 for a row of ItemSource,
     /// the list DrawItemList3 shows.
     /// </summary>
@@ -409,6 +403,12 @@ public partial class BeanSession : IValueNotifier, IValueStore {
         ActivePopup = null;
     }
 
+    /// <summary>
+    /// On tab 0 the rows are the dialog list plus one extra row just past the last entry; on tab 1
+    /// the item menu opens instead. Row -1 or an empty list does nothing. The extra row at index
+    /// ItemCount() clears PendingAction, resets the selection and requests dialogs again. Rows past
+    /// that are ignored.
+    /// </summary>
     private void HandleSelection3() {
         if (SelectedIndex2 == 0) {
             if (SelectedIndex == -1 || Dialogs.ItemCount() == 0) {

@@ -225,9 +225,8 @@ public static class Content
 
 	/// <summary>
 	/// HandleServerMessage sub-command 8, one ReadItemBlock each: option templates (0, up to the
-	/// trousers' 87), items 0-1
-	/// (1), the range of item files (99), the item table (100), and item file 2 with item 2 (2),
-	/// last because it completes the item update.
+	/// trousers' 87), items 0-1 (1), the range of item files (99), the item table (100), and item
+	/// file 2 with item 2 (2), last because it completes the item update.
 	/// </summary>
 	public static List<byte[]> ItemUpdates()
 	{
