@@ -21,13 +21,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public ObjectList ButtonSlots = new ObjectList();
 
 	/// <summary>
-	/// The TextSlot28 (special price) twin of the TextSlot27 branches of SetValue: the typed price
-	/// goes out with kind 1, as the special upgrade commands 11000/11001 send it, and the last value
-	/// is 1 for choice 0 (a single item) or the item's ExpiryDays for choice 1.
+	/// The TextSlot28 (special price) branches of SetValue: the typed price is kept in the item's
+	/// Cooldown, where the special sale commands read it, and a yes/no question asks to sell: Yes
+	/// runs 11000 (a single item, choice 0) or 11001 (the item's ExpiryDays, choice 1), No 11002.
 	/// </summary>
 	private void SubmitSlotChoice(int choice)
 	{
-		GameClient3.GetInstance().DLDALPMHDIK(0, SelectedItem.Durability, 1, int.Parse(Dialog.InputBox.GetText()), choice == 0 ? 1 : SelectedItem.ExpiryDays);
+		SelectedItem.Cooldown = int.Parse(Dialog.InputBox.GetText());
+		GameState.ShowConfirm(GameCommandMenu.TextSlot28 + ": " + SelectedItem.Cooldown + "?", new MenuButton(GameCommandMenu.YesText, this, 11000 + choice, SelectedItem), new MenuButton(GameCommandMenu.NoText, this, 11002, null));
 	}
 
 	/// <summary>

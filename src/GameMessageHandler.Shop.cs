@@ -6,7 +6,9 @@
  * the page count, which the panel's page counter and paging read) and its goods: template id, the
  * two prices, the rent time, the price of goods bought with charges (shown worn, IsEquipped), the
  * consignment phase, the count, the id the consignment requests name it by (Durability) and its
- * options. The goods become the player's ShopTabs and the panel opens on its shop page (mode 1).
+ * options. The goods become the player's ShopTabs and the panel opens on its shop page (mode 1);
+ * the consignment shop, on a screen wide enough for two panels, also opens the side panel of the
+ * player's own goods (mode 17, the tab at index 4).
  */
 public partial class GameMessageHandler : IWidgetControl
 {
@@ -58,5 +60,11 @@ public partial class GameMessageHandler : IWidgetControl
 		GameState.Client.AllItems[1] = labels;
 		GameState.Client.StartSession(kind);
 		GameState.Client.Open();
+		if (kind == 2 && GameState.ScreenWidth > 2 * BeanSession.DefaultWidth)
+		{
+			GameState.ActiveSession = new BeanSession();
+			GameState.ActiveSession.OpenSelection();
+			GameState.ActiveSession.Open();
+		}
 	}
 }

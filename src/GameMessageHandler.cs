@@ -539,6 +539,9 @@ public partial class GameMessageHandler : IWidgetControl
             case Opcodes.ToClient.ReadTutorial:
                 ReadTutorial(frame);
                 break;
+            case Opcodes.ToClient.ReadPlayerStats:
+                ReadPlayerStats(frame);
+                break;
             case Opcodes.ToClient.OpenTextDialog:
                 MessageDialog.OpenTextDialog(frame.GetHeader().ReadStringRaw(), frame.GetHeader().ReadInt32BigEndian(), null);
                 break;

@@ -77,6 +77,12 @@ public partial class GameState : IValueNotifier
 		{
 			EHGGAHKOPCM.UpdateAnimations();
 		}
+		else if (secondPanel != null && secondPanel.IsActive && secondPanel.Dialog != null && secondPanel.Dialog.IsActive)
+		{
+			// The side panel's prompt (a price for its own goods) takes the frame and the typed keys.
+			secondPanel.Update();
+			secondPanel.UpdateHudButtons();
+		}
 		else if (Client.IsActive || secondPanel != null && secondPanel.IsActive)
 		{
 			// A prompt of the shared chat window opened over the panel (the shop's "buy many")
@@ -145,6 +151,11 @@ public partial class GameState : IValueNotifier
 		if (secondPanel != null && secondPanel.IsActive)
 		{
 			secondPanel.RenderScene(painter);
+			ResetTranslate(painter);
+			if (secondPanel.Dialog != null)
+			{
+				secondPanel.Dialog.DrawChat(painter);
+			}
 		}
 		ResetTranslate(painter);
 		if (Instance.IsOpen)

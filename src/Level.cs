@@ -686,11 +686,21 @@ public class Level : MenuItem2, IValueStore
 
 	/// <summary>
 	/// The head of the map-info message, read before the rest is kept for the map template: the
+	/// map (its key, whose name in the map data the map load's banner shows) and its zone, the
 	/// map's tile set, then that set's row of the tile tables LoadLayerData applies (a count; per
-	/// entry the flag bits, a count and the tile numbers that get them).
+	/// entry the flag bits, a count and the tile numbers that get them). A new map drops what the
+	/// one before it held: its creatures, NPCs, items, other players, regions and their captions.
 	/// </summary>
 	public static void ReadMapHead(SignedByteReader reader)
 	{
+		NCKKHDEIAEE();
+		GEINAFFIOMI.ClearAll();
+		INNBLPFMHJH.ClearAll();
+		TileMapRenderer.PlayerItems.ClearAll();
+		MenuItem.Registry.ClearAll();
+		TileMapRenderer.CurrentKey = reader.ReadSByteOrThrow();
+		TileMapRenderer.PreviousKey = reader.ReadSByteOrThrow();
+		TileMapRenderer.StatusText = TileMapRenderer.MenuItems[TileMapRenderer.CurrentKey];
 		TileMapRenderer.CurrentLevel = reader.ReadSByteOrThrow();
 		int set = TileMapRenderer.CurrentLevel - 1;
 		if (TileMapRenderer.TileEffectIds == null || TileMapRenderer.TileEffectIds.Length <= set)

@@ -264,5 +264,11 @@ public static class Opcodes
 		/// GameMessageHandler.ReadTutorial: the player's tutorial stage and step, two sbytes.
 		/// </summary>
 		public const sbyte ReadTutorial = 70;
+
+		/// <summary>
+		/// GameMessageHandler.ReadPlayerStats: the stats tree's four levels (longs) and the bonus (an
+		/// sbyte), which the panel's Stats tab draws and prices.
+		/// </summary>
+		public const sbyte ReadPlayerStats = 71;
 	}
 }

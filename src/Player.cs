@@ -743,7 +743,7 @@ public class Player : IScreenRegion
 	public ConversationData Conversation;
 	public string Coupons;
 	public int CritChance;
-	public int CritPercent;
+	public int CritPercent { get => CritChance; set => CritChance = value; }
 	public object Currency;
 	public MapData CurrentMap;
 	public object CurrentMove;
@@ -779,7 +779,7 @@ public class Player : IScreenRegion
 	public int FacingDir;
 	public int FDCJOPKNKFG;
 	public int FirstItemCount;
-	public long FirstItemPrice;
+	public long FirstItemPrice { get => FirstStatLevel; set => FirstStatLevel = value; }
 	public long FirstStatLevel;
 	public object FirstStatUpgrades;
 	public bool FJFHBGGIDEM;
@@ -848,7 +848,7 @@ public class Player : IScreenRegion
 	public bool IsRepositioned;
 	public bool IsTimedStateOn;
 	public bool IsVisible;
-	public ItemInstance[][] ItemPages;
+	public ItemInstance[][] ItemPages { get => ShopTabs; set => ShopTabs = value; }
 	public ItemInstance[] Items
 	{
 		get
@@ -945,7 +945,7 @@ public class Player : IScreenRegion
 	public int ScreenY;
 	public string SecondaryStat;
 	public int SecondItemCount;
-	public long SecondItemPrice;
+	public long SecondItemPrice { get => SecondStatLevel; set => SecondStatLevel = value; }
 	public long SecondStatLevel;
 	public object SecondStatUpgrades;
 	public int SelectedId;
@@ -979,11 +979,11 @@ public class Player : IScreenRegion
 	public StepData TaskInfo;
 	public string TertiaryStat;
 	public int ThirdItemCount;
-	public long ThirdItemPrice;
+	public long ThirdItemPrice { get => ThirdStatLevel; set => ThirdStatLevel = value; }
 	public long ThirdStatLevel;
 	public object ThirdStatUpgrades;
 	public int Tier;
-	public int TierLevel;
+	public int TierLevel { get => BonusPercent; set => BonusPercent = value; }
 	public int TileSetIndex;
 	public float TimedStateDuration;
 	public int TimedStateElapsed;
@@ -996,7 +996,7 @@ public class Player : IScreenRegion
 	/// as the server last sent them (GameMessageHandler.ReadTutorial); null until then.
 	/// </summary>
 	public StepData Tutorial;
-	public int UpgradeLevel;
+	public int UpgradeLevel { get => (int)FourthStatLevel; set => FourthStatLevel = value; }
 	public bool UseAltTitle;
 	public bool UseCustomTitle;
 	public bool UsesPathfinding;

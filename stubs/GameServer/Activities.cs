@@ -2,11 +2,14 @@
  * Part of the stand-in for the game's server, written for this client: the activities of the
  * world. On entering the world a client gets the activities list (ReadRecordList: attendance and
  * the spending reward) and the week's attendance states (HandlePacket -72, read by
- * GameMessageHandler.ReadGroupStatus). Requests are answered with what the client's handler reads,
- * built from the request: a claimed day turns to state 1; the task list (SendListRequest type 0) is
- * sent as PacketDispatcher.ReadEntitySnapshot reads it, and a used entry (HEJJDNBGPPD) comes back
- * owned (status 1). Requests whose answer the client reads nowhere get a line on the info board
- * (HandleServerMessage 35) saying what was received. The states are kept per connection.
+ * GameMessageHandler.ReadGroupStatus). Requests are answered with what the client's handler reads:
+ * a claimed day turns to state 1 and its gold is given (the counters, HandlePacket 4), a claimed day
+ * or spending tier is refused when claimed again; the task list (SendListRequest type 0) is sent as
+ * PacketDispatcher.ReadEntitySnapshot reads it, and a used entry (HEJJDNBGPPD) comes back owned
+ * (status 1); a stats row bought (SendAmountRequest) spends its gold and raises its level (sent to
+ * GameMessageHandler.ReadPlayerStats). Answers the client reads nowhere (a reward's contents, the
+ * spending tiers' states) go on the info board (HandleServerMessage 35). The states are kept per
+ * character while the server runs.
  */
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -17,6 +20,8 @@ public static class Activities
 	{
 		// One state per day of the week: 0 can be claimed, 1 is claimed.
 		public readonly sbyte[] Days = new sbyte[7];
+		// The spending reward's tiers claimed.
+		public readonly bool[] Tiers = new bool[6];
 		public readonly List<Task> Tasks = new List<Task>();
 	}
 
@@ -32,11 +37,11 @@ public static class Activities
 		public sbyte Stages;
 	}
 
-	private static readonly ConditionalWeakTable<Session, State> States = new ConditionalWeakTable<Session, State>();
+	private static readonly ConditionalWeakTable<Character, State> States = new ConditionalWeakTable<Character, State>();
 
-	private static State Of(Session session)
+	private static State Of(Character c)
 	{
-		return States.GetValue(session, s =>
+		return States.GetValue(c, _ =>
 		{
 			State state = new State();
 			// Seven tasks, so the client shows two pages of five; tasks 2 and 5 are owned and task 7
@@ -52,22 +57,27 @@ public static class Activities
 	/// <summary>
 	/// What the world's client is sent on entering: the activities list and the attendance states.
 	/// </summary>
-	public static void Enter(Session session)
+	public static void Enter(Session session, Character c)
 	{
 		PayloadWriter w = new PayloadWriter().SByte(2);
 		w.Short(0).Utf("Điểm danh");
 		w.Short(1).Utf("Tiêu phí");
 		session.Send(Opcodes.ToClient.ReadRecordList, w.ToArray(), "activities=2 \"Điểm danh\" \"Tiêu phí\"");
-		SendDays(session, Of(session));
+		SendDays(session, Of(c));
+		Stats.Send(session, c);
 	}
 
-	public static void Answer(Session session, string name, Dictionary<string, object> fields)
+	public static void Answer(Session session, Character c, string name, Dictionary<string, object> fields)
 	{
-		State state = Of(session);
+		if (c == null)
+		{
+			return;
+		}
+		State state = Of(c);
 		switch (name)
 		{
 			case "KJBMLAPIHCN":
-				Info(session, "Phần thưởng ngày " + (Number(fields, "day") + 1));
+				Info(session, "Phần thưởng ngày " + (Number(fields, "day") + 1) + ": " + DayGold(Number(fields, "day")) + " vàng");
 				break;
 			case "IJBOAEJCDBP":
 			{
@@ -76,14 +86,27 @@ public static class Activities
 				{
 					state.Days[day] = 1;
 					SendDays(session, state);
+					Bag.Of(c).Gold += DayGold(day);
+					Stats.SendCounters(session, c, "day " + (day + 1) + " claimed");
+				}
+				else if (day >= 0 && day < 7)
+				{
+					Info(session, "Đã nhận");
 				}
 				break;
 			}
 			case "NPLNBEMJDMF":
-				Info(session, "Đã nhận mốc " + (Number(fields, "index") + 1));
+			{
+				int tier = Number(fields, "index");
+				if (tier >= 0 && tier < state.Tiers.Length)
+				{
+					Info(session, state.Tiers[tier] ? "Đã nhận" : "Đã nhận mốc " + (tier + 1));
+					state.Tiers[tier] = true;
+				}
 				break;
+			}
 			case "FLHGKNFHHPL":
-				Info(session, "Thỏi vàng " + (Number(fields, "index") + 1));
+				Info(session, "Mốc " + (Number(fields, "index") + 1) + ": " + (Number(fields, "index") + 1) + " thỏi vàng");
 				break;
 			case "SendListRequest":
 				if (Number(fields, "type") == 0)
@@ -102,12 +125,18 @@ public static class Activities
 				break;
 			}
 			case "SendAmountRequest":
-				Info(session, "Nâng dòng " + Number(fields, "index") + " x" + Number(fields, "amount"));
+				Stats.Buy(session, c, Number(fields, "index"), Number(fields, "amount"));
 				break;
 			case "DGMEMELJPPG":
 				Info(session, "Mã " + Number(fields, "code").ToString("D6"));
 				break;
 		}
+	}
+
+	// The gold a day of the week gives when claimed.
+	private static int DayGold(int day)
+	{
+		return (day + 1) * 100;
 	}
 
 	/// <summary>

@@ -9,7 +9,9 @@
  * the map's lists (GameMessageHandler.3.cs), which the client fills again only on entering a map.
  * The shop goes out as GameMessageHandler.ReadShop reads it, of the kind set on the console
  * (`shop <kind>`, 0 by default; kind 8 lists every offer in one tab, as it buys by row); the
- * consignment shop (kind 2) adds a last tab of the character's own goods: the bag's (phase 0) and those it put on sale (phase 1, DLDALPMHDIK); kind 4 is the
+ * consignment shop (kind 2) adds, at the tab index 4 the client reads (after empty tabs up to it), a
+ * tab of the character's own goods: the bag's (phase 0) and those it put on sale (phase 1,
+ * DLDALPMHDIK, or SendItemUpgrade 0 at the special price); kind 4 is the
  * gift box instead of goods, whose rows the panel's three choices take into the bag one at a time,
  * throw away, or take all (SendShopAction 0/1/2 with the row); the own goods' menu takes goods off
  * sale, and once bought (the console's `sold`, phase 2) collects their gold, and the goods tabs buy
@@ -193,9 +195,15 @@ public static class Bag
 				{
 					done = Sell(session, b, (sbyte)f["kind"] == 0 ? b.Bag : b.Box, (short)f["id"]);
 				}
-				else
+				else if (b.OnSale.Count == 0)
 				{
 					Info(session, "Nothing of yours is on sale.");
+				}
+				else
+				{
+					// Sale action 1 names goods of the character's on sale (no button of the
+					// client sends it: BeanSession 3003 has no caller): they are taken off sale.
+					done = Consign(session, b, 1, (short)f["id"], 0);
 				}
 				break;
 			case "SendShopAction":
@@ -216,7 +224,7 @@ public static class Bag
 				}
 				break;
 			case "SendItemUpgrade":
-				done = Consign(session, b, (int)f["type"], (int)f["durability"], (int)f["index"]);
+				done = (int)f["type"] == 0 ? PutOnSale(session, b, (int)f["durability"], (int)f["value"], (int)f["days"]) : Consign(session, b, (int)f["type"], (int)f["durability"], (int)f["index"]);
 				SendShop(session, b);
 				break;
 			case "SendRefresh":
@@ -450,7 +458,7 @@ public static class Bag
 	/// <summary>
 	/// The consignment shop's item requests (SendItemUpgrade, named by the row's id): 1 takes goods
 	/// off sale back into the bag, 3 buys goods of a goods tab with gold (index 0) or gems (1), 2
-	/// collects the gold of goods sold; other types are only logged. The shop goes
+	/// collects the gold of goods sold; other types but 0 (PutOnSale's) are only logged. The shop goes
 	/// back after each.
 	/// </summary>
 	private static string Consign(Session session, Belongings b, int type, int id, int index)
@@ -519,6 +527,10 @@ public static class Bag
 			{
 				own.Add((new Offer { Id = b.Sold[i].Goods.Id, Gold = b.Sold[i].Price }, 2, b.Sold[i].Goods.Count, i));
 			}
+			while (tabs.Count < 4)
+			{
+				tabs.Add(("More", new List<(Offer, sbyte, int, int)>()));
+			}
 			tabs.Add(("Yours", own));
 		}
 		if (ShopKind == 4)
@@ -569,7 +581,7 @@ public static class Bag
 		return "[" + string.Join(", ", names) + "]";
 	}
 
-	private static void Info(Session session, string text)
+	public static void Info(Session session, string text)
 	{
 		session.Send(Opcodes.ToClient.HandleServerMessage, new PayloadWriter().SByte(35).Utf(text).ToArray(), "sub=35 info \"" + text + "\"");
 	}

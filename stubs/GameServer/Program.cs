@@ -8,8 +8,9 @@
  *   send <ToClient name> [b:sbyte B:byte z:bool h:short i:int l:long s:text "text"] ...
  * e.g. `send HandleServerMessage b:35 "Hello"`, or a short form of it (ServerMessages.cs), e.g.
  * `info "Hello"`; `on <request name or connect> <line>` holds the line until a client sends that
- * request (or gets its key) and then sends it to that client; `exp <name> <amount>` gives the
- * characters of that name experience, sent when they enter the world; `shop <kind>` sets the kind
+ * request (or gets its key) and then sends it to that client; `exp <name> <amount>` and
+ * `gold <name> <amount>` give the characters of that name experience or gold, sent when they
+ * enter the world; `shop <kind>` sets the kind
  * of the shop the client is sent (Bag.cs).
  */
 using System;
@@ -80,7 +81,12 @@ public static class Program
 		}
 		if (words.Count == 3 && words[0] == "exp" && long.TryParse(words[2], out long exp))
 		{
-			Log("experience " + exp + " given to " + Accounts.SetExp(words[1].Trim('"'), exp) + " character(s) named " + words[1]);
+			Log("experience " + exp + " given to " + Accounts.Change(words[1].Trim('"'), c => c.Exp = exp) + " character(s) named " + words[1]);
+			return;
+		}
+		if (words.Count == 3 && words[0] == "gold" && long.TryParse(words[2], out long gold))
+		{
+			Log("gold " + gold + " given to " + Accounts.Change(words[1].Trim('"'), c => Bag.Of(c).Gold = gold) + " character(s) named " + words[1]);
 			return;
 		}
 		if (words.Count == 2 && words[0] == "shop" && sbyte.TryParse(words[1], out sbyte kind))

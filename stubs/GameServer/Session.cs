@@ -60,7 +60,6 @@ public class Session
 				string text = RequestLayouts.Decode(name, payload, fields);
 				Program.Log(tag + " <- " + name + " (" + opcode + ") len=" + length + text);
 				Answer(name, fields);
-				Activities.Answer(this, name, fields);
 				ServerMessages.Happened(this, name);
 			}
 		}
@@ -136,6 +135,21 @@ public class Session
 				{
 					character.X = (short)fields["x"];
 					character.Y = (short)fields["y"];
+					// A move that ends in the map's gateway takes the character to the other map.
+					if (inWorld && Content.InGateway(character))
+					{
+						string from = Content.MapNames[character.Map];
+						Content.ChangeMap(character);
+						SendMap("map change from " + from + " to ");
+					}
+				}
+				break;
+			case "RequestJoin":
+				// The menu's "Change zone": the same map in its next zone.
+				if (inWorld)
+				{
+					character.Zone = (sbyte)((character.Zone + 1) % Content.Zones);
+					SendMap("zone change on ");
 				}
 				break;
 			case "ConfirmClientReady":
@@ -165,6 +179,7 @@ public class Session
 		Social.Answer(this, before, name, fields);
 		TutorialSteps.Answer(this, before, name, fields);
 		Bag.Answer(this, before, name, fields);
+		Activities.Answer(this, before, name, fields);
 	}
 
 	private static string Text(Dictionary<string, object> fields, string name)
@@ -191,13 +206,13 @@ public class Session
 	/// </summary>
 	private void SendCharacterList()
 	{
-		List<string> names = account.Characters.ConvertAll(c => "\"" + c.Name + "\"");
+		List<string> names = account.Characters.ConvertAll(c => "\"" + c.Name + "\" (head " + c.Head + " body " + c.Body + " legs " + c.Legs + ")");
 		Send(Opcodes.ToClient.ReadCharacterList, Content.CharacterList(account), "characters of \"" + account.Name + "\": " + (names.Count == 0 ? "none" : string.Join(", ", names)));
 	}
 
 	/// <summary>
-	/// Once a character is chosen: the character, the map info (kept by the client), then the
-	/// map template that makes it load both and enter the world.
+	/// Once a character is chosen: the character, its own info, its tutorial step and its map,
+	/// which makes the client enter the world.
 	/// </summary>
 	private void EnterWorld()
 	{
@@ -206,11 +221,21 @@ public class Session
 			return;
 		}
 		inWorld = true;
-		Send(Opcodes.ToClient.HandlePacket, Content.CharacterLoad(character), "sub=0 character id=" + character.Id + " name=\"" + character.Name + "\" equipment=2 bag=3 panels=10");
+		Send(Opcodes.ToClient.HandlePacket, Content.CharacterLoad(character), "sub=0 character id=" + character.Id + " name=\"" + character.Name + "\" head=" + character.Head + " equipment=2 bag=3 panels=10");
+		Send(Opcodes.ToClient.HandlePacket, Content.PlayerInfo(character), "sub=7 player info hp=" + character.Hp + "/" + character.MaxHp + " defense=" + character.Defense + " critical=" + character.Crit + "%");
 		TutorialSteps.Enter(this, character);
-		Send(Opcodes.ToClient.LoadMapInfo, Content.MapInfo(character), "player x=" + character.X + " y=" + character.Y + " monsters=1 npcs=2");
+		SendMap("entering ");
+		Activities.Enter(this, character);
+	}
+
+	/// <summary>
+	/// The character's map: the map info (kept by the client), then the map template that makes
+	/// it load both.
+	/// </summary>
+	private void SendMap(string why)
+	{
+		Send(Opcodes.ToClient.LoadMapInfo, Content.MapInfo(character), why + Content.MapNames[character.Map] + " zone " + character.Zone + ": player x=" + character.X + " y=" + character.Y);
 		Send(Opcodes.ToClient.HandleServerMessage, Content.MapTemplate(), "sub=10 map template " + Content.MapWidth + "x" + Content.MapHeight);
-		Activities.Enter(this);
 	}
 
 	/// <summary>

@@ -2,8 +2,9 @@
  * Part of the stand-in for the game's server, written for this client: the accounts it keeps (in
  * memory, while it runs), and the messages it builds, each in the order and widths the client's
  * reader takes them (GameMessageHandler.HandleServerMessage, ReadGameData, ReadItemBlock,
- * ReadNetworkResources, HandlePacket, LoadMapInfo). The content is one small map with a ground,
- * two NPCs, one monster, three items and the versions the login announces.
+ * ReadNetworkResources, HandlePacket, LoadMapInfo). The content is two small maps with a ground,
+ * joined by a gateway at the edge of each (the village, with two NPCs and one monster, and the
+ * forest, with one NPC), three items and the versions the login announces.
  */
 using System.Collections.Generic;
 
@@ -13,9 +14,24 @@ public class Character
 	public string Name;
 	public short X;
 	public short Y;
-	// The main choice and sub-choice the create screen sent.
+	// The main choice and sub-choice the create screen sent, and the parts they give: the head
+	// by the hair, the body and legs by the race (part sets of kind 0, 1 and 2, Content.Parts).
 	public sbyte Race;
 	public sbyte Hair;
+	public short Head => (short)(3 * Hair);
+	public short Body => (short)(1 + 3 * Race);
+	public short Legs => (short)(2 + 3 * Race);
+	// Hit points, ki, defense and the critical chance (a percent), and the stats tree's levels
+	// (Stats.cs).
+	public long Hp = 150;
+	public long MaxHp = 200;
+	public long Mp = 100;
+	public short Defense = 7;
+	public short Crit = 5;
+	public readonly long[] Stats = new long[5];
+	// The map the character is on (Content.MapNames) and its zone there.
+	public sbyte Map;
+	public sbyte Zone;
 	// Experience, sent with the character (the client works its level out from the login's table).
 	public long Exp;
 }
@@ -88,9 +104,10 @@ public static class Accounts
 	}
 
 	/// <summary>
-	/// Gives the characters of that name the experience (the console's `exp <name> <amount>`).
+	/// Changes the characters of that name (the console's `exp <name> <amount>` and
+	/// `gold <name> <amount>`); returns how many there are.
 	/// </summary>
-	public static int SetExp(string name, long exp)
+	public static int Change(string name, System.Action<Character> change)
 	{
 		lock (ByName)
 		{
@@ -99,7 +116,7 @@ public static class Accounts
 			{
 				foreach (Character character in account.Characters.FindAll(c => c.Name == name))
 				{
-					character.Exp = exp;
+					change(character);
 					count++;
 				}
 			}
@@ -129,11 +146,19 @@ public static class Content
 	public const short StartX = 5 * 24;
 	public const short StartY = GroundRow * 24;
 
-	// The map's one gateway, at its right end, three tiles high on the ground.
+	// The village's gateway, at its right end, three tiles high on the ground; the forest's is at
+	// its left end. A character comes out beside the gateway of the map it enters.
 	public const short GateLeft = 29 * 24;
 	public const short GateTop = (GroundRow - 3) * 24;
 	public const short GateRight = 31 * 24;
 	public const short GateBottom = GroundRow * 24;
+	public static readonly string[] MapNames = { "Village", "Forest" };
+	private static readonly short[] GateLefts = { GateLeft, 0 };
+	private static readonly short[] GateRights = { GateRight, 2 * 24 };
+	private static readonly short[] Arrivals = { GateLeft - 2 * 24, 3 * 24 };
+
+	// The zones of each map, which the menu's "Change zone" steps through.
+	public const int Zones = 3;
 
 	private static readonly long[] ExpThresholds = { 100, 300, 700, 1500, 3100 };
 
@@ -171,15 +196,15 @@ public static class Content
 	}
 
 	/// <summary>
-	/// NR_part: the part sets 0-6 (the ones the stand-in's characters, items and NPCs wear), each
+	/// NR_part: the part sets 0-14 (the ones the stand-in's characters, items and NPCs wear), each
 	/// of kind id % 3 (0 has 3 tiles, 1 has 17, 2 has 14), every tile image 0 at no offset; then two
 	/// poses (standing and its second frame), each head, legs and body as tile, x and y offset.
 	/// </summary>
 	private static byte[] Parts()
 	{
 		int[] tileCounts = { 3, 17, 14 };
-		PayloadWriter w = new PayloadWriter().Short(7);
-		for (int id = 0; id < 7; id++)
+		PayloadWriter w = new PayloadWriter().Short(15);
+		for (int id = 0; id < 15; id++)
 		{
 			w.SByte(id % 3);
 			for (int tile = 0; tile < tileCounts[id % 3]; tile++)
@@ -204,7 +229,7 @@ public static class Content
 	public static byte[] MapUpdate()
 	{
 		PayloadWriter w = new PayloadWriter().SByte(6).SByte(MapVersion);
-		w.SByte(1).Utf("Village");
+		w.SByte(MapNames.Length).Utf(MapNames[0]).Utf(MapNames[1]);
 		w.SByte(2);
 		w.Utf("Elder").Short(1).Short(3).Short(2).SByte(1).SByte(1).Utf("Talk");
 		w.Utf("Shopkeeper").Short(4).Short(6).Short(5).SByte(1).SByte(2).Utf("Shop").Utf("Talk");
@@ -265,15 +290,15 @@ public static class Content
 	}
 
 	/// <summary>
-	/// ReadCharacterList: per character its id, name, the three part sets its row draws (head 0,
-	/// body 1, legs 2, the ones the stand-in's characters wear) and the amount under its name.
+	/// ReadCharacterList: per character its id, name, the three part sets its row draws (its head,
+	/// body and legs) and the amount under its name.
 	/// </summary>
 	public static byte[] CharacterList(Account account)
 	{
 		PayloadWriter w = new PayloadWriter().SByte(account.Characters.Count);
 		foreach (Character c in account.Characters)
 		{
-			w.Int(c.Id).Utf(c.Name).Short(0).Short(1).Short(2).Long(0);
+			w.Int(c.Id).Utf(c.Name).Short(c.Head).Short(c.Body).Short(c.Legs).Long(0);
 		}
 		return w.ToArray();
 	}
@@ -286,7 +311,7 @@ public static class Content
 	{
 		PayloadWriter w = new PayloadWriter().SByte(0);
 		// Id, a byte, the race the create screen chose, the head part, the name.
-		w.Int(c.Id).SByte(0).SByte(c.Race).Short(0).Utf(c.Name);
+		w.Int(c.Id).SByte(0).SByte(c.Race).Short(c.Head).Utf(c.Name);
 		w.SByte(0).SByte(0).Long(c.Exp).Short(0).Short(0).SByte(0);
 		BeanTree.WriteLoad(w);
 		// The money, the worn equipment, bag, box and accessories, as the character keeps them.
@@ -299,25 +324,64 @@ public static class Content
 	}
 
 	/// <summary>
-	/// The map-info frame: its head (Level.ReadMapHead: tile set 1, whose tile 1 is floor and tile
-	/// 2 solid ground), then what LoadMapInfo reads (kept by the client until the map template
-	/// comes): the player's position, one gateway (its bounds, not static, not silent, its
-	/// caption), one monster, a skipped byte, two NPCs, no dropped items, no decorations, no names,
-	/// the PlayerY byte, the scene type, and the menu byte read afterwards.
+	/// HandlePacket sub-command 7, the player's own info: its id, an int the client tests for -49,
+	/// then what ReadPlayerInfo reads (kind, a flag, the PK type, the rank, the class, the avatar,
+	/// the name, hit points and their most, body and legs, the bag, a skipped byte, the position,
+	/// defense, the critical chance and no effects), and two shorts read after it.
+	/// </summary>
+	public static byte[] PlayerInfo(Character c)
+	{
+		PayloadWriter w = new PayloadWriter().SByte(7).Int(c.Id).Int(0);
+		w.SByte(0).Bool(false).SByte(0).SByte(0).SByte(0).Short(0).Utf(c.Name).Long(c.Hp).Long(c.MaxHp);
+		w.Short(c.Body).Short(c.Legs).SByte(0).SByte(0).Short(c.X).Short(c.Y).Short(c.Defense).Short(c.Crit).SByte(0);
+		return w.Short(0).Short(0).ToArray();
+	}
+
+	/// <summary>
+	/// True when the character stands in the gateway of its map (the bounds taken inclusively).
+	/// </summary>
+	public static bool InGateway(Character c)
+	{
+		return c.X >= GateLefts[c.Map] && c.X <= GateRights[c.Map] && c.Y >= GateTop && c.Y <= GateBottom;
+	}
+
+	/// <summary>
+	/// Takes the character through its map's gateway into the other map, beside that map's own.
+	/// </summary>
+	public static void ChangeMap(Character c)
+	{
+		c.Map = (sbyte)(1 - c.Map);
+		c.X = Arrivals[c.Map];
+		c.Y = StartY;
+	}
+
+	/// <summary>
+	/// The map-info frame: its head (Level.ReadMapHead: the map, its zone, tile set 1, whose tile 1
+	/// is floor and tile 2 solid ground), then what LoadMapInfo reads (kept by the client until the
+	/// map template comes): the player's position, one gateway (its bounds, not static, not silent,
+	/// the other map's name as its caption), the village's monster, a skipped byte, the NPCs (two
+	/// in the village, one in the forest), no dropped items, no decorations, no names, the PlayerY
+	/// byte, the scene type, and the menu byte read afterwards.
 	/// </summary>
 	public static byte[] MapInfo(Character c)
 	{
-		PayloadWriter w = new PayloadWriter().SByte(1).SByte(2).Int(0x2).SByte(1).SByte(1).Int(0x20).SByte(1).SByte(2);
+		PayloadWriter w = new PayloadWriter().SByte(c.Map).SByte(c.Zone).SByte(1).SByte(2).Int(0x2).SByte(1).SByte(1).Int(0x20).SByte(1).SByte(2);
 		w.Short(c.X).Short(c.Y);
 		w.SByte(1);
-		w.Short(GateLeft).Short(GateTop).Short(GateRight).Short(GateBottom).Bool(false).Bool(false).Utf("Forest");
-		w.SByte(1);
-		w.Bool(false).Bool(false).Bool(false).Bool(false).Bool(false);
-		w.SByte(0).SByte(1).Long(100).SByte(0).Long(100).Short(15 * 24).Short(StartY).SByte(2).SByte(0).Bool(false);
+		w.Short(GateLefts[c.Map]).Short(GateTop).Short(GateRights[c.Map]).Short(GateBottom).Bool(false).Bool(false).Utf(MapNames[1 - c.Map]);
+		w.SByte(1 - c.Map);
+		if (c.Map == 0)
+		{
+			w.Bool(false).Bool(false).Bool(false).Bool(false).Bool(false);
+			w.SByte(0).SByte(1).Long(100).SByte(0).Long(100).Short(15 * 24).Short(StartY).SByte(2).SByte(0).Bool(false);
+		}
 		w.SByte(0);
-		w.SByte(2);
-		w.SByte(0).Short(2 * 24).Short(StartY).SByte(0).Short(0);
-		w.SByte(0).Short(9 * 24).Short(StartY).SByte(1).Short(0);
+		w.SByte(2 - c.Map);
+		w.SByte(0).Short(2 * 24 + 10 * 24 * c.Map).Short(StartY).SByte(0).Short(0);
+		if (c.Map == 0)
+		{
+			w.SByte(0).Short(9 * 24).Short(StartY).SByte(1).Short(0);
+		}
 		w.SByte(0);
 		w.Short(0);
 		w.Short(0);

@@ -29,13 +29,14 @@ public class ActivityTests
 		using GameRun run = new GameRun();
 		string screens = Play(run, ToMenu, Row(2), Row(0), new[] { "print", "click 374 445", "wait 20", "click 374 360", "wait 20", "print" });
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("trong tuần này: 0") && !printouts[1].Contains("Đã nhận"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("trong tuần này: 0") && !printouts[1].Contains("Đã nhận"), screens + run.Errors);
 		Assert.Contains("trong tuần này: 1", printouts[2]);
 		Assert.Contains("Đã nhận", printouts[2]);
 		Assert.Contains("Phần thưởng ngày 3", printouts[2]);
 		Assert.Contains("<- IJBOAEJCDBP (25) len=4 day=2", run.ServerLog);
 		Assert.Contains("attendance days=0,0,1,0,0,0,0", run.ServerLog);
 		Assert.Contains("<- KJBMLAPIHCN (27) len=4 day=2", run.ServerLog);
+		Assert.Contains("counters after day 3 claimed: gold=1300", run.ServerLog);
 	}
 
 	[Fact]
@@ -43,7 +44,7 @@ public class ActivityTests
 	{
 		using GameRun run = new GameRun();
 		string screens = Play(run, ToMenu, Row(2), Row(1), new[] { "print", "click 262 445", "wait 20", "click 262 360", "wait 20" });
-		Assert.True(screens.Contains("Số thỏi vàng đã tiêu: 0") && screens.Contains("2000"), screens + GameRun.Errors);
+		Assert.True(screens.Contains("Số thỏi vàng đã tiêu: 0") && screens.Contains("2000"), screens + run.Errors);
 		Assert.Contains("<- NPLNBEMJDMF (32) len=4 index=1", run.ServerLog);
 		Assert.Contains("<- FLHGKNFHHPL (18) len=4 index=1", run.ServerLog);
 	}
@@ -54,7 +55,7 @@ public class ActivityTests
 		using GameRun run = new GameRun();
 		string screens = Play(run, ToMenu, Row(1), new[] { "print", "key RightArrow", "key RightArrow", "key RightArrow", "wait 10", "print", "key Return", "wait 20", "key F1", "wait 10", "print" });
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("Lv.1 Task 3"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("Lv.1 Task 3"), screens + run.Errors);
 		Assert.Contains("Lv.1 Task 6", printouts[2]);
 		Assert.Contains("Lv.1 Task 2", printouts[3]);
 		Assert.Contains("<- SendListRequest (97) len=8 type=0 id=-1", run.ServerLog);
@@ -62,14 +63,15 @@ public class ActivityTests
 	}
 
 	[Fact]
-	public void TheStatsTreeOffersOneTenOrAHundredAndBuysAHundred()
+	public void TheStatsTreeOffersOneTenOrAHundredAndBuysAHundredWithTheGoldItShows()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP counters 3000000");
-		string screens = Play(run, ToMenu, new[] { "click 248 118", "wait 10" }, Row(0), new[] { "print", "click 282 260", "wait 30" });
-		Assert.True(screens.Contains("HP Level: 0") && screens.Contains("-1000") && screens.Contains("-10,9k") && screens.Contains("-199k"), screens + GameRun.Errors);
+		run.Tell("on CreateCharacter gold hero 3000000");
+		string screens = Play(run, ToMenu, new[] { "click 248 118", "wait 10" }, Row(0), new[] { "print", "click 282 260", "wait 30", "print" });
+		string[] printouts = screens.Split("---- screen");
+		Assert.True(printouts[1].Contains("HP Level: 0") && printouts[1].Contains("-1000") && printouts[1].Contains("-10,9k") && printouts[1].Contains("-199k"), screens + run.Errors);
 		Assert.Contains("<- SendAmountRequest (81) len=12 index=0 amount=100", run.ServerLog);
-		Assert.Contains("info \"Nâng dòng 0 x100\"", run.ServerLog);
+		Assert.True(printouts[2].Contains("HP Level: 2.000") && printouts[2].Contains("3.000 gold") && printouts[2].Contains("2,8m gold") && !printouts[2].Contains("Please wait"), screens);
 	}
 
 	[Fact]
@@ -79,7 +81,7 @@ public class ActivityTests
 		run.Tell("on AADFBAGBONP send ApplyShortTable b:0 b:4 h:10 h:11 h:12 h:13 b:0 i:1 h:5");
 		string screens = Play(run, ToMenu[..^4], new[] { "wait 10", "print", "key F2", "wait 20", "print" });
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("Hủy1") && printouts[1].Contains("Bật0"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("Hủy1") && printouts[1].Contains("Bật0"), screens + run.Errors);
 		Assert.DoesNotContain("Hủy1", printouts[2]);
 		Assert.Contains("-> ApplyShortTable (50)", run.ServerLog);
 	}
@@ -90,10 +92,9 @@ public class ActivityTests
 		using GameRun run = new GameRun();
 		run.Tell("on AADFBAGBONP send ApplyShortTable b:0 b:4 h:10 h:11 h:12 h:13 b:0 i:1 h:5");
 		run.Tell("on AADFBAGBONP send ApplyShortTable b:1 b:2 h:7 h:8");
-		int from = GameRun.Errors.Length;
 		string screens = Play(run, ToMenu[..^4], new[] { "wait 30", "key F1", "wait 30", "print" });
-		Assert.True(screens.Contains("1000") && !screens.Contains("Shop"), screens + GameRun.Errors);
-		Assert.DoesNotContain("DivideByZeroException", GameRun.Errors.ToString(from, GameRun.Errors.Length - from));
+		Assert.True(screens.Contains("1000") && !screens.Contains("Shop"), screens + run.Errors);
+		Assert.DoesNotContain("DivideByZeroException", run.Errors);
 		Assert.Contains("-> ApplyShortTable (50) len=6 b:1 b:2 h:7 h:8", run.ServerLog);
 	}
 
@@ -102,7 +103,7 @@ public class ActivityTests
 	{
 		using GameRun run = new GameRun();
 		string screens = Play(run, ToMenu, Row(7), Row(0), new[] { "print", "type 12345", "key Return", "wait 20", "key Return", "wait 10" }, Row(7), Row(0), new[] { "type 123456", "key Return", "wait 20" });
-		Assert.True(screens.Contains("Enter the 6-digit code"), screens + GameRun.Errors);
+		Assert.True(screens.Contains("Enter the 6-digit code"), screens + run.Errors);
 		Assert.DoesNotContain("code=12345\n", run.ServerLog);
 		Assert.Contains("<- DGMEMELJPPG (12) len=4 code=123456", run.ServerLog);
 	}

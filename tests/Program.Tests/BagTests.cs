@@ -16,14 +16,16 @@ public class BagTests
 	}
 
 	[Fact]
-	public void TheMenuRowsSendTheZoneChangeAndRefuseChatBelowLevelFive()
+	public void TheMenuRowsChangeTheZoneAndRefuseChatBelowLevelFive()
 	{
 		using GameRun run = new GameRun();
-		string screens = Play(run, "key F1", "wait 40", "click 410 118", "wait 20", "print", "click 230 412", "wait 30", "click 230 460", "wait 30", "print");
+		string screens = Play(run, "key F1", "wait 40", "click 410 118", "wait 20", "print", "click 230 412", "wait 30", "print", "key F1", "wait 40", "click 410 118", "wait 20", "click 230 460", "wait 30", "print");
 		string[] shown = screens.Split("---- screen");
-		Assert.True(shown[^2].Contains("Change zone") && shown[^2].Contains("Items"), screens + GameRun.Errors);
+		Assert.True(shown[1].Contains("Change zone") && shown[1].Contains("Items"), screens + run.Errors);
 		Assert.Contains("<- RequestJoin (61) len=0", run.ServerLog);
-		Assert.Contains("Your level is too low.", shown[^1]);
+		Assert.Contains("zone change on Village zone 1", run.ServerLog);
+		Assert.True(shown[2].Contains("Zone 1") && !shown[2].Contains("Change zone"), screens);
+		Assert.Contains("Your level is too low.", shown[3]);
 		Assert.DoesNotContain("<- SendMessage", run.ServerLog);
 	}
 
@@ -36,7 +38,7 @@ public class BagTests
 		Assert.Contains("<- SendUseItem (124) len=8 type=0 category=1 index=0", run.ServerLog);
 		Assert.Contains("<- RequestItemInfo (57) len=3 mode=5 index=1 isBonus=False", run.ServerLog);
 		Assert.Contains("worn=[Cloth shirt] bag=[Herb x4, Cloth trousers]", run.ServerLog);
-		Assert.True(bag.Contains("[  62, 330] 4") && bag.Contains("[  86, 354] Cloth trousers"), screens + GameRun.Errors);
+		Assert.True(bag.Contains("[  62, 330] 4") && bag.Contains("[  86, 354] Cloth trousers"), screens + run.Errors);
 	}
 
 	[Fact]
@@ -45,7 +47,7 @@ public class BagTests
 		using GameRun run = new GameRun();
 		string screens = Play(run, "key F2", "wait 60", "click 200 170", "wait 20", "click 42 240", "wait 30", "print", "click 200 170", "wait 20", "click 126 240", "wait 20", "type x", "key Return", "wait 20", "print", "click 480 514", "wait 10", "click 200 170", "wait 20", "click 126 240", "wait 20", "type 2", "key Return", "wait 30");
 		string[] shown = screens.Split("---- screen");
-		Assert.True(shown[^2].Contains("980 gold") && shown[^2].Contains("Clothes"), screens + GameRun.Errors);
+		Assert.True(shown[^2].Contains("980 gold") && shown[^2].Contains("Clothes"), screens + run.Errors);
 		Assert.Contains("Chỉ Được Nhập Số", shown[^1]);
 		Assert.Contains("-> ReadShop (65)", run.ServerLog);
 		Assert.Equal(3, Regex.Matches(run.ServerLog, @"<- SendShopAction \(118\) len=12 type=0 id=0 value=0").Count);
@@ -57,18 +59,19 @@ public class BagTests
 	{
 		using GameRun run = new GameRun();
 		run.Tell("shop 2");
-		string screens = Play(run, "key F2", "wait 60", "click 300 118", "wait 20", "click 200 170", "wait 20", "click 36 256", "wait 20", "type 2", "wait 5", "key Return", "wait 40", "type 30", "wait 5", "key Return", "wait 40", "click 300 118", "wait 20", "print",
-			"click 200 230", "wait 20", "print", "click 36 304", "wait 40", "click 210 118", "wait 20", "click 200 170", "wait 40", "click 294 256", "wait 40", "click 300 118", "wait 20", "print");
+		// The own goods are in the side panel on the right; the main panel's first tab buys.
+		string screens = Play(run, "key F2", "wait 60", "click 700 180", "wait 20", "click 584 256", "wait 20", "type 2", "wait 5", "key Return", "wait 40", "type 30", "wait 5", "key Return", "wait 40", "print",
+			"click 700 230", "wait 20", "print", "click 584 304", "wait 40", "click 150 118", "wait 20", "click 200 170", "wait 40", "click 294 256", "wait 40", "print");
 		string[] shown = screens.Split("---- screen");
 		Assert.Contains("<- DLDALPMHDIK (13) len=20 type=0 durability=0 index=0 amount=30 days=2", run.ServerLog);
 		Assert.Contains("bag=[Herb x3] box=[] accessories=[] on sale=[Herb x2]", run.ServerLog);
-		Assert.True(shown[^3].Contains("[  42, 186] 3") && shown[^3].Contains("[  42, 234] 2") && shown[^3].Contains("[ 402, 234] 30"), screens + GameRun.Errors);
-		Assert.True(shown[^2].Contains("Cancel") && shown[^2].Contains("Options"), screens + GameRun.Errors);
+		Assert.True(shown[^3].Contains("[ 594, 186] 3") && shown[^3].Contains("[ 594, 234] 2") && shown[^3].Contains("[ 960, 210] 30"), screens + run.Errors);
+		Assert.True(shown[^2].Contains("Cancel") && shown[^2].Contains("Options"), screens + run.Errors);
 		Assert.Contains("<- SendItemUpgrade (95) len=20 type=1 durability=0 index=-1 value=-1 days=-1", run.ServerLog);
 		Assert.Contains("Herb x2 taken off sale: gold=1000 gems=100 worn=[Cloth shirt, Cloth trousers] bag=[Herb x5] box=[] accessories=[] on sale=[]", run.ServerLog);
 		Assert.Contains("<- SendItemUpgrade (95) len=20 type=3 durability=2 index=1 value=1 days=-1", run.ServerLog);
 		Assert.Contains("gems=99", run.ServerLog);
-		Assert.Contains("[  42, 186] 6", shown[^1]);
+		Assert.Contains("[ 594, 186] 6", shown[^1]);
 	}
 
 	[Fact]

@@ -17,7 +17,7 @@ public class BeanTreeTests
 		// closed and the row below, scrolled into view, offers Plant.
 		string screens = ActivityTests.Play(run, ActivityTests.ToMenu, new[] { "click 248 118", "wait 10", "print", "click 230 540", "wait 5", "click 230 540", "wait 30", "print", "click 40 528", "wait 20", "print", "click 480 514", "wait 10", "key DownArrow", "wait 20", "key Return", "wait 20", "print", "click 30 528", "wait 20", "print" });
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("Stage: 2") && printouts[1].Contains("(50%)"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("Stage: 2") && printouts[1].Contains("(50%)"), screens + run.Errors);
 		Assert.True(printouts[2].Contains("Grow") && printouts[2].Contains("Harvest"), printouts[2]);
 		Assert.Contains("The beans are ready.", printouts[3]);
 		Assert.Contains("Unlock for 2000 gold", printouts[4]);

@@ -25,9 +25,11 @@ public class CharacterTests
 		string screens = run.Play(Then("print", "key Return", "wait 5", "print", "key Return", "wait 5",
 			"type hero", "key DownArrow", "wait 2", "key RightArrow", "wait 2", "key DownArrow", "wait 2", "key RightArrow", "wait 2", "key Return", "wait 30"));
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("Race"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("Race"), screens + run.Errors);
 		Assert.Contains("Please enter a name.", printouts[2]);
-		Assert.Matches("<- CreateCharacter .* name=\"hero\" race=2 hair=", run.ServerLog);
+		// The screen starts on a random sub-choice; the stand-in keeps the head it gives.
+		int hair = int.Parse(Regex.Match(run.ServerLog, "<- CreateCharacter .* name=\"hero\" race=2 hair=(\\d)").Groups[1].Value);
+		Assert.Contains("-> ReadCharacterList (25) len=25 characters of \"guest1\": \"hero\" (head " + 3 * hair + " body 7 legs 8)", run.ServerLog);
 		Assert.Single(Regex.Matches(run.ServerLog, "<- CreateCharacter"));
 	}
 
@@ -37,7 +39,7 @@ public class CharacterTests
 		using GameRun run = new GameRun();
 		string screens = run.Play(Then("type hero", "key Return", "wait 30", "print", "click 802 150", "wait 5", "click 520 520", "wait 60", "print"));
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("hero") && printouts[1].Contains("Vào game"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("hero") && printouts[1].Contains("Vào game"), screens + run.Errors);
 		Assert.Contains("<- SendRequest (111) len=4 index=0", run.ServerLog);
 		Assert.Matches("-> HandlePacket .* name=\"hero\"", run.ServerLog);
 		Assert.True(printouts[2].Contains("hero") && !printouts[2].Contains("Vào game"), screens);
@@ -48,6 +50,6 @@ public class CharacterTests
 	{
 		using GameRun run = new GameRun();
 		string screens = run.Play(Then("type hero", "key Return", "wait 30", "click 690 520", "wait 30", "print"));
-		Assert.True(screens.Contains("Log in") && !screens.Contains("Vào game"), screens + GameRun.Errors);
+		Assert.True(screens.Contains("Log in") && !screens.Contains("Vào game"), screens + run.Errors);
 	}
 }

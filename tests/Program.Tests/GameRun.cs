@@ -20,8 +20,7 @@ public sealed class GameRun : IDisposable
 
 	public int Port { get; }
 
-	/// <summary>What the game and the server wrote to standard error (the engine's log).</summary>
-	public static readonly StringBuilder Errors = new StringBuilder();
+	private readonly StringBuilder errors = new StringBuilder();
 
 	public GameRun()
 	{
@@ -72,6 +71,18 @@ public sealed class GameRun : IDisposable
 		}
 	}
 
+	/// <summary>What this run's game and server wrote to standard error (the engine's log).</summary>
+	public string Errors
+	{
+		get
+		{
+			lock (errors)
+			{
+				return errors.ToString();
+			}
+		}
+	}
+
 	/// <summary>Types a line on the server stand-in's console, e.g. `on connect info "Hello"`.</summary>
 	public void Tell(string line)
 	{
@@ -90,7 +101,11 @@ public sealed class GameRun : IDisposable
 		game.StandardInput.Write(string.Join("\n", lines) + "\nquit\n");
 		game.StandardInput.Close();
 		string output = game.StandardOutput.ReadToEnd();
-		game.WaitForExit(120000);
+		if (game.WaitForExit(120000))
+		{
+			// Once the game has ended, this waits for the last of its error lines to be read.
+			game.WaitForExit();
+		}
 		// The server logs each frame as it reads it: wait until its log has taken the last ones.
 		for (int length = -1; length != ServerLog.Length; Thread.Sleep(300))
 		{
@@ -99,7 +114,7 @@ public sealed class GameRun : IDisposable
 		return output;
 	}
 
-	private static Process Start(string program)
+	private Process Start(string program)
 	{
 		string folder = AppContext.BaseDirectory;
 		ProcessStartInfo info = new ProcessStartInfo("dotnet")
@@ -115,7 +130,13 @@ public sealed class GameRun : IDisposable
 		info.ArgumentList.Add(Path.Combine(folder, "Program.Tests.runtimeconfig.json"));
 		info.ArgumentList.Add(Path.Combine(folder, program));
 		Process process = new Process { StartInfo = info };
-		process.ErrorDataReceived += (sender, e) => Errors.AppendLine(e.Data);
+		process.ErrorDataReceived += (sender, e) =>
+		{
+			lock (errors)
+			{
+				errors.AppendLine(e.Data);
+			}
+		};
 		return process;
 	}
 

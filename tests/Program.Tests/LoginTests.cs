@@ -24,7 +24,7 @@ public class LoginTests
 	{
 		using GameRun run = new GameRun();
 		string screens = run.Play(Script(ToLoginScreen, new[] { "click 420 482", "wait 20", "click 500 262", "wait 30", "print", "type secret", "click 420 482", "wait 20", "click 500 262", "wait 30" }));
-		Assert.True(screens.Contains("tester1") && screens.Contains("Password"), screens + GameRun.Errors);
+		Assert.True(screens.Contains("tester1") && screens.Contains("Password"), screens + run.Errors);
 		Assert.Single(Regex.Matches(run.ServerLog, "<- APFAAHLNJCD"));
 		Assert.Contains("<- APFAAHLNJCD (3) len=25 account=\"tester1\" password=*** version=\"2.3.7\" type=0", run.ServerLog);
 		Assert.Contains("login accepted for \"tester1\"", run.ServerLog);
@@ -36,8 +36,8 @@ public class LoginTests
 		using GameRun run = new GameRun();
 		string screens = run.Play(Script(ToLoginScreen, LogInAndEnter, new[] { "print", "key RightArrow", "key RightArrow", "wait 10" }));
 		string world = screens.Split("---- screen")[^1];
-		Assert.True(world.Contains("[  10,  36] hero") && world.Contains("1k gold"), screens + GameRun.Errors);
-		Assert.Contains("-> LoadMapInfo (3) len=95 player x=120 y=432", run.ServerLog);
+		Assert.True(world.Contains("[  10,  36] hero") && world.Contains("1k gold"), screens + run.Errors);
+		Assert.Contains("-> LoadMapInfo (3) len=97 entering Village zone 0: player x=120 y=432", run.ServerLog);
 		Assert.Contains("<- SendCharacterMove (85) len=4 x=124 y=432", run.ServerLog);
 		Assert.Contains("<- SendCharacterMove (85) len=4 x=128 y=432", run.ServerLog);
 	}

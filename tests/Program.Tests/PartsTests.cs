@@ -14,10 +14,10 @@ public class PartsTests
 	public void TheTutorialHandPointsAtTheGatewayThenAtItsCaptionOnceTheWalkThereIsDone()
 	{
 		using GameRun run = new GameRun();
-		string screens = run.Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(ToTheWorld, new[] { "click 1000 420", "wait 100", "click 1000 420", "wait 100", "print" })));
+		string screens = run.Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(ToTheWorld, new[] { "click 1000 420", "wait 100", "click 812 420", "wait 100", "print" })));
 		Assert.Contains("-> ReadTutorial (70) len=2 stage=0 step=0", run.ServerLog);
 		Assert.Contains("-> ReadTutorial (70) len=2 stage=0 step=1", run.ServerLog);
-		string errors = GameRun.Errors.ToString();
+		string errors = run.Errors;
 		int first = errors.IndexOf("tutorial hand at 596,400 on the map");
 		Assert.True(first >= 0 && errors.IndexOf("tutorial hand at 695,336 on the map", first) > first, errors);
 		Assert.Contains("] Forest", screens.Split("---- screen")[^1]);

@@ -23,7 +23,7 @@ public class ServerMessageTests
 		run.Play(ToTitle);
 		string screens = run.Play("wait 400", "print");
 		Assert.Contains("HandleEmailConfirmation (18)", run.ServerLog);
-		Assert.True(screens.Contains("Server: Alpha"), screens + GameRun.Errors);
+		Assert.True(screens.Contains("Server: Alpha"), screens + run.Errors);
 	}
 
 	[Fact]
@@ -53,7 +53,7 @@ public class ServerMessageTests
 		// A step of the player sends its move; the guide's bubble then shows the notice.
 		run.Tell("on SendCharacterMove notice \"Boss appears soon\"");
 		string[] printouts = run.Play(InWorld("print", "key Return", "wait 15", "print", "key Return", "wait 15", "print", "key RightArrow", "wait 20", "print")).Split("---- screen");
-		Assert.True(printouts[1].Contains("First page") && printouts[1].Contains("Hello board"), string.Join("", printouts) + GameRun.Errors);
+		Assert.True(printouts[1].Contains("First page") && printouts[1].Contains("Hello board"), string.Join("", printouts) + run.Errors);
 		Assert.True(printouts[2].Contains("Second page") && !printouts[2].Contains("First page"));
 		Assert.DoesNotContain("Second page", printouts[3]);
 		Assert.Contains("Boss appears", printouts[4]);
@@ -65,7 +65,7 @@ public class ServerMessageTests
 		using GameRun run = new GameRun();
 		run.Tell("on AADFBAGBONP counters 3000000");
 		string screens = run.Play(InWorld("print"));
-		Assert.True(screens.Contains("3m gold"), screens + GameRun.Errors);
+		Assert.True(screens.Contains("3m gold"), screens + run.Errors);
 	}
 
 	[Fact]
@@ -74,7 +74,7 @@ public class ServerMessageTests
 		using GameRun run = new GameRun();
 		run.Tell("on AADFBAGBONP place 1 300 432");
 		string screens = run.Play(InWorld("print"));
-		Assert.True(screens.Contains("[ 490, 212] hero"), screens + GameRun.Errors);
+		Assert.True(screens.Contains("[ 490, 212] hero"), screens + run.Errors);
 	}
 
 	[Fact]
@@ -84,7 +84,7 @@ public class ServerMessageTests
 		run.Tell("on AADFBAGBONP player 7 ann 200 432");
 		run.Tell("on SendCharacterMove place 7 260 432");
 		string[] printouts = run.Play(InWorld("print", "key RightArrow", "wait 20", "print")).Split("---- screen");
-		Assert.True(printouts[1].Contains("] ann"), string.Join("", printouts) + run.ServerLog + GameRun.Errors);
+		Assert.True(printouts[1].Contains("] ann"), string.Join("", printouts) + run.ServerLog + run.Errors);
 		Assert.NotEqual(printouts[1].Split('\n').First(l => l.EndsWith("] ann")), printouts[2].Split('\n').First(l => l.EndsWith("] ann")));
 	}
 
@@ -98,7 +98,7 @@ public class ServerMessageTests
 		run.Tell("on AADFBAGBONP flag 7 5");
 		run.Tell("on AADFBAGBONP menu \"Trade:Swap items:11\" \"Duel:Fight:12\"");
 		string[] printouts = run.Play(InWorld("print", "key DownArrow", "wait 5", "key Return", "wait 20", "print")).Split("---- screen");
-		Assert.True(printouts[1].Contains("Trade") && printouts[1].Contains("Fight"), string.Join("", printouts) + GameRun.Errors);
+		Assert.True(printouts[1].Contains("Trade") && printouts[1].Contains("Fight"), string.Join("", printouts) + run.Errors);
 		Assert.DoesNotContain("Fight", printouts[2]);
 		// A row's button (-187, no listener) reaches no handler: only ids above 0 do.
 		Assert.DoesNotContain("<- ", run.ServerLog.Substring(run.ServerLog.IndexOf("b:118")));

@@ -16,7 +16,7 @@ public class ServerNoticeTests
 		run.Tell("on SendCharacterMove rank 3");
 		run.Tell("on SendCharacterMove popup 7");
 		string[] printouts = run.Play(ToWorld.Concat(new[] { "key RightArrow", "wait 8", "type abc", "wait 3", "print", "key Return", "wait 10", "print" }).ToArray()).Split("---- screen");
-		Assert.True(printouts[1].Contains("Rank 3") && printouts[1].Contains("Notice") && printouts[1].Contains("] abc"), string.Join("", printouts) + run.ServerLog + GameRun.Errors);
+		Assert.True(printouts[1].Contains("Rank 3") && printouts[1].Contains("Notice") && printouts[1].Contains("] abc"), string.Join("", printouts) + run.ServerLog + run.Errors);
 		Assert.Contains("Accept", printouts[1]);
 		Assert.DoesNotContain("Notice", printouts[2]);
 		Assert.Contains("Menu", printouts[2]);

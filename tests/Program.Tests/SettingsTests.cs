@@ -36,7 +36,7 @@ public class SettingsTests
 		string settings = screens.Split("---- screen")[^1];
 		foreach (string label in new[] { "[x]   Show aura", "[x]   Show second aura", "[  ]   Sound", "[  ]   Music", "[x]   Large display" })
 		{
-			Assert.True(settings.Contains(label), label + screens + GameRun.Errors);
+			Assert.True(settings.Contains(label), label + screens + run.Errors);
 		}
 		Assert.Equal(new[] { 1, 1, 0, 0 }, new[] { Saved(run, "isPaintAura"), Saved(run, "isPaintAura2"), Saved(run, "isPlaySound"), Saved(run, "isPlayMusic") });
 		Assert.False(File.Exists(Path.Combine(run.DataPath, "levelScreenKN")));
@@ -59,7 +59,7 @@ public class SettingsTests
 		string screens = run.Play(Then("key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow", "key DownArrow",
 			"key DownArrow", "key DownArrow", "key DownArrow", "wait 5", "key Return", "wait 200", "print", "key Return", "wait 60", "print"));
 		string title = screens.Split("---- screen")[^2];
-		Assert.True(title.Contains("Server: Local") && !title.Contains("hero"), screens + GameRun.Errors);
+		Assert.True(title.Contains("Server: Local") && !title.Contains("hero"), screens + run.Errors);
 		Assert.Contains("#1 closed", run.ServerLog);
 		Assert.Contains("#2 -> HandleServerMessage (1) len=47 sub=4 login accepted for \"guest2\"", run.ServerLog);
 		Assert.Contains("Race 1", screens.Split("---- screen")[^1]);

@@ -44,7 +44,7 @@ public class SocialTests
 			new[] { "print", "key Return", "type hello all", "key Return", "wait 40", "print", "click 690 76", "wait 5", "type yo", "key Delete", "key Delete", "key Return", "type again", "key Return", "wait 20", "key Delete", "key F1", "wait 40" },
 			MenuRow(4), new[] { "key DownArrow", "wait 3", "key F1", "wait 10", "key F1", "wait 10", "print", "type psst", "key Return", "wait 10" })));
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("Chat") && printouts[1].Contains("Type a message"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("Chat") && printouts[1].Contains("Type a message"), screens + run.Errors);
 		Assert.Contains("hello all", printouts[2]);
 		Assert.Contains("Chat with ann", printouts[3]);
 		Assert.Single(Regex.Matches(run.ServerLog, "<- EMEANFDHNNA"));
@@ -63,7 +63,7 @@ public class SocialTests
 			new[] { "print", "key DownArrow", "wait 3", "key F1", "wait 10", "key RightArrow", "key F1", "wait 20" },
 			new[] { "key F1", "wait 10", "key RightArrow", "key RightArrow", "key F1", "wait 30", "key DownArrow", "wait 3", "key F1", "wait 10", "print", "key F1", "wait 30" })));
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("hero") && printouts[1].Contains("online"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("hero") && printouts[1].Contains("online"), screens + run.Errors);
 		Assert.True(printouts[2].Contains("invites you") && printouts[2].Contains("Accept"), screens);
 		Assert.Contains("<- SendPlayerAction (104) len=8 action=2 charId=1", run.ServerLog);
 		Assert.Contains("<- SendPlayerRequest (107) len=4 charId=1", run.ServerLog);
@@ -79,7 +79,7 @@ public class SocialTests
 			"click 332 118", "wait 20", "print", "key DownArrow", "wait 3", "key F1", "wait 10", "print", "type knights", "key Return", "wait 30",
 			"key DownArrow", "wait 3", "key F1", "wait 10", "key DownArrow", "wait 2", "key DownArrow", "wait 2", "key DownArrow", "wait 3", "key F1", "wait 10", "key F1", "wait 10", "print"));
 		string[] printouts = screens.Split("---- screen");
-		Assert.True(printouts[1].Contains("You are not in a clan") && printouts[1].Contains("clans"), screens + GameRun.Errors);
+		Assert.True(printouts[1].Contains("You are not in a clan") && printouts[1].Contains("clans"), screens + run.Errors);
 		Assert.Contains("Clan name", printouts[2]);
 		Assert.True(printouts[3].Contains("knights") && printouts[3].Contains("Members: 1/50") && printouts[3].Contains("Total: 0"), screens);
 		Assert.Contains("-> ReadClan (62) len=2 no clan; clans to join: none", run.ServerLog);

@@ -27,7 +27,7 @@ public class TitleTests
 		using GameRun run = new GameRun();
 		run.Play(ToTitle);
 		string[] screens = Screens(run.Play("wait 330", "print", "click 880 406", "wait 10", "print"));
-		Assert.True(screens.Length == 1 && screens[0].Contains("Server: Local"), string.Join("", screens) + GameRun.Errors);
+		Assert.True(screens.Length == 1 && screens[0].Contains("Server: Local"), string.Join("", screens) + run.Errors);
 	}
 
 	[Fact]
@@ -133,7 +133,7 @@ public class TitleTests
 		run.Play(Title("click 880 106", "wait 60"));
 		File.WriteAllBytes(Path.Combine(run.DataPath, "userAo0"), new byte[] { 0, 6, (byte)'g', (byte)'u', (byte)'e', (byte)'s', (byte)'t', (byte)'1' });
 		string[] screens = Screens(run.Play(Register("0912345678").Prepend("wait 330").Concat(new[] { "click 440 520", "wait 60" }).ToArray()));
-		Assert.True(screens[0].Contains("Phone: 0912345678"), string.Join("", screens) + GameRun.Errors);
+		Assert.True(screens[0].Contains("Phone: 0912345678"), string.Join("", screens) + run.Errors);
 		Assert.Contains("<- SendLogin (98) len=34 account=\"0912345678\" password=*** guestUser=\"guest1\" guestPass=*** version=\"2.3.7\"", run.ServerLog);
 		Assert.Contains("guest \"guest1\" bound to \"0912345678\"", run.ServerLog);
 		Assert.Contains("login accepted for \"0912345678\"", run.ServerLog);
@@ -153,10 +153,10 @@ public class TitleTests
 	{
 		using GameRun run = new GameRun();
 		run.Play(Title("click 940 40", "wait 10"));
-		for (int i = 0; i < 20 && !GameRun.Errors.ToString().Contains("Application.OpenURL: http://www.game-portal.example/"); i++)
+		for (int i = 0; i < 20 && !run.Errors.Contains("Application.OpenURL: http://www.game-portal.example/"); i++)
 		{
 			Thread.Sleep(100);
 		}
-		Assert.Contains("Application.OpenURL: http://www.game-portal.example/", GameRun.Errors.ToString());
+		Assert.Contains("Application.OpenURL: http://www.game-portal.example/", run.Errors);
 	}
 }
