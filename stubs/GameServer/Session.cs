@@ -119,7 +119,7 @@ public class Session
 				Send(Opcodes.ToClient.ReadNetworkResources, Content.DataUpdate(), "data version=" + Content.DataVersion + " six tables (NR_image: 0 rows)");
 				break;
 			case "RequestMapUpdate":
-				Send(Opcodes.ToClient.HandleServerMessage, Content.MapUpdate(), "sub=6 map data version=" + Content.MapVersion + " maps=1 npcTemplates=2 monsterTemplates=1");
+				Send(Opcodes.ToClient.HandleServerMessage, Content.MapUpdate(), "sub=6 map data version=" + Content.MapVersion + " maps=" + Content.MapNames.Length + " npcTemplates=2 monsterTemplates=1");
 				break;
 			case "RequestSkillUpdate":
 				Send(Opcodes.ToClient.HandleServerMessage, Content.SkillUpdate(), "sub=7 skill data version=" + Content.SkillVersion + " bean tree nodes=2 stages=3,2");

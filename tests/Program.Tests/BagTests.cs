@@ -39,6 +39,8 @@ public class BagTests
 		Assert.Contains("<- RequestItemInfo (57) len=3 mode=5 index=1 isBonus=False", run.ServerLog);
 		Assert.Contains("worn=[Cloth shirt] bag=[Herb x4, Cloth trousers]", run.ServerLog);
 		Assert.True(bag.Contains("[  62, 330] 4") && bag.Contains("[  86, 354] Cloth trousers"), screens + run.Errors);
+		// The player's own info, sent on entering the world, heads the tab.
+		Assert.True(bag.Contains("HP: 150 / 200") && bag.Contains("Defense: 7, Critical: 5%"), bag);
 	}
 
 	[Fact]

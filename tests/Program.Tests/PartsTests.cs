@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Parts the world joins: the tutorial hand, which points at the target of the player's tutorial
+/// Parts the world joins: the gateways between the stand-in's two maps; the tutorial hand, which points at the target of the player's tutorial
 /// step and moves on when the stand-in says the step is done, with the map captions it points at;
 /// and the on-screen joystick of touch devices.
 /// </summary>
@@ -9,6 +9,19 @@ public class PartsTests
 {
 	// Log in with a new account, make the character and enter the world (as LoginTests does).
 	private static readonly string[] ToTheWorld = { "wait 130", "click 400 290", "wait 5", "click 400 290", "wait 200", "click 500 322", "wait 20", "click 380 282", "wait 5", "type tester1", "click 380 352", "wait 5", "type secret", "click 420 482", "wait 20", "click 500 262", "wait 60", "type hero", "key Return", "wait 30", "click 802 150", "wait 5", "click 520 520", "wait 60" };
+
+	[Fact]
+	public void TheGatewayLeadsToTheForestWhoseOwnGatewayLeadsBack()
+	{
+		using GameRun run = new GameRun();
+		string screens = run.Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(ToTheWorld, new[] { "click 1000 420", "wait 100", "click 812 420", "wait 100", "print", "click 888 84", "wait 150", "print", "click 10 420", "wait 150", "print" })));
+		string[] shown = screens.Split("---- screen");
+		Assert.True(shown[1].Contains("[ 852,  78] Forest") && !shown[1].Contains("Zone"), screens + run.Errors);
+		Assert.Contains("map change from Village to Forest zone 0: player x=72", run.ServerLog);
+		Assert.True(shown[2].Contains("] Forest") && shown[2].Contains("] Village") && shown[2].Contains("Zone 0"), screens);
+		Assert.Contains("map change from Forest to Village zone 0: player x=648", run.ServerLog);
+		Assert.Contains("[ 470,  46] Village", shown[3]);
+	}
 
 	[Fact]
 	public void TheTutorialHandPointsAtTheGatewayThenAtItsCaptionOnceTheWalkThereIsDone()
