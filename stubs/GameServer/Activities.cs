@@ -77,7 +77,7 @@ public static class Activities
 		switch (name)
 		{
 			case "KJBMLAPIHCN":
-				Info(session, "Phần thưởng ngày " + (Number(fields, "day") + 1) + ": " + DayGold(Number(fields, "day")) + " vàng");
+				Bag.Info(session, "Phần thưởng ngày " + (Number(fields, "day") + 1) + ": " + DayGold(Number(fields, "day")) + " vàng");
 				break;
 			case "IJBOAEJCDBP":
 			{
@@ -91,7 +91,7 @@ public static class Activities
 				}
 				else if (day >= 0 && day < 7)
 				{
-					Info(session, "Đã nhận");
+					Bag.Info(session, "Đã nhận");
 				}
 				break;
 			}
@@ -100,13 +100,13 @@ public static class Activities
 				int tier = Number(fields, "index");
 				if (tier >= 0 && tier < state.Tiers.Length)
 				{
-					Info(session, state.Tiers[tier] ? "Đã nhận" : "Đã nhận mốc " + (tier + 1));
+					Bag.Info(session, state.Tiers[tier] ? "Đã nhận" : "Đã nhận mốc " + (tier + 1));
 					state.Tiers[tier] = true;
 				}
 				break;
 			}
 			case "FLHGKNFHHPL":
-				Info(session, "Mốc " + (Number(fields, "index") + 1) + ": " + (Number(fields, "index") + 1) + " thỏi vàng");
+				Bag.Info(session, "Mốc " + (Number(fields, "index") + 1) + ": " + (Number(fields, "index") + 1) + " thỏi vàng");
 				break;
 			case "SendListRequest":
 				if (Number(fields, "type") == 0)
@@ -128,7 +128,7 @@ public static class Activities
 				Stats.Buy(session, c, Number(fields, "index"), Number(fields, "amount"));
 				break;
 			case "DGMEMELJPPG":
-				Info(session, "Mã " + Number(fields, "code").ToString("D6"));
+				Bag.Info(session, "Mã " + Number(fields, "code").ToString("D6"));
 				break;
 		}
 	}
@@ -168,11 +168,6 @@ public static class Activities
 			w.SByte(task.Level).SByte(task.Status).SByte(0);
 		}
 		session.Send(Opcodes.ToClient.ReadEntitySnapshot, w.ToArray(), "sub=0 tasks=" + state.Tasks.Count + " owned=" + state.Tasks.FindAll(t => t.Status == 1).Count);
-	}
-
-	private static void Info(Session session, string text)
-	{
-		session.Send(Opcodes.ToClient.HandleServerMessage, new PayloadWriter().SByte(35).Utf(text).ToArray(), "sub=35 info \"" + text + "\"");
 	}
 
 	private static int Number(Dictionary<string, object> fields, string name)
