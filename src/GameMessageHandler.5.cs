@@ -34,7 +34,7 @@ public partial class GameMessageHandler : IWidgetControl
         GameHelper.EnableSeventhFlag();
     }
 
-    private void ReadGameData(SignedByteReader reader)
+    public void ReadGameData(SignedByteReader reader)
     {
         Level.GameDataVersion = reader.GetSByteBeta();
         TileMapRenderer.MenuItems = new string[reader.ReadByteOffsetWrap()];

@@ -325,7 +325,7 @@ public partial class GameMessageHandler : IWidgetControl
         }
     }
 
-    private void ReadItemBlock(SignedByteReader reader, sbyte type, bool save)
+    public void ReadItemBlock(SignedByteReader reader, sbyte type, bool save)
     {
         try
         {

@@ -573,7 +573,7 @@ public partial class GameMessageHandler : IWidgetControl
     /// kept in RecordAccessor's table by its rank, whence the character load and HandleSkillUpdate
     /// fetch the player's panels.
     /// </summary>
-    private void ReadSkillData(SignedByteReader reader)
+    public void ReadSkillData(SignedByteReader reader)
     {
         Level.SkillVersion = reader.ReadSByteOrThrow();
         StateChecker[] nodes = new StateChecker[reader.ReadSByteOrThrow()];

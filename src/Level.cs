@@ -1138,10 +1138,12 @@ public class Level : MenuItem2, IValueStore
 	public static int ExitY;
 	public static PixelImage ExpBarBack;
 	public static PixelImage ExpBarFill;
-	public static sbyte ExpectedSessionId;
-	public static sbyte ExpectedVersionA;
-	public static sbyte ExpectedVersionB;
-	public static sbyte ExpectedVersionC;
+	// The saved data's check (GameMessageHandler.4.cs) compares what the login's twin
+	// (GameMessageHandler.cs sub 4) does: the server's versions (Expected*) with the client's (Received*).
+	public static sbyte ExpectedSessionId { get => ServerItemVersion; set => ServerItemVersion = value; }
+	public static sbyte ExpectedVersionA { get => ServerDataVersion; set => ServerDataVersion = value; }
+	public static sbyte ExpectedVersionB { get => ServerMapVersion; set => ServerMapVersion = value; }
+	public static sbyte ExpectedVersionC { get => ServerSkillVersion; set => ServerSkillVersion = value; }
 	public static long[] ExpTable;
 	public static bool FEGDLBHOLPA;
 	public static int FNMNODNOIKJ;
@@ -1214,9 +1216,9 @@ public class Level : MenuItem2, IValueStore
 	/// game, so each is named as the rank notice (HandleServerMessage 20) names a rank.
 	/// </summary>
 	public static string[] RankNames = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, 128), i => GameCommandMenu.TextRankLabel + " " + i));
-	public static sbyte ReceivedVersionA;
-	public static sbyte ReceivedVersionB;
-	public static sbyte ReceivedVersionC;
+	public static sbyte ReceivedVersionA { get => DataVersion; set => DataVersion = value; }
+	public static sbyte ReceivedVersionB { get => MapVersion; set => MapVersion = value; }
+	public static sbyte ReceivedVersionC { get => SkillVersion; set => SkillVersion = value; }
 	// The data's version, as ReadNetworkResources names it.
 	public static sbyte ResourceVersion { get => DataVersion; set => DataVersion = value; }
 	public static int RespawnX;
@@ -1394,23 +1396,41 @@ public class Level : MenuItem2, IValueStore
 			UnityEngine.Debug.LogError("NR_part: " + ex.Message);
 		}
 	}
-	public void LoadDataTables() { }
-	public void LoadItemCache() { }
-	public void LoadItems() { }
-	public void LoadItemTables() { }
-	public void LoadMap() { }
-	public void LoadMapCache() { }
+	public void LoadDataTables() { LoadDataCache(); }
+
+	/// <summary>
+	/// Reads the item data back from the files its update saved, as the login does when the item
+	/// version is unchanged: NRitem0 and NRitem1, the NRitem files of NRtotal's range, NRitem100.
+	/// </summary>
+	public void LoadItemCache()
+	{
+		GameMessageHandler handler = GameMessageHandler.GetInstance();
+		sbyte[] range = SaveStorage.LoadBytesPlain("NRtotal");
+		handler.ReadItemBlock(new SignedByteReader(SaveStorage.LoadBytesPlain("NRitem0")), 0, false);
+		handler.ReadItemBlock(new SignedByteReader(SaveStorage.LoadBytesPlain("NRitem1")), 1, false);
+		for (int i = range[0]; i <= range[1]; i++)
+		{
+			handler.ReadItemBlock(new SignedByteReader(SaveStorage.LoadBytesPlain("NRitem" + i)), 2, false);
+		}
+		handler.ReadItemBlock(new SignedByteReader(SaveStorage.LoadBytesPlain("NRitem100")), 100, false);
+	}
+	public void LoadItems() { LoadItemCache(); }
+	public void LoadItemTables() { LoadItemCache(); }
+	public void LoadMap() { LoadMapCache(); }
+	// The map data (map names, actions, monsters) and the skill data, read back from the files
+	// their updates saved.
+	public void LoadMapCache() { GameMessageHandler.GetInstance().ReadGameData(new SignedByteReader(SaveStorage.LoadBytesPlain("NRmap"))); }
 	public void LoadMapObjects() { }
-	public void LoadMapTables() { }
-	public void LoadSkillCache() { }
-	public void LoadSkills() { }
-	public void LoadSkillTables() { }
+	public void LoadMapTables() { LoadMapCache(); }
+	public void LoadSkillCache() { GameMessageHandler.GetInstance().ReadSkillData(new SignedByteReader(SaveStorage.LoadBytesPlain("NRskill"))); }
+	public void LoadSkills() { LoadSkillCache(); }
+	public void LoadSkillTables() { LoadSkillCache(); }
 	public void MMFOEKJPKDD(sbyte[] data) { }
 	public void OnScheduledTimeout(int value, object value2) { }
 	public void PEGLNHAEGOL() { }
 	public void PerformAction(int value, object value2) { }
 	public void PFJNDNCLEHO() { }
-	public void ReloadSkills() { }
+	public void ReloadSkills() { LoadSkillCache(); }
 	public void ResetScreen() { }
 	public void ResetState() { }
 	public void RestoreZoom() { }

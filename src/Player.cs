@@ -415,7 +415,9 @@ public class Player : IScreenRegion
 
 	public int PathTargetY;
 
-	public int AvatarId;
+	// ReadPlayerInfo reads the head (HeadId) under this name, where the character load reads
+	// DIDLLFHOMOE.
+	public int AvatarId { get => DIDLLFHOMOE; set => DIDLLFHOMOE = value; }
 
 	public int IconId;
 
@@ -722,7 +724,9 @@ public class Player : IScreenRegion
 	public ItemInstance[] CardItems { get => EquippedItems; set => EquippedItems = value; }
 	public ItemInstance[] Cards { get => BagItems; set => BagItems = value; }
 	public bool CFAGFDMCJHJ;
-	public int CharacterId;
+	// The player's id, as the clan board's records name their sender (GameMessageHandler.5.cs;
+	// PlayerId in its twin, .6.cs).
+	public int CharacterId { get => LAHEAMGCNKO; set => LAHEAMGCNKO = value; }
 	public short CharacterIndex;
 	public string CharName { get { return Name; } set { Name = value; } }
 	public sbyte CHBOIPFDMNN;
@@ -817,7 +821,7 @@ public class Player : IScreenRegion
 	public bool HasSpecialEffect;
 	public bool HasStatusFormat;
 	public ItemInstance[] HDMIDDBIGBH { get => EquippedItems; set => EquippedItems = value; }
-	public long Health;
+	public long Health { get => Hp; set => Hp = value; }
 	public object HeldObject;
 	public int HeldX;
 	public int HeldY;
@@ -889,7 +893,9 @@ public class Player : IScreenRegion
 	public long MaxHp;
 	public long MaxMp;
 	public int MaxValue;
-	public int MemberId;
+	// The clan menu (BeanSession.19.cs) finds the player's own row by his id and reads his rank in
+	// the clan (ReadClan's Tier), as its twin in BeanSession.20.cs does.
+	public int MemberId { get => LAHEAMGCNKO; set => LAHEAMGCNKO = value; }
 	public MenuSlot[] MenuSlots;
 	public object MHMCBBLDFND;
 	public int MHNGBAJJEIN;
@@ -938,7 +944,7 @@ public class Player : IScreenRegion
 	public int Rank;
 	public ObjectList ReceivedPanels { get => Beans; set => Beans = value; }
 	public int RenderMode;
-	public sbyte Role;
+	public sbyte Role { get => (sbyte)Tier; set => Tier = value; }
 	public long Score;
 	public int ScreenId;
 	public int ScreenX;
@@ -1044,11 +1050,11 @@ public class Player : IScreenRegion
 	public object GetFocusedItem() { return null; }
 	public object GetFocusedTarget() { return null; }
 	public long GetGems() { return 0; }
-	public void GJPNDEAELAE() { }
+	public void GJPNDEAELAE() { ResetBody(); }
 	public void Highlight(int value, int value2, int value3, int value4) { }
 	public void HighlightArea(int value, int value2, int value3, int value4) { }
 	public void IIEKBNPHIBC() { }
-	public void INIBODKBIIL() { }
+	public void INIBODKBIIL() { ResetLeg(); }
 	public void JCLNDNCBIBA(int value, int value2) { }
 	public void JGGEMBMLJKP() { }
 	public void JJIAIHMJGGE(UiPainter painter, int value, int value2, int value3, int value4, bool flag) { }
@@ -1074,9 +1080,24 @@ public class Player : IScreenRegion
 	public void RefreshStats() { }
 	public void Reset() { }
 	public void ResetActions() { }
-	public void ResetBody() { }
+	/// <summary>
+	/// A body or legs of -1 (ReadPlayerInfo) go back to the parts of the worn tier 0 and tier 1
+	/// items, as the character load (GameMessageHandler.3.cs, sub-command 0) sets them.
+	/// </summary>
+	public void ResetBody() { EKEPOKAJGJH = WornPart(0, EKEPOKAJGJH); }
 	public void ResetHead() { }
-	public void ResetLeg() { }
+	public void ResetLeg() { AJAFOMBAGCE = WornPart(1, AJAFOMBAGCE); }
+	private int WornPart(int tier, int part)
+	{
+		foreach (ItemInstance item in EquippedItems ?? new ItemInstance[0])
+		{
+			if (item != null && item.Template.Tier == tier)
+			{
+				part = item.Template.MaxLevel;
+			}
+		}
+		return part;
+	}
 	public void ResetState() { }
 	public void ResumeIdle() { }
 	public void SetAction(int value, int value2, int value3) { }

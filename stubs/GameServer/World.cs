@@ -325,14 +325,14 @@ public static class Content
 
 	/// <summary>
 	/// HandlePacket sub-command 7, the player's own info: its id, an int the client tests for -49,
-	/// then what ReadPlayerInfo reads (kind, a flag, the PK type, the rank, the class, the avatar,
+	/// then what ReadPlayerInfo reads (kind, a flag, the PK type, the rank, the class, the head,
 	/// the name, hit points and their most, body and legs, the bag, a skipped byte, the position,
 	/// defense, the critical chance and no effects), and two shorts read after it.
 	/// </summary>
 	public static byte[] PlayerInfo(Character c)
 	{
 		PayloadWriter w = new PayloadWriter().SByte(7).Int(c.Id).Int(0);
-		w.SByte(0).Bool(false).SByte(0).SByte(0).SByte(0).Short(0).Utf(c.Name).Long(c.Hp).Long(c.MaxHp);
+		w.SByte(0).Bool(false).SByte(0).SByte(0).SByte(0).Short(c.Head).Utf(c.Name).Long(c.Hp).Long(c.MaxHp);
 		w.Short(c.Body).Short(c.Legs).SByte(0).SByte(0).Short(c.X).Short(c.Y).Short(c.Defense).Short(c.Crit).SByte(0);
 		return w.Short(0).Short(0).ToArray();
 	}

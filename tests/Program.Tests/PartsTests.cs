@@ -37,6 +37,16 @@ public class PartsTests
 	}
 
 	[Fact]
+	public void InTheSecondStageOfTheTutorialALivingPlayersHandPointsAtTheMonster()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on SendCharacterMove send ReadTutorial b:2 b:0");
+		run.Play(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(ToTheWorld, new[] { "click 600 420", "wait 60" })));
+		Assert.Contains("tutorial stage 2 step 0", run.Errors);
+		Assert.Contains("tutorial hand at 360,437 on the map", run.Errors);
+	}
+
+	[Fact]
 	public void TheJoystickHoldsTheKeyOfTheDragDirectionOnlyWhileTheAnalogSettingIsOn()
 	{
 		System.Environment.SetEnvironmentVariable(UnityEngine.Application.PersistentDataPathVariable, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "program-tests-parts"));

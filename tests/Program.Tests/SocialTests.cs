@@ -86,4 +86,16 @@ public class SocialTests
 		Assert.Contains("<- EDCPLNBGFID (15) len=17 type=0 text=\"knights\" value=-1", run.ServerLog);
 		Assert.Contains("clan 1 \"knights\" notice=\"\" members: \"hero\"", run.ServerLog);
 	}
+
+	[Fact]
+	public void TheClanBoardOffersToWaitOnlyOnTheRequestsOfOtherMembers()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on EDCPLNBGFID send HandleBattleResult b:0 b:1 i:7 i:1 s:hero b:0 i:0 b:1 b:5 b:1");
+		run.Tell("on EDCPLNBGFID send HandleBattleResult b:0 b:1 i:8 i:2 s:ann b:2 i:0 b:2 b:5 b:1");
+		string screens = run.Play(Enter("hero", "click 332 118", "wait 20", "key DownArrow", "wait 3", "key F1", "wait 10", "type knights", "key Return", "wait 40", "print"));
+		string shown = screens.Split("---- screen")[^1];
+		Assert.True(shown.Contains("ann") && shown.Contains("Waiting"), screens + run.Errors);
+		Assert.Single(Regex.Matches(shown, "Waiting"));
+	}
 }
