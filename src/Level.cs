@@ -1355,7 +1355,11 @@ public class Level : MenuItem2, IValueStore
 	public void GFNKDPGBCIG(sbyte[] data) { }
 	public void GONDFEMMICH() { }
 	public void HAOFFLIBEJI() { }
-	public void HIPGAPJMCIF(sbyte[] data) { }
+	/// <summary>
+	/// The image HandlePacket 116 sends under the path TileMapRenderer.LoadTextureImages loads it
+	/// from: the one drawn under the world's sprites.
+	/// </summary>
+	public void HIPGAPJMCIF(sbyte[] data) { TileMapRenderer.TextureImage = PixelImage.CreateImageFromBytes(GameClient2.ToBytesWrap256(data)); }
 	public bool IsCutscene() { return false; }
 	public void JMOFJOJLGGM() { }
 	public void LBMOMCOIAJB() { }

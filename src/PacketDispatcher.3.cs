@@ -1,7 +1,7 @@
 /// <summary>
 /// Three static handlers each read an action code and then the remaining fields in a fixed order
 /// from the frame's headers. The entity and session handlers resolve a player id, then play an
-/// animation or set an animation state on that player. The array handler reads a count-prefixed
+/// animation or stop one (or all) on that player. The array handler reads a count-prefixed
 /// list of shorts and starts a round on the shared battle screen. Every handler swallows any
 /// exception, so a failed read applies nothing.
 /// </summary>

@@ -1,7 +1,8 @@
 /*
  * Decodes one player-action message and applies it to the local player when the id matches the
- * current character, otherwise to the map player with that id. Code 0 starts an animation, 1 sets
- * an action state and 2 resets it; other codes, a player not found and any exception are ignored.
+ * current character, otherwise to the map player with that id. Code 0 starts an animation, 1 stops
+ * the one of the id that follows and 2 all of them; other codes, a player not found and any
+ * exception are ignored.
  */
 using System;
 using UnityEngine;
@@ -49,7 +50,6 @@ internal partial class PacketDispatcher
 			{
 				if(player != null)
 				{
-					// -1 with 0 undoes what code 1 set.
 					player.SetActionState((int) -1, (int) 0);
 				}
 			}

@@ -1055,7 +1055,7 @@ public class Player : IScreenRegion
 	public void HighlightArea(int value, int value2, int value3, int value4) { }
 	public void IIEKBNPHIBC() { }
 	public void INIBODKBIIL() { ResetLeg(); }
-	public void JCLNDNCBIBA(int value, int value2) { }
+	public void JCLNDNCBIBA(int value, int value2) { StopAnimation(value, value2); }
 	public void JGGEMBMLJKP() { }
 	public void JJIAIHMJGGE(UiPainter painter, int value, int value2, int value3, int value4, bool flag) { }
 	/// <summary>
@@ -1063,8 +1063,8 @@ public class Player : IScreenRegion
 	/// whose scan then clears the local player's other targets for that player).
 	/// </summary>
 	public bool LPDEFCGNLOK() { return FDCJOPKNKFG != 0 && FDCJOPKNKFG == GetLocal().FDCJOPKNKFG; }
-	public void OnAnimationFinished(int value, int value2) { }
-	public void OnEffectFinished(int value, int value2) { }
+	public void OnAnimationFinished(int value, int value2) { StopAnimation(value, value2); }
+	public void OnEffectFinished(int value, int value2) { StopAnimation(value, value2); }
 	/// <summary>
 	/// The level the experience just read (AKEOOHJLNHJ) reaches: 1, plus one for each threshold of
 	/// the table the login sent (Level.CaptionThresholds) that it has reached.
@@ -1101,15 +1101,29 @@ public class Player : IScreenRegion
 	public void ResetState() { }
 	public void ResumeIdle() { }
 	public void SetAction(int value, int value2, int value3) { }
-	public void SetActionState(int value, int value2) { }
-	public void SetAnimationState(int value, int value2) { }
+	public void SetActionState(int value, int value2) { StopAnimation(value, value2); }
+	public void SetAnimationState(int value, int value2) { StopAnimation(value, value2); }
 	public void SetAutoMode(bool flag) { }
 	public void SetFocusRect(int value, int value2, int value3, int value4) { }
 	public void SetHighlight(int value, int value2, int value3, int value4) { }
 	public void SetPose(int value, int value2, int value3) { }
 	public void ShowMessage(object value, int value2) { }
 	public void StopActions() { }
-	public void StopAnimation(int value, int value2) { }
-	public void UpdateEffectCount(int value, int value2) { }
+	/// <summary>
+	/// Takes the character's effect of this id (played through PlayAnimation …) off the world's
+	/// effects, or all of them with a kind of -1, as the messages that played them stop them.
+	/// </summary>
+	public void StopAnimation(int kind, int id)
+	{
+		for (int i = EntityDispatcher.Entities.ItemCount() - 1; i >= 0; i--)
+		{
+			AnimationPlayer effect = (AnimationPlayer)EntityDispatcher.Entities.PeekItem(i);
+			if (effect.Owner == this && (kind == -1 || effect.SpriteId == id))
+			{
+				EntityDispatcher.Entities.StrikeItem(effect);
+			}
+		}
+	}
+	public void UpdateEffectCount(int value, int value2) { StopAnimation(value, value2); }
 	public bool UsesSlot(int value) { return false; }
 }

@@ -49,6 +49,12 @@ public static class ServerMessages
 		["kill"] = ("kill <monster>", a => Words("HandleMonsterUpdate", "b:23", "b:" + a[0])),
 		["animate"] = ("animate <player id> <animation> [first] [second] [duration] [flag]", a => Words("ReadPlayerAction", "b:0", "i:" + a[0], "h:" + a[1], "b:" + Arg(a, 2, "0"), "b:" + Arg(a, 3, "0"), "h:" + Arg(a, 4, "20"), "b:" + Arg(a, 5, "0"))),
 		["effect"] = ("effect <player id> <animation> [dx] [dy] [duration] [layer]", a => Words("ApplyEffectChange", "b:0", "i:" + a[0], "h:" + a[1], "b:" + Arg(a, 2, "0"), "b:" + Arg(a, 3, "0"), "h:" + Arg(a, 4, "20"), "b:" + Arg(a, 5, "0"))),
+		// The same messages stop a player's animation or effect of that id, or all of them.
+		["stop"] = ("stop <player id> [animation]", a => a.Count > 1 ? Words("ReadPlayerAction", "b:1", "i:" + a[0], "h:" + a[1]) : Words("ReadPlayerAction", "b:2", "i:" + a[0])),
+		["uneffect"] = ("uneffect <player id> [animation]", a => a.Count > 1 ? Words("ApplyEffectChange", "b:1", "i:" + a[0], "h:" + a[1]) : Words("ApplyEffectChange", "b:5", "i:" + a[0])),
+		// HandlePacket 116: the image of /mainImage/myTexture2dbong.png, drawn under the world's
+		// sprites, as a PNG's head of that size.
+		["texture"] = ("texture <width> <height>", a => PngHead("/mainImage/myTexture2dbong.png", int.Parse(a[0]), int.Parse(a[1]))),
 		// HandlePacket 117, read by HandleSkillUpdate: with a percent (tenths) the growth of the
 		// player's panel of that rank, without it the stage of that rank replaces the panel on its node.
 		["bean"] = ("bean <rank> [percent]", a => a.Count > 1 ? Words("HandlePacket", "b:117", "h:" + a[0], "b:0", "h:" + a[1]) : Words("HandlePacket", "b:117", "h:" + a[0])),
@@ -74,7 +80,7 @@ public static class ServerMessages
 		{
 			return form.Fields(words.GetRange(1, words.Count - 1));
 		}
-		catch (Exception ex) when (ex is ArgumentOutOfRangeException || ex is IndexOutOfRangeException)
+		catch (Exception ex) when (ex is ArgumentOutOfRangeException || ex is IndexOutOfRangeException || ex is FormatException)
 		{
 			Program.Log("usage: " + form.Usage);
 			return null;
@@ -126,6 +132,14 @@ public static class ServerMessages
 			words.Add(Text(parts[1]));
 			words.Add("h:" + parts[2]);
 		}
+		return words;
+	}
+
+	private static List<string> PngHead(string path, int width, int height)
+	{
+		byte[] head = { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, (byte)(width >> 24), (byte)(width >> 16), (byte)(width >> 8), (byte)width, (byte)(height >> 24), (byte)(height >> 16), (byte)(height >> 8), (byte)height };
+		List<string> words = Words("HandlePacket", "b:116", Text(path), "i:" + head.Length);
+		words.AddRange(head.Select(b => "b:" + (sbyte)b));
 		return words;
 	}
 

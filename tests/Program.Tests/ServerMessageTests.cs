@@ -88,6 +88,43 @@ public class ServerMessageTests
 		Assert.NotEqual(printouts[1].Split('\n').First(l => l.EndsWith("] ann")), printouts[2].Split('\n').First(l => l.EndsWith("] ann")));
 	}
 
+	// Opcodes.ToClient.ReadPlayerAction (the stand-in, also referenced, has a class of that name).
+	private const sbyte ReadPlayerAction = 30;
+
+	[Fact]
+	public void TheServersStopTakesThePlayersEffectOfThatIdOffTheWorldAndItsClearTakesTheRest()
+	{
+		Player hero = Player.GetCurrentPlayer();
+		Player other = new Player();
+		EntityDispatcher.Entities = new ObjectList();
+		EntityDispatcher.AddEntity(new AnimationPlayer { Owner = hero, SpriteId = 5 });
+		EntityDispatcher.AddEntity(new AnimationPlayer { Owner = hero, SpriteId = 6 });
+		EntityDispatcher.AddEntity(new AnimationPlayer { Owner = other, SpriteId = 5 });
+		byte[] id = System.BitConverter.GetBytes(hero.Id).Reverse().ToArray();
+		// ReadPlayerAction 1 stops the effect of the id that follows, 2 all of the player's.
+		GameMessageHandler.GetInstance().Bind(new Frame(ReadPlayerAction, new sbyte[] { 1, (sbyte)id[0], (sbyte)id[1], (sbyte)id[2], (sbyte)id[3], 0, 5 }));
+		Assert.Equal(new[] { "6 hero", "5 other" }, Effects(hero));
+		GameMessageHandler.GetInstance().Bind(new Frame(ReadPlayerAction, new sbyte[] { 2, (sbyte)id[0], (sbyte)id[1], (sbyte)id[2], (sbyte)id[3] }));
+		Assert.Equal(new[] { "5 other" }, Effects(hero));
+	}
+
+	private static string[] Effects(Player hero)
+	{
+		return Enumerable.Range(0, EntityDispatcher.Entities.ItemCount()).Select(i => (AnimationPlayer)EntityDispatcher.Entities.PeekItem(i)).Select(e => e.SpriteId + (e.Owner == hero ? " hero" : " other")).ToArray();
+	}
+
+	[Fact]
+	public void TheImageTheServerSendsForTheSpritesGroundIsTheOneTheWorldDraws()
+	{
+		// HandlePacket (2) 116 with the image's path and a PNG's head of 48 by 20.
+		sbyte[] path = System.Text.Encoding.UTF8.GetBytes("/mainImage/myTexture2dbong.png").Select(b => (sbyte)b).ToArray();
+		sbyte[] png = { -119, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 48, 0, 0, 0, 20 };
+		sbyte[] data = new sbyte[] { 116, 0, (sbyte)path.Length }.Concat(path).Concat(new sbyte[] { 0, 0, 0, (sbyte)png.Length }).Concat(png).ToArray();
+		GameMessageHandler.GetInstance().Bind(new Frame(2, data));
+		Assert.Equal(48, TileMapRenderer.TextureImage.Width);
+		Assert.Equal(20, TileMapRenderer.TextureImage.Height);
+	}
+
 	[Fact]
 	public void TheServersMenuListShowsForTheFocusedPlayerAndARowClosesIt()
 	{
