@@ -80,7 +80,7 @@ public static class ServerMessages
 		{
 			return form.Fields(words.GetRange(1, words.Count - 1));
 		}
-		catch (Exception ex) when (ex is ArgumentOutOfRangeException || ex is IndexOutOfRangeException || ex is FormatException)
+		catch (Exception ex) when (ex is ArgumentOutOfRangeException || ex is IndexOutOfRangeException)
 		{
 			Program.Log("usage: " + form.Usage);
 			return null;
