@@ -682,7 +682,7 @@ public class Player : IScreenRegion
 	public QuestData ActiveTask;
 	public int ActivityState;
 	public short AEBIHFMBMNM;
-	public long AGOGNOPMBIE;
+	public long AGOGNOPMBIE { get => MaxHp; set => MaxHp = value; }
 	public short AHDAMBBONIE;
 	public long AKEOOHJLNHJ;
 	public object AMEEEKDCGBO;
@@ -805,7 +805,7 @@ public class Player : IScreenRegion
 	public ItemInstance[][] FusionPages;
 	public TreeData Garden { get => BeanTree; set => BeanTree = value; }
 	public string Gems;
-	public long GLILLOBFJFB;
+	public long GLILLOBFJFB { get => Mp; set => Mp = value; }
 	public long Gold { get => Money; set => Money = value; }
 	public short GPDGFGPGNNB;
 	public int GrabX;
@@ -899,14 +899,14 @@ public class Player : IScreenRegion
 	public MenuSlot[] MenuSlots;
 	public object MHMCBBLDFND;
 	public int MHNGBAJJEIN;
-	public long MJBCCKKCOCN;
+	public long MJBCCKKCOCN { get => Hp; set => Hp = value; }
 	public short MKDBKPAHPEE;
 	public object MobTarget;
 	public long Money;
 	public int MorphId;
 	public MountData Mount;
 	public long Mp;
-	public long NLIMDAGDECP;
+	public long NLIMDAGDECP { get => MaxMp; set => MaxMp = value; }
 	public int NpcId;
 	public object NpcTarget;
 	public ObjectList Objectives = new ObjectList();

@@ -36,8 +36,8 @@ public static class ServerMessages
 		// HandlePacket 5 and 6: hit points and ki, each change shown as a number rising over the player.
 		["hp"] = ("hp <value>", a => Words("HandlePacket", "b:5", "l:" + a[0])),
 		["mp"] = ("mp <value>", a => Words("HandlePacket", "b:6", "l:" + a[0])),
-		// HandlePacket 15: a player (by id) with its hit points and ki stands at x, y.
-		["place"] = ("place <player id> <x> <y> [hp] [mp]", a => Words("HandlePacket", "b:15", "i:" + a[0], "l:" + Arg(a, 3, "100"), "l:" + Arg(a, 4, "100"), "h:" + a[1], "h:" + a[2])),
+		// HandlePacket 15: a player (by id) with its hit points and highest hit points stands at x, y.
+		["place"] = ("place <player id> <x> <y> [hp] [max hp]", a => Words("HandlePacket", "b:15", "i:" + a[0], "l:" + Arg(a, 3, "100"), "l:" + Arg(a, 4, "100"), "h:" + a[1], "h:" + a[2])),
 		// ReadPlayerInfo: another player of the map, by id, with its name and hit points, at x, y.
 		["player"] = ("player <id> <name> <x> <y> [hp]", a => Words("ReadPlayerInfo", "i:" + a[0], "b:0", "b:0", "b:0", "b:0", "b:0", "h:-1", Text(a[1]), "l:" + Arg(a, 4, "100"), "l:" + Arg(a, 4, "100"), "h:-1", "h:-1", "b:0", "b:0", "h:" + a[2], "h:" + a[3], "h:0", "h:0", "b:0")),
 		// HandlePacket 35: a player's (by id) flag; another player who shares the local player's

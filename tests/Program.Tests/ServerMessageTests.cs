@@ -63,9 +63,10 @@ public class ServerMessageTests
 	public void CharacterCountersShowInTheCorner()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP counters 3000000");
-		string screens = run.Play(InWorld("print"));
-		Assert.True(screens.Contains("3m gold"), screens + run.Errors);
+		run.Tell("on AADFBAGBONP counters 3000000 0 90 70 0");
+		string screens = run.Play(InWorld("key F1", "wait 10", "click 92 118", "wait 10", "print"));
+		// The hit points and ki show on the Items tab.
+		Assert.True(screens.Contains("3m gold") && screens.Contains("HP: 90 / 200") && screens.Contains("MP: 70 / 0"), screens + run.Errors);
 	}
 
 	[Fact]
