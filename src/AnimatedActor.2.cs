@@ -12,9 +12,9 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 		Dialog.IsVisible = Highlighted;
 
 		CurrentTick = GameHelper.CurrentUnixMillis();
-		// The threshold is negative, so the branch runs whenever CurrentTick is at most 116 below
-		// LastTick; each such call spends one Stamina and moves LastTick forward.
-		if (CurrentTick - LastTick >= -116) {
+		// The branch runs once at least 116 ms have passed since LastTick; each such call spends
+		// one Stamina and moves LastTick forward.
+		if (CurrentTick - LastTick >= 116) {
 			Stamina--;
 			LastTick = CurrentTick;
 			// A Stamina that drops below zero is reset to 1 rather than clamped at 0.
@@ -134,7 +134,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 	/// </summary>
 	public virtual void UpdateCountdown() {
 
-		int soundStep = 0;
+		int soundStep = 1;
 
 		Dialog.IsVisible = Highlighted;
 
@@ -228,7 +228,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 	/// </summary>
 	public virtual void DrawBordered(UiPainter g) {
 
-		int imageAnimationStepsPerInvocation = 0;
+		int imageAnimationStepsPerInvocation = 1;
 
 		if (Level == 0) {
 			return;
@@ -275,7 +275,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 	/// </summary>
 	public virtual void DrawPlain(UiPainter g) {
 
-		int imageAnimationStepsPerInvocation = 0;
+		int imageAnimationStepsPerInvocation = 1;
 
 		if (Level == 0) {
 			return;
@@ -408,12 +408,14 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 			Dialog.Lines[Dialog.Lines.Length - 1] = TextTimeHelpers.FormatSplitCountC(Stamina);
 		} //if
 
-		// CurrentCount is not lowered in this branch, so the MinCount check depends on other code
-		// changing it; at MinCount IsMoving stays true and the dialog stays visible.
+		// Each call lowers CurrentCount by one; at MinCount the move ends and the dialog stays
+		// visible.
 		if (IsMoving == true) {
 			Dialog.IsVisible = true;
 
 			Creep.SpawnPositionedBurstSimple(107, PosX + OffsetsX[CurrentCount] - SpriteCache.HeaderTable[Level][7] / 2, PosY + OffsetsY[CurrentCount - 1] - SpriteCache.HeaderTable[Level][6], 0);
+
+			CurrentCount--;
 
 			if (GameState.FrameCount % 2 == 0) {
 				SettingsMenu.GetSharedInstance().PlayStillSound();
@@ -422,7 +424,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 			if (CurrentCount == MinCount) {
 				Dialog.IsVisible = true;
 				ShowMessage = true;
-				IsMoving = true;
+				IsMoving = false;
 			} //if
 		} //if
 
@@ -435,7 +437,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 	/// </summary>
 	public virtual void UpdateWaitTimer() {
 
-		int offsetDivisor = 0;
+		int offsetDivisor = 1;
 
 		Dialog.IsVisible = Highlighted;
 
@@ -492,15 +494,17 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 
 			Creep.SpawnPositionedRepeating(67, PosX + OffsetsX[CurrentCount - 1] - SpriteCache.HeaderTable[Level][4] / offsetDivisor, PosY + OffsetsY[CurrentCount - 1] - SpriteCache.HeaderTable[Level][5], 0);
 
+			CurrentCount--;
+
 			if (GameState.FrameCount % 7 == 0) {
 				SettingsMenu.GetInstance().PlayStillSound();
 			} //if
 
-			// At MinCount the dialog is hidden and ShowMessage cleared, while IsMoving stays true.
+			// At MinCount the dialog is hidden, ShowMessage cleared and the move ends.
 			if (CurrentCount == MinCount) {
 				Dialog.IsVisible = false;
 				ShowMessage = false;
-				IsMoving = true;
+				IsMoving = false;
 			} //if
 		} //if
 
@@ -513,7 +517,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 	/// </summary>
 	public virtual void DrawAnimated(UiPainter g) {
 
-		int widthDivisor = 0;
+		int widthDivisor = 1;
 
 		if (Level == 0) {
 			return;
