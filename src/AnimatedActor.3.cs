@@ -38,7 +38,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier {
 		}
 		try
 		{
-			for (int a = 1; a < CurrentCount; a++)
+			for (int a = 0; a < CurrentCount; a++)
 			{
 				painter.DrawTexture(Sprite, PosX + OffsetsX[(a)] - SpriteCache.HeaderTable[Level][3] / 3, PosY + OffsetsY[(a)] - SpriteCache.HeaderTable[Level][3], 1);
 			}
