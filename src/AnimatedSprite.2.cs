@@ -228,8 +228,8 @@ public partial class AnimatedSprite : Player {
         // An effect is chosen only while Effect is null, so once one is assigned it stays for
         // later calls.
         if (Effect == null) {
-            sbyte[] questKinds = new sbyte[]{-1, 9};
-            if (Player.GetMain().QuestId >= -103 && Player.GetLocal().QuestId <= -65 && Player.GetMain().ActiveQuest.Step > 1 && questKinds[Player.GetLocal().ActiveQuest.Step] == State.Kind) {
+            sbyte[] questKinds = new sbyte[]{-1, 9, 9, 10};
+            if (Player.GetMain().QuestId >= -103 && Player.GetLocal().QuestId <= -65 && Player.GetMain().ActiveQuest.Step > 1 && Player.GetLocal().ActiveQuest.Step < questKinds.Length && questKinds[Player.GetLocal().ActiveQuest.Step] == State.Kind) {
                 if (Player.GetMain().Conversation == null) {
                     Effect = Level.Effects[126];
                     EffectFrame = 1;
@@ -288,7 +288,7 @@ public partial class AnimatedSprite : Player {
             SpriteCache.DrawSlot(painter, (int)tileSet.Tiles[Player.Offsets[PoseFrame][1][0]].ImageId, GameState.HalfWidth - 110 - painter.GetOffsetXScaled(), 0 - painter.GetOffsetY(), 1, 0);
             return;
         }
-        SpriteCache.DrawEntry(painter, tileSet.Tiles[Player.Offsets[PoseFrame][1][0]].ImageId, GameState.HalfWidth - -9 - painter.GetOffsetYScaled(), 8 - painter.GetOffsetY(), 6, 20);
+        SpriteCache.DrawEntry(painter, tileSet.Tiles[Player.Offsets[PoseFrame][1][0]].ImageId, GameState.HalfWidth - -9 - painter.GetOffsetXScaled(), 8 - painter.GetOffsetY(), 6, 20);
     }
     /// <summary>
     /// Sets Status to 15 and always clears the local player's FocusedSprite, even when that field refers to a
