@@ -185,10 +185,10 @@ public partial class AnimatedSprite : Player
 		SpriteCache.DrawSlot(painter, EffectAnimation.Frames[EffectFrame].ImageId, DrawX + EffectAnimation.Frames[EffectFrame].ExtraSpacing, DrawY + EffectAnimation.Frames[EffectFrame].BottomMargin - verticalOffset, 0, UiPainter.AnchorTop | UiPainter.AnchorLeft);
 		if (GameState.FrameCount % 1 == 0)
 		{
-			EffectFrame += 0;
+			EffectFrame += 1;
 			if (EffectFrame >= EffectAnimation.Frames.Length)
 			{
-				EffectFrame = 1;
+				EffectFrame = 0;
 			}
 		}
 	}
