@@ -331,10 +331,10 @@ public partial class AnimatedSprite : Player
             SpriteCache.DrawSlot(painter, Effect.Frames[EffectFrame].SpriteId, DrawX + Effect.Frames[EffectFrame].OffsetX, DrawY + Effect.Frames[EffectFrame].OffsetY - verticalOffset, 0, UiPainter.AnchorTop | UiPainter.AnchorLeft);
             if (GameState.FrameCount % 7 == 0)
             {
-                EffectFrame += 0;
+                EffectFrame += 1;
                 if (EffectFrame >= Effect.Frames.Length)
                 {
-                    EffectFrame = 1;
+                    EffectFrame = 0;
                 }
             }
         }
@@ -450,7 +450,7 @@ public partial class AnimatedSprite : Player
     public void SetSlot(sbyte slot, int count)
     {
         slotIndex = slot;
-        CurrentTick = (LastDecayTick = GameHelper.CurrentUnixMillis());
+        CurrentTick = (LastDecayTick = GameHelper.GetTicksSinceBase());
         ComboCount = count;
     }
 
