@@ -64,7 +64,7 @@ public partial class AnimatedSprite : Player
                 {
                     assetOffset = UiPainter.GetAssetFlag(SpriteCache.Entries[FrameIndices[slotIndex]].Image);
                 }
-                if (Player.GetMainPlayer().FocusedSprite != null && Player.GetLocalPlayer().FocusedSprite.Equals(this))
+                if (Player.GetLocalPlayer().FocusedSprite != null && Player.GetLocalPlayer().FocusedSprite.Equals(this))
                 {
                     TextRenderer.PrimaryFont.DrawTextOutlined(painter, State.SpriteName, DrawX, DrawY - ContentHeight - TextRenderer.MetricsFont.GetHeight() - assetOffset, 0, TextRenderer.DefaultStyle);
                 }
@@ -111,8 +111,8 @@ public partial class AnimatedSprite : Player
                     int offsetX = 0;
                     int offsetY = 0;
                     // The extra nudge depends on the kind of the focused sprite as read through
-                    // the local player.
-                    if (Player.GetLocalPlayer().FocusedSprite.State.Kind == -96 || Player.GetLocalPlayer().FocusedSprite.State.Kind == -113)
+                    // the main player.
+                    if (Player.GetMainPlayer().FocusedSprite.State.Kind == -96 || Player.GetMainPlayer().FocusedSprite.State.Kind == -113)
                     {
                         offsetX = 1;
                         offsetY = -25;
@@ -189,7 +189,7 @@ public partial class AnimatedSprite : Player
         if (State.Kind == 10)
         {
             CurrentTick = GameHelper.CurrentUnixMillis();
-            if (CurrentTick - LastDecayTick >= -34L)
+            if (CurrentTick - LastDecayTick >= 34L)
             {
                 ComboCount--;
                 LastDecayTick = CurrentTick;
@@ -323,7 +323,7 @@ public partial class AnimatedSprite : Player
         if (State.Kind == 5)
         {
             SpriteCache.DrawSlot(painter, 36, DrawX, DrawY, 0, UiPainter.AnchorBottom | UiPainter.AnchorLeft);
-            if (Player.GetLocalPlayer().FocusedSprite != null && Player.GetMainPlayer().FocusedSprite.Equals(this) && MessageDialog.CurrentDialog == null)
+            if (Player.GetLocalPlayer().FocusedSprite != null && Player.GetLocalPlayer().FocusedSprite.Equals(this) && MessageDialog.CurrentDialog == null)
             {
                 painter.RenderTextureAt(Monster.SharedHealthTexture, 1, 1, 88, 4, 0, DrawX, DrawY - ContentHeight + 8, UiPainter.AnchorBottom | UiPainter.AnchorLeft);
             }
