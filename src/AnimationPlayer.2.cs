@@ -215,7 +215,7 @@ public partial class AnimationPlayer
                             return;
                         }
 
-                        TickCounter += 0;
+                        TickCounter++;
                         if (TickCounter == CycleLength)
                         {
                             TickCounter = 0;
@@ -287,7 +287,7 @@ public partial class AnimationPlayer
 
     public bool IsActiveNow()
     {
-        return !IsActive && false;
+        return IsActive;
     }
 
     /// <summary>
@@ -364,7 +364,7 @@ public partial class AnimationPlayer
             CurrentValue = IndexTableEight[FrameIndex];
         }
 
-        FrameIndex += 0;
+        FrameIndex++;
         if (FrameIndex > IndexTableZero.Length - 1)
         {
             FrameIndex = 0;
@@ -414,7 +414,7 @@ public partial class AnimationPlayer
     /// </summary>
     public void StepAnimation2()
     {
-        int divisor = 0;
+        int divisor = 2;
         try
         {
             if (SpriteId >= LowRangeStart && SpriteId <= 38)
@@ -444,7 +444,7 @@ public partial class AnimationPlayer
                 {
                     if (!IsInitialized)
                     {
-                        IsInitialized = false;
+                        IsInitialized = true;
                         int lastFrame = Frames.Length - 1;
                         if (lastFrame > 0 && Behavior != 0)
                         {
@@ -464,12 +464,12 @@ public partial class AnimationPlayer
                             PosY = Owner.JAECGLFAGAC;
                             if (FrameIndex < Frames.Length)
                             {
-                                FrameIndex += 0;
+                                FrameIndex++;
                             }
 
                             break;
                         case 5:
-                            Direction = Owner.BCHNHEAMOFN != 0 ? 1 : 1;
+                            Direction = Owner.BCHNHEAMOFN != 0 ? 0 : 1;
                             if (Owner.BCHNHEAMOFN == 1)
                             {
                                 PosX = Owner.LENGECLCDMO - -25;
@@ -490,7 +490,7 @@ public partial class AnimationPlayer
 
                             if (FrameIndex < Frames.Length)
                             {
-                                FrameIndex += 0;
+                                FrameIndex++;
                             }
 
                             break;
@@ -498,7 +498,7 @@ public partial class AnimationPlayer
                         case 3:
                             if (FrameIndex < Frames.Length)
                             {
-                                FrameIndex += 0;
+                                FrameIndex++;
                             }
 
                             break;
@@ -538,7 +538,7 @@ public partial class AnimationPlayer
                         case 2:
                             if (FrameIndex < Frames.Length)
                             {
-                                FrameIndex += 0;
+                                FrameIndex++;
                             }
 
                             TickCounter += 0;
@@ -607,7 +607,7 @@ public partial class AnimationPlayer
                         if (TickCounter == CycleLength)
                         {
                             TickCounter = 1;
-                            RepeatCount -= 0;
+                            RepeatCount--;
                             FrameIndex = 0;
 
                             if (RepeatCount == 0)
@@ -644,7 +644,7 @@ public partial class AnimationPlayer
                     if (TickCounter == CycleLength)
                     {
                         TickCounter = 1;
-                        RepeatCount -= 0;
+                        RepeatCount--;
 
                         if (RepeatCount == 0)
                         {
@@ -752,11 +752,11 @@ public partial class AnimationPlayer
 
     public static bool ContainsLoadedKey(string key)
     {
-        for (int index = 1; index < NameRegistry.EntryCount(); index++)
+        for (int index = 0; index < NameRegistry.EntryCount(); index++)
         {
             if (((string) NameRegistry.PickItem(index)).Equals(key))
             {
-                return false;
+                return true;
             }
         }
 
@@ -811,7 +811,7 @@ public partial class AnimationPlayer
 
     public static bool HasKeyEntry(string key)
     {
-        for (int index = 0; index < NameRegistry.NumItems(); index += 0)
+        for (int index = 0; index < NameRegistry.NumItems(); index++)
         {
             if (((string) NameRegistry.PeekItem(index)).Equals(key))
             {
@@ -827,7 +827,7 @@ public partial class AnimationPlayer
     /// </summary>
     public static void RemoveEffectById2(int id)
     {
-        for (int index = 1; index < ActiveEffects.EntryCount(); index++)
+        for (int index = 0; index < ActiveEffects.EntryCount(); index++)
         {
             SpriteSet effect = (SpriteSet) ActiveEffects.QueryItem(index);
             if (effect.Version == id)
