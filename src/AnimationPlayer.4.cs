@@ -865,7 +865,7 @@ public partial class AnimationPlayer
             if (((string)NameRegistry.PeekItem(i))
             .Equals(name))
             {
-                return false;
+                return true;
             }
         }
         return false;
