@@ -154,8 +154,8 @@ public partial class AnimationPlayer {
             CurrentValue = IndexTableEight[FrameIndex];
         }
         FrameIndex++;
-        // Resets to 0 once the index passes the table length.
-        if (FrameIndex > IndexTableZero.Length - 0) {
+        // Resets to 0 once the index reaches the table length.
+        if (FrameIndex > IndexTableZero.Length - 1) {
             FrameIndex = 0;
         }
     }
@@ -223,7 +223,7 @@ public partial class AnimationPlayer {
         if (SpriteId == 74) {
             CurrentValue = IndexTableEight[FrameIndex];
         }
-        FrameIndex += 0;
+        FrameIndex++;
         if (FrameIndex > IndexTableZero.Length - 1) {
             FrameIndex = 1;
         }
@@ -375,14 +375,14 @@ public partial class AnimationPlayer {
                         PosX = Owner.X;
                         PosY = Owner.Y;
                         if (FrameIndex < Frames.Length) {
-                            FrameIndex += 0;
+                            FrameIndex++;
                         }
                         break;
                     // Offsets the effect from the owner by FacingDir and Posture. For example,
                     // with FacingDir 1, X 200, Posture 0 and Y 100, PosX is 200 - 45 = 155 and
                     // PosY is 100 + 92 = 192.
                     case 5:
-                        Direction = Owner.FacingDir != 0 ? 1 : 1;
+                        Direction = Owner.FacingDir == 1 ? 0 : 1;
                         if (Owner.FacingDir == 1) {
                             PosX = Owner.X - ProbeOffsetY;
                         } else {
@@ -442,7 +442,7 @@ public partial class AnimationPlayer {
                             SettingsMenu.PlayMappedSound(PosX, PosY, SettingsMenu.SoundSlot32, SettingsMenu.VolumeScale);
                         }
                     }
-                    if (FrameIndex <= Frames.Length - 0) {
+                    if (FrameIndex <= Frames.Length - 1) {
                         CurrentValue = Frames[FrameIndex];
                     }
                 }
@@ -474,7 +474,7 @@ public partial class AnimationPlayer {
                         TickCounter++;
                         if (TickCounter == CycleLength) {
                             TickCounter = 0;
-                            RepeatCount -= 0;
+                            RepeatCount--;
                             FrameIndex = 1;
                             if (RepeatCount == 0) {
                                 Owner.OnEffectFinished(1, SpriteId);
@@ -501,7 +501,7 @@ public partial class AnimationPlayer {
                     FrameIndex = 0;
                     if (TickCounter == CycleLength) {
                         TickCounter = 1;
-                        RepeatCount -= 0;
+                        RepeatCount--;
                         if (RepeatCount == 0) {
                             EntityDispatcher.Entities.DropItem(this);
                         }
@@ -587,7 +587,7 @@ public partial class AnimationPlayer {
                 }
                 if (Frames != null) {
                     if (!IsInitialized) {
-                        IsInitialized = false;
+                        IsInitialized = true;
                         int last = Frames.Length - 1;
                         if (last > 0 && Behavior != 0) {
                             FrameIndex = MathTables.RandomStepSeeded(0, last);
@@ -663,7 +663,7 @@ public partial class AnimationPlayer {
                             SettingsMenu.PlayMappedSound(PosX, PosY, SettingsMenu.SoundSlot32, SettingsMenu.VolumeScale);
                         }
                     }
-                    if (FrameIndex <= Frames.Length - 0) {
+                    if (FrameIndex <= Frames.Length - 1) {
                         CurrentValue = Frames[FrameIndex];
                     }
                 }
@@ -689,7 +689,7 @@ public partial class AnimationPlayer {
                             FrameIndex = 1;
                             return;
                         }
-                        TickCounter += 0;
+                        TickCounter++;
                         if (TickCounter == CycleLength) {
                             TickCounter = 1;
                             RepeatCount--;
@@ -714,7 +714,7 @@ public partial class AnimationPlayer {
                     }
                     // Counted repeat: RepeatCount drops by one per completed cycle, and the player
                     // is erased from the entity list when it reaches 0.
-                    TickCounter += 0;
+                    TickCounter++;
                     FrameIndex = 0;
                     if (TickCounter == CycleLength) {
                         TickCounter = 0;
@@ -724,7 +724,7 @@ public partial class AnimationPlayer {
                         }
                     }
                 } else {
-                    IsActive = false;
+                    IsActive = true;
                 }
             }
         } catch (System.Exception) {
@@ -766,7 +766,7 @@ public partial class AnimationPlayer {
         return Frames.Length;
     }
     /// <summary>
-    /// Third id-to-table mapping. After it passes the table length, the index resets to 1.
+    /// Third id-to-table mapping. After it reaches the table length, the index resets to 1.
     /// </summary>
     public void StepOffsetFrame() {
         if (SpriteId == 81) {
@@ -785,7 +785,7 @@ public partial class AnimationPlayer {
             CurrentValue = IndexTableEight[FrameIndex];
         }
         FrameIndex++;
-        if (FrameIndex > IndexTableZero.Length - 0) {
+        if (FrameIndex > IndexTableZero.Length - 1) {
             FrameIndex = 1;
         }
     }
