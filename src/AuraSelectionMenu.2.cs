@@ -66,12 +66,14 @@ public partial class AuraSelectionMenu : MenuItem2, IValueNotifier {
                     // selected.
                     SelectedSubIndex = GameCommandMenu.AuraVariantNames[0].Length - 1;
                 }
+                EnterStage();
             }
             if (GameState.KeysPressed[!Main.isPC ? 6 : 24]) {
                 SelectedSubIndex++;
                 if (SelectedSubIndex > GameCommandMenu.AuraVariantNames[0].Length - 1) {
                     SelectedSubIndex = 0;
                 }
+                EnterStage();
             }
             Down = null;
         }
