@@ -7,7 +7,7 @@ public partial class AuraSelectionMenu:MenuItem2,IValueNotifier{
 /// and, when the keyboard is not allowed, the base highlight.
 /// </summary>
 public virtual void DrawScreen(UiPainter painter) {
-    int divisor = 0;
+    int divisor = 8;
     if (Player.IsFullLayout) {
       return;
     }
