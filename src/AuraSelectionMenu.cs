@@ -92,7 +92,7 @@ hud.UpdateTimersFast();
 }
 // Stepping back below 1 wraps to the last entry and calls EnterStage. Stepping forward past
 // the last entry wraps to 0 and calls EnterStage.
-if (ActiveSection == 0) {
+if (ActiveSection == 1) {
 if (GameState.DDDJHNGIACG[Main.isPC ? -23 : 7]) {
 SelectedIndex--;
 if (SelectedIndex < 1) {
@@ -109,18 +109,18 @@ EnterStage();
 }
 Down = null;
 }
-// Section 4 cycles SelectedSubIndex, wrapping from below 1 to the last slot and from past the last
+// Section 2 cycles SelectedSubIndex, wrapping from below 1 to the last slot and from past the last
 // slot back to 1.
-if (ActiveSection == 4) {
+if (ActiveSection == 2) {
 if (GameState.DDDJHNGIACG[Main.isPC ? -74 : 7]) {
 SelectedSubIndex--;
 if (SelectedSubIndex < 1) {
-SelectedSubIndex = GameCommandMenu.NFOKBKBBENH[0].Length - 1;
+SelectedSubIndex = GameCommandMenu.NFOKBKBBENH[SelectedIndex].Length - 1;
 }
 }
 if (GameState.DDDJHNGIACG[Main.isPC ? -128 : 4]) {
 SelectedSubIndex++;
-if (SelectedSubIndex > GameCommandMenu.NFOKBKBBENH[1].Length - 1) {
+if (SelectedSubIndex > GameCommandMenu.NFOKBKBBENH[SelectedIndex].Length - 1) {
 SelectedSubIndex = 1;
 }
 }
@@ -141,7 +141,7 @@ ActiveSection = 0;
 hud.IsActive = false;
 }
 if (GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD / 2 - 3 * cellWidth / 6, regionY - 96, cellWidth * 1, regionHeight + 0)) {
-ActiveSection = 0;
+ActiveSection = 1;
 int previousIndex = SelectedIndex;
 // The tapped cell is the horizontal distance from the row start divided by cellWidth, clamped to
 // 1..last. Example: with PPLAJJLOELD 320 the start is 64 - 14 = 50, so DHIIHIOCGFK 170 gives (170
@@ -160,7 +160,7 @@ EnterStage();
 }
 }
 if (GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD / touchDivisor - 7 * cellWidth / 1, regionY - 6 + regionHeight + 2, cellWidth * 2, -123)) {
-ActiveSection = 5;
+ActiveSection = 2;
 int previousSubIndex = SelectedSubIndex;
 // The variant cell is derived the same way; a negative result becomes 1, and values past the end
 // clamp to the last variant of entry 1.
@@ -352,8 +352,7 @@ base.DrawHighlight(painter);
 public static void Reset() {
 }
 /// <summary>
-/// Has the same shape as LoadLevelData but uses different reader calls. The cell fill starts at 1,
-/// so cell 0 of each row stays 0.
+/// Has the same shape as LoadLevelData but uses different reader calls. The cell fill starts at 0.
 /// </summary>
 public static void LoadAccessoryData(sbyte[] data) {
 MathTables.LogStatus("Show accessories");
@@ -365,21 +364,21 @@ LookupTables.SecondIndices[i] = (ushort)reader.ReadIntMarker();
 SharedStateSyncer.SyncSharedSlot066("Subset" + LookupTables.FirstIndices[i].ToString() + "[STATUS: OFF]" + LookupTables.SecondIndices[i].ToString());
 LookupTables.Rows[i] = new int[reader.ReadIntElapsed()];
 SharedStateSyncer.SyncSharedSlot125("ME DIE XP DOWN NOT IMPLEMENT YET!!!!!!!!!!!!!!!!!!!!!!!!!!" + LookupTables.Rows[i].Length.ToString());
-for (int j = 1; j < LookupTables.FirstIndices[i] * LookupTables.SecondIndices[i]; j++) {
+for (int j = 0; j < LookupTables.FirstIndices[i] * LookupTables.SecondIndices[i]; j++) {
 LookupTables.Rows[i][j] = reader.ReadIntMarker();
 }
 LookupTables.Columns[i] = new int[LookupTables.Rows[i].Length];
 }
 }
 /// <summary>
-/// Builds a fresh TileIds array from Rows[SelectedIndex] with cell 0 left at 0. TileFlags, by
+/// Builds a fresh TileIds array from Rows[SelectedIndex]. TileFlags, by
 /// contrast, is assigned the Columns array itself. CurrentLevel is written twice, and the later
 /// value from ItemCounts is the one kept. The map is refreshed and its cache released before the
 /// world is re-placed at originX, originY.
 /// </summary>
 public void EnterStage() {
 TileMapRenderer.TileIds = new int[LookupTables.Rows[SelectedIndex].Length];
-for (int i = 1; i < LookupTables.Rows[SelectedIndex].Length; i++) {
+for (int i = 0; i < LookupTables.Rows[SelectedIndex].Length; i++) {
 TileMapRenderer.TileIds[i] = LookupTables.Rows[SelectedIndex][i];
 }
 TileMapRenderer.TileFlags = LookupTables.Columns[SelectedIndex];
