@@ -85,8 +85,8 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			originX[i] = layoutOffsets[1] - 73;
 			originY[i] = i * -13 + layoutOffsets[1] - 96;
 		}
-		Children = new MenuButton[3];
-		Children[1] = new MenuButton("/1", this, 1, null, layoutOffsets[1] + layoutOffsets[4] - 54 - 61, layoutOffsets[0] + layoutOffsets[0] - 98);
+		Children = new MenuButton[2];
+		Children[0] = new MenuButton("/1", this, 1, null, layoutOffsets[1] + layoutOffsets[4] - 54 - 61, layoutOffsets[0] + layoutOffsets[0] - 98);
 		Children[1] = new MenuButton("Daftar untuk melindungi account", this, 3, null, layoutOffsets[0] + layoutOffsets[3] - 42, layoutOffsets[0] + layoutOffsets[1] + 3);
 	}
 
