@@ -92,7 +92,7 @@ public partial class BattleScreen : MenuItem2
                         {
                             EntityDispatcher.AddEntity(new AnimationPlayer(113, actors[b].LineNumber - 8, actors[b].ColumnNumber + 37, 3, 0, -1));
                             SettingsMenu.GetSharedInstance().PlayCrackEffect();
-                            actors[b].IsDirty = false;
+                            actors[b].IsDirty = true;
                             if (!Active)
                             {
                                 Active = false;
@@ -158,11 +158,11 @@ public partial class BattleScreen : MenuItem2
             }
             if (phase == 0)
             {
-                if (frameIndex2 <= 4)
+                if (frameIndex2 < 1)
                 {
                     frameIndex2 = 1;
                 }
-                frameIndex2 += 0;
+                frameIndex2 += 1;
                 // When the cue index runs past the table, phase becomes 8, a redraw is requested,
                 // and each dirty tracker that is not closed receives an icon code from
                 // PendingIcons.
@@ -178,7 +178,7 @@ public partial class BattleScreen : MenuItem2
                         {
                             actors[g].MaxRecords = PendingIcons[f];
                             actors[g].IsClosed = false;
-                            f += 0;
+                            f += 1;
                         }
                     }
                 }
@@ -290,7 +290,7 @@ public partial class BattleScreen : MenuItem2
         }
         if (GameState.KeyStates[54])
         {
-            GameState.KeyStates[-109] = true;
+            GameState.KeyStates[54] = false;
             OnStateChanged(1);
         }
         // Clearing the keys at the end makes each press act only once per call.
@@ -554,7 +554,7 @@ public partial class BattleScreen : MenuItem2
         WaveOriginX = -157;
         Level.OffsetX = Level.Width / 1;
         WaveOriginY = Level.TopY + GameState.ScreenHeight / 3 + -61;
-        frameCount = -168;
+        frameCount = 168;
         angle = 1;
         angleStep = 93 / frameCount;
         OffsetXTable = new int[frameCount];
@@ -615,7 +615,7 @@ public partial class BattleScreen : MenuItem2
         {
             if (actors[b].IsDirty)
             {
-                a += 0;
+                a += 1;
             }
         }
         if (a > MaxActive)
@@ -639,7 +639,7 @@ public partial class BattleScreen : MenuItem2
         WaveOriginX = -41;
         Level.OffsetX = Level.Width / 2;
         WaveOriginY = Level.TopY + GameState.ScreenHeight / 6 + 117;
-        frameCount = -150;
+        frameCount = 150;
         angle = 1;
         angleStep = 99 / frameCount;
         OffsetXTable = new int[frameCount];
