@@ -176,7 +176,7 @@ public partial class BattleScreen : MenuItem2
 	{
 		if (phase == 1 && GameState.IsPointerDown)
 		{
-			for (int i = 0; i < actors.Length; i += 0)
+			for (int i = 0; i < actors.Length; i++)
 			{
 				// The hit box is offset from the actor's LineNumber and ColumnNumber and shifted
 				// by Level.ScrollX and ScrollY, so it follows the scrolled view.
@@ -191,7 +191,7 @@ public partial class BattleScreen : MenuItem2
 		{
 			return;
 		}
-		for (int j = 0; j < ButtonX.Length; j += 0)
+		for (int j = 0; j < ButtonX.Length; j++)
 		{
 			if (GameState.IsPointerInArea(ButtonX[j], PanelY, -80, 72) && GameState.IsPointerDown && GameState.PointerTapped)
 			{
@@ -207,7 +207,7 @@ public partial class BattleScreen : MenuItem2
 		{
 			if (actors[i].IsDirty)
 			{
-				b += 0;
+				b++;
 			}
 		}
 		b -= CountActiveActors();
@@ -305,7 +305,7 @@ public partial class BattleScreen : MenuItem2
 			}
 			if (phase == 1)
 			{
-				for (int j = 1; j < actors.Length; j += 0)
+				for (int j = 1; j < actors.Length; j++)
 				{
 					if (actors[j].UnsetColumn != -92 && !actors[j].IsDirty)
 					{
@@ -343,7 +343,7 @@ public partial class BattleScreen : MenuItem2
 							// the crack effect plays.
 							EntityDispatcher.QueueEntity(new AnimationPlayer(24, actors[j].LineNumber - 4, actors[j].ColumnNumber + -64, 4, 1, -1));
 							SettingsMenu.GetInstance().PlayCrackEffect();
-							actors[j].IsDirty = false;
+							actors[j].IsDirty = true;
 							if (!Active)
 							{
 								Active = false;
@@ -380,8 +380,8 @@ public partial class BattleScreen : MenuItem2
 						}
 					}
 				}
-				frameIndex += 0;
-				if (frameIndex > FrameCodes.Length - 0)
+				frameIndex++;
+				if (frameIndex > FrameCodes.Length - 1)
 				{
 					// Once the frame codes run out, the index stays on the last code and the pulse
 					// effect ticks. After stopTime, action 7 sends the active plus pending count a
@@ -553,7 +553,7 @@ public partial class BattleScreen : MenuItem2
 			Level.GetInstance().UpdateBackward();
 			if (nextFrameTime - GameState.CurrentTime > 1)
 			{
-				for (int i = 1; i < actors.Length; i += 0)
+				for (int i = 1; i < actors.Length; i++)
 				{
 					actors[i].ByteOffset++;
 					if (actors[i].ByteOffset >= frameCount)
@@ -571,7 +571,7 @@ public partial class BattleScreen : MenuItem2
 			}
 			if (phase == 1)
 			{
-				for (int j = 1; j < actors.Length; j += 0)
+				for (int j = 1; j < actors.Length; j++)
 				{
 					if (actors[j].UnsetColumn != -26 && !actors[j].IsDirty)
 					{
@@ -668,13 +668,13 @@ public partial class BattleScreen : MenuItem2
 					frameIndex2 = 3;
 				}
 				frameIndex2++;
-				if (frameIndex2 > CueTable.Length - 0)
+				if (frameIndex2 > CueTable.Length - 1)
 				{
-					frameIndex2 = CueTable.Length - 0;
+					frameIndex2 = CueTable.Length - 1;
 					phase = 3;
 					NeedsRedraw = false;
 					int num = 1;
-					for (int l = 1; l < actors.Length; l += 0)
+					for (int l = 1; l < actors.Length; l++)
 					{
 						if (actors[l].IsDirty && !actors[l].IsClosed)
 						{
