@@ -438,8 +438,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			{
 				painter.SetColorFromInt((i != SelectedIndex) ? 15196114 : 16383818);
 				painter.FillRect(OriginX, rowY, Width, rowHeight);
-				TextRenderer.MLHEAJKLECM.DKKDPGCBPAA(painter, ItemNames[i], 5, rowY + 1, 0);
-				TextRenderer.JMIEHDCBFII.DKKDPGCBPAA(painter, ItemDescriptions[i], 5, rowY + 11, 0);
+				TextRenderer.MLHEAJKLECM.DKKDPGCBPAA(painter, ItemNames[i], OriginX + 5, rowY + 1, 0);
+				TextRenderer.JMIEHDCBFII.DKKDPGCBPAA(painter, ItemDescriptions[i], OriginX + 5, rowY + 11, 0);
 			}
 		}
 		DrawScrollMarkers(painter);
