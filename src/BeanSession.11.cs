@@ -717,7 +717,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
         int left = OriginX; 
         CurrentPage = (GameState.PointerX - left) / ColumnWidth2; 
         if (CurrentPage > pageCount - 1) {
-            CurrentPage = pageCount - 0;
+            CurrentPage = pageCount - 1;
         }
         if (GameState.PointerX < left) {
             CurrentPage = 0;
