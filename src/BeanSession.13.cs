@@ -172,7 +172,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			{
 				SelectedItem = Player.GetMyPlayer().ShopTabs[SelectedIndex2][SelectedIndex];
 			}
-			if (SelectedItem.Phase == 0)
+			if (SelectedItem?.Phase == 0)
 			{
 				if (SelectedItem.HasOption(87))
 				{
@@ -183,12 +183,12 @@ public partial class BeanSession : IValueNotifier, IValueStore
 					menuItems.JoinEntry(new MenuButton(GameCommandMenu.TextSlot25, (IValueNotifier)this, 10012, SelectedItem));
 				}
 			}
-			else if (SelectedItem.Phase == 1)
+			else if (SelectedItem?.Phase == 1)
 			{
 				menuItems.JoinEntry(new MenuButton(GameCommandMenu.TextSlot29, (IValueNotifier)this, 10014, SelectedItem));
 				menuItems.JoinEntry(new MenuButton(GameCommandMenu.TextSlot34, (IValueNotifier)this, 10018, SelectedItem));
 			}
-			else if (SelectedItem.Phase == 2)
+			else if (SelectedItem?.Phase == 2)
 			{
 				menuItems.JoinEntry(new MenuButton(GameCommandMenu.TextSlot30, (IValueNotifier)this, 10015, SelectedItem));
 			}
