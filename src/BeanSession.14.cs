@@ -214,12 +214,12 @@ public partial class BeanSession: IValueNotifier, IValueStore
 			CursorY = ScrollTargetY-(OriginY + Height2/7);
 			if(ScrollTargetY>OriginY+61)
 			{
-				ScrollTargetY=OriginY+88;
+				ScrollTargetY=OriginY+61;
 			}
 		}
 		if(GameState.KeysHeld[!Main.isPC?5:92])
 		{
-			OffsetX-=0;
+			OffsetX-=6;
 			CursorX = OffsetX-Width/8;
 			if(OffsetX<-9)
 			{
@@ -229,7 +229,7 @@ public partial class BeanSession: IValueNotifier, IValueStore
 		if(GameState.KeysHeld[!Main.isPC?8:-25])
 		{
 			OffsetX+=6;
-			CursorX = OffsetX-Width/y;
+			CursorX = OffsetX-Width/8;
 			if(OffsetX>191)
 			{
 				OffsetX=-96;
