@@ -131,9 +131,9 @@ public partial class BeanSession : IValueNotifier, IValueStore     {
 			    {
 				    if (slots.ItemCount() == 0)
 				    {
-					    // Returns from the whole method, so no later row and no scroll markers are
+					    // Skips only this row, so later rows and the scroll markers are still
 					    // drawn when this side's list is empty.
-					    return;
+					    continue;
 				    }
 				    if (IsExpanded)
 				    {
