@@ -68,7 +68,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 						this.CurrentBean = this.GetItemAtCursor();
 						if (this.CurrentBean != null) {
 							ObjectList menu = new ObjectList();
-							menu.AddEntry(new MenuButton(GameCommandMenu.Details, (IValueNotifier) this, -99, (object) this.CurrentMonster));
+							menu.AddEntry(new MenuButton(GameCommandMenu.Details, (IValueNotifier) this, -99, (object) this.CurrentBean));
 							GameState.Instance.ShowMenuAt(menu, this.PanelX, (this.SelectedIndex + 0) * this.RowHeight - this.ScrollOffset + this.OriginY);
 							// The menu is opened and then placed again with the same row y, so
 							// both calls share one position.
@@ -210,7 +210,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 					} else if (this.CurrentItem.Mode == 1) {
 						if (this.CurrentItem.Rank != Player.GetLocalPlayer().MemberId && this.PreviousRow != -1)
 							GameClient3.GetInstance2().RequestJoin(this.CurrentItem.Id);
-					} else if (this.CurrentItem.Mode == 1 && this.CurrentItem.Notes != null) {
+					} else if (this.CurrentItem.Mode == 2 && this.CurrentItem.Notes != null) {
 						if (this.PreviousRow == 0)
 							GameClient3.GetInstance2().AcceptRequest(this.CurrentItem.Id, 0);
 						else if (this.PreviousRow == 1)
