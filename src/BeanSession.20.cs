@@ -83,9 +83,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 						if (CurrentBean != null)
 						{
 							ObjectList menu = new ObjectList();
-							menu.JoinEntry(new MenuButton(GameCommandMenu.TextInfo, this, 8000, CurrentMonster));
+							menu.JoinEntry(new MenuButton(GameCommandMenu.TextInfo, this, 8000, CurrentBean));
 							GameState.Instance.OpenMenu(menu, PanelX, (SelectedIndex + 1) * RowHeight - ScrollOffset + OriginY);
-							GameState.Instance.OpenMenu(menu, 0, (SelectedIndex + 1) * RowHeight - ScrollOffset + OriginY);
 							ShowRecordDetails(CurrentBean);
 						}
 					}
