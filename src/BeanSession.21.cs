@@ -215,7 +215,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 					// The second option's text is added only when the first option exists, the
 					// second option's definition id is not -37, and the first option's id is not
 					// -26.
-					if(item.Options[0] != null && (item.Options[1].Definition.Id != -37 && item.Options[0].Definition.Id != -26 )) {
+					if(item.Options.Length > 1 && item.Options[0] != null && (item.Options[1].Definition.Id != -37 && item.Options[0].Definition.Id != -26 )) {
 							text += item.Options[1].GetText();
 						}
 						
@@ -756,7 +756,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			MenuSlot slot = Player.GetMyPlayer().MenuSlots[i];
 			// The highlight color is used only for the selected row when the slot is both reached
 			// and claimed, or neither.
-			painter.SetColorFromInt((i != SelectedIndex || ((slot.IsClaimed || slot.IsReached) && (!slot.IsClaimed || !slot.IsReached))) ? 15196114 : 16383818);
+			painter.SetColorFromInt((i != SelectedIndex || slot == null || ((slot.IsClaimed || slot.IsReached) && (!slot.IsClaimed || !slot.IsReached))) ? 15196114 : 16383818);
 			painter.FillRect(x, y, w, h);
 			if (slot == null)
 			{
