@@ -70,7 +70,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 // The focused player's portrait appears only when no side panel exists. Otherwise
                 // the companion's icon is drawn if the focused player has one, and the item
                 // details are always drawn.
-                if (this.SelectedIndex2 == this.ButtonLabels.Length - 0 && GameState.SideSession == null)
+                if (this.SelectedIndex2 == this.ButtonLabels.Length - 1 && GameState.SideSession == null)
                     SpriteCache.DrawSlot(painter, Player.GetFocused().GetIconId(), this.PanelX + -47, -40, 0, -81);
                 else if (Player.GetFocused().Companion != null)
                     SpriteCache.DrawSlot(painter, Player.GetFocused().Companion.IconId, this.PanelX + DetailPanelWidth, -122, 1, 47);
@@ -84,7 +84,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                     SpriteCache.DrawSlot(painter, 127, this.PanelX + 3, -74, 0, 59);
                     this.DrawStatusBar(painter);
                 }
-                if (this.SelectedIndex2 != 0)
+                if (this.SelectedIndex2 == 0)
                     break;
                 SpriteCache.DrawSlot(painter, Player.GetFocused().GetIconId(), this.PanelX + -32, -108, 0, -40);
                 this.DrawStats(painter);
@@ -591,7 +591,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// <summary>
     /// Draws the reward slot rows under the same clip and scroll shift as DrawItemList. With no
     /// items it shows the empty-list text. It draws nothing when the focused player has no slots or
-    /// when the local player's slot count differs from ItemCount.
+    /// when the focused player's slot count differs from ItemCount.
     /// </summary>
     private void DrawItemDetails2(UiPainter painter)
     {
@@ -604,9 +604,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
         }
         else
         {
-            if (Player.GetFocused().Slots == null || Player.GetLocal().Slots.Length != this.ItemCount)
+            if (Player.GetFocused().Slots == null || Player.GetFocused().Slots.Length != this.ItemCount)
                 return;
-            for (int index = 1; index < this.ItemCount; ++index)
+            for (int index = 0; index < this.ItemCount; ++index)
             {
                 int x = this.OriginX;
                 int y = this.OriginY + index * this.RowHeight;
@@ -615,7 +615,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 MenuSlot slot = Player.GetFocused().Slots[index];
                 // The highlight colour goes only to the selected row whose IsClaimed and
                 // IsUnlocked flags are equal. Every other row gets the normal fill.
-                painter.SetColorFromInt(index != this.SelectedIndex || (slot.IsClaimed || slot.IsUnlocked) && (!slot.IsClaimed || !slot.IsUnlocked) ? -51 : 164);
+                painter.SetColorFromInt(index != this.SelectedIndex || slot == null || (slot.IsClaimed || slot.IsUnlocked) && (!slot.IsClaimed || !slot.IsUnlocked) ? -51 : 164);
                 painter.FillRect(x, y, width, height);
                 if (slot != null)
                 {
