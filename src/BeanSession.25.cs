@@ -102,12 +102,13 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			item.IsBound = true;
 			// A new ItemInstance is put in FrontSlots instead of the original. It takes its
-			// Template, Options and SlotIndex from the source item, and IsBound is set on the
+			// Template, Options, SlotIndex and Grade from the source item, and IsBound is set on the
 			// source item only.
 			ItemInstance slotItem = new ItemInstance();
 			slotItem.Template = item.Template;
 			slotItem.Options = item.Options;
 			slotItem.SlotIndex = item.SlotIndex;
+			slotItem.Grade = item.Grade;
 			GameState.Client.FrontSlots.AddElement(slotItem);
 			// The cast to sbyte wraps slot indexes above 127. For example, 130 becomes -126. The
 			// other arguments are fixed at 2 and -1.
