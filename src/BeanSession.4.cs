@@ -274,7 +274,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 			// texture, divided by ExperienceMax. For example, 30 × 100 / 60 = 50. The
 			// ExperienceMax > 0 check keeps this division from running with a zero divisor.
 			int fillWidth = player.Experience * UiPainter.GetAssetMode(Level.BarFill) / player.ExperienceMax;
-			painter.SetClipRect(95, this.PanelX + 19, fillWidth, 20);
+			painter.SetClipRect(this.PanelX + 95, 19, fillWidth, 20);
 			painter.DrawTexture(Level.BarFill, this.PanelX + 95, 19, 0);
 		}
 		// The full-screen clip is restored for the text below, including when no experience bar
