@@ -157,7 +157,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                         SpriteCache.DrawSlot(painter, (int)item.Template.IconId, slotX + slotW / 2, slotY + slotH / 2, 0, 3);
                         if (item.Grade > 1)
                         {
-                            TextRenderer.CountFont.DrawString(painter, item.Grade.ToString(), slotX + 4 * slotW, slotY - TextRenderer.CountFont.GetHeight(), 1);
+                            TextRenderer.CountFont.DrawString(painter, item.Grade.ToString(), slotX, slotY - TextRenderer.CountFont.GetHeight(), 1);
                         }
                     }
                 }
@@ -339,7 +339,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 {
                     // Aura and buff rules must match all six of caption, level, id, title, quality
                     // and tier. Colour rules compare only Id and IconId.
-                    if (item.Caption == rule.Caption && item.Template.CurrentLevel == rule.CurrentLevel && item.Template.Id == rule.Id && item.Template.Title == rule.Title && item.GetQuality() == rule.Quality && item.GetTier() == rule.Tier)
+                    if (item != null && item.Caption == rule.Caption && item.Template.CurrentLevel == rule.CurrentLevel && item.Template.Id == rule.Id && item.Template.Title == rule.Title && item.GetQuality() == rule.Quality && item.GetTier() == rule.Tier)
                     {
                         // Selected rows take their colour from AltEffectIconIds, others from
                         // EffectIconIds. Aura rules use entry 2, buff rules entry 0 and colour
@@ -349,14 +349,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
                 }
                 foreach (AutoAttackRunner.BuffRule rule in AutoAttackRunner.BuffRules)
                 {
-                    if (item.Caption == rule.Caption && item.Template.CurrentLevel == rule.CurrentLevel && item.Template.Id == rule.Id && item.Template.Title == rule.Title && item.GetQuality() == rule.Quality && item.GetTier() == rule.Tier)
+                    if (item != null && item.Caption == rule.Caption && item.Template.CurrentLevel == rule.CurrentLevel && item.Template.Id == rule.Id && item.Template.Title == rule.Title && item.GetQuality() == rule.Quality && item.GetTier() == rule.Tier)
                     {
                         painter.SetColorFromInt(selected ? AltEffectIconIds[0] : EffectIconIds[0]);
                     }
                 }
                 foreach (AutoAttackRunner.ColorRule rule in AutoAttackRunner.ColorRules)
                 {
-                    if (item.Template.Id == rule.Id && item.Template.IconId == rule.IconId)
+                    if (item != null && item.Template.Id == rule.Id && item.Template.IconId == rule.IconId)
                     {
                         painter.SetColorFromInt(selected ? AltEffectIconIds[1] : EffectIconIds[1]);
                     }
