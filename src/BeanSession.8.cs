@@ -324,7 +324,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
                     {
                         if (Equals((object)GameState.ActiveSession, (object)null) || SelectedIndex2 == 4)
                         {
-                            if (item.Phase != 0)
+                            if (item != null && item.Phase != 0)
                             {
                                 if (item.Phase == 1)
                                 {
