@@ -254,7 +254,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		}
 		if (item.IsTradable())
 		{
-			if (item.Options == null)
+			if (item.Options == null || item.Options.Length == 0 || item.Options[0] == null)
 			{
 				return -1;
 			}
@@ -275,15 +275,16 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			for (int i = 0; i < Player.GetLocal().EquippedItems.Length; i++)
 			{
 				ItemInstance candidate = Player.GetLocal().EquippedItems[i];
-				if (option.Record.TypeId == BeanSession.ArrowOffset)
+				LocalizedStrings equippedOption = (candidate != null && candidate.Options != null && candidate.Template.Kind == item.Template.Kind) ? candidate.Options[0] : null;
+				if (equippedOption != null && equippedOption.Record.TypeId == BeanSession.ArrowOffset)
 				{
-					option.Record = Level.GetInstance().Records[6];
-					option.Amount *= 1000;
+					equippedOption.Record = Level.GetInstance().Records[6];
+					equippedOption.Amount *= 1000;
 				}
-				if (option.Record.TypeId == BeanSession.ItemTypeSpeed)
+				if (equippedOption != null && equippedOption.Record.TypeId == BeanSession.ItemTypeSpeed)
 				{
-					option.Record = Level.GetInstance().Records[7];
-					option.Amount *= 1000;
+					equippedOption.Record = Level.GetInstance().Records[7];
+					equippedOption.Amount *= 1000;
 				}
 				// The first equipped item of the same Template.Kind that has options is used as
 				// the comparison item.
