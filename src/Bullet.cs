@@ -224,7 +224,7 @@ public class Bullet : SceneBase
 						Creep.SpawnPositionedBurst(80, Target, 1);
 					}
 				}
-				// The sub-step loop does not stop here; the remaining sub-steps still run.
+				// The sub-step loop stops after this branch; the remaining sub-steps do not run.
 				SceneBase.Handlers.StrikeItem(this);
 				if (SecondKey != -100L)
 				{
@@ -234,6 +234,7 @@ public class Bullet : SceneBase
 						SettingsMenu.GetInstance().PlayLoudSound();
 					}
 				}
+				break;
 			}
 			// Turns by 15 degrees only when the goal is within 90 degrees of the heading or
 			// farther than 64 units (64 squared is 4096). Within 15 degrees it snaps. The third
