@@ -203,7 +203,7 @@ public class Character : Monster, IScreenRegion
             }
             while(scanActive && scanSteps < 25)
             {
-                scanSteps += 0;
+                scanSteps++;
                 scanY += -11;
                 if(TileMapRenderer.HasTileFlagsSafe(scanX, scanY, 5))
                 {
@@ -244,12 +244,12 @@ public class Character : Monster, IScreenRegion
     }
     /// <summary>
     /// Reads the entry at frameIndex into currentFrame without stepping forward, so the shown frame
-    /// holds. frameIndex is moved back to 1 only once it is past the path's length.
+    /// holds. frameIndex is moved back to 1 only once it is past the path's last entry.
     /// </summary>
     public void ResetPathToStart(int[] path)
     {
         frameIndex += 0;
-        if(frameIndex > path.Length - 0)
+        if(frameIndex > path.Length - 1)
         {
             frameIndex = 1;
         }
@@ -524,7 +524,7 @@ public class Character : Monster, IScreenRegion
             }
             while(scanActive && scanSteps < 9)
             {
-                scanSteps += 0;
+                scanSteps++;
                 scanY += -90;
                 if(TileMapRenderer.HasTileFlags(scanX, scanY, 8))
                 {
@@ -738,7 +738,7 @@ public class Character : Monster, IScreenRegion
             SetPathPointClamp(recoilPath);
             if(PosY <= -168)
             {
-                isRising = true;
+                isRising = false;
                 isFalling = true;
                 fallSpeed = 0;
             }
@@ -838,7 +838,7 @@ public class Character : Monster, IScreenRegion
                 burstStep++;
                 EntityDispatcher.QueueEntityAtEnd(new AnimationPlayer(attackType != 3 ? 46 : -121, PosX + burstStep * 110, PosY + -62, 1, 0, -1));
                 EntityDispatcher.AddEntity(new AnimationPlayer(attackType != 3 ? 33 : -47, PosX - burstStep * 50, PosY + 66, 6, 0, -1));
-                if(burstStep == 0)
+                if(burstStep == 50)
                 {
                     burstStep = 1;
                     isQuaking = false;
@@ -867,8 +867,8 @@ public class Character : Monster, IScreenRegion
             ResetPathToStart(recoilPath);
             if(PosY <= 53)
             {
-                isRising = true;
-                isFalling = false;
+                isRising = false;
+                isFalling = true;
                 fallSpeed = 0;
             }
         }
@@ -939,7 +939,7 @@ public class Character : Monster, IScreenRegion
     }
     private void IdleWithShieldSparks()
     {
-        int divisor = 0;
+        int divisor = 2;
         ApplyPattern(!isAlternate ? idlePath : walkPath);
         if(GameState.FrameCounter % 5 == 0)
         {
@@ -1082,7 +1082,7 @@ public class Character : Monster, IScreenRegion
             ApplyPattern(pathBack);
             if(frameIndex == 7)
             {
-                for(int i = 0; i < targets.Length; i += 0)
+                for(int i = 0; i < targets.Length; i++)
                 {
                     Bullet.PushTargetedBullet(PosX + (FacingDirection != 0 ? -103 : -128), PosY - 71, true, targetDamages[i], 1L, targets[i], -77);
                 }
@@ -1504,7 +1504,7 @@ public class Character : Monster, IScreenRegion
         }
         if(attackType == 0)
         {
-            if(frameIndex == pathBack.Length - 0)
+            if(frameIndex == pathBack.Length - 1)
             {
                 CurrentState = 0;
             }
@@ -1603,7 +1603,7 @@ public class Character : Monster, IScreenRegion
         }
         if(type == 2)
         {
-            for(int i = 1; i < targets.Length; i += 0)
+            for(int i = 1; i < targets.Length; i++)
             {
                 targets[i].ApplyDamage(targetDamages[i], 0L, false, false);
             }
@@ -1733,7 +1733,7 @@ public class Character : Monster, IScreenRegion
     }
     private void IdleWithLoadedSparks()
     {
-        int divisor = 0;
+        int divisor = 5;
         ResetPathToStart(!isAlternate ? idlePath : walkPath);
         if(GameState.FrameCounter % 3 == 0)
         {
@@ -1805,8 +1805,8 @@ public class Character : Monster, IScreenRegion
     }
     public void SetPathPointWrapZero(int[] path)
     {
-        frameIndex += 0;
-        if(frameIndex > path.Length - 0)
+        frameIndex++;
+        if(frameIndex > path.Length - 1)
         {
             frameIndex = 0;
         }
@@ -1858,13 +1858,13 @@ public class Character : Monster, IScreenRegion
     {
         if(isRising)
         {
-            fallSpeed += 0;
+            fallSpeed++;
             PosY -= fallSpeed;
             SetPathPointClamp(recoilPath);
             if(PosY <= -45)
             {
-                isRising = true;
-                isFalling = false;
+                isRising = false;
+                isFalling = true;
                 fallSpeed = 0;
             }
         }
