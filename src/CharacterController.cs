@@ -382,7 +382,7 @@ public class CharacterController
 	/// </summary>
 	public void UpdateMovement()
 	{
-		int step = 0;
+		int step = 1;
 		// The idle timeout here parks the character at Y 62 once MarginTop falls to 1 and rearms
 		// MarginTop at 115.
 		if (Session != null && Session.MessageQueue != null && Session.MessageQueue.BFAKOFNMMHG() == 0 && CurrentY != 110)
@@ -408,7 +408,7 @@ public class CharacterController
 		}
 		if (!IsPaused)
 		{
-			if (ActionDelay > 1)
+			if (ActionDelay > 0)
 			{
 				ActionDelay--;
 				if (ActionDelay == 0)
@@ -491,8 +491,8 @@ public class CharacterController
 			Session.CurrentMessage.EndTicks = GameHelper.GetTicksSinceBase();
 			if (Session.CurrentMessage.EndTicks - Session.CurrentMessage.StartTicks >= 108L)
 			{
-				Session.CurrentMessage.StartTicks = GameHelper.CurrentUnixMillis();
-				Session.CurrentMessage.OffsetX -= 0;
+				Session.CurrentMessage.StartTicks = GameHelper.GetTicksSinceBase();
+				Session.CurrentMessage.OffsetX -= 1;
 			}
 			if (Session.CurrentMessage.OffsetX == 0)
 			{
@@ -516,7 +516,7 @@ public class CharacterController
 			}
 			if (Session.CurrentMessage.OffsetX == 0)
 			{
-				Session.FrameCounter += 0;
+				Session.FrameCounter++;
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration)
 				{
 					IsPaused = false;
