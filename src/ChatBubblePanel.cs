@@ -59,13 +59,15 @@ public class ChatBubblePanel : IValueNotifier
 		// undone after drawing.
 		if (this.TextLines != null && this.TextLines.Length != 0 && this.DisplayMode != 1)
 		{
+			int anchorX = this.AnchorX;
+			int anchorY = this.AnchorY;
 			if (this.IsCompactLayout)
 			{
 				// Compact layout turns the anchor into camera-relative coordinates and shifts it
 				// 35 down.
-				this.AnchorX -= Level.CameraX;
-				this.AnchorY -= Level.CameraY;
-				this.AnchorY += 35;
+				anchorX -= Level.CameraX;
+				anchorY -= Level.CameraY;
+				anchorY += 35;
 			}
 			if (this.CurrentMessage.Effect == null)
 			{
@@ -79,7 +81,7 @@ public class ChatBubblePanel : IValueNotifier
 			{
 				// The tail is placed 15 left of the anchor when direction is 1 and 20 right with
 				// transform 2 otherwise.
-				painter.RenderTexture(ChatBubblePanel.BubbleImage, 0, 0, 9, 8, ((direction != 1) ? 2 : 0), this.AnchorX - 3 + ((direction != 1) ? 20 : -15), this.AnchorY - this.ScrollPosition - 20 + this.LineSpacing + 2, UiPainter.FlagTint | UiPainter.AnchorLeft);
+				painter.RenderTexture(ChatBubblePanel.BubbleImage, 0, 0, 9, 8, ((direction != 1) ? 2 : 0), anchorX - 3 + ((direction != 1) ? 20 : -15), anchorY - this.ScrollPosition - 20 + this.LineSpacing + 2, UiPainter.FlagTint | UiPainter.AnchorLeft);
 			}
 			int num = -1;
 			for (int i = 0; i < this.TextLines.Length; i++)
@@ -140,7 +142,7 @@ public class ChatBubblePanel : IValueNotifier
 				if (this.CurrentMessage.Effect == null)
 				{
 					// Each line drops 12 pixels, so the block ends just above the anchor.
-					font.DrawString(painter, text, this.AnchorX, this.AnchorY - this.ScrollPosition - 15 + this.LineSpacing + i * 12 - this.TextLines.Length * 12 - 9, 2);
+					font.DrawString(painter, text, anchorX, anchorY - this.ScrollPosition - 15 + this.LineSpacing + i * 12 - this.TextLines.Length * 12 - 9, 2);
 				}
 				else
 				{
@@ -149,7 +151,7 @@ public class ChatBubblePanel : IValueNotifier
 					TextRenderer.CounterFont.DrawString(painter, this.CurrentMessage.OffsetX.ToString() + string.Empty, this.TextX + this.BoxWidth - 5 - 5, this.TextY + 5 + 3, 1);
 					if (this.CurrentMessage.OffsetX == 0)
 					{
-						return;
+						break;
 					}
 					this.CurrentMessage.Effect.DrawHead(painter, this.TextX + 5, this.TextY + this.BoxHeight + 10, 1, 0, true);
 					((!this.CurrentMessage.IsEnabled) ? TextRenderer.FontStyle1 : TextRenderer.FontStyle7).DrawString(painter, this.CurrentMessage.Effect.Name, this.TextX + 15 + this.BoxWidth / 2, this.TextY + 3 + 5, 2);
@@ -361,7 +363,12 @@ public class ChatBubblePanel : IValueNotifier
 		{
 			this.MessageQueue.UnlinkAt(0);
 		}
-		// Unlike ShowMessageWithTarget, this neither skips duplicates nor lays out the message.
+		// Unlike ShowMessageWithTarget, this does not skip duplicates.
 		this.MessageQueue.IncludeEntry(new TextElement(text, font, duration));
+		if (this.MessageQueue.ItemCount() == 1)
+		{
+			this.CurrentMessage = (TextElement)this.MessageQueue.GetFirst();
+			this.LayoutCurrentMessage();
+		}
 	}
 }
