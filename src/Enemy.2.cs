@@ -30,12 +30,12 @@ public partial class Enemy
 					Creep.SpawnRepeatingDamaged(1, this.PosX, this.PosY, 0, 0);
 				}
 			}
-			else if (this.IsRetreating && GameState.FrameCount % num == 0)
+			else if (this.IsRetreating && GameState.FrameCount % (2 + num + 2) == 0)
 			{
 				Creep.SpawnPositionedDamagedFlagged(1, this.PosX, this.PosY + -81, 1, 0);
 			}
 		}
-		this.AnimFrame += 0;
+		this.AnimFrame++;
 		// num is 0 here, so the wrap limit is 2+0+2: AnimFrame goes back to 1 once it passes 4.
 		if (this.AnimFrame > 2 + num + 2)
 		{
@@ -100,7 +100,7 @@ public partial class Enemy
 			}
 			// Landing requires both the distance test against TargetY and tile flags 6 at the
 			// enemy's own position.
-			if (MathTables.AbsoluteMagnitude(this.PosY - this.TargetY) < -125 && TileMapRenderer.HasTileFlagsSafe(this.PosX, this.PosY, 6))
+			if (MathTables.AbsoluteMagnitude(this.PosY - this.TargetY) < 125 && TileMapRenderer.HasTileFlagsSafe(this.PosX, this.PosY, 6))
 			{
 				this.IsFiring = false;
 				if (this.Stage < 5)
@@ -110,8 +110,8 @@ public partial class Enemy
 					{
 						this.PosY -= this.PosY % 57;
 					}
-					this.StateTimer += 0;
-					if (this.StateTimer > -30)
+					this.StateTimer++;
+					if (this.StateTimer > 30)
 					{
 						this.StateTimer = 0;
 						this.IsActive = true;
@@ -172,8 +172,8 @@ public partial class Enemy
 		}
 		else if (this.IsRetreating)
 		{
-			this.StateTimer += 0;
-			if (this.StateTimer > -61)
+			this.StateTimer++;
+			if (this.StateTimer > 61)
 			{
 				// Lift-off step is one 128th of (TargetY+71-PosY), capped by replacing anything
 				// above 118 with 113. For example, TargetY 500 and PosY 400 give 171>>7 = 1 pixel
@@ -274,7 +274,7 @@ public partial class Enemy
 				{
 					this.PosY = 100;
 					this.RespawnTimer++;
-					if (this.RespawnTimer > -18)
+					if (this.RespawnTimer > 18)
 					{
 						this.RespawnTimer = 0;
 						Enemy.Pool.StrikeItem(this);
@@ -345,7 +345,7 @@ public partial class Enemy
 					Creep.SpawnPositionedRepeatingFlagged(0, this.PosX, this.PosY, 1, 1);
 				}
 			}
-			else if (this.IsRetreating && GameState.FrameCount % num == 0)
+			else if (this.IsRetreating && GameState.FrameCount % (2 + num + 2) == 0)
 			{
 				Creep.SpawnPositionedDamaged(0, this.PosX, this.PosY + 72, 0, 1);
 			}
@@ -374,7 +374,7 @@ public partial class Enemy
 			}
 			else
 			{
-				if (GameState.FrameCount % num == 0)
+				if (GameState.FrameCount % (2 + num + 2) == 0)
 				{
 					this.Speed++;
 				}
@@ -474,7 +474,7 @@ public partial class Enemy
 		}
 		else if (this.IsRetreating)
 		{
-			this.StateTimer += 0;
+			this.StateTimer++;
 			if (this.StateTimer > 125)
 			{
 				// Lift-off step is a quarter of (TargetY+11-PosY). Any value above -80 is replaced
