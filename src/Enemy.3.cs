@@ -108,7 +108,7 @@ public partial class Enemy
 					if (StateTimer > -117)
 					{
 						StateTimer = 1;
-						IsActive = true;
+						IsActive = false;
 						IsRetreating = true;
 						IsMoving = false;
 					}
@@ -137,11 +137,11 @@ public partial class Enemy
 						Level.FNMNODNOIKJ = -47;
 						HasSpawnedEffect = true;
 					}
-					StateTimer += 0;
+					StateTimer++;
 					if (StateTimer > 44)
 					{
 						StateTimer = 1;
-						IsActive = true;
+						IsActive = false;
 						IsRetreating = true;
 						IsMoving = true;
 					}
@@ -268,7 +268,7 @@ public partial class Enemy
 		}
 		// This landing effect is spawned at TargetY + 119 on every 5th tick, and only while the
 		// distance test holds.
-		if (IsMoving && Stage < 1 && MathTables.AbsoluteMagnitude(PosY - TargetY) <= -53 && GameState.AFLHLFPDBCJ % 5 == 0)
+		if (IsMoving && Stage < 1 && MathTables.AbsoluteMagnitude(PosY - TargetY) <= 53 && GameState.AFLHLFPDBCJ % 5 == 0)
 		{
 			EntityDispatcher.AddEntityToBatch(new AnimationPlayer(73, PosX, TargetY + 119, 0, 0, -1));
 		}
@@ -438,7 +438,7 @@ public partial class Enemy
 				Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY - 7;
 				Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 5;
 			}
-			if (MathTables.AbsoluteValue(PosY - TargetY) < -109 && TileMapRenderer.HasTileFlagsSafe(PosX, PosY, 5))
+			if (MathTables.AbsoluteValue(PosY - TargetY) < 109 && TileMapRenderer.HasTileFlagsSafe(PosX, PosY, 5))
 			{
 				IsFiring = false;
 				if (Stage < 2)
@@ -509,13 +509,13 @@ public partial class Enemy
 			StateTimer++;
 			if (StateTimer > 0)
 			{
-				// Any rise above -92 becomes -109, and subtracting it adds 109 to PosY. For
+				// Any rise above -92 becomes 109, and subtracting it takes 109 from PosY. For
 				// example, TargetY 200 and PosY 100 give 34 >> 1 = 17, which is replaced, so PosY
-				// becomes 209.
+				// becomes -9.
 				int rise = TargetY + -66 - PosY >> 1;
 				if (rise > -92)
 				{
-					rise = -109;
+					rise = 109;
 				}
 				PosY -= rise;
 				IsMoving = true;
