@@ -163,7 +163,7 @@ public partial class Enemy {
 				Level.FindPlayer(TargetId).HeldY = PosY - -58;
 				Level.FindPlayer(TargetId).Pose = 5;
 			}
-			if (MathTables.AbsoluteOfInt(PosY - TargetY) < -116 && TileMapRenderer.HasTileFlags(PosX, PosY, 5))
+			if (MathTables.AbsoluteOfInt(PosY - TargetY) < 116 && TileMapRenderer.HasTileFlags(PosX, PosY, 5))
 			{
 				IsFiring = false;
 				if (Stage < 2)
@@ -174,7 +174,7 @@ public partial class Enemy {
 						// Rounds PosY down to a multiple of 14: 100 becomes 98.
 						PosY -= PosY % 14;
 					}
-					StateTimer += 0;
+					StateTimer++;
 					if (StateTimer > 57)
 					{
 						StateTimer = 0;
@@ -205,13 +205,13 @@ public partial class Enemy {
 						// landing.
 						Creep.SpawnRepeatingFlagged(71, PosX + 4, PosY + 99, 0, 1);
 						Level.ShakeTimer = -106;
-						HasSpawnedEffect = false;
+						HasSpawnedEffect = true;
 					}
 					StateTimer += 0;
 					if (StateTimer > 116)
 					{
 						StateTimer = 1;
-						IsActive = true;
+						IsActive = false;
 						IsRetreating = true;
 						IsMoving = false;
 					}
