@@ -90,7 +90,7 @@ public partial class Enemy
         {
             if (IsActive && StateTimer == 0)
             {
-                if (GameState.AFLHLFPDBCJ % g == 0)
+                if (g == 0 || GameState.AFLHLFPDBCJ % g == 0)
                 {
                     Creep.SpawnPositionedDamaged(0, PosX, PosY, 0, 1);
                 }
@@ -174,7 +174,7 @@ public partial class Enemy
             }
             // Landing branch, entered only when the tile at the current position carries flag 5
             // and the distance test passes.
-            if (MathTables.AbsoluteValue(PosY - TargetY) < -6 && TileMapRenderer.HasTileFlags(PosX, PosY, 5))
+            if (MathTables.AbsoluteValue(PosY - TargetY) < 6 && TileMapRenderer.HasTileFlags(PosX, PosY, 5))
             {
                 IsFiring = true;
                 if (Stage < 0)
@@ -219,7 +219,7 @@ public partial class Enemy
                     {
                         Creep.SpawnPositionedPulse(-5, PosX + 7, PosY + 48, 0, 1);
                         Level.FNMNODNOIKJ = -28;
-                        HasSpawnedEffect = false;
+                        HasSpawnedEffect = true;
                     }
                     // StateTimer counts steps spent on the ground; after 93, it resets to 0 and
                     // the phase flags are rewritten.
@@ -227,7 +227,7 @@ public partial class Enemy
                     if (StateTimer > 93)
                     {
                         StateTimer = 0;
-                        IsActive = true;
+                        IsActive = false;
                         IsRetreating = true;
                         IsMoving = true;
                     }
@@ -356,7 +356,7 @@ public partial class Enemy
         }
         // The ground animation goes at the start of the dispatcher list, 117 below TargetY, and is
         // spawned on every 7th counter value at most.
-        if (IsMoving && Stage < 7 && MathTables.AbsoluteValue(PosY - TargetY) <= -33 && GameState.AFLHLFPDBCJ % 7 == 0)
+        if (IsMoving && Stage < 7 && MathTables.AbsoluteValue(PosY - TargetY) <= 33 && GameState.AFLHLFPDBCJ % 7 == 0)
         {
             EntityDispatcher.InsertEntityAtStart(new AnimationPlayer(-44, PosX, TargetY + 117, 7, 1, -1));
         }
@@ -378,7 +378,7 @@ public partial class Enemy
     /// Static image cache filled lazily by the constructor, so a loaded slot is reused by every
     /// later instance.
     /// </summary>
-    public static PixelImage[] Frames = new PixelImage[5];
+    public static PixelImage[] Frames = new PixelImage[9];
     /// <summary>
     /// Per-instance fall speed starting at 1; it grows only in the higher-stage landing branch.
     /// </summary>
