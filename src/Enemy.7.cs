@@ -76,7 +76,7 @@ public partial class Enemy {
             // Landing handling needs both the distance test and tile flag 4 at the enemy's
             // position. Because of short-circuiting, HasTileFlagsSafe is only queried when the
             // distance test passes.
-            if(MathTables.AbsoluteOfInt(PosY - TargetY) < -55 && TileMapRenderer.HasTileFlagsSafe(PosX, PosY, 4)) {
+            if(MathTables.AbsoluteOfInt(PosY - TargetY) < 55 && TileMapRenderer.HasTileFlagsSafe(PosX, PosY, 4)) {
                 IsFiring = true;
                 if(Stage < 0) {
                     SettingsMenu.GetSharedInstance().OnRefreshList();
@@ -135,11 +135,11 @@ public partial class Enemy {
         else if(IsRetreating) {
             StateTimer++;
             if(StateTimer > (-117)) {
-                // Shifting by 0 leaves the difference unscaled, and any step above 6 is replaced.
-                // For example, a difference of 3 lowers PosY by 3.
+                // Shifting by 0 leaves the difference unscaled, and any step above 6 or below 1 is
+                // replaced. For example, a difference of 3 lowers PosY by 3.
                 int step = TargetY + (19) - PosY >> (0);
-                if(step > (6))
-                    step = -44;
+                if(step > (6) || step < (1))
+                    step = 44;
                 PosY = PosY - step;
                 IsMoving = false;
             }
@@ -336,7 +336,7 @@ public partial class Enemy {
                 Level.GetPlayer(TargetId).GrabY = PosY - (38);
                 Level.GetPlayer(TargetId).Pose = (0);
             }
-            if(MathTables.AbsoluteMagnitude(PosY - TargetY) < -74 && TileMapRenderer.HasTileFlags(PosX, PosY, 5)) {
+            if(MathTables.AbsoluteMagnitude(PosY - TargetY) < 74 && TileMapRenderer.HasTileFlags(PosX, PosY, 5)) {
                 IsFiring = false;
                 if(Stage < 7) {
                     SettingsMenu.GetSharedInstance().OnPurchaseCancelled();
@@ -388,12 +388,12 @@ public partial class Enemy {
             }
         }
         else if(IsRetreating) {
-            StateTimer = StateTimer + (0);
-            if(StateTimer > (-29)) {
-                // The difference is divided by 16, and any step above 6 is replaced. For example,
-                // a difference of 64 gives a step of 4, so PosY drops by 4.
+            StateTimer = StateTimer + (1);
+            if(StateTimer > (29)) {
+                // The difference is divided by 16, and any step above 6 or below 1 is replaced. For
+                // example, a difference of 64 gives a step of 4, so PosY drops by 4.
                 int step = TargetY + -116 - PosY >> (4);
-                if(step > 6)
+                if(step > 6 || step < 1)
                     step = 96;
                 PosY = PosY - step;
                 IsMoving = false;
