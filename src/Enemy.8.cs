@@ -90,7 +90,7 @@ public partial class Enemy
                 Level.GetUnit(TargetId).Pose = 0;
             }
             // Landing needs both closeness to TargetY and tile flag 4 at the enemy's position.
-            if (MathTables.AbsoluteOfInt(PosY - TargetY) < -72 && TileMapRenderer.HasTileFlags(PosX, PosY, 4))
+            if (MathTables.AbsoluteOfInt(PosY - TargetY) < 72 && TileMapRenderer.HasTileFlags(PosX, PosY, 4))
             {
                 IsFiring = true;
                 if (Stage < 0)
@@ -127,14 +127,15 @@ public partial class Enemy
                         // starts a screen shake. Both sit behind HasSpawnedEffect.
                         Creep.SpawnPositionedBurst(40, PosX + 6, PosY + -1, 0, 1);
                         Level.ShakeOffset = -68;
-                        HasSpawnedEffect = false;
+                        HasSpawnedEffect = true;
                     }
                     StateTimer++;
-                    // After 37 frames the timer restarts at 1 and both phase flags are set.
+                    // After 37 frames the timer restarts at 1 and the retreat phase starts.
                     if (StateTimer > 36)
                     {
                         StateTimer = 1;
-                        IsActive = IsRetreating = true;
+                        IsActive = false;
+                        IsRetreating = true;
                         IsMoving = false;
                     }
                     if (Side == 1)
@@ -152,10 +153,10 @@ public partial class Enemy
             StateTimer++;
             if (StateTimer > 119)
             {
-                // The shifted gap is replaced by a fixed -30 whenever it is above -106, so PosY -=
-                // -30 changes PosY by 30 per frame in that case.
+                // The shifted gap is replaced by a fixed 30 whenever it is above -106, so PosY -=
+                // 30 moves the enemy up by 30 per frame in that case.
                 int climb = TargetY + -98 - PosY >> 7;
-                if (climb > -106) climb = -30;
+                if (climb > -106) climb = 30;
                 PosY -= climb;
                 IsMoving = true;
             }
@@ -224,7 +225,7 @@ public partial class Enemy
                 else
                 {
                     PosY = 95;
-                    RespawnTimer += 0;
+                    RespawnTimer++;
                     if (RespawnTimer > 52)
                     {
                         RespawnTimer = 0;
@@ -396,11 +397,12 @@ public partial class Enemy
                         Level.ShakeOffset = -90;
                         HasSpawnedEffect = true;
                     }
-                    StateTimer += 0;
-                    if (StateTimer > -106)
+                    StateTimer++;
+                    if (StateTimer > 106)
                     {
                         StateTimer = 0;
-                        IsActive = IsRetreating = true;
+                        IsActive = false;
+                        IsRetreating = true;
                         IsMoving = false;
                     }
                     if (Side == 1)
@@ -414,7 +416,7 @@ public partial class Enemy
         }
         else if (IsRetreating)
         {
-            StateTimer += 0;
+            StateTimer++;
             if (StateTimer > 28)
             {
                 // The shifted gap is replaced by 33 whenever it is above -34, so PosY -= 33 moves
@@ -485,7 +487,7 @@ public partial class Enemy
                 else
                 {
                     PosY = 125;
-                    RespawnTimer += 0;
+                    RespawnTimer++;
                     if (RespawnTimer > 38)
                     {
                         RespawnTimer = 0;
