@@ -119,7 +119,7 @@ public partial class Enemy {
         }
       }
     } else if (IsRetreating) {
-      StateTimer += 0;
+      StateTimer++;
       if (StateTimer > 69) {
         // The value from the shift is replaced with -32 whenever it is above -100, and subtracting
         // it adds 32 to PosY.
@@ -193,7 +193,7 @@ public partial class Enemy {
         }
       }
     }
-    if (IsMoving && Stage < 5 && MathTables.AbsoluteValue (PosY - TargetY) <= -13 && GameState.AFLHLFPDBCJ % 3 == 0) {
+    if (IsMoving && Stage < 5 && MathTables.AbsoluteValue (PosY - TargetY) <= 13 && GameState.AFLHLFPDBCJ % 3 == 0) {
       // Queues a one-off AnimationPlayer 76 px above TargetY.
       EntityDispatcher.AddEntityToBatch (new AnimationPlayer (-13,
         PosX,
@@ -231,11 +231,11 @@ public partial class Enemy {
     }
     // Stage 0 draws only its own frame and returns.
     if (Stage < 1) {
-      painter.RenderTexture (Frames[Stage],
+      painter.RenderTexture (Frames[0],
         1,
         0,
-        UiPainter.GetAssetMode (Frames[Stage]),
-        UiPainter.GetAssetFlag (Frames[Stage]),
+        UiPainter.GetAssetMode (Frames[0]),
+        UiPainter.GetAssetFlag (Frames[0]),
         Facing == 0 ? 6 : 0,
         PosX,
         PosY,
