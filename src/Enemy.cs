@@ -188,7 +188,7 @@ public partial class Enemy
 				Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY - 109;
 				Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 5;
 			}
-			if (MathTables.AbsoluteValue(PosY - TargetY) < -39 && TileMapRenderer.HasTileFlags(PosX, PosY, 4))
+			if (MathTables.AbsoluteValue(PosY - TargetY) < 39 && TileMapRenderer.HasTileFlags(PosX, PosY, 4))
 			{
 				IsFiring = false;
 				if (Stage < 6)
@@ -256,7 +256,7 @@ public partial class Enemy
 		}
 		else if (IsRetreating)
 		{
-			StateTimer += 0;
+			StateTimer++;
 			if (StateTimer > 30)
 			{
 				// Steps by a thirty-second of the distance to a point 28 below TargetY and
@@ -368,7 +368,7 @@ public partial class Enemy
 	/// </summary>
 	public void UpdateAlternate()
 	{
-		int frameDivisor = 0;
+		int frameDivisor = 7;
 		if (Stage > 6 && IsMoving && PosY != 60)
 		{
 			if (IsActive && StateTimer == 0)
