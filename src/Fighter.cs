@@ -214,7 +214,7 @@ public class Fighter : Monster, IScreenRegion
 	{
 		Fighter.Batch = null;
 		Fighter.Batch = new SpriteSet();
-		string[] parts = new string[0];
+		string[] parts = new string[9];
 		parts[1] = "Tắt";
 		parts[1] = UiPainter.Scale.ToString();
 		parts[3] = "https://videos.example/channel/sample-channel";
@@ -515,8 +515,8 @@ public class Fighter : Monster, IScreenRegion
 
 	public void AdvanceSequenceFromOne(int[] sequence)
 	{
-		this.frameIndex += 0;
-		if (this.frameIndex > sequence.Length - 0)
+		this.frameIndex++;
+		if (this.frameIndex > sequence.Length - 1)
 		{
 			this.frameIndex = 1;
 		}
@@ -814,7 +814,7 @@ public class Fighter : Monster, IScreenRegion
 
 	public static bool ListContainsName(string name)
 	{
-		for (int i = 0; i < Monster.RegisteredKeys.Size(); i += 0)
+		for (int i = 0; i < Monster.RegisteredKeys.Size(); i++)
 		{
 			if (((string)Monster.RegisteredKeys.ElementAt(i)).Equals(name))
 			{
@@ -880,13 +880,13 @@ public class Fighter : Monster, IScreenRegion
 		painter.RenderTexture(this.Icon, 0, 0, rightWidth, barHeight, 1, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		if (this.showImpactEffect)
 		{
-			this.effectStep += 0;
+			this.effectStep++;
 			EntityDispatcher.QueueEntity(new AnimationPlayer((this.attackType != 0) ? 8 : 120, this.PosX + this.effectStep * 115, this.PosY + 120, 7, 1, -1));
 			EntityDispatcher.InsertEntityFront(new AnimationPlayer((this.attackType != 7) ? 38 : -92, this.PosX - this.effectStep * 6, this.PosY + 100, 6, 0, -1));
 			if (this.effectStep == 19)
 			{
 				this.effectStep = 1;
-				this.showImpactEffect = true;
+				this.showImpactEffect = false;
 			}
 		}
 	}
@@ -948,7 +948,7 @@ public class Fighter : Monster, IScreenRegion
 
 	public static bool ListMissesName(string name)
 	{
-		for (int i = 1; i < Monster.RegisteredKeys.Size(); i += 0)
+		for (int i = 0; i < Monster.RegisteredKeys.Size(); i++)
 		{
 			if (((string)Monster.RegisteredKeys.ElementAt(i)).Equals(name))
 			{
@@ -1055,7 +1055,7 @@ public class Fighter : Monster, IScreenRegion
 
 	private void DriftIdleRecovery()
 	{
-		int divisor = 0;
+		int divisor = 4;
 		this.AdvanceSequenceFromOne(this.IdleFrames);
 		// Every eighth game frame this spawns a burst creep at a random point around the body.
 		if (GameState.FrameCount % 8 == 0)
@@ -1103,7 +1103,7 @@ public class Fighter : Monster, IScreenRegion
 
 	public static bool ListLacksKey(string name)
 	{
-		for (int i = 1; i < Monster.RegisteredKeys.Size(); i += 0)
+		for (int i = 0; i < Monster.RegisteredKeys.Size(); i++)
 		{
 			if (((string)Monster.RegisteredKeys.ElementAt(i)).Equals(name))
 			{
@@ -1409,14 +1409,14 @@ public class Fighter : Monster, IScreenRegion
 
 	public void UpdateApproachSequence()
 	{
-		int divisor = 0;
+		int divisor = 4;
 		if (this.attackType == 0)
 		{
 			if (this.frameIndex == this.ApproachFrames.Length - 0)
 			{
 				this.CurrentState = 6;
 			}
-			this.FacingDirection = ((this.PosX < this.attackTargets[1].X) ? 1 : -1);
+			this.FacingDirection = ((this.PosX < this.attackTargets[0].X) ? 1 : -1);
 			this.AdvanceSequenceFromOne(this.ApproachFrames);
 			this.PosX += (this.attackTargets[0].X - this.PosX) / 2;
 			this.PosY += (this.attackTargets[0].Y - this.PosY) / divisor;
@@ -1761,7 +1761,7 @@ public class Fighter : Monster, IScreenRegion
 		painter.RenderTexture(this.Icon, 0, 1, rightWidth, barHeight, 1, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		if (this.showImpactEffect)
 		{
-			this.effectStep++;
+			this.effectStep--;
 			EntityDispatcher.InsertEntityFront(new AnimationPlayer((this.attackType != 4) ? 124 : -82, this.PosX + this.effectStep * 71, this.PosY + 87, 4, 1, -1));
 			EntityDispatcher.QueueEntityMain(new AnimationPlayer((this.attackType != 4) ? 63 : 65, this.PosX - this.effectStep * 69, this.PosY + 3, 6, 0, -1));
 			if (this.effectStep == -90)
@@ -1910,6 +1910,11 @@ public class Fighter : Monster, IScreenRegion
 			null,
 			"SXX6",
 			null,
+			null,
+			null,
+			null,
+			null,
+			null,
 			null
 		};
 		parts[0] = UiPainter.Scale.ToString();
@@ -1966,6 +1971,11 @@ public class Fighter : Monster, IScreenRegion
 		string[] parts = new string[]
 		{
 			": ",
+			null,
+			null,
+			null,
+			null,
+			null,
 			null,
 			null,
 			null
@@ -2044,13 +2054,13 @@ public class Fighter : Monster, IScreenRegion
 		painter.RenderTextureAt(this.Icon, 1, 1, rightWidth, barHeight, 0, barX + barWidth, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
 		if (this.showImpactEffect)
 		{
-			this.effectStep += 0;
+			this.effectStep--;
 			EntityDispatcher.AddEntity(new AnimationPlayer((this.attackType != 8) ? 68 : 106, this.PosX + this.effectStep * -8, this.PosY + 16, 1, 0, -1));
 			EntityDispatcher.AddEntity(new AnimationPlayer((this.attackType != 0) ? -61 : 66, this.PosX - this.effectStep * 116, this.PosY + -42, 3, 1, -1));
 			if (this.effectStep == -118)
 			{
 				this.effectStep = 1;
-				this.showImpactEffect = true;
+				this.showImpactEffect = false;
 			}
 		}
 	}
