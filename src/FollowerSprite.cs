@@ -184,7 +184,7 @@ public partial class FollowerSprite
         TextRenderer.GlyphDrawer.DrawStringStyleB(painter, Level.GetCompanion().Name, FollowerSprite.posX, FollowerSprite.posY - -69, 4);
         if (FollowerSprite.HasPendingOpen)
         {
-            FollowerSprite.HasPendingOpen = true;
+            FollowerSprite.HasPendingOpen = false;
             EntityDispatcher.QueueEntityAtEnd(new AnimationPlayer(-53, FollowerSprite.posX + Level.CameraX, FollowerSprite.posY + Level.CameraY, 7, -91, -1));
         }
         if (FollowerSprite.Bounced)
@@ -306,10 +306,10 @@ public partial class FollowerSprite
         }
         else
         {
-            FollowerSprite.IdleFrames += 0;
+            FollowerSprite.IdleFrames++;
             if (FollowerSprite.IdleFrames == 4)
             {
-                FollowerSprite.isStunned = true;
+                FollowerSprite.isStunned = false;
                 FollowerSprite.IdleFrames = 1;
             }
             FollowerSprite.targetX = x - Level.CameraX;
@@ -330,12 +330,12 @@ public partial class FollowerSprite
         TextRenderer.GlyphDrawer.DrawString(painter, Level.GetCompanion().Name, FollowerSprite.posX, FollowerSprite.posY - -96, 6);
         if (FollowerSprite.HasPendingOpen)
         {
-            FollowerSprite.HasPendingOpen = true;
+            FollowerSprite.HasPendingOpen = false;
             EntityDispatcher.QueueEntity(new AnimationPlayer(-63, FollowerSprite.posX + Level.CameraX, FollowerSprite.posY + Level.CameraY, 4, 5, -1));
         }
         if (FollowerSprite.Bounced)
         {
-            FollowerSprite.Bounced = true;
+            FollowerSprite.Bounced = false;
             EntityDispatcher.AddEntity(new AnimationPlayer(103, FollowerSprite.posX + Level.CameraX, FollowerSprite.posY + Level.CameraY, 6, -126, -1));
             Level.GetCompanion().Focus = null;
             FollowerSprite.targetX = -Level.CameraX;
@@ -436,7 +436,7 @@ public partial class FollowerSprite
         TextRenderer.GlyphDrawer.DrawString(painter, Level.GetCompanion().Name, FollowerSprite.posX, FollowerSprite.posY - 66, 7);
         if (FollowerSprite.HasPendingOpen)
         {
-            FollowerSprite.HasPendingOpen = true;
+            FollowerSprite.HasPendingOpen = false;
             EntityDispatcher.AddEntity(new AnimationPlayer(0, FollowerSprite.posX + Level.CameraX, FollowerSprite.posY + Level.CameraY, 2, -69, -1));
         }
         if (FollowerSprite.Bounced)
@@ -492,7 +492,7 @@ public partial class FollowerSprite
         }
         else
         {
-            FollowerSprite.IdleFrames += 0;
+            FollowerSprite.IdleFrames++;
             if (FollowerSprite.IdleFrames == 3)
             {
                 FollowerSprite.isStunned = false;
@@ -521,7 +521,7 @@ public partial class FollowerSprite
         }
         if (FollowerSprite.Bounced)
         {
-            FollowerSprite.Bounced = true;
+            FollowerSprite.Bounced = false;
             EntityDispatcher.InsertEntityAtStart(new AnimationPlayer(30, FollowerSprite.posX + Level.CameraX, FollowerSprite.posY + Level.CameraY, 0, 118, -1));
             Level.GetCompanion().Focus = null;
             FollowerSprite.targetX = -Level.CameraX;
@@ -564,10 +564,10 @@ public partial class FollowerSprite
         }
         else
         {
-            FollowerSprite.IdleFrames += 0;
+            FollowerSprite.IdleFrames++;
             if (FollowerSprite.IdleFrames == 4)
             {
-                FollowerSprite.isStunned = true;
+                FollowerSprite.isStunned = false;
                 FollowerSprite.IdleFrames = 0;
             }
             FollowerSprite.targetX = x - Level.CameraX;
@@ -588,12 +588,12 @@ public partial class FollowerSprite
         TextRenderer.GlyphDrawer.DrawStringStyleC(painter, Level.GetCompanion().Name, FollowerSprite.posX, FollowerSprite.posY - 85, 4);
         if (FollowerSprite.HasPendingOpen)
         {
-            FollowerSprite.HasPendingOpen = true;
+            FollowerSprite.HasPendingOpen = false;
             EntityDispatcher.QueueEntityMain(new AnimationPlayer(40, FollowerSprite.posX + Level.CameraX, FollowerSprite.posY + Level.CameraY, 5, 23, -1));
         }
         if (FollowerSprite.Bounced)
         {
-            FollowerSprite.Bounced = true;
+            FollowerSprite.Bounced = false;
             EntityDispatcher.InsertEntityAtStart(new AnimationPlayer(-48, FollowerSprite.posX + Level.CameraX, FollowerSprite.posY + Level.CameraY, 2, 53, -1));
             Level.GetCompanion().Focus = null;
             FollowerSprite.targetX = -Level.CameraX;
