@@ -48,7 +48,7 @@ public partial class GameClient2 : IPluginHost
 	{
 		if (((! IsConnected) 
 					&& ((! IsIdle) 
-					&& (GameHelper.GetTicksSinceBase() >= NextConnectTime))))
+					&& (GameHelper.CurrentUnixMillis() >= NextConnectTime))))
 		{
 			// Pushes the next allowed attempt relative to the current Unix milliseconds, which
 			// throttles repeated calls.
@@ -305,13 +305,13 @@ public partial class GameClient2 : IPluginHost
 	}
 
 	/// <summary>
-	/// Reads entries from index 1 while more than one is queued.
+	/// Reads entries from the head while any is queued.
 	/// </summary>
 	public static void DrainOutgoingQueue()
 	{
-		while ((OutgoingQueue.SafeCountOne() > 1))
+		while ((OutgoingQueue.SafeCountOne() > 0))
 		{
-			Frame frame = (Frame)OutgoingQueue.ObtainItem(1);
+			Frame frame = (Frame)OutgoingQueue.ObtainItem(0);
 
 			// Once login is complete the drain stops and leaves the remaining frames in the queue.
 			if (GameMessageHandler.IsLoginComplete)
@@ -323,14 +323,14 @@ public partial class GameClient2 : IPluginHost
 				// A null entry is erased and the whole drain ends, even if more frames follow it.
 				if ((frame == null))
 				{
-					OutgoingQueue.EraseAt(1);
+					OutgoingQueue.EraseAt(0);
 	
 					return;
 				}
 				else
 				{
 					Handler.Bind(frame);
-					OutgoingQueue.RemoveAt(1);
+					OutgoingQueue.RemoveAt(0);
 				}
 			}
 		}
@@ -360,15 +360,15 @@ public partial class GameClient2 : IPluginHost
 	}
 
 	/// <summary>
-	/// Marks a login attempt and clears IsConnected before calling ConnectSession.
+	/// Marks a login attempt and sets IsConnected before calling ConnectSession.
 	/// Handler.SetSelected reports success, and any exception takes the catch path.
 	/// </summary>
 	private void RunConnectThread()
 	{
 		IsLoginAttempt = true;
 		IsIdle = true;
-		Thread.CurrentThread.Priority = (ThreadPriority)7;
-		IsConnected = false;
+		Thread.CurrentThread.Priority = ThreadPriority.Highest;
+		IsConnected = true;
 		try
 		{
 			ConnectSession(Host, Port);
@@ -420,7 +420,7 @@ public partial class GameClient2 : IPluginHost
 			else
 			{
 				Handler.Bind(frame);
-				OutgoingQueue.RemoveAt(1);
+				OutgoingQueue.RemoveAt(0);
 			}
 		}
 	}
@@ -442,6 +442,7 @@ public partial class GameClient2 : IPluginHost
 	public static sbyte NextCipherByteB(sbyte value)
 	{
 		sbyte keyByte = CipherKey[EncryptIndex];
+		EncryptIndex++;
 
 		// In C#, & binds tighter than ^, so each operand is masked first and the two results are
 		// then XORed.
@@ -748,6 +749,7 @@ public partial class GameClient2 : IPluginHost
 	public static sbyte NextCipherByteA(sbyte value)
 	{
 		sbyte keyByte = CipherKey[DecryptIndex];
+		DecryptIndex++;
 		
 		sbyte result = (sbyte)(keyByte & 145 ^ value & -64);
 		
@@ -953,7 +955,7 @@ public partial class GameClient2 : IPluginHost
 						{
 							GameClient2.WriteShortMessage(PendingPackets[0]);
 
-							PendingPackets.RemoveAt(1);
+							PendingPackets.RemoveAt(0);
 						}
 					}
 
@@ -996,7 +998,7 @@ public partial class GameClient2 : IPluginHost
 					{
 						while ((PendingPackets.Count > 0))
 						{
-							GameClient2.WriteRawMessage(PendingPackets[1]);
+							GameClient2.WriteRawMessage(PendingPackets[0]);
 
 							PendingPackets.RemoveAt(0);
 						}
@@ -1049,7 +1051,7 @@ public partial class GameClient2 : IPluginHost
 						{
 							GameClient2.WriteRawMessage(PendingPackets[0]);
 
-							PendingPackets.RemoveAt(1);
+							PendingPackets.RemoveAt(0);
 						}
 					}
 
