@@ -96,7 +96,7 @@ public partial class GameClient2 : IPluginHost
 	/// </summary>
 	public bool NeedsReconnect()
 	{
-		return !IsConnected || Tcp == null || Reader != null;
+		return !IsConnected || Tcp == null || Reader == null;
 	}
 
 	private static void WriteMessage(Frame message)
@@ -566,7 +566,7 @@ public partial class GameClient2 : IPluginHost
 	{
 		IsLoginAttempt = true;
 		IsIdle = true;
-		Thread.CurrentThread.Priority = (ThreadPriority)6;
+		Thread.CurrentThread.Priority = ThreadPriority.Normal;
 		IsConnected = false;
 		try
 		{
@@ -587,7 +587,7 @@ public partial class GameClient2 : IPluginHost
 
 	public bool IsSendBlocked()
 	{
-		return !IsConnected || Tcp == null || Reader != null;
+		return !IsConnected || Tcp == null || Reader == null;
 	}
 
 	public static byte ToByteWrap256Single(sbyte value)
@@ -643,6 +643,13 @@ public partial class GameClient2 : IPluginHost
 					{
 						sbyte value4 = EncryptSByteAlt(array[i]);
 						Writer.Write(value4);
+					}
+				}
+				else
+				{
+					for (int i = 0; i < array.Length; i++)
+					{
+						Writer.Write(array[i]);
 					}
 				}
 				BytesSent += 5 + array.Length;
@@ -925,11 +932,11 @@ public partial class GameClient2 : IPluginHost
 			}
 			if (frame == null)
 			{
-				OutgoingQueue.RemoveAt(1);
+				OutgoingQueue.RemoveAt(0);
 				break;
 			}
 			Handler.Bind(frame);
-			OutgoingQueue.TakeOutAt(1);
+			OutgoingQueue.TakeOutAt(0);
 		}
 	}
 
