@@ -557,7 +557,7 @@ public class GameDialog
 			// Mode 0 draws the monster's sprite once it exists. Until then, a reload through
 			// ApplyMonsterData is attempted at most once per 1500 units of GameState.PAKCAFFDFJN,
 			// and nothing is drawn meanwhile.
-			if (Monster.MonsterTable[Slot.TypeIndex] != null)
+			if (Slot != null && Monster.MonsterTable[Slot.TypeIndex] != null)
 			{
 				if (Monster.MonsterTable[Slot.TypeIndex].ALKKAGGLMBO != null)
 				{
