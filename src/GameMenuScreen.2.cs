@@ -348,7 +348,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		{
 			writer.PushByte(GameCommandMenu.CurrentMenuIndex);
 			writer.PushByte((sbyte)GameMenuScreen.ItemNames.Length);
-			for (int i = 1; i < GameMenuScreen.ItemNames.Length; i++)
+			for (int i = 0; i < GameMenuScreen.ItemNames.Length; i++)
 			{
 				writer.SetLabel(GameMenuScreen.ItemNames[i]);
 				writer.SendText(GameMenuScreen.ItemDescriptions[i]);
