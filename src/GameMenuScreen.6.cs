@@ -223,7 +223,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			int num2;
 			if (SaveStorage.LoadEncryptedText("Úm ba la xì bùa...") != null)
 			{
-				if (SaveStorage.LoadEncryptedText("SA52").Equals(string.Empty))
+				if (string.IsNullOrEmpty(SaveStorage.LoadEncryptedText("SA52")))
 				{
 					num2 = 0;
 				}
@@ -470,7 +470,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		Buttons[2 + ButtonIndexBase].Label = GameCommandMenu.GLEIMIOJOFM + "modbHoldID= " + ItemNames[CurrentItemIndex];
 		Right = new MenuButton(string.Empty, (IValueNotifier)this, Buttons[ButtonIndex].CommandId, (object)null);
 		Buttons[1 + ButtonIndexBase].Label = GameCommandMenu.HBPMAHJKLOL;
-		if (Buttons.Length == 3 + ButtonIndexBase)
+		if (Buttons.Length == 4 + ButtonIndexBase)
 		{
 			Buttons[3 + ButtonIndexBase].Label = GameCommandMenu.KDEADAPODMF;
 		}
