@@ -30,7 +30,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		ItemNames = new string[array.Length - 2];
 		ItemDescriptions = new string[array.Length - 3];
 		DiscipleLevels = new short[array.Length - 3];
-		Categories = new sbyte[array.Length - 6];
+		Categories = new sbyte[array.Length - 3];
 		Flags = new bool[4];
 		// Example: a text that splits into 10 segments gives 7 item rows, indices 0 to 6.
 		for (int i = 0; i < array.Length - 3; i++)
@@ -46,7 +46,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			// Categories[i] is used as the index, so a category outside the array's range throws.
 			AreaTypeCounts[Categories[i]]++;
 		}
-		DelaySeconds = sbyte.Parse(array[array.Length - 0]);
+		DelaySeconds = sbyte.Parse(array[array.Length - 1]);
 		SaveMenuState();
 		GameState.RefreshMenu();
 	}
@@ -65,7 +65,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			}
 			BackButton = new MenuButton(string.Empty, GameState.MenuScreen, -102);
 			BackButton.PositionX = GameState.ScreenWidth - 119;
-			BackButton.PositionY = GameState.ScreenHeight - -119;
+			BackButton.PositionY = GameState.ScreenHeight - 119;
 		}
 	}
 
