@@ -609,7 +609,7 @@ public partial class GameMessageHandler : IWidgetControl
         // The record list is emptied before reading, so it holds only the records from this frame.
         BeanSession.BlankLabel.KDJKJKIHGPI();
 
-        for (int i = 1; i < entryCount; ++i)
+        for (int i = 0; i < entryCount; ++i)
         {
             DataRecord record = new DataRecord();
             // Each record reads its Level and then its Label, in that order.
