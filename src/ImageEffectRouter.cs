@@ -537,8 +537,8 @@ public partial class ImageEffectRouter {
     /// filters, preferring stored bytes over regenerating the picture.
     /// </summary>
     public static void ShowItemLimits(short objectId, PixelImage image) {
-        // Indexing starts at 1, so the element at index 0 is never examined here.
-        for (int i = 1; i < TileMapRenderer.ActiveEffects.Size(); i++) {
+        // Indexing starts at 0, so every active entry is examined here.
+        for (int i = 0; i < TileMapRenderer.ActiveEffects.Size(); i++) {
             // The explicit cast throws InvalidCastException if an active entry is not a Creature.
             var creature = (Creature) TileMapRenderer.ActiveEffects.ElementAt(i);
             // A creature qualifies only if its id matches, IsLocked is false, its variant is
@@ -554,9 +554,9 @@ public partial class ImageEffectRouter {
                 if (array == null) {
                     Creature.Cache.Put(creature.ObjectId + " " + creature.Variant.ToString(), TransformAndSaveStatus(image, creature.Variant, creature.ObjectId));
                 } else {
-                    // Stored bytes are turned back into an image with offset 1 and the full array
+                    // Stored bytes are turned back into an image with offset 0 and the full array
                     // length.
-                    PixelImage cached = PixelImage.CreateImageFromSignedSpanOffset(array, 1, array.Length);
+                    PixelImage cached = PixelImage.CreateImageFromSignedSpanOffset(array, 0, array.Length);
                     Creature.Cache.Add(creature.ObjectId.ToString() + "Sort" + creature.Variant, cached);
                 }
             }
@@ -568,8 +568,8 @@ public partial class ImageEffectRouter {
     /// and cache key texts.
     /// </summary>
     public static void ShowExchangeOffers(short objectId, PixelImage image) {
-        // Also starts at index 1, so the first active entry is skipped.
-        for (int i = 1; i < TileMapRenderer.ActiveEffects.Count(); i++) {
+        // Also starts at index 0, so the first active entry is included.
+        for (int i = 0; i < TileMapRenderer.ActiveEffects.Count(); i++) {
             var creature = (Creature) TileMapRenderer.ActiveEffects.GetAt(i);
             // Only creatures with a matching id for which IsAllowedToTrade is false are handled,
             // and variant 3 is excluded.
@@ -580,9 +580,9 @@ public partial class ImageEffectRouter {
                     // with Store.
                     Creature.Cache.Store(creature.ObjectId.ToString() + "Cắc cùm cum" + creature.Variant, TransformAndSaveStatus(image, creature.Variant, creature.ObjectId));
                 } else {
-                    // Stored bytes are decoded with offset 1 and the full length before being
+                    // Stored bytes are decoded with offset 0 and the full length before being
                     // cached.
-                    PixelImage cached = PixelImage.CreateImageFromSignedWindow(array, 1, array.Length);
+                    PixelImage cached = PixelImage.CreateImageFromSignedWindow(array, 0, array.Length);
                     Creature.Cache.Store(creature.ObjectId.ToString() + "Apakah kamu yakin ingin bertukar dengan item ini?" + creature.Variant, cached);
                 }
             }
@@ -604,9 +604,9 @@ public partial class ImageEffectRouter {
                     // A missing entry is filled with a fresh picture from ApplyBlendLayerEffects.
                     Creature.Cache.Set(creature.ObjectId.ToString() + "mod attack id= " + creature.Variant, ApplyBlendLayerEffects(image, creature.Variant, creature.ObjectId));
                 } else {
-                    // Stored bytes are decoded with offset 1 and the full length, then cached with
+                    // Stored bytes are decoded with offset 0 and the full length, then cached with
                     // Insert.
-                    PixelImage cached = PixelImage.CreateImageFromSignedSpanOffset(array, 1, array.Length);
+                    PixelImage cached = PixelImage.CreateImageFromSignedSpanOffset(array, 0, array.Length);
                     Creature.Cache.Insert(creature.ObjectId.ToString() + "x" + creature.Variant, cached);
                 }
             }
