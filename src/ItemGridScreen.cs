@@ -122,7 +122,10 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
         // Flag 5 activates whichever button the clamped index points at.
         if (GameState.DDDJHNGIACG[5])
         {
-            ((MenuButton)buttons.PeekItem(selectedIndex)).RefreshAndNotifyCalm();
+            if (selectedIndex >= 0)
+            {
+                ((MenuButton)buttons.PeekItem(selectedIndex)).RefreshAndNotifyCalm();
+            }
             GameState.DDDJHNGIACG[5] = false;
         }
         GameState.MFMBIDELMIM();
