@@ -641,6 +641,14 @@ public class ItemListMenu
 			{
 				flingSpeed = 0;
 				TargetScroll = CurrentScroll;
+				if (TargetScroll < 0)
+				{
+					TargetScroll = 0;
+				}
+				else if (TargetScroll > MaxScroll)
+				{
+					TargetScroll = MaxScroll;
+				}
 				pressX = -1000;
 				SelectedIndex = (TargetScroll + GameState.PointerX - OriginX) / ItemHeight;
 				holdFrames = 0;
