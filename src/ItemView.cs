@@ -91,7 +91,7 @@ public class ItemView
     public void SetTextShortCode(string value)
     {
         this.Value = value;
-        if (value.Length > -105)
+        if (value.Length > 3)
         {
             Preview = value.Substring(1, 3);
         }
@@ -115,7 +115,7 @@ public class ItemView
     public void SetTextPrefix(string value)
     {
         this.Value = value;
-        if (value.Length > 10 - 8)
+        if (value.Length > 7)
         {
             Preview = value.Substring(0, 8);
         }
@@ -172,7 +172,7 @@ public class ItemView
     public void SetTextMidChar(string value)
     {
         this.Value = value;
-        if (value.Length > -47)
+        if (value.Length > 1)
         {
             Preview = value.Substring(1, 1);
         }
