@@ -47,9 +47,9 @@ public class KeyboardInputController
         {
             if (keyboard != null && keyboard.done)
             {
-                // With no button stored, the text is dropped, but the keyboard is still cleared
-                // below.
-                if (callbackButton != null)
+                // With no button stored, or when typing was cancelled, the text is dropped, but the
+                // keyboard is still cleared below.
+                if (callbackButton != null && !keyboard.wasCanceled)
                 {
                     // The text is read here, before the reset below blanks it; moving the reset
                     // above this call would hand the button an empty string.

@@ -109,5 +109,7 @@ namespace UnityEngine
 		public bool active { get; set; }
 
 		public bool done { get; set; }
+
+		public bool wasCanceled { get; set; }
 	}
 }
