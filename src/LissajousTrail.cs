@@ -61,10 +61,10 @@ public class LissajousTrail
             trailY[0] = PosY;
             PosX =
                 MathTables.CotDegrees(
-                    (int)(Phase * Math.PI / 180d)) * Scale * Step + CenterX;
+                    Phase) * Scale * Step + CenterX;
             // The gravity term grows with Step squared: with gravity 1 at Step 4 it subtracts 8.
             PosY =
-                (int)(Scale * MathTables.SinDegrees((int)(Phase * Math.PI / 180d)) * Step -
+                (int)(Scale * MathTables.SinDegrees(Phase) * Step -
                       gravity * Step * Step / 2f) + CenterY;
         }
     }
