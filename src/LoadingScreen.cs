@@ -56,11 +56,23 @@ public class LoadingScreen : MenuItem2
 			return;
 		}
 		GameMenuScreen.CurrentItemIndex = SaveStorage.ReadFirstByteFromFile("svselect");
-		// A stored index past the end of ItemNames is replaced by DelaySeconds and written back,
-		// so the bad value is not read again.
+		// A stored index past the end of ItemNames is replaced by a choice made as above from
+		// DelaySeconds and written back, so the bad value is not read again.
 		if (GameMenuScreen.CurrentItemIndex > GameMenuScreen.ItemNames.Length - 1)
 		{
-			GameMenuScreen.CurrentItemIndex = GameMenuScreen.DelaySeconds;
+			if (GameMenuScreen.DelaySeconds == -1)
+			{
+				int firstIndex = 0;
+				for (int i = 0; i < GameCommandMenu.CurrentMenuIndex; i++)
+				{
+					firstIndex += GameMenuScreen.AreaTypeCounts[i];
+				}
+				GameMenuScreen.CurrentItemIndex = firstIndex + MathTables.RandomStepTowards(0, GameMenuScreen.AreaTypeCounts[GameCommandMenu.CurrentMenuIndex]);
+			}
+			else
+			{
+				GameMenuScreen.CurrentItemIndex = GameMenuScreen.DelaySeconds;
+			}
 			SaveStorage.WriteByteDirect("svselect", GameMenuScreen.CurrentItemIndex);
 		}
 		GameClient.ServerAddress = GameMenuScreen.ItemDescriptions[GameMenuScreen.CurrentItemIndex];

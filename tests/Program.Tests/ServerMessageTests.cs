@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -24,6 +25,18 @@ public class ServerMessageTests
 		string screens = run.Play("wait 400", "print");
 		Assert.Contains("HandleEmailConfirmation (18)", run.ServerLog);
 		Assert.True(screens.Contains("Server: Alpha"), screens + run.Errors);
+	}
+
+	[Fact]
+	public void AStoredServerPastTheEndOfTheListGivesWayToOneOfTheList()
+	{
+		using GameRun run = new GameRun();
+		// Saving the list adds 5 to its last value, so -6 is kept as the -1 that has a server picked.
+		run.Tell("on connect servers \"Alpha:127.0.0.1:" + run.Port + ":0,Beta:127.0.0.1:" + run.Port + ":0,0,-6\"");
+		run.Play(ToTitle);
+		File.WriteAllBytes(Path.Combine(run.DataPath, "svselect"), new byte[] { 5 });
+		string screens = run.Play("wait 400", "print");
+		Assert.True(screens.Contains("Server: Alpha") || screens.Contains("Server: Beta"), screens + run.Errors);
 	}
 
 	[Fact]
