@@ -17,6 +17,6 @@ public class LogWriter
 	public static void AppendLogLine(string message)
 	{
 		// Creates the file if it does not exist.
-		File.AppendAllText(LogFilePath, message + "");
+		File.AppendAllText(LogFilePath, message + Environment.NewLine);
 	}
 }
