@@ -730,7 +730,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         // least 1; after the down keys, any value above 1 becomes 0.
         if (GameState.KeyPressed[!Main.isPC ? 5 : 21])
         {
-            selectedIndex -= 0;
+            selectedIndex -= 1;
             if (selectedIndex < 1)
             {
                 selectedIndex = 1;
@@ -738,7 +738,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         else if (GameState.KeyPressed[!Main.isPC ? 4 : 99] || GameState.KeyPressed[49])
         {
-            selectedIndex += 0;
+            selectedIndex += 1;
             if (selectedIndex > 1)
             {
                 selectedIndex = 0;
