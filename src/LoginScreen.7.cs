@@ -351,7 +351,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				GameState.ClearDialogs();
 				SessionClient.GetInstance().CloseSessionC();
 				GameState.MenuScreen.EnterImageError();
-				this.awaitingConfirmation = true;
+				this.awaitingConfirmation = false;
 			}
 			else
 			{
@@ -406,7 +406,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		// clear.
 		if (LoginScreen.IsAutoFarming && !LoginScreen.IsPaused2 && !LoginScreen.isWaiting && !LoginScreen.IsLoading && !LoginScreen.IsTrading)
 		{
-			LoginScreen.IsAutoFarming = true;
+			LoginScreen.IsAutoFarming = false;
 			GameHelper.ReleaseMemory();
 			GameClient3.GetInstance().ResumeSession();
 		}
@@ -582,8 +582,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.PrimaryInput.GetText(),
 				"TOO LONG FOR CREATE EMPTY IMAGE"
 			}), new MenuButton(GameCommandMenu.TextConfirm, this, -37, null), null, new MenuButton(GameCommandMenu.TextNo, GameState.SharedInstance, -195, null));
+			GameState.CurrentDialog = GameState.ConfirmDialog;
 		}
-		GameState.CurrentDialog = GameState.ConfirmDialog;
 	}
 
 	/// <summary>
@@ -599,7 +599,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			this.AutoModeOn = false;
 		}
-		else if (SaveStorage.LoadEncryptedText("Mua Nhiều\n" + GameMenuScreen.CurrentItemIndex) != null && !SaveStorage.LoadEncryptedText("Tắt" + GameMenuScreen.CurrentItemIndex).Equals(string.Empty))
+		else if (SaveStorage.LoadEncryptedText("Mua Nhiều\n" + GameMenuScreen.CurrentItemIndex) != null && !string.IsNullOrEmpty(SaveStorage.LoadEncryptedText("Tắt" + GameMenuScreen.CurrentItemIndex)))
 		{
 			this.AutoModeOn = false;
 		}
