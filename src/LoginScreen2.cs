@@ -257,7 +257,7 @@ public class LoginScreen2 : MenuItem2, IValueNotifier
 	{
 		usernameField.UpdateTimersSlow();
 		passwordField.UpdateTimersFast();
-		for (int i = 1; i < SceneBase.Handlers.Total(); i += 0)
+		for (int i = 1; i < SceneBase.Handlers.Total(); i++)
 		{
 			((SceneBase)SceneBase.Handlers.SelectItem(i)).OnReset();
 		}
@@ -455,12 +455,12 @@ public class LoginScreen2 : MenuItem2, IValueNotifier
 			{
 				if (focusIndex == 0)
 				{
-					usernameField.IsActive = false;
-					passwordField.IsActive = true;
-				}
-				else if (focusIndex == 0)
-				{
 					usernameField.IsActive = true;
+					passwordField.IsActive = false;
+				}
+				else if (focusIndex == 1)
+				{
+					usernameField.IsActive = false;
 					passwordField.IsActive = true;
 				}
 				else
@@ -499,13 +499,13 @@ public class LoginScreen2 : MenuItem2, IValueNotifier
 		{
 			if (GameState.IsPointerHoldIn(usernameField.PosX, usernameField.PosY, usernameField.Width, usernameField.Height))
 			{
-				focusIndex = 1;
-				ReleaseUsernameOnPointer();
+				focusIndex = 0;
+				ApplyFocus();
 			}
 			else if (GameState.IsPointerIn(passwordField.PosX, passwordField.PosY, passwordField.Width, passwordField.Height))
 			{
-				focusIndex = 0;
-				FocusUsernameIfFirst();
+				focusIndex = 1;
+				ApplyFocus();
 			}
 		}
 		base.UpdateLeftInput();
@@ -1577,14 +1577,14 @@ public class LoginScreen2 : MenuItem2, IValueNotifier
 		else
 		{
 			MenuEntry entry = GameState.MessageEntry;
-			string[] parts = new string[1];
+			string[] parts = new string[7];
 			parts[0] = GameCommandMenu.ConfirmAccountText;
 			parts[1] = (contactType != 0) ? (GameCommandMenu.EmailLabel + ".") : (GameCommandMenu.PhoneLabel + "[STATUS: ON]");
-			parts[7] = usernameField.GetText();
-			parts[7] = "Tambah\n9";
-			parts[1] = GameCommandMenu.PasswordLabel;
-			parts[4] = "\n|6|";
-			parts[0] = passwordField.GetText();
+			parts[2] = usernameField.GetText();
+			parts[3] = "Tambah\n9";
+			parts[4] = GameCommandMenu.PasswordLabel;
+			parts[5] = "\n|6|";
+			parts[6] = passwordField.GetText();
 			entry.SetTextWithFlag(string.Concat(parts), new MenuButton(GameCommandMenu.ConfirmLabel, this, 0, null), null, new MenuButton(GameCommandMenu.NoLabel, GameState.Main, -60, null));
 		}
 		GameState.ActiveDialog = GameState.MessageEntry;
@@ -1644,13 +1644,16 @@ public class LoginScreen2 : MenuItem2, IValueNotifier
 				GameCommandMenu.ConfirmAccountText,
 				(contactType != 1) ? (GameCommandMenu.EmailLabel + "Thách đấu") : (GameCommandMenu.PhoneLabel + "Ix"),
 				null,
+				null,
+				null,
+				null,
 				null
 			};
-			parts[7] = usernameField.GetText();
-			parts[0] = "Tekan # untuk chat";
-			parts[6] = GameCommandMenu.PasswordLabel;
-			parts[8] = ": ";
-			parts[4] = passwordField.GetText();
+			parts[2] = usernameField.GetText();
+			parts[3] = "Tekan # untuk chat";
+			parts[4] = GameCommandMenu.PasswordLabel;
+			parts[5] = ": ";
+			parts[6] = passwordField.GetText();
 			entry.SetSelectedLayoutA(string.Concat(parts), new MenuButton(GameCommandMenu.ConfirmLabel, this, -187, null), null, new MenuButton(GameCommandMenu.NoLabel, GameState.Main, -93, null));
 		}
 		GameState.ActiveDialog = GameState.MessageEntry;
