@@ -91,13 +91,14 @@ public class MainThreadDispatcher : MonoBehaviour
 
     /// <summary>
     /// Runs while holding the lock, so other threads enqueuing meanwhile wait until the drain ends;
-    /// an action that enqueues from inside re-enters the lock and is run in this same pass.
+    /// an action that enqueues from inside re-enters the lock and is run in the next frame's pass.
     /// </summary>
     private void Update()
     {
         lock (pendingActions)
         {
-            while (pendingActions.Count > 0)
+            int count = pendingActions.Count;
+            while (count-- > 0)
             {
                 // If an action throws, the lock is released and the rest stay queued until the
                 // next frame.
