@@ -105,7 +105,7 @@ public class MapItemSprite : IScreenRegion
 	{
 		this.ItemId = itemId;
 		Template = EntityAccessor.GetSlotEntry(templateId);
-		this.TileX = targetX;
+		this.TileX = tileX;
 		this.TileY = tileY;
 		this.TargetX = targetX;
 		this.TargetY = targetY;
