@@ -473,6 +473,8 @@ public class MathTables
     public static int IntegerRootTwo(int value) {
         if (value <= 0)
             return 0;
+        if (value == 1)
+            return 1;
         int root = (value + 1) / 2;
         int previous;
         do {
