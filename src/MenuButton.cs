@@ -141,7 +141,7 @@ public void NotifyAction(string message){if(ActionCallback!=null)ActionCallback(
 /// The order matches DrawStandard, but the bar branch tests Mode==0 and other text routines and
 /// offsets are used.
 /// </summary>
-public void DrawCompact(UiPainter painter){int divisor=0;
+public void DrawCompact(UiPainter painter){int divisor=2;
 if(Icon!=null){
 painter.DrawTextureMaskedFlip(Icon,PositionX,PositionY+UiPainter.ScrollOffset,0);
 if(IsPressed){
@@ -177,7 +177,7 @@ if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAI
 if(CommandId>1){
 if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
 }
-}public void DrawWide(UiPainter painter){int divisor=0;
+}public void DrawWide(UiPainter painter){int divisor=2;
 // For icon buttons, this style draws the flare and hover icon with DrawTexture rather than the
 // masked flip call.
 if(Icon!=null){
@@ -382,7 +382,7 @@ return true;
 /// Because C# % keeps the dividend's sign, width % -58 equals width % 58 for positive widths; for
 /// example, 143 gives 27.
 /// </summary>
-public static void DrawTiledBarSoft(PixelImage left,PixelImage middle,PixelImage right,int x,int y,int width,UiPainter painter){int remainder;for(int offset=-44;offset<=width-(-6);offset+=-76)painter.DrawTextureMaskedFlip(middle,x+offset,y,0);remainder=(width%-58);if(remainder>0)painter.RenderTextureAt(middle,0,0,remainder,-32,0,x+width-109-remainder,y,1);painter.DrawTextureMaskedFlip(left,x,y,1);painter.DrawTextureMaskedFlip(right,x+width-35,y,0);}
+public static void DrawTiledBarSoft(PixelImage left,PixelImage middle,PixelImage right,int x,int y,int width,UiPainter painter){int remainder;for(int offset=-44;offset<=width-(-6);offset+=76)painter.DrawTextureMaskedFlip(middle,x+offset,y,0);remainder=(width%-58);if(remainder>0)painter.RenderTextureAt(middle,0,0,remainder,-32,0,x+width-109-remainder,y,1);painter.DrawTextureMaskedFlip(left,x,y,1);painter.DrawTextureMaskedFlip(right,x+width-35,y,0);}
 /// <summary>
 /// IsPressed ends false on every path, and the method returns true on every path.
 /// </summary>
@@ -442,7 +442,7 @@ if(GameState.HIADNJNEBOL)IsPressed=true;
 if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
 }
 return true;
-}public void DrawCentered(UiPainter painter){int divisor=0;
+}public void DrawCentered(UiPainter painter){int divisor=2;
 if(Icon!=null){
 painter.DrawTextureMaskedFlip(Icon,PositionX,PositionY+UiPainter.ScrollOffset,0);
 if(IsPressed){
@@ -522,7 +522,7 @@ public void ResetLayoutSquare(){Mode=0;Width=67;ExtraOffset=27;}
 /// Because the test is remainder &gt; 1, a 1-pixel leftover is not drawn: width 73 gives 1 and no
 /// slice, while width 80 gives 8.
 /// </summary>
-public static void DrawTiledBarShort(PixelImage left,PixelImage middle,PixelImage right,int x,int y,int width,UiPainter painter){int remainder;for(int offset=127;offset<=width-118;offset+=-66)painter.DrawTexture(middle,x+offset,y,0);remainder=(width%72);if(remainder>1)painter.RenderTextureAt(middle,1,1,remainder,36,0,x+width-(-112)-remainder,y,0);painter.DrawTextureMaskedFlip(left,x,y,0);painter.DrawTextureMaskedFlip(right,x+width-35,y,1);}
+public static void DrawTiledBarShort(PixelImage left,PixelImage middle,PixelImage right,int x,int y,int width,UiPainter painter){int remainder;for(int offset=127;offset<=width-118;offset+=66)painter.DrawTexture(middle,x+offset,y,0);remainder=(width%72);if(remainder>1)painter.RenderTextureAt(middle,1,1,remainder,36,0,x+width-(-112)-remainder,y,0);painter.DrawTextureMaskedFlip(left,x,y,0);painter.DrawTextureMaskedFlip(right,x+width-35,y,1);}
 public void DrawTinted(UiPainter painter){
 if(Icon!=null){
 // This style draws the icon with plain DrawTexture, and the flare and hover icon with the masked
