@@ -62,9 +62,19 @@ public class MenuScreen : MenuItem2, IValueNotifier {
             }
         }
 
-        // Only on those keys is the active flag reassigned, so exactly one field is active
-        // afterwards.
-        if (GameState.KeyPressed[2] || GameState.KeyPressed[8]) {
+        // A pointer press inside a field's rectangle moves focus to that field.
+        bool tapped = false;
+        for (int a = 0; a < Items.Length; a++) {
+            if (GameState.IsPointerDown && GameState.IsPointerInRect(Items[a].PosX, Items[a].PosY, Items[a].Width, Items[a].Height)) {
+                focusIndex = a;
+                tapped = true;
+                break;
+            }
+        }
+
+        // Only on those keys or a tap is the active flag reassigned, so exactly one field is
+        // active afterwards.
+        if (GameState.KeyPressed[2] || GameState.KeyPressed[8] || tapped) {
             GameState.ClearKeyPressed();
 
             for (int a = 0; a < Items.Length; a++) {
@@ -76,13 +86,6 @@ public class MenuScreen : MenuItem2, IValueNotifier {
                 }
                 else {
                     Items[a].IsActive = false;
-                }
-
-                // A pointer press inside a field's rectangle moves focus to that field and stops
-                // the loop.
-                if (GameState.IsPointerDown && GameState.IsPointerInRect(Items[a].PosX, Items[a].PosY, Items[a].Width, Items[a].Height)) {
-                    focusIndex = a;
-                    break;
                 }
             }
         }
