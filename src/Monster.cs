@@ -1023,7 +1023,7 @@ public class Monster : IScreenRegion {
 		if(SubState<=0){
 			// The death ends only after the SubState countdown and only while the second frame of
 			// the pair (11, or 15 for alt types) is showing; otherwise it retries on later ticks.
-			if(UsesCustomPatterns() || IsSpecialType() || (IsLargeType() && currentFrame==11 || (IsAltFrameType() && currentFrame==15 || TypeIndex<58 && currentFrame==11))){
+			if(UsesCustomPatterns() || IsSpecialType() || (IsLargeType() && currentFrame==11 || (IsAltFrameType() && currentFrame==15 || !IsAltFrameType() && currentFrame==11))){
 				// A first-spawn monster with an aggro player, or one at 0 hit points, is knocked
 				// into the state 1 fall at twice AggroPlayer.BCHNHEAMOFN horizontally. Otherwise
 				// it resumes patrol facing opposite that value, or idles when within 24 pixels of
