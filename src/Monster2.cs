@@ -365,8 +365,8 @@ public class Monster2 : Monster, IScreenRegion {
     public void MoveAlongPattern() {
         if (this.attackType == 3) {
             // The end check runs before ApplyPattern, so the update that ends the attack also
-            // wraps frameIndex to 0. The next attack therefore starts from the beginning, since
-            // the three-argument LockOnPlayer leaves frameIndex as it is.
+            // wraps frameIndex to 0. The next attack starts from the beginning as well, since
+            // the three-argument LockOnPlayer resets frameIndex to 0.
             if (this.frameIndex == this.attackFrames.Length - 1) {
                 this.CurrentState = 2;
             }
@@ -411,6 +411,7 @@ public class Monster2 : Monster, IScreenRegion {
         this.attackDamages = damages;
         this.attackType = type;
         this.CurrentState = 3;
+        this.frameIndex = 0;
     }
 
     public void ApplyPattern(Int32[] frames) {
