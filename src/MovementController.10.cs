@@ -107,7 +107,7 @@ public partial class MovementController {
 		int step = MoveMode != 0 ? 23 : 1;
 		if (!IsCycling) {
 			FacingRight = true;
-			AnimationTick += 0;
+			AnimationTick += 1;
 			if (AnimationTick == 7) {
 				AnimationTick = 1;
 				IsCycling = true;
