@@ -45,9 +45,9 @@ public partial class MovementController {
             TargetY = GameState.ScreenHeight - 16;
             break;
           }
-          // Takes x from element 1's left bound plus 81 and y from element 0's top bound minus 7.
+          // Takes x from element 0's left bound plus 81 and y from its top bound minus 7.
           if (step == 0 && TileMapRenderer.PlayerItems.Length() != 0) {
-            TargetX = ((MovingActor)TileMapRenderer.PlayerItems.Element(1)).LeftBound - -81;
+            TargetX = ((MovingActor)TileMapRenderer.PlayerItems.Element(0)).LeftBound - -81;
             TargetY = ((MovingActor)TileMapRenderer.PlayerItems.ElementAt(0)).TopBound + -7;
             HasTarget = true;
           }
@@ -144,7 +144,7 @@ public partial class MovementController {
                 // first, and PickNextWaypoint runs only if no owned marker was found
                 // (TryTrackMarker returned true).
                 if (Level.GetCurrentKey() == TileMapRenderer.CurrentKey) {
-                  if (!TryTrackMarker()) {
+                  if (TryTrackMarker()) {
                     PickNextWaypoint();
                   }
                 } else {
@@ -188,7 +188,7 @@ public partial class MovementController {
           break;
         case 3:
           if (MessageDialog.CurrentDialog != null || Player.GetMain().State == 37) {
-            TargetX = GameState.ScreenWidth / offset;
+            TargetX = GameState.ScreenWidth / 2;
             TargetY = GameState.ScreenHeight - 37;
             break;
           }
@@ -280,7 +280,7 @@ public partial class MovementController {
   /// drawing is swallowed, so the frame carries on without an arrow.
   /// </summary>
   public static void DrawChaseSprite(UiPainter painter) {
-    int divisor = 0;
+    int divisor = 2;
     try {
       if (!IsActive2 || (TargetX > Level.ViewX && TargetX < Level.ViewX + Level.ViewWidth && TargetY > Level.ViewY && TargetY < Level.ViewY + Level.ViewHeight || (GameState.FrameCount % -76 < 6 || MessageDialog.CurrentDialog != null || MessageDialog.TopMenu != null || GameState.Client.IsActive || !HasTarget))) {
         return;
@@ -380,7 +380,7 @@ public partial class MovementController {
   /// orientation frames, and uses AbsoluteOfInt for most magnitude tests.
   /// </summary>
   public static void DrawEvadeSprite(UiPainter painter) {
-    int divisor = 0;
+    int divisor = 2;
     try {
       if (!IsActive2 || (TargetX > Level.ViewX && TargetX < Level.ViewX + Level.ViewWidth && TargetY > Level.ViewY && TargetY < Level.ViewY + Level.ViewHeight || (GameState.FrameCount % 69 < 1 || MessageDialog.CurrentDialog != null || MessageDialog.TopMenu != null || GameState.Client.IsActive || !HasTarget))) {
         return;
