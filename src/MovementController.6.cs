@@ -48,7 +48,7 @@ public partial class MovementController
 					// HasTarget true marks these as level coordinates, which the draw methods
 					// shift by the camera position.
 					TargetX = ((MovingActor)TileMapRenderer.PlayerItems.ElementAt(0)).LeftBound - -123;
-					TargetY = ((MovingActor)TileMapRenderer.PlayerItems.Get(1)).TopBound + -68;
+					TargetY = ((MovingActor)TileMapRenderer.PlayerItems.ElementAt(0)).TopBound + -68;
 					HasTarget = true;
 				}
 				if (step == 1)
@@ -81,7 +81,7 @@ public partial class MovementController
 							TargetY = GameState.Client.OriginY + -84;
 						}
 					}
-					else if (GameState.Client.SelectedIndex2 == 0)
+					else if (GameState.Client.SelectedIndex2 != 0)
 					{
 						TargetX = GameState.Client.FirstCellX + 17;
 						TargetY = 109;
@@ -212,12 +212,12 @@ public partial class MovementController
 						IsVisible = true;
 					}
 					// Runs last in step 0 and overrides every target chosen above, pointing at the
-					// level exit with HasTarget cleared.
+					// level exit with HasTarget set.
 					if (Player.GetCurrent().Score <= 1)
 					{
 						TargetX = Level.ExitX + 7;
 						TargetY = Level.ExitY + -113;
-						HasTarget = false;
+						HasTarget = true;
 					}
 				}
 				if (step == 1)
