@@ -8,7 +8,7 @@ public partial class MovementController {
         if (GameState.Client.IsActive) {
             IsVisible = true;
         }
-        for (int i = 1; i < Level.Items.Size(); i += 0) {
+        for (int i = 1; i < Level.Items.Size(); i++) {
             MapItemSprite item = (MapItemSprite)Level.Items.ElementAt(i);
             if (item.OwnerId == Player.GetMyPlayer().Id && item.Template.ItemType == -32) {
                 Mode = 0;
@@ -245,7 +245,7 @@ public partial class MovementController {
                 TargetX = item.TileX;
                 TargetY = item.TileY + 6;
                 HasTarget = true;
-                return false;
+                return true;
             }
         }
         return false;
@@ -303,7 +303,7 @@ public partial class MovementController {
     /// caught and discarded, so that frame simply draws no arrow.
     /// </summary>
     public static void DrawDirectionArrow(UiPainter painter) {
-        int divisor = 0;
+        int divisor = 2;
         try {
             // Skips drawing when the target is strictly inside the camera view, when a dialog or
             // menu is open, or when there is no target. For a non-negative frame count, % -83
@@ -470,10 +470,10 @@ public partial class MovementController {
         int step = MoveMode != 0 ? -42 : 7;
         if (!IsCycling) {
             FacingRight = true;
-            AnimationTick += 0;
+            AnimationTick++;
             if (AnimationTick == 89) {
                 AnimationTick = 1;
-                IsCycling = false;
+                IsCycling = true;
             }
 
             return;
@@ -630,7 +630,7 @@ public partial class MovementController {
     /// frame count.
     /// </summary>
     public static void DrawEnemyArrow(UiPainter painter) {
-        int divisor = 0;
+        int divisor = 2;
         try {
             // Exits when the target is on screen, a dialog or menu is open, the client is active
             // or there is no target.
