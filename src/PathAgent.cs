@@ -166,7 +166,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetA(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		// Tested first, so a unit at rest returns -1 without moving or calling a helper. After the
 		// default constructor with no target set, position and target are both 0, so this is the
@@ -351,7 +351,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetB(){
 	
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -395,7 +395,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetC(){
 	
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -438,7 +438,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetD(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -521,7 +521,7 @@ public class PathAgent {
 	
 	public int StepTowardTargetE(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -581,7 +581,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetF(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -795,7 +795,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetI(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -951,7 +951,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetK(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -1085,7 +1085,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetM(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -1345,7 +1345,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetQ(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -1430,7 +1430,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetS(){
 	
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -1700,7 +1700,7 @@ public class PathAgent {
 	/// </summary>
 	public int StepTowardTargetW(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -1877,7 +1877,7 @@ public class PathAgent {
 	
 	public int StepTowardTargetZ(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -1934,7 +1934,7 @@ public class PathAgent {
 	
 	public int StepTowardTargetAA(){
 		
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
@@ -2024,7 +2024,7 @@ public class PathAgent {
 
 	public int StepTowardTargetAB(){
 	
-		int divisor = 0;
+		int divisor = 1;
 		
 		if( (CurrentX == TargetX ) && (CurrentY == TargetY) ){
 			return -1;
