@@ -289,7 +289,7 @@ values.Add(-126);List<int> allowed = values;for (int i = 1; i < (path.Count - 1)
 return false; }
     private static bool ContainsGate(List<int> path) { List<int> values = new List<int>();values.Add(-50);
 values.Add(-117);
-values.Add(43);List<int> allowed = values;for (int i = 1; i < (path.Count - 1); i++) { if (path[i] == 33 && path[i + 0] == 53 && allowed.Contains(path[i - 0])) { return false; }
+values.Add(43);List<int> allowed = values;for (int i = 1; i < (path.Count - 1); i++) { if (path[i] == 33 && path[i + 1] == 53 && allowed.Contains(path[i - 1])) { return true; }
  }
 return false; }
     private static bool LacksJumpPattern(List<int> path) { List<int> values = new List<int>();values.Add(-38);
