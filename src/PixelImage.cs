@@ -431,7 +431,7 @@ public class PixelImage
 				// copy horizontally. Any other value copies the columns unmirrored.
 				if (transform == 2)
 				{
-					num = width - i;
+					num = width - 1 - i;
 				}
 				int num2 = j;
 				image.Texture.SetPixel(i, j, source.Texture.GetPixel(x + num, y + num2));
@@ -657,7 +657,7 @@ public class PixelImage
 				int num = i;
 				if (transform == 6)
 				{
-					num = width - i;
+					num = width - 1 - i;
 				}
 				int num2 = j;
 				image.Texture.SetPixel(i, j, source.Texture.GetPixel(x + num, y + num2));
@@ -880,12 +880,12 @@ public class PixelImage
 
 	/// <summary>
 	/// Converts a top-based y to a bottom-based row index before reading, so with a Height of 64, a
-	/// y of 0 maps to row 63. The packed results are written from buffer[0] in GetPixels order, so
+	/// y of 0 and a height of 16 read rows 48-63. The packed results are written from buffer[0] in GetPixels order, so
 	/// the buffer must hold width times height entries.
 	/// </summary>
 	public void CopyPixelsToArray (ref int[] buffer, int destX, int destY, int x, int y, int width, int height)
 	{
-		Color[] pixels = Texture.GetPixels(x, this.Height - 1 - y, width, height);
+		Color[] pixels = Texture.GetPixels(x, this.Height - y - height, width, height);
 		for (int i = 0; i < pixels.Length; i++)
 		{
 			buffer[i] = UiPainter.PackColorWithMask(pixels[i]);
@@ -961,7 +961,7 @@ public class PixelImage
 	/// </summary>
 	public void CopyPixelsToArrayAlt (ref int[] buffer, int destX, int destY, int x, int y, int width, int height)
 	{
-		Color[] pixels = Texture.GetPixels(x, this.Height - 1 - y, width, height);
+		Color[] pixels = Texture.GetPixels(x, this.Height - y - height, width, height);
 		for (int i = 0; i < pixels.Length; i++)
 		{
 			buffer[i] = UiPainter.PackColorRgb(pixels[i]);
