@@ -145,10 +145,10 @@ public class RadarScreen2 : MenuItem2
         SetSize(collectedCount, maxCount);
         currentPage = 1;
         selectedSlot = 2;
-        RebuildPageItems();
         IsOwnedView = true;
         BuildActiveFilter();
-        // IsOwnedView was set to true two lines above, so this branch is always taken here.
+        RebuildPageItems();
+        // IsOwnedView was set to true above, so this branch is always taken here.
         if (IsOwnedView)
         {
             pageCount = AllItems.ItemCount() / 5 + ((AllItems.ItemCount() % 5 > 0) ? 1 : 0);
@@ -815,7 +815,7 @@ public class RadarScreen2 : MenuItem2
         }
         else
         {
-            if (currentPage == pageCount)
+            if (currentPage >= pageCount)
             {
                 return;
             }
