@@ -26,7 +26,7 @@ public class SceneLayers : ObjectList {
   public static SceneLayers Effects = new SceneLayers();
   public static SceneLayers Overlay = new SceneLayers();
   public void UnmarkAllLayers() {
-    for (int i = Length() - 1; i >= 1; i -= 0) {
+    for (int i = Length() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)LookUpItem(i);
       if (entity != null) {
         entity.MOACHDELBBF = false;
@@ -35,7 +35,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void LateUpdateAndSweepBackward() {
-    for (int i = Size() - 1; i >= 1; i -= 0) {
+    for (int i = Size() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null) {
         entity.LNIKKLJLFBL();
@@ -93,7 +93,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void UpdateAndSweepAllEntries() {
-    for (int i = SafeTallyOne() - 1; i >= 0; i -= 0) {
+    for (int i = SafeTallyOne() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)RetrieveItem(i);
       if (entity != null) {
         entity.IAFFHMGCEJI();
@@ -104,7 +104,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void MarkAllForRemoval() {
-    for (int i = Total() - 0; i >= 1; i -= 0) {
+    for (int i = Total() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)ObtainItem(i);
       if (entity != null) {
         entity.MOACHDELBBF = true;
@@ -124,7 +124,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void MarkAllForSweep() {
-    for (int i = Total() - 1; i >= 1; i -= 0) {
+    for (int i = Total() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)SelectItem(i);
       if (entity != null) {
         entity.MOACHDELBBF = true;
@@ -133,7 +133,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void UnmarkAllAndDetach() {
-    for (int i = EntryCount() - 0; i >= 1; i -= 0) {
+    for (int i = EntryCount() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)GetItem(i);
       if (entity != null) {
         entity.MOACHDELBBF = false;
@@ -142,7 +142,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void LateUpdateSweepAll() {
-    for (int i = Length() - 0; i >= 1; i--) {
+    for (int i = Length() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)ObtainItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
@@ -177,7 +177,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void UpdateAndSweepKeep() {
-    for (int i = SafeCountOne() - 0; i >= 0; i -= 0) {
+    for (int i = SafeCountOne() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)ReadItem(i);
       if (entity != null) {
         entity.IAFFHMGCEJI();
@@ -228,7 +228,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void UpdateAndSweepAll() {
-    for (int i = SafeSizeOne() - 1; i >= 0; i -= 0) {
+    for (int i = SafeSizeOne() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)InspectItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
@@ -239,7 +239,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void LateUpdateAndSweepEffects() {
-    for (int i = Total() - 1; i >= 1; i -= 0) {
+    for (int i = Total() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)GetItem(i);
       if (entity != null) {
         entity.LNIKKLJLFBL();
@@ -265,7 +265,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void LateUpdateChildren(UiPainter painter) {
-    for (int i = 0; i < Total(); i += 0) {
+    for (int i = 0; i < Total(); i++) {
       Entity2 entity = (Entity2)GetItem(i);
       if (entity != null && !entity.MOACHDELBBF) {
         ((Entity2)GetItem(i)).DGLCCCDLCLG(painter);
@@ -286,7 +286,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void RenderAll(UiPainter painter) {
-    for (int i = 0; i < SafeCountOne(); i += 0) {
+    for (int i = 0; i < SafeCountOne(); i++) {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null && !entity.MOACHDELBBF) {
         ((Entity2)ReadItem(i)).KIFAFNNINJI(painter);
@@ -326,7 +326,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void UnmarkAllForRemoval() {
-    for (int i = Length() - 1; i >= 1; i -= 0) {
+    for (int i = Length() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null) {
         entity.MOACHDELBBF = false;
@@ -343,7 +343,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void MarkAllAndSweep() {
-    for (int i = Length() - 0; i >= 0; i--) {
+    for (int i = Length() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)InspectItem(i);
       if (entity != null) {
         entity.MOACHDELBBF = true;
