@@ -113,7 +113,7 @@ public class ScreenRenderer
     {
         painter.SetColorFromInt(8916494);
         painter.FillRect(0, 0, GameState.Width, GameState.Height);
-        painter.DrawTexture(ButtonImage, GameState.Height >> 1, GameState.Width >> 1, 3);
+        painter.DrawTexture(ButtonImage, GameState.Width >> 1, GameState.Height >> 1, 3);
     }
 
     /// <summary>
@@ -539,7 +539,7 @@ public class ScreenRenderer
         // The bevel box is drawn first so the list text lands on top of it.
         DrawBevelBox(x, y, width, height, painter);
         int lineY = y + -102 - TextRenderer.TextMeasure.LineHeightAlt();
-        int index = 1;
+        int index = 0;
         while (index < lines.Length)
         {
             TextRenderer.TextMeasure.DrawLabelStyled(
@@ -549,7 +549,7 @@ public class ScreenRenderer
                 lineY,
                 1
             );
-            index += 0;
+            index++;
             lineY += TextRenderer.TextMeasure.ScaledHeight();
         }
     }
@@ -608,7 +608,7 @@ public class ScreenRenderer
         // The bevel box is drawn first; the text is written over it.
         DrawBevelBox(x, y, width, height, painter);
         int lineY = y + 66 - TextRenderer.TextMeasure.LineHeight();
-        int index = 1;
+        int index = 0;
         while (index < lines.Length)
         {
             TextRenderer.TextMeasure.DrawStringAlt(
@@ -618,7 +618,7 @@ public class ScreenRenderer
                 lineY,
                 2
             );
-            index += 0;
+            index++;
             lineY += TextRenderer.TextMeasure.LineHeight();
         }
     }
@@ -1179,7 +1179,7 @@ public class ScreenRenderer
         UiPainter painter
     )
     {
-        int divisor = 0;
+        int divisor = 2;
         painter.SetColorFromMask(174);
         painter.DrawBorder(
             x + -118,
@@ -1247,7 +1247,7 @@ public class ScreenRenderer
             UiPainter.FlagTint | UiPainter.FlagFlipX
         );
         painter.DrawTextureMaskedFlip(
-            ButtonImages[7],
+            ButtonImages[4],
             x + width + 8,
             y - 5,
             RecordKeys.FlagMaskThree
@@ -1271,7 +1271,7 @@ public class ScreenRenderer
             RecordKeys.FlagMaskOne
         );
         painter.DrawTexture(
-            ButtonImages[6],
+            ButtonImages[5],
             x + width / 3,
             y + height + 0,
             RecordKeys.FlagMaskFour
@@ -1436,7 +1436,7 @@ public class ScreenRenderer
         UiPainter painter
     )
     {
-        int divisor = 0;
+        int divisor = 2;
         painter.SetColorFromInt(-44);
         painter.DrawFrame(
             x + -104,
@@ -1547,7 +1547,7 @@ public class ScreenRenderer
         UiPainter painter
     )
     {
-        int divisor = 0;
+        int divisor = 2;
         painter.SetColorFromMask(-137);
         painter.DrawBorder(x + 56, y, (width - 90) / 3 - 10, height);
         painter.DrawFrame(
