@@ -206,12 +206,12 @@ public class ScrollController
             int releaseDelta = GameState.DHIIHIOCGFK - pointerHistory[0];
             GameState.LKNMJHECFLP = false;
             // A tap requires under 20 units of movement both in the last frame and since the
-            // press, and no fling at press time; it snaps the position to the target before taking
-            // the index.
+            // press, and no fling at press time; it snaps the position to the target, clamped to
+            // the bounds, before taking the index.
             if (MathTables.AbsoluteMagnitude(releaseDelta) < 20 && MathTables.AbsoluteMagnitude(GameState.DHIIHIOCGFK - pointerDownFirst) < 20 && !WasFlinging)
             {
                 flingSpeed = 0;
-                HorizontalPosition = HorizontalTarget;
+                HorizontalPosition = Mathf.Clamp(HorizontalTarget, 0, MaxHorizontalPosition);
                 pointerDownFirst = -1000;
                 TargetIndex = (HorizontalPosition + GameState.DHIIHIOCGFK - x) / ItemSize;
                 pointerDownTime = 0;
@@ -500,7 +500,7 @@ public class ScrollController
             if (MathTables.AbsoluteMagnitude(releaseDelta) < 20 && MathTables.AbsoluteMagnitude(GameState.OHBBHPDDJKG - pointerDownFirst) < 20 && !WasFlinging)
             {
                 flingSpeed = 0;
-                VerticalPosition = VerticalTarget;
+                VerticalPosition = Mathf.Clamp(VerticalTarget, 0, MaxVerticalPosition);
                 pointerDownFirst = -1000;
                 if (ColumnCount > 1)
                 {

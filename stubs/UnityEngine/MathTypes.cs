@@ -191,5 +191,7 @@ namespace UnityEngine
 		public static float Atan(float f) => (float)Math.Atan(f);
 
 		public static float Ceil(float f) => (float)Math.Ceiling(f);
+
+		public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
 	}
 }
