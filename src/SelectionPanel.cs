@@ -49,7 +49,7 @@ public class SelectionPanel : IValueNotifier {
         // Command 2 only slides the window out. Confirm acts only outside the compact layout and
         // with a row selected: action 2 with PendingText when the local player has no target,
         // otherwise action 4 with an empty string.
-        if (commandId == 2) ScrollToEndSixth(); if (commandId != 1 || IsCompactLayout) return; if (!showSkills) { if (selectedIndex >= 0) { ScrollToEndSixth(); if (Player.GetLocal().Target == null) { GameClient3.GetInstance().RequestAction(2, ((Entity)Entity.Entries.PeekItem(selectedIndex)).Id, PendingText); return; } GameClient3.GetInstance().RequestAction(4, ((Entity)Entity.Entries.PeekItem(selectedIndex)).Id, string.Empty); return; } } else if (selectedIndex >= 0) { _ = (ItemInstance)Skills.PeekItem(cursorIndex); }
+        if (commandId == 2) ScrollToEndSixth(); if (commandId != 1 || IsCompactLayout) return; if (!showSkills) { if (selectedIndex >= 0 && selectedIndex <= Entity.Entries.ItemCount() - 1) { ScrollToEndSixth(); if (Player.GetLocal().Target == null) { GameClient3.GetInstance().RequestAction(2, ((Entity)Entity.Entries.PeekItem(selectedIndex)).Id, PendingText); return; } GameClient3.GetInstance().RequestAction(4, ((Entity)Entity.Entries.PeekItem(selectedIndex)).Id, string.Empty); return; } } else if (selectedIndex >= 0) { _ = (ItemInstance)Skills.PeekItem(cursorIndex); }
     }
     /// <summary>
     /// Callers must call this or SetLayoutFirst before drawing or input, because the scroll
@@ -63,7 +63,7 @@ public class SelectionPanel : IValueNotifier {
     /// </summary>
     private void DrawDetailPanel(UiPainter painter) { if (cursorIndex < 0 || cursorIndex > Entity.Entries.ItemCount() - 1) return; Entity entry = (Entity)Entity.Entries.PeekItem(cursorIndex); if (entry != null && entry.Children.Length != 0) { MenuItem.DrawGridFrame(painter, detailX, detailY, detailWidth, detailHeight, -1, true); TextRenderer.GlyphDrawer.DrawString(painter, "Chỉ số tăng thêm", detailX + detailWidth / 2, detailY + 7, 2); painter.SetClipRect(detailX, detailY + 20, detailWidth, detailHeight - 40); if (SideScrollBar != null) painter.OffsetBy(0, -SideScrollBar.VerticalTarget); for (int i = 0; i < entry.Children.Length; i++) TextRenderer.SmallFont.DrawString(painter, entry.Children[i].Describe(), detailX + 10, detailY + 20 + 14 * i, 0); painter.SetClipRect(0, 0, GameState.Width, GameState.Height); painter.OffsetBy(0, -painter.GetOffsetY()); } }
     public void EmptyDrawSecond(UiPainter painter) { }
-    public void SetLayoutFirst(bool isCompactLayout) { if (Player.GetLocal().Target != null) hasTarget = true; IsAnimating = true; IsCompactLayout = isCompactLayout; BuildFirstPage(); }
+    public void SetLayoutFirst(bool isCompactLayout) { if (Player.GetLocal().Target != null) hasTarget = true; IsAnimating = true; showSkills = false; IsCompactLayout = isCompactLayout; BuildFirstPage(); }
     /// <summary>
     /// Worked from CurrentScroll 75 toward 0: the step is (-75) &lt;&lt; 2 = -300, and -300
     /// &gt;&gt; 3 moves the panel to 37, keeping -300 &amp; 15 = 4 as the remainder. The next step
