@@ -587,9 +587,9 @@ public partial class SpringFollower {
             minx = TargetY - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
             maxx = TargetY + Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
         }
-        // The decrement runs only while the value is above 1, so this step alone never lowers it
-        // to 0. The countdown test below holds only if FrameCountdown was already 0.
-        if (FrameCountdown > 1) {
+        // The decrement runs while the value is above 0, so this step can lower it to 0, and the
+        // countdown test below then holds.
+        if (FrameCountdown > 0) {
             FrameCountdown--;
         }
 
