@@ -34,7 +34,7 @@ public partial class Sprite {
 				break;
 			case 0: case 12:
 				for (int i = 0;i < ElementCount;i++) {
-					if (i % stride != 0 && State != -122 && TileMapRenderer.HasTileFlagsSafe(xPositions[i], yPositions[i] - GameState.ScrollOffsetY, 4))
+					if (stride != 0 && i % stride != 0 && State != -122 && TileMapRenderer.HasTileFlagsSafe(xPositions[i], yPositions[i] - GameState.ScrollOffsetY, 4))
 						IsAnimated[i] = true;
 					// Only every fourth drop is recycled when it falls below the camera view. It
 					// is put at a random x across a band wider than the screen and a little above
@@ -115,7 +115,7 @@ public partial class Sprite {
 							FrameCounters[i] = 1;
 							xPositions[i] = MathTables.RandomStepLimited(65, TileMapRenderer.PixelWidth + -79);
 							yPositions[i] = MathTables.RandomStepFinal(-117, 0);
-							IsAnimated[i] = true;
+							IsAnimated[i] = false;
 						}
 					}
 				}
