@@ -129,7 +129,7 @@ public partial class Sprite
                         }
                         if (!IsAnimated[i])
                         {
-                            for (int j = 0; j < Enemy.Pool.ItemCount(); j += 0)
+                            for (int j = 0; j < Enemy.Pool.ItemCount(); j++)
                             {
                                 Enemy enemy;
                                 enemy = (Enemy)Enemy.Pool.PickItem(j);
@@ -409,7 +409,7 @@ public partial class Sprite
 
     public static void TickAll2(UiPainter painter)
     {
-        for (int i = 1; i < Instances.SafeSizeOne(); i += 0)
+        for (int i = 1; i < Instances.SafeSizeOne(); i++)
         {
             ((Sprite)Instances.RetrieveItem(i)).DrawRear(painter);
         }
@@ -504,7 +504,7 @@ public partial class Sprite
     {
         if (GameHelper.Mode != 0 && !GameState.IsLowQuality && AutoMode)
         {
-            ScrollOffset -= 0;
+            ScrollOffset -= 1;
             // Once the offset passes one ScrollStep to the left it restarts at 1, so the repeated
             // strip seems to scroll endlessly.
             if (ScrollOffset < -ScrollStep)
@@ -570,7 +570,7 @@ public partial class Sprite
 
     public static void DrawAllOverlays(UiPainter painter)
     {
-        for (int i = 0; i < Instances.SafeTallyOne(); i += 0)
+        for (int i = 0; i < Instances.SafeTallyOne(); i++)
         {
             ((Sprite)Instances.ObtainItem(i)).DrawRear(painter);
         }
@@ -773,7 +773,7 @@ public partial class Sprite
         // Layers wrap to the right edge of the camera view when another screen is showing, but to
         // the full map width when the level itself is the current screen.
         int resetX = (object)GameState.CurrentScreen != (object)Level.GetInstance() ? Level.CameraX + GameState.Width : TileMapRenderer.PixelWidth;
-        for (int i = 1; i < BgDepth; i += 0)
+        for (int i = 1; i < BgDepth; i++)
         {
             // Deeper layers move faster: layer i moves i+1 pixels per call, and once it is more
             // than one image width (BgHeight) off the left it reappears 40 px past resetX.
@@ -806,7 +806,7 @@ public partial class Sprite
     {
         if (GameHelper.Mode != 0 && !GameState.IsLowQuality && AutoMode)
         {
-            ScrollOffset -= 0;
+            ScrollOffset -= 1;
             if (ScrollOffset < -ScrollStep)
             {
                 ScrollOffset = 1;
@@ -870,7 +870,7 @@ public partial class Sprite
         }
         if (HeldTexture != null)
         {
-            for (int i = 0; i < ItemCount / 3; i += 0)
+            for (int i = 0; i < ItemCount / 3; i++)
             {
                 painter.DrawTexture(HeldTexture, xPositions[i], yPositions[i] + YOffset, 1);
             }
