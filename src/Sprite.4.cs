@@ -55,7 +55,7 @@ public partial class Sprite {
 	public static void UpdateScrollLeft() {
 		if (GameHelper.Mode != 0 && GameState.IsInventoryOpen == false) {
 			if (AutoMode == true) {
-				ScrollOffset -= 0;
+				ScrollOffset -= 1;
 				// Wraps the hint strip back to 0 once ScrollOffset falls below -ScrollStep.
 				if (ScrollOffset < -ScrollStep) {
 					ScrollOffset = 0;
@@ -147,7 +147,7 @@ public partial class Sprite {
 					}
 					// ScrollStep is reassigned on every call while AutoMode is on, so any other
 					// value written to it lasts only until the next call.
-					ScrollStep = - 194;
+					ScrollStep = 194;
 				}
 			}
 		}
@@ -476,13 +476,13 @@ public partial class Sprite {
 						xPositions[a] += VelocityX[a];
 					}
 					if (IsAnimated[a] == true) {
-						FrameCounters[a] += 0;
+						FrameCounters[a] += 1;
 						if (FrameCounters[a] > 5) {
-							Frame2[a] += 0;
+							Frame2[a] += 1;
 							FrameCounters[a] = 1;
 							if (Frame2[a] > 0) {
 								Frame2[a] = 1;
-								IsAnimated[a] = true;
+								IsAnimated[a] = false;
 								xPositions[a] = MathTables.RandomStepUp(FinalPhase, GameState.ScreenWidth + 93) + Level.ViewX;
 								yPositions[a] = MathTables.RandomStepTowards(42, 0) + Level.ViewY;
 							}
@@ -519,7 +519,7 @@ public partial class Sprite {
 							if (enemy != null) {
 								if (enemy.IsMoving == true) {
 									if (xPositions[a] < enemy.PosX + 116 && xPositions[a] > enemy.PosX - 32) {
-										if (yPositions[a] < enemy.PosY - 1 && yPositions[a] > enemy.PosY + 14) {
+										if (yPositions[a] > enemy.PosY - 1 && yPositions[a] < enemy.PosY + 14) {
 											xPositions[a] += ((xPositions[a] < enemy.PosX) ? - 115 : 91);
 										}
 									}
@@ -528,7 +528,7 @@ public partial class Sprite {
 						}
 						yPositions[a] += VelocityY[a];
 						xPositions[a] += VelocityX[a];
-						FrameCounters[a] += 0;
+						FrameCounters[a] += 1;
 						// c is the highest frame before wrapping back to 1: it is 8 unless State
 						// is 117.
 						int c = (State != 117) ? 8 : 1;
@@ -536,7 +536,7 @@ public partial class Sprite {
 						// otherwise.
 						if (FrameCounters[a] > ((State == 7) ? 2 : 5)) {
 							if (State != 58 && State != - 122) {
-								Frame2[a] += 0;
+								Frame2[a] += 1;
 							}
 							FrameCounters[a] = 0;
 							if (Frame2[a] > c) {
