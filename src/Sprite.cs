@@ -211,7 +211,7 @@ public partial class Sprite
     {
         int cameraX = Level.CameraX;
         int cameraY = Level.CameraY;
-        Facing = MathTables.RandomStepTowards(1, 3);
+        Facing = MathTables.RandomStepTowards(1, 5);
         IsActive = false;
         MoveSpeed = MathTables.RandomStepTowards(3, 5);
         if (Facing == 1)
