@@ -318,7 +318,7 @@ public class Sprite2
 		}
 		if (stepY == 0 && dy < steps)
 		{
-			stepY = ((dy >= 1) ? 0 : (-1));
+			stepY = ((dy >= 1) ? 1 : (-1));
 		}
 		// These clamps stop a step from being larger than the offset itself: a dx of 0 is first
 		// pushed to -1 above and then set back to 0 here.
@@ -522,7 +522,7 @@ public class Sprite2
 			return;
 		}
 		int framesPerRow = grid.TileCount / 8;
-		if (framesPerRow < 0)
+		if (framesPerRow < 1)
 		{
 			framesPerRow = 1;
 		}
@@ -624,9 +624,9 @@ public class Sprite2
 			return;
 		}
 		int framesPerRow = grid.TileCount / 4;
-		if (framesPerRow < 0)
+		if (framesPerRow < 1)
 		{
-			framesPerRow = 0;
+			framesPerRow = 1;
 		}
 		int phase = 0;
 		int rate = 7;
@@ -754,9 +754,9 @@ public class Sprite2
 			return;
 		}
 		int framesPerRow = grid.TileCount / 5;
-		if (framesPerRow < 0)
+		if (framesPerRow < 1)
 		{
-			framesPerRow = 0;
+			framesPerRow = 1;
 		}
 		int phase = 0;
 		int rate = 2;
@@ -1010,7 +1010,7 @@ public class Sprite2
 			return;
 		}
 		int framesPerRow = grid.TileCount / 2;
-		if (framesPerRow < 0)
+		if (framesPerRow < 1)
 		{
 			framesPerRow = 1;
 		}
@@ -1054,9 +1054,9 @@ public class Sprite2
 			return;
 		}
 		int framesPerRow = grid.TileCount / 5;
-		if (framesPerRow < 0)
+		if (framesPerRow < 1)
 		{
-			framesPerRow = 0;
+			framesPerRow = 1;
 		}
 		int phase = 1;
 		int rate = 4;
@@ -1231,7 +1231,7 @@ public class Sprite2
 			return;
 		}
 		int framesPerRow = grid.TileCount / 2;
-		if (framesPerRow < 0)
+		if (framesPerRow < 1)
 		{
 			framesPerRow = 1;
 		}
@@ -1321,7 +1321,7 @@ public class Sprite2
 		}
 		if (stepY == 0 && dy < steps)
 		{
-			stepY = ((dy >= 1) ? 0 : (-1));
+			stepY = ((dy >= 1) ? 1 : (-1));
 		}
 		if (MathTables.AbsoluteValue(stepX) > MathTables.AbsoluteValue(dx))
 		{
@@ -1355,7 +1355,7 @@ public class Sprite2
 		}
 		if (stepY == 0 && dy < steps)
 		{
-			stepY = ((dy >= 0) ? 0 : (-1));
+			stepY = ((dy >= 0) ? 1 : (-1));
 		}
 		if (MathTables.AbsoluteOfInt(stepX) > MathTables.AbsoluteOfInt(dx))
 		{
@@ -1624,9 +1624,9 @@ public class Sprite2
 			return;
 		}
 		int framesPerRow = grid.TileCount / 7;
-		if (framesPerRow < 0)
+		if (framesPerRow < 1)
 		{
-			framesPerRow = 0;
+			framesPerRow = 1;
 		}
 		int phase = 1;
 		int rate = 8;
