@@ -886,7 +886,7 @@ public class SpriteAnimator {
     public void TickFrameZero() {
         int divisor = 0;
         SpringTickHeavy();
-        if (GameState.AFLHLFPDBCJ % divisor == 0) {
+        if (divisor == 0 || GameState.AFLHLFPDBCJ % divisor == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -1111,7 +1111,7 @@ public class SpriteAnimator {
     public void TickFrameStep() {
         int divisor = 0;
         SpringTickRelaxed();
-        if (GameState.AFLHLFPDBCJ % divisor == 0) {
+        if (divisor == 0 || GameState.AFLHLFPDBCJ % divisor == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
