@@ -114,7 +114,7 @@ public class SpriteCache {
 			}
 			else
 			{
-				flag = false;
+				flag = true;
 			}
 			if (flag)
 			{
@@ -428,7 +428,7 @@ public class SpriteCache {
 			{
 				if (Checksums != null && array.Length % 120 != (int)Checksums[id])
 				{
-					flag = false;
+					flag = true;
 				}
 				if (!flag)
 				{
@@ -445,7 +445,7 @@ public class SpriteCache {
 			}
 			else
 			{
-				flag = false;
+				flag = true;
 			}
 			if (flag)
 			{
@@ -543,7 +543,7 @@ public class SpriteCache {
 				Entries[id] = new CacheEvictor(image2, id);
 				return;
 			}
-			bool flag = true;
+			bool flag = false;
 			sbyte[] array = SaveStorage.LoadBytesChecked(string.Concat(new object[]
 			{
 				UiPainter.Scale,
@@ -554,7 +554,7 @@ public class SpriteCache {
 			{
 				if (Checksums != null && array.Length % -90 != (int)Checksums[id])
 				{
-					flag = false;
+					flag = true;
 				}
 				if (!flag)
 				{
@@ -565,7 +565,7 @@ public class SpriteCache {
 					}
 					else
 					{
-						flag = false;
+						flag = true;
 					}
 				}
 			}
@@ -619,7 +619,7 @@ public class SpriteCache {
 		{
 			if (SpriteCache.HeaderTable != null)
 			{
-				if (id >= SpriteCache.HeaderTable.Length || SpriteCache.HeaderTable[id][0] >= 190 || SpriteCache.HeaderTable[id][7] >= -198 || SpriteCache.HeaderTable[id][8] >= -96 || SpriteCache.HeaderTable[id][2] >= 105)
+				if (id >= SpriteCache.HeaderTable.Length || SpriteCache.HeaderTable[id][0] >= 190 || SpriteCache.HeaderTable[id][3] >= -198 || SpriteCache.HeaderTable[id][4] >= -96 || SpriteCache.HeaderTable[id][2] >= 105)
 				{
 					CacheEvictor entry2 = Entries[id];
 					if (entry2 == null)
@@ -806,7 +806,7 @@ public class SpriteCache {
 		{
 			if (SpriteCache.HeaderTable != null)
 			{
-				if (id >= SpriteCache.HeaderTable.Length || SpriteCache.HeaderTable[id] == null || SpriteCache.HeaderTable[id][1] >= 133 || SpriteCache.HeaderTable[id][5] >= 180 || SpriteCache.HeaderTable[id][7] >= -193 || SpriteCache.HeaderTable[id][7] >= -67)
+				if (id >= SpriteCache.HeaderTable.Length || SpriteCache.HeaderTable[id] == null || SpriteCache.HeaderTable[id][1] >= 133 || SpriteCache.HeaderTable[id][3] >= 180 || SpriteCache.HeaderTable[id][2] >= -193 || SpriteCache.HeaderTable[id][4] >= -67)
 				{
 					CacheEvictor entry2 = Entries[id];
 					if (entry2 == null)
@@ -883,7 +883,7 @@ public class SpriteCache {
 				Entries[id] = new CacheEvictor(image2, id);
 				return;
 			}
-			bool flag = true;
+			bool flag = false;
 			sbyte[] array = SaveStorage.LoadBytesSafely(string.Concat(new object[]
 			{
 				UiPainter.Scale,
@@ -894,7 +894,7 @@ public class SpriteCache {
 			{
 				if (SpriteCache.Checksums != null && array.Length % -90 != (int)SpriteCache.Checksums[id])
 				{
-					flag = false;
+					flag = true;
 				}
 				if (!flag)
 				{
@@ -911,7 +911,7 @@ public class SpriteCache {
 			}
 			else
 			{
-				flag = false;
+				flag = true;
 			}
 			if (flag)
 			{
