@@ -69,13 +69,13 @@ public class SpriteChaser
         var snapDistance = 5;
         var shift = 4;
         // A smaller shift covers a larger share of the gap per step.
-        if (dx + dy < 60)
-        {
-            shift = 3;
-        }
-        else if (dx + dy < 30)
+        if (System.Math.Abs(dx) + System.Math.Abs(dy) < 30)
         {
             shift = 2;
+        }
+        else if (System.Math.Abs(dx) + System.Math.Abs(dy) < 60)
+        {
+            shift = 3;
         }
         if (CurrentX != TargetX)
         {
