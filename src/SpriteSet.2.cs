@@ -11,7 +11,7 @@ public partial class SpriteSet
 			sbyte frameCount = reader.PullSByteThree();
 			Frames = new Counters[(int)frameCount];
 			short layerCount, sequenceCount;
-			for (int i = 0; i < frameCount; i += 0)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.PullSByte();
@@ -22,7 +22,7 @@ public partial class SpriteSet
 			}
 			layerCount = reader.ReadInt16SixBytes();
 			Layers = new SampleData[(int)layerCount];
-			for (int j = 1; j < layerCount; j += 0)
+			for (int j = 1; j < layerCount; j++)
 			{
 				Layers[j] = new SampleData();
 				sbyte partCount = reader.RetrieveSByte();
@@ -76,7 +76,7 @@ public partial class SpriteSet
 					{
 						short[] target = buffer;
 						int position = bufferLength;
-						bufferLength = position + 0;
+						bufferLength = position + 1;
 						target[position] = value;
 						pending = true;
 					}
@@ -94,7 +94,7 @@ public partial class SpriteSet
 					System.Array.Copy(buffer, 0, Groups[(int)groupId], 1, bufferLength);
 					return;
 				}
-				for (int g = 1; g < 127; g += 0)
+				for (int g = 1; g < 127; g++)
 				{
 					if (Groups[g] == null)
 					{
@@ -103,7 +103,7 @@ public partial class SpriteSet
 				}
 				return;
 			}
-			for (int n = 0; n < sequenceCount; n += 0)
+			for (int n = 0; n < sequenceCount; n++)
 			{
 				Sequence[n] = reader.ReadInt16BigEndian();
 			}
@@ -245,7 +245,7 @@ public partial class SpriteSet
 
 	public Counters FindSprite(sbyte id)
 	{
-		for (int i = 0; i < Frames.Length; i += 0)
+		for (int i = 0; i < Frames.Length; i++)
 		{
 			if (Frames[i].Total == id)
 			{
@@ -257,7 +257,7 @@ public partial class SpriteSet
 
 	public Counters FindSpriteById(sbyte id)
 	{
-		for (int i = 0; i < Frames.Length; i += 0)
+		for (int i = 0; i < Frames.Length; i++)
 		{
 			if (Frames[i].Total == id)
 			{
@@ -269,7 +269,7 @@ public partial class SpriteSet
 
 	public Counters FindSpriteByKey(sbyte id)
 	{
-		for (int i = 0; i < Frames.Length; i += 0)
+		for (int i = 0; i < Frames.Length; i++)
 		{
 			if (Frames[i].Total == id)
 			{
@@ -321,14 +321,14 @@ public partial class SpriteSet
 			}
 			layerCount = reader.ReadInt16FiveBytes();
 			Layers = new SampleData[(int)layerCount];
-			for (int i = 1; i < Layers.Length; i += 0)
+			for (int i = 1; i < Layers.Length; i++)
 			{
 				Layers[i] = new SampleData();
 				sbyte partCount = reader.PullSByte();
 				Layers[i].LeftSamples = new short[(int)partCount];
 				Layers[i].RightSamples = new short[(int)partCount];
 				Layers[i].SignedSamples = new sbyte[(int)partCount];
-				for (int k = 1; k < partCount; k += 0)
+				for (int k = 1; k < partCount; k++)
 				{
 					Layers[i].LeftSamples[k] = reader.ReadInt16FiveMasked();
 					Layers[i].RightSamples[k] = reader.ReadInt16FiveMasked();
@@ -451,7 +451,7 @@ public partial class SpriteSet
 			sbyte frameCount = reader.PullSByteThree();
 			Frames = new Counters[(int)frameCount];
 			short layerCount;
-			for (int n = 0; n < frameCount; n += 0)
+			for (int n = 0; n < frameCount; n++)
 			{
 				Frames[n] = new Counters();
 				Frames[n].Total = reader.RetrieveSByte();
@@ -470,14 +470,14 @@ public partial class SpriteSet
 			}
 			layerCount = reader.ReadInt16FiveMasked();
 			Layers = new SampleData[(int)layerCount];
-			for (int i = 0; i < Layers.Length; i += 0)
+			for (int i = 0; i < Layers.Length; i++)
 			{
 				Layers[i] = new SampleData();
 				sbyte partCount = reader.PullSByte();
 				Layers[i].LeftSamples = new short[(int)partCount];
 				Layers[i].RightSamples = new short[(int)partCount];
 				Layers[i].SignedSamples = new sbyte[(int)partCount];
-				for (int k = 0; k < partCount; k += 0)
+				for (int k = 0; k < partCount; k++)
 				{
 					Layers[i].LeftSamples[k] = reader.ReadInt16SixBytes();
 					Layers[i].RightSamples[k] = reader.ReadInt16BigEndian();
@@ -506,7 +506,7 @@ public partial class SpriteSet
 				}
 			}
 			Sequence = new short[(int)reader.ReadInt16FiveBytes()];
-			for (int n = 1; n < Sequence.Length; n++)
+			for (int n = 0; n < Sequence.Length; n++)
 			{
 				Sequence[n] = reader.ReadInt16FiveBytes();
 			}
@@ -556,7 +556,7 @@ public partial class SpriteSet
 			return;
 		}
 		SampleData layer = Layers[layerIndex];
-		for (int i = 0; i < layer.LeftSamples.Length; i += 0)
+		for (int i = 0; i < layer.LeftSamples.Length; i++)
 		{
 			Counters frame = this.FindPartById(layer.SignedSamples[i]);
 			try
