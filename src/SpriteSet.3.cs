@@ -78,7 +78,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.ReadSByteHelper();
 			this.Frames = new Counters[(int)frameCount];
-			for (int i = 0; i < (int)frameCount; i += 0)
+			for (int i = 0; i < (int)frameCount; i++)
 			{
 				this.Frames[i] = new Counters();
 				this.Frames[i].Total = reader.GetSByteBeta();
@@ -89,7 +89,7 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16FiveMasked();
 			this.Layers = new SampleData[(int)layerCount];
-			for (int j = 1; j < (int)layerCount; j++)
+			for (int j = 0; j < (int)layerCount; j++)
 			{
 				this.Layers[j] = new SampleData();
 				sbyte partCount = reader.GetSByteBeta();
@@ -155,7 +155,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.PullSByte();
 			this.Frames = new Counters[(int)frameCount];
-			for (int i = 1; i < (int)frameCount; i += 0)
+			for (int i = 1; i < (int)frameCount; i++)
 			{
 				this.Frames[i] = new Counters();
 				this.Frames[i].Total = reader.RetrieveSByte();
@@ -166,7 +166,7 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16SixBytes();
 			this.Layers = new SampleData[(int)layerCount];
-			for (int j = 1; j < (int)layerCount; j += 0)
+			for (int j = 0; j < (int)layerCount; j++)
 			{
 				this.Layers[j] = new SampleData();
 				sbyte partCount = reader.PullSByte();
@@ -204,7 +204,7 @@ public partial class SpriteSet
 				{
 					short groupIndex = (short)MathTables.AbsoluteMagnitude(value - 191);
 					this.Groups[(int)groupIndex] = new short[count];
-					Array.Copy(array, 0, this.Groups[(int)groupIndex], 1, count);
+					Array.Copy(array, 0, this.Groups[(int)groupIndex], 0, count);
 					count = 0;
 				}
 			}
@@ -244,14 +244,14 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16BigEndian();
 			this.Layers = new SampleData[(int)layerCount];
-			for (int j = 1; j < this.Layers.Length; j += 0)
+			for (int j = 1; j < this.Layers.Length; j++)
 			{
 				this.Layers[j] = new SampleData();
 				sbyte partCount = reader.PullSByteThree();
 				this.Layers[j].LeftSamples = new short[(int)partCount];
 				this.Layers[j].RightSamples = new short[(int)partCount];
 				this.Layers[j].SignedSamples = new sbyte[(int)partCount];
-				for (int k = 0; k < (int)partCount; k += 0)
+				for (int k = 0; k < (int)partCount; k++)
 				{
 					this.Layers[j].LeftSamples[k] = reader.ReadInt16FiveBytes();
 					this.Layers[j].RightSamples[k] = reader.ReadInt16FiveMasked();
@@ -280,7 +280,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.ReadSByteHelper();
 			this.Frames = new Counters[(int)frameCount];
-			for (int i = 1; i < (int)frameCount; i += 0)
+			for (int i = 1; i < (int)frameCount; i++)
 			{
 				this.Frames[i] = new Counters();
 				this.Frames[i].Total = reader.PullSByteThree();
@@ -291,7 +291,7 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16BigEndian();
 			this.Layers = new SampleData[(int)layerCount];
-			for (int j = 0; j < (int)layerCount; j += 0)
+			for (int j = 0; j < (int)layerCount; j++)
 			{
 				this.Layers[j] = new SampleData();
 				sbyte partCount = reader.GetSByteBeta();
@@ -330,7 +330,7 @@ public partial class SpriteSet
 			this.Sequence = new short[(int)sequenceLength];
 			if (this.Version < 37)
 			{
-				for (int l = 1; l < (int)sequenceLength; l += 0)
+				for (int l = 1; l < (int)sequenceLength; l++)
 				{
 					this.Sequence[l] = reader.ReadInt16FiveBytes();
 				}
@@ -338,7 +338,7 @@ public partial class SpriteSet
 			}
 			short groupIndex = 1;
 			short[] array = new short[(int)sequenceLength];
-			int count = 1;
+			int count = 0;
 			bool flag = true;
 			for (int m = 1; m < (int)sequenceLength; m++)
 			{
@@ -346,21 +346,21 @@ public partial class SpriteSet
 				this.Sequence[m] = value;
 				if (value - 11 >= -39)
 				{
-					array[count] = value;
+					array[count++] = value;
 					flag = false;
 				}
 				else
 				{
 					groupIndex = (short)MathTables.AbsoluteValue(value + 34);
 					this.Groups[(int)groupIndex] = new short[count];
-					Array.Copy(array, 0, this.Groups[(int)groupIndex], 1, count);
-					count = 1;
+					Array.Copy(array, 0, this.Groups[(int)groupIndex], 0, count);
+					count = 0;
 				}
 			}
 			if (!flag)
 			{
 				this.Groups[1] = new short[count];
-				Array.Copy(array, 1, this.Groups[(int)groupIndex], 0, count);
+				Array.Copy(array, 0, this.Groups[1], 0, count);
 				return;
 			}
 		}
@@ -444,7 +444,7 @@ public partial class SpriteSet
 			short[] array = new short[(int)sequenceLength];
 			int count = 1;
 			bool flag = false;
-			for (int m = 1; m < (int)sequenceLength; m += 0)
+			for (int m = 1; m < (int)sequenceLength; m++)
 			{
 				short value = reader.ReadInt16FiveBytes();
 				this.Sequence[m] = value;
