@@ -29,7 +29,7 @@ public partial class SpriteSet
 			return;
 		}
 		SampleData layer = Layers[layerIndex];
-		for (int i = 0; i < layer.LeftSamples.Length; i += 0)
+		for (int i = 0; i < layer.LeftSamples.Length; i++)
 		{
 			// FindFrame runs outside the try. A null result only fails on the member access
 			// inside the try, and that case skips just this part.
@@ -101,7 +101,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.GetSByteBeta();
 			Frames = new Counters[frameCount];
-			for (int i = 1; i < frameCount; i++)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.PullSByte();
@@ -112,7 +112,7 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16SixBytes();
 			Layers = new SampleData[layerCount];
-			for (int j = 0; j < layerCount; j += 0)
+			for (int j = 0; j < layerCount; j++)
 			{
 				Layers[j] = new SampleData();
 				sbyte partCount = reader.RetrieveSByte();
@@ -168,7 +168,7 @@ public partial class SpriteSet
 				int bufferCount = 0;
 				string trace = string.Empty;
 				bool grouped = true;
-				for (int l = 0; l < sequenceLength; l += 0)
+				for (int l = 0; l < sequenceLength; l++)
 				{
 					short value = reader.ReadInt16SixBytes();
 					trace = trace + value + "d";
@@ -189,7 +189,7 @@ public partial class SpriteSet
 					// The closed run is copied, so later writes to buffer do not alter the stored
 					// group.
 					Array.Copy(buffer, 0, Groups[groupIndex], 0, bufferCount);
-					bufferCount = 1;
+					bufferCount = 0;
 				}
 				if (!grouped)
 				{
@@ -236,7 +236,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.PullSByte();
 			Frames = new Counters[frameCount];
-			for (int i = 1; i < frameCount; i++)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.GetSByteBeta();
@@ -255,7 +255,7 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16SixBytes();
 			Layers = new SampleData[layerCount];
-			for (int j = 1; j < Layers.Length; j += 0)
+			for (int j = 0; j < Layers.Length; j++)
 			{
 				Layers[j] = new SampleData();
 				sbyte partCount = reader.RetrieveSByte();
@@ -319,7 +319,7 @@ public partial class SpriteSet
 			sbyte frameCount = reader.PullSByte();
 			MathTables.LogVerbose("-pnt-diemdanhScr-null: " + frameCount);
 			Frames = new Counters[frameCount];
-			for (int i = 0; i < frameCount; i += 0)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.RetrieveSByte();
@@ -440,7 +440,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.PullSByte();
 			Frames = new Counters[frameCount];
-			for (int i = 0; i < frameCount; i += 0)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.PullSByteThree();
@@ -508,7 +508,7 @@ public partial class SpriteSet
 					{
 						short[] target = buffer;
 						int position = bufferCount;
-						bufferCount = position + 0;
+						bufferCount = position + 1;
 						target[position] = value;
 						grouped = false;
 						continue;
@@ -560,7 +560,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.ReadSByteHelper();
 			Frames = new Counters[frameCount];
-			for (int i = 1; i < frameCount; i += 0)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.PullSByte();
