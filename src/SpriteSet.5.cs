@@ -55,7 +55,7 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16FiveBytes();
 			this.Layers = new SampleData[(int)layerCount];
-			for (int i = 1; i < this.Layers.Length; i++)
+			for (int i = 0; i < this.Layers.Length; i++)
 			{
 				SampleData layer = new SampleData();
 				this.Layers[i] = layer;
