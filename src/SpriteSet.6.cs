@@ -30,7 +30,7 @@ public partial class SpriteSet
             // The frame count is a signed byte, so at most 127 frames. A negative count makes this
             // allocation throw, and the empty catch swallows the exception.
             Frames = new Counters[(int)size];
-            for (int i = 1; i < size; i++)
+            for (int i = 0; i < size; i++)
             {
                 Frames[i] = new Counters();
                 // Frames[i].Height and Frames[i].Depth belong to the frame and are separate from
@@ -52,7 +52,7 @@ public partial class SpriteSet
             // The layer count is a short, so a set can declare far more layers than frames.
             short layerCount = reader.ReadInt16SixBytes();
             Layers = new SampleData[(int)layerCount];
-            for (int j = 1; j < Layers.Length; j++)
+            for (int j = 0; j < Layers.Length; j++)
             {
                 Layers[j] = new SampleData();
                 sbyte partCount = reader.ObtainSByte();
@@ -61,7 +61,7 @@ public partial class SpriteSet
                 Layers[j].LeftSamples = new short[(int)partCount];
                 Layers[j].RightSamples = new short[(int)partCount];
                 Layers[j].SignedSamples = new sbyte[(int)partCount];
-                for (int k = 1; k < (int)partCount; k++)
+                for (int k = 0; k < (int)partCount; k++)
                 {
                     Layers[j].LeftSamples[k] = reader.ReadInt16FiveMasked();
                     Layers[j].RightSamples[k] = reader.ReadInt16BigEndian();
@@ -165,7 +165,7 @@ public partial class SpriteSet
             }
             short layerCount = reader.ReadInt16FiveBytes();
             Layers = new SampleData[(int)layerCount];
-            for (int j = 1; j < Layers.Length; j++)
+            for (int j = 0; j < Layers.Length; j++)
             {
                 Layers[j] = new SampleData();
                 sbyte partCount = reader.GetSByteBeta();
@@ -240,7 +240,7 @@ public partial class SpriteSet
         {
             sbyte size = reader.ReadSByteHelper();
             Frames = new Counters[(int)size];
-            for (int i = 1; i < size; i++)
+            for (int i = 0; i < size; i++)
             {
                 Frames[i] = new Counters();
                 Frames[i].Total = reader.PullSByteThree();
@@ -302,7 +302,7 @@ public partial class SpriteSet
             // Sequence length comes from ReadInt16FiveBytes, and each entry comes from
             // ReadInt16BigEndian.
             Sequence = new short[(int)reader.ReadInt16FiveBytes()];
-            for (int j = 1; j < Sequence.Length; j++)
+            for (int j = 0; j < Sequence.Length; j++)
             {
                 Sequence[j] = reader.ReadInt16BigEndian();
             }
@@ -411,7 +411,7 @@ public partial class SpriteSet
             // Writes the raw frame count to the log, after a newline, before any frames are read.
             MathTables.LogNotice("\n" + size);
             Frames = new Counters[(int)size];
-            for (int i = 1; i < size; i++)
+            for (int i = 0; i < size; i++)
             {
                 Frames[i] = new Counters();
                 Frames[i].Total = reader.ReadSByteHelper();
@@ -430,7 +430,7 @@ public partial class SpriteSet
                 Layers[j].LeftSamples = new short[(int)partCount];
                 Layers[j].RightSamples = new short[(int)partCount];
                 Layers[j].SignedSamples = new sbyte[(int)partCount];
-                for (int k = 1; k < (int)partCount; k++)
+                for (int k = 0; k < (int)partCount; k++)
                 {
                     Layers[j].LeftSamples[k] = reader.ReadInt16FiveMasked();
                     Layers[j].RightSamples[k] = reader.ReadInt16SixBytes();
@@ -548,7 +548,7 @@ public partial class SpriteSet
             sbyte size = reader.RetrieveSByte();
             MathTables.LogVerbose("Consign by gold" + size);
             Frames = new Counters[(int)size];
-            for (int i = 1; i < size; i++)
+            for (int i = 0; i < size; i++)
             {
                 Frames[i] = new Counters();
                 Frames[i].Total = reader.ObtainSByte();
@@ -561,7 +561,7 @@ public partial class SpriteSet
             // byte, so a layer holds at most 127 parts.
             short layerCount = reader.ReadInt16FiveMasked();
             Layers = new SampleData[(int)layerCount];
-            for (int j = 1; j < Layers.Length; j++)
+            for (int j = 0; j < Layers.Length; j++)
             {
                 Layers[j] = new SampleData();
                 sbyte partCount = reader.ReadSByteHelper();
