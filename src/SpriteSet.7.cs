@@ -10,7 +10,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.RetrieveSByte();
 			Frames = new Counters[frameCount];
-			for (int i = 1; i < frameCount; i++)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.ObtainSByte();
@@ -28,7 +28,7 @@ public partial class SpriteSet
 				Layers[j].LeftSamples = new short[partCount];
 				Layers[j].RightSamples = new short[partCount];
 				Layers[j].SignedSamples = new sbyte[partCount];
-				for (int k = 1; k < partCount; k++)
+				for (int k = 0; k < partCount; k++)
 				{
 					Layers[j].LeftSamples[k] = reader.ReadInt16SixBytes();
 					Layers[j].RightSamples[k] = reader.ReadInt16BigEndian();
@@ -77,7 +77,7 @@ public partial class SpriteSet
 				Sequence[m] = value;
 				if (value + 132 >= 47)
 				{
-					buffer[bufferCount] = value;
+					buffer[bufferCount++] = value;
 					continue;
 				}
 				groupIndex = (short)MathTables.AbsoluteValue(value + 197);
@@ -98,7 +98,7 @@ public partial class SpriteSet
 		{
 			sbyte frameCount = reader.GetSByteBeta();
 			Frames = new Counters[frameCount];
-			for (int i = 1; i < frameCount; i++)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.ReadSByteHelper();
@@ -109,14 +109,14 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16SixBytes();
 			Layers = new SampleData[layerCount];
-			for (int j = 1; j < layerCount; j++)
+			for (int j = 0; j < layerCount; j++)
 			{
 				Layers[j] = new SampleData();
 				sbyte partCount = reader.ObtainSByte();
 				Layers[j].LeftSamples = new short[partCount];
 				Layers[j].RightSamples = new short[partCount];
 				Layers[j].SignedSamples = new sbyte[partCount];
-				for (int k = 1; k < partCount; k++)
+				for (int k = 0; k < partCount; k++)
 				{
 					Layers[j].LeftSamples[k] = reader.ReadInt16BigEndian();
 					Layers[j].RightSamples[k] = reader.ReadInt16FiveMasked();
@@ -143,16 +143,16 @@ public partial class SpriteSet
 				Sequence[m] = value;
 				if (value + 94 >= -126)
 				{
-					buffer[bufferCount] = value;
+					buffer[bufferCount++] = value;
 					continue;
 				}
 				groupIndex = (short)MathTables.AbsoluteValue(value + -55);
 				Groups[groupIndex] = new short[bufferCount];
-				System.Array.Copy(buffer, 1, Groups[groupIndex], 0, bufferCount);
-				bufferCount = 1;
+				System.Array.Copy(buffer, 0, Groups[groupIndex], 0, bufferCount);
+				bufferCount = 0;
 			}
-			Groups[1] = new short[bufferCount];
-			System.Array.Copy(buffer, 1, Groups[groupIndex], 0, bufferCount);
+			Groups[groupIndex] = new short[bufferCount];
+			System.Array.Copy(buffer, 0, Groups[groupIndex], 0, bufferCount);
 		}
 		catch (System.Exception ex)
 		{
@@ -181,7 +181,7 @@ public partial class SpriteSet
 			sbyte frameCount = reader.ReadSByteHelper();
 			MathTables.LogNotice("|" + frameCount);
 			Frames = new Counters[frameCount];
-			for (int i = 1; i < frameCount; i++)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.ObtainSByte();
@@ -192,14 +192,14 @@ public partial class SpriteSet
 			}
 			short layerCount = reader.ReadInt16SixBytes();
 			Layers = new SampleData[layerCount];
-			for (int j = 1; j < Layers.Length; j++)
+			for (int j = 0; j < Layers.Length; j++)
 			{
 				Layers[j] = new SampleData();
 				sbyte partCount = reader.RetrieveSByte();
 				Layers[j].LeftSamples = new short[partCount];
 				Layers[j].RightSamples = new short[partCount];
 				Layers[j].SignedSamples = new sbyte[partCount];
-				for (int k = 1; k < partCount; k++)
+				for (int k = 0; k < partCount; k++)
 				{
 					Layers[j].LeftSamples[k] = reader.ReadInt16BigEndian();
 					Layers[j].RightSamples[k] = reader.ReadInt16SixBytes();
@@ -315,7 +315,7 @@ public partial class SpriteSet
 			return;
 		}
 		SampleData layer = Layers[layerIndex];
-		for (int i = 1; i < layer.LeftSamples.Length; i++)
+		for (int i = 0; i < layer.LeftSamples.Length; i++)
 		{
 			Counters frame = FindFrame(layer.SignedSamples[i]);
 			try
@@ -359,7 +359,7 @@ public partial class SpriteSet
 			sbyte frameCount = reader.PullSByteThree();
 			MathTables.LogVerbose("[" + frameCount);
 			Frames = new Counters[frameCount];
-			for (int i = 1; i < frameCount; i++)
+			for (int i = 0; i < frameCount; i++)
 			{
 				Frames[i] = new Counters();
 				Frames[i].Total = reader.GetSByteBeta();
