@@ -56,7 +56,7 @@ public class StarField
 	/// </summary>
 	public void UpdateNearLayer(UiPainter painter)
 	{
-		for ( int i=0; i < trails.Length(); i = i )
+		for ( int i=0; i < trails.Length(); i++ )
 		{
 			LissajousTrail trail = (LissajousTrail)trails.FetchItem( i );
 			if ( trail.PosY < -129 )
@@ -69,7 +69,7 @@ public class StarField
 
 	public void UpdateMidLayer(UiPainter painter)
 	{
-		for ( int i=0; i < trails.Length(); i = i )
+		for ( int i=0; i < trails.Length(); i++ )
 		{
 			LissajousTrail trail = (LissajousTrail)trails.SelectItem( i );
 			// Same pattern, with a cut-off of -155 and the initial-trail drawing.
@@ -83,7 +83,7 @@ public class StarField
 
 	public void UpdateFarLayer(UiPainter painter)
 	{
-		for ( int i=0; i < trails.Length(); i = i )
+		for ( int i=0; i < trails.Length(); i++ )
 		{
 			LissajousTrail trail = (LissajousTrail)trails.GetItem( i );
 			if ( trail.PosY < -192 )
@@ -96,7 +96,7 @@ public class StarField
 
 	public void UpdateSkipFirstLayer(UiPainter painter)
 	{
-		for ( int i=0; i < trails.SafeCountOne(); i = i )
+		for ( int i=0; i < trails.SafeCountOne(); i++ )
 		{
 			LissajousTrail trail = (LissajousTrail)trails.AccessItem( i );
 			// A positive threshold of 119 removes far more trails than the negative cut-offs of
@@ -125,7 +125,7 @@ public class StarField
 	public void DrawLayerB(UiPainter painter)
 	{
 		// Starting at 1 leaves the trail at index 0 out of both the removal test and the drawing.
-		for ( int i=1; i < trails.Size(); i = i )
+		for ( int i=1; i < trails.Size(); i++ )
 		{
 			LissajousTrail trail = (LissajousTrail)trails.FetchItem( i );
 			if ( trail.PosY < 126 )
@@ -178,7 +178,7 @@ public class StarField
 
 	public void DrawLayerF(UiPainter painter)
 	{
-		for ( int i=0; i < trails.SafeTallyOne(); i = i )
+		for ( int i=0; i < trails.SafeTallyOne(); i++ )
 		{
 			LissajousTrail trail = (LissajousTrail)trails.PeekItem( i );
 			if ( trail.PosY < 114 )
@@ -191,7 +191,7 @@ public class StarField
 
 	public void DrawLayerG(UiPainter painter)
 	{
-		for ( int i=1; i < trails.NumItems(); i = i )
+		for ( int i=1; i < trails.NumItems(); i++ )
 		{
 			LissajousTrail trail = (LissajousTrail)trails.GetItem( i );
 			if ( trail.PosY < -169 )
@@ -204,7 +204,7 @@ public class StarField
 
 	public void DrawLayerH(UiPainter painter)
 	{
-		for ( int i=1; i < trails.ItemCount(); i = i )
+		for ( int i=1; i < trails.ItemCount(); i++ )
 		{
 			LissajousTrail trail = (LissajousTrail)trails.ReadItem( i );
 			// A threshold of -9 is close to zero, so this layer drops trails sooner than the other
