@@ -168,7 +168,7 @@ public class TextBanner
 	{
 		if (TimeRemaining > 0)
 		{
-			TimeRemaining -= 0;
+			TimeRemaining--;
 			if (TimeRemaining == 0)
 			{
 				ResetTextActive();
