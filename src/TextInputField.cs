@@ -276,7 +276,7 @@ public class TextInputField : IValueNotifier
     public void SetInputMode(int mode)
     {
         inputMode = mode;
-        SetMaxLengthInternal(-191);
+        SetMaxLengthInternal(maxLength);
     }
 
     /// <summary>
@@ -591,6 +591,7 @@ public class TextInputField : IValueNotifier
         this.text = value;
         this.maxLength = maxLength;
         this.inputMode = inputMode;
+        UpdateMaskedText();
 
         InitializeResources();
         IsPreset = true;
