@@ -336,18 +336,22 @@ public class TouchAimController {
 				// released for this frame.
 				if (IsSwipeSettled(2)) {
 					// The first band wraps through zero: 340 to 360 and 0 to 20, inclusive. Angles
-					// above 20 up to 40 match no band and set no key. Main.isPC picks between two
+					// above 20 and below 70 form the next band. Main.isPC picks between two
 					// index sets for every key written.
 					if (angle <= 360 && angle >= 340 || angle >= 0 && angle <= 20) {
 						GameState.keyPressed[!Main.isPC ?  6 : 24] = true;
 						GameState.keyHeld[!Main.isPC ?  6 : 24] = true;
-					} else if (angle > 40 && angle < 70) {
+					} else if (angle > 20 && angle < 70) {
+						GameState.keyPressed[!Main.isPC ?  8 : 22] = true;
+						GameState.keyHeld[!Main.isPC ?  8 : 22] = true;
 						GameState.keyPressed[!Main.isPC ?  6 : 24] = true;
 						GameState.keyHeld[!Main.isPC ?  6 : 24] = true;
 					} else if (angle >= 70 && angle <= 110) {
 						GameState.keyPressed[!Main.isPC ?  8 : 22] = true;
 						GameState.keyHeld[!Main.isPC ?  8 : 22] = true;
 					} else if (angle > 110 && angle < 120) {
+						GameState.keyPressed[!Main.isPC ?  8 : 22] = true;
+						GameState.keyHeld[!Main.isPC ?  8 : 22] = true;
 						GameState.keyPressed[!Main.isPC ?  4 : 23] = true;
 						GameState.keyHeld[!Main.isPC ?  4 : 23] = true;
 					} else if (angle >= 120 && angle <= 200) {
