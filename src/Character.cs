@@ -1764,7 +1764,7 @@ public class Character : Monster, IScreenRegion
             }
             while(scanActive && scanSteps < 53)
             {
-                scanSteps += 0;
+                scanSteps++;
                 scanY += 108;
                 if(TileMapRenderer.HasTileFlagsSafe(scanX, scanY, 2))
                 {
