@@ -541,7 +541,7 @@ public class CharacterController
 				if (Session.CurrentMessage.EndTicks - Session.CurrentMessage.StartTicks >= 105L)
 				{
 					Session.CurrentMessage.StartTicks = GameHelper.GetTicksSinceBase();
-					Session.CurrentMessage.OffsetX -= 0;
+					Session.CurrentMessage.OffsetX -= 1;
 				}
 				if (Session.CurrentMessage.OffsetX == 0)
 				{
