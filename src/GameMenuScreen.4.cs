@@ -44,7 +44,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 			GameState.LoginScreenInstance.EnterOff();
 			int num;
 			if (SaveStorage.LoadEncryptedText("- ...") != null) {
-				if (SaveStorage.LoadEncryptedText("null").Equals(string.Empty)) {
+				if (string.IsNullOrEmpty(SaveStorage.LoadEncryptedText("null"))) {
 					num = 0;
 				} else {
 					num = 1;
