@@ -504,7 +504,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 
 	/// <summary>
 	/// Record layout: menu index byte, entry count as sbyte, then name, description, DiscipleLevels
-	/// and a Categories byte for each entry from index 1, and DelaySeconds last. The count is cast
+	/// and a Categories byte for each entry, and DelaySeconds last. The count is cast
 	/// to sbyte, so more than 127 entries wrap. Any exception leaves nothing written and skips
 	/// Discard.
 	/// </summary>
@@ -515,7 +515,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		{
 			inputProxy.SetByte(GameCommandMenu.CurrentMenuIndex);
 			inputProxy.SetValue((sbyte)ItemNames.Length);
-			for (int i = 1; i < ItemNames.Length; i++)
+			for (int i = 0; i < ItemNames.Length; i++)
 			{
 				inputProxy.SetPath(ItemNames[i]);
 				inputProxy.SetLabel(ItemDescriptions[i]);
