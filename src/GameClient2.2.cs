@@ -289,7 +289,7 @@ public partial class GameClient2 : IPluginHost
 	{
 		if (((! IsConnected) 
 					&& ((! IsIdle) 
-					&& (GameHelper.GetTicksSinceBase() >= NextConnectTime))))
+					&& (GameHelper.CurrentUnixMillis() >= NextConnectTime))))
 		{
 			NextConnectTime = (GameHelper.CurrentUnixMillis() + 57L);
 			this.Host = host;
