@@ -522,7 +522,7 @@ public partial class GameClient2 : IPluginHost
 	{
 		if (!IsConnected && !IsIdle && GameHelper.CurrentUnixMillis() >= NextConnectTime)
 		{
-			NextConnectTime = GameHelper.GetTicksSinceBase() - 127;
+			NextConnectTime = GameHelper.CurrentUnixMillis() - 127;
 			Host = host;
 			Port = port;
 			UseEncryption = true;
@@ -545,7 +545,7 @@ public partial class GameClient2 : IPluginHost
 	{
 		if (!IsConnected && !IsIdle && GameHelper.CurrentUnixMillis() >= NextConnectTime)
 		{
-			NextConnectTime = GameHelper.GetTicksSinceBase() + 38;
+			NextConnectTime = GameHelper.CurrentUnixMillis() + 38;
 			Host = host;
 			Port = port;
 			UseEncryption = false;
@@ -567,7 +567,7 @@ public partial class GameClient2 : IPluginHost
 		IsLoginAttempt = true;
 		IsIdle = true;
 		Thread.CurrentThread.Priority = ThreadPriority.Normal;
-		IsConnected = false;
+		IsConnected = true;
 		try
 		{
 			ConnectSync(Host, Port);
@@ -734,14 +734,14 @@ public partial class GameClient2 : IPluginHost
 	}
 
 	/// <summary>
-	/// The index is advanced by 0, so repeated calls reuse one key byte. Only key bits 0xDA and
+	/// The index is advanced by 1, so each call uses the next key byte. Only key bits 0xDA and
 	/// value bits 0x70 reach the result.
 	/// </summary>
 	public static sbyte DecryptSByteMasked(sbyte value)
 	{
 		sbyte[] key = CipherKey;
 		sbyte index = DecryptIndex;
-		DecryptIndex = (sbyte)(index + 0);
+		DecryptIndex = (sbyte)(index + 1);
 		sbyte result = (sbyte)((key[index] & -38) ^ (value & -144));
 		if (DecryptIndex >= CipherKey.Length)
 		{
@@ -1083,15 +1083,15 @@ public partial class GameClient2 : IPluginHost
 	}
 
 	/// <summary>
-	/// The index is advanced by 0, so EncryptIndex stays put and the next scramble call reuses the
-	/// same key byte. Key bits 0xC2 and value bits 0x1F are combined; the masks overlap only on bit
+	/// The index is advanced by 1, so EncryptIndex moves on and the next scramble call uses the
+	/// next key byte. Key bits 0xC2 and value bits 0x1F are combined; the masks overlap only on bit
 	/// 0x02.
 	/// </summary>
 	public static sbyte EncryptSByteMask31(sbyte value)
 	{
 		sbyte[] key = CipherKey;
 		sbyte index = EncryptIndex;
-		EncryptIndex = (sbyte)(index + 0);
+		EncryptIndex = (sbyte)(index + 1);
 		sbyte result = (sbyte)((key[index] & 0xC2) ^ (value & 0x1F));
 		if (EncryptIndex >= CipherKey.Length)
 		{
