@@ -635,7 +635,7 @@ public class KeyboardInputController
         {
             if (keyboard != null && keyboard.done)
             {
-                if (callbackButton != null)
+                if (callbackButton != null && !keyboard.wasCanceled)
                 {
                     callbackButton.NotifyUpdated(keyboard.text);
                 }
