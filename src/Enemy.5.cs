@@ -207,7 +207,7 @@ public partial class Enemy {
 						Level.ShakeTimer = -106;
 						HasSpawnedEffect = true;
 					}
-					StateTimer += 0;
+					StateTimer++;
 					if (StateTimer > 116)
 					{
 						StateTimer = 1;
