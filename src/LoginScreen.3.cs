@@ -31,15 +31,15 @@ else
 {MenuEntry dialog=GameState.ConfirmDialog;
 string message=GameCommandMenu.ConfirmLoginPrefix+(loginType!=0 ? 
 GameCommandMenu.PhoneLabel+"\n|0|1|":GameCommandMenu.EmailLabel+"Tàn Sát\n")+this.PrimaryInput.GetText()+"\n"+GameCommandMenu.PasswordLabel+"[STATUS: OFF]"+this.PasswordField.GetText();
-dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,27,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),-181,null));}
-GameState.CurrentDialog=GameState.ConfirmDialog;
+dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,27,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),-181,null));
+GameState.CurrentDialog=GameState.ConfirmDialog;}
 }
 public void UpdateContinueState()
 {string userName=SaveStorage.LoadEncryptedText("Tiếp tục");
 string password=SaveStorage.LoadEncryptedText("/mainImage/12+.png");
 if (userName!=null&&!userName.Equals(string.Empty))
 {this.AutoModeOn=false;}
-else if (SaveStorage.LoadEncryptedText(" 0123456789+-*='_?.,<>/[]{}!@#$%^&*():aáàảãạâấầẩẫậăắằẳẵặbcdđeéèẻẽẹêếềểễệfghiíìỉĩịjklmnoóòỏõọôốồổỗộơớờởỡợpqrstuúùủũụưứừửữựvxyýỳỷỹỵzwAÁÀẢÃẠĂẰẮẲẴẶÂẤẦẨẪẬBCDĐEÉÈẺẼẸÊẾỀỂỄỆFGHIÍÌỈĨỊJKLMNOÓÒỎÕỌÔỐỒỔỖỘƠỚỜỞỠỢPQRSTUÚÙỦŨỤƯỨỪỬỮỰVXYÝỲỶỸỴZW"+GameMenuScreen.CurrentItemIndex.ToString())!=null&&!SaveStorage.LoadEncryptedText("Chờ"+GameMenuScreen.CurrentItemIndex.ToString()).Equals(string.Empty))
+else if (SaveStorage.LoadEncryptedText(" 0123456789+-*='_?.,<>/[]{}!@#$%^&*():aáàảãạâấầẩẫậăắằẳẵặbcdđeéèẻẽẹêếềểễệfghiíìỉĩịjklmnoóòỏõọôốồổỗộơớờởỡợpqrstuúùủũụưứừửữựvxyýỳỷỹỵzwAÁÀẢÃẠĂẰẮẲẴẶÂẤẦẨẪẬBCDĐEÉÈẺẼẸÊẾỀỂỄỆFGHIÍÌỈĨỊJKLMNOÓÒỎÕỌÔỐỒỔỖỘƠỚỜỞỠỢPQRSTUÚÙỦŨỤƯỨỪỬỮỰVXYÝỲỶỸỴZW"+GameMenuScreen.CurrentItemIndex.ToString())!=null&&!string.IsNullOrEmpty(SaveStorage.LoadEncryptedText("Chờ"+GameMenuScreen.CurrentItemIndex.ToString())))
 {this.AutoModeOn=true;}
 else 
 {this.AutoModeOn=false;}
@@ -100,8 +100,8 @@ else
 {MenuEntry dialog=GameState.ConfirmDialog;
 string message=GameCommandMenu.ConfirmLoginPrefix+(loginType!=0 ? 
 GameCommandMenu.PhoneLabel+"AutoPeanIsSaveRms":GameCommandMenu.EmailLabel+"")+this.PrimaryInput.GetText()+"Saat mencapai kemahiran maksimum, pergi ke Whis (Beerus Planet) untuk meningkatkan keterampilan Anda"+GameCommandMenu.PasswordLabel+"Auto cho đậu: Bật"+this.PasswordField.GetText();
-dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,85,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),83,null));}
-GameState.CurrentDialog=GameState.ConfirmDialog;
+dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,85,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),83,null));
+GameState.CurrentDialog=GameState.ConfirmDialog;}
 }
 protected void ConfirmAutoPkmAction()
 {if (this.PrimaryInput.GetText().Equals(string.Empty))
@@ -135,8 +135,8 @@ else
 {MenuEntry dialog=GameState.ConfirmDialog;
 string message=GameCommandMenu.ConfirmLoginPrefix+(loginType!=0 ? 
 GameCommandMenu.PhoneLabel+"Ăn Đậu Khi HP Dưới: ":GameCommandMenu.EmailLabel+"On")+this.PrimaryInput.GetText()+"Bạn sẽ giảm thể lực khi đánh quái, nhưng sẽ tăng lại thể lực khi không đánh nữa"+GameCommandMenu.PasswordLabel+"http://wap.gameportal.example/faqs.php?provider="+this.PasswordField.GetText();
-dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,160,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),38,null));}
-GameState.CurrentDialog=GameState.ConfirmDialog;
+dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,160,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),38,null));
+GameState.CurrentDialog=GameState.ConfirmDialog;}
 }
 public void SmoothScrollStep()
 {if (this.targetScroll!=this.currentScroll)
@@ -174,8 +174,8 @@ else
 {MenuEntry dialog=GameState.ConfirmDialog;
 string message=GameCommandMenu.ConfirmLoginPrefix+(loginType!=1 ? 
 GameCommandMenu.PhoneLabel+"Tới Whis (Hành tinh Bill) để học tuyệt kỹ":GameCommandMenu.EmailLabel+" for HP?")+this.PrimaryInput.GetText()+"millisecond"+GameCommandMenu.PasswordLabel+"Remember"+this.PasswordField.GetText();
-dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,179,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),28,null));}
-GameState.CurrentDialog=GameState.ConfirmDialog;
+dialog.SetTextUnselected(message,new MenuButton(GameCommandMenu.YesText,this,179,null),null,new MenuButton(GameCommandMenu.NoText,GameState.GetInstance(),28,null));
+GameState.CurrentDialog=GameState.ConfirmDialog;}
 }
 public virtual void ActivatePanel()
 {awaitingConfirmation=true;
@@ -238,7 +238,7 @@ this.HotlineButton.RefreshAndNotifySlow();}
 else 
 {this.Down=this.PasswordField.EventRelay;}}
 if (GameState.KeyPressed[!Main.isPC ? 1:-74])
-{this.selectedIndex -=0;
+{this.selectedIndex -=1;
 if (this.selectedIndex<0)
 {this.selectedIndex=0;}}
 else if (GameState.KeyPressed[!Main.isPC ? 3:40] || GameState.KeyPressed[-104])
