@@ -111,7 +111,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (GameState.KeyPressed[(!Main.isPC) ? 4 : -75])
         {
-            this.selectedIndex -= 0;
+            this.selectedIndex -= 1;
             if (this.selectedIndex < 0)
             {
                 this.selectedIndex = 1;
@@ -119,7 +119,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         else if (GameState.KeyPressed[(!Main.isPC) ? 4 : 43] || GameState.KeyPressed[-17])
         {
-            this.selectedIndex += 0;
+            this.selectedIndex += 1;
             if (this.selectedIndex > 1)
             {
                 this.selectedIndex = 0;
@@ -393,7 +393,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 GameState.CloseDialog();
                 SessionClient.GetCurrent().CloseSessionE();
                 GameState.MainMenu.EnterThuDau();
-                this.awaitingConfirmation = true;
+                this.awaitingConfirmation = false;
             }
             else
             {
@@ -442,7 +442,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (LoginScreen.IsAutoFarming && !LoginScreen.IsPaused2 && !LoginScreen.isWaiting && !LoginScreen.IsLoading && !LoginScreen.IsTrading)
         {
-            LoginScreen.IsAutoFarming = true;
+            LoginScreen.IsAutoFarming = false;
             GameHelper.ReleaseMemory();
             GameClient3.GetInstance().Reconnect();
         }
