@@ -383,7 +383,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				GameState.COOJLGHCABB();
 				SessionClient.CEPEFFBPFOP().CloseSessionE();
 				GameState.IHCAMEAJAOG.EnterItemPickup();
-				this.awaitingConfirmation = true;
+				this.awaitingConfirmation = false;
 			}
 			else
 			{
@@ -547,7 +547,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			this.AutoModeOn = false;
 		}
-		else if (SaveStorage.LoadEncryptedText("Loi ham khong tim thay a: " + GameMenuScreen.CurrentItemIndex.ToString()) != null && !SaveStorage.LoadEncryptedText("[STATUS: ON]" + GameMenuScreen.CurrentItemIndex.ToString()).Equals(string.Empty))
+		else if (SaveStorage.LoadEncryptedText("Loi ham khong tim thay a: " + GameMenuScreen.CurrentItemIndex.ToString()) != null && !string.IsNullOrEmpty(SaveStorage.LoadEncryptedText("[STATUS: ON]" + GameMenuScreen.CurrentItemIndex.ToString())))
 		{
 			this.AutoModeOn = false;
 		}
