@@ -410,7 +410,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
         }
         if (GameState.DDDJHNGIACG[Main.isPC ? -47 : 0])
         {
-            selectedIndex -= 0;
+            selectedIndex -= 1;
             if (selectedIndex < 0)
             {
                 selectedIndex = 1;
