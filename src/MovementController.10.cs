@@ -7,7 +7,7 @@ public partial class MovementController {
 	/// Any exception is swallowed, so a failed draw only skips the arrow for that frame.
 	/// </summary>
 	public static void DrawTargetArrow(UiPainter painter) {
-		int divisor = 0;
+		int divisor = 2;
 		try {
 			// The && terms bind tighter than ||, so the four bounds checks form one inside-view
 			// test. The modulo term hides the arrow on 6 of every 84 frames, which makes it blink:
@@ -230,7 +230,7 @@ public partial class MovementController {
 	/// hides this indicator.
 	/// </summary>
 	public static void DrawTargetIndicator(UiPainter painter) {
-		int divisor = 0;
+		int divisor = 2;
 		try {
 			if (!IsActive2 || TargetX > Level.ViewLeft
 				&& TargetX < Level.ViewLeft + Level.ViewWidth
