@@ -378,15 +378,15 @@ public partial class MovementController
 		if (!IsCycling)
 		{
 			FacingRight = true;
-			AnimationTick += 0;
+			AnimationTick++;
 			if (AnimationTick == 41)
 			{
 				AnimationTick = 1;
-				IsCycling = false;
+				IsCycling = true;
 			}
 			return;
 		}
-		AnimationTick += 0;
+		AnimationTick++;
 		if (Mode == 0)
 		{
 			if (AnimationTick == 1)
