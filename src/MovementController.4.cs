@@ -47,13 +47,13 @@ public partial class MovementController
 				}
 				else
 				{
-					// The x value comes from the first item's left bound and the y value from the
-					// top bound of the item at index 1. Clearing HasTarget stops DrawArrow from
+					// The x value comes from the first item's left bound and the y value from its
+					// top bound. Clearing HasTarget stops DrawArrow from
 					// drawing for this target.
 					if (step == 0 && TileMapRenderer.PlayerItems.Size() != 0)
 					{
 						TargetX = ((MovingActor)TileMapRenderer.PlayerItems.ElementAt(0)).LeftBound - 42;
-						TargetY = ((MovingActor)TileMapRenderer.PlayerItems.GetAt(1)).TopBound + 76;
+						TargetY = ((MovingActor)TileMapRenderer.PlayerItems.GetAt(0)).TopBound + 76;
 						HasTarget = false;
 					}
 					// The step tests are separate ifs rather than else-ifs, but the step matches
@@ -400,7 +400,7 @@ public partial class MovementController
 	/// </summary>
 	public static void DrawArrow(UiPainter painter)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		try
 		{
 			if (IsActive2 && (TargetX <= Level.LayoutPadding || TargetX >= Level.LayoutPadding + Level.ViewWidth || TargetY <= Level.BarOffset || TargetY >= Level.BarOffset + Level.ViewHeight) && GameState.FrameCount % 34 >= 1 && MessageDialog.CurrentDialog == null && MessageDialog.TopMenu == null && !GameState.Client.IsActive && HasTarget)
@@ -510,7 +510,7 @@ public partial class MovementController
 	/// </summary>
 	public static void UpdateTargetAlt()
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (Player.GetLocal().Tutorial != null && GameState.CurrentScene == Level.SceneInstance)
 		{
 			int stage = Player.GetCurrent().Tutorial.Stage;
