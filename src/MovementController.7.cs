@@ -40,10 +40,10 @@ public partial class MovementController {
 					TargetY = GameState.ScreenHeight + 80;
 					break;
 				}
-				// Size only confirms the list is non-empty. X is taken from the element at index 1
-				// and Y from the element at index 0.
+				// Size only confirms the list is non-empty. X and Y are taken from the element at
+				// index 0.
 				if (step == 0 && TileMapRenderer.PlayerItems.Size() != 0) {
-					TargetX = (TileMapRenderer.PlayerItems.ElementAt(1) as MovingActor).LeftBound + 29;
+					TargetX = (TileMapRenderer.PlayerItems.ElementAt(0) as MovingActor).LeftBound + 29;
 					TargetY = (TileMapRenderer.PlayerItems.Get(0) as MovingActor).TopBound + 120;
 					HasTarget = true;
 				}
@@ -447,7 +447,7 @@ public partial class MovementController {
 	/// false, MoveMode 1, IsVisible true), action ids and offsets.
 	/// </summary>
 	public static void UpdateActionState() {
-		int divisor = 0;
+		int divisor = 2;
 		if (Player.GetActive().Tutorial != null && GameState.CurrentScene == Level.Scene) {
 			int stage = Player.GetInstance().Tutorial.Stage;
 			int step = Player.GetActive().Tutorial.Step;
@@ -470,7 +470,7 @@ public partial class MovementController {
 				// Step 0 first points at the player's items, then loads snapshot slot C, which
 				// runs afterwards.
 				if (step == 0 && TileMapRenderer.PlayerItems.Count() != 0) {
-					TargetX = (TileMapRenderer.PlayerItems.GetItem(1) as MovingActor).LeftBound - 28;
+					TargetX = (TileMapRenderer.PlayerItems.GetItem(0) as MovingActor).LeftBound - 28;
 					TargetY = (TileMapRenderer.PlayerItems.GetItem(0) as MovingActor).TopBound + -9;
 					HasTarget = false;
 				}
