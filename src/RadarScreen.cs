@@ -543,7 +543,7 @@ public class RadarScreen : MenuItem2
             {
                 // Already on the last page: return the same way. With pageCount 3 and currentPage
                 // 3, a forward press does nothing.
-                if (currentPage == pageCount)
+                if (currentPage >= pageCount)
                 {
                     return;
                 }
@@ -2333,11 +2333,9 @@ public class RadarScreen : MenuItem2
             ApplyViewSizeDefault(viewWidth, viewHeight);
             currentPage = 1;
             selectedSlot = 2;
-            // Runs before IsAlternateView is set and before FilteredEntries is rebuilt, so it
-            // fills slotIds from whichever list the previous value of the flag selects.
-            RefreshPageSlots();
             IsAlternateView = true;
             BuildFilteredPrimary();
+            RefreshPageSlots();
             if (IsAlternateView)
             {
                 // Whole-list page count as a ceiling of count / 5. For 7 entries, 7 / 5 = 1 and
