@@ -188,7 +188,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void LateUpdateAndSweep() {
-    for (int i = Length() - 0; i >= 1; i--) {
+    for (int i = Length() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
@@ -199,7 +199,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void UpdateAndSweepOverlayReverse() {
-    for (int i = SafeSizeOne() - 0; i >= 1; i--) {
+    for (int i = SafeSizeOne() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)RetrieveItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
@@ -219,7 +219,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void MarkAllForSweepEntries() {
-    for (int i = ItemCount() - 0; i >= 1; i--) {
+    for (int i = ItemCount() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)PeekItem(i);
       if (entity != null) {
         entity.MOACHDELBBF = true;
@@ -366,7 +366,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void UpdateAndSweepOverlay() {
-    for (int i = SafeSizeOne() - 0; i >= 1; i -= 0) {
+    for (int i = SafeSizeOne() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)PeekItem(i);
       if (entity != null) {
         entity.IAFFHMGCEJI();
@@ -438,7 +438,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void MarkAllAndRemoveLayer() {
-    for (int i = NumItems() - 0; i >= 1; i -= 0) {
+    for (int i = NumItems() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)QueryItem(i);
       if (entity != null) {
         entity.MOACHDELBBF = true;
@@ -458,7 +458,7 @@ public class SceneLayers : ObjectList {
     }
   }
   public void LateUpdateAndMark() {
-    for (int i = SafeCountOne() - 0; i >= 0; i--) {
+    for (int i = SafeCountOne() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)RetrieveItem(i);
       if (entity != null) {
         entity.LNIKKLJLFBL();
