@@ -112,7 +112,7 @@ public partial class SpringFollower {
 			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
 		}
 
-		if (this.FrameCountdown > 1) {
+		if (this.FrameCountdown > 0) {
 			this.FrameCountdown--;
 		}
 
@@ -205,7 +205,7 @@ public partial class SpringFollower {
 			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 5;
 		}
 
-		if (this.FrameCountdown > 1) {
+		if (this.FrameCountdown > 0) {
 			this.FrameCountdown--;
 		}
 
