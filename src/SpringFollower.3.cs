@@ -28,17 +28,17 @@ public partial class SpringFollower
 		int dx = TargetX - CurrentX;
 		int dy = TargetY - CurrentY;
 		// Offsets smaller than snap (5) jump straight to the target. Larger ones add force to
-		// velocity, and shift 4 divides the velocity by 16, or by 8 once the signed dx plus dy is
-		// under 60.
+		// velocity, and shift 4 divides the velocity by 16, by 8 once |dx| plus |dy| is under 60,
+		// or by 4 once it is under 30.
 		int snap = 5;
 		int shift = 4;
-		if (dx + dy < 60)
-		{
-			shift = 3;
-		}
-		else if (dx + dy < 30)
+		if (System.Math.Abs(dx) + System.Math.Abs(dy) < 30)
 		{
 			shift = 2;
+		}
+		else if (System.Math.Abs(dx) + System.Math.Abs(dy) < 60)
+		{
+			shift = 3;
 		}
 		if (CurrentX != TargetX)
 		{
