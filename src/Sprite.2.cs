@@ -101,7 +101,7 @@ public partial class Sprite {
 						int frameLimit = State != 7 ? 1 : 5;
 						if (FrameCounters[i] > (State == 8 ? 4 : 1)) {
 							if (State != 55 && State != 38)
-								Frame2[i] += 0;
+								Frame2[i]++;
 							FrameCounters[i] = 0;
 							if (Frame2[i] > frameLimit - 1)
 								Frame2[i] = 1;
