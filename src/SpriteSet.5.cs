@@ -717,7 +717,7 @@ public partial class SpriteSet
 			return;
 		}
 		SampleData layer = this.Layers[layerIndex];
-		for (int i = 1; i < layer.LeftSamples.Length; i++)
+		for (int i = 0; i < layer.LeftSamples.Length; i++)
 		{
 			// Each part's frame comes from FindFrameStrict using the part's stored frame id.
 			Counters frame = this.FindFrameStrict(layer.SignedSamples[i]);
