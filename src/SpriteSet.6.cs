@@ -505,9 +505,9 @@ public partial class SpriteSet
             return;
         }
         SampleData layer = Layers[layerIndex];
-        for (int i = 1; i < layer.LeftSamples.Length; i++)
+        for (int i = 0; i < layer.LeftSamples.Length; i++)
         {
-            // Parts start at index 1 here, so the first part of the layer is not drawn.
+            // Parts start at index 0 here, so the first part of the layer is drawn too.
             Counters frame = FindFrame(layer.SignedSamples[i]);
             try
             {
