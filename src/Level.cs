@@ -1138,7 +1138,7 @@ public class Level : MenuItem2, IValueStore
 	public static int ExitY;
 	public static PixelImage ExpBarBack;
 	public static PixelImage ExpBarFill;
-	// The saved data's check (GameMessageHandler.4.cs) compares what the login's twin
+	// The saved data's check (GameMessageHandler.DataTables.cs) compares what the login's twin
 	// (GameMessageHandler.cs sub 4) does: the server's versions (Expected*) with the client's (Received*).
 	public static sbyte ExpectedSessionId { get => ServerItemVersion; set => ServerItemVersion = value; }
 	public static sbyte ExpectedVersionA { get => ServerDataVersion; set => ServerDataVersion = value; }

@@ -724,7 +724,7 @@ public class Player : IScreenRegion
 	public ItemInstance[] CardItems { get => EquippedItems; set => EquippedItems = value; }
 	public ItemInstance[] Cards { get => BagItems; set => BagItems = value; }
 	public bool CFAGFDMCJHJ;
-	// The player's id, as the clan board's records name their sender (GameMessageHandler.5.cs;
+	// The player's id, as the clan board's records name their sender (GameMessageHandler.GameDataReaders.cs;
 	// PlayerId in its twin, .6.cs).
 	public int CharacterId { get => LAHEAMGCNKO; set => LAHEAMGCNKO = value; }
 	public short CharacterIndex;
@@ -893,8 +893,8 @@ public class Player : IScreenRegion
 	public long MaxHp;
 	public long MaxMp;
 	public int MaxValue;
-	// The clan menu (BeanSession.19.cs) finds the player's own row by his id and reads his rank in
-	// the clan (ReadClan's Tier), as its twin in BeanSession.20.cs does.
+	// The clan menu (BeanSession.ClanMemberActions.cs) finds the player's own row by his id and reads his rank in
+	// the clan (ReadClan's Tier), as its twin in BeanSession.GroupListActions.cs does.
 	public int MemberId { get => LAHEAMGCNKO; set => LAHEAMGCNKO = value; }
 	public MenuSlot[] MenuSlots;
 	public object MHMCBBLDFND;
@@ -1082,7 +1082,7 @@ public class Player : IScreenRegion
 	public void ResetActions() { }
 	/// <summary>
 	/// A body or legs of -1 (ReadPlayerInfo) go back to the parts of the worn tier 0 and tier 1
-	/// items, as the character load (GameMessageHandler.3.cs, sub-command 0) sets them.
+	/// items, as the character load (GameMessageHandler.CharacterProfile.cs, sub-command 0) sets them.
 	/// </summary>
 	public void ResetBody() { EKEPOKAJGJH = WornPart(0, EKEPOKAJGJH); }
 	public void ResetHead() { }

@@ -2,11 +2,11 @@
  * Part of the stand-in for the game's server, written for this client: what a character carries
  * (its worn equipment, bag, box and accessories, and its gold, gems and third currency), kept per
  * character while the server runs, the shop it sells from, and the requests of the in-game panel
- * that change them (src/BeanSession.25.cs Notify and the shop's ShowStore). Index and category
+ * that change them (src/BeanSession.MenuCommands.cs Notify and the shop's ShowStore). Index and category
  * are as the panel sends them: for item use category 0 the worn equipment, 1 the bag, 2 the bag
  * seen from the box screen; for a sale from the shop's bag tab 0 the bag, 1 the box. The only reader that fills the client's bag, equipment and box is the character
  * load (HandlePacket sub-command 0), so every change is answered with it; its reader also empties
- * the map's lists (GameMessageHandler.3.cs), which the client fills again only on entering a map.
+ * the map's lists (GameMessageHandler.CharacterProfile.cs), which the client fills again only on entering a map.
  * The shop goes out as GameMessageHandler.ReadShop reads it, of the kind set on the console
  * (`shop <kind>`, 0 by default; kind 8 lists every offer in one tab, as it buys by row); the
  * consignment shop (kind 2) adds, at the tab index 4 the client reads (after empty tabs up to it), a

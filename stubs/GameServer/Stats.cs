@@ -1,7 +1,7 @@
 /*
  * Part of the stand-in for the game's server, written for this client: the stats tree of the
  * panel's Stats tab. Its rows are priced as the tab and its buy menus show them
- * (src/BeanSession.4.cs, src/BeanSession.17.cs): rows 0 (HP) and 1 (MP) cost their level plus 1000
+ * (src/BeanSession.StatUpgradeList.cs, src/BeanSession.ShopAndGarden.cs): rows 0 (HP) and 1 (MP) cost their level plus 1000
  * a unit and rise 20 a unit, row 2 (damage) costs its level times 100 and rises 1, row 3 (defense)
  * costs 100000 times its level plus 5 and rises 1, row 4 (the bonus) costs its threshold and is
  * bought one at a time. A buy spends the character's gold and is answered with the levels
