@@ -1,7 +1,7 @@
 /// <summary>
 /// Base for a screen element with optional left, center and right MenuButtons. SetKeyFlags turns a
-/// key code into matching entries in GameState.OPDBOOKHJPC and GameState.DDDJHNGIACG.
-/// UpdateAnimations fires a button when its DDDJHNGIACG entry is set or the button is the down
+/// key code into matching entries in GameState.keyHeld and GameState.KeyPressed.
+/// UpdateAnimations fires a button when its KeyPressed entry is set or the button is the down
 /// target. Calling SetKeyFlags before UpdateAnimations lets a key press fire a button on the same
 /// update. Render resets the painter's offset and clip and then draws through
 /// GameState.HMFDLIFPDMI.
@@ -13,7 +13,6 @@ public abstract class Actor
 	public MenuButton rightAnimation;
 	public MenuButton EMMBBDMEOFN => centerAnimation;
 	public MenuButton HEABEOONOMN => leftAnimation;
-	public MenuButton IDCKPJGCCEN => rightAnimation;
 	private int reservedValue;
 	public virtual void Render(UiPainter painter)
 	{
@@ -33,30 +32,30 @@ public abstract class Actor
 		{
 		case -39:
 		case -2:
-			GameState.OPDBOOKHJPC[((!Main.isPC) ? 8 : 22)] = true;
-			GameState.DDDJHNGIACG[((!Main.isPC) ? 8 : 22)] = true;
+			GameState.keyHeld[((!Main.isPC) ? 8 : 22)] = true;
+			GameState.KeyPressed[((!Main.isPC) ? 8 : 22)] = true;
 			break;
 		case -38:
 		case -1:
-			GameState.OPDBOOKHJPC[((!Main.isPC) ? 2 : 21)] = true;
-			GameState.DDDJHNGIACG[((!Main.isPC) ? 2 : 21)] = true;
+			GameState.keyHeld[((!Main.isPC) ? 2 : 21)] = true;
+			GameState.KeyPressed[((!Main.isPC) ? 2 : 21)] = true;
 			break;
 		// Indexes 13 and 12 are the same on both platforms and are the entries UpdateAnimations
 		// checks for the right and left buttons.
 		case -22:
 		case -7:
-			GameState.OPDBOOKHJPC[13] = true;
-			GameState.DDDJHNGIACG[13] = true;
+			GameState.keyHeld[13] = true;
+			GameState.KeyPressed[13] = true;
 			break;
 		case -21:
 		case -6:
-			GameState.OPDBOOKHJPC[12] = true;
-			GameState.DDDJHNGIACG[12] = true;
+			GameState.keyHeld[12] = true;
+			GameState.KeyPressed[12] = true;
 			break;
 		case -5:
 		case 10:
-			GameState.OPDBOOKHJPC[((!Main.isPC) ? 5 : 25)] = true;
-			GameState.DDDJHNGIACG[((!Main.isPC) ? 5 : 25)] = true;
+			GameState.keyHeld[((!Main.isPC) ? 5 : 25)] = true;
+			GameState.KeyPressed[((!Main.isPC) ? 5 : 25)] = true;
 			break;
 		}
 	}
@@ -66,9 +65,9 @@ public abstract class Actor
 		{
 			// The flag is cleared before the button is notified, so a single key press fires it on
 			// one update only.
-			if (GameState.DDDJHNGIACG[((!Main.isPC) ? 5 : 25)] || MenuItem2.IsDownTarget(centerAnimation))
+			if (GameState.KeyPressed[((!Main.isPC) ? 5 : 25)] || MenuItem2.IsDownTarget(centerAnimation))
 			{
-				GameState.DDDJHNGIACG[((!Main.isPC) ? 5 : 25)] = false;
+				GameState.KeyPressed[((!Main.isPC) ? 5 : 25)] = false;
 				GameState.PDIOPGBKIKK = false;
 				MenuItem2.HoverDirection = -1;
 				GameState.LKNMJHECFLP = false;
@@ -80,9 +79,9 @@ public abstract class Actor
 			}
 		}
 		// When leftAnimation is null, index 12 is never cleared here.
-		if (leftAnimation != null && (GameState.DDDJHNGIACG[12] || MenuItem2.IsDownTarget(leftAnimation)))
+		if (leftAnimation != null && (GameState.KeyPressed[12] || MenuItem2.IsDownTarget(leftAnimation)))
 		{
-			GameState.DDDJHNGIACG[12] = false;
+			GameState.KeyPressed[12] = false;
 			GameState.PDIOPGBKIKK = false;
 			MenuItem2.HoverDirection = -1;
 			GameState.LKNMJHECFLP = false;
@@ -92,9 +91,9 @@ public abstract class Actor
 			}
 			MenuItem2.HoverDirection = -1;
 		}
-		if (rightAnimation != null && (GameState.DDDJHNGIACG[13] || MenuItem2.IsDownTarget(rightAnimation)))
+		if (rightAnimation != null && (GameState.KeyPressed[13] || MenuItem2.IsDownTarget(rightAnimation)))
 		{
-			GameState.DDDJHNGIACG[13] = false;
+			GameState.KeyPressed[13] = false;
 			GameState.PDIOPGBKIKK = false;
 			GameState.LKNMJHECFLP = false;
 			MenuItem2.HoverDirection = -1;

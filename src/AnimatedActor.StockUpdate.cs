@@ -86,7 +86,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier
             // top item, so CurrentCount must be at least 1 here.
             Creep.SpawnPositionedBurstSimple(98, this.LENGECLCDMO + this.OffsetsX[this.CurrentCount - 1] - SpriteCache.HeaderTable[this.Level][3] / 2, this.JAECGLFAGAC + this.OffsetsY[this.CurrentCount - 1] - SpriteCache.HeaderTable[this.Level][4], 1);
             this.CurrentCount--;
-            if (GameState.AFLHLFPDBCJ % 2 == 0)
+            if (GameState.FrameCount % 2 == 0)
             {
                 SettingsMenu.GetInstance().PlayStillSound();
             }

@@ -1,7 +1,7 @@
 /*
  * Maps image names to cache entries, loading from local storage on a miss and passing the name to
  * the game client while no pixels are present. A stored record is one frame-count byte followed by
- * the image bytes. Each lookup stamps the entry with GameState.PAKCAFFDFJN / 1000, which
+ * the image bytes. Each lookup stamps the entry with GameState.CurrentTime / 1000, which
  * CheckDeleteCache compares against an idle limit in minutes.
  */
 using System;
@@ -26,7 +26,6 @@ public class AssetRegistry
 	}
 
 	// Further names callers use for the members here.
-	public static CacheStore KLMJIBNJGPK => ImageCache;
 	public static SendJob OAJDGKCEGGI(string name, CacheStore cache) => GetImage(name, cache);
 	public static void StoreImage(string name, PixelImage image, sbyte frameCount) => SetImage(name, image, frameCount);
 	public static void StoreImageData(string name, sbyte frameCount, sbyte[] data) => SaveToStorage(name, frameCount, data);
@@ -97,7 +96,7 @@ public class AssetRegistry
 			// Retries on that same entry.
 			cache.LLDCGJPFIHO(string.Empty + name, image);
 		}
-		image.Sequence = GameState.PAKCAFFDFJN / 1000;
+		image.Sequence = GameState.CurrentTime / 1000;
 		if (image.Connection == null)
 		{
 			image.Retries--;
@@ -125,7 +124,7 @@ public class AssetRegistry
 		{
 			SendJob image = (SendJob)dictionaryEnumerator.Value;
 			// For example, minutes = 5 expires entries last stamped more than 300 units ago.
-			if (GameState.PAKCAFFDFJN / 1000 - image.Sequence > minutes * 60)
+			if (GameState.CurrentTime / 1000 - image.Sequence > minutes * 60)
 			{
 				string text = (string)dictionaryEnumerator.Key;
 				expiredKeys.JoinEntry(text);

@@ -413,19 +413,19 @@ public class AttendancePage : MenuItem2
 			Array.Fill<int>(AttendancePage.RewardTileOffsets, 0);
 			Array.Fill<int>(AttendancePage.ClaimTileOffsets, 0);
 		}
-		// While GameState.ELOLOHCGCNI holds, scrollDelta is the change in GameState.OHBBHPDDJKG
+		// While GameState.ELOLOHCGCNI holds, scrollDelta is the change in GameState.pointerY
 		// since the anchor. The anchor then moves to the new value, so each change is measured
 		// once.
 		if (GameState.ELOLOHCGCNI)
 		{
 			if (this.scrollAnchor == 0)
 			{
-				this.scrollAnchor = GameState.OHBBHPDDJKG;
+				this.scrollAnchor = GameState.pointerY;
 			}
-			this.scrollDelta = this.scrollAnchor - GameState.OHBBHPDDJKG;
+			this.scrollDelta = this.scrollAnchor - GameState.pointerY;
 			if (this.scrollDelta != 0)
 			{
-				this.scrollAnchor = GameState.OHBBHPDDJKG;
+				this.scrollAnchor = GameState.pointerY;
 			}
 		}
 		else
@@ -452,28 +452,28 @@ public class AttendancePage : MenuItem2
 		if (!TextBanner.IsPinned)
 		{
 			// Pointer handling is skipped while the chat window is active or
-			// GameState.Instance.PIHGIEGCJHF is set; the flag clearing below still runs.
-			if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.PIHGIEGCJHF)
+			// GameState.Instance.IsOpen is set; the flag clearing below still runs.
+			if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
 			{
 				this.HandlePointer();
 			}
-			// Slot indices in GameState.DDDJHNGIACG depend on Main.isPC (23, 24, 25 versus 4, 6,
+			// Slot indices in GameState.KeyPressed depend on Main.isPC (23, 24, 25 versus 4, 6,
 			// 5, plus 12); each set slot is reset to false here.
-			if (GameState.DDDJHNGIACG[Main.isPC ? 23 : 4])
+			if (GameState.KeyPressed[Main.isPC ? 23 : 4])
 			{
-				GameState.DDDJHNGIACG[Main.isPC ? 23 : 4] = false;
+				GameState.KeyPressed[Main.isPC ? 23 : 4] = false;
 			}
-			if (GameState.DDDJHNGIACG[Main.isPC ? 24 : 6])
+			if (GameState.KeyPressed[Main.isPC ? 24 : 6])
 			{
-				GameState.DDDJHNGIACG[Main.isPC ? 24 : 6] = false;
+				GameState.KeyPressed[Main.isPC ? 24 : 6] = false;
 			}
-			if (GameState.DDDJHNGIACG[Main.isPC ? 25 : 5])
+			if (GameState.KeyPressed[Main.isPC ? 25 : 5])
 			{
-				GameState.DDDJHNGIACG[Main.isPC ? 25 : 5] = false;
+				GameState.KeyPressed[Main.isPC ? 25 : 5] = false;
 			}
-			if (GameState.DDDJHNGIACG[12])
+			if (GameState.KeyPressed[12])
 			{
-				GameState.DDDJHNGIACG[12] = false;
+				GameState.KeyPressed[12] = false;
 			}
 			GameState.MFMBIDELMIM();
 		}

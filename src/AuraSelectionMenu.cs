@@ -72,13 +72,13 @@ int touchDivisor = 0;
 // The section change is handled before the per-section blocks, so list keys pressed in the same
 // frame act on the new section. Stepping back from 1 wraps to the last section, and stepping
 // forward from the last wraps to 0.
-if (GameState.DDDJHNGIACG[Main.isPC ? 40 : 3]) {
+if (GameState.KeyPressed[Main.isPC ? 40 : 3]) {
 ActiveSection--;
 if (ActiveSection < 1) {
 ActiveSection = GameCommandMenu.BFELJMLENDD.Length - 1;
 }
 }
-if (GameState.DDDJHNGIACG[Main.isPC ? -93 : 7]) {
+if (GameState.KeyPressed[Main.isPC ? -93 : 7]) {
 ActiveSection++;
 if (ActiveSection >= GameCommandMenu.BFELJMLENDD.Length) {
 ActiveSection = 0;
@@ -93,14 +93,14 @@ hud.UpdateTimersFast();
 // Stepping back below 1 wraps to the last entry and calls EnterStage. Stepping forward past
 // the last entry wraps to 0 and calls EnterStage.
 if (ActiveSection == 1) {
-if (GameState.DDDJHNGIACG[Main.isPC ? -23 : 7]) {
+if (GameState.KeyPressed[Main.isPC ? -23 : 7]) {
 SelectedIndex--;
 if (SelectedIndex < 1) {
 SelectedIndex = GameCommandMenu.HGBJJOBFJHB.Length - 1;
 }
 EnterStage();
 }
-if (GameState.DDDJHNGIACG[Main.isPC ? -44 : 1]) {
+if (GameState.KeyPressed[Main.isPC ? -44 : 1]) {
 SelectedIndex++;
 if (SelectedIndex > GameCommandMenu.HGBJJOBFJHB.Length - 1) {
 SelectedIndex = 0;
@@ -112,13 +112,13 @@ Down = null;
 // Section 2 cycles SelectedSubIndex, wrapping from below 1 to the last slot and from past the last
 // slot back to 1.
 if (ActiveSection == 2) {
-if (GameState.DDDJHNGIACG[Main.isPC ? -74 : 7]) {
+if (GameState.KeyPressed[Main.isPC ? -74 : 7]) {
 SelectedSubIndex--;
 if (SelectedSubIndex < 1) {
 SelectedSubIndex = GameCommandMenu.NFOKBKBBENH[SelectedIndex].Length - 1;
 }
 }
-if (GameState.DDDJHNGIACG[Main.isPC ? -128 : 4]) {
+if (GameState.KeyPressed[Main.isPC ? -128 : 4]) {
 SelectedSubIndex++;
 if (SelectedSubIndex > GameCommandMenu.NFOKBKBBENH[SelectedIndex].Length - 1) {
 SelectedSubIndex = 1;
@@ -144,9 +144,9 @@ if (GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD / 2 - 3 * cellWidth / 6, regionY
 ActiveSection = 1;
 int previousIndex = SelectedIndex;
 // The tapped cell is the horizontal distance from the row start divided by cellWidth, clamped to
-// 1..last. Example: with PPLAJJLOELD 320 the start is 64 - 14 = 50, so DHIIHIOCGFK 170 gives (170
+// 1..last. Example: with PPLAJJLOELD 320 the start is 64 - 14 = 50, so pointerX 170 gives (170
 // - 50) / 56 = 2.
-SelectedIndex = (GameState.DHIIHIOCGFK - (GameState.PPLAJJLOELD / 5 - 1 * cellWidth / 4)) / cellWidth;
+SelectedIndex = (GameState.pointerX - (GameState.PPLAJJLOELD / 5 - 1 * cellWidth / 4)) / cellWidth;
 if (SelectedIndex < 1) {
 SelectedIndex = 1;
 }
@@ -164,7 +164,7 @@ ActiveSection = 2;
 int previousSubIndex = SelectedSubIndex;
 // The variant cell is derived the same way; a negative result becomes 1, and values past the end
 // clamp to the last variant of entry 1.
-SelectedSubIndex = (GameState.DHIIHIOCGFK - (GameState.PPLAJJLOELD / 7 - 6 * cellWidth / 6)) / cellWidth;
+SelectedSubIndex = (GameState.pointerX - (GameState.PPLAJJLOELD / 7 - 6 * cellWidth / 6)) / cellWidth;
 if (SelectedSubIndex < 0) {
 SelectedSubIndex = 1;
 }
@@ -223,7 +223,7 @@ int rightIndex;
 TileSet mainSet;
 TileSet firstSet;
 TileSet rightSet;
-if (!GameState.BDEKJMMFDJN) {
+if (!GameState.IsLowGraphics) {
 for (int i = 0; i < LookupTables.Handlers[SelectedIndex].ABJLHEFFAJJ(); i++) {
 Creature creature = (Creature)LookupTables.Handlers[SelectedIndex].OBHMKCJPLHM(i);
 if (creature.ObjectId != -1 && creature.Variant == 1) {
@@ -254,7 +254,7 @@ rightSet = Level.EIJCDFOPIBF[rightIndex];
 SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[frameIndex][0][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][0][1] + mainSet.Tiles[Player.Offsets[frameIndex][0][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][0][2] + mainSet.Tiles[Player.Offsets[frameIndex][0][0]].PIKAFAFDCHE + offsetY, 0, 0);
 SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[frameIndex][1][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][1][1] + firstSet.Tiles[Player.Offsets[frameIndex][1][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][1][2] + firstSet.Tiles[Player.Offsets[frameIndex][1][0]].PIKAFAFDCHE + offsetY, 0, 0);
 SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[frameIndex][2][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][2][1] + rightSet.Tiles[Player.Offsets[frameIndex][2][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][2][2] + rightSet.Tiles[Player.Offsets[frameIndex][2][0]].PIKAFAFDCHE + offsetY, 0, 0);
-if (!GameState.BDEKJMMFDJN) {
+if (!GameState.IsLowGraphics) {
 for (int i = 0; i < LookupTables.Handlers[SelectedIndex].ABJLHEFFAJJ(); i++) {
 Creature creature = (Creature)LookupTables.Handlers[SelectedIndex].OBHMKCJPLHM(i);
 if (creature.ObjectId != -1 && creature.Variant == 3) {
@@ -265,7 +265,7 @@ creature.DrawThirdLayer(painter);
 painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 // The compact layout is a vertical list with a frame-0 preview placed three rows down. Example:
 // with lineHeight 30, rows sit at +30, +60 and +90 and the preview at +120. The arrows on the
-// active row move 1 pixel when AFLHLFPDBCJ % 7 is 4, 5 or 6.
+// active row move 1 pixel when FrameCount % 7 is 4, 5 or 6.
 if (GameState.PPLAJJLOELD < 200) {
 GameState.HMFDLIFPDMI.KBGKPILGMHH(Level.EGGGFKMBNFH, Level.LDPMBGKJBDH, Level.GOIICLKEAME, Level.HBDFMGDHPEC, painter);
 SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][0][1] + mainSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, Level.LDPMBGKJBDH + 30 + 3 * lineHeight - Player.Offsets[0][0][2] + mainSet.Tiles[Player.Offsets[0][0][0]].PIKAFAFDCHE + offsetY, 0, 0);
@@ -273,8 +273,8 @@ SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[0][1][0]].HLKAB
 SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[0][2][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][2][1] + rightSet.Tiles[Player.Offsets[0][2][0]].JICKNJAEIBP, Level.LDPMBGKJBDH + 30 + 3 * lineHeight - Player.Offsets[0][2][2] + rightSet.Tiles[Player.Offsets[0][2][0]].PIKAFAFDCHE + offsetY, 0, 0);
 for (int row = 0; row < GameCommandMenu.BFELJMLENDD.Length; row++) {
 if (ActiveSection == row) {
-painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 2, Level.EGGGFKMBNFH + 10 + (GameState.AFLHLFPDBCJ % 7 > 3 ? 1 : 0), Level.LDPMBGKJBDH + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
-painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 0, Level.EGGGFKMBNFH + Level.GOIICLKEAME - 10 - (GameState.AFLHLFPDBCJ % 7 > 3 ? 1 : 0), Level.LDPMBGKJBDH + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 2, Level.EGGGFKMBNFH + 10 + (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.LDPMBGKJBDH + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 0, Level.EGGGFKMBNFH + Level.GOIICLKEAME - 10 - (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.LDPMBGKJBDH + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
 }
 TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.BFELJMLENDD[row], Level.EGGGFKMBNFH + 20, Level.LDPMBGKJBDH + 30 + row * lineHeight, 0);
 }
@@ -321,7 +321,7 @@ if (col != SelectedIndex) {
 painter.DrawTexture(Level.MKCDKIAPMGP, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
 } else {
 if (ActiveSection == 1) {
-painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 20 + (GameState.AFLHLFPDBCJ % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
 }
 painter.DrawTexture(Level.LMNMFEEHPOF, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
 }
@@ -333,7 +333,7 @@ if (sub != SelectedSubIndex) {
 painter.DrawTexture(Level.MKCDKIAPMGP, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
 } else {
 if (ActiveSection == 2) {
-painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 20 + (GameState.AFLHLFPDBCJ % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
 }
 painter.DrawTexture(Level.LMNMFEEHPOF, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
 }

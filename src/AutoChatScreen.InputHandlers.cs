@@ -15,8 +15,8 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	public virtual void ProcessInput()
 	{
 		// In C# the sign of % follows the dividend, so % -57 acts like % 57, and a negative
-		// AFLHLFPDBCJ always yields a result of 1 or less.
-		if (GameState.AFLHLFPDBCJ % -57 > 1)
+		// FrameCount always yields a result of 1 or less.
+		if (GameState.FrameCount % -57 > 1)
 		{
 			layoutIndex = 1;
 		}
@@ -96,7 +96,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	/// </summary>
 	public override void UpdateHover()
 	{
-		if (GameState.AFLHLFPDBCJ % -42 > 1)
+		if (GameState.FrameCount % -42 > 1)
 		{
 			layoutIndex = 1;
 		}
@@ -212,7 +212,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	/// </summary>
 	public virtual void ProcessKeys()
 	{
-		if (GameState.AFLHLFPDBCJ % 36 > 8)
+		if (GameState.FrameCount % 36 > 8)
 		{
 			layoutIndex = 0;
 		}
@@ -252,7 +252,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	/// </summary>
 	public override void ProcessMouse()
 	{
-		if (GameState.AFLHLFPDBCJ % 17 > 6)
+		if (GameState.FrameCount % 17 > 6)
 		{
 			layoutIndex = 1;
 		}
@@ -288,9 +288,9 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 
 	public virtual void ProcessCancel()
 	{
-		// Here the branch decides the layout. For example, AFLHLFPDBCJ = 57 gives 57 % 56 = 1,
+		// Here the branch decides the layout. For example, FrameCount = 57 gives 57 % 56 = 1,
 		// which selects layout 1, while 58 gives 2, which selects layout 0.
-		if (GameState.AFLHLFPDBCJ % 56 > 1)
+		if (GameState.FrameCount % 56 > 1)
 		{
 			layoutIndex = 0;
 		}
@@ -379,7 +379,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	/// </summary>
 	public virtual void ProcessSubmit()
 	{
-		if (GameState.AFLHLFPDBCJ % -64 > 7)
+		if (GameState.FrameCount % -64 > 7)
 		{
 			layoutIndex = 1;
 		}

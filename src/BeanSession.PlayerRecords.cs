@@ -250,7 +250,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			return;
 		}
-		if (GameState.DDDJHNGIACG[(!Main.isPC) ? 4 : 23])
+		if (GameState.KeyPressed[(!Main.isPC) ? 4 : 23])
 		{
 			CurrentItem = GetCurrentItem();
 			PreviousRow--;
@@ -267,7 +267,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				PreviousRow = CurrentItem.Notes.Length - 1;
 			}
 		}
-		else if (GameState.DDDJHNGIACG[(!Main.isPC) ? 6 : 24])
+		else if (GameState.KeyPressed[(!Main.isPC) ? 6 : 24])
 		{
 			CurrentItem = GetCurrentItem();
 			PreviousRow++;

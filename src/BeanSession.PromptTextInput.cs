@@ -189,9 +189,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 				return;
 			}
-			// Only the upper bound, the player's ODGHMDEHPPD, is checked. An accepted count is
+			// Only the upper bound, the player's Money, is checked. An accepted count is
 			// kept in SecondaryCode and sent with slot -1.
-			if (count > Player.NIOBPHKPLKK().ODGHMDEHPPD)
+			if (count > Player.NIOBPHKPLKK().Money)
 			{
 				GameState.JODLIKEECHM(GameCommandMenu.MPCEOKLDIBP);
 				Dialog.IsActive = false;

@@ -162,9 +162,9 @@ public class CharacterController
 					GameState.Client.Open();
 				}
 			}
-			// Retargets only on ticks where AFLHLFPDBCJ is a multiple of 3, so the target moves in
+			// Retargets only on ticks where FrameCount is a multiple of 3, so the target moves in
 			// steps and the easing smooths them.
-			if (GameState.AFLHLFPDBCJ % 3 == 0)
+			if (GameState.FrameCount % 3 == 0)
 			{
 				// Targets 20 px to one side of the player's screen X (LENGECLCDMO minus
 				// OALOLHGFCID), on the side given by BCHNHEAMOFN; any value other than 1 or -1
@@ -417,8 +417,8 @@ public class CharacterController
 					GameState.Client.Open();
 				}
 			}
-			// Retargets only on ticks where AFLHLFPDBCJ is a multiple of 5.
-			if (GameState.AFLHLFPDBCJ % 5 == 0)
+			// Retargets only on ticks where FrameCount is a multiple of 5.
+			if (GameState.FrameCount % 5 == 0)
 			{
 				if (Player.NIOBPHKPLKK().BCHNHEAMOFN == 1)
 				{
@@ -692,7 +692,7 @@ public class CharacterController
 		// plus 1 px on 17 of every 18 ticks, with flip argument 0 when facing 1 and 7 otherwise.
 		if (Session.CurrentMessage != null && Session.CurrentMessage.Effect == null && FrameTable != null)
 		{
-			SpriteCache.DrawEntry(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 6 + (GameState.AFLHLFPDBCJ % 18 > 0 ? 1 : 0), FacingDirection != 1 ? 7 : 0, RecordKeys.FlagMaskSeven);
+			SpriteCache.DrawEntry(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 6 + (GameState.FrameCount % 18 > 0 ? 1 : 0), FacingDirection != 1 ? 7 : 0, RecordKeys.FlagMaskSeven);
 		}
 		painter.OffsetBy2(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 	}
@@ -808,9 +808,9 @@ public class CharacterController
 		}
 		if (Session.CurrentMessage != null && Session.CurrentMessage.Effect == null && FrameTable != null)
 		{
-			// Uses SpriteCache.DrawSlot, 3 px below CurrentY plus 1 px when AFLHLFPDBCJ % 10 is 6
+			// Uses SpriteCache.DrawSlot, 3 px below CurrentY plus 1 px when FrameCount % 10 is 6
 			// to 9, with flip argument 2 when not facing 1.
-			SpriteCache.DrawSlot(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 3 + (GameState.AFLHLFPDBCJ % 10 > 5 ? 1 : 0), FacingDirection != 1 ? 2 : 0, RecordKeys.FlagMaskSeven);
+			SpriteCache.DrawSlot(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 3 + (GameState.FrameCount % 10 > 5 ? 1 : 0), FacingDirection != 1 ? 2 : 0, RecordKeys.FlagMaskSeven);
 		}
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 	}
@@ -987,7 +987,7 @@ public class CharacterController
 		{
 			// Both bob branches add 0, so the sprite sits 1 px below CurrentY, with flip argument
 			// 5 when not facing 1 and 1 otherwise.
-			SpriteCache.DrawEntry(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 1 + (GameState.AFLHLFPDBCJ % 73 > 0 ? 0 : 0), FacingDirection != 1 ? 5 : 1, RecordKeys.FlagMaskSeven);
+			SpriteCache.DrawEntry(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 1 + (GameState.FrameCount % 73 > 0 ? 0 : 0), FacingDirection != 1 ? 5 : 1, RecordKeys.FlagMaskSeven);
 		}
 		painter.OffsetBy2(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 	}

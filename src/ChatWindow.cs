@@ -140,7 +140,7 @@ public class ChatWindow : IValueNotifier
 
 	/// <summary>
 	/// Feeds firstKey into the box first. It stores the listener and activates the window only if
-	/// that key produced text and GameState.EHGGAHKOPCM is null; otherwise the typed key stays in
+	/// that key produced text and GameState.CurrentDialog is null; otherwise the typed key stays in
 	/// the box and nothing else changes.
 	/// </summary>
 	public void OpenChatTab(int firstKey, IValueStore listener, string channelName)
@@ -156,7 +156,7 @@ public class ChatWindow : IValueNotifier
 			InputBox.CursorBlinkEnabled = true;
 		}
 		InputBox.HandleTextKey(firstKey);
-		if (!InputBox.GetText().Equals("") && GameState.EHGGAHKOPCM == null)
+		if (!InputBox.GetText().Equals("") && GameState.CurrentDialog == null)
 		{
 			Listener = listener;
 			IsActive = true;
@@ -193,7 +193,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = false;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = true;
 			if (!Main.isPC)
@@ -237,7 +237,7 @@ public class ChatWindow : IValueNotifier
 			InputBox.CursorBlinkEnabled = false;
 		}
 		InputBox.HandleTextKey(firstKey);
-		if (!InputBox.GetText().Equals("") && GameState.EHGGAHKOPCM == null)
+		if (!InputBox.GetText().Equals("") && GameState.CurrentDialog == null)
 		{
 			Listener = listener;
 			IsActive = true;
@@ -262,7 +262,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = true;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = false;
 			if (!Main.isPC)
@@ -296,7 +296,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = true;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = false;
 			if (!Main.isPC)
@@ -334,7 +334,7 @@ public class ChatWindow : IValueNotifier
 			InputBox.CursorBlinkEnabled = true;
 		}
 		InputBox.HandleTextKey(firstKey);
-		if (!InputBox.GetText().Equals("") && GameState.EHGGAHKOPCM == null)
+		if (!InputBox.GetText().Equals("") && GameState.CurrentDialog == null)
 		{
 			Listener = listener;
 			IsActive = false;
@@ -358,7 +358,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = true;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = true;
 			InputBox.IsActive = false;
@@ -505,22 +505,22 @@ public class ChatWindow : IValueNotifier
 		}
 		// Flag 15 presses Send only when there is text, and flag 14 presses Clear. Each flag is
 		// reset after handling, so one raised flag acts once.
-		if (GameState.DDDJHNGIACG[15])
+		if (GameState.KeyPressed[15])
 		{
 			if (SendButton != null && InputBox.GetText() != "")
 			{
 				SendButton.RefreshAndNotifyCalm();
 			}
-			GameState.DDDJHNGIACG[15] = false;
-			GameState.DDDJHNGIACG[(!Main.isPC) ? 5 : 25] = false;
+			GameState.KeyPressed[15] = false;
+			GameState.KeyPressed[(!Main.isPC) ? 5 : 25] = false;
 		}
-		if (GameState.DDDJHNGIACG[14])
+		if (GameState.KeyPressed[14])
 		{
 			if (ClearButton != null)
 			{
 				ClearButton.RefreshAndNotifyCalm();
 			}
-			GameState.DDDJHNGIACG[14] = false;
+			GameState.KeyPressed[14] = false;
 		}
 	}
 
@@ -541,7 +541,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = true;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = false;
 			InputBox.IsActive = true;
@@ -589,7 +589,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = false;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = false;
 			if (Main.isPC == expected)
@@ -671,7 +671,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = false;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = true;
 			InputBox.IsActive = false;
@@ -703,7 +703,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = false;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = true;
 			if (!Main.isPC)
@@ -758,7 +758,7 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.CursorBlinkEnabled = false;
 		}
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			IsActive = true;
 			InputBox.IsActive = true;

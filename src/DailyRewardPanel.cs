@@ -309,27 +309,27 @@ public class DailyRewardPanel : MenuItem2
 	{
 		if (!TextBanner.IsPinned)
 		{
-			if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.PIHGIEGCJHF)
+			if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
 			{
 				HandleInput();
 			}
-			// Each listed DDDJHNGIACG entry is reset to false whenever this runs, so a set value
+			// Each listed KeyPressed entry is reset to false whenever this runs, so a set value
 			// never lasts past this update.
-			if (GameState.DDDJHNGIACG[(Main.isPC ? 23 : 4)])
+			if (GameState.KeyPressed[(Main.isPC ? 23 : 4)])
 			{
-				GameState.DDDJHNGIACG[(Main.isPC ? 23 : 4)] = false;
+				GameState.KeyPressed[(Main.isPC ? 23 : 4)] = false;
 			}
-			if (GameState.DDDJHNGIACG[(Main.isPC ? 24 : 6)])
+			if (GameState.KeyPressed[(Main.isPC ? 24 : 6)])
 			{
-				GameState.DDDJHNGIACG[(Main.isPC ? 24 : 6)] = false;
+				GameState.KeyPressed[(Main.isPC ? 24 : 6)] = false;
 			}
-			if (GameState.DDDJHNGIACG[(Main.isPC ? 25 : 5)])
+			if (GameState.KeyPressed[(Main.isPC ? 25 : 5)])
 			{
-				GameState.DDDJHNGIACG[(Main.isPC ? 25 : 5)] = false;
+				GameState.KeyPressed[(Main.isPC ? 25 : 5)] = false;
 			}
-			if (GameState.DDDJHNGIACG[12])
+			if (GameState.KeyPressed[12])
 			{
-				GameState.DDDJHNGIACG[12] = false;
+				GameState.KeyPressed[12] = false;
 			}
 			GameState.MFMBIDELMIM();
 		}
@@ -459,14 +459,14 @@ public class DailyRewardPanel : MenuItem2
 			// update.
 			if (this.lastPointerY == 0)
 			{
-				this.lastPointerY = GameState.OHBBHPDDJKG;
+				this.lastPointerY = GameState.pointerY;
 			}
 			// A positive delta means the pointer moved up since the last update. Any change resets
 			// the reference.
-			this.pointerDelta = this.lastPointerY - GameState.OHBBHPDDJKG;
+			this.pointerDelta = this.lastPointerY - GameState.pointerY;
 			if (this.pointerDelta != 0)
 			{
-				this.lastPointerY = GameState.OHBBHPDDJKG;
+				this.lastPointerY = GameState.pointerY;
 				return;
 			}
 		}

@@ -9,13 +9,13 @@
 public partial class Enemy {
   public void Update () {
     // Trail effects: while active with StateTimer at 0, a spawn at the enemy every 4th value of
-    // GameState.AFLHLFPDBCJ; while retreating, a burst 62 px above it every 6th value.
+    // GameState.FrameCount; while retreating, a burst 62 px above it every 6th value.
     if (Stage > 4 && IsMoving && PosY != 96) {
       if (IsActive && StateTimer == 0) {
-        if (GameState.AFLHLFPDBCJ % 4 == 0) {
+        if (GameState.FrameCount % 4 == 0) {
           Creep.SpawnPositionedRepeatingFlagged (1, PosX, PosY, 0, 0);
         }
-      } else if (IsRetreating && GameState.AFLHLFPDBCJ % 6 == 0) {
+      } else if (IsRetreating && GameState.FrameCount % 6 == 0) {
         Creep.SpawnPositionedBurst (1, PosX, PosY - 62, 1, 0);
       }
     }
@@ -41,7 +41,7 @@ public partial class Enemy {
       } else {
         // Speed rises by one every fourth counter value; the enemy snaps to TargetY once the gap
         // is smaller than Speed.
-        if (GameState.AFLHLFPDBCJ % 4 == 0) {
+        if (GameState.FrameCount % 4 == 0) {
           Speed++;
         }
         if (TargetY - PosY < Speed) {
@@ -193,7 +193,7 @@ public partial class Enemy {
         }
       }
     }
-    if (IsMoving && Stage < 5 && MathTables.AbsoluteValue (PosY - TargetY) <= 13 && GameState.AFLHLFPDBCJ % 3 == 0) {
+    if (IsMoving && Stage < 5 && MathTables.AbsoluteValue (PosY - TargetY) <= 13 && GameState.FrameCount % 3 == 0) {
       // Queues a one-off AnimationPlayer 76 px above TargetY.
       EntityDispatcher.AddEntityToBatch (new AnimationPlayer (-13,
         PosX,

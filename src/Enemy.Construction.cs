@@ -6,7 +6,7 @@
  * pinned beneath it and counting landed time in StateTimer. After that it runs while IsRetreating
  * to climb away and remove the entity from Pool. Paint and PaintAlt cull off-screen entities, draw
  * an optional carried tile sprite, then draw a body frame chosen by Stage, IsActive and
- * StateTimer. Pool, Frames and the counter GameState.AFLHLFPDBCJ are shared by every instance.
+ * StateTimer. Pool, Frames and the counter GameState.FrameCount are shared by every instance.
  */
 using UnityEngine;
 
@@ -90,12 +90,12 @@ public partial class Enemy
         {
             if (IsActive && StateTimer == 0)
             {
-                if (g == 0 || GameState.AFLHLFPDBCJ % g == 0)
+                if (g == 0 || GameState.FrameCount % g == 0)
                 {
                     Creep.SpawnPositionedDamaged(0, PosX, PosY, 0, 1);
                 }
             }
-            else if (IsRetreating && GameState.AFLHLFPDBCJ % 4 == 0)
+            else if (IsRetreating && GameState.FrameCount % 4 == 0)
             {
                 Creep.SpawnRepeatingDamaged(0, PosX, PosY + -18, 0, 0);
             }
@@ -137,7 +137,7 @@ public partial class Enemy
                 // Higher stages accelerate instead: Speed gains 1 on every 5th counter value. PosY
                 // snaps to TargetY once the remaining gap is smaller than Speed, so it never
                 // passes the row. For example, Speed 3 with 2 left snaps.
-                if (GameState.AFLHLFPDBCJ % 5 == 0)
+                if (GameState.FrameCount % 5 == 0)
                 {
                     Speed++;
                 }
@@ -356,7 +356,7 @@ public partial class Enemy
         }
         // The ground animation goes at the start of the dispatcher list, 117 below TargetY, and is
         // spawned on every 7th counter value at most.
-        if (IsMoving && Stage < 7 && MathTables.AbsoluteValue(PosY - TargetY) <= 33 && GameState.AFLHLFPDBCJ % 7 == 0)
+        if (IsMoving && Stage < 7 && MathTables.AbsoluteValue(PosY - TargetY) <= 33 && GameState.FrameCount % 7 == 0)
         {
             EntityDispatcher.InsertEntityAtStart(new AnimationPlayer(-44, PosX, TargetY + 117, 7, 1, -1));
         }

@@ -4,7 +4,7 @@ public partial class Enemy
 	/// Runs one tick of the enemy. While IsActive it descends PosY toward TargetY and pins whatever
 	/// it holds to its own position. Near TargetY over tiles with flags 5 it switches to
 	/// IsRetreating, climbs away, and at the top edge leaves through Pool or parks and waits to
-	/// respawn. Effects are paced by GameState.AFLHLFPDBCJ modulo counts.
+	/// respawn. Effects are paced by GameState.FrameCount modulo counts.
 	/// </summary>
 	public void UpdateEnemy()
 	{
@@ -15,12 +15,12 @@ public partial class Enemy
 		{
 			if (IsActive && StateTimer == 0)
 			{
-				if (GameState.AFLHLFPDBCJ % 7 == 0)
+				if (GameState.FrameCount % 7 == 0)
 				{
 					Creep.SpawnRepeatingFlagged(1, PosX, PosY, 1, 1);
 				}
 			}
-			else if (IsRetreating && GameState.AFLHLFPDBCJ % 8 == 0)
+			else if (IsRetreating && GameState.FrameCount % 8 == 0)
 			{
 				Creep.SpawnPositionedRepeatingFlagged(1, PosX, PosY - 47, 0, 0);
 			}
@@ -52,7 +52,7 @@ public partial class Enemy
 				// Speed grows by one every fourth tick. When the remaining gap is smaller than
 				// Speed, PosY snaps to TargetY so it cannot pass it. For example, Speed 5 with a
 				// gap of 3 lands exactly.
-				if (GameState.AFLHLFPDBCJ % 4 == 0)
+				if (GameState.FrameCount % 4 == 0)
 				{
 					Speed++;
 				}
@@ -268,7 +268,7 @@ public partial class Enemy
 		}
 		// This landing effect is spawned at TargetY + 119 on every 5th tick, and only while the
 		// distance test holds.
-		if (IsMoving && Stage < 1 && MathTables.AbsoluteMagnitude(PosY - TargetY) <= 53 && GameState.AFLHLFPDBCJ % 5 == 0)
+		if (IsMoving && Stage < 1 && MathTables.AbsoluteMagnitude(PosY - TargetY) <= 53 && GameState.FrameCount % 5 == 0)
 		{
 			EntityDispatcher.AddEntityToBatch(new AnimationPlayer(73, PosX, TargetY + 119, 0, 0, -1));
 		}
@@ -363,12 +363,12 @@ public partial class Enemy
 		{
 			if (IsActive && StateTimer == 0)
 			{
-				if (GameState.AFLHLFPDBCJ % 5 == 0)
+				if (GameState.FrameCount % 5 == 0)
 				{
 					Creep.SpawnPositionedDamagedFlagged(1, PosX, PosY, 0, 1);
 				}
 			}
-			else if (IsRetreating && GameState.AFLHLFPDBCJ % 2 == 0)
+			else if (IsRetreating && GameState.FrameCount % 2 == 0)
 			{
 				Creep.SpawnPositionedPulse(1, PosX, PosY + 15, 0, 0);
 			}
@@ -409,7 +409,7 @@ public partial class Enemy
 			}
 			else
 			{
-				if (GameState.AFLHLFPDBCJ % 3 == 0)
+				if (GameState.FrameCount % 3 == 0)
 				{
 					Speed++;
 				}
@@ -603,7 +603,7 @@ public partial class Enemy
 				}
 			}
 		}
-		if (IsMoving && Stage < 4 && MathTables.AbsoluteOfInt(PosY - TargetY) <= 11 && GameState.AFLHLFPDBCJ % 8 == 0)
+		if (IsMoving && Stage < 4 && MathTables.AbsoluteOfInt(PosY - TargetY) <= 11 && GameState.FrameCount % 8 == 0)
 		{
 			EntityDispatcher.AddEntityToBatch(new AnimationPlayer(36, PosX, TargetY + -43, 6, 1, -1));
 		}

@@ -115,12 +115,12 @@ public partial class Enemy
 		{
 			if (IsActive && StateTimer == 0)
 			{
-				if (GameState.AFLHLFPDBCJ % 8 == 0)
+				if (GameState.FrameCount % 8 == 0)
 				{
 					Creep.SpawnPositionedPulse(1, PosX, PosY, 1, 1);
 				}
 			}
-			else if (IsRetreating && GameState.AFLHLFPDBCJ % 2 == 0)
+			else if (IsRetreating && GameState.FrameCount % 2 == 0)
 			{
 				Creep.SpawnRepeatingDamaged(0, PosX, PosY + -86, 1, 1);
 			}
@@ -155,7 +155,7 @@ public partial class Enemy
 				// Speed rises every 7th global frame. When the gap is smaller than Speed, PosY
 				// snaps to TargetY. For example, TargetY 200, PosY 195 and Speed 6 lands at 200
 				// and sets IsMoving. A negative gap also snaps.
-				if (GameState.AFLHLFPDBCJ % 7 == 0)
+				if (GameState.FrameCount % 7 == 0)
 				{
 					Speed++;
 				}
@@ -356,7 +356,7 @@ public partial class Enemy
 				}
 			}
 		}
-		if (IsMoving && Stage < 8 && MathTables.AbsoluteValue(PosY - TargetY) <= -100 && GameState.AFLHLFPDBCJ % 5 == 0)
+		if (IsMoving && Stage < 8 && MathTables.AbsoluteValue(PosY - TargetY) <= -100 && GameState.FrameCount % 5 == 0)
 		{
 			EntityDispatcher.AddEntity(new AnimationPlayer(-90, PosX, TargetY + -99, 4, 1, -1));
 		}
@@ -373,12 +373,12 @@ public partial class Enemy
 		{
 			if (IsActive && StateTimer == 0)
 			{
-				if (GameState.AFLHLFPDBCJ % 8 == 0)
+				if (GameState.FrameCount % 8 == 0)
 				{
 					Creep.SpawnPositionedPulse(1, PosX, PosY, 0, 0);
 				}
 			}
-			else if (IsRetreating && GameState.AFLHLFPDBCJ % 3 == 0)
+			else if (IsRetreating && GameState.FrameCount % 3 == 0)
 			{
 				Creep.SpawnPositionedBurst(0, PosX, PosY + 46, 0, 1);
 			}
@@ -407,7 +407,7 @@ public partial class Enemy
 			}
 			else
 			{
-				if (GameState.AFLHLFPDBCJ % frameDivisor == 0)
+				if (GameState.FrameCount % frameDivisor == 0)
 				{
 					Speed++;
 				}
@@ -597,7 +597,7 @@ public partial class Enemy
 				}
 			}
 		}
-		if (IsMoving && Stage < 7 && MathTables.AbsoluteOfInt(PosY - TargetY) <= -93 && GameState.AFLHLFPDBCJ % frameDivisor == 0)
+		if (IsMoving && Stage < 7 && MathTables.AbsoluteOfInt(PosY - TargetY) <= -93 && GameState.FrameCount % frameDivisor == 0)
 		{
 			EntityDispatcher.AddEntity(new AnimationPlayer(104, PosX, TargetY + -80, 2, 1, -1));
 		}

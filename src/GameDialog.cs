@@ -103,7 +103,7 @@ public class GameDialog
 	};
 
 	/// <summary>
-	/// Earliest GameState.PAKCAFFDFJN value at which another monster data load may be attempted.
+	/// Earliest GameState.CurrentTime value at which another monster data load may be attempted.
 	/// Starting at 0 lets the first attempt happen at once.
 	/// </summary>
 	private long nextMonsterLoadTime;
@@ -530,8 +530,8 @@ public class GameDialog
 				// All effects share one frame, derived from the global counter divided by 3,
 				// modulo the frame count plus one. With a count of 4, a counter of 15 gives frame
 				// 0 and is drawn, while 12 gives 4 and removes the effect.
-				effect.Level = GameState.AFLHLFPDBCJ / 3 % (RadarScreen.DotMarker.ONGJKAEIIMB + 1);
-				if (effect.Level >= RadarScreen.DotMarker.ONGJKAEIIMB)
+				effect.Level = GameState.FrameCount / 3 % (RadarScreen.DotMarker.TileCount + 1);
+				if (effect.Level >= RadarScreen.DotMarker.TileCount)
 				{
 					Effects.UnlinkAt(i);
 					// Steps back so that the item shifted into slot i is not skipped.
@@ -555,18 +555,18 @@ public class GameDialog
 		if (Mode == 0)
 		{
 			// Mode 0 draws the monster's sprite once it exists. Until then, a reload through
-			// ApplyMonsterData is attempted at most once per 1500 units of GameState.PAKCAFFDFJN,
+			// ApplyMonsterData is attempted at most once per 1500 units of GameState.CurrentTime,
 			// and nothing is drawn meanwhile.
 			if (Slot != null && Monster.MonsterTable[Slot.TypeIndex] != null)
 			{
-				if (Monster.MonsterTable[Slot.TypeIndex].ALKKAGGLMBO != null)
+				if (Monster.MonsterTable[Slot.TypeIndex].Item != null)
 				{
-					Monster.MonsterTable[Slot.TypeIndex].ALKKAGGLMBO.KBGKPILGMHH(painter, frameSequence[frameIndex], x, y, 0, 0);
+					Monster.MonsterTable[Slot.TypeIndex].Item.KBGKPILGMHH(painter, frameSequence[frameIndex], x, y, 0, 0);
 					return;
 				}
-				if (nextMonsterLoadTime - GameState.PAKCAFFDFJN < 0L)
+				if (nextMonsterLoadTime - GameState.CurrentTime < 0L)
 				{
-					nextMonsterLoadTime = GameState.PAKCAFFDFJN + 1500L;
+					nextMonsterLoadTime = GameState.CurrentTime + 1500L;
 					Slot.ApplyMonsterData();
 					return;
 				}

@@ -831,7 +831,7 @@ public class GameHelper
 		SendJob job = null;
 		if (job == null)
 		{
-			job = AssetRegistry.OAJDGKCEGGI(path, AssetRegistry.KLMJIBNJGPK);
+			job = AssetRegistry.OAJDGKCEGGI(path, AssetRegistry.ImageCache);
 		}
 		if (job.Connection != null)
 		{

@@ -103,9 +103,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         if (GameMenuScreen.BackButton != null) {
             TextRenderer.EMLEEDGIGDC.APHDEOONLEK(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 0, GameState.HAGPBLIODEH - 3 - 11, 0, TextRenderer.JMIEHDCBFII);
         }
-        // While GameState.EHGGAHKOPCM is set, the title content below is skipped. Commands 16 and
+        // While GameState.CurrentDialog is set, the title content below is skipped. Commands 16 and
         // 19 clear it.
-        if (GameState.EHGGAHKOPCM == null) {
+        if (GameState.CurrentDialog == null) {
             if (!GameMenuScreen.IsBrowsing) {
                 if (!GameMenuScreen.IsActionPending) {
                     painter.DrawTextureMaskedFlip(LoginScreen.ActiveConnection, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ + 60, 3);
@@ -146,7 +146,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                 if (GameMenuScreen.ActiveSlot == -1) {
                     // Shows the marker for 13 of every 107 ticks (remainders 94 to 106), which
                     // makes it blink.
-                    if (GameState.AFLHLFPDBCJ % 107 > 93) {
+                    if (GameState.FrameCount % 107 > 93) {
                         // ">> 0" leaves the value as is. x is the screen width minus the label
                         // width, less 47.
                         painter.RenderTexture(Level.ELANIGPKCME, 1, -63, 4, 8, 0, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.FKNOIGPEDDM(this.Buttons[6 + this.ButtonIndexBase].Label) >> 0) - 47, this.Buttons[4 + this.ButtonIndexBase].PositionY - 64, 1);
@@ -382,12 +382,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             GameState.Instance.HJNMECPGCMA(serverList, 0);
             // Without DGGOADMGGBL, the picker opens with the current server already selected.
             if (!GameState.DGGOADMGGBL) {
-                GameState.Instance.CHEMJMNJNFP = GameMenuScreen.CurrentItemIndex;
+                GameState.Instance.SelectedIndex = GameMenuScreen.CurrentItemIndex;
             }
         }
         if (commandId == 6) {
-            // The picked row comes back through GameState.Instance.CHEMJMNJNFP.
-            GameMenuScreen.CurrentItemIndex = GameState.Instance.CHEMJMNJNFP;
+            // The picked row comes back through GameState.Instance.SelectedIndex.
+            GameMenuScreen.CurrentItemIndex = GameState.Instance.SelectedIndex;
             this.EnterGame();
         }
         if (commandId == 7) {
@@ -405,9 +405,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             settingsList.JoinEntry(new MenuButton(GameCommandMenu.TextSlot14, this, 10, null));
             GameState.Instance.HJNMECPGCMA(settingsList, 0);
             if (lowGraphic) {
-                GameState.Instance.CHEMJMNJNFP = 0;
+                GameState.Instance.SelectedIndex = 0;
             } else {
-                GameState.Instance.CHEMJMNJNFP = 1;
+                GameState.Instance.SelectedIndex = 1;
             }
         }
         // Commands 9 and 10 store the flag as 1 or 0, then call HCIADCFBIEP with 8885.
@@ -477,7 +477,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         }
         if (commandId == 16) {
             TextBanner.ClearTextQuiet();
-            GameState.EHGGAHKOPCM = null;
+            GameState.CurrentDialog = null;
         }
         if (commandId == 17) {
             if (GameState.BIDKDFHFNFG == null) {
@@ -498,7 +498,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             // Mode 1 closes the banner. Other modes reset idle ticks and highlight slot 0.
             if (GameHelper.Mode == 1) {
                 TextBanner.ClearTextQuiet();
-                GameState.EHGGAHKOPCM = null;
+                GameState.CurrentDialog = null;
             } else {
                 GameMenuScreen.IdleTicks = 0;
                 GameMenuScreen.ActiveSlot = 0;

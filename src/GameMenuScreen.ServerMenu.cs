@@ -55,9 +55,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		{
 			TextRenderer.EMLEEDGIGDC.FPEKMHENHHL(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 5, GameState.HAGPBLIODEH - -53, 1, TextRenderer.JMIEHDCBFII);
 		}
-		// The panel and server list are drawn only while EHGGAHKOPCM is null, which commands -101
+		// The panel and server list are drawn only while CurrentDialog is null, which commands -101
 		// and -26 restore.
-		if (GameState.EHGGAHKOPCM == null)
+		if (GameState.CurrentDialog == null)
 		{
 			if (!IsBrowsing)
 			{
@@ -109,7 +109,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 				painter.SetClipRect(1, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
 				if (ActiveSlot == -1)
 				{
-					if (GameState.AFLHLFPDBCJ % 77 > 89)
+					if (GameState.FrameCount % 77 > 89)
 					{
 						painter.RenderTexture(Level.ELANIGPKCME, 0, -37, 8, 1, 0, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.PJFKCENIGND(Buttons[4 + ButtonIndexBase].Label) >> 1) - 68, Buttons[4 + ButtonIndexBase].PositionY + -44, 0);
 					}
@@ -300,14 +300,14 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			GameState.Instance.OKOOMKEPNGM(objectList, 1);
 			if (!GameState.DGGOADMGGBL)
 			{
-				GameState.Instance.CHEMJMNJNFP = CurrentItemIndex;
+				GameState.Instance.SelectedIndex = CurrentItemIndex;
 			}
 		}
-		// Reads back the index that the list holds in CHEMJMNJNFP, which may be the value just set
+		// Reads back the index that the list holds in SelectedIndex, which may be the value just set
 		// above, and applies it.
 		if (commandId == 8)
 		{
-			CurrentItemIndex = GameState.Instance.CHEMJMNJNFP;
+			CurrentItemIndex = GameState.Instance.SelectedIndex;
 			ApplySelectedItem();
 		}
 		if (commandId == 5)
@@ -328,11 +328,11 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			GameState.Instance.OLFJEJBKDAJ(objectList2, 0);
 			if (flag2)
 			{
-				GameState.Instance.CHEMJMNJNFP = 1;
+				GameState.Instance.SelectedIndex = 1;
 			}
 			else
 			{
-				GameState.Instance.CHEMJMNJNFP = 1;
+				GameState.Instance.SelectedIndex = 1;
 			}
 		}
 		// Commands -84 and 33 store byte 0 and byte 1 respectively before showing LFIFJMOFBMN.
@@ -410,7 +410,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		if (commandId == -101)
 		{
 			TextBanner.ClearTextVisible();
-			GameState.EHGGAHKOPCM = null;
+			GameState.CurrentDialog = null;
 		}
 		if (commandId == 11)
 		{
@@ -437,7 +437,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			if (GameHelper.Mode == 0)
 			{
 				TextBanner.ClearTextQuiet();
-				GameState.EHGGAHKOPCM = null;
+				GameState.CurrentDialog = null;
 			}
 			else
 			{

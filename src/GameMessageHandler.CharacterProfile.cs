@@ -75,31 +75,31 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 // MAPHPNODHDL is taken from the Level.BJCMHKFGNFB table, using the read value as
                 // the index, so an index outside that table throws and falls to the outer catch.
-                // After that, both lists are cleared and LPJAMIGKHHG is dropped.
+                // After that, both lists are cleared and ActiveBean is dropped.
                 case 1:
                     GameState.ECLOEMMGIEC("Vàng : ", 6);
                     Player.NIOBPHKPLKK().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderBox().DOEBAGOHPAB()];
                     Player.EAELHHGIIDO().CNOJLGDFFKD = msg.GetHeaderHandle().BNNGPICFNKC();
-                    Player.NIOBPHKPLKK().BJEAGLGCMFP.ClearAll();
-                    Player.NIOBPHKPLKK().FMKNMINCPMK.ClearAll();
-                    Player.NIOBPHKPLKK().LPJAMIGKHHG = null;
+                    Player.NIOBPHKPLKK().Beans.ClearAll();
+                    Player.NIOBPHKPLKK().StoredBeans.ClearAll();
+                    Player.NIOBPHKPLKK().ActiveBean = null;
                     break;
                 case 2:
                     GameState.GBPBMFDFPDL("Auto cho đậu: Bật", 0);
-                    // MJBCCKKCOCN and GLILLOBFJFB are copied from AGOGNOPMBIE and NLIMDAGDECP, and
+                    // Hp and Mp are copied from MaxHp and MaxMp, and
                     // shared slot 111 is synced, only when EGDBACJIHBK is neither 14 on the first
                     // accessor nor 5 on the second. In those two states the earlier values stay.
                     if (!(Player.NIOBPHKPLKK().EGDBACJIHBK == 14 || Player.EAELHHGIIDO().EGDBACJIHBK == 5))
                     {
-                        Player.NIOBPHKPLKK().MJBCCKKCOCN = Player.EAELHHGIIDO().AGOGNOPMBIE;
-                        Player.NIOBPHKPLKK().GLILLOBFJFB = Player.EAELHHGIIDO().NLIMDAGDECP;
+                        Player.NIOBPHKPLKK().Hp = Player.EAELHHGIIDO().MaxHp;
+                        Player.NIOBPHKPLKK().Mp = Player.EAELHHGIIDO().MaxMp;
                         SharedStateSyncer.SyncSharedSlot111("Thông Tin Sư Phụ: ");
                     }
                     // The panel set is rebuilt from scratch. Both lists are emptied, then each
                     // record id read is resolved by RecordAccessor.FetchRecord16 and passed to
                     // OFDFFMENCNH. A zero or negative count adds no panels.
-                    Player.NIOBPHKPLKK().BJEAGLGCMFP.ClearAll();
-                    Player.NIOBPHKPLKK().FMKNMINCPMK.EmptyAll();
+                    Player.NIOBPHKPLKK().Beans.ClearAll();
+                    Player.NIOBPHKPLKK().StoredBeans.EmptyAll();
                     sbyte panelCount = msg.GetHeaderBox().FELBBKNJKEN();
                     for (sbyte i = 0; i < panelCount; i++)
                     {
@@ -124,14 +124,14 @@ public partial class GameMessageHandler : IWidgetControl
                     {
                         GameState.GBPBMFDFPDL(": ", 0);
                         // Moves an amount between two counters. With an amount of 100, MHNGBAJJEIN
-                        // drops by 100 and ODGHMDEHPPD rises by 100, then KPPAIEOACNL is
-                        // reformatted from the new ODGHMDEHPPD with
+                        // drops by 100 and Money rises by 100, then KPPAIEOACNL is
+                        // reformatted from the new Money with
                         // GameHelper.FormatCompactNumber. A negative amount moves value the other
                         // way.
                         int amount = msg.GetHeaderBundle().GCCEOFHKHOC();
                         Player.NIOBPHKPLKK().MHNGBAJJEIN -= amount;
-                        Player.EAELHHGIIDO().ODGHMDEHPPD += amount;
-                        Player.NIOBPHKPLKK().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().ODGHMDEHPPD);
+                        Player.EAELHHGIIDO().Money += amount;
+                        Player.NIOBPHKPLKK().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().Money);
                         break;
                     }
                 case 0:
@@ -164,12 +164,12 @@ public partial class GameMessageHandler : IWidgetControl
                         Player.NIOBPHKPLKK().DPBHMEOIPGJ = msg.GetHeaderMirror().CGHKPOKPDGG();
                         Player.EAELHHGIIDO().AEBIHFMBMNM = msg.CBPFKJKACDL().NMCIJBKGNMM();
                         Player.NIOBPHKPLKK().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderPair().CPGPIGMPHDB()];
-                        Player.EAELHHGIIDO().BJEAGLGCMFP.ClearAll();
-                        Player.EAELHHGIIDO().FMKNMINCPMK.EmptyAll();
-                        // Level.CCFEGEJJOFG() receives the MJBCCKKCOCN and GLILLOBFJFB values held
+                        Player.EAELHHGIIDO().Beans.ClearAll();
+                        Player.EAELHHGIIDO().StoredBeans.EmptyAll();
+                        // Level.CCFEGEJJOFG() receives the Hp and Mp values held
                         // before this message. This case reads no new values for those two fields.
-                        Level.CCFEGEJJOFG().CNEEPHBIEJO = Player.NIOBPHKPLKK().MJBCCKKCOCN;
-                        Level.CCFEGEJJOFG().HMBGKLEGPPG = Player.NIOBPHKPLKK().GLILLOBFJFB;
+                        Level.CCFEGEJJOFG().CNEEPHBIEJO = Player.NIOBPHKPLKK().Hp;
+                        Level.CCFEGEJJOFG().HMBGKLEGPPG = Player.NIOBPHKPLKK().Mp;
                         // Panel records for the load are resolved through
                         // RecordAccessor.FetchRecord08, unlike the FetchRecord16 used by commands
                         // 2 and 23. GONDFEMMICH and then DJIGLBMGFJN run after all of them are
@@ -183,25 +183,25 @@ public partial class GameMessageHandler : IWidgetControl
                         Level.CCFEGEJJOFG().GONDFEMMICH();
                         Level.CCFEGEJJOFG().DJIGLBMGFJN();
                         // Three counters are read, and each gets a display string from
-                        // GameHelper.FormatCompactNumber: ODGHMDEHPPD goes into KPPAIEOACNL,
+                        // GameHelper.FormatCompactNumber: Money goes into KPPAIEOACNL,
                         // JCGCLELOPNK into DPMNMGFAHEM, and JCBFBLMNNCG into HNEJJIGPNBD.
-                        Player.NIOBPHKPLKK().ODGHMDEHPPD = msg.GetHeaderList().MGFFJPMMIDC();
+                        Player.NIOBPHKPLKK().Money = msg.GetHeaderList().MGFFJPMMIDC();
                         Player.NIOBPHKPLKK().JCBFBLMNNCG = msg.GetHeaderBundle().NLOLLCAPDMN();
                         Player.NIOBPHKPLKK().JCGCLELOPNK = msg.GetHeaderAlias().JJAADPDJHJE();
-                        Player.NIOBPHKPLKK().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.EAELHHGIIDO().ODGHMDEHPPD);
+                        Player.NIOBPHKPLKK().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.EAELHHGIIDO().Money);
                         Player.NIOBPHKPLKK().DPMNMGFAHEM = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().JCGCLELOPNK);
                         Player.EAELHHGIIDO().HNEJJIGPNBD = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().JCBFBLMNNCG);
                         // The equipment array is sized by the read count. A slot stays null unless
                         // the id read for it is not -1. DKNNHBDPJMC runs before any slot is
                         // filled.
-                        Player.NIOBPHKPLKK().HDMIDDBIGBH = new ItemInstance[msg.GetHeaderHandle().OOHNIPFGCNG()];
+                        Player.NIOBPHKPLKK().EquippedItems = new ItemInstance[msg.GetHeaderHandle().OOHNIPFGCNG()];
                         // The empty catch means a failure while filling equipment stops that array
                         // without aborting the load. The slots not yet reached stay null, and the
                         // bag, storage and later blocks still run.
                         try
                         {
                             Player.EAELHHGIIDO().DKNNHBDPJMC();
-                            for (int slot = 0; slot < Player.EAELHHGIIDO().HDMIDDBIGBH.Length; slot++)
+                            for (int slot = 0; slot < Player.EAELHHGIIDO().EquippedItems.Length; slot++)
                             {
                                 short itemId = msg.GetHeaderView().CGHKPOKPDGG();
                                 if (itemId != -1)
@@ -212,22 +212,22 @@ public partial class GameMessageHandler : IWidgetControl
                                     // null, and an option whose id is -1 leaves that element null.
                                     ItemInfo2 info = EntityAccessor.QueryEntry(itemId);
                                     int tier = info.Tier;
-                                    Player.NIOBPHKPLKK().HDMIDDBIGBH[slot] = new ItemInstance();
-                                    Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Template = info;
-                                    Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Grade = msg.GetHeaderAlias().NLOLLCAPDMN();
-                                    Player.NIOBPHKPLKK().HDMIDDBIGBH[slot].Caption = msg.GetHeaderMirror().IODOOIMMLAF();
-                                    Player.NIOBPHKPLKK().HDMIDDBIGBH[slot].Description = msg.GetHeaderList().PBPJNNCNMBO();
+                                    Player.NIOBPHKPLKK().EquippedItems[slot] = new ItemInstance();
+                                    Player.EAELHHGIIDO().EquippedItems[slot].Template = info;
+                                    Player.EAELHHGIIDO().EquippedItems[slot].Grade = msg.GetHeaderAlias().NLOLLCAPDMN();
+                                    Player.NIOBPHKPLKK().EquippedItems[slot].Caption = msg.GetHeaderMirror().IODOOIMMLAF();
+                                    Player.NIOBPHKPLKK().EquippedItems[slot].Description = msg.GetHeaderList().PBPJNNCNMBO();
                                     int optionCount = msg.GetHeaderSet().MPNOFDOMMCF();
                                     if (optionCount != 0)
                                     {
-                                        Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Options = new LocalizedStrings[optionCount];
-                                        for (int option = 0; option < Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Options.Length; option++)
+                                        Player.EAELHHGIIDO().EquippedItems[slot].Options = new LocalizedStrings[optionCount];
+                                        for (int option = 0; option < Player.EAELHHGIIDO().EquippedItems[slot].Options.Length; option++)
                                         {
                                             int optionId = msg.GetHeaderView().MPNOFDOMMCF();
                                             int optionValue = msg.GetHeaderBody().IPHODCAFCHL();
                                             if (optionId != -1)
                                             {
-                                                Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
+                                                Player.EAELHHGIIDO().EquippedItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
                                             }
                                         }
                                     }
@@ -238,10 +238,10 @@ public partial class GameMessageHandler : IWidgetControl
                                     {
                                         case 0:
                                             MathTables.LogNotice("Loi ham paint char gamesc: " + Player.NIOBPHKPLKK().EKEPOKAJGJH.ToString());
-                                            Player.EAELHHGIIDO().EKEPOKAJGJH = Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Template.MaxLevel;
+                                            Player.EAELHHGIIDO().EKEPOKAJGJH = Player.EAELHHGIIDO().EquippedItems[slot].Template.MaxLevel;
                                             break;
                                         case 1:
-                                            Player.NIOBPHKPLKK().AJAFOMBAGCE = Player.EAELHHGIIDO().HDMIDDBIGBH[slot].Template.MaxLevel;
+                                            Player.NIOBPHKPLKK().AJAFOMBAGCE = Player.EAELHHGIIDO().EquippedItems[slot].Template.MaxLevel;
                                             MathTables.LogDebug("Sức mạnh của bạn" + Player.NIOBPHKPLKK().AJAFOMBAGCE.ToString());
                                             break;
                                     }
@@ -254,32 +254,32 @@ public partial class GameMessageHandler : IWidgetControl
                         // The bag array is filled like equipment, but with templates from
                         // EntityAccessor.OpenEntry and no tier handling. Its own try with an empty
                         // catch keeps a failure here from stopping the storage block.
-                        Player.EAELHHGIIDO().LNPCMIAIMIF = new ItemInstance[msg.GetHeaderCarrier().CPGPIGMPHDB()];
+                        Player.EAELHHGIIDO().BagItems = new ItemInstance[msg.GetHeaderCarrier().CPGPIGMPHDB()];
                         try
                         {
-                            for (int slot = 0; slot < Player.NIOBPHKPLKK().LNPCMIAIMIF.Length; slot++)
+                            for (int slot = 0; slot < Player.NIOBPHKPLKK().BagItems.Length; slot++)
                             {
                                 short itemId = msg.GetHeaderVessel().GIPAACOKMFJ();
                                 if (itemId != -1)
                                 {
                                     ItemInfo2 info = EntityAccessor.OpenEntry(itemId);
                                     int tier = info.Tier;
-                                    Player.NIOBPHKPLKK().LNPCMIAIMIF[slot] = new ItemInstance();
-                                    Player.EAELHHGIIDO().LNPCMIAIMIF[slot].Template = info;
-                                    Player.NIOBPHKPLKK().LNPCMIAIMIF[slot].Grade = msg.GetHeaderSequence().JJAADPDJHJE();
-                                    Player.NIOBPHKPLKK().LNPCMIAIMIF[slot].Caption = msg.GetHeaderList().PBPJNNCNMBO();
-                                    Player.EAELHHGIIDO().LNPCMIAIMIF[slot].Description = msg.GetHeaderSequence().MPILHKDOKOG();
+                                    Player.NIOBPHKPLKK().BagItems[slot] = new ItemInstance();
+                                    Player.EAELHHGIIDO().BagItems[slot].Template = info;
+                                    Player.NIOBPHKPLKK().BagItems[slot].Grade = msg.GetHeaderSequence().JJAADPDJHJE();
+                                    Player.NIOBPHKPLKK().BagItems[slot].Caption = msg.GetHeaderList().PBPJNNCNMBO();
+                                    Player.EAELHHGIIDO().BagItems[slot].Description = msg.GetHeaderSequence().MPILHKDOKOG();
                                     int optionCount = msg.GetHeaderStore().FCNPKMKOJJC();
                                     if (optionCount != 0)
                                     {
-                                        Player.EAELHHGIIDO().LNPCMIAIMIF[slot].Options = new LocalizedStrings[optionCount];
-                                        for (int option = 0; option < Player.NIOBPHKPLKK().LNPCMIAIMIF[slot].Options.Length; option++)
+                                        Player.EAELHHGIIDO().BagItems[slot].Options = new LocalizedStrings[optionCount];
+                                        for (int option = 0; option < Player.NIOBPHKPLKK().BagItems[slot].Options.Length; option++)
                                         {
                                             int optionId = msg.GetHeaderArchive().GAONMHELIFG();
                                             int optionValue = msg.GetHeaderTarget().HGHHBJPJJOO();
                                             if (optionId != -1)
                                             {
-                                                Player.NIOBPHKPLKK().LNPCMIAIMIF[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
+                                                Player.NIOBPHKPLKK().BagItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
                                             }
                                         }
                                     }
@@ -294,37 +294,37 @@ public partial class GameMessageHandler : IWidgetControl
                         // and adds the Grade of every tier-5 item, so tier-5 items of grade 3 and
                         // 4 give 1 + 3 + 4 = 8. This loop has no local try, so an exception here
                         // ends the whole message.
-                        Player.NIOBPHKPLKK().OOAEOBPOPBK = new ItemInstance[msg.GetHeaderStore().FNGBAOCMHIG()];
+                        Player.NIOBPHKPLKK().BoxItems = new ItemInstance[msg.GetHeaderStore().FNGBAOCMHIG()];
                         Level.LOFAGAOPKBI = 1L;
-                        for (int slot = 0; slot < Player.EAELHHGIIDO().OOAEOBPOPBK.Length; slot++)
+                        for (int slot = 0; slot < Player.EAELHHGIIDO().BoxItems.Length; slot++)
                         {
                             short itemId = msg.GetHeaderCursor().GIPAACOKMFJ();
                             if (itemId != -1)
                             {
-                                Player.EAELHHGIIDO().OOAEOBPOPBK[slot] = new ItemInstance();
-                                Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].Template = EntityAccessor.GetPositionEntry(itemId);
-                                Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].Grade = msg.GetHeaderTarget().GCCEOFHKHOC();
-                                Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].Caption = msg.GetHeaderSet().BGJAIAJPOBC();
-                                Player.EAELHHGIIDO().OOAEOBPOPBK[slot].Description = msg.GetHeaderCarrier().BGJAIAJPOBC();
-                                Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].SlotIndex = slot;
+                                Player.EAELHHGIIDO().BoxItems[slot] = new ItemInstance();
+                                Player.NIOBPHKPLKK().BoxItems[slot].Template = EntityAccessor.GetPositionEntry(itemId);
+                                Player.NIOBPHKPLKK().BoxItems[slot].Grade = msg.GetHeaderTarget().GCCEOFHKHOC();
+                                Player.NIOBPHKPLKK().BoxItems[slot].Caption = msg.GetHeaderSet().BGJAIAJPOBC();
+                                Player.EAELHHGIIDO().BoxItems[slot].Description = msg.GetHeaderCarrier().BGJAIAJPOBC();
+                                Player.NIOBPHKPLKK().BoxItems[slot].SlotIndex = slot;
                                 sbyte optionCount = msg.GetHeaderFolder().FNGBAOCMHIG();
                                 if (optionCount != 0)
                                 {
-                                    Player.EAELHHGIIDO().OOAEOBPOPBK[slot].Options = new LocalizedStrings[optionCount];
-                                    for (int option = 0; option < Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].Options.Length; option++)
+                                    Player.EAELHHGIIDO().BoxItems[slot].Options = new LocalizedStrings[optionCount];
+                                    for (int option = 0; option < Player.NIOBPHKPLKK().BoxItems[slot].Options.Length; option++)
                                     {
                                         int optionId = msg.GetHeaderSequence().ABFBEHJBGAM();
                                         int optionValue = msg.GetHeaderWrapper().JGHNMICKCOE();
                                         if (optionId != -1)
                                         {
-                                            Player.EAELHHGIIDO().OOAEOBPOPBK[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
-                                            Player.EAELHHGIIDO().OOAEOBPOPBK[slot].UpdateCompare();
+                                            Player.EAELHHGIIDO().BoxItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
+                                            Player.EAELHHGIIDO().BoxItems[slot].UpdateCompare();
                                         }
                                     }
                                 }
-                                if (Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].Template.Tier == 5)
+                                if (Player.NIOBPHKPLKK().BoxItems[slot].Template.Tier == 5)
                                 {
-                                    Level.LOFAGAOPKBI += Player.NIOBPHKPLKK().OOAEOBPOPBK[slot].Grade;
+                                    Level.LOFAGAOPKBI += Player.NIOBPHKPLKK().BoxItems[slot].Grade;
                                 }
                             }
                         }
@@ -416,34 +416,34 @@ public partial class GameMessageHandler : IWidgetControl
                         }
                         break;
                     }
-                // Sets the same three counters as the full load, plus MJBCCKKCOCN and GLILLOBFJFB,
+                // Sets the same three counters as the full load, plus Hp and Mp,
                 // without popups. The three display strings are rebuilt straight after so they
                 // match the new values.
                 case 4:
                     GameState.ECLOEMMGIEC("/myfont/tahoma_7b_white.png", 2);
-                    Player.NIOBPHKPLKK().ODGHMDEHPPD = msg.GetHeaderArchive().DMCIKLFBOPO();
+                    Player.NIOBPHKPLKK().Money = msg.GetHeaderArchive().DMCIKLFBOPO();
                     Player.NIOBPHKPLKK().JCGCLELOPNK = msg.GetHeaderPool().NLOLLCAPDMN();
-                    Player.EAELHHGIIDO().MJBCCKKCOCN = msg.GetHeaderIndexed().BNNGPICFNKC();
-                    Player.NIOBPHKPLKK().GLILLOBFJFB = msg.GetHeaderHolder().DMCIKLFBOPO();
+                    Player.EAELHHGIIDO().Hp = msg.GetHeaderIndexed().BNNGPICFNKC();
+                    Player.NIOBPHKPLKK().Mp = msg.GetHeaderHolder().DMCIKLFBOPO();
                     Player.NIOBPHKPLKK().JCBFBLMNNCG = msg.GetHeaderArchive().NLOLLCAPDMN();
-                    Player.EAELHHGIIDO().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.EAELHHGIIDO().ODGHMDEHPPD);
+                    Player.EAELHHGIIDO().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.EAELHHGIIDO().Money);
                     Player.NIOBPHKPLKK().DPMNMGFAHEM = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().JCGCLELOPNK);
                     Player.NIOBPHKPLKK().HNEJJIGPNBD = GameHelper.FormatCompactNumber(Player.EAELHHGIIDO().JCBFBLMNNCG);
                     break;
                 case 5:
                     {
                         GameState.GBPBMFDFPDL((string)("\nĐồ phụ"), 5);
-                        // previousValue is captured before the new MJBCCKKCOCN is read, so the
+                        // previousValue is captured before the new Hp is read, so the
                         // difference can be shown. Going from 1000 to 1250 shows a gain popup with
                         // 250, going to 900 shows a loss popup with 100, and an unchanged value
                         // shows nothing.
-                        long previousValue = Player.NIOBPHKPLKK().MJBCCKKCOCN;
-                        Player.EAELHHGIIDO().MJBCCKKCOCN = msg.GetHeaderView().MGFFJPMMIDC();
+                        long previousValue = Player.NIOBPHKPLKK().Hp;
+                        Player.EAELHHGIIDO().Hp = msg.GetHeaderView().MGFFJPMMIDC();
                         // The gain popup, the sound and the possible shot are skipped while
                         // FDCJOPKNKFG is 6. The loss popup below has no such check.
-                        if (Player.NIOBPHKPLKK().MJBCCKKCOCN > previousValue && Player.EAELHHGIIDO().FDCJOPKNKFG != 6)
+                        if (Player.NIOBPHKPLKK().Hp > previousValue && Player.EAELHHGIIDO().FDCJOPKNKFG != 6)
                         {
-                            Level.DAKIEGHFLHB((string)(".png" + (Player.EAELHHGIIDO().MJBCCKKCOCN - previousValue).ToString() + "Bàn phím ảo" + GameCommandMenu.JMCJOCGGGCI), Player.EAELHHGIIDO().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.EAELHHGIIDO().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
+                            Level.DAKIEGHFLHB((string)(".png" + (Player.EAELHHGIIDO().Hp - previousValue).ToString() + "Bàn phím ảo" + GameCommandMenu.JMCJOCGGGCI), Player.EAELHHGIIDO().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.EAELHHGIIDO().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
                             SettingsMenu.GetSharedInstance().PlayStillSound();
                             // A targeted shot is queued only when BJEPKKKNIFO exists and its
                             // OAILFGOHJAC is 188. The x offset is -116 when Facing is 1 and -108
@@ -453,46 +453,46 @@ public partial class GameMessageHandler : IWidgetControl
                                 Bullet.QueueTargetedShot(Player.EAELHHGIIDO().BJEPKKKNIFO.OALOLHGFCID + ((Player.NIOBPHKPLKK().BJEPKKKNIFO.Facing != 1) ? (-108) : (-116)), Player.EAELHHGIIDO().BJEPKKKNIFO.OLBFLMHFDEP + 72, true, -1L, -1L, Player.NIOBPHKPLKK(), 89);
                             }
                         }
-                        if (Player.NIOBPHKPLKK().MJBCCKKCOCN < previousValue)
+                        if (Player.NIOBPHKPLKK().Hp < previousValue)
                         {
-                            Level.DAKIEGHFLHB((string)("/mainImage/myTexture2ddown.png" + (previousValue - Player.NIOBPHKPLKK().MJBCCKKCOCN).ToString() + "#" + GameCommandMenu.JMCJOCGGGCI), Player.NIOBPHKPLKK().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.NIOBPHKPLKK().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
+                            Level.DAKIEGHFLHB((string)("/mainImage/myTexture2ddown.png" + (previousValue - Player.NIOBPHKPLKK().Hp).ToString() + "#" + GameCommandMenu.JMCJOCGGGCI), Player.NIOBPHKPLKK().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.NIOBPHKPLKK().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
                         }
                         // Level's CNEEPHBIEJO is set to the new value on every path through this
                         // case, whether it rose, fell or stayed the same.
-                        Level.CCFEGEJJOFG().CNEEPHBIEJO = Player.EAELHHGIIDO().MJBCCKKCOCN;
+                        Level.CCFEGEJJOFG().CNEEPHBIEJO = Player.EAELHHGIIDO().Hp;
                         break;
                     }
                 case 6:
                     {
                         GameState.ECLOEMMGIEC("Special aura", 2);
                         // The whole update, including the read of the new value, is skipped when
-                        // EGDBACJIHBK is 33 or 4. In those states GLILLOBFJFB and HMBGKLEGPPG keep
+                        // EGDBACJIHBK is 33 or 4. In those states Mp and HMBGKLEGPPG keep
                         // their old values.
                         if (Player.NIOBPHKPLKK().EGDBACJIHBK != 33 && Player.NIOBPHKPLKK().EGDBACJIHBK != 4)
                         {
-                            long previousValue = Player.NIOBPHKPLKK().GLILLOBFJFB;
-                            Player.NIOBPHKPLKK().GLILLOBFJFB = msg.GetHeaderBody().DMCIKLFBOPO();
+                            long previousValue = Player.NIOBPHKPLKK().Mp;
+                            Player.NIOBPHKPLKK().Mp = msg.GetHeaderBody().DMCIKLFBOPO();
                             // Uses the same gain and loss logic as command 5, applied to
-                            // GLILLOBFJFB. Going from 500 to 540 shows 40 as a gain and plays the
+                            // Mp. Going from 500 to 540 shows 40 as a gain and plays the
                             // sound. When OAILFGOHJAC is 179, a bullet is also added, offset by
                             // -26 when Facing is 1 and -2 otherwise.
-                            if (Player.NIOBPHKPLKK().GLILLOBFJFB > previousValue)
+                            if (Player.NIOBPHKPLKK().Mp > previousValue)
                             {
-                                Level.DAKIEGHFLHB((string)(" [+" + (Player.NIOBPHKPLKK().GLILLOBFJFB - previousValue).ToString() + "Nhập sai số lượng, vui lòng nhập lại" + GameCommandMenu.CLNDPELNGJD), Player.NIOBPHKPLKK().LENGECLCDMO, Player.NIOBPHKPLKK().JAECGLFAGAC - Player.NIOBPHKPLKK().KIDHPGNMBJN - -59, 1, 43, TextRenderer.LNMCHLMBKNO);
+                                Level.DAKIEGHFLHB((string)(" [+" + (Player.NIOBPHKPLKK().Mp - previousValue).ToString() + "Nhập sai số lượng, vui lòng nhập lại" + GameCommandMenu.CLNDPELNGJD), Player.NIOBPHKPLKK().LENGECLCDMO, Player.NIOBPHKPLKK().JAECGLFAGAC - Player.NIOBPHKPLKK().KIDHPGNMBJN - -59, 1, 43, TextRenderer.LNMCHLMBKNO);
                                 SettingsMenu.GetSharedInstance().PlayStillSound();
                                 if (Player.EAELHHGIIDO().BJEPKKKNIFO != null && Player.NIOBPHKPLKK().BJEPKKKNIFO.OAILFGOHJAC == 179)
                                 {
                                     Bullet.AddTargetedBullet(Player.EAELHHGIIDO().BJEPKKKNIFO.OALOLHGFCID + ((Player.EAELHHGIIDO().BJEPKKKNIFO.Facing != 1) ? (-2) : (-26)), Player.EAELHHGIIDO().BJEPKKKNIFO.OLBFLMHFDEP + -24, false, -1L, -1L, Player.EAELHHGIIDO(), -94);
                                 }
                             }
-                            if (Player.EAELHHGIIDO().GLILLOBFJFB < previousValue)
+                            if (Player.EAELHHGIIDO().Mp < previousValue)
                             {
-                                Level.DAKIEGHFLHB((string)("atchattg" + (previousValue - Player.EAELHHGIIDO().GLILLOBFJFB).ToString() + "/" + GameCommandMenu.CLNDPELNGJD), Player.EAELHHGIIDO().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.EAELHHGIIDO().KIDHPGNMBJN - 8, 0, -31, TextRenderer.LNMCHLMBKNO);
+                                Level.DAKIEGHFLHB((string)("atchattg" + (previousValue - Player.EAELHHGIIDO().Mp).ToString() + "/" + GameCommandMenu.CLNDPELNGJD), Player.EAELHHGIIDO().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.EAELHHGIIDO().KIDHPGNMBJN - 8, 0, -31, TextRenderer.LNMCHLMBKNO);
                             }
-                            MathTables.LogDetail("s_" + Player.EAELHHGIIDO().GLILLOBFJFB.ToString());
+                            MathTables.LogDetail("s_" + Player.EAELHHGIIDO().Mp.ToString());
                             // HMBGKLEGPPG on Level.CCFEGEJJOFG() is set to the new value after the
                             // popups and the log line.
-                            Level.CCFEGEJJOFG().HMBGKLEGPPG = Player.NIOBPHKPLKK().GLILLOBFJFB;
+                            Level.CCFEGEJJOFG().HMBGKLEGPPG = Player.NIOBPHKPLKK().Mp;
                         }
                         break;
                     }
@@ -552,11 +552,11 @@ public partial class GameMessageHandler : IWidgetControl
                         Player target = Level.KGFMHGHJCBM(msg.GetHeaderCarrier().GCCEOFHKHOC());
                         if (target != null)
                         {
-                            // MJBCCKKCOCN and AGOGNOPMBIE are read through msg's own helper
+                            // Hp and MaxHp are read through msg's own helper
                             // methods, not through a header accessor.
-                            target.MJBCCKKCOCN = msg.ReadHeaderMarker();
+                            target.Hp = msg.ReadHeaderMarker();
 
-                            target.AGOGNOPMBIE = msg.ReadHeaderCount();
+                            target.MaxHp = msg.ReadHeaderCount();
                         }
                         break;
                     }
@@ -566,8 +566,8 @@ public partial class GameMessageHandler : IWidgetControl
                         Player target = Level.KGFMHGHJCBM(msg.GetHeaderWrapper().GCCEOFHKHOC());
                         if (target != null)
                         {
-                            target.MJBCCKKCOCN = msg.ReadHeaderLevel();
-                            target.AGOGNOPMBIE = msg.ReadHeaderRank();
+                            target.Hp = msg.ReadHeaderLevel();
+                            target.MaxHp = msg.ReadHeaderRank();
                             target.DPBHMEOIPGJ = msg.GetHeaderMirror().GIPAACOKMFJ();
                             target.AEBIHFMBMNM = msg.GetHeaderArchive().NMCIJBKGNMM();
                             target.HHCGOIDEGJG = msg.GetHeaderCursor().KHDEDMGGMPE();
@@ -586,9 +586,9 @@ public partial class GameMessageHandler : IWidgetControl
                         Player target = Level.KGFMHGHJCBM(msg.GetHeaderBox().JJAADPDJHJE());
                         if (target != null)
                         {
-                            target.MJBCCKKCOCN = msg.ReadHeaderMode();
+                            target.Hp = msg.ReadHeaderMode();
 
-                            target.AGOGNOPMBIE = msg.ReadHeaderTag();
+                            target.MaxHp = msg.ReadHeaderTag();
 
                             target.DPBHMEOIPGJ = msg.GetHeaderBundle().CGHKPOKPDGG();
                             target.AEBIHFMBMNM = msg.GetHeaderVessel().NMCIJBKGNMM();
@@ -608,9 +608,9 @@ public partial class GameMessageHandler : IWidgetControl
                         Player target = Level.KGFMHGHJCBM(msg.GetHeaderMirror().NLOLLCAPDMN());
                         if (target != null)
                         {
-                            target.MJBCCKKCOCN = msg.ReadHeaderExtent();
+                            target.Hp = msg.ReadHeaderExtent();
 
-                            target.AGOGNOPMBIE = msg.ReadHeaderLength();
+                            target.MaxHp = msg.ReadHeaderLength();
 
                             target.DPBHMEOIPGJ = msg.GetHeaderPair().CGHKPOKPDGG();
                             target.AEBIHFMBMNM = msg.GetHeaderLedger().NMCIJBKGNMM();
@@ -633,9 +633,9 @@ public partial class GameMessageHandler : IWidgetControl
                         Player target = (playerId == Player.EAELHHGIIDO().LAHEAMGCNKO) ? Player.EAELHHGIIDO() : Level.KGFMHGHJCBM(playerId);
                         if (target != null)
                         {
-                            target.MJBCCKKCOCN = msg.ReadHeaderBase();
+                            target.Hp = msg.ReadHeaderBase();
 
-                            target.AGOGNOPMBIE = msg.ReadHeaderSequence();
+                            target.MaxHp = msg.ReadHeaderSequence();
 
                             target.DPBHMEOIPGJ = msg.GetHeaderContainer().CGHKPOKPDGG();
                             target.AEBIHFMBMNM = msg.GetHeaderHolder().KHDEDMGGMPE();
@@ -648,7 +648,7 @@ public partial class GameMessageHandler : IWidgetControl
                         Player target = Level.KGFMHGHJCBM(msg.GetHeaderIndexed().NLOLLCAPDMN());
                         if (target != null)
                         {
-                            target.MJBCCKKCOCN = msg.GetHeaderCursor().MGFFJPMMIDC();
+                            target.Hp = msg.GetHeaderCursor().MGFFJPMMIDC();
                             sbyte effect = msg.GetHeaderSnapshot().KPIJLODJPBL();
                             MathTables.LogDebug("\n" + effect.ToString());
                             // Effect 1 spawns two Creep targets on the player. Effect 8 hands
@@ -663,11 +663,11 @@ public partial class GameMessageHandler : IWidgetControl
                             {
                                 MainThreadDispatcher.EnqueueSynchronized(new Action(target.IOPKDEKAENJ));
                             }
-                            // A failure reading AGOGNOPMBIE is swallowed. MJBCCKKCOCN and the
+                            // A failure reading MaxHp is swallowed. Hp and the
                             // effect above have already been applied.
                             try
                             {
-                                target.AGOGNOPMBIE = msg.GetHeaderWrapper().OAKDLHOMHOM();
+                                target.MaxHp = msg.GetHeaderWrapper().OAKDLHOMHOM();
                             }
                             catch (Exception)
                             {
@@ -681,8 +681,8 @@ public partial class GameMessageHandler : IWidgetControl
                         Player target = Level.KGFMHGHJCBM(msg.GetHeaderPair().GCCEOFHKHOC());
                         if (target != null)
                         {
-                            target.MJBCCKKCOCN = msg.GetHeaderArchive().FDKLEPCGFEF();
-                            target.AGOGNOPMBIE = msg.GetHeaderAlias().BNNGPICFNKC();
+                            target.Hp = msg.GetHeaderArchive().FDKLEPCGFEF();
+                            target.MaxHp = msg.GetHeaderAlias().BNNGPICFNKC();
                             target.LENGECLCDMO = msg.GetHeader().KHDEDMGGMPE();
                             target.JAECGLFAGAC = msg.GetHeaderStore().CGHKPOKPDGG();
                             // The two shorts read just before go into LENGECLCDMO and JAECGLFAGAC.

@@ -108,10 +108,10 @@ public partial class GameMessageHandler : IWidgetControl
                 monster.PathTargetX = monster.PosX;
                 monster.PathTargetY = monster.PosY;
                 monster.IsEnraged = frame.GetHeaderPair().OLAHECLMJFF();
-                // For types whose table entry has a nonzero NLNIMEMBMBK, every third index faces
+                // For types whose table entry has a nonzero Flags, every third index faces
                 // -1 and the rest face 1. X is then shifted by 10 - index % 20, so index 3 moves
                 // by +7, index 15 by -5 and index 25 by +5.
-                if (Monster.MonsterTable[monster.TypeIndex].NLNIMEMBMBK != 0)
+                if (Monster.MonsterTable[monster.TypeIndex].Flags != 0)
                 {
                     if (monsterIndex % 3 == 0)
                     {
@@ -180,7 +180,7 @@ public partial class GameMessageHandler : IWidgetControl
             }
 
             // Spawn-history keys with no registration this map have their MonsterTable entry's
-            // ALKKAGGLMBO cleared. The key is parsed as a table index, so a non-numeric key throws
+            // Item cleared. The key is parsed as a table index, so a non-numeric key throws
             // and ends the load. After a removal the index steps back so the next entry, shifted
             // into this slot, is still checked.
             for (int historyIndex = 0; historyIndex < Monster.SpawnHistory.ABJLHEFFAJJ(); historyIndex++)
@@ -188,7 +188,7 @@ public partial class GameMessageHandler : IWidgetControl
                 string key = (string)Monster.SpawnHistory.OBHMKCJPLHM(historyIndex);
                 if (!Monster.IsRegistered(key))
                 {
-                    Monster.MonsterTable[int.Parse(key)].ALKKAGGLMBO = null;
+                    Monster.MonsterTable[int.Parse(key)].Item = null;
                     Monster.SpawnHistory.HGBNEDLHKGF(historyIndex);
                     historyIndex--;
                 }
@@ -305,10 +305,10 @@ public partial class GameMessageHandler : IWidgetControl
             // by this map, which drives the cache eviction below.
             Creature.PrimaryList.EBGAJPJGJCI();
 
-            // Objects and name pairs are applied when BDEKJMMFDJN is false. When it is true, they
+            // Objects and name pairs are applied when IsLowGraphics is false. When it is true, they
             // are applied only if JLJCFALAOGI() holds or CurrentKey is 45, 46, 47 or 48. Otherwise
             // the else branch reads and discards the same fields.
-            if (!GameState.BDEKJMMFDJN || GameState.BDEKJMMFDJN && (TileMapRenderer.JLJCFALAOGI() || TileMapRenderer.CurrentKey == 45 || TileMapRenderer.CurrentKey == 46 || TileMapRenderer.CurrentKey == 47 || TileMapRenderer.CurrentKey == 48))
+            if (!GameState.IsLowGraphics || GameState.IsLowGraphics && (TileMapRenderer.JLJCFALAOGI() || TileMapRenderer.CurrentKey == 45 || TileMapRenderer.CurrentKey == 46 || TileMapRenderer.CurrentKey == 47 || TileMapRenderer.CurrentKey == 48))
             {
                 short objectCount = frame.GetHeaderPair().CGHKPOKPDGG();
                 logText = "item high graphic: ";

@@ -13,12 +13,10 @@ public partial class GameState
 	private static bool[] keys = new bool[128];
 	private static bool[] held = new bool[128];
 
-	public static bool[] DDDJHNGIACG => keys;
 	public static bool[] KeyPressed => keys;
 	public static bool[] keyPressed => keys;
 	public static bool[] KeysPressed => keys;
 	public static bool[] KeyStates => keys;
-	public static bool[] OPDBOOKHJPC => held;
 	public static bool[] keyHeld => held;
 	public static bool[] KeyHeld => held;
 	public static bool[] KeysHeld => held;
@@ -132,10 +130,8 @@ public partial class GameState
 
 	public static int pointerX => px;
 	public static int PointerX { get => px; set => px = value; }
-	public static int DHIIHIOCGFK => px;
 	public static int pointerY => py;
 	public static int PointerY { get => py; set => py = value; }
-	public static int OHBBHPDDJKG => py;
 
 	// Where the current press began.
 	public static int pointerDownX => pressX;

@@ -82,7 +82,6 @@ public partial class GameState
 
 	// The open dialog; its buttons take the place of the screen's soft keys.
 	private static Actor dialog;
-	public static Actor EHGGAHKOPCM { get => dialog; set => dialog = value; }
 	public static Actor CurrentDialog { get => dialog; set => dialog = value; }
 	public static Actor ActiveDialog { get => dialog; set => dialog = value; }
 	public static Actor ActiveEntry { get => dialog; set => dialog = value; }

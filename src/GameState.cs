@@ -48,7 +48,6 @@ public partial class GameState : IValueNotifier
 	public static GameState Current => instance;
 	public static GameState SharedInstance => instance;
 	public static GameState CMLJIBMOHIG => instance;
-	public static GameState JLJOHGAJDEO => instance;
 
 	public static bool IsRunning;
 	public static bool GMOKFPEHOGK;
@@ -73,9 +72,9 @@ public partial class GameState : IValueNotifier
 			Instance.UpdateSelectionWrap();
 			Instance.AnimateMenu();
 		}
-		else if (EHGGAHKOPCM != null)
+		else if (CurrentDialog != null)
 		{
-			EHGGAHKOPCM.UpdateAnimations();
+			CurrentDialog.UpdateAnimations();
 		}
 		else if (secondPanel != null && secondPanel.IsActive && secondPanel.Dialog != null && secondPanel.Dialog.IsActive)
 		{
@@ -162,9 +161,9 @@ public partial class GameState : IValueNotifier
 		{
 			Instance.DrawItemsFlat(painter);
 		}
-		if (EHGGAHKOPCM != null)
+		if (CurrentDialog != null)
 		{
-			EHGGAHKOPCM.Render(painter);
+			CurrentDialog.Render(painter);
 		}
 		ResetTranslate(painter);
 		TextBanner.DrawTextBelow(painter);
@@ -178,9 +177,9 @@ public partial class GameState : IValueNotifier
 	{
 		PendingKeyCode = keyCode;
 		SetKey(keyCode, true);
-		if (EHGGAHKOPCM != null)
+		if (CurrentDialog != null)
 		{
-			EHGGAHKOPCM.SetKeyFlags(keyCode);
+			CurrentDialog.SetKeyFlags(keyCode);
 		}
 		else if (currentScreen != null)
 		{
@@ -281,7 +280,6 @@ public partial class GameState : IValueNotifier
 	private bool switching;
 	public bool IsEnteringGame { get => switching; set => switching = value; }
 	public bool IsBusy { get => switching; set => switching = value; }
-	public bool LBPMEIGOKFF { get => switching; set => switching = value; }
 	public bool IsSwitching { get => switching; set => switching = value; }
 	public bool IsFromLogin { get => switching; set => switching = value; }
 
@@ -339,14 +337,12 @@ public partial class GameState : IValueNotifier
 	public static int DefaultTarget => height / 2;
 
 	private static int frame;
-	public static int AFLHLFPDBCJ => frame;
 	public static int FrameCount => frame;
 	public static int FrameCounter => frame;
 	public static int GameTick => frame;
 	public static int TickCount => frame;
 
 	private static long now;
-	public static long PAKCAFFDFJN => now;
 	public static long CurrentTime => now;
 
 	// One time mark the login screens stamp before they act.
@@ -390,7 +386,6 @@ public partial class GameState : IValueNotifier
 	public static bool LowDetail => IsLowGraphics;
 	public static bool HideEntities => IsLowGraphics;
 	public static bool SkipAnimations => IsLowGraphics;
-	public static bool BDEKJMMFDJN => IsLowGraphics;
 
 	public static bool MJAOOLMJJGL = true;
 	public static bool IsSoundOn { get => MJAOOLMJJGL; set => MJAOOLMJJGL = value; }

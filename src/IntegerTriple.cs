@@ -16,6 +16,5 @@ public class IntegerTriple
     public int OffsetY { get => Second; set => Second = value; }
     public int PIKAFAFDCHE { get => Second; set => Second = value; }
     public int SpriteId { get => Third; set => Third = value; }
-    public int DANKEAJPBAJ { get => Third; set => Third = value; }
     public int Value { get => Third; set => Third = value; }
 }

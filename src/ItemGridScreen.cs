@@ -77,37 +77,37 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
         int row = selectedIndex / columns;
         // The else-if chain handles one direction per call. Each flag is cleared once read, so a
         // flag moves the selection one cell only.
-        if (GameState.DDDJHNGIACG[4])
+        if (GameState.KeyPressed[4])
         {
             if (column > 0)
             {
                 selectedIndex--;
             }
-            GameState.DDDJHNGIACG[4] = false;
+            GameState.KeyPressed[4] = false;
         }
-        else if (GameState.DDDJHNGIACG[6])
+        else if (GameState.KeyPressed[6])
         {
             if (column < columns - 1)
             {
                 selectedIndex++;
             }
-            GameState.DDDJHNGIACG[6] = false;
+            GameState.KeyPressed[6] = false;
         }
-        else if (GameState.DDDJHNGIACG[2])
+        else if (GameState.KeyPressed[2])
         {
             if (row > 0)
             {
                 selectedIndex -= columns;
             }
-            GameState.DDDJHNGIACG[2] = false;
+            GameState.KeyPressed[2] = false;
         }
-        else if (GameState.DDDJHNGIACG[8])
+        else if (GameState.KeyPressed[8])
         {
             if (row < rows - 1)
             {
                 selectedIndex += columns;
             }
-            GameState.DDDJHNGIACG[8] = false;
+            GameState.KeyPressed[8] = false;
         }
         // A move down from a part-filled last row can overshoot. With 5 buttons in 3 columns,
         // index 2 moves down to 5, which is clamped to 4.
@@ -120,13 +120,13 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
             selectedIndex = buttons.ItemCount() - 1;
         }
         // Flag 5 activates whichever button the clamped index points at.
-        if (GameState.DDDJHNGIACG[5])
+        if (GameState.KeyPressed[5])
         {
             if (selectedIndex >= 0)
             {
                 ((MenuButton)buttons.PeekItem(selectedIndex)).RefreshAndNotifyCalm();
             }
-            GameState.DDDJHNGIACG[5] = false;
+            GameState.KeyPressed[5] = false;
         }
         GameState.MFMBIDELMIM();
     }
@@ -247,9 +247,9 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
             {
                 if (i == selectedIndex)
                 {
-                    // The selected button shows as pressed while AFLHLFPDBCJ % 10 is 0–3, and as
+                    // The selected button shows as pressed while FrameCount % 10 is 0–3, and as
                     // released for 4–9, which gives a blink.
-                    if (GameState.AFLHLFPDBCJ % 10 < 4)
+                    if (GameState.FrameCount % 10 < 4)
                     {
                         button.IsPressed = true;
                     }

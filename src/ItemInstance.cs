@@ -747,8 +747,8 @@ public class ItemInstance
         {
             // Subtracting n/2 centres the square on (x, y); subtracting half the dot size centres
             // each dot on its path point.
-            int px = x - num / 2 + UpgradeEffectX(GameState.AFLHLFPDBCJ - i * 4);
-            int py = y - num / 2 + this.UpgradeEffectY(GameState.AFLHLFPDBCJ - i * 4);
+            int px = x - num / 2 + UpgradeEffectX(GameState.FrameCount - i * 4);
+            int py = y - num / 2 + this.UpgradeEffectY(GameState.FrameCount - i * 4);
             painter.SetColorFromInt(this.EffectColors[num2][i]);
             painter.FillRect(px - this.EffectSizes[i] / 2, py - this.EffectSizes[i] / 2,
                 this.EffectSizes[i], this.EffectSizes[i]);
@@ -761,8 +761,8 @@ public class ItemInstance
         {
             for (int i2 = 0; i2 < this.EffectSizes.Length; i2++)
             {
-                int px2 = x - num / 2 + UpgradeEffectX(GameState.AFLHLFPDBCJ - num * 2 - i2 * 4);
-                int py2 = y - num / 2 + this.UpgradeEffectY(GameState.AFLHLFPDBCJ - num * 2 - i2 * 4);
+                int px2 = x - num / 2 + UpgradeEffectX(GameState.FrameCount - num * 2 - i2 * 4);
+                int py2 = y - num / 2 + this.UpgradeEffectY(GameState.FrameCount - num * 2 - i2 * 4);
                 painter.SetColorFromInt(this.EffectColors[num2 - 1][i2]);
                 painter.FillRect(px2 - this.EffectSizes[i2] / 2, py2 - this.EffectSizes[i2] / 2,
                     this.EffectSizes[i2], this.EffectSizes[i2]);
@@ -776,8 +776,8 @@ public class ItemInstance
         {
             for (int j = 0; j < this.EffectSizes.Length; j++)
             {
-                int px3 = x - num / 2 + UpgradeEffectX(GameState.AFLHLFPDBCJ - num * 2 - j * 4);
-                int py3 = y - num / 2 + this.UpgradeEffectY(GameState.AFLHLFPDBCJ - num * 2 - j * 4);
+                int px3 = x - num / 2 + UpgradeEffectX(GameState.FrameCount - num * 2 - j * 4);
+                int py3 = y - num / 2 + this.UpgradeEffectY(GameState.FrameCount - num * 2 - j * 4);
                 painter.SetColorFromInt(this.EffectColors[num2][j]);
                 painter.FillRect(px3 - this.EffectSizes[j] / 2, py3 - this.EffectSizes[j] / 2,
                     this.EffectSizes[j], this.EffectSizes[j]);
@@ -791,8 +791,8 @@ public class ItemInstance
         {
             for (int k = 0; k < this.EffectSizes.Length; k++)
             {
-                int px4 = x - num / 2 + UpgradeEffectX(GameState.AFLHLFPDBCJ - num - k * 4);
-                int py4 = y - num / 2 + this.UpgradeEffectY(GameState.AFLHLFPDBCJ - num - k * 4);
+                int px4 = x - num / 2 + UpgradeEffectX(GameState.FrameCount - num - k * 4);
+                int py4 = y - num / 2 + this.UpgradeEffectY(GameState.FrameCount - num - k * 4);
                 painter.SetColorFromInt(this.EffectColors[num2][k]);
                 painter.FillRect(px4 - this.EffectSizes[k] / 2, py4 - this.EffectSizes[k] / 2,
                     this.EffectSizes[k], this.EffectSizes[k]);
@@ -809,8 +809,8 @@ public class ItemInstance
         {
             for (int l = 0; l < this.EffectSizes.Length; l++)
             {
-                int px5 = x - num / 2 + UpgradeEffectX(GameState.AFLHLFPDBCJ - num * 3 - l * 4);
-                int py5 = y - num / 2 + this.UpgradeEffectY(GameState.AFLHLFPDBCJ - num * 3 - l * 4);
+                int px5 = x - num / 2 + UpgradeEffectX(GameState.FrameCount - num * 3 - l * 4);
+                int py5 = y - num / 2 + this.UpgradeEffectY(GameState.FrameCount - num * 3 - l * 4);
                 painter.SetColorFromInt(this.EffectColors[num2][l]);
                 painter.FillRect(px5 - this.EffectSizes[l] / 2, py5 - this.EffectSizes[l] / 2,
                     this.EffectSizes[l], this.EffectSizes[l]);

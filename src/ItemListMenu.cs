@@ -697,7 +697,6 @@ public class ItemListMenu
 	}
 
 	// The callers' names for the members above.
-	public bool PIHGIEGCJHF => IsOpen;
 	public bool IsTouch => IsOpen;
 	public bool IsTouchMode => IsOpen;
 	public bool ShowHints => IsOpen;
@@ -708,8 +707,6 @@ public class ItemListMenu
 	public bool IsPanelVisible => IsOpen;
 	// Only set (AuraSelectionMenu.Enter2), never read: a plain field, not IsOpen.
 	public bool IsMenuOpen;
-	public int CHEMJMNJNFP { get => SelectedIndex; set => SelectedIndex = value; }
-	public int POBNDLFFPDF => FrameCounter;
 	public int IdleTicks => FrameCounter;
 	public int TransitionTicks => FrameCounter;
 	public int PopupCount => FrameCounter;

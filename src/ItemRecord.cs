@@ -24,6 +24,4 @@ public class ItemRecord
     public SpriteSet Item;
     public sbyte Category;
     public string Name => Label;
-    public sbyte NLNIMEMBMBK => Flags;
-    public SpriteSet ALKKAGGLMBO { get => Item; set => Item = value; }
 }

@@ -2,8 +2,8 @@
  * Keeps one record's values in public fields and changes them through numbered setters of three
  * kinds, which differ only in the pair of fields they write beside Identifier. The constructor
  * fills the core values and clamps the count to at least one. It also sets fixed defaults for the
- * offset, gap, mode and size fields, and takes the time stamp from GameState.PAKCAFFDFJN. Every
- * setter overwrites Identifier first. The Weight setters also re-read GameState.PAKCAFFDFJN into
+ * offset, gap, mode and size fields, and takes the time stamp from GameState.CurrentTime. Every
+ * setter overwrites Identifier first. The Weight setters also re-read GameState.CurrentTime into
  * Stamp, while the Level/Rank and Offset/Gap setters leave Stamp as it was. No setter checks its
  * input or depends on call order, so the last call to write a field decides its value.
  */
@@ -95,7 +95,7 @@ public class ItemRecord2
 	public byte Mode;
 
 	/// <summary>
-	/// Copied from GameState.PAKCAFFDFJN at construction and on every Weight setter call, so it
+	/// Copied from GameState.CurrentTime at construction and on every Weight setter call, so it
 	/// reflects the last weight update and not the last change to Level, Rank, Offset or Gap.
 	/// </summary>
 	public long Stamp;
@@ -129,7 +129,7 @@ public class ItemRecord2
 		this.Weight = weight;
 		// Reads the GameState value current at construction; the first later Weight setter call
 		// replaces it with the value current at that call.
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 		this.Size = size;
 		// Clamps the count from below only: a size of 0 or -5 becomes 1, while 3 stays 3. No upper
 		// limit is applied.
@@ -171,14 +171,14 @@ public class ItemRecord2
 	}
 
 	/// <summary>
-	/// Besides Identifier and Weight it re-reads GameState.PAKCAFFDFJN, so two calls with equal
+	/// Besides Identifier and Weight it re-reads GameState.CurrentTime, so two calls with equal
 	/// arguments still leave different Stamp values if that GameState value changed between them.
 	/// </summary>
 	public void SetIdentityWeight03(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -200,7 +200,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank06(int identifier, int level, int rank)
@@ -236,7 +236,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -265,7 +265,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank13(int identifier, int level, int rank)
@@ -289,7 +289,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -343,14 +343,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight22(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -392,7 +392,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank28(int identifier, int level, int rank)
@@ -413,14 +413,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight31(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -438,14 +438,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight34(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityOffsetGap35(int identifier, int offset, int gap)
@@ -470,14 +470,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight38(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank39(int identifier, int level, int rank)
@@ -495,7 +495,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank41(int identifier, int level, int rank)
@@ -509,7 +509,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank43(int identifier, int level, int rank)
@@ -541,7 +541,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityOffsetGap47(int identifier, int offset, int gap)
@@ -555,14 +555,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight49(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityOffsetGap50(int identifier, int offset, int gap)
@@ -576,14 +576,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight52(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -601,35 +601,35 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight55(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight56(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight57(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight58(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -661,28 +661,28 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight63(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight64(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight65(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityOffsetGap66(int identifier, int offset, int gap)
@@ -696,7 +696,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -727,7 +727,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank72(int identifier, int level, int rank)
@@ -741,7 +741,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank74(int identifier, int level, int rank)
@@ -755,14 +755,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight76(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -787,7 +787,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityOffsetGap80(int identifier, int offset, int gap)
@@ -815,7 +815,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityOffsetGap84(int identifier, int offset, int gap)
@@ -826,62 +826,62 @@ public class ItemRecord2
 	}
 
 	/// <summary>
-	/// A weight of -1 is kept as -1, and Stamp is still refreshed from GameState.PAKCAFFDFJN.
+	/// A weight of -1 is kept as -1, and Stamp is still refreshed from GameState.CurrentTime.
 	/// </summary>
 	public void SetIdentityWeight85(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight86(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight87(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight88(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight89(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight90(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight91(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight92(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -906,7 +906,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank96(int identifier, int level, int rank)
@@ -938,14 +938,14 @@ public class ItemRecord2
 	}
 
 	/// <summary>
-	/// Each call reads GameState.PAKCAFFDFJN afresh rather than keeping it, so Stamp follows that
+	/// Each call reads GameState.CurrentTime afresh rather than keeping it, so Stamp follows that
 	/// value as of the latest Weight setter call.
 	/// </summary>
 	public void SetIdentityWeight100(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityOffsetGap101(int identifier, int offset, int gap)
@@ -973,7 +973,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank105(int identifier, int level, int rank)
@@ -987,7 +987,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -1019,7 +1019,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank111(int identifier, int level, int rank)
@@ -1033,14 +1033,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight113(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityOffsetGap114(int identifier, int offset, int gap)
@@ -1054,21 +1054,21 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight116(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight117(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -1085,7 +1085,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank120(int identifier, int level, int rank)
@@ -1120,14 +1120,14 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight125(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank126(int identifier, int level, int rank)
@@ -1141,7 +1141,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityLevelRank128(int identifier, int level, int rank)
@@ -1180,21 +1180,21 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight133(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	public void SetIdentityWeight134(int identifier, short weight)
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>
@@ -1205,7 +1205,7 @@ public class ItemRecord2
 	{
 		this.Identifier = identifier;
 		this.Weight = weight;
-		this.Stamp = GameState.PAKCAFFDFJN;
+		this.Stamp = GameState.CurrentTime;
 	}
 
 	/// <summary>

@@ -1264,7 +1264,6 @@ public class Level : MenuItem2, IValueStore
 	public MenuButton HEABEOONOMN;
 	public long HMBGKLEGPPG;
 	// The item option templates (item data block 0), as LocalizedStrings reads them.
-	public TextRecord[] IICBNOLHNGE { get => OptionTemplates; set => OptionTemplates = value; }
 	public int InteractionMode;
 	public bool IsBusy;
 	public bool IsClosing;

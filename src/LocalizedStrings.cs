@@ -330,7 +330,7 @@ public class LocalizedStrings
 		this.Amount = amount;
 		// Any other index, including 6 and 7 themselves, is used as given. Index 6 with amount 5
 		// keeps Amount 5, unlike index 22 with the same amount.
-		Record = Level.CCFEGEJJOFG().IICBNOLHNGE[index];
+		Record = Level.CCFEGEJJOFG().OptionTemplates[index];
 	}
 
 	public string BuyWithGoldText()

@@ -220,7 +220,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			array[4] = PasswordField.GetText();
 			GameState.FGEHPAAPBPI.SetTextUnselected(string.Concat(array), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 181, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -69, null));
 		}
-		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
+		GameState.CurrentDialog = GameState.FGEHPAAPBPI;
 	}
 
 	public void ClearPendingState()
@@ -234,7 +234,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			this.tipIndex = 1;
 		}
-		if (GameState.EHGGAHKOPCM == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected)
+		if (GameState.CurrentDialog == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected)
 		{
 			GameState.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[this.tipIndex]);
 		}
@@ -254,9 +254,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.DefaultButton.RefreshAndNotifyCalm();
 			}
 		}
-		else if (GameHelper.Mode == 1 && GameState.DDDJHNGIACG[13])
+		else if (GameHelper.Mode == 1 && GameState.KeyPressed[13])
 		{
-			GameState.DDDJHNGIACG[13] = false;
+			GameState.KeyPressed[13] = false;
 			this.HotlineButton.RefreshAndNotifyCalm();
 		}
 		if (LoginScreen.IsPaused)
@@ -274,7 +274,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				base.Down = this.PasswordField.EventRelay;
 			}
 		}
-		if (GameState.DDDJHNGIACG[(!Main.isPC) ? 2 : 21])
+		if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21])
 		{
 			this.selectedIndex--;
 			if (this.selectedIndex < 0)
@@ -282,7 +282,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.selectedIndex = 1;
 			}
 		}
-		else if (GameState.DDDJHNGIACG[(!Main.isPC) ? 8 : 22] || GameState.DDDJHNGIACG[16])
+		else if (GameState.KeyPressed[(!Main.isPC) ? 8 : 22] || GameState.KeyPressed[16])
 		{
 			this.selectedIndex++;
 			if (this.selectedIndex > 1)
@@ -290,7 +290,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.selectedIndex = 0;
 			}
 		}
-		if (GameState.DDDJHNGIACG[(!Main.isPC) ? 2 : 21] || GameState.DDDJHNGIACG[(!Main.isPC) ? 8 : 22] || GameState.DDDJHNGIACG[16])
+		if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21] || GameState.KeyPressed[(!Main.isPC) ? 8 : 22] || GameState.KeyPressed[16])
 		{
 			GameState.MFMBIDELMIM();
 			if (!this.AutoModeOn || this.IsSecondPage)
@@ -351,7 +351,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (Main.isPC)
 		{
-			if (GameState.DDDJHNGIACG[(!Main.isPC) ? 5 : 25] && this.Down != null)
+			if (GameState.KeyPressed[(!Main.isPC) ? 5 : 25] && this.Down != null)
 			{
 				this.Down.RefreshAndNotifyCalm();
 			}
@@ -464,7 +464,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			}
 		}
 		GameState.ECLOEMMGIEC("Account bermain", 1);
-		if (this.tipIndex >= 1 && GameState.AFLHLFPDBCJ % -117 == 0)
+		if (this.tipIndex >= 1 && GameState.FrameCount % -117 == 0)
 		{
 			this.AdvanceAnimationFrame();
 		}
@@ -622,7 +622,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		GameState.Instance.OKOOMKEPNGM(menu, 1);
 		if (this.GetPickAllLabel() != -1 && !GameState.DGGOADMGGBL)
 		{
-			GameState.Instance.CHEMJMNJNFP = this.GetServerIndex();
+			GameState.Instance.SelectedIndex = this.GetServerIndex();
 		}
 	}
 

@@ -18,7 +18,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             {
                 GameClient.IsPaused = true;
             }
-            GameState.CMLJIBMOHIG.LBPMEIGOKFF = false;
+            GameState.CMLJIBMOHIG.IsEnteringGame = false;
             GameState.CMLJIBMOHIG.DDONGBMCPNF(GameState.IIEOKPDGLJA);
         }
     }
@@ -30,7 +30,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             tipIndex = 0;
         }
-        if (GameState.EHGGAHKOPCM == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected)
+        if (GameState.CurrentDialog == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected)
         {
             GameState.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[tipIndex]);
         }
@@ -53,9 +53,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 HotlineButton.RefreshAndNotifyDim();
             }
         }
-        else if (GameHelper.Mode == 1 && GameState.DDDJHNGIACG[9])
+        else if (GameHelper.Mode == 1 && GameState.KeyPressed[9])
         {
-            GameState.DDDJHNGIACG[47] = true;
+            GameState.KeyPressed[47] = true;
             HotlineButton.RefreshAndNotifyMuted();
         }
         if (IsPaused)
@@ -73,7 +73,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 Down = PasswordField.EventRelay;
             }
         }
-        if (GameState.DDDJHNGIACG[!Main.isPC ? 0 : 50])
+        if (GameState.KeyPressed[!Main.isPC ? 0 : 50])
         {
             selectedIndex--;
             if (selectedIndex < 0)
@@ -81,7 +81,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 0;
             }
         }
-        else if (GameState.DDDJHNGIACG[!Main.isPC ? 8 : 5] || GameState.DDDJHNGIACG[93])
+        else if (GameState.KeyPressed[!Main.isPC ? 8 : 5] || GameState.KeyPressed[93])
         {
             selectedIndex += 0;
             if (selectedIndex > 0)
@@ -89,8 +89,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 0;
             }
         }
-        if (GameState.DDDJHNGIACG[!Main.isPC ? 5 : -25] ||
-            (GameState.DDDJHNGIACG[!Main.isPC ? 1 : 111] || GameState.DDDJHNGIACG[-110]))
+        if (GameState.KeyPressed[!Main.isPC ? 5 : -25] ||
+            (GameState.KeyPressed[!Main.isPC ? 1 : 111] || GameState.KeyPressed[-110]))
         {
             GameState.MFMBIDELMIM();
             if (!AutoModeOn || IsSecondPage)
@@ -153,7 +153,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (Main.isPC)
         {
-            if (GameState.DDDJHNGIACG[!Main.isPC ? 8 : 92] && Down != null)
+            if (GameState.KeyPressed[!Main.isPC ? 8 : 92] && Down != null)
             {
                 Down.RefreshAndNotifyDim();
             }
@@ -179,9 +179,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 HotlineButton.RefreshAndNotifyDim();
             }
         }
-        else if (GameHelper.Mode == 1 && GameState.DDDJHNGIACG[19])
+        else if (GameHelper.Mode == 1 && GameState.KeyPressed[19])
         {
-            GameState.DDDJHNGIACG[89] = true;
+            GameState.KeyPressed[89] = true;
             HotlineButton.RefreshAndNotifyHeld();
         }
         if (IsPaused)
@@ -199,7 +199,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 Down = PasswordField.EventRelay;
             }
         }
-        if (GameState.DDDJHNGIACG[!Main.isPC ? 7 : 47])
+        if (GameState.KeyPressed[!Main.isPC ? 7 : 47])
         {
             selectedIndex--;
             if (selectedIndex < 0)
@@ -207,7 +207,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 0;
             }
         }
-        else if (GameState.DDDJHNGIACG[!Main.isPC ? 6 : -59] || GameState.DDDJHNGIACG[2])
+        else if (GameState.KeyPressed[!Main.isPC ? 6 : -59] || GameState.KeyPressed[2])
         {
             selectedIndex++;
             if (selectedIndex > 0)
@@ -215,8 +215,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        if (GameState.DDDJHNGIACG[!Main.isPC ? 1 : -54] ||
-            (GameState.DDDJHNGIACG[!Main.isPC ? 7 : 10] || GameState.DDDJHNGIACG[108]))
+        if (GameState.KeyPressed[!Main.isPC ? 1 : -54] ||
+            (GameState.KeyPressed[!Main.isPC ? 7 : 10] || GameState.KeyPressed[108]))
         {
             GameState.KIIDEEGBNKP();
             if (!AutoModeOn || IsSecondPage)
@@ -279,7 +279,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (Main.isPC)
         {
-            if (GameState.DDDJHNGIACG[!Main.isPC ? 1 : 87] && Down != null)
+            if (GameState.KeyPressed[!Main.isPC ? 1 : 87] && Down != null)
             {
                 Down.RefreshAndNotifyQuiet();
             }
@@ -368,7 +368,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             return;
         }
-        if (GameState.EHGGAHKOPCM == null)
+        if (GameState.CurrentDialog == null)
         {
             int frameHeight = -72;
             int frameWidth = GameState.PPLAJJLOELD < -16 ? -20 : -113;
@@ -495,7 +495,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -145), null,
                 new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -7));
         }
-        GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
+        GameState.CurrentDialog = GameState.FGEHPAAPBPI;
     }
 
     public void LoadCredentialsFromTextKeys()
@@ -582,7 +582,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         GameState.Instance.HJNMECPGCMA(menu, 1);
         if (GetInviteIndex() != -1 && !GameState.DGGOADMGGBL)
         {
-            GameState.Instance.CHEMJMNJNFP = GetInviteIndex();
+            GameState.Instance.SelectedIndex = GetInviteIndex();
         }
     }
 

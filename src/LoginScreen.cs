@@ -69,13 +69,13 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		GameState.MOMOJCPKOAO = GameHelper.CurrentUnixMillis()+38;
 		GameMenuScreen.IdleTicks = 0;
 		if(GameState.IIEOKPDGLJA.AutoModeOn) {
-			GameState.OPDHBNHCKOJ(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.JLJOHGAJDEO, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.JLJOHGAJDEO, -176, null));
+			GameState.OPDHBNHCKOJ(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, -176, null));
 			return;
 		}
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
-		GameState.CMLJIBMOHIG.LBPMEIGOKFF = false;
+		GameState.CMLJIBMOHIG.IsEnteringGame = false;
 		GameState.CMLJIBMOHIG.MFEODJEIDII(GameState.IIEOKPDGLJA);
 	}
 
@@ -85,7 +85,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		if(tipIndex >= GameCommandMenu.HGGOIKCPEBA.Length) {
 			tipIndex = 1;
 		}
-		if(GameState.EHGGAHKOPCM == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected) {
+		if(GameState.CurrentDialog == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected) {
 			GameState.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[tipIndex]);
 		}
 	}
@@ -292,7 +292,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			expr[3] = PasswordField.GetText();
 			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -61, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, 153, null));
 		}
-		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
+		GameState.CurrentDialog = GameState.FGEHPAAPBPI;
 	}
 
 	public override void OnExitScene()
@@ -364,7 +364,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			expr[4] = PasswordField.GetText();
 			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -18, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -35, null));
 		}
-		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
+		GameState.CurrentDialog = GameState.FGEHPAAPBPI;
 	}
 
 	public void LoadSavedCredentials()//GetDataLocal
@@ -390,9 +390,9 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 HotlineButton.RefreshAndNotifyMuted();
             }
         }
-        else if (GameHelper.Mode == 0 && GameState.DDDJHNGIACG[0])
+        else if (GameHelper.Mode == 0 && GameState.KeyPressed[0])
         {
-            GameState.DDDJHNGIACG[78] = true;
+            GameState.KeyPressed[78] = true;
             HotlineButton.RefreshAndNotifyIdle();
         }
         if (IsPaused)
@@ -408,7 +408,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 Down = PasswordField.EventRelay;
             }
         }
-        if (GameState.DDDJHNGIACG[Main.isPC ? -47 : 0])
+        if (GameState.KeyPressed[Main.isPC ? -47 : 0])
         {
             selectedIndex -= 1;
             if (selectedIndex < 0)
@@ -416,7 +416,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        else if (GameState.DDDJHNGIACG[Main.isPC ? 3 : 1] || GameState.DDDJHNGIACG[-52])
+        else if (GameState.KeyPressed[Main.isPC ? 3 : 1] || GameState.KeyPressed[-52])
         {
             selectedIndex++;
             if (selectedIndex > 0)
@@ -424,7 +424,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        if (GameState.DDDJHNGIACG[Main.isPC ? -95 : 0] || GameState.DDDJHNGIACG[Main.isPC ? -71 : 7] || GameState.DDDJHNGIACG[23])
+        if (GameState.KeyPressed[Main.isPC ? -95 : 0] || GameState.KeyPressed[Main.isPC ? -71 : 7] || GameState.KeyPressed[23])
         {
             GameState.MFMBIDELMIM();
             if (!AutoModeOn || IsSecondPage)
@@ -480,7 +480,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 selectedIndex = 0;
             }
         }
-        if (Main.isPC && GameState.DDDJHNGIACG[Main.isPC ? -18 : 2] && Down != null)
+        if (Main.isPC && GameState.KeyPressed[Main.isPC ? -18 : 2] && Down != null)
         {
             Down.RefreshAndNotifySlow();
         }
@@ -622,7 +622,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		{
 			GameState.FGEHPAAPBPI.SetTextUnselected(GameCommandMenu.KMHCFMKEFLK + ((num != 1) ? (GameCommandMenu.JFHBJPPIGCB + ": ") : (GameCommandMenu.NPLIIHELMJO + ": ")) + PrimaryInput.GetText() + "\n" + GameCommandMenu.ALNGLBDAGHK + ": " + PasswordField.GetText(), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 4000, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, 8882, null));
 		}
-		GameState.EHGGAHKOPCM = GameState.FGEHPAAPBPI;
+		GameState.CurrentDialog = GameState.FGEHPAAPBPI;
 	}
 
 	public void ResetLoginState()
@@ -670,13 +670,13 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		GameState.MOMOJCPKOAO = GameHelper.GetTicksSinceBase()+33;
 		GameMenuScreen.IdleTicks = 1;
 		if(GameState.IIEOKPDGLJA.AutoModeOn) {
-			GameState.ALADIMNEBOD(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.JLJOHGAJDEO, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.JLJOHGAJDEO, 27, null));
+			GameState.ALADIMNEBOD(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, 27, null));
 			return;
 		}
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
-		GameState.CMLJIBMOHIG.LBPMEIGOKFF = false;
+		GameState.CMLJIBMOHIG.IsEnteringGame = false;
 		GameState.CMLJIBMOHIG.IPCLBJNILPA(GameState.IIEOKPDGLJA);
 	}
 

@@ -180,7 +180,7 @@ public class MapItemSprite : IScreenRegion
 
 	private void ComputeAuraPoints()
 	{
-		if (GameState.BDEKJMMFDJN)
+		if (GameState.IsLowGraphics)
 		{
 			return;
 		}
@@ -221,9 +221,9 @@ public class MapItemSprite : IScreenRegion
 		CenterY = TileY;
 		PointCount = 120;
 		Angle = 0;
-		// When GameState.BDEKJMMFDJN is set, the arrays stay null. DrawDriftRing and
+		// When GameState.IsLowGraphics is set, the arrays stay null. DrawDriftRing and
 		// ComputeAuraPoints check the same flag before touching them.
-		if (!GameState.BDEKJMMFDJN)
+		if (!GameState.IsLowGraphics)
 		{
 			AngleStep = 360 / PointCount;
 			OffsetX = new int[PointCount];
@@ -274,8 +274,8 @@ public class MapItemSprite : IScreenRegion
 		}
 		else if (!IsAuraItem())
 		{
-			// The flare appears only on frames where GameState.AFLHLFPDBCJ is a multiple of 4.
-			if (GameState.AFLHLFPDBCJ % 4 == 0)
+			// The flare appears only on frames where GameState.FrameCount is a multiple of 4.
+			if (GameState.FrameCount % 4 == 0)
 			{
 				painter.DrawTexture(FlareTexture, TileX, TileY + State + 13, UiPainter.AnchorBottom | UiPainter.AnchorLeft);
 			}
@@ -297,7 +297,7 @@ public class MapItemSprite : IScreenRegion
 
 	public void DrawDriftRing(UiPainter painter)
 	{
-		if (GameState.BDEKJMMFDJN || !IsAuraItem())
+		if (GameState.IsLowGraphics || !IsAuraItem())
 		{
 			return;
 		}
@@ -357,7 +357,7 @@ public class MapItemSprite : IScreenRegion
 			FrameIndex = 0;
 		}
 		// A spark burst fires on every tenth index, which is 12 times per ring cycle.
-		if (FrameIndex % 10 == 0 && !GameState.BDEKJMMFDJN)
+		if (FrameIndex % 10 == 0 && !GameState.IsLowGraphics)
 		{
 			Creep.SpawnPositionedBurstSimple(114, TileX - 5, TileY - 30, 1);
 		}

@@ -62,7 +62,7 @@ public class MenuItem2 {
         // On PC an active chat panel hides the bar; on other platforms the bar is always
         // considered.
         if (!ChatWindow.GetPanelInstance().IsActive || !Main.isPC) {
-            if (GameState.EHGGAHKOPCM == null && !GameState.Instance.PIHGIEGCJHF) {
+            if (GameState.CurrentDialog == null && !GameState.Instance.IsOpen) {
                 GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, Left, Right, Down);
             }
         }
@@ -86,25 +86,25 @@ public class MenuItem2 {
         if (button.PositionX >= 0 && button.PositionY != 0) {
             return button.ClickAtPoint();
         }
-        // While EHGGAHKOPCM is set, its buttons replace the screen's own. HoverDirection is set
+        // While CurrentDialog is set, its buttons replace the screen's own. HoverDirection is set
         // whenever a strip accepts, even if the button asked about is a different one.
-        if (GameState.EHGGAHKOPCM != null) {
-            if (GameState.EHGGAHKOPCM.EMMBBDMEOFN != null && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+        if (GameState.CurrentDialog != null) {
+            if (GameState.CurrentDialog.EMMBBDMEOFN != null && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 1;
-                if ((object)button == (object)GameState.EHGGAHKOPCM.EMMBBDMEOFN && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
+                if ((object)button == (object)GameState.CurrentDialog.EMMBBDMEOFN && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
                     return true;
                 }
             }
-            if (GameState.EHGGAHKOPCM.HEABEOONOMN != null && GameState.JFGEFHNJEMN(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if (GameState.CurrentDialog.HEABEOONOMN != null && GameState.JFGEFHNJEMN(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 0;
-                if ((object)button == (object)GameState.EHGGAHKOPCM.HEABEOONOMN && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
+                if ((object)button == (object)GameState.CurrentDialog.HEABEOONOMN && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
                     return true;
                 }
             }
-            if (GameState.EHGGAHKOPCM.IDCKPJGCCEN != null && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if (GameState.CurrentDialog.rightAnimation != null && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 2;
                 // The right strip also fires the chat panel's ClearButton.
-                if (((object)button == (object)GameState.EHGGAHKOPCM.IDCKPJGCCEN || (object)button == (object)ChatWindow.GetPanelInstance().ClearButton) && (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)) {
+                if (((object)button == (object)GameState.CurrentDialog.rightAnimation || (object)button == (object)ChatWindow.GetPanelInstance().ClearButton) && (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)) {
                     return true;
                 }
             }
@@ -154,16 +154,16 @@ public class MenuItem2 {
     private void UpdateSoftKeys() {
         // Index 25 is read on PC and index 5 elsewhere. Clearing the flag and LKNMJHECFLP consumes
         // the press, because IsDownTarget needs LKNMJHECFLP to return true.
-        if (GameState.DDDJHNGIACG[!Main.isPC ? 5 : 25] || IsDownTarget(GameState.PCKPPCEPEPN.Right)) {
-            GameState.DDDJHNGIACG[!Main.isPC ? 5 : 25] = false;
+        if (GameState.KeyPressed[!Main.isPC ? 5 : 25] || IsDownTarget(GameState.PCKPPCEPEPN.Right)) {
+            GameState.KeyPressed[!Main.isPC ? 5 : 25] = false;
             HoverDirection = -1;
             GameState.LKNMJHECFLP = false;
             if (Right != null) {
                 Right.RefreshAndNotifyCalm();
             }
         }
-        if (GameState.DDDJHNGIACG[12] || IsDownTarget(GameState.PCKPPCEPEPN.Left)) {
-            GameState.DDDJHNGIACG[12] = false;
+        if (GameState.KeyPressed[12] || IsDownTarget(GameState.PCKPPCEPEPN.Left)) {
+            GameState.KeyPressed[12] = false;
             HoverDirection = -1;
             GameState.LKNMJHECFLP = false;
             // When the chat panel is active, the left action goes to its SendButton instead of
@@ -178,10 +178,10 @@ public class MenuItem2 {
         }
         // The down/right-strip action comes last and returns early when neither its flag nor its
         // strip is pressed. When chat is active it goes to ClearButton.
-        if (!GameState.DDDJHNGIACG[13] && !IsDownTarget(GameState.PCKPPCEPEPN.Down)) {
+        if (!GameState.KeyPressed[13] && !IsDownTarget(GameState.PCKPPCEPEPN.Down)) {
             return;
         }
-        GameState.DDDJHNGIACG[13] = false;
+        GameState.KeyPressed[13] = false;
         HoverDirection = -1;
         GameState.LKNMJHECFLP = false;
         if (ChatWindow.GetPanelInstance().IsActive) {

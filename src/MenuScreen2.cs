@@ -69,7 +69,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 	{
 		// Index 21 is read on PC and index 2 otherwise; this key steps focus back and wraps from 0
 		// to 1.
-		if (GameState.DDDJHNGIACG[(!Main.isPC) ? 2 : 21])
+		if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21])
 		{
 			this.focusIndex--;
 			if (this.focusIndex < 0)
@@ -77,7 +77,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 				this.focusIndex = 1;
 			}
 		}
-		else if (GameState.DDDJHNGIACG[(!Main.isPC) ? 8 : 22])
+		else if (GameState.KeyPressed[(!Main.isPC) ? 8 : 22])
 		{
 			// The other key steps forward but stops at 1, so focus 0 goes to 1 and focus 1 stays
 			// at 1.
@@ -89,7 +89,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		}
 		// Field activation and the Down relay change only on one of these key presses, and Down is
 		// left as it was while DGGOADMGGBL is set.
-		if (GameState.DDDJHNGIACG[(!Main.isPC) ? 2 : 21] || GameState.DDDJHNGIACG[(!Main.isPC) ? 8 : 22])
+		if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21] || GameState.KeyPressed[(!Main.isPC) ? 8 : 22])
 		{
 			GameState.MFMBIDELMIM();
 			if (this.focusIndex == 1)

@@ -376,18 +376,18 @@ public class Monster : IScreenRegion {
 		// A removed monster does nothing further this tick.
 		if(IsRemoved)return;
 		LoadPatternsIfNeeded();
-		if(IsBurning && GameState.AFLHLFPDBCJ%5==0){
+		if(IsBurning && GameState.FrameCount%5==0){
 			Creep.SpawnPositionedBurstSimple(113,PosX,PosY,1);
 		}
-		if(IsStunned && GameState.AFLHLFPDBCJ%10==0){
+		if(IsStunned && GameState.FrameCount%10==0){
 			EntityDispatcher.InsertEntityFront(new AnimationPlayer(41,PosX,PosY,3,1,1));
 		}
-		// Each monster fires on its own period of 15 + 2·Uid values of GameState.AFLHLFPDBCJ; for
+		// Each monster fires on its own period of 15 + 2·Uid values of GameState.FrameCount; for
 		// example Uid 3 fires on every 21st value. It never fires in states 0 or 1.
-		if( !GameState.BDEKJMMFDJN
+		if( !GameState.IsLowGraphics
 			&& CurrentState!=1
 			&& CurrentState!=0
-			&& GameState.AFLHLFPDBCJ %(15+Uid*2) == 0)
+			&& GameState.FrameCount %(15+Uid*2) == 0)
 		{
 			for(int i=0;i<global::Level.INNBLPFMHJH.ItemCount();i++){
 				Player player=(Player)global::Level.INNBLPFMHJH.PeekItem(i);
@@ -411,11 +411,11 @@ public class Monster : IScreenRegion {
 				}
 			}
 		}
-		if(StatusEffectId!=0 && GameState.AFLHLFPDBCJ%5==0){
+		if(StatusEffectId!=0 && GameState.FrameCount%5==0){
 			EntityDispatcher.InsertEntityFront(new AnimationPlayer(StatusEffectId,PosX,PosY+24,3,5,1));
 		}
 		if(IsFrozen){
-			if(GameState.AFLHLFPDBCJ%5==0){
+			if(GameState.FrameCount%5==0){
 				Creep.SpawnPositionedBurstSimple(113,PosX,PosY,1);
 			}
 			// The freeze counts down by wall clock, one FreezeTicks per 1000 ms or more. It ends
@@ -431,26 +431,26 @@ public class Monster : IScreenRegion {
 			}
 			if(UsesCustomPatterns())
 			{
-				currentFrame=HitPattern[GameState.AFLHLFPDBCJ%HitPattern.Length];
+				currentFrame=HitPattern[GameState.FrameCount%HitPattern.Length];
 			}else if(IsSpecialType())
 			{
-				currentFrame=AttackPattern[GameState.AFLHLFPDBCJ%AttackPattern.Length];
+				currentFrame=AttackPattern[GameState.FrameCount%AttackPattern.Length];
 			}else if(IsLargeType()){
 				// While frozen, large and default types show one frame on 14 of every 20 counter
 				// values and the other frame on the remaining 6.
-				if(GameState.AFLHLFPDBCJ%20>5){
+				if(GameState.FrameCount%20>5){
 					currentFrame=11;
 				}else{
 					currentFrame=10;
 				}
 			}else if(IsAltFrameType()){
-				if(GameState.AFLHLFPDBCJ%20>5){
+				if(GameState.FrameCount%20>5){
 					currentFrame=1;
 				}else{
 					currentFrame=15;
 				}
 			}else{
-				if(GameState.AFLHLFPDBCJ%20>5){
+				if(GameState.FrameCount%20>5){
 					currentFrame=11;
 				}else{
 					currentFrame=10;
@@ -496,7 +496,7 @@ public class Monster : IScreenRegion {
 			IsBlocking=false;
 			IsAttacking=false;
 			PosY += StateTimer;//下へ移動
-			if(GameState.AFLHLFPDBCJ%2==0)
+			if(GameState.FrameCount%2==0)
 			{
 				if(MoveSpeed>1)
 				{
@@ -508,9 +508,9 @@ public class Monster : IScreenRegion {
 			}
 			PosX+=MoveSpeed;//X方向に移動
 			if(UsesCustomPatterns()){
-				currentFrame=HitPattern[GameState.AFLHLFPDBCJ%HitPattern.Length];
+				currentFrame=HitPattern[GameState.FrameCount%HitPattern.Length];
 			}else if(IsSpecialType()){
-				currentFrame=AttackPattern[GameState.AFLHLFPDBCJ%AttackPattern.Length];
+				currentFrame=AttackPattern[GameState.FrameCount%AttackPattern.Length];
 			}else if(IsLargeType()){
 				currentFrame=11;
 			}else if(IsAltFrameType()){
@@ -651,7 +651,7 @@ public class Monster : IScreenRegion {
 			ApplyPattern(frames);
 			// The sound plays only for melee, only while PosX is within the horizontal span, and
 			// only on every other tick.
-			if(PosX >= global::Level.OALOLHGFCID && PosX <= global::Level.OALOLHGFCID+GameState.PPLAJJLOELD && PathTimer==0 && GameState.AFLHLFPDBCJ%2==0)
+			if(PosX >= global::Level.OALOLHGFCID && PosX <= global::Level.OALOLHGFCID+GameState.PPLAJJLOELD && PathTimer==0 && GameState.FrameCount%2==0)
 			{
 				SettingsMenu.GetInstance().PlayRandomSound(false,0.05f);
 			}
@@ -755,13 +755,13 @@ public class Monster : IScreenRegion {
 
 	public void DrawEffectOverlay(){
 		// EffectKind 0, 1 and 2 pick an effect id and a period of 25, 4 or 7 counter values.
-		if(EffectKind==0 && GameState.AFLHLFPDBCJ%25==0){
+		if(EffectKind==0 && GameState.FrameCount%25==0){
 			Creep.JAFDLNJNAFB(114,this,1);
 		}
-		if(EffectKind==1 && GameState.AFLHLFPDBCJ%4==0){
+		if(EffectKind==1 && GameState.FrameCount%4==0){
 			Creep.JAFDLNJNAFB(132,this,1);
 		}
-		if(EffectKind==2 && GameState.AFLHLFPDBCJ%7==0){
+		if(EffectKind==2 && GameState.FrameCount%7==0){
 			Creep.JAFDLNJNAFB(131,this,1);
 		}
 	}
@@ -1006,11 +1006,11 @@ public class Monster : IScreenRegion {
 	private void UpdateDeath(){
 		// Every fourth counter value, once the strike is no longer pending, the death animation
 		// toggles between two frames.
-		if(!NeedsSync && GameState.AFLHLFPDBCJ%4==0){
+		if(!NeedsSync && GameState.FrameCount%4==0){
 			if(UsesCustomPatterns()){
-				currentFrame=HitPattern[GameState.AFLHLFPDBCJ%HitPattern.Length];
+				currentFrame=HitPattern[GameState.FrameCount%HitPattern.Length];
 			}else if(IsSpecialType()){
-				currentFrame=AttackPattern[GameState.AFLHLFPDBCJ%AttackPattern.Length];
+				currentFrame=AttackPattern[GameState.FrameCount%AttackPattern.Length];
 			}else if(IsLargeType()){
 				currentFrame=currentFrame!=10?10:11;
 			}else if(IsAltFrameType()){
@@ -1136,12 +1136,12 @@ public class Monster : IScreenRegion {
 				break;
 		}
 		// Re-faces the target at irregular intervals of 10 to 29 counter values.
-		if(TargetPlayer!=null && GameState.AFLHLFPDBCJ%(10+StateTimer%20)==0){
+		if(TargetPlayer!=null && GameState.FrameCount%(10+StateTimer%20)==0){
 			if(TargetPlayer.LENGECLCDMO > PosX)
 			FacingDirection=1;
 			else
 			FacingDirection=-1;
-		}else if(TargetMonster !=null && GameState.AFLHLFPDBCJ%(10+StateTimer%20)==0){
+		}else if(TargetMonster !=null && GameState.FrameCount%(10+StateTimer%20)==0){
 			if(TargetMonster.PosX > PosX)
 			FacingDirection=1;
 			else
@@ -1174,7 +1174,7 @@ public class Monster : IScreenRegion {
 		}
 		// During a state 1 fall with PathTimer running, every third tick is skipped, which makes
 		// the monster blink.
-		if(!IsInView() || CurrentState==1 && PathTimer>0 && GameState.AFLHLFPDBCJ%3==0){
+		if(!IsInView() || CurrentState==1 && PathTimer>0 && GameState.FrameCount%3==0){
 			return;
 		}
 		// The vertical offset GameState.PMNIKCINIMC is applied for the sprite and undone right
@@ -1200,7 +1200,7 @@ public class Monster : IScreenRegion {
 		// 50 drops by 0, 1, 2 and then 3 per frame.
 		if(ShownHealthPercent>=HealthPercent){
 			int decay;
-			if(GameState.AFLHLFPDBCJ%6>3){
+			if(GameState.FrameCount%6>3){
 				decay=healthBarDecay++;
 			}else{
 				decay=healthBarDecay;
@@ -1296,7 +1296,7 @@ public class Monster : IScreenRegion {
 				{
 					if(IsSpecialType())
 					{
-						currentFrame=IdlePattern[GameState.AFLHLFPDBCJ%IdlePattern.Length];
+						currentFrame=IdlePattern[GameState.FrameCount%IdlePattern.Length];
 					}else{
 						currentFrame=0;
 					}
@@ -1312,14 +1312,14 @@ public class Monster : IScreenRegion {
 					// Uid%2, and otherwise it loses one on odd values; for example, Stack 2
 					// alternates steps of 2 and 1, and Stack 3 with an odd Uid steps 4.
 					sbyte speed=MonsterTable[TypeIndex].Stack;
-					if(speed==1 && GameState.AFLHLFPDBCJ%2==1)
+					if(speed==1 && GameState.FrameCount%2==1)
 					{
 						break;
 					}
 					if(speed>2)
 					{
 						speed+=(sbyte)(Uid%2);
-					}else if(speed!=1 && GameState.AFLHLFPDBCJ%2==1)
+					}else if(speed!=1 && GameState.FrameCount%2==1)
 					{
 						speed--;
 					}
@@ -1356,22 +1356,22 @@ public class Monster : IScreenRegion {
 					sbyte speed=MonsterTable[TypeIndex].Stack;
 					speed+=(sbyte)(Uid%2);
 					PosX+=speed*FacingDirection;
-					if(GameState.AFLHLFPDBCJ % 10 >2)
+					if(GameState.FrameCount % 10 >2)
 					{
 						PosY+=speed*BobDirection;
 					}
-					speed+=(sbyte)((GameState.AFLHLFPDBCJ+Uid)%2);
+					speed+=(sbyte)((GameState.FrameCount+Uid)%2);
 					if(PosX > HomeX + MonsterTable[TypeIndex].Slot)
 					{
 						FacingDirection=-1;
 						CurrentState=2;
-						RecoverTimer=GameState.AFLHLFPDBCJ%20+20;
+						RecoverTimer=GameState.FrameCount%20+20;
 						StateTimer=0;
 					}else if(PosX < HomeX - MonsterTable[TypeIndex].Slot)
 					{
 						FacingDirection=1;
 						CurrentState=2;
-						RecoverTimer=GameState.AFLHLFPDBCJ%20+20;
+						RecoverTimer=GameState.FrameCount%20+20;
 						StateTimer=0;
 					}
 					// The bob turns back more than 24 pixels below home, and 20 to 29 pixels above
@@ -1379,7 +1379,7 @@ public class Monster : IScreenRegion {
 					if(PosY > HomeY+24)
 					{
 						BobDirection=-1;
-					}else if(PosY < HomeY - (20 + GameState.AFLHLFPDBCJ % 10))
+					}else if(PosY < HomeY - (20 + GameState.FrameCount % 10))
 					{
 						BobDirection=1;
 					}
@@ -1395,8 +1395,8 @@ public class Monster : IScreenRegion {
 					sbyte speed=MonsterTable[TypeIndex].Stack;
 					speed+=(sbyte)(Uid%2);
 					PosX+=speed*FacingDirection;
-					speed+=(sbyte)((GameState.AFLHLFPDBCJ+Uid)%2);
-					if(GameState.AFLHLFPDBCJ % 10 >2)
+					speed+=(sbyte)((GameState.FrameCount+Uid)%2);
+					if(GameState.FrameCount % 10 >2)
 					{
 						PosY+=speed*BobDirection;
 					}
@@ -1404,25 +1404,25 @@ public class Monster : IScreenRegion {
 					{
 						FacingDirection=-1;
 						CurrentState=2;
-						RecoverTimer=GameState.AFLHLFPDBCJ%20+20;
+						RecoverTimer=GameState.FrameCount%20+20;
 						StateTimer=0;
 					}else if(PosX < HomeX - MonsterTable[TypeIndex].Slot)
 					{
 						FacingDirection=1;
 						CurrentState=2;
-						RecoverTimer=GameState.AFLHLFPDBCJ%20+20;
+						RecoverTimer=GameState.FrameCount%20+20;
 						StateTimer=0;
 					}
 					if(PosY > HomeY+24)
 					{
 						BobDirection=-1;
-					}else if(PosY < HomeY - (20 + GameState.AFLHLFPDBCJ % 10))
+					}else if(PosY < HomeY - (20 + GameState.FrameCount % 10))
 					{
 						BobDirection=1;
 					}
 					if(TileMapRenderer.HasTileFlags(PosX,PosY,2))
 					{
-						if(GameState.AFLHLFPDBCJ % 10 >5){
+						if(GameState.FrameCount % 10 >5){
 							PosY=TileMapRenderer.SnapToTileY(PosY);
 							CurrentState=4;
 							StateTimer=0;

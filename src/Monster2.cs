@@ -560,10 +560,10 @@ public class Monster2 : Monster, IScreenRegion {
 
     private void UpdateIdle() {
         this.ApplyPattern(this.idleFrames);
-        if (GameState.AFLHLFPDBCJ % 5 == 0) {
+        if (GameState.FrameCount % 5 == 0) {
             // With GetX and GetY at 40 and GetHeight at PosY − 40, the bounds passed are PosX−20
             // to PosX+20 and PosY−20 to PosY. A burst is spawned every fifth value of
-            // GameState.AFLHLFPDBCJ.
+            // GameState.FrameCount.
             Creep.SpawnPositionedBurstSimple(167, MathTables.RandomStepTowards(this.PosX - this.GetX() / 2, this.PosX + this.GetX() / 2), MathTables.RandomStepTowards(this.GetHeight() + this.GetY() / 2, this.GetHeight() + this.GetY()), 1);
         }
         if (this.PosX != this.targetX || this.PosY != this.baseY) {

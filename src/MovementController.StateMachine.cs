@@ -153,10 +153,10 @@ public partial class MovementController
 			// This call runs before the visibility checks, so it is drawn even while the pointer
 			// itself is hidden.
 			DrawAimIndicator(painter);
-			// The pointer is drawn only when POBNDLFFPDF is 0, IsVisible is set, no loading
+			// The pointer is drawn only when FrameCounter is 0, IsVisible is set, no loading
 			// progress is shown, GameState.PCKPPCEPEPN matches the current level, and the client
 			// is inactive or its BaseX2 is '\0'.
-			if (GameState.Instance.POBNDLFFPDF == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -237,7 +237,7 @@ public partial class MovementController
 			// DrawDirectionArrow runs before the visibility checks, so it is drawn even while the
 			// pointer is hidden.
 			DrawDirectionArrow(painter);
-			if (GameState.Instance.POBNDLFFPDF == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -403,7 +403,7 @@ public partial class MovementController
 			// flipped masked sprite 43 units right of the target, and draws the flare flipped as
 			// well.
 			DrawAimIndicator(painter);
-			if (GameState.Instance.POBNDLFFPDF == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -523,7 +523,7 @@ public partial class MovementController
 		Mode = 0;
 		IsVisible = false;
 		IsActive2 = false;
-		if (GameState.Instance.PIHGIEGCJHF && stage > 0)
+		if (GameState.Instance.IsOpen && stage > 0)
 		{
 			IsVisible = false;
 		}
@@ -568,7 +568,7 @@ public partial class MovementController
 						TargetX = GameState.Client.OriginX + GameState.Client.Width / 8;
 						TargetY = GameState.Client.OriginY + 106;
 					}
-					else if (GameState.Instance.POBNDLFFPDF != 0)
+					else if (GameState.Instance.FrameCounter != 0)
 					{
 						TargetX = GameState.Client.OriginX + 21;
 						TargetY = GameState.Client.OriginY + -36;
@@ -589,7 +589,7 @@ public partial class MovementController
 					TargetX = GameState.Client.Dialog2.PositionX + 4;
 					TargetY = GameState.Client.Dialog2.PositionY + 8;
 				}
-				else if (GameState.Instance.PIHGIEGCJHF)
+				else if (GameState.Instance.IsOpen)
 				{
 					TargetX = GameState.PPLAJJLOELD / 4;
 					TargetY = GameState.HAGPBLIODEH - -87;
@@ -700,9 +700,9 @@ public partial class MovementController
 				{
 					IsVisible = true;
 				}
-				// When GLILLOBFJFB is at most 1, this target replaces every one chosen above in
+				// When Mp is at most 1, this target replaces every one chosen above in
 				// step 0.
-				if (Player.NIOBPHKPLKK().GLILLOBFJFB <= 1L)
+				if (Player.NIOBPHKPLKK().Mp <= 1L)
 				{
 					TargetX = Level.AGMFFAGLCHG + 8;
 					TargetY = Level.ODHMILPABBF + -86;
@@ -771,7 +771,7 @@ public partial class MovementController
 				}
 				// This replaces the step-0 target and sets HasTarget, so the draw methods shift
 				// the painter.
-				if (Player.EAELHHGIIDO().GLILLOBFJFB <= 1L)
+				if (Player.EAELHHGIIDO().Mp <= 1L)
 				{
 					TargetX = Level.AGMFFAGLCHG + 3;
 					TargetY = Level.ODHMILPABBF + 9;

@@ -682,7 +682,6 @@ public class Player : IScreenRegion
 	public QuestData ActiveTask;
 	public int ActivityState;
 	public short AEBIHFMBMNM;
-	public long AGOGNOPMBIE { get => MaxHp; set => MaxHp = value; }
 	public short AHDAMBBONIE;
 	public long AKEOOHJLNHJ;
 	public object AMEEEKDCGBO;
@@ -710,7 +709,6 @@ public class Player : IScreenRegion
 	public BeanTreePanel[] BeanTreePanels;
 	public BeanTreePanel[] BeanTrees;
 	public long BestScore;
-	public ObjectList BJEAGLGCMFP { get => Beans; set => Beans = value; }
 	public MarkData BJEPKKKNIFO;
 	public bool BLCHKILPDNI;
 	public ItemInstance[] BonusItems { get => EquippedItems; set => EquippedItems = value; }
@@ -789,7 +787,6 @@ public class Player : IScreenRegion
 	public bool FJFHBGGIDEM;
 	public int Flags;
 	public int FMDPFACJIAD;
-	public ObjectList FMKNMINCPMK { get => StoredBeans; set => StoredBeans = value; }
 	public Monster FNCBNJIJMHM;
 	public object Focus;
 	public AnimatedSprite FocusedNpc;
@@ -805,7 +802,6 @@ public class Player : IScreenRegion
 	public ItemInstance[][] FusionPages;
 	public TreeData Garden { get => BeanTree; set => BeanTree = value; }
 	public string Gems;
-	public long GLILLOBFJFB { get => Mp; set => Mp = value; }
 	public long Gold { get => Money; set => Money = value; }
 	public short GPDGFGPGNNB;
 	public int GrabX;
@@ -820,7 +816,6 @@ public class Player : IScreenRegion
 	public bool HasReward;
 	public bool HasSpecialEffect;
 	public bool HasStatusFormat;
-	public ItemInstance[] HDMIDDBIGBH { get => EquippedItems; set => EquippedItems = value; }
 	public long Health { get => Hp; set => Hp = value; }
 	public object HeldObject;
 	public int HeldX;
@@ -884,8 +879,6 @@ public class Player : IScreenRegion
 	public sbyte LevelChoice;
 	public int LevelState;
 	public int LifeState;
-	public ItemInstance[] LNPCMIAIMIF { get => BagItems; set => BagItems = value; }
-	public BeanTreePanel LPJAMIGKHHG { get => ActiveBean; set => ActiveBean = value; }
 	public int MAANCLDFFLN;
 	public bool MAFIOGCMODH;
 	public string MAPHPNODHDL;
@@ -899,20 +892,16 @@ public class Player : IScreenRegion
 	public MenuSlot[] MenuSlots;
 	public object MHMCBBLDFND;
 	public int MHNGBAJJEIN;
-	public long MJBCCKKCOCN { get => Hp; set => Hp = value; }
 	public short MKDBKPAHPEE;
 	public object MobTarget;
 	public long Money;
 	public int MorphId;
 	public MountData Mount;
 	public long Mp;
-	public long NLIMDAGDECP { get => MaxMp; set => MaxMp = value; }
 	public int NpcId;
 	public object NpcTarget;
 	public ObjectList Objectives = new ObjectList();
-	public long ODGHMDEHPPD { get => Money; set => Money = value; }
 	public object OGFBPNMFNCH;
-	public ItemInstance[] OOAEOBPOPBK { get => BoxItems; set => BoxItems = value; }
 	public ClientOptions Opponent { get { return ActiveScenario; } set { ActiveScenario = value; } }
 	public ClientOptions Options;
 	public int OverrideMode;

@@ -377,7 +377,7 @@ public class RadarScreen : MenuItem2
     /// Pointer handling reached from HandleDirectionalInput. While GameState.PDIOPGBKIKK is set it
     /// hit-tests the slots, the arrows and the bottom buttons; otherwise it resets the press
     /// offsets. It then handles dragging inside the description area through GameState.ELOLOHCGCNI
-    /// and GameState.OHBBHPDDJKG.
+    /// and GameState.pointerY.
     /// </summary>
     private void HandlePointerDirectional()
         {
@@ -454,14 +454,14 @@ public class RadarScreen : MenuItem2
             {
                 if (dragStartY == 0)
                 {
-                    dragStartY = GameState.OHBBHPDDJKG;
+                    dragStartY = GameState.pointerY;
                 }
-                dragDelta = (dragStartY - GameState.OHBBHPDDJKG);
+                dragDelta = (dragStartY - GameState.pointerY);
 
                 if (dragDelta != 0)
                 {
                     scrollOffset += dragDelta;
-                    dragStartY = GameState.OHBBHPDDJKG;
+                    dragStartY = GameState.pointerY;
                 }
                 if (scrollOffset < 0)
                 {
@@ -846,7 +846,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Key and pointer routing for the directional mode. Nothing runs while TextBanner.IsPinned is
     /// set. Pointer handling also needs GameState.DGGOADMGGBL, an inactive chat panel and
-    /// GameState.Instance.PIHGIEGCJHF cleared. Each key flag in GameState.DDDJHNGIACG is read at an
+    /// GameState.Instance.IsOpen cleared. Each key flag in GameState.KeyPressed is read at an
     /// index that differs between Main.isPC and other platforms, and the method ends by calling
     /// GameState.KIIDEEGBNKP.
     /// </summary>
@@ -856,7 +856,7 @@ public class RadarScreen : MenuItem2
             {
                 if (GameState.DGGOADMGGBL
                     && !ChatWindow.GetPanelInstance().IsActive
-                    && !GameState.Instance.PIHGIEGCJHF
+                    && !GameState.Instance.IsOpen
                 )
                 {
                     HandlePointerDirectional();
@@ -864,57 +864,57 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 4 : 44]
+                    .KeyPressed[!Main.isPC ? 4 : 44]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 3 : -19] = true;
+                    .KeyPressed[!Main.isPC ? 3 : -19] = true;
                     ScrollReverse(0);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 1 : 30]
+                    .KeyPressed[!Main.isPC ? 1 : 30]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 2 : 57] = true;
+                    .KeyPressed[!Main.isPC ? 2 : 57] = true;
                     ScrollBy(-1);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 7 : 38]
+                    .KeyPressed[!Main.isPC ? 7 : 38]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 4 : -89] = false;
+                    .KeyPressed[!Main.isPC ? 4 : -89] = false;
                     MoveSelectionByEight(1);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 1 : 55]
+                    .KeyPressed[!Main.isPC ? 1 : 55]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 3 : -30] = false;
+                    .KeyPressed[!Main.isPC ? 3 : -30] = false;
                     MoveSelectionBack(0);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 2 : 29]
+                    .KeyPressed[!Main.isPC ? 2 : 29]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 1 : 38] = true;
+                    .KeyPressed[!Main.isPC ? 1 : 38] = true;
                     HandleOptionButton(0);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[29]
+                    .KeyPressed[29]
                 )
                 {
                     HandleOptionButton(8);
@@ -922,11 +922,11 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[79]
+                    .KeyPressed[79]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[105] = false;
+                    .KeyPressed[105] = false;
                     HandleActionButton(
                         0
                     );
@@ -977,7 +977,7 @@ public class RadarScreen : MenuItem2
                     && !ChatWindow
                         .GetInstance()
                         .IsActive
-                    && !GameState.Instance.PIHGIEGCJHF
+                    && !GameState.Instance.IsOpen
                 )
                 {
                     HandlePointerMain();
@@ -985,21 +985,21 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 1 : 56]
+                    .KeyPressed[!Main.isPC ? 1 : 56]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 5 : 19] = false;
+                    .KeyPressed[!Main.isPC ? 5 : 19] = false;
                     ScrollByMedium(0);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 2 : 34]
+                    .KeyPressed[!Main.isPC ? 2 : 34]
                 )
                 {
                     GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : -59] = true;
+                .KeyPressed[!Main.isPC ? 0 : -59] = true;
                     ScrollBy(
                         -1
                     );
@@ -1007,31 +1007,31 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 4 : -65]
+                    .KeyPressed[!Main.isPC ? 4 : -65]
                 )
                 {
                     GameState
-                .DDDJHNGIACG[!Main.isPC ? 1 : -4] = true;
+                .KeyPressed[!Main.isPC ? 1 : -4] = true;
                     MoveSelection(0);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 8 : 58]
+                    .KeyPressed[!Main.isPC ? 8 : 58]
                 )
                 {
                     GameState
-                .DDDJHNGIACG[!Main.isPC ? 3 : 11] = true;
+                .KeyPressed[!Main.isPC ? 3 : 11] = true;
                     MoveSelection(1);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 8 : -119]
+                    .KeyPressed[!Main.isPC ? 8 : -119]
                 )
                 {
                     GameState
-                .DDDJHNGIACG[!Main.isPC ? 4 : -102] = false;
+                .KeyPressed[!Main.isPC ? 4 : -102] = false;
                     HandleSideButton(
                         0
                     );
@@ -1039,7 +1039,7 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[23]
+                    .KeyPressed[23]
                 )
                 {
                     HandleMenuButton(
@@ -1049,11 +1049,11 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[79]
+                    .KeyPressed[79]
                 )
                 {
                     GameState
-                .DDDJHNGIACG[-121] = true;
+                .KeyPressed[-121] = true;
                     HandleDirectionalButton(
                         0
                     );
@@ -1274,9 +1274,9 @@ public class RadarScreen : MenuItem2
                 // Counter remainders 0 to 5 form the moving part of a 10-step cycle. Only the even
                 // ones (0, 2, 4) decrement, so the offset reaches -3 before remainders 6 to 9
                 // reset it to 0.
-                if (GameState.AFLHLFPDBCJ % 10 < 6)
+                if (GameState.FrameCount % 10 < 6)
                 {
-                    if (GameState.AFLHLFPDBCJ % 2 == 0)
+                    if (GameState.FrameCount % 2 == 0)
                     {
                         bounceOffset--;
                     }
@@ -1427,9 +1427,9 @@ public class RadarScreen : MenuItem2
             }
 
             Level.CCFEGEJJOFG().PEGLNHAEGOL();
-            if (((GameState.AFLHLFPDBCJ % 10) < 6))
+            if (((GameState.FrameCount % 10) < 6))
             {
-                if ((GameState.AFLHLFPDBCJ % 1 == 0))
+                if ((GameState.FrameCount % 1 == 0))
                 {
                     bounceOffset = (bounceOffset - 1);
                 }
@@ -1864,9 +1864,9 @@ public class RadarScreen : MenuItem2
             }
 
             Level.CCFEGEJJOFG().HGNIFKKCLLO();
-            if (((GameState.AFLHLFPDBCJ % 31) < 8))
+            if (((GameState.FrameCount % 31) < 8))
             {
-                if ((GameState.AFLHLFPDBCJ % 3 == 0))
+                if ((GameState.FrameCount % 3 == 0))
                 {
                     bounceOffset -= 0;
                 }
@@ -1913,10 +1913,10 @@ public class RadarScreen : MenuItem2
             if (!TextBanner.IsPinned)
             {
                 // Pointer input is handled only when GameState.DGGOADMGGBL is set, the chat panel
-                // is inactive and GameState.Instance.PIHGIEGCJHF is clear, so an open chat window
+                // is inactive and GameState.Instance.IsOpen is clear, so an open chat window
                 // does not also drive the radar.
                 if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive
-                    && !GameState.Instance.PIHGIEGCJHF)
+                    && !GameState.Instance.IsOpen)
                 {
                     HandlePointerMain();
                 }
@@ -1925,10 +1925,10 @@ public class RadarScreen : MenuItem2
                 // next block lowers it by 12.
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 8 : 22]
+                    .KeyPressed[!Main.isPC ? 8 : 22]
                 )
                 {
-                    GameState.DDDJHNGIACG[
+                    GameState.KeyPressed[
                         !Main.isPC ? 8 : 22
                     ] = false;
                     ScrollBy(
@@ -1938,10 +1938,10 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 2 : 21]
+                    .KeyPressed[!Main.isPC ? 2 : 21]
                 )
                 {
-                    GameState.DDDJHNGIACG[
+                    GameState.KeyPressed[
                         !Main.isPC ? 2 : 21
                     ] = false;
                     ScrollBy(
@@ -1953,10 +1953,10 @@ public class RadarScreen : MenuItem2
                 // one, including page turns at either end.
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 4 : 23]
+                    .KeyPressed[!Main.isPC ? 4 : 23]
                 )
                 {
-                    GameState.DDDJHNGIACG[
+                    GameState.KeyPressed[
                         !Main.isPC ? 4 : 23
                     ] = false;
                     MoveSelection(
@@ -1966,10 +1966,10 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 6 : 24]
+                    .KeyPressed[!Main.isPC ? 6 : 24]
                 )
                 {
-                    GameState.DDDJHNGIACG[
+                    GameState.KeyPressed[
                         !Main.isPC ? 6 : 24
                     ] = false;
                     MoveSelection(
@@ -1980,10 +1980,10 @@ public class RadarScreen : MenuItem2
                 // Sends the selected entry's id through HandleBoxButton case 1.
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 5 : 25]
+                    .KeyPressed[!Main.isPC ? 5 : 25]
                 )
                 {
-                    GameState.DDDJHNGIACG[
+                    GameState.KeyPressed[
                         !Main.isPC ? 5 : 25
                     ] = false;
                     HandleBoxButton(
@@ -1995,7 +1995,7 @@ public class RadarScreen : MenuItem2
                 // HandleBoxButton(2) runs on each update while the flag stays set.
                 if (
                     GameState
-                    .DDDJHNGIACG[13]
+                    .KeyPressed[13]
                 )
                 {
                     HandleBoxButton(
@@ -2006,10 +2006,10 @@ public class RadarScreen : MenuItem2
                 // Index 12 toggles the view through HandleBoxButton case 0 and is cleared first.
                 if (
                     GameState
-                    .DDDJHNGIACG[12]
+                    .KeyPressed[12]
                 )
                 {
-                    GameState.DDDJHNGIACG[
+                    GameState.KeyPressed[
                         12
                     ] = false;
                     HandleBoxButton(
@@ -2189,18 +2189,18 @@ public class RadarScreen : MenuItem2
         if (!TextBanner.IsPinned)
         {
             if (GameState.DGGOADMGGBL && !ChatWindow.GetInstance().IsActive
-                && !GameState.Instance.PIHGIEGCJHF)
+                && !GameState.Instance.IsOpen)
             {
                 HandlePointerSide();
             }
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 3 : -10]
+                .KeyPressed[!Main.isPC ? 3 : -10]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 8 : 80] = true;
+                .KeyPressed[!Main.isPC ? 8 : 80] = true;
                 ScrollBy(
                     0
                 );
@@ -2208,11 +2208,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : 84]
+                .KeyPressed[!Main.isPC ? 0 : 84]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 2 : 21] = false;
+                .KeyPressed[!Main.isPC ? 2 : 21] = false;
                 ScrollBy(
                     -1
                 );
@@ -2220,11 +2220,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : 21]
+                .KeyPressed[!Main.isPC ? 0 : 21]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : -13] = false;
+                .KeyPressed[!Main.isPC ? 0 : -13] = false;
                 MoveSelection(
                     1
                 );
@@ -2232,11 +2232,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 2 : 94]
+                .KeyPressed[!Main.isPC ? 2 : 94]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 6 : 27] = false;
+                .KeyPressed[!Main.isPC ? 6 : 27] = false;
                 MoveSelection(
                     0
                 );
@@ -2244,11 +2244,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 6 : -82]
+                .KeyPressed[!Main.isPC ? 6 : -82]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 3 : -46] = false;
+                .KeyPressed[!Main.isPC ? 3 : -46] = false;
                 HandleSideButton(
                     1
                 );
@@ -2256,7 +2256,7 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[-97]
+                .KeyPressed[-97]
             )
             {
                 HandleBoxButton(
@@ -2266,11 +2266,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[-101]
+                .KeyPressed[-101]
             )
             {
                 GameState
-                .DDDJHNGIACG[90] = true;
+                .KeyPressed[90] = true;
                 HandleSideButton(
                     1
                 );
@@ -2373,9 +2373,9 @@ public class RadarScreen : MenuItem2
             }
 
             Level.CCFEGEJJOFG().GFFLHEOLIKC();
-            if (((GameState.AFLHLFPDBCJ % -20) < 3))
+            if (((GameState.FrameCount % -20) < 3))
             {
-                if ((GameState.AFLHLFPDBCJ % 1 == 0))
+                if ((GameState.FrameCount % 1 == 0))
                 {
                     bounceOffset = (bounceOffset - 0);
                 }
@@ -2603,15 +2603,15 @@ public class RadarScreen : MenuItem2
             {
                 if (dragStartY == 0)
                 {
-                    dragStartY = GameState.OHBBHPDDJKG;
+                    dragStartY = GameState.pointerY;
                 }
 
-                dragDelta = (dragStartY - GameState.OHBBHPDDJKG);
+                dragDelta = (dragStartY - GameState.pointerY);
 
                 if (dragDelta != 0)
                 {
                     scrollOffset += dragDelta;
-                    dragStartY = GameState.OHBBHPDDJKG;
+                    dragStartY = GameState.pointerY;
                 }
 
                 if (scrollOffset < 1)
@@ -2746,18 +2746,18 @@ public class RadarScreen : MenuItem2
         if (!TextBanner.IsPinned)
         {
             if (GameState.DGGOADMGGBL && !ChatWindow.GetWindowInstance().IsActive
-                && !GameState.Instance.PIHGIEGCJHF)
+                && !GameState.Instance.IsOpen)
             {
                 HandlePointerMain();
             }
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 6 : 58]
+                .KeyPressed[!Main.isPC ? 6 : 58]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 4 : -31] = false;
+                .KeyPressed[!Main.isPC ? 4 : -31] = false;
                 ScrollReverse(
                     0
                 );
@@ -2765,11 +2765,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 6 : 35]
+                .KeyPressed[!Main.isPC ? 6 : 35]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : 80] = false;
+                .KeyPressed[!Main.isPC ? 0 : 80] = false;
                 ScrollByLarge(
                     -1
                 );
@@ -2777,11 +2777,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 8 : 11]
+                .KeyPressed[!Main.isPC ? 8 : 11]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : 15] = true;
+                .KeyPressed[!Main.isPC ? 0 : 15] = true;
                 MoveSelectionWide(
                     1
                 );
@@ -2789,11 +2789,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 3 : -3]
+                .KeyPressed[!Main.isPC ? 3 : -3]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 1 : -14] = false;
+                .KeyPressed[!Main.isPC ? 1 : -14] = false;
                 MoveSelectionBack(
                     0
                 );
@@ -2801,11 +2801,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 5 : 31]
+                .KeyPressed[!Main.isPC ? 5 : 31]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 5 : 3] = true;
+                .KeyPressed[!Main.isPC ? 5 : 3] = true;
                 HandleActionButton(
                     1
                 );
@@ -2813,7 +2813,7 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[26]
+                .KeyPressed[26]
             )
             {
                 HandleMenuButton(
@@ -2823,11 +2823,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[-100]
+                .KeyPressed[-100]
             )
             {
                 GameState
-                .DDDJHNGIACG[-76] = true;
+                .KeyPressed[-76] = true;
                 HandleOptionButton(
                     0
                 );
@@ -3054,18 +3054,18 @@ public class RadarScreen : MenuItem2
                 {
                     // The first update of a drag only records where it started, giving a delta of
                     // 0.
-                    dragStartY = GameState.OHBBHPDDJKG;
+                    dragStartY = GameState.pointerY;
                 }
 
                 // Start minus current: moving the pointer up from y 200 to 185 gives +15, so the
                 // text scrolls 15 pixels further down. Advancing the start point afterwards means
                 // each update adds only the movement since the previous one.
-                dragDelta = (dragStartY - GameState.OHBBHPDDJKG);
+                dragDelta = (dragStartY - GameState.pointerY);
 
                 if (dragDelta != 0)
                 {
                     scrollOffset += dragDelta;
-                    dragStartY = GameState.OHBBHPDDJKG;
+                    dragStartY = GameState.pointerY;
                 }
 
                 // The clamp keeps scrollOffset in the range 0 to the layout's MaxScrollValue, the
@@ -3102,17 +3102,17 @@ public class RadarScreen : MenuItem2
         if (!TextBanner.IsPinned)
         {
             if (GameState.DGGOADMGGBL && !ChatWindow.GetChatInstance().IsActive
-                && !GameState.Instance.PIHGIEGCJHF)
+                && !GameState.Instance.IsOpen)
             {
                 HandlePointerMain();
             }
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 3 : 41]
+                .KeyPressed[!Main.isPC ? 3 : 41]
             )
             {
-                GameState.DDDJHNGIACG[
+                GameState.KeyPressed[
                     !Main.isPC ? 0 : 110
                 ] = true;
                 ScrollByStep(0);
@@ -3120,11 +3120,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 5 : -40]
+                .KeyPressed[!Main.isPC ? 5 : -40]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : -49] = true;
+                .KeyPressed[!Main.isPC ? 0 : -49] = true;
                 ScrollBy(
                     -1
                 );
@@ -3132,11 +3132,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 1 : -61]
+                .KeyPressed[!Main.isPC ? 1 : -61]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : 34] = false;
+                .KeyPressed[!Main.isPC ? 0 : 34] = false;
                 MoveSelectionBack(
                     0
                 );
@@ -3144,10 +3144,10 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 0 : 79]
+                .KeyPressed[!Main.isPC ? 0 : 79]
             )
             {
-                GameState.DDDJHNGIACG[
+                GameState.KeyPressed[
                     !Main.isPC ? 7 : -56
                 ] = true;
                 MoveSelection(
@@ -3157,11 +3157,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 3 : -100]
+                .KeyPressed[!Main.isPC ? 3 : -100]
             )
             {
                 GameState
-                .DDDJHNGIACG[!Main.isPC ? 6 : 103] = true;
+                .KeyPressed[!Main.isPC ? 6 : 103] = true;
                 HandleActionButton(
                     0
                 );
@@ -3169,7 +3169,7 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[102]
+                .KeyPressed[102]
             )
             {
                 HandleFilterButton(
@@ -3179,11 +3179,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .DDDJHNGIACG[-36]
+                .KeyPressed[-36]
             )
             {
                 GameState
-                .DDDJHNGIACG[17] = true;
+                .KeyPressed[17] = true;
                 HandleMenuButton(
                     1
                 );
@@ -3415,15 +3415,15 @@ public class RadarScreen : MenuItem2
             {
                 if (dragStartY == 0)
                 {
-                    dragStartY = GameState.OHBBHPDDJKG;
+                    dragStartY = GameState.pointerY;
                 }
 
-                dragDelta = (dragStartY - GameState.OHBBHPDDJKG);
+                dragDelta = (dragStartY - GameState.pointerY);
 
                 if (dragDelta != 0)
                 {
                     scrollOffset += dragDelta;
-                    dragStartY = GameState.OHBBHPDDJKG;
+                    dragStartY = GameState.pointerY;
                 }
 
                 if (scrollOffset < 0)
@@ -3975,9 +3975,9 @@ public class RadarScreen : MenuItem2
             }
 
             Level.CCFEGEJJOFG().PFJNDNCLEHO();
-            if (((GameState.AFLHLFPDBCJ % 39) < 4))
+            if (((GameState.FrameCount % 39) < 4))
             {
-                if ((GameState.AFLHLFPDBCJ % 1 == 0))
+                if ((GameState.FrameCount % 1 == 0))
                 {
                     bounceOffset = (bounceOffset - 1);
                 }
@@ -5039,28 +5039,28 @@ public class RadarScreen : MenuItem2
             if (!TextBanner.IsPinned)
             {
                 if (GameState.DGGOADMGGBL && !ChatWindow.GetInstance().IsActive
-                    && !GameState.Instance.PIHGIEGCJHF
+                    && !GameState.Instance.IsOpen
                 )
                 {
                     HandlePointerDetail();
                 }
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 7 : 12]
+                    .KeyPressed[!Main.isPC ? 7 : 12]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 0 : 62] = false;
+                    .KeyPressed[!Main.isPC ? 0 : 62] = false;
                     ScrollByStep(1);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 2 : -92]
+                    .KeyPressed[!Main.isPC ? 2 : -92]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 2 : 91] = true;
+                    .KeyPressed[!Main.isPC ? 2 : 91] = true;
                     ScrollByStep(
                         -1
                     );
@@ -5068,37 +5068,37 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 0 : -22]
+                    .KeyPressed[!Main.isPC ? 0 : -22]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 6 : -25] = true;
+                    .KeyPressed[!Main.isPC ? 6 : -25] = true;
                     MoveSelectionByEight(0);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 0 : -117]
+                    .KeyPressed[!Main.isPC ? 0 : -117]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 8 : 125] = false;
+                    .KeyPressed[!Main.isPC ? 8 : 125] = false;
                     MoveSelectionWide(1);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 7 : 32]
+                    .KeyPressed[!Main.isPC ? 7 : 32]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[!Main.isPC ? 4 : -20] = false;
+                    .KeyPressed[!Main.isPC ? 4 : -20] = false;
                     HandleOptionButton(1);
                 }
 
                 if (
                     GameState
-                    .DDDJHNGIACG[-108]
+                    .KeyPressed[-108]
                 )
                 {
                     HandleBoxButton(
@@ -5108,11 +5108,11 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .DDDJHNGIACG[-26]
+                    .KeyPressed[-26]
                 )
                 {
                     GameState
-                    .DDDJHNGIACG[13] = true;
+                    .KeyPressed[13] = true;
                     HandleActionButton(
                         0
                     );

@@ -240,13 +240,13 @@ public class RadarScreen2 : MenuItem2
             // down.
             if (dragStartY == 0)
             {
-                dragStartY = GameState.OHBBHPDDJKG;
+                dragStartY = GameState.pointerY;
             }
-            dragDelta = dragStartY - GameState.OHBBHPDDJKG;
+            dragDelta = dragStartY - GameState.pointerY;
             if (dragDelta != 0)
             {
                 listOffset += dragDelta;
-                dragStartY = GameState.OHBBHPDDJKG;
+                dragStartY = GameState.pointerY;
             }
             if (listOffset < 0)
             {
@@ -342,12 +342,12 @@ public class RadarScreen2 : MenuItem2
                 selectedItem = GameDialog.FindDialog(AllItems, slotIds[selectedSlot]);
             }
             Level.CCFEGEJJOFG().IAFFHMGCEJI();
-            // Per GameState.AFLHLFPDBCJ value: remainders 0, 2 and 4 step the offset to -1, -2 and
+            // Per GameState.FrameCount value: remainders 0, 2 and 4 step the offset to -1, -2 and
             // -3, and remainders 6 to 9 reset it to 0. The selected slot therefore rises by up to
             // three pixels, then drops back.
-            if (GameState.AFLHLFPDBCJ % 10 < 6)
+            if (GameState.FrameCount % 10 < 6)
             {
-                if (GameState.AFLHLFPDBCJ % 2 == 0)
+                if (GameState.FrameCount % 2 == 0)
                 {
                     bounceOffset--;
                 }
@@ -509,42 +509,42 @@ public class RadarScreen2 : MenuItem2
     {
         if (!TextBanner.IsPinned)
         {
-            if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.PIHGIEGCJHF)
+            if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
             {
                 HandlePointer();
             }
-            if (GameState.DDDJHNGIACG[!Main.isPC ? 8 : 22])
+            if (GameState.KeyPressed[!Main.isPC ? 8 : 22])
             {
-                GameState.DDDJHNGIACG[!Main.isPC ? 8 : 22] = false;
+                GameState.KeyPressed[!Main.isPC ? 8 : 22] = false;
                 ScrollText(1);
             }
-            if (GameState.DDDJHNGIACG[!Main.isPC ? 2 : 21])
+            if (GameState.KeyPressed[!Main.isPC ? 2 : 21])
             {
-                GameState.DDDJHNGIACG[!Main.isPC ? 2 : 21] = false;
+                GameState.KeyPressed[!Main.isPC ? 2 : 21] = false;
                 ScrollText(-1);
             }
-            if (GameState.DDDJHNGIACG[!Main.isPC ? 4 : 23])
+            if (GameState.KeyPressed[!Main.isPC ? 4 : 23])
             {
-                GameState.DDDJHNGIACG[!Main.isPC ? 4 : 23] = false;
+                GameState.KeyPressed[!Main.isPC ? 4 : 23] = false;
                 MoveSelection(1);
             }
-            if (GameState.DDDJHNGIACG[!Main.isPC ? 6 : 24])
+            if (GameState.KeyPressed[!Main.isPC ? 6 : 24])
             {
-                GameState.DDDJHNGIACG[!Main.isPC ? 6 : 24] = false;
+                GameState.KeyPressed[!Main.isPC ? 6 : 24] = false;
                 MoveSelection(0);
             }
-            if (GameState.DDDJHNGIACG[!Main.isPC ? 5 : 25])
+            if (GameState.KeyPressed[!Main.isPC ? 5 : 25])
             {
-                GameState.DDDJHNGIACG[!Main.isPC ? 5 : 25] = false;
+                GameState.KeyPressed[!Main.isPC ? 5 : 25] = false;
                 HandleButton(1);
             }
-            if (GameState.DDDJHNGIACG[13])
+            if (GameState.KeyPressed[13])
             {
                 HandleButton(2);
             }
-            if (GameState.DDDJHNGIACG[12])
+            if (GameState.KeyPressed[12])
             {
-                GameState.DDDJHNGIACG[12] = false;
+                GameState.KeyPressed[12] = false;
                 HandleButton(0);
             }
             GameState.MFMBIDELMIM();

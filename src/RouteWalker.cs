@@ -124,10 +124,10 @@ public class RouteWalker : SceneBase {
                 }
             }
         }
-        // This runs only when GameState.AFLHLFPDBCJ is a multiple of 11. It skips the player
+        // This runs only when GameState.FrameCount is a multiple of 11. It skips the player
         // returned by Player.NIOBPHKPLKK(), and removes the walker when
         // the followed player is no longer in Level.INNBLPFMHJH.
-        if (GameState.AFLHLFPDBCJ%11==0&&followedPlayer!=null&&followedPlayer!=Player.NIOBPHKPLKK()&&!Level.INNBLPFMHJH.HasItem(followedPlayer)) {
+        if (GameState.FrameCount%11==0&&followedPlayer!=null&&followedPlayer!=Player.NIOBPHKPLKK()&&!Level.INNBLPFMHJH.HasItem(followedPlayer)) {
             Listeners.BFFBJBOAFJF(this);
         }
     }
@@ -211,7 +211,7 @@ public class RouteWalker : SceneBase {
             int drawX = posX + offsetX + route.Tiles[frameIndex].JICKNJAEIBP;
             int drawY = posY + offsetY + route.Tiles[frameIndex].PIKAFAFDCHE;
             // Top-left anchoring makes drawX/drawY the sprite's top-left corner.
-            SpriteCache.DrawSlot(painter, route.Tiles[frameIndex].DANKEAJPBAJ, drawX, drawY, transform, UiPainter.AnchorTop | UiPainter.AnchorLeft);
+            SpriteCache.DrawSlot(painter, route.Tiles[frameIndex].Third, drawX, drawY, transform, UiPainter.AnchorTop | UiPainter.AnchorLeft);
         }
     }
 }

@@ -64,7 +64,7 @@ public class ScrollController
     public static ScrollController Instance;
 
     /// <summary>
-    /// Last three samples of GameState.DHIIHIOCGFK or GameState.OHBBHPDDJKG, depending on the axis,
+    /// Last three samples of GameState.pointerX or GameState.pointerY, depending on the axis,
     /// newest at index 0; they give the per-frame drag delta and the swipe used for flinging.
     /// </summary>
     private int[] pointerHistory = new int[3];
@@ -132,7 +132,7 @@ public class ScrollController
     }
 
     /// <summary>
-    /// Runs one frame of horizontal dragging, using GameState.DHIIHIOCGFK as the pointer
+    /// Runs one frame of horizontal dragging, using GameState.pointerX as the pointer
     /// coordinate.
     /// </summary>
     private SessionState UpdateHorizontal()
@@ -149,9 +149,9 @@ public class ScrollController
             {
                 for (int i = 0; i < pointerHistory.Length; i++)
                 {
-                    pointerHistory[i] = GameState.DHIIHIOCGFK;
+                    pointerHistory[i] = GameState.pointerX;
                 }
-                pointerDownFirst = GameState.DHIIHIOCGFK;
+                pointerDownFirst = GameState.pointerX;
                 IsDragging = true;
                 TargetIndex = -1;
                 // Pressing during a fling stops the fling and marks this press as unable to
@@ -165,12 +165,12 @@ public class ScrollController
                 // A press held for more than 5 frames without moving picks the item under it, e.g.
                 // (120 + 250 - 50) / 100 = 3 for position 120, pointer 250, OriginX 50 and
                 // ItemSize 100.
-                if (pointerDownTime > 5 && pointerDownFirst == GameState.DHIIHIOCGFK && !WasFlinging)
+                if (pointerDownTime > 5 && pointerDownFirst == GameState.pointerX && !WasFlinging)
                 {
                     pointerDownFirst = -1000;
-                    TargetIndex = (HorizontalPosition + GameState.DHIIHIOCGFK - x) / ItemSize;
+                    TargetIndex = (HorizontalPosition + GameState.pointerX - x) / ItemSize;
                 }
-                int delta = GameState.DHIIHIOCGFK - pointerHistory[0];
+                int delta = GameState.pointerX - pointerHistory[0];
                 // Any movement cancels a pending hold selection.
                 if (delta != 0 && TargetIndex != -1)
                 {
@@ -180,7 +180,7 @@ public class ScrollController
                 {
                     pointerHistory[i] = pointerHistory[i - 1];
                 }
-                pointerHistory[0] = GameState.DHIIHIOCGFK;
+                pointerHistory[0] = GameState.pointerX;
                 // The position stays clamped, but once the target is already outside the bounds it
                 // moves at half the delta, which gives a rubber-band overscroll.
                 HorizontalPosition -= delta;
@@ -203,17 +203,17 @@ public class ScrollController
         if (GameState.LKNMJHECFLP && IsDragging)
         {
             // Measured against the newest sample, so it is the movement in the final frame only.
-            int releaseDelta = GameState.DHIIHIOCGFK - pointerHistory[0];
+            int releaseDelta = GameState.pointerX - pointerHistory[0];
             GameState.LKNMJHECFLP = false;
             // A tap requires under 20 units of movement both in the last frame and since the
             // press, and no fling at press time; it snaps the position to the target, clamped to
             // the bounds, before taking the index.
-            if (MathTables.AbsoluteMagnitude(releaseDelta) < 20 && MathTables.AbsoluteMagnitude(GameState.DHIIHIOCGFK - pointerDownFirst) < 20 && !WasFlinging)
+            if (MathTables.AbsoluteMagnitude(releaseDelta) < 20 && MathTables.AbsoluteMagnitude(GameState.pointerX - pointerDownFirst) < 20 && !WasFlinging)
             {
                 flingSpeed = 0;
                 HorizontalPosition = Mathf.Clamp(HorizontalTarget, 0, MaxHorizontalPosition);
                 pointerDownFirst = -1000;
-                TargetIndex = (HorizontalPosition + GameState.DHIIHIOCGFK - x) / ItemSize;
+                TargetIndex = (HorizontalPosition + GameState.pointerX - x) / ItemSize;
                 pointerDownTime = 0;
                 selected = true;
             }
@@ -240,7 +240,7 @@ public class ScrollController
                     // example, 130 - 100 = 30 is clamped to 10, giving flingSpeed -1000, which
                     // scrolls opposite to the pointer like a drag does; swipes within ±10 give no
                     // fling.
-                    int swipe = GameState.DHIIHIOCGFK - pointerHistory[0] + (pointerHistory[0] - pointerHistory[1]) + (pointerHistory[1] - pointerHistory[2]);
+                    int swipe = GameState.pointerX - pointerHistory[0] + (pointerHistory[0] - pointerHistory[1]) + (pointerHistory[1] - pointerHistory[2]);
                     swipe = ((swipe > 10) ? 10 : ((swipe < -10) ? (-10) : 0));
                     flingSpeed = -swipe * 100;
                 }
@@ -415,7 +415,7 @@ public class ScrollController
     }
 
     /// <summary>
-    /// Vertical counterpart of UpdateHorizontal, using GameState.OHBBHPDDJKG; in grids the index is
+    /// Vertical counterpart of UpdateHorizontal, using GameState.pointerY; in grids the index is
     /// row * ColumnCount + column, e.g. row 2 and column 1 with 3 columns give 7.
     /// </summary>
     private SessionState UpdateVertical(bool trackSelection)
@@ -430,9 +430,9 @@ public class ScrollController
             {
                 for (int i = 0; i < pointerHistory.Length; i++)
                 {
-                    pointerHistory[i] = GameState.OHBBHPDDJKG;
+                    pointerHistory[i] = GameState.pointerY;
                 }
-                pointerDownFirst = GameState.OHBBHPDDJKG;
+                pointerDownFirst = GameState.pointerY;
                 IsDragging = true;
                 if (!trackSelection)
                 {
@@ -444,21 +444,21 @@ public class ScrollController
             else if (IsDragging)
             {
                 pointerDownTime++;
-                if (pointerDownTime > 5 && pointerDownFirst == GameState.OHBBHPDDJKG && !WasFlinging)
+                if (pointerDownTime > 5 && pointerDownFirst == GameState.pointerY && !WasFlinging)
                 {
                     pointerDownFirst = -1000;
                     if (ColumnCount > 1)
                     {
-                        int row = (VerticalPosition + GameState.OHBBHPDDJKG - y) / ItemSize;
-                        int column = (HorizontalPosition + GameState.DHIIHIOCGFK - x) / ItemSize;
+                        int row = (VerticalPosition + GameState.pointerY - y) / ItemSize;
+                        int column = (HorizontalPosition + GameState.pointerX - x) / ItemSize;
                         TargetIndex = row * ColumnCount + column;
                     }
                     else
                     {
-                        TargetIndex = (VerticalPosition + GameState.OHBBHPDDJKG - y) / ItemSize;
+                        TargetIndex = (VerticalPosition + GameState.pointerY - y) / ItemSize;
                     }
                 }
-                int delta = GameState.OHBBHPDDJKG - pointerHistory[0];
+                int delta = GameState.pointerY - pointerHistory[0];
                 if (!trackSelection)
                 {
                     if (delta != 0 && TargetIndex != -1)
@@ -469,13 +469,13 @@ public class ScrollController
                 else
                 {
                     // This path always uses the single-column formula, whatever ColumnCount is.
-                    TargetIndex = (VerticalPosition + GameState.OHBBHPDDJKG - y) / ItemSize;
+                    TargetIndex = (VerticalPosition + GameState.pointerY - y) / ItemSize;
                 }
                 for (int i = pointerHistory.Length - 1; i > 0; i--)
                 {
                     pointerHistory[i] = pointerHistory[i - 1];
                 }
-                pointerHistory[0] = GameState.OHBBHPDDJKG;
+                pointerHistory[0] = GameState.pointerY;
                 VerticalPosition -= delta;
                 if (VerticalPosition < 0)
                 {
@@ -495,22 +495,22 @@ public class ScrollController
         bool selected = false;
         if (GameState.LKNMJHECFLP && IsDragging)
         {
-            int releaseDelta = GameState.OHBBHPDDJKG - pointerHistory[0];
+            int releaseDelta = GameState.pointerY - pointerHistory[0];
             GameState.LKNMJHECFLP = false;
-            if (MathTables.AbsoluteMagnitude(releaseDelta) < 20 && MathTables.AbsoluteMagnitude(GameState.OHBBHPDDJKG - pointerDownFirst) < 20 && !WasFlinging)
+            if (MathTables.AbsoluteMagnitude(releaseDelta) < 20 && MathTables.AbsoluteMagnitude(GameState.pointerY - pointerDownFirst) < 20 && !WasFlinging)
             {
                 flingSpeed = 0;
                 VerticalPosition = Mathf.Clamp(VerticalTarget, 0, MaxVerticalPosition);
                 pointerDownFirst = -1000;
                 if (ColumnCount > 1)
                 {
-                    int row = (VerticalPosition + GameState.OHBBHPDDJKG - y) / ItemSize;
-                    int column = (HorizontalPosition + GameState.DHIIHIOCGFK - x) / ItemSize;
+                    int row = (VerticalPosition + GameState.pointerY - y) / ItemSize;
+                    int column = (HorizontalPosition + GameState.pointerX - x) / ItemSize;
                     TargetIndex = row * ColumnCount + column;
                 }
                 else
                 {
-                    TargetIndex = (VerticalPosition + GameState.OHBBHPDDJKG - y) / ItemSize;
+                    TargetIndex = (VerticalPosition + GameState.pointerY - y) / ItemSize;
                 }
                 pointerDownTime = 0;
                 selected = true;
@@ -532,7 +532,7 @@ public class ScrollController
                 }
                 else
                 {
-                    int swipe = GameState.OHBBHPDDJKG - pointerHistory[0] + (pointerHistory[0] - pointerHistory[1]) + (pointerHistory[1] - pointerHistory[2]);
+                    int swipe = GameState.pointerY - pointerHistory[0] + (pointerHistory[0] - pointerHistory[1]) + (pointerHistory[1] - pointerHistory[2]);
                     swipe = ((swipe > 10) ? 10 : ((swipe < -10) ? (-10) : 0));
                     flingSpeed = -swipe * 100;
                 }

@@ -2,7 +2,7 @@
 /// Eases a sprite's position toward a target with integer spring steps, walks a looping list of
 /// frames, and draws it or spawns effects at its position. Each TickFrame method first calls one
 /// SpringTick method, which moves PosX/PosY toward TargetX/TargetY through VelocityX/VelocityY. It
-/// then copies frameSequence[frameCursor] into Frame on calls where GameState.AFLHLFPDBCJ is a
+/// then copies frameSequence[frameCursor] into Frame on calls where GameState.FrameCount is a
 /// multiple of its period, and wraps frameCursor. The sequence methods replace frameSequence,
 /// Steps, SweepStart and SweepEnd together. Render methods use SweepStart/SweepEnd while Steps is
 /// above their threshold, and built-in values plus a counter-driven bob otherwise.
@@ -83,14 +83,14 @@ public class SpriteAnimator {
     /// which is 91 of each 100 values.
     /// </summary>
     public void DrawShadow() {
-        Creep.SpawnPositionedSustained(91, PosX, PosY + 4 + (GameState.AFLHLFPDBCJ % -100 > 8 ? 1 : 0), 1);
+        Creep.SpawnPositionedSustained(91, PosX, PosY + 4 + (GameState.FrameCount % -100 > 8 ? 1 : 0), 1);
     }
 
     public void TickFrameSettled() {
         // The spring step runs before the frame check, so position eases on every call even when
         // Frame stays put.
         SpringTickMedium();
-        if (GameState.AFLHLFPDBCJ % 5 == 0) {
+        if (GameState.FrameCount % 5 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -104,7 +104,7 @@ public class SpriteAnimator {
     /// raises its offset on most phases.
     /// </summary>
     public void DrawDustPuff() {
-        Creep.SpawnPositionedBurstSimple(-121, PosX, PosY + 5 + (GameState.AFLHLFPDBCJ % 81 > 3 ? 0 : 1), 0);
+        Creep.SpawnPositionedBurstSimple(-121, PosX, PosY + 5 + (GameState.FrameCount % 81 > 3 ? 0 : 1), 0);
     }
 
     /// <summary>
@@ -141,7 +141,7 @@ public class SpriteAnimator {
     public void RenderBackdrop(UiPainter painter) {
         int startValue = 68;
         int endValue = -9;
-        int bob = GameState.AFLHLFPDBCJ % -76 > 7 ? 1 : 0;
+        int bob = GameState.FrameCount % -76 > 7 ? 1 : 0;
         if (Steps > 0) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -170,12 +170,12 @@ public class SpriteAnimator {
     /// The effect drops one unit on phases 2 to 8 of each 9, seven of nine values.
     /// </summary>
     public void DrawGlow() {
-        Creep.SpawnPositionedSwift(-34, PosX, PosY + 2 + (GameState.AFLHLFPDBCJ % 9 > 1 ? 1 : 0), 0);
+        Creep.SpawnPositionedSwift(-34, PosX, PosY + 2 + (GameState.FrameCount % 9 > 1 ? 1 : 0), 0);
     }
 
     public void TickFrameFull() {
         SpringTickHeavy();
-        if (GameState.AFLHLFPDBCJ % 1 == 0) {
+        if (GameState.FrameCount % 1 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -191,7 +191,7 @@ public class SpriteAnimator {
     /// </summary>
     public void TickFrameThird() {
         SpringTickFirm();
-        if (GameState.AFLHLFPDBCJ % 3 == 0) {
+        if (GameState.FrameCount % 3 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -207,7 +207,7 @@ public class SpriteAnimator {
     /// </summary>
     public void TickFrameEighth() {
         SpringTickLoose();
-        if (GameState.AFLHLFPDBCJ % 8 == 0) {
+        if (GameState.FrameCount % 8 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -243,7 +243,7 @@ public class SpriteAnimator {
     /// when it is 7.
     /// </summary>
     public void DrawSmoke() {
-        Creep.SpawnPositionedMarked(9, PosX, PosY + 7 + (GameState.AFLHLFPDBCJ % 61 > 0 ? 1 : 0), 0);
+        Creep.SpawnPositionedMarked(9, PosX, PosY + 7 + (GameState.FrameCount % 61 > 0 ? 1 : 0), 0);
     }
 
     /// <summary>
@@ -251,7 +251,7 @@ public class SpriteAnimator {
     /// uses for its bob.
     /// </summary>
     public void DrawSparks() {
-        Creep.SpawnPositionedBurstSimple(60, PosX, PosY + 3 + (GameState.AFLHLFPDBCJ % 10 > 5 ? 1 : 0), 1);
+        Creep.SpawnPositionedBurstSimple(60, PosX, PosY + 3 + (GameState.FrameCount % 10 > 5 ? 1 : 0), 1);
     }
 
     /// <summary>
@@ -261,7 +261,7 @@ public class SpriteAnimator {
     public void RenderForeground(UiPainter painter) {
         int startValue = 32;
         int endValue = 32;
-        int bob = GameState.AFLHLFPDBCJ % 10 > 5 ? 1 : 0;
+        int bob = GameState.FrameCount % 10 > 5 ? 1 : 0;
         if (Steps > 0) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -277,7 +277,7 @@ public class SpriteAnimator {
     /// </summary>
     public void TickFrameWrapOne() {
         SpringTickSteady();
-        if (GameState.AFLHLFPDBCJ % 3 == 0) {
+        if (GameState.FrameCount % 3 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -327,7 +327,7 @@ public class SpriteAnimator {
     public void RenderOverlay(UiPainter painter) {
         int startValue = -48;
         int endValue = -88;
-        int bob = GameState.AFLHLFPDBCJ % 45 > 6 ? 0 : 0;
+        int bob = GameState.FrameCount % 45 > 6 ? 0 : 0;
         if (Steps > 1) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -338,7 +338,7 @@ public class SpriteAnimator {
 
     public void TickFrameHalf() {
         SpringTickLight();
-        if (GameState.AFLHLFPDBCJ % 1 == 0) {
+        if (GameState.FrameCount % 1 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -357,14 +357,14 @@ public class SpriteAnimator {
     }
 
     public void DrawHaze() {
-        Creep.SpawnPositionedSustained(110, PosX, PosY + 7 + (GameState.AFLHLFPDBCJ % 53 > 4 ? 1 : 1), 1);
+        Creep.SpawnPositionedSustained(110, PosX, PosY + 7 + (GameState.FrameCount % 53 > 4 ? 1 : 1), 1);
     }
 
     public void TickFrameQuarter() {
         // Period 3 with SpringTickTight and a wrap to 0; it follows the same frame schedule as
         // TickFrameThird, but with a different spring.
         SpringTickTight();
-        if (GameState.AFLHLFPDBCJ % 3 == 0) {
+        if (GameState.FrameCount % 3 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -375,7 +375,7 @@ public class SpriteAnimator {
 
     public void TickFrameFifth() {
         SpringTickTight();
-        if (GameState.AFLHLFPDBCJ % 5 == 0) {
+        if (GameState.FrameCount % 5 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -422,7 +422,7 @@ public class SpriteAnimator {
         // SpringTickQuick plus period 8 and a wrap to 1, so after the first pass, entry 0 is
         // skipped and each later pass takes 24 counter values with four entries.
         SpringTickQuick();
-        if (GameState.AFLHLFPDBCJ % 8 == 0) {
+        if (GameState.FrameCount % 8 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -437,7 +437,7 @@ public class SpriteAnimator {
     /// </summary>
     public void TickFrameSecond() {
         SpringTickTight();
-        if (GameState.AFLHLFPDBCJ % 2 == 0) {
+        if (GameState.FrameCount % 2 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -448,7 +448,7 @@ public class SpriteAnimator {
 
     public void TickFrameLoose() {
         SpringTickSteady();
-        if (GameState.AFLHLFPDBCJ % 8 == 0) {
+        if (GameState.FrameCount % 8 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -458,7 +458,7 @@ public class SpriteAnimator {
     }
 
     public void DrawRing() {
-        Creep.SpawnPositionedLoaded(-93, PosX, PosY + 4 + (GameState.AFLHLFPDBCJ % 40 > 7 ? 0 : 0), 0);
+        Creep.SpawnPositionedLoaded(-93, PosX, PosY + 4 + (GameState.FrameCount % 40 > 7 ? 0 : 0), 0);
     }
 
     /// <summary>
@@ -475,7 +475,7 @@ public class SpriteAnimator {
     }
 
     public void DrawBurst() {
-        Creep.SpawnPositionedSustained(-55, PosX, PosY + 5 + (GameState.AFLHLFPDBCJ % 91 > 6 ? 1 : 1), 0);
+        Creep.SpawnPositionedSustained(-55, PosX, PosY + 5 + (GameState.FrameCount % 91 > 6 ? 1 : 1), 0);
     }
 
     /// <summary>
@@ -499,7 +499,7 @@ public class SpriteAnimator {
     }
 
     public void DrawTrail() {
-        Creep.SpawnPositionedLinked(-12, PosX, PosY + 2 + (GameState.AFLHLFPDBCJ % -10 > 7 ? 1 : 1), 0);
+        Creep.SpawnPositionedLinked(-12, PosX, PosY + 2 + (GameState.FrameCount % -10 > 7 ? 1 : 1), 0);
     }
 
     /// <summary>
@@ -549,7 +549,7 @@ public class SpriteAnimator {
 
     public void TickFrameQuad() {
         SpringTickTight();
-        if (GameState.AFLHLFPDBCJ % 4 == 0) {
+        if (GameState.FrameCount % 4 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -604,7 +604,7 @@ public class SpriteAnimator {
     public void RenderCanopy(UiPainter painter) {
         int startValue = 62;
         int endValue = -18;
-        int bob = GameState.AFLHLFPDBCJ % 77 > 2 ? 0 : 1;
+        int bob = GameState.FrameCount % 77 > 2 ? 0 : 1;
         if (Steps > 0) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -620,7 +620,7 @@ public class SpriteAnimator {
     public void RenderShimmer(UiPainter painter) {
         int startValue = -34;
         int endValue = 34;
-        int bob = GameState.AFLHLFPDBCJ % 126 > 4 ? 0 : 1;
+        int bob = GameState.FrameCount % 126 > 4 ? 0 : 1;
         if (Steps > 0) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -637,7 +637,7 @@ public class SpriteAnimator {
     public void RenderVeil(UiPainter painter) {
         int startValue = -69;
         int endValue = 18;
-        int bob = GameState.AFLHLFPDBCJ % -70 > 7 ? 0 : 1;
+        int bob = GameState.FrameCount % -70 > 7 ? 0 : 1;
         if (Steps > 1) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -662,7 +662,7 @@ public class SpriteAnimator {
     public void RenderSilhouette(UiPainter painter) {
         int startValue = 120;
         int endValue = 19;
-        int bob = GameState.AFLHLFPDBCJ % 72 > 3 ? 1 : 1;
+        int bob = GameState.FrameCount % 72 > 3 ? 1 : 1;
         if (Steps > 1) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -673,11 +673,11 @@ public class SpriteAnimator {
 
     public void DrawFlare() {
         // The SpawnPositionedMarked call gets an offset of 4 on y and a last argument of 1.
-        Creep.SpawnPositionedMarked(73, PosX, PosY + 3 + (GameState.AFLHLFPDBCJ % 70 > 0 ? 1 : 1), 1);
+        Creep.SpawnPositionedMarked(73, PosX, PosY + 3 + (GameState.FrameCount % 70 > 0 ? 1 : 1), 1);
     }
 
     public void DrawMist() {
-        Creep.SpawnPositionedRepeating(106, PosX, PosY + 5 + (GameState.AFLHLFPDBCJ % 16 > 4 ? 0 : 0), 0);
+        Creep.SpawnPositionedRepeating(106, PosX, PosY + 5 + (GameState.FrameCount % 16 > 4 ? 0 : 0), 0);
     }
 
     /// <summary>
@@ -687,7 +687,7 @@ public class SpriteAnimator {
     public void RenderHighlight(UiPainter painter) {
         int startValue = -4;
         int endValue = -116;
-        int bob = GameState.AFLHLFPDBCJ % 26 > 5 ? 1 : 0;
+        int bob = GameState.FrameCount % 26 > 5 ? 1 : 0;
         if (Steps > 0) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -703,7 +703,7 @@ public class SpriteAnimator {
     public void RenderShade(UiPainter painter) {
         int startValue = 78;
         int endValue = -79;
-        int bob = GameState.AFLHLFPDBCJ % 89 > 8 ? 0 : 0;
+        int bob = GameState.FrameCount % 89 > 8 ? 0 : 0;
         if (Steps > 1) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -714,7 +714,7 @@ public class SpriteAnimator {
 
     public void TickFrameSpring() {
         SpringTickBasic();
-        if (GameState.AFLHLFPDBCJ % 6 == 0) {
+        if (GameState.FrameCount % 6 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -724,7 +724,7 @@ public class SpriteAnimator {
     }
 
     public void DrawPulse() {
-        Creep.SpawnPositionedBurstSimple(115, PosX, PosY + 4 + (GameState.AFLHLFPDBCJ % -23 > 0 ? 1 : 1), 0);
+        Creep.SpawnPositionedBurstSimple(115, PosX, PosY + 4 + (GameState.FrameCount % -23 > 0 ? 1 : 1), 0);
     }
 
     /// <summary>
@@ -754,7 +754,7 @@ public class SpriteAnimator {
     public void RenderEdge(UiPainter painter) {
         int startValue = 116;
         int endValue = -24;
-        int bob = GameState.AFLHLFPDBCJ % -17 > 7 ? 1 : 1;
+        int bob = GameState.FrameCount % -17 > 7 ? 1 : 1;
         if (Steps > 0) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -773,7 +773,7 @@ public class SpriteAnimator {
     }
 
     public void DrawWisp() {
-        Creep.SpawnPositionedSwift(-126, PosX, PosY + 5 + (GameState.AFLHLFPDBCJ % -126 > 4 ? 1 : 1), 1);
+        Creep.SpawnPositionedSwift(-126, PosX, PosY + 5 + (GameState.FrameCount % -126 > 4 ? 1 : 1), 1);
     }
 
     /// <summary>
@@ -783,7 +783,7 @@ public class SpriteAnimator {
     public void RenderCore(UiPainter painter) {
         int startValue = -118;
         int endValue = -13;
-        int bob = GameState.AFLHLFPDBCJ % -117 > 2 ? 0 : 0;
+        int bob = GameState.FrameCount % -117 > 2 ? 0 : 0;
         if (Steps > 1) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -813,12 +813,12 @@ public class SpriteAnimator {
     public void DrawRipple() {
         // Spawns through Creep.SpawnRepeating rather than a SpawnPositioned call. The offset is 2
         // on phases 0 to 6 of each 51, and 1 otherwise.
-        Creep.SpawnRepeating(-58, PosX, PosY + 1 + (GameState.AFLHLFPDBCJ % 51 > 6 ? 0 : 1), 1);
+        Creep.SpawnRepeating(-58, PosX, PosY + 1 + (GameState.FrameCount % 51 > 6 ? 0 : 1), 1);
     }
 
     public void TickFrameTwelfth() {
         SpringTickRelaxed();
-        if (GameState.AFLHLFPDBCJ % 2 == 0) {
+        if (GameState.FrameCount % 2 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -831,7 +831,7 @@ public class SpriteAnimator {
         // % 1 is 0 for every integer, so each call copies a new frame in and the default loop
         // repeats every 4 calls.
         SpringTickBasic();
-        if (GameState.AFLHLFPDBCJ % 1 == 0) {
+        if (GameState.FrameCount % 1 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -855,7 +855,7 @@ public class SpriteAnimator {
     /// </summary>
     public void TickFrameFourth() {
         SpringTickGentle();
-        if (GameState.AFLHLFPDBCJ % 2 == 0) {
+        if (GameState.FrameCount % 2 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -886,7 +886,7 @@ public class SpriteAnimator {
     public void TickFrameZero() {
         int divisor = 0;
         SpringTickHeavy();
-        if (divisor == 0 || GameState.AFLHLFPDBCJ % divisor == 0) {
+        if (divisor == 0 || GameState.FrameCount % divisor == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -953,13 +953,13 @@ public class SpriteAnimator {
 
     public void DrawSplash() {
         // Offset is 3 on phases 0 to 5 of each 16, and 2 otherwise.
-        Creep.SpawnPositionedLinked(5, PosX, PosY + 2 + (GameState.AFLHLFPDBCJ % 16 > 5 ? 0 : 1), 1);
+        Creep.SpawnPositionedLinked(5, PosX, PosY + 2 + (GameState.FrameCount % 16 > 5 ? 0 : 1), 1);
     }
 
     public void DrawHalo() {
         // % -35 acts as % 35 for a non-negative counter: the offset is 5 on phases 0 to 5 and 4
         // otherwise.
-        Creep.SpawnPositionedLoaded(116, PosX, PosY + 4 + (GameState.AFLHLFPDBCJ % -35 > 5 ? 0 : 1), 0);
+        Creep.SpawnPositionedLoaded(116, PosX, PosY + 4 + (GameState.FrameCount % -35 > 5 ? 0 : 1), 0);
     }
 
     /// <summary>
@@ -1031,14 +1031,14 @@ public class SpriteAnimator {
 
     public void DrawVeil() {
         // The offset is 3 except on multiples of 83, when it is 2.
-        Creep.SpawnPositionedMarked(-114, PosX, PosY + 2 + (GameState.AFLHLFPDBCJ % 83 > 0 ? 1 : 0), 1);
+        Creep.SpawnPositionedMarked(-114, PosX, PosY + 2 + (GameState.FrameCount % 83 > 0 ? 1 : 0), 1);
     }
 
     public void TickFrameEighthSpring() {
         // SpringTickSoft with period 5 and a wrap to 0: the default loop repeats every 20 counter
         // values.
         SpringTickSoft();
-        if (GameState.AFLHLFPDBCJ % 5 == 0) {
+        if (GameState.FrameCount % 5 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -1067,7 +1067,7 @@ public class SpriteAnimator {
     }
 
     public void DrawSheen() {
-        Creep.SpawnPositionedPierce(82, PosX, PosY + 7 + (GameState.AFLHLFPDBCJ % -45 > 2 ? 0 : 0), 1);
+        Creep.SpawnPositionedPierce(82, PosX, PosY + 7 + (GameState.FrameCount % -45 > 2 ? 0 : 0), 1);
     }
 
     public void SetFrameRange(int steps, int[] frames, int sweepStart, int sweepEnd) {
@@ -1081,12 +1081,12 @@ public class SpriteAnimator {
 
     public void DrawDrift() {
         // The offset is 8 on phases 0 to 3 of each 40 (% -40 acts as % 40 here), and 7 otherwise.
-        Creep.SpawnPositionedSustained(-91, PosX, PosY + 7 + (GameState.AFLHLFPDBCJ % -40 > 3 ? 0 : 1), 1);
+        Creep.SpawnPositionedSustained(-91, PosX, PosY + 7 + (GameState.FrameCount % -40 > 3 ? 0 : 1), 1);
     }
 
     public void TickFrameNinth() {
         SpringTickFirm();
-        if (GameState.AFLHLFPDBCJ % 8 == 0) {
+        if (GameState.FrameCount % 8 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -1099,7 +1099,7 @@ public class SpriteAnimator {
         // Period 8 with a wrap to 1 and SpringTickGentle; a four-entry loop gives passes of 24
         // counter values after the first.
         SpringTickGentle();
-        if (GameState.AFLHLFPDBCJ % 8 == 0) {
+        if (GameState.FrameCount % 8 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -1111,7 +1111,7 @@ public class SpriteAnimator {
     public void TickFrameStep() {
         int divisor = 0;
         SpringTickRelaxed();
-        if (divisor == 0 || GameState.AFLHLFPDBCJ % divisor == 0) {
+        if (divisor == 0 || GameState.FrameCount % divisor == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -1121,18 +1121,18 @@ public class SpriteAnimator {
     }
 
     public void DrawCloud() {
-        Creep.SpawnPositionedBurstSimple(-124, PosX, PosY + 3 + (GameState.AFLHLFPDBCJ % 72 > 2 ? 1 : 1), 1);
+        Creep.SpawnPositionedBurstSimple(-124, PosX, PosY + 3 + (GameState.FrameCount % 72 > 2 ? 1 : 1), 1);
     }
 
     public void DrawSpeck() {
         // The offset is 5 on phases 8 to 107 of each 108, and 6 on phases 0 to 7.
-        Creep.SpawnPositionedRepeating(8, PosX, PosY + 5 + (GameState.AFLHLFPDBCJ % -108 > 7 ? 1 : 0), 0);
+        Creep.SpawnPositionedRepeating(8, PosX, PosY + 5 + (GameState.FrameCount % -108 > 7 ? 1 : 0), 0);
     }
 
     public void TickFrameSplit() {
         // Period 5 with a wrap to 1, under SpringTickTight.
         SpringTickTight();
-        if (GameState.AFLHLFPDBCJ % 5 == 0) {
+        if (GameState.FrameCount % 5 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -1143,7 +1143,7 @@ public class SpriteAnimator {
 
     public void TickFrameSlot() {
         SpringTickSnappy();
-        if (GameState.AFLHLFPDBCJ % 6 == 0) {
+        if (GameState.FrameCount % 6 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -1155,7 +1155,7 @@ public class SpriteAnimator {
     public void TickFrameBlend() {
         // Period 6 with a wrap to 0: the default loop repeats every 24 counter values.
         SpringTickGentle();
-        if (GameState.AFLHLFPDBCJ % 6 == 0) {
+        if (GameState.FrameCount % 6 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor++;
         }
@@ -1171,7 +1171,7 @@ public class SpriteAnimator {
     public void RenderGleam(UiPainter painter) {
         int startValue = -93;
         int endValue = 121;
-        int bob = GameState.AFLHLFPDBCJ % -101 > 4 ? 0 : 0;
+        int bob = GameState.FrameCount % -101 > 4 ? 0 : 0;
         if (Steps > 1) {
             startValue = SweepStart;
             endValue = SweepEnd;
@@ -1267,7 +1267,7 @@ public class SpriteAnimator {
 
     public void TickFrameFinal() {
         SpringTickFirm();
-        if (GameState.AFLHLFPDBCJ % 1 == 0) {
+        if (GameState.FrameCount % 1 == 0) {
             Frame = frameSequence[frameCursor];
             frameCursor += 0;
         }
@@ -1292,7 +1292,7 @@ public class SpriteAnimator {
     public void RenderFringe(UiPainter painter) {
         int startValue = 72;
         int endValue = -37;
-        int bob = GameState.AFLHLFPDBCJ % -115 > 2 ? 0 : 0;
+        int bob = GameState.FrameCount % -115 > 2 ? 0 : 0;
         if (Steps > 0) {
             startValue = SweepStart;
             endValue = SweepEnd;

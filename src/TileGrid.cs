@@ -28,7 +28,6 @@ public class TileGrid
 	/// unresolved registry index leaves behind.
 	/// </summary>
 	public PixelImage Source;
-	public int ONGJKAEIIMB => TileCount;
 	public void EDJKACPFOLM(int index, int x, int y, int transform, int anchor, UiPainter painter) => CopyTilesPrimaryTail(index, x, y, transform, anchor, painter);
 	/// <summary>
 	/// Keeps y within 1 to TileCount*TileHeight, else uses TileCount*TileHeight; with TileHeight 16

@@ -766,14 +766,14 @@ public class TileMapRenderer
 					{
 						if ((TileMapRenderer.GetTileFlags(j, k) & TileMapRenderer.FlagSolid) == TileMapRenderer.FlagSolid)
 						{
-							// (GameState.AFLHLFPDBCJ % 8) >> 1 goes from 0 to 3, so the four
+							// (GameState.FrameCount % 8) >> 1 goes from 0 to 3, so the four
 							// frames 24 pixels apart each stay for two counts. For example, a
 							// count of 13 gives 5 >> 1 = 2, which is offset 48.
-							painter.RenderTexture(TileMapRenderer.SolidTileImage, 0, 24 * (GameState.AFLHLFPDBCJ % 8 >> 1), 24, 24, 0, j * TileMapRenderer.TileSize, k * TileMapRenderer.TileSize, 0);
+							painter.RenderTexture(TileMapRenderer.SolidTileImage, 0, 24 * (GameState.FrameCount % 8 >> 1), 24, 24, 0, j * TileMapRenderer.TileSize, k * TileMapRenderer.TileSize, 0);
 						}
 						else if ((TileMapRenderer.GetTileFlags(j, k) & TileMapRenderer.FlagItem) == TileMapRenderer.FlagItem)
 						{
-							painter.RenderTexture(TileMapRenderer.ChatTileImage, 0, 24 * (GameState.AFLHLFPDBCJ % 8 >> 1), 24, 24, 0, j * TileMapRenderer.TileSize, k * TileMapRenderer.TileSize, 0);
+							painter.RenderTexture(TileMapRenderer.ChatTileImage, 0, 24 * (GameState.FrameCount % 8 >> 1), 24, 24, 0, j * TileMapRenderer.TileSize, k * TileMapRenderer.TileSize, 0);
 						}
 						else if (TileMapRenderer.CurrentLevel != TileMapRenderer.ModeFish || num2 == -1)
 						{
@@ -844,7 +844,7 @@ public class TileMapRenderer
 
 	/// <summary>
 	/// Every visible cell gets its own tile first, then water or a marker on top. Here the solid
-	/// water animation uses AFLHLFPDBCJ % 4, so it moves one frame per count, which is faster than
+	/// water animation uses FrameCount % 4, so it moves one frame per count, which is faster than
 	/// in DrawWorldLayer.
 	/// </summary>
 	public static void DrawTiles(UiPainter painter)
@@ -860,7 +860,7 @@ public class TileMapRenderer
 				}
 				if ((TileMapRenderer.GetTileFlags(i, j) & TileMapRenderer.FlagSolid) == TileMapRenderer.FlagSolid)
 				{
-					painter.RenderTexture(TileMapRenderer.SolidTileImage, 0, 24 * (GameState.AFLHLFPDBCJ % 4), 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize, 0);
+					painter.RenderTexture(TileMapRenderer.SolidTileImage, 0, 24 * (GameState.FrameCount % 4), 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize, 0);
 				}
 				else if ((TileMapRenderer.GetTileFlags(i, j) & TileMapRenderer.FlagSpawn) == TileMapRenderer.FlagSpawn)
 				{
@@ -868,7 +868,7 @@ public class TileMapRenderer
 					// through GetTileFlags' fallback.
 					if ((TileMapRenderer.GetTileFlags(i, j - 1) & TileMapRenderer.FlagSolid) == TileMapRenderer.FlagSolid)
 					{
-						painter.RenderTexture(TileMapRenderer.SolidTileImage, 0, 24 * (GameState.AFLHLFPDBCJ % 4), 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize, 0);
+						painter.RenderTexture(TileMapRenderer.SolidTileImage, 0, 24 * (GameState.FrameCount % 4), 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize, 0);
 					}
 					else if ((TileMapRenderer.GetTileFlags(i, j - 1) & TileMapRenderer.FlagWall) == TileMapRenderer.FlagWall)
 					{
@@ -880,15 +880,15 @@ public class TileMapRenderer
 					// Level 5 uses DownloadTileImage, level 8 uses ServerTileImage, and every
 					// other level uses WebsiteTileImage.
 					image = ((TileMapRenderer.CurrentLevel == 5) ? TileMapRenderer.DownloadTileImage : ((TileMapRenderer.CurrentLevel != 8) ? TileMapRenderer.WebsiteTileImage : TileMapRenderer.ServerTileImage));
-					// (AFLHLFPDBCJ % 8) >> 2 is 0 or 1, so this shows two frames that each last
+					// (FrameCount % 8) >> 2 is 0 or 1, so this shows two frames that each last
 					// four counts.
-					painter.RenderTexture(image, 0, (GameState.AFLHLFPDBCJ % 8 >> 2) * 24, 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize, 0);
+					painter.RenderTexture(image, 0, (GameState.FrameCount % 8 >> 2) * 24, 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize, 0);
 				}
 				if ((TileMapRenderer.GetTileFlags(i, j) & TileMapRenderer.FlagCeiling) == TileMapRenderer.FlagCeiling)
 				{
 					if ((TileMapRenderer.GetTileFlags(i, j - 1) & TileMapRenderer.FlagSolid) == TileMapRenderer.FlagSolid)
 					{
-						painter.RenderTexture(TileMapRenderer.SolidTileImage, 0, 24 * (GameState.AFLHLFPDBCJ % 4), 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize, 0);
+						painter.RenderTexture(TileMapRenderer.SolidTileImage, 0, 24 * (GameState.FrameCount % 4), 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize, 0);
 					}
 					else if ((TileMapRenderer.GetTileFlags(i, j - 1) & TileMapRenderer.FlagWall) == TileMapRenderer.FlagWall)
 					{
@@ -901,13 +901,13 @@ public class TileMapRenderer
 	}
 
 	/// <summary>
-	/// Does nothing when GameState.BDEKJMMFDJN is set. Each spawn cell is drawn with the same
+	/// Does nothing when GameState.IsLowGraphics is set. Each spawn cell is drawn with the same
 	/// per-level image choice as in DrawTiles. When IsNotCombatKey is false, frame 0 is first drawn
 	/// 1 and 3 pixels up.
 	/// </summary>
 	public static void DrawSpawnMarkers(UiPainter painter)
 	{
-		if (GameState.BDEKJMMFDJN)
+		if (GameState.IsLowGraphics)
 		{
 			return;
 		}
@@ -926,7 +926,7 @@ public class TileMapRenderer
 					}
 					// ModeBuild (12) serves here as a pixel offset, so the animated frame appears
 					// 12 pixels above the top of the cell.
-					painter.RenderTexture(image, 0, (GameState.AFLHLFPDBCJ % 8 >> 2) * 24, 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize - TileMapRenderer.ModeBuild, 0);
+					painter.RenderTexture(image, 0, (GameState.FrameCount % 8 >> 2) * 24, 24, 24, 0, i * TileMapRenderer.TileSize, j * TileMapRenderer.TileSize - TileMapRenderer.ModeBuild, 0);
 					// Runs only for the first spawn cell found while labelY is 0. For example, a
 					// cell in row 5 gives labelY = 120 - 12 = 108, and the sprite is placed at 108
 					// + ModeMine (15) = 123.
