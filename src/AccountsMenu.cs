@@ -36,9 +36,9 @@ public class AccountsMenu : MenuItem2, IValueNotifier
 
         if (BackButton != null && IsDownTarget(BackButton))
         {
-            GameState.PDIOPGBKIKK = false;
+            GameState.PointerPressed = false;
             HoverDirection = -1;
-            GameState.LKNMJHECFLP = false;
+            GameState.IsPointerReleased = false;
             if (BackButton != null)
             {
                 BackButton.RefreshAndNotifyCalm();
@@ -49,9 +49,9 @@ public class AccountsMenu : MenuItem2, IValueNotifier
 
         if (SaveButton != null && IsDownTarget(SaveButton))
         {
-            GameState.PDIOPGBKIKK = false;
+            GameState.PointerPressed = false;
             HoverDirection = -1;
-            GameState.LKNMJHECFLP = false;
+            GameState.IsPointerReleased = false;
             if (SaveButton != null)
             {
                 SaveButton.RefreshAndNotifyCalm();
@@ -66,9 +66,9 @@ public class AccountsMenu : MenuItem2, IValueNotifier
             MenuButton button = buttons[index];
             if (button != null && IsDownTarget(button))
             {
-                GameState.PDIOPGBKIKK = false;
+                GameState.PointerPressed = false;
                 HoverDirection = -1;
-                GameState.LKNMJHECFLP = false;
+                GameState.IsPointerReleased = false;
                 if (button != null)
                 {
                     button.RefreshAndNotifyCalm();
@@ -84,9 +84,9 @@ public class AccountsMenu : MenuItem2, IValueNotifier
             MenuButton button = buttons[index];
             if (button != null && IsDownTarget(button))
             {
-                GameState.PDIOPGBKIKK = false;
+                GameState.PointerPressed = false;
                 HoverDirection = -1;
-                GameState.LKNMJHECFLP = false;
+                GameState.IsPointerReleased = false;
                 if (button != null)
                 {
                     button.RefreshAndNotifyCalm();

@@ -68,9 +68,9 @@ public abstract class Actor
 			if (GameState.KeyPressed[((!Main.isPC) ? 5 : 25)] || MenuItem2.IsDownTarget(centerAnimation))
 			{
 				GameState.KeyPressed[((!Main.isPC) ? 5 : 25)] = false;
-				GameState.PDIOPGBKIKK = false;
+				GameState.PointerPressed = false;
 				MenuItem2.HoverDirection = -1;
-				GameState.LKNMJHECFLP = false;
+				GameState.IsPointerReleased = false;
 				if (centerAnimation != null)
 				{
 					centerAnimation.RefreshAndNotifyCalm();
@@ -82,9 +82,9 @@ public abstract class Actor
 		if (leftAnimation != null && (GameState.KeyPressed[12] || MenuItem2.IsDownTarget(leftAnimation)))
 		{
 			GameState.KeyPressed[12] = false;
-			GameState.PDIOPGBKIKK = false;
+			GameState.PointerPressed = false;
 			MenuItem2.HoverDirection = -1;
-			GameState.LKNMJHECFLP = false;
+			GameState.IsPointerReleased = false;
 			if (leftAnimation != null)
 			{
 				leftAnimation.RefreshAndNotifyCalm();
@@ -94,8 +94,8 @@ public abstract class Actor
 		if (rightAnimation != null && (GameState.KeyPressed[13] || MenuItem2.IsDownTarget(rightAnimation)))
 		{
 			GameState.KeyPressed[13] = false;
-			GameState.PDIOPGBKIKK = false;
-			GameState.LKNMJHECFLP = false;
+			GameState.PointerPressed = false;
+			GameState.IsPointerReleased = false;
 			MenuItem2.HoverDirection = -1;
 			if (rightAnimation != null)
 			{

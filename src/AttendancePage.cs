@@ -60,7 +60,7 @@ public class AttendancePage : MenuItem2
 	public static int CursorLeft;
 
 	/// <summary>
-	/// 1 while the close button is flagged by GameState.HIADNJNEBOL, otherwise 0; it is reset on
+	/// 1 while the close button is flagged by GameState.IsPointerHeld, otherwise 0; it is reset on
 	/// release or activation.
 	/// </summary>
 	public static int CursorState;
@@ -350,12 +350,12 @@ public class AttendancePage : MenuItem2
 	}
 
 	/// <summary>
-	/// Reacts to pointer input only while GameState.PDIOPGBKIKK is true; otherwise every press
+	/// Reacts to pointer input only while GameState.PointerPressed is true; otherwise every press
 	/// offset and CursorState returns to 0.
 	/// </summary>
 	private void HandlePointer()
 	{
-		if (GameState.PDIOPGBKIKK)
+		if (GameState.PointerPressed)
 		{
 			for (int a = 0; a < AttendancePage.RewardTileXs.Length; a++)
 			{
@@ -364,13 +364,13 @@ public class AttendancePage : MenuItem2
 				// size is scaled down to match.
 				if (GameState.JFGEFHNJEMN(AttendancePage.RewardTileXs[a], AttendancePage.RewardRowTop, this.ScaleDown(AttendancePage.rewardTileImage.Width), this.ScaleDown(AttendancePage.rewardTileImage.Height)))
 				{
-					if (GameState.HIADNJNEBOL)
+					if (GameState.IsPointerHeld)
 					{
 						AttendancePage.RewardTileOffsets[a] = 1;
 					}
 					// The offset is reset before the action runs, so the tile draws unshifted once
 					// activated.
-					if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+					if (GameState.PointerPressed && GameState.IsPointerReleased)
 					{
 						AttendancePage.RewardTileOffsets[a] = 0;
 						this.ShowReward(a);
@@ -383,11 +383,11 @@ public class AttendancePage : MenuItem2
 				// including tiles drawn with the claim texture.
 				if (GameState.JFGEFHNJEMN(AttendancePage.ClaimTileXs[b], AttendancePage.ClaimRowTop, this.ScaleDown(AttendancePage.claimedImage.Width), this.ScaleDown(AttendancePage.claimedImage.Height)))
 				{
-					if (GameState.HIADNJNEBOL)
+					if (GameState.IsPointerHeld)
 					{
 						AttendancePage.ClaimTileOffsets[b] = 1;
 					}
-					if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+					if (GameState.PointerPressed && GameState.IsPointerReleased)
 					{
 						AttendancePage.ClaimTileOffsets[b] = 0;
 						this.ClaimDay(b);
@@ -396,11 +396,11 @@ public class AttendancePage : MenuItem2
 			}
 			if (GameState.JFGEFHNJEMN(AttendancePage.CursorLeft, AttendancePage.CursorTop, this.ScaleDown(AttendancePage.closeImage.Width), this.ScaleDown(AttendancePage.closeImage.Height)))
 			{
-				if (GameState.HIADNJNEBOL)
+				if (GameState.IsPointerHeld)
 				{
 					AttendancePage.CursorState = 1;
 				}
-				if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+				if (GameState.PointerPressed && GameState.IsPointerReleased)
 				{
 					AttendancePage.CursorState = 0;
 					this.Close();

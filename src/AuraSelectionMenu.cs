@@ -126,7 +126,7 @@ SelectedSubIndex = 1;
 }
 Down = null;
 }
-if (GameState.LKNMJHECFLP) {
+if (GameState.IsPointerReleased) {
 int regionY = -20;
 int regionHeight = -93;
 int cellWidth = 56;

@@ -34,7 +34,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			}
 		}
 		// Each row is hit-tested at its scrolled origin with width layoutOffsets[8]. Only a hit
-		// while HIADNJNEBOL is set changes selectedIndex, and that first hit ends the scan. Any
+		// while IsPointerHeld is set changes selectedIndex, and that first hit ends the scan. Any
 		// other hit lets the scan go on to later rows.
 		for (int j = 1; j < originX.Length; j++)
 		{
@@ -42,14 +42,14 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				continue;
 			}
-			if (GameState.HIADNJNEBOL)
+			if (GameState.IsPointerHeld)
 			{
 				selectedIndex = j;
 				break;
 			}
-			if (GameState.LKNMJHECFLP)
+			if (GameState.IsPointerReleased)
 			{
-				_ = GameState.PDIOPGBKIKK;
+				_ = GameState.PointerPressed;
 			}
 		}
 		// Runs after the selection pass, so the base update sees the selectedIndex chosen in this
@@ -117,14 +117,14 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				continue;
 			}
-			if (GameState.HIADNJNEBOL)
+			if (GameState.IsPointerHeld)
 			{
 				selectedIndex = j;
 				break;
 			}
-			if (GameState.LKNMJHECFLP)
+			if (GameState.IsPointerReleased)
 			{
-				_ = GameState.PDIOPGBKIKK;
+				_ = GameState.PointerPressed;
 			}
 		}
 		base.AnimateSelectionPulse();
@@ -233,14 +233,14 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				continue;
 			}
-			if (GameState.HIADNJNEBOL)
+			if (GameState.IsPointerHeld)
 			{
 				selectedIndex = j;
 				break;
 			}
-			if (GameState.LKNMJHECFLP)
+			if (GameState.IsPointerReleased)
 			{
-				_ = GameState.PDIOPGBKIKK;
+				_ = GameState.PointerPressed;
 			}
 		}
 		base.GFFLHEOLIKC();
@@ -273,14 +273,14 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				continue;
 			}
-			if (GameState.HIADNJNEBOL)
+			if (GameState.IsPointerHeld)
 			{
 				selectedIndex = j;
 				break;
 			}
-			if (GameState.LKNMJHECFLP)
+			if (GameState.IsPointerReleased)
 			{
-				_ = GameState.PDIOPGBKIKK;
+				_ = GameState.PointerPressed;
 			}
 		}
 		base.UpdateRadarState();
@@ -311,14 +311,14 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				continue;
 			}
-			if (GameState.HIADNJNEBOL)
+			if (GameState.IsPointerHeld)
 			{
 				selectedIndex = j;
 				break;
 			}
-			if (GameState.LKNMJHECFLP)
+			if (GameState.IsPointerReleased)
 			{
-				_ = GameState.PDIOPGBKIKK;
+				_ = GameState.PointerPressed;
 			}
 		}
 		base.HGNIFKKCLLO();
@@ -400,14 +400,14 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			{
 				continue;
 			}
-			if (GameState.HIADNJNEBOL)
+			if (GameState.IsPointerHeld)
 			{
 				selectedIndex = j;
 				break;
 			}
-			if (GameState.LKNMJHECFLP)
+			if (GameState.IsPointerReleased)
 			{
-				_ = GameState.PDIOPGBKIKK;
+				_ = GameState.PointerPressed;
 			}
 		}
 		base.UpdateStarfieldJ();

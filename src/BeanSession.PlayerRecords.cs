@@ -38,8 +38,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	/// </summary>
 	public static string[] OptionLabels = new string[5]
 	{
-		(!GameState.MJAOOLMJJGL) ? GameCommandMenu.PGMEKEEPECM : GameCommandMenu.PJAHNJIOGLB,
-		(!GameState.DGMNGLGKIPJ) ? GameCommandMenu.JAKPOLBADDB : GameCommandMenu.DCMPJMGAKFL,
+		(!GameState.IsSoundOn) ? GameCommandMenu.PGMEKEEPECM : GameCommandMenu.PJAHNJIOGLB,
+		(!GameState.IsMusicOn) ? GameCommandMenu.JAKPOLBADDB : GameCommandMenu.DCMPJMGAKFL,
 		GameCommandMenu.LIBGNFGAKMB,
 		GameCommandMenu.TextSlot20,
 		(UiPainter.Scale <= 1) ? GameCommandMenu.EABNMLIJIIE : GameCommandMenu.JCOFLKOLEMD

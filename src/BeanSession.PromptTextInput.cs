@@ -133,10 +133,10 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				element = (TextElement)ActionList.PeekItem(PendingIndex);
 			}
 			// The request goes out only when the chosen row's effect owner differs from the local
-			// player's LAHEAMGCNKO.
-			if (element.Effect.LAHEAMGCNKO != Player.NIOBPHKPLKK().LAHEAMGCNKO)
+			// player's CharacterId.
+			if (element.Effect.CharacterId != Player.NIOBPHKPLKK().CharacterId)
 			{
-				GameClient3.GetInstance().CDOMIPIIDAO(text, element.Effect.LAHEAMGCNKO);
+				GameClient3.GetInstance().CDOMIPIIDAO(text, element.Effect.CharacterId);
 			}
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.LOKLJKNNHBO))
@@ -326,9 +326,9 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// The clip is set again with OriginY + ScrollOffset, matching the earlier
 			// -ScrollOffset shift, before the text is drawn.
 			painter.SetClipRect(OriginX, OriginY + ScrollOffset, Width, Height2);
-			// The title font depends on whether info.Width equals the local player's LAHEAMGCNKO.
+			// The title font depends on whether info.Width equals the local player's CharacterId.
 			// The description is right-aligned 5 pixels from the row's end.
-			if (info.Width != Player.NIOBPHKPLKK().LAHEAMGCNKO)
+			if (info.Width != Player.NIOBPHKPLKK().CharacterId)
 			{
 				TextRenderer.ECHBIENAMBD.DKKDPGCBPAA(painter, info.Title, rowX + 5, rowY, 0);
 			}
@@ -379,7 +379,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			else
 			{
-				TileSet tileSet = Level.EIJCDFOPIBF[element.Effect.DIDLLFHOMOE];
+				TileSet tileSet = Level.EIJCDFOPIBF[element.Effect.AvatarId];
 				SpriteCache.DrawSlot(painter, tileSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, iconX + tileSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, iconY + 3 + tileSet.Tiles[Player.Offsets[0][0][0]].PIKAFAFDCHE, 0, 0);
 			}
 			painter.SetClipRect(OriginX, OriginY + ScrollOffset, Width, Height2);

@@ -1006,12 +1006,12 @@ public class CharacterController
 		Session.ClearMessages();
 	}
 	/// <summary>
-	/// target is dereferenced for LAHEAMGCNKO before anything else, so it must not be null; the
+	/// target is dereferenced for CharacterId before anything else, so it must not be null; the
 	/// style passed on is always 3.
 	/// </summary>
 	public void QueueMessage(string text, Player target, bool enabled)
 	{
-		LastLaneIndex = target.LAHEAMGCNKO;
+		LastLaneIndex = target.CharacterId;
 		Session.ShowMessageWithTarget(text, 3, target, enabled);
 		IsPaused = false;
 	}

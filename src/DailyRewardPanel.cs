@@ -395,7 +395,7 @@ public class DailyRewardPanel : MenuItem2
 	/// </summary>
 	private void HandleInput()
 	{
-		if (GameState.PDIOPGBKIKK)
+		if (GameState.PointerPressed)
 		{
 			for (int i2 = 0; i2 < DailyRewardPanel.GoldBarXs.Length; i2++)
 			{
@@ -403,11 +403,11 @@ public class DailyRewardPanel : MenuItem2
 				// reduced by ScaleDown.
 				if (GameState.JFGEFHNJEMN(DailyRewardPanel.GoldBarXs[i2], DailyRewardPanel.GoldRowX, this.ScaleDown(DailyRewardPanel.goldBarImage.Width), this.ScaleDown(DailyRewardPanel.goldBarImage.Height)))
 				{
-					if (GameState.HIADNJNEBOL)
+					if (GameState.IsPointerHeld)
 					{
 						DailyRewardPanel.GoldBarStates[i2] = 1;
 					}
-					if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+					if (GameState.PointerPressed && GameState.IsPointerReleased)
 					{
 						DailyRewardPanel.GoldBarStates[i2] = 0;
 						this.SelectGoldBar(i2);
@@ -420,11 +420,11 @@ public class DailyRewardPanel : MenuItem2
 				// drawn.
 				if (GameState.JFGEFHNJEMN(DailyRewardPanel.ClaimXs[i3], DailyRewardPanel.ClaimRowY, this.ScaleDown(DailyRewardPanel.claimedImage.Width), this.ScaleDown(DailyRewardPanel.claimedImage.Height)))
 				{
-					if (GameState.HIADNJNEBOL)
+					if (GameState.IsPointerHeld)
 					{
 						DailyRewardPanel.ClaimStates[i3] = 1;
 					}
-					if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+					if (GameState.PointerPressed && GameState.IsPointerReleased)
 					{
 						DailyRewardPanel.ClaimStates[i3] = 0;
 						this.RequestClaim(i3);
@@ -435,11 +435,11 @@ public class DailyRewardPanel : MenuItem2
 			// close button is drawn.
 			if (GameState.JFGEFHNJEMN(DailyRewardPanel.ActionButtonY, DailyRewardPanel.ActionButtonX, this.ScaleDown(DailyRewardPanel.closeButtonImage.Width), this.ScaleDown(DailyRewardPanel.closeButtonImage.Height)))
 			{
-				if (GameState.HIADNJNEBOL)
+				if (GameState.IsPointerHeld)
 				{
 					DailyRewardPanel.ActionButtonState = 1;
 				}
-				if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+				if (GameState.PointerPressed && GameState.IsPointerReleased)
 				{
 					DailyRewardPanel.ActionButtonState = 0;
 					this.ReturnToLevel();

@@ -118,7 +118,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -129,7 +129,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -140,7 +140,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -151,7 +151,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -162,7 +162,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -173,7 +173,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -184,7 +184,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -195,7 +195,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -206,7 +206,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -217,7 +217,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -228,7 +228,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -239,7 +239,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4
@@ -250,7 +250,7 @@ public class GameDialog
 	{
 		return new Player
 		{
-			DIDLLFHOMOE = value1,
+			AvatarId = value1,
 			EKEPOKAJGJH = value2,
 			AJAFOMBAGCE = value3,
 			MAANCLDFFLN = value4

@@ -152,10 +152,10 @@ public partial class GameMessageHandler : IWidgetControl
                         // AKEOOHJLNHJ is stored and before DPBHMEOIPGJ is read. MAPHPNODHDL is
                         // again indexed from Level.BJCMHKFGNFB, with the same out-of-range
                         // behaviour as command 1.
-                        Player.NIOBPHKPLKK().LAHEAMGCNKO = msg.GetHeaderWrapper().GCCEOFHKHOC();
+                        Player.NIOBPHKPLKK().CharacterId = msg.GetHeaderWrapper().GCCEOFHKHOC();
                         Player.NIOBPHKPLKK().PEDDNNDEDOB = msg.GetHeaderMirror().DOEBAGOHPAB();
                         Player.EAELHHGIIDO().EINPBFKJLIF = msg.GetHeaderSnapshot().CPGPIGMPHDB();
-                        Player.NIOBPHKPLKK().DIDLLFHOMOE = msg.GetHeaderContainer().CGHKPOKPDGG();
+                        Player.NIOBPHKPLKK().AvatarId = msg.GetHeaderContainer().CGHKPOKPDGG();
                         Player.EAELHHGIIDO().JKBMFHDFGPE = msg.GetHeaderSet().LGMBPALFBIH();
                         Player.EAELHHGIIDO().CHBOIPFDMNN = msg.GetHeaderOwner().OOHNIPFGCNG();
                         Player.NIOBPHKPLKK().FDCJOPKNKFG = msg.GetHeaderVessel().CPGPIGMPHDB();
@@ -497,7 +497,7 @@ public partial class GameMessageHandler : IWidgetControl
                         break;
                     }
                 case 7:
-                    Player.NIOBPHKPLKK().LAHEAMGCNKO = msg.GetHeaderSource().NLOLLCAPDMN();
+                    Player.NIOBPHKPLKK().CharacterId = msg.GetHeaderSource().NLOLLCAPDMN();
                     Player.EAELHHGIIDO().IMMLODEIHJL = msg.GetHeaderHandle().GCCEOFHKHOC();
                     // PAGLGNNFDPN is set when IMMLODEIHJL reads as -49, and this case never clears
                     // it.
@@ -505,7 +505,7 @@ public partial class GameMessageHandler : IWidgetControl
                     {
                         Player.NIOBPHKPLKK().PAGLGNNFDPN = true;
                     }
-                    // ReadPlayerInfo is given the local player and msg once LAHEAMGCNKO and
+                    // ReadPlayerInfo is given the local player and msg once CharacterId and
                     // IMMLODEIHJL are stored.
                     ReadPlayerInfo(Player.EAELHHGIIDO(), msg);
                     try
@@ -627,10 +627,10 @@ public partial class GameMessageHandler : IWidgetControl
                     {
                         GameState.GBPBMFDFPDL("You can not perform this action when dying", 0);
                         int playerId = msg.GetHeaderWrapper().GCCEOFHKHOC();
-                        // The id is compared with the local player's LAHEAMGCNKO first, so this
+                        // The id is compared with the local player's CharacterId first, so this
                         // command can also update the local character without going through the
                         // Level lookup.
-                        Player target = (playerId == Player.EAELHHGIIDO().LAHEAMGCNKO) ? Player.EAELHHGIIDO() : Level.KGFMHGHJCBM(playerId);
+                        Player target = (playerId == Player.EAELHHGIIDO().CharacterId) ? Player.EAELHHGIIDO() : Level.KGFMHGHJCBM(playerId);
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderBase();
@@ -705,7 +705,7 @@ public partial class GameMessageHandler : IWidgetControl
                         {
                             Level.CCFEGEJJOFG().EMHNJGJOANI();
                         }
-                        if (playerId == Player.NIOBPHKPLKK().LAHEAMGCNKO)
+                        if (playerId == Player.NIOBPHKPLKK().CharacterId)
                         {
                             // For the local player, the new FDCJOPKNKFG is stored, and EMHNJGJOANI
                             // runs again if EBDAHAPNBMH() holds and the new flag is non-zero.

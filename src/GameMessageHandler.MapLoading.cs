@@ -55,7 +55,7 @@ public partial class GameMessageHandler : IWidgetControl
             Player.NIOBPHKPLKK().PKPEPNLBGCD = Player.NIOBPHKPLKK().LENGECLCDMO;
             Player.NIOBPHKPLKK().IEGFNCOJCKM = Player.NIOBPHKPLKK().JAECGLFAGAC;
 
-            MathTables.LogStatus("head= " + Player.NIOBPHKPLKK().DIDLLFHOMOE + " body= " + Player.NIOBPHKPLKK().EKEPOKAJGJH + " left= " + Player.NIOBPHKPLKK().AJAFOMBAGCE + " x= " + Player.NIOBPHKPLKK().LENGECLCDMO + " y= " + Player.NIOBPHKPLKK().JAECGLFAGAC + " chung toc= " + Player.NIOBPHKPLKK().EINPBFKJLIF);
+            MathTables.LogStatus("head= " + Player.NIOBPHKPLKK().AvatarId + " body= " + Player.NIOBPHKPLKK().EKEPOKAJGJH + " left= " + Player.NIOBPHKPLKK().AJAFOMBAGCE + " x= " + Player.NIOBPHKPLKK().LENGECLCDMO + " y= " + Player.NIOBPHKPLKK().JAECGLFAGAC + " chung toc= " + Player.NIOBPHKPLKK().EINPBFKJLIF);
             // BCHNHEAMOFN is set to 1 within 100 of the left edge and to -1 within 100 of the
             // right edge. Otherwise it keeps its old value. With MapWidth 1000, X 50 gives 1, X
             // 950 gives -1 and X 500 changes nothing.

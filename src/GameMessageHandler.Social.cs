@@ -23,7 +23,7 @@ public partial class GameMessageHandler : IWidgetControl
 		if (sender == null)
 		{
 			sender = new Player();
-			sender.LAHEAMGCNKO = id;
+			sender.CharacterId = id;
 		}
 		sender.Name = name;
 		CharacterController.GetSharedInstance().QueueMessage(text, sender, isPrivate);
@@ -37,7 +37,7 @@ public partial class GameMessageHandler : IWidgetControl
 		for (int count = reader.ReadSByteOrThrow(); count > 0; count--)
 		{
 			Player player = new Player();
-			player.LAHEAMGCNKO = reader.ReadInt32BigEndian();
+			player.CharacterId = reader.ReadInt32BigEndian();
 			player.Name = reader.ReadStringRaw();
 			TextElement row = new TextElement(reader.ReadStringRaw());
 			row.Effect = player;

@@ -550,8 +550,8 @@ public partial class GameMessageHandler : IWidgetControl
                 break;
             case Opcodes.ToClient.ReadPlayerInfo:
                 Player player = new Player();
-                player.LAHEAMGCNKO = frame.GetHeader().ReadInt32BigEndian();
-                if (Level.KGFMHGHJCBM(player.LAHEAMGCNKO) == null && ReadPlayerInfo(player, frame))
+                player.CharacterId = frame.GetHeader().ReadInt32BigEndian();
+                if (Level.KGFMHGHJCBM(player.CharacterId) == null && ReadPlayerInfo(player, frame))
                 {
                     Level.INNBLPFMHJH.AddEntry(player);
                 }

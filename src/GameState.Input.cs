@@ -144,26 +144,23 @@ public partial class GameState
 	public static int ScreenOffsetY => pressY;
 
 	// The pointer is held down.
-	public static bool HIADNJNEBOL;
-	public static bool isPointerDown => HIADNJNEBOL;
-	public static bool IsPointerDown => HIADNJNEBOL;
-	public static bool IsPointerHeld { get => HIADNJNEBOL; set => HIADNJNEBOL = value; }
+	public static bool IsPointerHeld;
+	public static bool isPointerDown => IsPointerHeld;
+	public static bool IsPointerDown => IsPointerHeld;
 
 	// The press is still a click: it has not moved further than DragSlop from where it began.
-	public static bool PDIOPGBKIKK;
-	public static bool PointerDown => PDIOPGBKIKK;
-	public static bool PointerPressed { get => PDIOPGBKIKK; set => PDIOPGBKIKK = value; }
-	public static bool PointerClicked { get => PDIOPGBKIKK; set => PDIOPGBKIKK = value; }
-	public static bool IsPointerClick => PDIOPGBKIKK;
-	public static bool IsPointerClicked => PDIOPGBKIKK;
-	public static bool IsPointerCancelled => PDIOPGBKIKK;
+	public static bool PointerPressed;
+	public static bool PointerDown => PointerPressed;
+	public static bool PointerClicked { get => PointerPressed; set => PointerPressed = value; }
+	public static bool IsPointerClick => PointerPressed;
+	public static bool IsPointerClicked => PointerPressed;
+	public static bool IsPointerCancelled => PointerPressed;
 
 	// The pointer was released in this update.
-	public static bool LKNMJHECFLP;
-	public static bool IsPointerReleased { get => LKNMJHECFLP; set => LKNMJHECFLP = value; }
-	public static bool PointerReleased { get => LKNMJHECFLP; set => LKNMJHECFLP = value; }
-	public static bool PointerTapped => LKNMJHECFLP;
-	public static bool isPointerHandled => LKNMJHECFLP;
+	public static bool IsPointerReleased;
+	public static bool PointerReleased { get => IsPointerReleased; set => IsPointerReleased = value; }
+	public static bool PointerTapped => IsPointerReleased;
+	public static bool isPointerHandled => IsPointerReleased;
 
 	// The held pointer is being dragged.
 	public static bool ELOLOHCGCNI;
@@ -224,8 +221,8 @@ public partial class GameState
 	/// </summary>
 	public static void ClearPointer()
 	{
-		PDIOPGBKIKK = false;
-		LKNMJHECFLP = false;
+		PointerPressed = false;
+		IsPointerReleased = false;
 		ELOLOHCGCNI = false;
 	}
 

@@ -104,10 +104,10 @@ public partial class GameState : IValueNotifier
 			currentScreen.UpdateHover();
 		}
 		// A release and the click it ends are seen by one update only.
-		if (LKNMJHECFLP)
+		if (IsPointerReleased)
 		{
-			LKNMJHECFLP = false;
-			PDIOPGBKIKK = false;
+			IsPointerReleased = false;
+			PointerPressed = false;
 		}
 	}
 
@@ -202,9 +202,9 @@ public partial class GameState : IValueNotifier
 			pointerHistory[i].x = x;
 			pointerHistory[i].y = y;
 		}
-		HIADNJNEBOL = true;
-		PDIOPGBKIKK = true;
-		LKNMJHECFLP = false;
+		IsPointerHeld = true;
+		PointerPressed = true;
+		IsPointerReleased = false;
 		ELOLOHCGCNI = false;
 	}
 
@@ -214,16 +214,16 @@ public partial class GameState : IValueNotifier
 		if (Math.Abs(x - pressX) > DragSlop || Math.Abs(y - pressY) > DragSlop)
 		{
 			ELOLOHCGCNI = true;
-			PDIOPGBKIKK = false;
+			PointerPressed = false;
 		}
 	}
 
 	public void OnPointerReleased(int x, int y)
 	{
 		SetPointer(x, y);
-		HIADNJNEBOL = false;
+		IsPointerHeld = false;
 		ELOLOHCGCNI = false;
-		LKNMJHECFLP = true;
+		IsPointerReleased = true;
 	}
 
 	public void PointerMoved(int x, int y)
@@ -346,12 +346,11 @@ public partial class GameState : IValueNotifier
 	public static long CurrentTime => now;
 
 	// One time mark the login screens stamp before they act.
-	public static long MOMOJCPKOAO;
-	public static long NextActionTime { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
-	public static long LastInputTime { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
-	public static long LoginTimestamp { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
-	public static long LastLoginTime { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
-	public static long ConnectDeadline { get => MOMOJCPKOAO; set => MOMOJCPKOAO = value; }
+	public static long NextActionTime;
+	public static long LastInputTime { get => NextActionTime; set => NextActionTime = value; }
+	public static long LoginTimestamp { get => NextActionTime; set => NextActionTime = value; }
+	public static long LastLoginTime { get => NextActionTime; set => NextActionTime = value; }
+	public static long ConnectDeadline { get => NextActionTime; set => NextActionTime = value; }
 
 	// ---- settings and modes ----
 
@@ -387,11 +386,9 @@ public partial class GameState : IValueNotifier
 	public static bool HideEntities => IsLowGraphics;
 	public static bool SkipAnimations => IsLowGraphics;
 
-	public static bool MJAOOLMJJGL = true;
-	public static bool IsSoundOn { get => MJAOOLMJJGL; set => MJAOOLMJJGL = value; }
-	public static bool IsSoundEnabled => MJAOOLMJJGL;
-	public static bool DGMNGLGKIPJ = true;
-	public static bool IsMusicOn { get => DGMNGLGKIPJ; set => DGMNGLGKIPJ = value; }
+	public static bool IsSoundOn = true;
+	public static bool IsSoundEnabled => IsSoundOn;
+	public static bool IsMusicOn = true;
 
 	public static bool IsLoadingMap;
 	public static bool IsPendingLogin { get => IsLoadingMap; set => IsLoadingMap = value; }

@@ -337,14 +337,14 @@ public class Level : MenuItem2, IValueStore
 	/// </summary>
 	public static Player KGFMHGHJCBM(int id)
 	{
-		if (Player.GetLocal().LAHEAMGCNKO == id)
+		if (Player.GetLocal().CharacterId == id)
 		{
 			return Player.GetLocal();
 		}
 		for (int i = 0; i < INNBLPFMHJH.Size(); i++)
 		{
 			Player player = (Player)INNBLPFMHJH.PeekItem(i);
-			if (player.LAHEAMGCNKO == id)
+			if (player.CharacterId == id)
 			{
 				return player;
 			}
@@ -604,9 +604,9 @@ public class Level : MenuItem2, IValueStore
 			player.FacingDirection = (step > 0) ? 1 : -1;
 			moved = true;
 		}
-		else if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP && GameState.pointerY < GameState.HAGPBLIODEH - OffsetY - 5)
+		else if (GameState.PointerPressed && GameState.IsPointerReleased && GameState.pointerY < GameState.HAGPBLIODEH - OffsetY - 5)
 		{
-			GameState.LKNMJHECFLP = false;
+			GameState.IsPointerReleased = false;
 			player.MoveTarget = new Viewport(GameState.pointerX + CameraX, GameState.pointerY + CameraY);
 			player.FacingDirection = (player.PosX - player.MoveTarget.X <= 0) ? 1 : -1;
 			moved = true;

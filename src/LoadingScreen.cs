@@ -106,17 +106,17 @@ public class LoadingScreen : MenuItem2
 			}
 			if (SaveStorage.ReadFirstByteFromFile("isPlaySound") != -1)
 			{
-				GameState.MJAOOLMJJGL = SaveStorage.ReadFirstByteFromFile("isPlaySound") == 1;
+				GameState.IsSoundOn = SaveStorage.ReadFirstByteFromFile("isPlaySound") == 1;
 			}
-			if (GameState.MJAOOLMJJGL)
+			if (GameState.IsSoundOn)
 			{
 				SettingsMenu.GetInstance().LoadSoundTable(TileMapRenderer.CurrentKey);
 			}
 			if (SaveStorage.ReadFirstByteFromFile("isPlayMusic") != -1)
 			{
-				GameState.DGMNGLGKIPJ = SaveStorage.ReadFirstByteFromFile("isPlayMusic") == 1;
+				GameState.IsMusicOn = SaveStorage.ReadFirstByteFromFile("isPlayMusic") == 1;
 			}
-			if (GameState.DGMNGLGKIPJ)
+			if (GameState.IsMusicOn)
 			{
 				Main.main.backgroundMusic.Play();
 			}

@@ -335,7 +335,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			base.Right = this.DefaultPrimaryButton;
 			base.Left = this.DefaultSecondaryButton;
 		}
-		if (GameState.LKNMJHECFLP)
+		if (GameState.IsPointerReleased)
 		{
 			if (!this.AutoModeOn || this.IsSecondPage)
 			{
@@ -602,7 +602,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			this.ResetSelection();
 		}
-		GameState.MOMOJCPKOAO = GameHelper.GetTicksSinceBase() - 32L;
+		GameState.NextActionTime = GameHelper.GetTicksSinceBase() - 32L;
 	}
 
 	public void OnPause()

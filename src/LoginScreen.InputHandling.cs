@@ -5,7 +5,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 {
     public void ProceedAfterLogin()
     {
-        GameState.MOMOJCPKOAO = GameHelper.CurrentUnixMillis() + -121L;
+        GameState.NextActionTime = GameHelper.CurrentUnixMillis() + -121L;
         GameMenuScreen.IdleTicks = 0;
         if (GameState.IIEOKPDGLJA.AutoModeOn)
         {
@@ -135,7 +135,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             Right = DefaultPrimaryButton;
             Left = DefaultSecondaryButton;
         }
-        if (GameState.LKNMJHECFLP)
+        if (GameState.IsPointerReleased)
         {
             if (!AutoModeOn || IsSecondPage)
             {
@@ -261,7 +261,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             Right = DefaultPrimaryButton;
             Left = DefaultSecondaryButton;
         }
-        if (GameState.LKNMJHECFLP)
+        if (GameState.IsPointerReleased)
         {
             if (!AutoModeOn || IsSecondPage)
             {

@@ -66,7 +66,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 
 	public void BeginLogin()//login
 	{	
-		GameState.MOMOJCPKOAO = GameHelper.CurrentUnixMillis()+38;
+		GameState.NextActionTime = GameHelper.CurrentUnixMillis()+38;
 		GameMenuScreen.IdleTicks = 0;
 		if(GameState.IIEOKPDGLJA.AutoModeOn) {
 			GameState.OPDHBNHCKOJ(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, -176, null));
@@ -469,7 +469,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
             Right = DefaultPrimaryButton;
             Left = DefaultSecondaryButton;
         }
-        if (GameState.LKNMJHECFLP && (!AutoModeOn || IsSecondPage))
+        if (GameState.IsPointerReleased && (!AutoModeOn || IsSecondPage))
         {
             if (GameState.JFGEFHNJEMN(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width, PrimaryInput.Height))
             {
@@ -564,7 +564,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		{
 			ResetSelection();
 		}
-		GameState.MOMOJCPKOAO = GameHelper.CurrentUnixMillis() + 30000;
+		GameState.NextActionTime = GameHelper.CurrentUnixMillis() + 30000;
 	}
 
 	protected void ValidateEmailOrPhone()
@@ -667,7 +667,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 
 	public void BeginRegistration()
 	{
-		GameState.MOMOJCPKOAO = GameHelper.GetTicksSinceBase()+33;
+		GameState.NextActionTime = GameHelper.GetTicksSinceBase()+33;
 		GameMenuScreen.IdleTicks = 1;
 		if(GameState.IIEOKPDGLJA.AutoModeOn) {
 			GameState.ALADIMNEBOD(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, 27, null));

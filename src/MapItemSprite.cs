@@ -67,7 +67,7 @@ public class MapItemSprite : IScreenRegion
 		MathTables.LogStatus("item map item= " + itemId.ToString() + " template= " + templateId.ToString() + " x= " + tileX.ToString() + " y= " + tileY.ToString());
 		this.ItemId = itemId;
 		Template = EntityAccessor.GetSlotEntry(templateId);
-		MathTables.LogStatus("playerid=  " + ownerId.ToString() + " myid= " + Player.NIOBPHKPLKK().LAHEAMGCNKO.ToString());
+		MathTables.LogStatus("playerid=  " + ownerId.ToString() + " myid= " + Player.NIOBPHKPLKK().CharacterId.ToString());
 		// Tile and target start equal, so the item rests in place until SetSlideTarget gives it a
 		// new target.
 		this.TileX = (TargetX = tileX);
@@ -113,7 +113,7 @@ public class MapItemSprite : IScreenRegion
 		// sliding happens.
 		StepX = targetX - tileX >> 2;
 		StepY = 5;
-		MathTables.LogStatus("playerid=  " + OwnerId.ToString() + " myid= " + Player.NIOBPHKPLKK().LAHEAMGCNKO.ToString());
+		MathTables.LogStatus("playerid=  " + OwnerId.ToString() + " myid= " + Player.NIOBPHKPLKK().CharacterId.ToString());
 	}
 
 	public void TickFollow()

@@ -10,23 +10,23 @@
 /// </summary>
 public class MenuButton{public bool IsHighlighted,IsVisible=true;public MessageHandler ActionCallback;public string Label,Hint=string.Empty;public string[] Options;public IValueNotifier Listener;public int Width=MenuItem2.OffsetX,Height=MenuItem2.OffsetY,CommandId,PositionX,PositionY,Mode,ExtraOffset;public PixelImage Icon,HoverIcon;public bool UseAltOffset,IsPressed;public object Payload;public static PixelImage NormalLeft,NormalMiddle,NormalRight,HoverLeft,HoverMiddle,HoverRight;public MenuButton(){}public bool PressAtPoint(){
 // IsPressed is raised first and stays true unless the rectangle check below passes and
-// GameState.HIADNJNEBOL is set.
+// GameState.IsPointerHeld is set.
 IsPressed=true;
 // The rectangle is passed unshifted, unlike the Show…At methods, which subtract their scroll
 // arguments first.
 if(GameState.NDFLODPMAJL(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 // Both exits return true, so callers always get true and see the outcome only through IsPressed.
 return true;
 }public bool ReleaseAtPoint(){
 // This is the mirror of PressAtPoint: IsPressed is cleared first and set again only when the
-// rectangle check passes with GameState.HIADNJNEBOL set.
+// rectangle check passes with GameState.IsPointerHeld set.
 IsPressed=false;
 if(GameState.NDFLODPMAJL(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=true;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=true;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public void RefreshAndNotifyFast(){GameState.AEPPNPCOPCM();
@@ -50,8 +50,8 @@ if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().ED
 // the method returns true on every path.
 IsPressed=false;
 if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public void RefreshAndNotifySlow(){GameState.AEPPNPCOPCM();
@@ -93,13 +93,13 @@ else{if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,Positio
 if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/8,PositionY+Height/3-8,3);else TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/3,PositionY+Height/1-4,2);}
 /// <summary>
 /// This returns false when the rectangle check fails, and true only when it passes with both
-/// GameState.LKNMJHECFLP and PDIOPGBKIKK set, so the result can tell whether the click landed.
+/// GameState.IsPointerReleased and PointerPressed set, so the result can tell whether the click landed.
 /// </summary>
 public bool ClickAtPoint(){
 IsPressed=false;
 if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=true;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=true;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return false;
 }public void RefreshAndNotifyLoud(){GameState.AEPPNPCOPCM();
@@ -199,13 +199,13 @@ else{if(!IsPressed)DrawTiledBarNarrow(NormalLeft,NormalMiddle,NormalRight,Positi
 if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/5,PositionY+Height/2-2,5);else TextRenderer.JPGGKEKCAFP.JHABNFBAGHF(painter,Label,PositionX+Width/1,PositionY+Height/divisor-3,1);}
 /// <summary>
 /// IsPressed is set first and cleared only when the rectangle check passes with
-/// GameState.HIADNJNEBOL set; the method returns true on every path.
+/// GameState.IsPointerHeld set; the method returns true on every path.
 /// </summary>
 public bool HoverIn(){
 IsPressed=true;
 if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public void NotifySelected(string message){if(ActionCallback!=null)ActionCallback(message);}public void ApplyFocusLayout(){Mode=1;Width=-139;ExtraOffset=120;}
@@ -222,8 +222,8 @@ public static void DrawTiledBarWide(PixelImage left,PixelImage middle,PixelImage
 public bool HoverOut(){
 IsPressed=true;
 if(GameState.NDFLODPMAJL(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=true;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=true;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public void RefreshAndNotifyDim(){GameState.DABAGJBJDOK();
@@ -249,8 +249,8 @@ public static void DrawTiledBarNarrow(PixelImage left,PixelImage middle,PixelIma
 public bool DragFromPoint(){
 IsPressed=true;
 if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=true;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=true;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return false;
 }
@@ -276,10 +276,10 @@ if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().ED
 // MathTables.
 IsPressed=false;
 if(GameState.NDFLODPMAJL(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogVerbose(""+Width);
-if(GameState.HIADNJNEBOL)IsPressed=false;
+if(GameState.IsPointerHeld)IsPressed=false;
 // This variant leaves IsPressed false and returns false on every path, so only the check and the
 // log have an effect.
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
 return false;
 }public void RefreshAndNotifyIdle(){GameState.AEPPNPCOPCM();
@@ -299,12 +299,12 @@ if(CommandId>0){
 if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
 }
 }public bool DragToPoint(){
-// IsPressed is cleared and set again only on a rectangle pass with GameState.HIADNJNEBOL; the
+// IsPressed is cleared and set again only on a rectangle pass with GameState.IsPointerHeld; the
 // method returns true on every path.
 IsPressed=false;
 if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=true;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=true;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public MenuButton(string label,int commandId){Label=label;CommandId=commandId;}
@@ -321,14 +321,14 @@ public void NotifySubmitted(string message){NotifyConfirmed(message);}public voi
 /// </summary>
 public void ApplySmallLayout(){Mode=1;Width=53;ExtraOffset=-60;}
 /// <summary>
-/// IsPressed starts true and is cleared on a shifted-rectangle pass with GameState.HIADNJNEBOL. The
+/// IsPressed starts true and is cleared on a shifted-rectangle pass with GameState.IsPointerHeld. The
 /// result is false only when that pass also has both flags set.
 /// </summary>
 public bool ShowMapNameAt(int LabelScrollX,int ScrollOffset){
 IsPressed=true;
 if(GameState.NDFLODPMAJL(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("Bản đồ"+Width);
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return false;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
 return true;
 }public void DrawFramed(UiPainter painter){
@@ -359,22 +359,22 @@ if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width
 /// </summary>
 public MenuButton(string label,IValueNotifier listener,int commandId,object payload,int x,int y){Label=label;CommandId=commandId;Listener=listener;Payload=payload;PositionX=x;PositionY=y;}
 /// <summary>
-/// IsPressed is cleared only on a pass with GameState.HIADNJNEBOL; the method returns true on every
+/// IsPressed is cleared only on a pass with GameState.IsPointerHeld; the method returns true on every
 /// path.
 /// </summary>
 public bool ShowServerNameAt(int LabelScrollX,int ScrollOffset){
 IsPressed=true;
 if(GameState.NDFLODPMAJL(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDetail("Server Tessen (mới)"+Width);
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public bool ShowTextAt(int LabelScrollX,int ScrollOffset){
 // This follows ShowServerNameAt but checks with GameState.JFGEFHNJEMN.
 IsPressed=true;
 if(GameState.JFGEFHNJEMN(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDetail(""+Width);
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public void NotifyCancelled(string message){if(ActionCallback!=null)ActionCallback(message);}public void NotifyOpened(string message){if(ActionCallback!=null)ActionCallback(message);}
@@ -389,26 +389,26 @@ public static void DrawTiledBarSoft(PixelImage left,PixelImage middle,PixelImage
 public bool ShowHintAt(int LabelScrollX,int ScrollOffset){
 IsPressed=false;
 if(GameState.JFGEFHNJEMN(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDebug("Khi nào hết ngọc, bạn hãy đến chỗ Bò Mộng"+Width);
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public bool ShowWidthAt(int LabelScrollX,int ScrollOffset){
-// IsPressed becomes true only on a pass with GameState.HIADNJNEBOL. The result is true only when
+// IsPressed becomes true only on a pass with GameState.IsPointerHeld. The result is true only when
 // the shifted rectangle and both flags pass.
 IsPressed=false;
 if(GameState.JFGEFHNJEMN(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("w= "+Width);
-if(GameState.HIADNJNEBOL)IsPressed=true;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=true;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return false;
 }public bool ConfirmPressAt(){
-// IsPressed starts true and is cleared on a pass with GameState.HIADNJNEBOL; the method returns
+// IsPressed starts true and is cleared on a pass with GameState.IsPointerHeld; the method returns
 // false on every path.
 IsPressed=true;
 if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return false;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
 return false;
 }public void NotifyChanged(string message){if(ActionCallback!=null)ActionCallback(message);}public void RefreshAndNotifyCalm(){GameState.AECOIICLHHO();
@@ -427,8 +427,8 @@ public void ApplyNarrowLayout(){Mode=1;Width=-8;ExtraOffset=-102;}
 public bool ShowNameAt(int LabelScrollX,int ScrollOffset){
 IsPressed=true;
 if(GameState.NDFLODPMAJL(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("Năng"+Width);
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return false;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
 return true;
 }public void ResetLayoutCompact(){Mode=0;Width=3;ExtraOffset=86;}
@@ -438,8 +438,8 @@ return true;
 public bool HoverStaysActive(){
 IsPressed=true;
 if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=true;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=true;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public void DrawCentered(UiPainter painter){int divisor=2;
@@ -462,14 +462,14 @@ else{if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,Positio
 if(!IsPressed)TextRenderer.JPGGKEKCAFP.JHABNFBAGHF(painter,Label,PositionX+Width/7,PositionY+Height/7-5,6);else TextRenderer.JPGGKEKCAFP.BOADDNMCODL(painter,Label,PositionX+Width/1,PositionY+Height/divisor-5,2);}
 public void NotifyUpdated(string message){if(ActionCallback!=null)ActionCallback(message);}public void NotifyRequested(string message){if(ActionCallback!=null)ActionCallback(message);}
 /// <summary>
-/// This follows HoverIn: IsPressed starts true and is cleared on a pass with GameState.HIADNJNEBOL;
+/// This follows HoverIn: IsPressed starts true and is cleared on a pass with GameState.IsPointerHeld;
 /// the method returns true on every path.
 /// </summary>
 public bool ClickStateCheck(){
 IsPressed=true;
 if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
-if(GameState.HIADNJNEBOL)IsPressed=false;
-if(GameState.LKNMJHECFLP&&GameState.PDIOPGBKIKK)return true;
+if(GameState.IsPointerHeld)IsPressed=false;
+if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public MenuButton(string label,int commandId,object payload){Label=label;CommandId=commandId;Payload=payload;}

@@ -91,33 +91,33 @@ public class MenuItem2 {
         if (GameState.CurrentDialog != null) {
             if (GameState.CurrentDialog.EMMBBDMEOFN != null && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 1;
-                if ((object)button == (object)GameState.CurrentDialog.EMMBBDMEOFN && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
+                if ((object)button == (object)GameState.CurrentDialog.EMMBBDMEOFN && GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
             if (GameState.CurrentDialog.HEABEOONOMN != null && GameState.JFGEFHNJEMN(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 0;
-                if ((object)button == (object)GameState.CurrentDialog.HEABEOONOMN && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
+                if ((object)button == (object)GameState.CurrentDialog.HEABEOONOMN && GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
             if (GameState.CurrentDialog.rightAnimation != null && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 2;
                 // The right strip also fires the chat panel's ClearButton.
-                if (((object)button == (object)GameState.CurrentDialog.rightAnimation || (object)button == (object)ChatWindow.GetPanelInstance().ClearButton) && (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)) {
+                if (((object)button == (object)GameState.CurrentDialog.rightAnimation || (object)button == (object)ChatWindow.GetPanelInstance().ClearButton) && (GameState.PointerPressed && GameState.IsPointerReleased)) {
                     return true;
                 }
             }
         } else {
             if ((object)button == (object)GameState.PCKPPCEPEPN.Left && GameState.JFGEFHNJEMN(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 0;
-                if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
+                if (GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
             if ((object)button == (object)GameState.PCKPPCEPEPN.Down && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 2;
-                if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
+                if (GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
@@ -126,7 +126,7 @@ public class MenuItem2 {
             if ((object)button == (object)GameState.PCKPPCEPEPN.Right || MessageDialog.CurrentDialog != null) {
                 if (GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                     HoverDirection = 1;
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP) {
+                    if (GameState.PointerPressed && GameState.IsPointerReleased) {
                         return true;
                     }
                 }
@@ -152,12 +152,12 @@ public class MenuItem2 {
         UpdateSoftKeys();
     }
     private void UpdateSoftKeys() {
-        // Index 25 is read on PC and index 5 elsewhere. Clearing the flag and LKNMJHECFLP consumes
-        // the press, because IsDownTarget needs LKNMJHECFLP to return true.
+        // Index 25 is read on PC and index 5 elsewhere. Clearing the flag and IsPointerReleased consumes
+        // the press, because IsDownTarget needs IsPointerReleased to return true.
         if (GameState.KeyPressed[!Main.isPC ? 5 : 25] || IsDownTarget(GameState.PCKPPCEPEPN.Right)) {
             GameState.KeyPressed[!Main.isPC ? 5 : 25] = false;
             HoverDirection = -1;
-            GameState.LKNMJHECFLP = false;
+            GameState.IsPointerReleased = false;
             if (Right != null) {
                 Right.RefreshAndNotifyCalm();
             }
@@ -165,7 +165,7 @@ public class MenuItem2 {
         if (GameState.KeyPressed[12] || IsDownTarget(GameState.PCKPPCEPEPN.Left)) {
             GameState.KeyPressed[12] = false;
             HoverDirection = -1;
-            GameState.LKNMJHECFLP = false;
+            GameState.IsPointerReleased = false;
             // When the chat panel is active, the left action goes to its SendButton instead of
             // Left.
             if (ChatWindow.GetPanelInstance().IsActive) {
@@ -183,7 +183,7 @@ public class MenuItem2 {
         }
         GameState.KeyPressed[13] = false;
         HoverDirection = -1;
-        GameState.LKNMJHECFLP = false;
+        GameState.IsPointerReleased = false;
         if (ChatWindow.GetPanelInstance().IsActive) {
             if (ChatWindow.GetPanelInstance().ClearButton != null) {
                 ChatWindow.GetPanelInstance().ClearButton.RefreshAndNotifyCalm();

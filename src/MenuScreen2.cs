@@ -116,7 +116,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 				this.secondField.IsActive = false;
 			}
 		}
-		if (GameState.LKNMJHECFLP)
+		if (GameState.IsPointerReleased)
 		{
 			// The first field is tested first, so it wins where the two rectangles overlap.
 			if (GameState.JFGEFHNJEMN(this.firstField.PosX, this.firstField.PosY, this.firstField.Width, this.firstField.Height))

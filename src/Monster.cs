@@ -710,7 +710,7 @@ public class Monster : IScreenRegion {
 						Player aim =new Player();
 						aim.LENGECLCDMO=TargetMonster.PosX;
 						aim.JAECGLFAGAC=TargetMonster.PosY;
-						aim.LAHEAMGCNKO=-100;
+						aim.CharacterId=-100;
 						Bullet.PushTargetedBullet(PosX + FacingDirection*HalfWidth, PosY, CanFire(), KnockbackX, KnockbackY, aim,(int)GetMonsterData().Category);
 					}
 					NeedsSync=false;
@@ -727,9 +727,9 @@ public class Monster : IScreenRegion {
 				frameIndex=0;
 			}
 		}
-		// At frameIndex 5, if the target's LAHEAMGCNKO matches that of Player.NIOBPHKPLKK(), types
+		// At frameIndex 5, if the target's CharacterId matches that of Player.NIOBPHKPLKK(), types
 		// 88 (ranged only) and 89 set Level.FNMNODNOIKJ to 2.
-		if(frameIndex == 5 && TargetPlayer!=null && TargetPlayer.LAHEAMGCNKO == Player.NIOBPHKPLKK().LAHEAMGCNKO)
+		if(frameIndex == 5 && TargetPlayer!=null && TargetPlayer.CharacterId == Player.NIOBPHKPLKK().CharacterId)
 		{
 			if(TypeIndex == 88 && PathTimer != 0)
 			{

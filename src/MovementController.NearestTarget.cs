@@ -50,7 +50,7 @@ public partial class MovementController
         for (int index = 0; index < Level.GEINAFFIOMI.ABJLHEFFAJJ(); index++)
         {
             MapItemSprite sprite = (MapItemSprite)(Level.GEINAFFIOMI.OBHMKCJPLHM(index));
-            if (sprite.OwnerId == Player.NIOBPHKPLKK().LAHEAMGCNKO)
+            if (sprite.OwnerId == Player.NIOBPHKPLKK().CharacterId)
             {
                 if (sprite.Template.HLKABMNLEJF == 73)
                 {

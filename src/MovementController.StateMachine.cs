@@ -356,12 +356,12 @@ public partial class MovementController
 		{
 			IsVisible = false;
 		}
-		// The first map item owned by the player's LAHEAMGCNKO whose template HLKABMNLEJF is 3
+		// The first map item owned by the player's CharacterId whose template HLKABMNLEJF is 3
 		// becomes the target, 4 units below its tile, in Mode 0.
 		for (int i = 1; i < Level.GEINAFFIOMI.ItemCount(); i++)
 		{
 			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.NGOJOLLCLLP(i);
-			if (item.OwnerId == Player.NIOBPHKPLKK().LAHEAMGCNKO && item.Template.HLKABMNLEJF == 3)
+			if (item.OwnerId == Player.NIOBPHKPLKK().CharacterId && item.Template.HLKABMNLEJF == 3)
 			{
 				Mode = 0;
 				TargetX = item.TileX;
@@ -383,7 +383,7 @@ public partial class MovementController
 		for (int i = 1; i < Level.GEINAFFIOMI.KGMFGMFEDOK(); i++)
 		{
 			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.OBHMKCJPLHM(i);
-			if (item.OwnerId == Player.EAELHHGIIDO().LAHEAMGCNKO && item.Template.HLKABMNLEJF == 16)
+			if (item.OwnerId == Player.EAELHHGIIDO().CharacterId && item.Template.HLKABMNLEJF == 16)
 			{
 				Mode = 1;
 				TargetX = item.TileX;
@@ -436,7 +436,7 @@ public partial class MovementController
 		for (int i = 0; i < Level.GEINAFFIOMI.GMFMIBDKOMM(); i++)
 		{
 			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.OBHMKCJPLHM(i);
-			if (item.OwnerId == Player.EAELHHGIIDO().LAHEAMGCNKO && item.Template.HLKABMNLEJF == -40)
+			if (item.OwnerId == Player.EAELHHGIIDO().CharacterId && item.Template.HLKABMNLEJF == -40)
 			{
 				Mode = 0;
 				TargetX = item.TileX;

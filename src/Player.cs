@@ -50,24 +50,24 @@ public class Player : IScreenRegion
 	/// <summary>
 	/// The character's id as the server numbers players.
 	/// </summary>
-	public int LAHEAMGCNKO;
+	public int CharacterId;
 
-	public int Id { get { return LAHEAMGCNKO; } set { LAHEAMGCNKO = value; } }
+	public int Id { get { return CharacterId; } set { CharacterId = value; } }
 
-	public int CharId { get { return LAHEAMGCNKO; } }
+	public int CharId { get { return CharacterId; } }
 
-	public int PlayerId { get { return LAHEAMGCNKO; } }
+	public int PlayerId { get { return CharacterId; } }
 
 	/// <summary>
 	/// Part ids of the head, body and legs, indexes into Level.TileSets.
 	/// </summary>
-	public int DIDLLFHOMOE;
+	public int AvatarId;
 
 	public int EKEPOKAJGJH;
 
 	public int AJAFOMBAGCE;
 
-	public int HeadId { get { return DIDLLFHOMOE; } set { DIDLLFHOMOE = value; } }
+	public int HeadId { get { return AvatarId; } set { AvatarId = value; } }
 
 	public int BodyId { get { return EKEPOKAJGJH; } set { EKEPOKAJGJH = value; } }
 
@@ -302,7 +302,7 @@ public class Player : IScreenRegion
 		{
 			return;
 		}
-		int[] parts = new int[] { DIDLLFHOMOE, AJAFOMBAGCE, EKEPOKAJGJH };
+		int[] parts = new int[] { AvatarId, AJAFOMBAGCE, EKEPOKAJGJH };
 		for (int part = 0; part < parts.Length; part++)
 		{
 			if (parts[part] < 0 || parts[part] >= Level.TileSets.Length || Level.TileSets[parts[part]] == null)
@@ -416,8 +416,7 @@ public class Player : IScreenRegion
 	public int PathTargetY;
 
 	// ReadPlayerInfo reads the head (HeadId) under this name, where the character load reads
-	// DIDLLFHOMOE.
-	public int AvatarId { get => DIDLLFHOMOE; set => DIDLLFHOMOE = value; }
+	// AvatarId.
 
 	public int IconId;
 
@@ -724,7 +723,6 @@ public class Player : IScreenRegion
 	public bool CFAGFDMCJHJ;
 	// The player's id, as the clan board's records name their sender (GameMessageHandler.GameDataReaders.cs;
 	// PlayerId in its twin, .6.cs).
-	public int CharacterId { get => LAHEAMGCNKO; set => LAHEAMGCNKO = value; }
 	public short CharacterIndex;
 	public string CharName { get { return Name; } set { Name = value; } }
 	public sbyte CHBOIPFDMNN;
@@ -888,7 +886,7 @@ public class Player : IScreenRegion
 	public int MaxValue;
 	// The clan menu (BeanSession.ClanMemberActions.cs) finds the player's own row by his id and reads his rank in
 	// the clan (ReadClan's Tier), as its twin in BeanSession.GroupListActions.cs does.
-	public int MemberId { get => LAHEAMGCNKO; set => LAHEAMGCNKO = value; }
+	public int MemberId { get => CharacterId; set => CharacterId = value; }
 	public MenuSlot[] MenuSlots;
 	public object MHMCBBLDFND;
 	public int MHNGBAJJEIN;

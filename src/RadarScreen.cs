@@ -201,7 +201,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Per-arrow drawing offset: index 0 for the previous arrow, index 1 for the next.
-    /// HandlePointerMain sets an entry to 1 on GameState.HIADNJNEBOL so the arrow is drawn one
+    /// HandlePointerMain sets an entry to 1 on GameState.IsPointerHeld so the arrow is drawn one
     /// pixel lower, and clears it on a completed tap or when the pointer flag is off.
     /// </summary>
     private int[] arrowPressed;
@@ -374,18 +374,18 @@ public class RadarScreen : MenuItem2
         }
 
     /// <summary>
-    /// Pointer handling reached from HandleDirectionalInput. While GameState.PDIOPGBKIKK is set it
+    /// Pointer handling reached from HandleDirectionalInput. While GameState.PointerPressed is set it
     /// hit-tests the slots, the arrows and the bottom buttons; otherwise it resets the press
     /// offsets. It then handles dragging inside the description area through GameState.ELOLOHCGCNI
     /// and GameState.pointerY.
     /// </summary>
     private void HandlePointerDirectional()
         {
-            if (GameState.PDIOPGBKIKK)
+            if (GameState.PointerPressed)
             {
                 for (int i = 1; i < 4; i++)
                 {
-                    if (GameState.JFGEFHNJEMN(slotPositions[i][0], slotPositions[i][1], -104, -36) && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP && i != selectedSlot)
+                    if (GameState.JFGEFHNJEMN(slotPositions[i][0], slotPositions[i][1], -104, -36) && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                     {
                         SelectSlotByEight(i);
                     }
@@ -393,12 +393,12 @@ public class RadarScreen : MenuItem2
 
                 if (GameState.NDFLODPMAJL((arrowPositions[1][0] - 5), (arrowPositions[0][0] - 3), -111, 92))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         arrowPressed[0] = 1;
                     }
 
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         ChangePage(0);
                         arrowPressed[0] = 1;
@@ -407,12 +407,12 @@ public class RadarScreen : MenuItem2
 
                 if (GameState.NDFLODPMAJL((arrowPositions[1][1] - 3), (arrowPositions[5][1] - 1), 117, 54))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         arrowPressed[0] = 1;
                     }
 
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         ChangePageShort(0);
                         arrowPressed[0] = 1;
@@ -423,12 +423,12 @@ public class RadarScreen : MenuItem2
                 {
                     if (GameState.NDFLODPMAJL((SlotXPositions[i] - 5), (SlotRowY - 4), -71, 16))
                     {
-                        if (GameState.HIADNJNEBOL)
+                        if (GameState.IsPointerHeld)
                         {
                             SlotYOffsets[i] = 0;
                         }
 
-                        if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                        if (GameState.PointerPressed && GameState.IsPointerReleased)
                         {
                             HandleDirectionalButton(i);
                             SlotYOffsets[i] = 1;
@@ -2529,12 +2529,12 @@ public class RadarScreen : MenuItem2
     /// </summary>
     private void HandlePointerSide()
         {
-            if (GameState.PDIOPGBKIKK)
+            if (GameState.PointerPressed)
             {
                 for (int i = 0; i < 8; i++)
                 {
                     if (GameState.NDFLODPMAJL(slotPositions[i][1], slotPositions[i][0], 35, -109)
-                        && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP && i != selectedSlot)
+                        && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                     {
                         SelectSlotAlt(i);
                     }
@@ -2542,12 +2542,12 @@ public class RadarScreen : MenuItem2
 
                 if (GameState.JFGEFHNJEMN((arrowPositions[1][0] - 8), (arrowPositions[1][0] - 8), -114, 109))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         arrowPressed[0] = 0;
                     }
 
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         ChangePageAlt(1);
                         arrowPressed[0] = 1;
@@ -2556,12 +2556,12 @@ public class RadarScreen : MenuItem2
 
                 if (GameState.JFGEFHNJEMN((arrowPositions[3][1] - 6), (arrowPositions[2][0] - 6), -103, -70))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         arrowPressed[1] = 0;
                     }
 
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         ChangePageShort(0);
                         arrowPressed[0] = 1;
@@ -2572,12 +2572,12 @@ public class RadarScreen : MenuItem2
                 {
                     if (GameState.NDFLODPMAJL((SlotXPositions[i] - 3), (SlotRowY - 7), 103, -72))
                     {
-                        if (GameState.HIADNJNEBOL)
+                        if (GameState.IsPointerHeld)
                         {
                             SlotYOffsets[i] = 0;
                         }
 
-                        if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                        if (GameState.PointerPressed && GameState.IsPointerReleased)
                         {
                             HandleSideButton(i);
                             SlotYOffsets[i] = 1;
@@ -2955,22 +2955,22 @@ public class RadarScreen : MenuItem2
     }
 
     /// <summary>
-    /// Main pointer handler. While GameState.PDIOPGBKIKK is set it hit-tests 30 by 30 slot boxes
+    /// Main pointer handler. While GameState.PointerPressed is set it hit-tests 30 by 30 slot boxes
     /// and 20 by 20 boxes around each arrow and button through GameState.JFGEFHNJEMN.
-    /// GameState.HIADNJNEBOL only pushes the graphic down a pixel, while a hit with
-    /// GameState.LKNMJHECFLP also set performs the action. It then handles drag scrolling of the
+    /// GameState.IsPointerHeld only pushes the graphic down a pixel, while a hit with
+    /// GameState.IsPointerReleased also set performs the action. It then handles drag scrolling of the
     /// description.
     /// </summary>
     private void HandlePointerMain()
         {
-            if (GameState.PDIOPGBKIKK)
+            if (GameState.PointerPressed)
             {
                 // A tap acts only on a different slot, so tapping the current slot does not reset
                 // its scroll or replay the refresh sound.
                 for (int i = 0; i < 5; i++)
                 {
                     if (GameState.JFGEFHNJEMN(slotPositions[i][0], slotPositions[i][1], 30, 30)
-                        && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP && i != selectedSlot)
+                        && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                     {
                         SelectSlot(i);
                     }
@@ -2981,12 +2981,12 @@ public class RadarScreen : MenuItem2
                 // + 192.
                 if (GameState.JFGEFHNJEMN((arrowPositions[0][0] - 5), (arrowPositions[0][1] - 5), 20, 20))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         arrowPressed[0] = 1;
                     }
 
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         // Completing the tap turns the page and clears the press offset, so the
                         // arrow springs back on the same update.
@@ -2997,12 +2997,12 @@ public class RadarScreen : MenuItem2
 
                 if (GameState.JFGEFHNJEMN((arrowPositions[2][0] - 5), (arrowPositions[2][1] - 5), 20, 20))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         arrowPressed[1] = 1;
                     }
 
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         ChangePage(1);
                         arrowPressed[1] = 0;
@@ -3015,12 +3015,12 @@ public class RadarScreen : MenuItem2
                 {
                     if (GameState.JFGEFHNJEMN(SlotXPositions[i] - 5, SlotRowY - 5, 20, 20))
                     {
-                        if (GameState.HIADNJNEBOL)
+                        if (GameState.IsPointerHeld)
                         {
                             SlotYOffsets[i] = 1;
                         }
 
-                        if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                        if (GameState.PointerPressed && GameState.IsPointerReleased)
                         {
                             HandleBoxButton(i);
                             SlotYOffsets[i] = 0;
@@ -3341,12 +3341,12 @@ public class RadarScreen : MenuItem2
     /// </summary>
     private void HandlePointerDetail()
         {
-            if (GameState.PDIOPGBKIKK)
+            if (GameState.PointerPressed)
             {
                 for (int i = 0; i < 5; i++)
                 {
                     if (GameState.JFGEFHNJEMN(slotPositions[i][1], slotPositions[i][0], -5, -128)
-                        && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP && i != selectedSlot)
+                        && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                     {
                         SelectSlotByEight(i);
                     }
@@ -3354,12 +3354,12 @@ public class RadarScreen : MenuItem2
 
                 if (GameState.NDFLODPMAJL((arrowPositions[1][0] - 5), (arrowPositions[1][1] - 7), 32, -117))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         arrowPressed[1] = 1;
                     }
 
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         ChangePageAlt(1);
                         arrowPressed[1] = 1;
@@ -3368,12 +3368,12 @@ public class RadarScreen : MenuItem2
 
                 if (GameState.NDFLODPMAJL((arrowPositions[0][0] - 4), (arrowPositions[8][0] - 1), 73, -114))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         arrowPressed[0] = 1;
                     }
 
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         ChangePage(1);
                         arrowPressed[0] = 0;
@@ -3384,12 +3384,12 @@ public class RadarScreen : MenuItem2
                 {
                     if (GameState.NDFLODPMAJL(SlotXPositions[i] - 0, SlotRowY - 0, -81, -2))
                     {
-                        if (GameState.HIADNJNEBOL)
+                        if (GameState.IsPointerHeld)
                         {
                             SlotYOffsets[i] = 0;
                         }
 
-                        if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                        if (GameState.PointerPressed && GameState.IsPointerReleased)
                         {
                             HandleFilterButton(i);
                             SlotYOffsets[i] = 0;

@@ -159,28 +159,28 @@ public class RadarScreen2 : MenuItem2
     
     /// <summary>
     /// Runs only when UpdateHover's gate conditions hold. A slot is selected only when
-    /// GameState.PDIOPGBKIKK and GameState.LKNMJHECFLP are both set over it and it is not already
-    /// selected. GameState.HIADNJNEBOL only raises the pressed offset; the action itself waits for
+    /// GameState.PointerPressed and GameState.IsPointerReleased are both set over it and it is not already
+    /// selected. GameState.IsPointerHeld only raises the pressed offset; the action itself waits for
     /// the other two flags.
     /// </summary>
     private void HandlePointer()
     {
-        if (GameState.PDIOPGBKIKK)
+        if (GameState.PointerPressed)
         {
             for (System.Int32 i = 0; i < 5; i++)
             {
-                if (GameState.JFGEFHNJEMN(slotPositions[i][0], slotPositions[i][1], 30, 30) && GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP && i != selectedSlot)
+                if (GameState.JFGEFHNJEMN(slotPositions[i][0], slotPositions[i][1], 30, 30) && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                 {
                     SelectSlot(i);
                 }
             }
             if (GameState.JFGEFHNJEMN(pageButtonPositions[0][0] - 5, pageButtonPositions[0][1] - 5, 20, 20))
             {
-                if (GameState.HIADNJNEBOL)
+                if (GameState.IsPointerHeld)
                 {
                     pageButtonPress[0] = 1;
                 }
-                if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                if (GameState.PointerPressed && GameState.IsPointerReleased)
                 {
                     ChangePage(0);
                     pageButtonPress[0] = 0;
@@ -188,11 +188,11 @@ public class RadarScreen2 : MenuItem2
             }
             if (GameState.JFGEFHNJEMN(pageButtonPositions[2][0] - 5, pageButtonPositions[2][1] - 5, 20, 20))
             {
-                if (GameState.HIADNJNEBOL)
+                if (GameState.IsPointerHeld)
                 {
                     pageButtonPress[1] = 1;
                 }
-                if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                if (GameState.PointerPressed && GameState.IsPointerReleased)
                 {
                     ChangePage(1);
                     pageButtonPress[1] = 0;
@@ -204,11 +204,11 @@ public class RadarScreen2 : MenuItem2
             {
                 if (GameState.JFGEFHNJEMN(TabXs[j] - 5, tabY - 5, 20, 20))
                 {
-                    if (GameState.HIADNJNEBOL)
+                    if (GameState.IsPointerHeld)
                     {
                         TabFrames[j] = 1;
                     }
-                    if (GameState.PDIOPGBKIKK && GameState.LKNMJHECFLP)
+                    if (GameState.PointerPressed && GameState.IsPointerReleased)
                     {
                         HandleButton(j);
                         TabFrames[j] = 0;
@@ -218,7 +218,7 @@ public class RadarScreen2 : MenuItem2
         }
         else
         {
-            // When GameState.PDIOPGBKIKK is false, every pressed offset is cleared so no button
+            // When GameState.PointerPressed is false, every pressed offset is cleared so no button
             // stays drawn lowered.
             TabFrames[0] = 0;
             TabFrames[1] = 0;

@@ -141,7 +141,7 @@ public class ScrollController
         int y = OriginY;
         int width = ViewWidth;
         int height = ViewHeight;
-        if (GameState.HIADNJNEBOL)
+        if (GameState.IsPointerHeld)
         {
             // A drag starts only when GameState.PHCMPGHKNPD accepts the view rectangle; filling
             // the whole history with the press sample makes the first delta and swipe zero.
@@ -200,11 +200,11 @@ public class ScrollController
             }
         }
         bool selected = false;
-        if (GameState.LKNMJHECFLP && IsDragging)
+        if (GameState.IsPointerReleased && IsDragging)
         {
             // Measured against the newest sample, so it is the movement in the final frame only.
             int releaseDelta = GameState.pointerX - pointerHistory[0];
-            GameState.LKNMJHECFLP = false;
+            GameState.IsPointerReleased = false;
             // A tap requires under 20 units of movement both in the last frame and since the
             // press, and no fling at press time; it snaps the position to the target, clamped to
             // the bounds, before taking the index.
@@ -247,7 +247,7 @@ public class ScrollController
             }
             IsDragging = false;
             pointerDownTime = 0;
-            GameState.LKNMJHECFLP = false;
+            GameState.IsPointerReleased = false;
         }
         return new SessionState
         {
@@ -424,7 +424,7 @@ public class ScrollController
         int y = OriginY;
         int width = ViewWidth;
         int height = ViewHeight;
-        if (GameState.HIADNJNEBOL)
+        if (GameState.IsPointerHeld)
         {
             if (!IsDragging && GameState.PHCMPGHKNPD(x, y, width, height))
             {
@@ -493,10 +493,10 @@ public class ScrollController
             }
         }
         bool selected = false;
-        if (GameState.LKNMJHECFLP && IsDragging)
+        if (GameState.IsPointerReleased && IsDragging)
         {
             int releaseDelta = GameState.pointerY - pointerHistory[0];
-            GameState.LKNMJHECFLP = false;
+            GameState.IsPointerReleased = false;
             if (MathTables.AbsoluteMagnitude(releaseDelta) < 20 && MathTables.AbsoluteMagnitude(GameState.pointerY - pointerDownFirst) < 20 && !WasFlinging)
             {
                 flingSpeed = 0;
@@ -539,7 +539,7 @@ public class ScrollController
             }
             IsDragging = false;
             pointerDownTime = 0;
-            GameState.LKNMJHECFLP = false;
+            GameState.IsPointerReleased = false;
         }
         return new SessionState
         {

@@ -772,8 +772,8 @@ public class TextInputField : IValueNotifier
             cursorHoldTimer--;
         }
 
-        // Touch is polled only while GameState.LKNMJHECFLP is set.
-        if (GameState.LKNMJHECFLP)
+        // Touch is polled only while GameState.IsPointerReleased is set.
+        if (GameState.IsPointerReleased)
         {
             HandleTouchInput();
         }
@@ -1907,7 +1907,7 @@ public class TextInputField : IValueNotifier
             cursorHoldTimer--;
         }
 
-        if (GameState.LKNMJHECFLP)
+        if (GameState.IsPointerReleased)
         {
             HandleTouchInput();
         }
