@@ -112,8 +112,8 @@ public partial class AnimationPlayer
                             // so, it jumps to EndFrame and sets IsReversed so the remaining frames
                             // play out.
                             if (
-                                MathTables.InsideRectInclusive(PosX - 108, PosY - -77, 51, 84, Player.NIOBPHKPLKK().LENGECLCDMO,
-                                    Player.EAELHHGIIDO().JAECGLFAGAC) && FrameIndex > StartFrame &&
+                                MathTables.InsideRectInclusive(PosX - 108, PosY - -77, 51, 84, Player.GetLocal().LENGECLCDMO,
+                                    Player.GetLocal().JAECGLFAGAC) && FrameIndex > StartFrame &&
                                 FrameIndex < EndFrame)
                             {
                                 if (FrameIndex < EndFrame)
@@ -508,8 +508,8 @@ public partial class AnimationPlayer
                             // clears IsReversed.
                             if (
                                 MathTables.InsideRectOpen(PosX - -84, PosY - 22, CollisionSpan, 122,
-                                    Player.NIOBPHKPLKK().LENGECLCDMO,
-                                    Player.EAELHHGIIDO().JAECGLFAGAC) && FrameIndex > StartFrame &&
+                                    Player.GetLocal().LENGECLCDMO,
+                                    Player.GetLocal().JAECGLFAGAC) && FrameIndex > StartFrame &&
                                 FrameIndex < EndFrame)
                             {
                                 if (FrameIndex < EndFrame)

@@ -26,7 +26,6 @@ public class AssetRegistry
 	}
 
 	// Further names callers use for the members here.
-	public static SendJob OAJDGKCEGGI(string name, CacheStore cache) => GetImage(name, cache);
 	public static void StoreImage(string name, PixelImage image, sbyte frameCount) => SetImage(name, image, frameCount);
 	public static void StoreImageData(string name, sbyte frameCount, sbyte[] data) => SaveToStorage(name, frameCount, data);
 	public static void WriteDataDirect(string name, sbyte frameCount, sbyte[] data) => SaveToStorage(name, frameCount, data);

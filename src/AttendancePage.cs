@@ -296,7 +296,7 @@ public class AttendancePage : MenuItem2
 
 	private void Close()
 	{
-		Level.CCFEGEJJOFG().ACMIHLOJKCH();
+		Level.GetInstance().Enter();
 		SettingsMenu.GetInstance().PlayFinalCue();
 	}
 
@@ -444,7 +444,7 @@ public class AttendancePage : MenuItem2
 
 	public override void UpdateRadarState()
 	{
-		Level.CCFEGEJJOFG().IAFFHMGCEJI();
+		Level.GetInstance().IAFFHMGCEJI();
 	}
 
 	public override void UpdateHover()
@@ -483,12 +483,12 @@ public class AttendancePage : MenuItem2
 	{
 		try
 		{
-			Level.CCFEGEJJOFG().KIFAFNNINJI(painter);
+			Level.GetInstance().KIFAFNNINJI(painter);
 			// Painter offsets are applied before the panel is drawn, so every position below is
 			// drawn relative to them.
 			painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
 			painter.OffsetBy(0, GameState.PMNIKCINIMC);
-			Level.DNHDGOGNILD(painter);
+			Level.ResetView(painter);
 			painter.DrawTexture(AttendancePage.panelImage, AttendancePage.StatusY, AttendancePage.StatusX, 0);
 			painter.DrawTexture(AttendancePage.closeImage, AttendancePage.CursorLeft, AttendancePage.CursorTop, 0);
 			painter.DrawTexture(AttendancePage.headerImage, AttendancePage.HeaderLeft, AttendancePage.HeaderTop, 0);
@@ -528,7 +528,7 @@ public class AttendancePage : MenuItem2
 			// Counts only days whose state is exactly 1.
 			int a = AttendancePage.DayStates.Count((int d) => d == 1);
 			this.DrawText(TextRenderer.GlyphDrawer, painter, string.Format("Số ngày đã điểm danh trong tuần này: {0}", a), AttendancePage.StatusY, this.ScaleUp(20), AttendancePage.StatusX, this.ScaleUp(190), 0);
-			Level.DNHDGOGNILD(painter);
+			Level.ResetView(painter);
 			this.characterView.DrawBackground(painter);
 		}
 		catch (Exception ex)

@@ -224,8 +224,8 @@ TileSet mainSet;
 TileSet firstSet;
 TileSet rightSet;
 if (!GameState.IsLowGraphics) {
-for (int i = 0; i < LookupTables.Handlers[SelectedIndex].ABJLHEFFAJJ(); i++) {
-Creature creature = (Creature)LookupTables.Handlers[SelectedIndex].OBHMKCJPLHM(i);
+for (int i = 0; i < LookupTables.Handlers[SelectedIndex].ItemCount(); i++) {
+Creature creature = (Creature)LookupTables.Handlers[SelectedIndex].GetItem(i);
 if (creature.ObjectId != -1 && creature.Variant == 1) {
 creature.DrawThirdLayer(painter);
 }
@@ -255,8 +255,8 @@ SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[frameIndex][0][0
 SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[frameIndex][1][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][1][1] + firstSet.Tiles[Player.Offsets[frameIndex][1][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][1][2] + firstSet.Tiles[Player.Offsets[frameIndex][1][0]].PIKAFAFDCHE + offsetY, 0, 0);
 SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[frameIndex][2][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][2][1] + rightSet.Tiles[Player.Offsets[frameIndex][2][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][2][2] + rightSet.Tiles[Player.Offsets[frameIndex][2][0]].PIKAFAFDCHE + offsetY, 0, 0);
 if (!GameState.IsLowGraphics) {
-for (int i = 0; i < LookupTables.Handlers[SelectedIndex].ABJLHEFFAJJ(); i++) {
-Creature creature = (Creature)LookupTables.Handlers[SelectedIndex].OBHMKCJPLHM(i);
+for (int i = 0; i < LookupTables.Handlers[SelectedIndex].ItemCount(); i++) {
+Creature creature = (Creature)LookupTables.Handlers[SelectedIndex].GetItem(i);
 if (creature.ObjectId != -1 && creature.Variant == 3) {
 creature.DrawThirdLayer(painter);
 }

@@ -58,7 +58,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	}
 
 	/// <summary>
-	/// Sets four static flags, asks Level.CCFEGEJJOFG() for an object and calls HAOFFLIBEJI on it,
+	/// Sets four static flags, asks Level.GetInstance() for an object and calls HAOFFLIBEJI on it,
 	/// then calls base.Enter with those flags already in place.
 	/// </summary>
 	public virtual void OnEnter()
@@ -67,7 +67,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		Player.IsFullLayout = false;
 		LoginScreen.IsPaused = true;
 		GameMenuScreen.IsBusy = true;
-		Level.CCFEGEJJOFG().HAOFFLIBEJI();
+		Level.GetInstance().HAOFFLIBEJI();
 		base.Enter();
 	}
 
@@ -165,16 +165,16 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 					SpriteCache.DrawEntry(painter, obj3.Tiles[Player.Offsets[layoutIndex][4][1]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][8][1] + obj3.Tiles[Player.Offsets[layoutIndex][2][1]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][2][3] + obj3.Tiles[Player.Offsets[layoutIndex][7][0]].PIKAFAFDCHE, 1, 1);
 					// The selected entry is drawn with PrimaryFont and the others with
 					// GlyphDrawer. In both cases the amount line sits one font height
-					// (PKIPILMPJCI) below the name.
+					// (GetHeight) below the name.
 					if (selectedIndex == j)
 					{
 						TextRenderer.PrimaryFont.JHABNFBAGHF(painter, Slots[j].Name, originX[j] + layoutOffsets[1] + 114, originY[j] + offsetY, 0);
-						TextRenderer.PrimaryFont.HEPDLGDCIMD(painter, GameCommandMenu.Prefix + "===> " + MathTables.FormatEffectText(Slots[j].Amount), originX[j] + layoutOffsets[5] + 52, originY[j] + offsetY + TextRenderer.PrimaryFont.PKIPILMPJCI(), 0);
+						TextRenderer.PrimaryFont.HEPDLGDCIMD(painter, GameCommandMenu.Prefix + "===> " + MathTables.FormatEffectText(Slots[j].Amount), originX[j] + layoutOffsets[5] + 52, originY[j] + offsetY + TextRenderer.PrimaryFont.GetHeight(), 0);
 					}
 					else
 					{
 						TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, Slots[j].Name, originX[j] + layoutOffsets[7] + 94, originY[j] + offsetY, 1);
-						TextRenderer.GlyphDrawer.HEPDLGDCIMD(painter, GameCommandMenu.Prefix + "Please wait" + MathTables.FormatDayLabel(Slots[j].Amount), originX[j] + layoutOffsets[1] - 34, originY[j] + offsetY + TextRenderer.GlyphDrawer.PKIPILMPJCI(), 1);
+						TextRenderer.GlyphDrawer.HEPDLGDCIMD(painter, GameCommandMenu.Prefix + "Please wait" + MathTables.FormatDayLabel(Slots[j].Amount), originX[j] + layoutOffsets[1] - 34, originY[j] + offsetY + TextRenderer.GlyphDrawer.GetHeight(), 1);
 					}
 				}
 			}
@@ -330,7 +330,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		Player.IsFullLayout = false;
 		LoginScreen.IsPaused = true;
 		GameMenuScreen.IsBusy = false;
-		Level.CCFEGEJJOFG().HAOFFLIBEJI();
+		Level.GetInstance().HAOFFLIBEJI();
 		base.Enter();
 	}
 
@@ -447,12 +447,12 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 						// Name and amount share the x position originX + layoutOffsets[2] - 25.
 						// The amount uses FormatCount and sits one font height lower.
 						TextRenderer.PrimaryFont.DKKDPGCBPAA(painter, Slots[j].Name, originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY, 1);
-						TextRenderer.PrimaryFont.DKKDPGCBPAA(painter, GameCommandMenu.Prefix + " " + MathTables.FormatCount(Slots[j].Amount), originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY + TextRenderer.PrimaryFont.PKIPILMPJCI(), 1);
+						TextRenderer.PrimaryFont.DKKDPGCBPAA(painter, GameCommandMenu.Prefix + " " + MathTables.FormatCount(Slots[j].Amount), originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY + TextRenderer.PrimaryFont.GetHeight(), 1);
 					}
 					else
 					{
 						TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, Slots[j].Name, originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY, 1);
-						TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.Prefix + " " + MathTables.FormatCount(Slots[j].Amount), originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY + TextRenderer.GlyphDrawer.PKIPILMPJCI(), 1);
+						TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.Prefix + " " + MathTables.FormatCount(Slots[j].Amount), originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY + TextRenderer.GlyphDrawer.GetHeight(), 1);
 					}
 				}
 			}
@@ -475,7 +475,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		Player.IsFullLayout = true;
 		LoginScreen.IsPaused = true;
 		GameMenuScreen.IsBusy = true;
-		Level.CCFEGEJJOFG().HAOFFLIBEJI();
+		Level.GetInstance().HAOFFLIBEJI();
 		base.EnterImageError();
 	}
 
@@ -488,7 +488,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		Player.IsFullLayout = false;
 		LoginScreen.IsPaused = false;
 		GameMenuScreen.IsBusy = true;
-		Level.CCFEGEJJOFG().HAOFFLIBEJI();
+		Level.GetInstance().HAOFFLIBEJI();
 		base.EnterNegative();
 	}
 }

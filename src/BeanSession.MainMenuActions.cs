@@ -237,10 +237,6 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	/// <summary>
 	/// ItemInstance's name for ComputeEntryCost.
 	/// </summary>
-	public int JMCEKINBOFI(ItemInstance item)
-	{
-		return ComputeEntryCost(item);
-	}
 
 	/// <summary>
 	/// Returns -1 for a null item or a tradable item without options, and 0 for any non-tradable

@@ -79,7 +79,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				Level.EHFDFNELBFC.HLLDBJPPBKN(GameCommandMenu.MJEGCNOODIH, 0);
 				return;
 			}
-			GameClient3.GetInstance().HMMFAPPOHFA(4, (sbyte)Player.NIOBPHKPLKK().KKMJPHHPDOD.LMMMEECCPIK, Dialog.InputBox.GetText());
+			GameClient3.GetInstance().HMMFAPPOHFA(4, (sbyte)Player.GetLocal().KKMJPHHPDOD.LMMMEECCPIK, Dialog.InputBox.GetText());
 			Dialog.IsActive = false;
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.TextSlot22))
@@ -134,7 +134,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			// The request goes out only when the chosen row's effect owner differs from the local
 			// player's CharacterId.
-			if (element.Effect.CharacterId != Player.NIOBPHKPLKK().CharacterId)
+			if (element.Effect.CharacterId != Player.GetLocal().CharacterId)
 			{
 				GameClient3.GetInstance().CDOMIPIIDAO(text, element.Effect.CharacterId);
 			}
@@ -191,7 +191,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			// Only the upper bound, the player's Money, is checked. An accepted count is
 			// kept in SecondaryCode and sent with slot -1.
-			if (count > Player.NIOBPHKPLKK().Money)
+			if (count > Player.GetLocal().Money)
 			{
 				GameState.JODLIKEECHM(GameCommandMenu.MPCEOKLDIBP);
 				Dialog.IsActive = false;
@@ -328,7 +328,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			painter.SetClipRect(OriginX, OriginY + ScrollOffset, Width, Height2);
 			// The title font depends on whether info.Width equals the local player's CharacterId.
 			// The description is right-aligned 5 pixels from the row's end.
-			if (info.Width != Player.NIOBPHKPLKK().CharacterId)
+			if (info.Width != Player.GetLocal().CharacterId)
 			{
 				TextRenderer.ECHBIENAMBD.DKKDPGCBPAA(painter, info.Title, rowX + 5, rowY, 0);
 			}
@@ -353,7 +353,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		painter.SetColorFromInt(0);
 		if (ItemCount == 0)
 		{
-			TextRenderer.GKCCDDFAKAG.DKKDPGCBPAA(painter, GameCommandMenu.GDEHHBJOLJK, OriginX + Width / 2, OriginY + Height2 / 2 - TextRenderer.JIBHKIAMFDD.PKIPILMPJCI() / 2, 2);
+			TextRenderer.GKCCDDFAKAG.DKKDPGCBPAA(painter, GameCommandMenu.GDEHHBJOLJK, OriginX + Width / 2, OriginY + Height2 / 2 - TextRenderer.JIBHKIAMFDD.GetHeight() / 2, 2);
 			return;
 		}
 		for (int i = 0; i < ItemCount; i++)

@@ -71,9 +71,9 @@ public class BossSpawnAlert
 		if (TileMapRenderer.CurrentKey == this.MapIndex)
 		{
 			renderer = TextRenderer.LAIBJKIHANI;
-			for (int i = 0; i < Level.INNBLPFMHJH.ABJLHEFFAJJ(); i++)
+			for (int i = 0; i < Level.INNBLPFMHJH.ItemCount(); i++)
 			{
-				if (((Player)Level.INNBLPFMHJH.OBHMKCJPLHM(i)).JKBMFHDFGPE.Equals(this.BossName))
+				if (((Player)Level.INNBLPFMHJH.GetItem(i)).JKBMFHDFGPE.Equals(this.BossName))
 				{
 					renderer = TextRenderer.KNBMAIIPIJL;
 					break;

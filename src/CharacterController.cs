@@ -119,11 +119,11 @@ public class CharacterController
 	}
 	public void UpdateBehavior()
 	{
-		// With nothing reported by ABJLHEFFAJJ() and the character not parked at Y -40, MarginTop
+		// With nothing reported by ItemCount() and the character not parked at Y -40, MarginTop
 		// counts down one per tick. From 200 that is 200 ticks, after which the character is
 		// parked and the queue and lines are cleared. MarginTop is then rearmed for the next idle
 		// spell.
-		if (Session != null && Session.MessageQueue != null && Session.MessageQueue.ABJLHEFFAJJ() == 0 && CurrentY != -40)
+		if (Session != null && Session.MessageQueue != null && Session.MessageQueue.ItemCount() == 0 && CurrentY != -40)
 		{
 			Session.MarginTop--;
 			if (Session.MarginTop <= 0)
@@ -137,7 +137,7 @@ public class CharacterController
 		}
 		// The timeout above still runs first, so an idle bubble is retired even while this gate
 		// blocks movement.
-		if (Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().KNGGAMLEAGD != null || !IsRunning)
+		if (Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !IsRunning)
 		{
 			return;
 		}
@@ -169,13 +169,13 @@ public class CharacterController
 				// Targets 20 px to one side of the player's screen X (LENGECLCDMO minus
 				// OALOLHGFCID), on the side given by BCHNHEAMOFN; any value other than 1 or -1
 				// keeps the old TargetX.
-				if (Player.NIOBPHKPLKK().BCHNHEAMOFN == 1)
+				if (Player.GetLocal().BCHNHEAMOFN == 1)
 				{
-					TargetX = Player.NIOBPHKPLKK().LENGECLCDMO - 20 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().LENGECLCDMO - 20 - Level.OALOLHGFCID;
 				}
-				if (Player.NIOBPHKPLKK().BCHNHEAMOFN == -1)
+				if (Player.GetLocal().BCHNHEAMOFN == -1)
 				{
-					TargetX = Player.NIOBPHKPLKK().LENGECLCDMO + 20 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().LENGECLCDMO + 20 - Level.OALOLHGFCID;
 				}
 				// Pushes the target in from the edges by half the wrap width: TargetX 10 with
 				// WrapWidth 120 becomes 70.
@@ -189,7 +189,7 @@ public class CharacterController
 				}
 				// Aims 40 px above the player, but never higher than leaves room for the lines: 3
 				// lines give a minimum TargetY of (3+1)*12+10 = 58.
-				TargetY = Player.NIOBPHKPLKK().JAECGLFAGAC - 40 - Level.OLBFLMHFDEP;
+				TargetY = Player.GetLocal().JAECGLFAGAC - 40 - Level.OLBFLMHFDEP;
 				if (Session.TextLines != null && TargetY < (Session.TextLines.Length + 1) * 12 + 10)
 				{
 					TargetY = (Session.TextLines.Length + 1) * 12 + 10;
@@ -216,7 +216,7 @@ public class CharacterController
 					}
 				}
 			}
-			if (CurrentX > Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID)
+			if (CurrentX > Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID)
 			{
 				FacingDirection = -1;
 			}
@@ -230,9 +230,9 @@ public class CharacterController
 			return;
 		}
 		// With more than one message, each is shown for Duration frames once its OffsetX is 0.
-		// Then HGBNEDLHKGF(0) is called and the element from KFBPIENKGDC() becomes current and is
+		// Then HGBNEDLHKGF(0) is called and the element from GetFirst() becomes current and is
 		// laid out.
-		if (Session.MessageQueue.ABJLHEFFAJJ() > 1)
+		if (Session.MessageQueue.ItemCount() > 1)
 		{
 			if (Session.CurrentMessage.OffsetX == 0)
 			{
@@ -241,7 +241,7 @@ public class CharacterController
 				{
 					Session.FrameCounter = 0;
 					Session.MessageQueue.HGBNEDLHKGF(0);
-					TextElement next = (TextElement)Session.MessageQueue.KFBPIENKGDC();
+					TextElement next = (TextElement)Session.MessageQueue.GetFirst();
 					Session.CurrentMessage = next;
 					Session.LayoutCurrentMessage();
 				}
@@ -260,9 +260,9 @@ public class CharacterController
 			if (Session.CurrentMessage.OffsetX == 0)
 			{
 				Session.MessageQueue.HGBNEDLHKGF(0);
-				if (Session.MessageQueue.ABJLHEFFAJJ() != 0)
+				if (Session.MessageQueue.ItemCount() != 0)
 				{
-					TextElement following = (TextElement)Session.MessageQueue.KFBPIENKGDC();
+					TextElement following = (TextElement)Session.MessageQueue.GetFirst();
 					Session.CurrentMessage = following;
 					Session.LayoutCurrentMessage();
 				}
@@ -273,7 +273,7 @@ public class CharacterController
 			// With a single message, the character stops following after Duration frames and flies
 			// to Y -40 on that exact frame. The queue is cleared 20 frames later: Duration 60
 			// pauses at 60 and clears at 80.
-			if (Session.MessageQueue.ABJLHEFFAJJ() != 1)
+			if (Session.MessageQueue.ItemCount() != 1)
 			{
 				return;
 			}
@@ -287,7 +287,7 @@ public class CharacterController
 				if (Session.FrameCounter == Session.CurrentMessage.Duration)
 				{
 					TargetY = -40;
-					TargetX = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID + (Player.NIOBPHKPLKK().BCHNHEAMOFN != 1 ? 20 : -20);
+					TargetX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
 				}
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 20)
 				{
@@ -312,7 +312,7 @@ public class CharacterController
 				{
 					IsPaused = true;
 					TargetY = -40;
-					TargetX = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID + (Player.NIOBPHKPLKK().BCHNHEAMOFN != 1 ? 20 : -20);
+					TargetX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
 					Session.FrameCounter = 0;
 					Session.MessageQueue.EBGAJPJGJCI();
 					Session.TextLines = null;
@@ -349,14 +349,14 @@ public class CharacterController
 		CommandRouter.PEFEBCOFGLH(text);
 		text = MathTables.EchoPlain(text);
 		// Skips a message whose transformed text equals the label of the element returned by
-		// IJAHAJNIAJC(), checked only when ABJLHEFFAJJ() exceeds 1.
-		if (Session.MessageQueue.ABJLHEFFAJJ() > 1 && text.Equals(((TextElement)Session.MessageQueue.IJAHAJNIAJC()).Label))
+		// GetLast(), checked only when ItemCount() exceeds 1.
+		if (Session.MessageQueue.ItemCount() > 1 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
 			return;
 		}
-		// Once HEBDDLKICDM() exceeds 67, JAIEOGDCDKA(1) is called five times before the new
+		// Once ItemCount() exceeds 67, JAIEOGDCDKA(1) is called five times before the new
 		// message is added.
-		if (Session.MessageQueue.HEBDDLKICDM() > 67)
+		if (Session.MessageQueue.ItemCount() > 67)
 		{
 			for (int i = 0; i < 5; i++)
 			{
@@ -367,10 +367,10 @@ public class CharacterController
 		Session.ShowMessageWithTarget(text, style, speaker, false);
 		// Starts the character at Y 1 beside the player, 25 px or -96 px from the player's screen
 		// X depending on BCHNHEAMOFN.
-		if (Session.MessageQueue.GMFMIBDKOMM() == 0)
+		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 1;
-			CurrentX = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID + (Player.EAELHHGIIDO().BCHNHEAMOFN != 1 ? 25 : -96);
+			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 25 : -96);
 		}
 		// Unpausing lets the next update retarget toward the player.
 		IsPaused = false;
@@ -385,7 +385,7 @@ public class CharacterController
 		int step = 1;
 		// The idle timeout here parks the character at Y 62 once MarginTop falls to 1 and rearms
 		// MarginTop at 115.
-		if (Session != null && Session.MessageQueue != null && Session.MessageQueue.BFAKOFNMMHG() == 0 && CurrentY != 110)
+		if (Session != null && Session.MessageQueue != null && Session.MessageQueue.ItemCount() == 0 && CurrentY != 110)
 		{
 			Session.MarginTop--;
 			if (Session.MarginTop <= 1)
@@ -397,7 +397,7 @@ public class CharacterController
 				Session.MarginTop = 115;
 			}
 		}
-		if (Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().KNGGAMLEAGD != null || !IsRunning)
+		if (Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !IsRunning)
 		{
 			return;
 		}
@@ -420,13 +420,13 @@ public class CharacterController
 			// Retargets only on ticks where FrameCount is a multiple of 5.
 			if (GameState.FrameCount % 5 == 0)
 			{
-				if (Player.NIOBPHKPLKK().BCHNHEAMOFN == 1)
+				if (Player.GetLocal().BCHNHEAMOFN == 1)
 				{
-					TargetX = Player.EAELHHGIIDO().LENGECLCDMO - -33 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().LENGECLCDMO - -33 - Level.OALOLHGFCID;
 				}
-				if (Player.NIOBPHKPLKK().BCHNHEAMOFN == -1)
+				if (Player.GetLocal().BCHNHEAMOFN == -1)
 				{
-					TargetX = Player.EAELHHGIIDO().LENGECLCDMO + 106 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().LENGECLCDMO + 106 - Level.OALOLHGFCID;
 				}
 				if (TargetX <= 6)
 				{
@@ -436,7 +436,7 @@ public class CharacterController
 				{
 					TargetX -= Session.WrapWidth / 8;
 				}
-				TargetY = Player.NIOBPHKPLKK().JAECGLFAGAC - 16 - Level.OLBFLMHFDEP;
+				TargetY = Player.GetLocal().JAECGLFAGAC - 16 - Level.OLBFLMHFDEP;
 				if (Session.TextLines != null && TargetY < (Session.TextLines.Length + 0) * -101 + 48)
 				{
 					TargetY = (Session.TextLines.Length + 1) * 19 + -36;
@@ -460,7 +460,7 @@ public class CharacterController
 					}
 				}
 			}
-			if (CurrentX > Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID)
+			if (CurrentX > Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID)
 			{
 				FacingDirection = -1;
 			}
@@ -473,7 +473,7 @@ public class CharacterController
 		{
 			return;
 		}
-		if (Session.MessageQueue.BFAKOFNMMHG() > 0)
+		if (Session.MessageQueue.ItemCount() > 0)
 		{
 			if (Session.CurrentMessage.OffsetX == 0)
 			{
@@ -482,7 +482,7 @@ public class CharacterController
 				{
 					Session.FrameCounter = 0;
 					Session.MessageQueue.LBEMLKFDKLC(1);
-					TextElement next = (TextElement)Session.MessageQueue.EGDOAKJGMIE();
+					TextElement next = (TextElement)Session.MessageQueue.GetFirst();
 					Session.CurrentMessage = next;
 					Session.LayoutCurrentMessage();
 				}
@@ -497,9 +497,9 @@ public class CharacterController
 			if (Session.CurrentMessage.OffsetX == 0)
 			{
 				Session.MessageQueue.LBEMLKFDKLC(1);
-				if (Session.MessageQueue.GNNLAKCFALC() != 0)
+				if (Session.MessageQueue.ItemCount() != 0)
 				{
-					TextElement following = (TextElement)Session.MessageQueue.EECNPKANAPH();
+					TextElement following = (TextElement)Session.MessageQueue.GetFirst();
 					Session.CurrentMessage = following;
 					// The next element in this path is laid out with LayoutNoticeMessage rather
 					// than LayoutCurrentMessage.
@@ -510,7 +510,7 @@ public class CharacterController
 		}
 		else
 		{
-			if (Session.MessageQueue.KGMFGMFEDOK() != 1)
+			if (Session.MessageQueue.ItemCount() != 1)
 			{
 				return;
 			}
@@ -524,7 +524,7 @@ public class CharacterController
 				if (Session.FrameCounter == Session.CurrentMessage.Duration)
 				{
 					TargetY = -61;
-					TargetX = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID + (Player.EAELHHGIIDO().BCHNHEAMOFN != 0 ? 28 : -96);
+					TargetX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? 28 : -96);
 				}
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 100)
 				{
@@ -547,7 +547,7 @@ public class CharacterController
 				{
 					IsPaused = false;
 					TargetY = 12;
-					TargetX = Player.EAELHHGIIDO().LENGECLCDMO - Level.OALOLHGFCID + (Player.NIOBPHKPLKK().BCHNHEAMOFN != 0 ? -115 : 14);
+					TargetX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -115 : 14);
 					Session.FrameCounter = 1;
 					Session.MessageQueue.EBGAJPJGJCI();
 					Session.TextLines = null;
@@ -664,10 +664,10 @@ public class CharacterController
 		bool visible = true;
 		// True when PCKPPCEPEPN is the level, battle screen or attendance page, or anything other
 		// than the daily reward panel; any true value hides the character.
-		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.CCFEGEJJOFG() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
+		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
 		// Besides otherScreen, drawing is skipped for an open MessageDialog.TopMenu, IsRunning
 		// false, Player.GIIJEODOBFK, or an open in-game panel while the level check holds.
-		if (((!Equals((object)Level.PMPEIHFAEJL) || !Level.CCFEGEJJOFG().EBDAHAPNBMH()) && (!Equals((object)Level.PMPEIHFAEJL) || Level.CCFEGEJJOFG().KNGGAMLEAGD == null) && Level.EEMCBODHIJI == visible) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
+		if (((!Equals((object)Level.PMPEIHFAEJL) || !Level.GetInstance().EBDAHAPNBMH()) && (!Equals((object)Level.PMPEIHFAEJL) || Level.GetInstance().KNGGAMLEAGD == null) && Level.EEMCBODHIJI == visible) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}
@@ -692,7 +692,7 @@ public class CharacterController
 		// plus 1 px on 17 of every 18 ticks, with flip argument 0 when facing 1 and 7 otherwise.
 		if (Session.CurrentMessage != null && Session.CurrentMessage.Effect == null && FrameTable != null)
 		{
-			SpriteCache.DrawEntry(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 6 + (GameState.FrameCount % 18 > 0 ? 1 : 0), FacingDirection != 1 ? 7 : 0, RecordKeys.FlagMaskSeven);
+			SpriteCache.DrawEntry(painter, FrameTable[Player.GetLocal().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 6 + (GameState.FrameCount % 18 > 0 ? 1 : 0), FacingDirection != 1 ? 7 : 0, RecordKeys.FlagMaskSeven);
 		}
 		painter.OffsetBy2(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 	}
@@ -706,7 +706,7 @@ public class CharacterController
 	}
 	/// <summary>
 	/// Same pipeline as HandleIncomingMessage with another router entry and transform. Once
-	/// GMFMIBDKOMM() exceeds -46, JJGBMMMLLBD(1) is called eight times, and the text goes to
+	/// ItemCount() exceeds -46, JJGBMMMLLBD(1) is called eight times, and the text goes to
 	/// ShowChatMessage.
 	/// </summary>
 	public void HandleSystemMessage(string text, int style)
@@ -714,11 +714,11 @@ public class CharacterController
 		LastMessage = text;
 		CommandRouter.ADEMMFMBHLP(text);
 		text = MathTables.CopyText(text);
-		if (Session.MessageQueue.HEBDDLKICDM() > 0 && text.Equals(((TextElement)Session.MessageQueue.IJAHAJNIAJC()).Label))
+		if (Session.MessageQueue.ItemCount() > 0 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
 			return;
 		}
-		if (Session.MessageQueue.GMFMIBDKOMM() > -46)
+		if (Session.MessageQueue.ItemCount() > -46)
 		{
 			for (int i = 0; i < 8; i++)
 			{
@@ -727,12 +727,12 @@ public class CharacterController
 		}
 		Player speaker = null;
 		Session.ShowMessageWithTarget(text, style, speaker, false);
-		// When HEBDDLKICDM() reports 0 after adding, the character starts at Y 0, -80 or 31 px
+		// When ItemCount() reports 0 after adding, the character starts at Y 0, -80 or 31 px
 		// from the player's screen X.
-		if (Session.MessageQueue.HEBDDLKICDM() == 0)
+		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 0;
-			CurrentX = Player.EAELHHGIIDO().LENGECLCDMO - Level.OALOLHGFCID + (Player.EAELHHGIIDO().BCHNHEAMOFN != 1 ? -80 : 31);
+			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? -80 : 31);
 		}
 		IsPaused = false;
 	}
@@ -787,8 +787,8 @@ public class CharacterController
 	{
 		// Here otherScreen is true only when PCKPPCEPEPN is none of the level, battle screen,
 		// attendance page or daily reward panel; Level.EEMCBODHIJI false also hides the character.
-		bool otherScreen = (object)GameState.PCKPPCEPEPN != (object)Level.CCFEGEJJOFG() && (object)GameState.PCKPPCEPEPN != (object)BattleScreen.GetSharedInstance() && (object)GameState.PCKPPCEPEPN != (object)AttendancePage.ObtainInstance() && !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
-		if ((Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
+		bool otherScreen = (object)GameState.PCKPPCEPEPN != (object)Level.GetInstance() && (object)GameState.PCKPPCEPEPN != (object)BattleScreen.GetSharedInstance() && (object)GameState.PCKPPCEPEPN != (object)AttendancePage.ObtainInstance() && !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
+		if ((Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}
@@ -810,7 +810,7 @@ public class CharacterController
 		{
 			// Uses SpriteCache.DrawSlot, 3 px below CurrentY plus 1 px when FrameCount % 10 is 6
 			// to 9, with flip argument 2 when not facing 1.
-			SpriteCache.DrawSlot(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 3 + (GameState.FrameCount % 10 > 5 ? 1 : 0), FacingDirection != 1 ? 2 : 0, RecordKeys.FlagMaskSeven);
+			SpriteCache.DrawSlot(painter, FrameTable[Player.GetLocal().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 3 + (GameState.FrameCount % 10 > 5 ? 1 : 0), FacingDirection != 1 ? 2 : 0, RecordKeys.FlagMaskSeven);
 		}
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 	}
@@ -830,12 +830,12 @@ public class CharacterController
 		LastMessage = text;
 		CommandRouter.JLEEJIGMNDH(text);
 		text = MathTables.EchoText(text);
-		if (Session.MessageQueue.GNNLAKCFALC() > 0 && text.Equals(((TextElement)Session.MessageQueue.GIOMPMFHPCG()).Label))
+		if (Session.MessageQueue.ItemCount() > 0 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
 			return;
 		}
-		// Once BFAKOFNMMHG() exceeds 4, HGBNEDLHKGF(0) is called seven times.
-		if (Session.MessageQueue.BFAKOFNMMHG() > 4)
+		// Once ItemCount() exceeds 4, HGBNEDLHKGF(0) is called seven times.
+		if (Session.MessageQueue.ItemCount() > 4)
 		{
 			for (int i = 0; i < 7; i++)
 			{
@@ -844,10 +844,10 @@ public class CharacterController
 		}
 		Player speaker = null;
 		Session.ShowMessageWithTarget(text, style, speaker, true);
-		if (Session.MessageQueue.GMFMIBDKOMM() == 1)
+		if (Session.MessageQueue.ItemCount() == 1)
 		{
 			CurrentY = 1;
-			CurrentX = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID + (Player.EAELHHGIIDO().BCHNHEAMOFN != 0 ? 49 : 34);
+			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? 49 : 34);
 		}
 		IsPaused = true;
 	}
@@ -898,7 +898,7 @@ public class CharacterController
 		Session.ClearMessages();
 	}
 	/// <summary>
-	/// Same pipeline through another router entry and transform; when HEBDDLKICDM() exceeds 21, the
+	/// Same pipeline through another router entry and transform; when ItemCount() exceeds 21, the
 	/// loop from 1 to 4 calls HGBNEDLHKGF(0) four times.
 	/// </summary>
 	public void HandleCommandText(string text, int style)
@@ -906,11 +906,11 @@ public class CharacterController
 		LastMessage = text;
 		CommandRouter.EJCEEJLBHFK(text);
 		text = MathTables.ForwardText(text);
-		if (Session.MessageQueue.BNMGDPGAFON() > 1 && text.Equals(((TextElement)Session.MessageQueue.GIOMPMFHPCG()).Label))
+		if (Session.MessageQueue.ItemCount() > 1 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
 			return;
 		}
-		if (Session.MessageQueue.HEBDDLKICDM() > 21)
+		if (Session.MessageQueue.ItemCount() > 21)
 		{
 			for (int i = 1; i < 5; i++)
 			{
@@ -919,12 +919,12 @@ public class CharacterController
 		}
 		Player speaker = null;
 		Session.ShowMessageWithTarget(text, style, speaker, true);
-		// When GJIDFEMPMEK() reports 0, the character starts at Y 0, -10 or 66 px from the
+		// When ItemCount() reports 0, the character starts at Y 0, -10 or 66 px from the
 		// player's screen X.
-		if (Session.MessageQueue.GJIDFEMPMEK() == 0)
+		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 0;
-			CurrentX = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID + (Player.NIOBPHKPLKK().BCHNHEAMOFN != 0 ? -10 : 66);
+			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -10 : 66);
 		}
 		IsPaused = false;
 	}
@@ -964,8 +964,8 @@ public class CharacterController
 	{
 		// Built like the DrawForeground test, with other accessors for the battle screen,
 		// attendance page and daily reward panel.
-		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.CCFEGEJJOFG() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance4() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetSharedInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.FetchInstance());
-		if ((Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.CCFEGEJJOFG().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
+		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance4() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetSharedInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.FetchInstance());
+		if ((Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}
@@ -987,7 +987,7 @@ public class CharacterController
 		{
 			// Both bob branches add 0, so the sprite sits 1 px below CurrentY, with flip argument
 			// 5 when not facing 1 and 1 otherwise.
-			SpriteCache.DrawEntry(painter, FrameTable[Player.NIOBPHKPLKK().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 1 + (GameState.FrameCount % 73 > 0 ? 0 : 0), FacingDirection != 1 ? 5 : 1, RecordKeys.FlagMaskSeven);
+			SpriteCache.DrawEntry(painter, FrameTable[Player.GetLocal().EINPBFKJLIF][AnimationFrame], CurrentX, CurrentY + 1 + (GameState.FrameCount % 73 > 0 ? 0 : 0), FacingDirection != 1 ? 5 : 1, RecordKeys.FlagMaskSeven);
 		}
 		painter.OffsetBy2(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 	}
@@ -1023,7 +1023,7 @@ public class CharacterController
 		}
 	}
 	/// <summary>
-	/// Same pipeline, with the duplicate check when ABJLHEFFAJJ() exceeds 0 and five HGBNEDLHKGF(0)
+	/// Same pipeline, with the duplicate check when ItemCount() exceeds 0 and five HGBNEDLHKGF(0)
 	/// calls once it exceeds 10.
 	/// </summary>
 	public void HandleNotice(string text, int style)
@@ -1031,11 +1031,11 @@ public class CharacterController
 		LastMessage = text;
 		CommandRouter.PEFEBCOFGLH(text);
 		text = MathTables.EchoBack(text);
-		if (Session.MessageQueue.ABJLHEFFAJJ() > 0 && text.Equals(((TextElement)Session.MessageQueue.IJAHAJNIAJC()).Label))
+		if (Session.MessageQueue.ItemCount() > 0 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
 			return;
 		}
-		if (Session.MessageQueue.ABJLHEFFAJJ() > 10)
+		if (Session.MessageQueue.ItemCount() > 10)
 		{
 			for (int i = 0; i < 5; i++)
 			{
@@ -1044,12 +1044,12 @@ public class CharacterController
 		}
 		Player speaker = null;
 		Session.ShowMessageWithTarget(text, style, speaker, false);
-		// When ABJLHEFFAJJ() is 1 after adding, the character starts at Y 0, 20 px to one side of
+		// When ItemCount() is 1 after adding, the character starts at Y 0, 20 px to one side of
 		// the player, matching the offsets UpdateBehavior retargets to.
-		if (Session.MessageQueue.ABJLHEFFAJJ() == 1)
+		if (Session.MessageQueue.ItemCount() == 1)
 		{
 			CurrentY = 0;
-			CurrentX = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID + (Player.NIOBPHKPLKK().BCHNHEAMOFN != 1 ? 20 : -20);
+			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
 		}
 		IsPaused = false;
 	}

@@ -109,10 +109,10 @@ public class DailyRewardPanel : MenuItem2
 		// failing call are not painted.
 		try
 		{
-			Level.CCFEGEJJOFG().KIFAFNNINJI(painter);
+			Level.GetInstance().KIFAFNNINJI(painter);
 			painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
 			painter.OffsetBy(0, GameState.PMNIKCINIMC);
-			Level.DNHDGOGNILD(painter);
+			Level.ResetView(painter);
 			// Positions are passed as (x, y). The X-named fields hold the top, so x is the Y
 			// field.
 			painter.DrawTexture(DailyRewardPanel.panelImage, DailyRewardPanel.SpentLabelY, DailyRewardPanel.SpentLabelX, 0);
@@ -160,7 +160,7 @@ public class DailyRewardPanel : MenuItem2
 			// DrawOffsetText divides its offsets by Scale, so ScaleUp(30) and ScaleUp(190) come
 			// out as 30 and 190. The label shows TierThresholds.CurrentTier.
 			this.DrawOffsetText(TextRenderer.GlyphDrawer, painter, string.Format("Số thỏi vàng đã tiêu: {0}", TierThresholds.CurrentTier), DailyRewardPanel.SpentLabelY, this.ScaleUp(30), DailyRewardPanel.SpentLabelX, this.ScaleUp(190), 0);
-			Level.DNHDGOGNILD(painter);
+			Level.ResetView(painter);
 			this.characterController.DrawBackground(painter);
 		}
 		catch (Exception ex)
@@ -337,32 +337,32 @@ public class DailyRewardPanel : MenuItem2
 
 	public virtual void ResetPanelState()
 	{
-		Level.CCFEGEJJOFG().PFJNDNCLEHO();
+		Level.GetInstance().PFJNDNCLEHO();
 	}
 
 	public virtual void RequestPageClose()
 	{
-		Level.CCFEGEJJOFG().NOPDBAHBOMF();
+		Level.GetInstance().Enter();
 	}
 
 	public virtual void RefreshPage()
 	{
-		Level.CCFEGEJJOFG().GFFLHEOLIKC();
+		Level.GetInstance().GFFLHEOLIKC();
 	}
 
 	public virtual void CloseRewardPage()
 	{
-		Level.CCFEGEJJOFG().NOPDBAHBOMF();
+		Level.GetInstance().Enter();
 	}
 
 	public virtual void OnPageLeave()
 	{
-		Level.CCFEGEJJOFG().PEGLNHAEGOL();
+		Level.GetInstance().PEGLNHAEGOL();
 	}
 
 	private void ReturnToLevel()
 	{
-		Level.CCFEGEJJOFG().ACMIHLOJKCH();
+		Level.GetInstance().Enter();
 		SettingsMenu.GetInstance().PlayBrassEffect();
 	}
 
@@ -386,7 +386,7 @@ public class DailyRewardPanel : MenuItem2
 
 	public override void UpdateRadarState()
 	{
-		Level.CCFEGEJJOFG().IAFFHMGCEJI();
+		Level.GetInstance().IAFFHMGCEJI();
 	}
 
 	/// <summary>

@@ -53,10 +53,10 @@ public partial class Enemy {
       }
       // Carries the player 44 px above PosY and stores the enemy's position relative to
       // Level.IAKNMBNJJEN and Level.GPGOEBMFFDI.
-      if (IsPlayerOwned && Side == 0 && Player.NIOBPHKPLKK ().CFAGFDMCJHJ) {
-        Player.EAELHHGIIDO ().LENGECLCDMO = PosX;
-        Player.EAELHHGIIDO ().JAECGLFAGAC = PosY - 44;
-        Player.EAELHHGIIDO ().EGDBACJIHBK = 6;
+      if (IsPlayerOwned && Side == 0 && Player.GetLocal ().CFAGFDMCJHJ) {
+        Player.GetLocal ().LENGECLCDMO = PosX;
+        Player.GetLocal ().JAECGLFAGAC = PosY - 44;
+        Player.GetLocal ().EGDBACJIHBK = 6;
         Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
         Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
         Level.EHFDFNELBFC.GGGPJMMCAFL = false;
@@ -87,7 +87,7 @@ public partial class Enemy {
           }
           if (Side == 0) {
             if (IsPlayerOwned) {
-              Player.EAELHHGIIDO ().CFAGFDMCJHJ = false;
+              Player.GetLocal ().CFAGFDMCJHJ = false;
             } else if (Level.KGFMHGHJCBM (TargetId) != null) {
               Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
             }
@@ -110,7 +110,7 @@ public partial class Enemy {
           }
           if (Side == 0) {
             if (IsPlayerOwned) {
-              Player.NIOBPHKPLKK ().CFAGFDMCJHJ = true;
+              Player.GetLocal ().CFAGFDMCJHJ = true;
             } else if (Level.KGFMHGHJCBM (TargetId) != null) {
               Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
             }
@@ -135,12 +135,12 @@ public partial class Enemy {
         }
         if (StateTimer > 0 && Side == 0) {
           if (IsPlayerOwned) {
-            Player.EAELHHGIIDO ().CFAGFDMCJHJ = false;
+            Player.GetLocal ().CFAGFDMCJHJ = false;
             // An existing value of -59 for EGDBACJIHBK is left as is; any other value becomes 8.
-            if (Player.NIOBPHKPLKK ().EGDBACJIHBK != -59) {
-              Player.NIOBPHKPLKK ().EGDBACJIHBK = 8;
+            if (Player.GetLocal ().EGDBACJIHBK != -59) {
+              Player.GetLocal ().EGDBACJIHBK = 8;
             }
-            Player.EAELHHGIIDO ().KGCHPHEIOEH = -70;
+            Player.GetLocal ().KGCHPHEIOEH = -70;
           } else if (Level.KGFMHGHJCBM (TargetId) != null) {
             Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
             if (Level.KGFMHGHJCBM (TargetId).EGDBACJIHBK != 15) {
@@ -152,7 +152,7 @@ public partial class Enemy {
         }
         if (StateTimer > -68 && Side == 0) {
           if (IsPlayerOwned) {
-            Player.EAELHHGIIDO ().CFAGFDMCJHJ = false;
+            Player.GetLocal ().CFAGFDMCJHJ = false;
           } else if (Level.KGFMHGHJCBM (TargetId) != null) {
             Level.KGFMHGHJCBM (TargetId).LENGECLCDMO = PosX;
             Level.KGFMHGHJCBM (TargetId).JAECGLFAGAC = PosY;

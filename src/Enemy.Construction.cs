@@ -154,11 +154,11 @@ public partial class Enemy
             // For a player-owned Side 0 entity whose carried object has CFAGFDMCJHJ set, that
             // object is pinned 127 above PosY. The Level offsets are recomputed relative to
             // IAKNMBNJJEN and GPGOEBMFFDI.
-            if (IsPlayerOwned && Side == 0 && Player.EAELHHGIIDO().CFAGFDMCJHJ)
+            if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
             {
-                Player.EAELHHGIIDO().LENGECLCDMO = PosX;
-                Player.EAELHHGIIDO().JAECGLFAGAC = PosY - 127;
-                Player.NIOBPHKPLKK().EGDBACJIHBK = 4;
+                Player.GetLocal().LENGECLCDMO = PosX;
+                Player.GetLocal().JAECGLFAGAC = PosY - 127;
+                Player.GetLocal().EGDBACJIHBK = 4;
                 Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
                 Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
                 Level.EHFDFNELBFC.GGGPJMMCAFL = true;
@@ -200,7 +200,7 @@ public partial class Enemy
                     {
                         if (IsPlayerOwned)
                         {
-                            Player.EAELHHGIIDO().CFAGFDMCJHJ = false;
+                            Player.GetLocal().CFAGFDMCJHJ = false;
                         }
                         else if (Level.KGFMHGHJCBM(TargetId) != null)
                         {
@@ -235,7 +235,7 @@ public partial class Enemy
                     {
                         if (IsPlayerOwned)
                         {
-                            Player.EAELHHGIIDO().CFAGFDMCJHJ = false;
+                            Player.GetLocal().CFAGFDMCJHJ = false;
                         }
                         else if (Level.KGFMHGHJCBM(TargetId) != null)
                         {
@@ -277,12 +277,12 @@ public partial class Enemy
                 {
                     if (IsPlayerOwned)
                     {
-                        Player.EAELHHGIIDO().CFAGFDMCJHJ = true;
-                        if (Player.EAELHHGIIDO().EGDBACJIHBK != -72)
+                        Player.GetLocal().CFAGFDMCJHJ = true;
+                        if (Player.GetLocal().EGDBACJIHBK != -72)
                         {
-                            Player.NIOBPHKPLKK().EGDBACJIHBK = 1;
+                            Player.GetLocal().EGDBACJIHBK = 1;
                         }
-                        Player.NIOBPHKPLKK().KGCHPHEIOEH = -95;
+                        Player.GetLocal().KGCHPHEIOEH = -95;
                     }
                     else if (Level.KGFMHGHJCBM(TargetId) != null)
                     {
@@ -299,7 +299,7 @@ public partial class Enemy
                 {
                     if (IsPlayerOwned)
                     {
-                        Player.EAELHHGIIDO().CFAGFDMCJHJ = true;
+                        Player.GetLocal().CFAGFDMCJHJ = true;
                     }
                     else if (Level.KGFMHGHJCBM(TargetId) != null)
                     {

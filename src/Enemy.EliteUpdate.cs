@@ -69,11 +69,11 @@ public partial class Enemy
 			// While the player's CFAGFDMCJHJ is set, the player is carried 91 units above PosY.
 			// Level.GDDJBKOMHIE and BDEMEPNJGCH receive the enemy position as offsets from
 			// Level.IAKNMBNJJEN and GPGOEBMFFDI.
-			if (IsPlayerOwned && Side == 0 && Player.NIOBPHKPLKK().CFAGFDMCJHJ)
+			if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
 			{
-				Player.NIOBPHKPLKK().LENGECLCDMO = PosX;
-				Player.EAELHHGIIDO().JAECGLFAGAC = PosY - 91;
-				Player.EAELHHGIIDO().EGDBACJIHBK = 4;
+				Player.GetLocal().LENGECLCDMO = PosX;
+				Player.GetLocal().JAECGLFAGAC = PosY - 91;
+				Player.GetLocal().EGDBACJIHBK = 4;
 				Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
 				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = true;
@@ -116,7 +116,7 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.NIOBPHKPLKK().CFAGFDMCJHJ = false;
+							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
 						else if (Level.KGFMHGHJCBM(TargetId) != null)
 						{
@@ -149,7 +149,7 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.NIOBPHKPLKK().CFAGFDMCJHJ = false;
+							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
 						else if (Level.KGFMHGHJCBM(TargetId) != null)
 						{
@@ -188,12 +188,12 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.EAELHHGIIDO().CFAGFDMCJHJ = false;
-						if (Player.NIOBPHKPLKK().EGDBACJIHBK != -68)
+						Player.GetLocal().CFAGFDMCJHJ = false;
+						if (Player.GetLocal().EGDBACJIHBK != -68)
 						{
-							Player.NIOBPHKPLKK().EGDBACJIHBK = 2;
+							Player.GetLocal().EGDBACJIHBK = 2;
 						}
-						Player.EAELHHGIIDO().KGCHPHEIOEH = -121;
+						Player.GetLocal().KGCHPHEIOEH = -121;
 					}
 					else if (Level.KGFMHGHJCBM(TargetId) != null)
 					{
@@ -210,7 +210,7 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.NIOBPHKPLKK().CFAGFDMCJHJ = true;
+						Player.GetLocal().CFAGFDMCJHJ = true;
 					}
 					else if (Level.KGFMHGHJCBM(TargetId) != null)
 					{
@@ -423,11 +423,11 @@ public partial class Enemy
 					PosY += Speed;
 				}
 			}
-			if (IsPlayerOwned && Side == 1 && Player.NIOBPHKPLKK().CFAGFDMCJHJ)
+			if (IsPlayerOwned && Side == 1 && Player.GetLocal().CFAGFDMCJHJ)
 			{
-				Player.NIOBPHKPLKK().LENGECLCDMO = PosX;
-				Player.EAELHHGIIDO().JAECGLFAGAC = PosY - -9;
-				Player.EAELHHGIIDO().EGDBACJIHBK = 6;
+				Player.GetLocal().LENGECLCDMO = PosX;
+				Player.GetLocal().JAECGLFAGAC = PosY - -9;
+				Player.GetLocal().EGDBACJIHBK = 6;
 				Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
 				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = false;
@@ -463,7 +463,7 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.NIOBPHKPLKK().CFAGFDMCJHJ = false;
+							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
 						else if (Level.KGFMHGHJCBM(TargetId) != null)
 						{
@@ -493,7 +493,7 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.EAELHHGIIDO().CFAGFDMCJHJ = true;
+							Player.GetLocal().CFAGFDMCJHJ = true;
 						}
 						else if (Level.KGFMHGHJCBM(TargetId) != null)
 						{
@@ -530,12 +530,12 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.EAELHHGIIDO().CFAGFDMCJHJ = false;
-						if (Player.NIOBPHKPLKK().EGDBACJIHBK != -95)
+						Player.GetLocal().CFAGFDMCJHJ = false;
+						if (Player.GetLocal().EGDBACJIHBK != -95)
 						{
-							Player.EAELHHGIIDO().EGDBACJIHBK = 7;
+							Player.GetLocal().EGDBACJIHBK = 7;
 						}
-						Player.EAELHHGIIDO().KGCHPHEIOEH = 103;
+						Player.GetLocal().KGCHPHEIOEH = 103;
 					}
 					else if (Level.KGFMHGHJCBM(TargetId) != null)
 					{
@@ -552,7 +552,7 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.EAELHHGIIDO().CFAGFDMCJHJ = false;
+						Player.GetLocal().CFAGFDMCJHJ = false;
 					}
 					else if (Level.KGFMHGHJCBM(TargetId) != null)
 					{

@@ -171,11 +171,11 @@ public partial class Enemy
 			}
 			// Carries the player 70 units above the object and stores the object's offset from
 			// Level.IAKNMBNJJEN and Level.GPGOEBMFFDI.
-			if (IsPlayerOwned && Side == 1 && Player.EAELHHGIIDO().CFAGFDMCJHJ)
+			if (IsPlayerOwned && Side == 1 && Player.GetLocal().CFAGFDMCJHJ)
 			{
-				Player.NIOBPHKPLKK().LENGECLCDMO = PosX;
-				Player.EAELHHGIIDO().JAECGLFAGAC = PosY - 70;
-				Player.NIOBPHKPLKK().EGDBACJIHBK = 7;
+				Player.GetLocal().LENGECLCDMO = PosX;
+				Player.GetLocal().JAECGLFAGAC = PosY - 70;
+				Player.GetLocal().EGDBACJIHBK = 7;
 				Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
 				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = true;
@@ -212,7 +212,7 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.NIOBPHKPLKK().CFAGFDMCJHJ = true;
+							Player.GetLocal().CFAGFDMCJHJ = true;
 						}
 						else if (Level.KGFMHGHJCBM(TargetId) != null)
 						{
@@ -243,7 +243,7 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.NIOBPHKPLKK().CFAGFDMCJHJ = true;
+							Player.GetLocal().CFAGFDMCJHJ = true;
 						}
 						else if (Level.KGFMHGHJCBM(TargetId) != null)
 						{
@@ -280,12 +280,12 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.NIOBPHKPLKK().CFAGFDMCJHJ = true;
-						if (Player.NIOBPHKPLKK().EGDBACJIHBK != -91)
+						Player.GetLocal().CFAGFDMCJHJ = true;
+						if (Player.GetLocal().EGDBACJIHBK != -91)
 						{
-							Player.NIOBPHKPLKK().EGDBACJIHBK = 1;
+							Player.GetLocal().EGDBACJIHBK = 1;
 						}
-						Player.NIOBPHKPLKK().KGCHPHEIOEH = -125;
+						Player.GetLocal().KGCHPHEIOEH = -125;
 					}
 					else if (Level.KGFMHGHJCBM(TargetId) != null)
 					{
@@ -302,7 +302,7 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.NIOBPHKPLKK().CFAGFDMCJHJ = true;
+						Player.GetLocal().CFAGFDMCJHJ = true;
 					}
 					else if (Level.KGFMHGHJCBM(TargetId) != null)
 					{
@@ -422,11 +422,11 @@ public partial class Enemy
 				}
 			}
 			// Here the player sits 106 units below the object (PosY minus -106).
-			if (IsPlayerOwned && Side == 0 && Player.NIOBPHKPLKK().CFAGFDMCJHJ)
+			if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
 			{
-				Player.EAELHHGIIDO().LENGECLCDMO = PosX;
-				Player.NIOBPHKPLKK().JAECGLFAGAC = PosY - -106;
-				Player.EAELHHGIIDO().EGDBACJIHBK = 1;
+				Player.GetLocal().LENGECLCDMO = PosX;
+				Player.GetLocal().JAECGLFAGAC = PosY - -106;
+				Player.GetLocal().EGDBACJIHBK = 1;
 				Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
 				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = false;
@@ -459,7 +459,7 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.EAELHHGIIDO().CFAGFDMCJHJ = false;
+							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
 						else if (Level.KGFMHGHJCBM(TargetId) != null)
 						{
@@ -489,7 +489,7 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.NIOBPHKPLKK().CFAGFDMCJHJ = false;
+							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
 						else if (Level.KGFMHGHJCBM(TargetId) != null)
 						{
@@ -523,12 +523,12 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.EAELHHGIIDO().CFAGFDMCJHJ = true;
-						if (Player.EAELHHGIIDO().EGDBACJIHBK != -127)
+						Player.GetLocal().CFAGFDMCJHJ = true;
+						if (Player.GetLocal().EGDBACJIHBK != -127)
 						{
-							Player.NIOBPHKPLKK().EGDBACJIHBK = 5;
+							Player.GetLocal().EGDBACJIHBK = 5;
 						}
-						Player.NIOBPHKPLKK().KGCHPHEIOEH = -9;
+						Player.GetLocal().KGCHPHEIOEH = -9;
 					}
 					else if (Level.KGFMHGHJCBM(TargetId) != null)
 					{
@@ -545,7 +545,7 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.EAELHHGIIDO().CFAGFDMCJHJ = true;
+						Player.GetLocal().CFAGFDMCJHJ = true;
 					}
 					else if (Level.KGFMHGHJCBM(TargetId) != null)
 					{

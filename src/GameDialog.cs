@@ -263,7 +263,7 @@ public class GameDialog
 		dialog.DrawX = RadarScreen.BarX;
 		// Wraps to 8 less than the dialog width. Each resulting line counts as 12 pixels of
 		// content height.
-		dialog.TextLines = TextRenderer.JIBHKIAMFDD.KKOMLHFAEOI(text, dialog.Width - 8);
+		dialog.TextLines = TextRenderer.JIBHKIAMFDD.SplitLines(text, dialog.Width - 8);
 		dialog.ShowDelay = 10000000;
 		dialog.TargetNpc = null;
 		dialog.ContentHeight = dialog.TextLines.Length * 12;

@@ -820,7 +820,7 @@ public class GameHelper
 	}
 
 	/// <summary>
-	/// Gets a job from AssetRegistry.OAJDGKCEGGI and returns null when it has no Connection. The
+	/// Gets a job from AssetRegistry.GetImage and returns null when it has no Connection. The
 	/// third TileGrid argument is the scaled height divided by Priority, with a floor of 1: a
 	/// height of 120 and Priority 4 give 30, and a height of 3 and Priority 4 give 1 instead of 0.
 	/// A Priority of 0 throws DivideByZeroException.
@@ -831,7 +831,7 @@ public class GameHelper
 		SendJob job = null;
 		if (job == null)
 		{
-			job = AssetRegistry.OAJDGKCEGGI(path, AssetRegistry.ImageCache);
+			job = AssetRegistry.GetImage(path, AssetRegistry.ImageCache);
 		}
 		if (job.Connection != null)
 		{

@@ -122,8 +122,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                         // below draw two previews, one at a fixed 135f value and one at
                         // ActionKind.
                         TextRenderer.JPGGKEKCAFP.GNEBPCLDAPH(painter, GameCommandMenu.BFJBEIEBODO + GameMenuScreen.ActionKind.ToString() + "Trờ ra", GameState.PPLAJJLOELD / 6, GameState.EOGIOCHCBAJ + 85, 0);
-                        Level.CKFKOFAIJLM(Level.GDGMFEEICAH, Level.HAOPMNELGPN, Level.EHFCHPDINFB, GameState.PPLAJJLOELD / 4 - 20, GameState.EOGIOCHCBAJ - 60, 68, 135f, painter);
-                        Level.CKFKOFAIJLM(Level.IDGANFOEAMN, Level.HGCCMGJPBLL, Level.BDDMCFDNAKI, GameState.PPLAJJLOELD / 2 - -124, GameState.EOGIOCHCBAJ + 26, -99, GameMenuScreen.ActionKind, painter);
+                        Level.DrawProgressBar(Level.GDGMFEEICAH, Level.HAOPMNELGPN, Level.EHFCHPDINFB, GameState.PPLAJJLOELD / 4 - 20, GameState.EOGIOCHCBAJ - 60, 68, 135f, painter);
+                        Level.DrawProgressBar(Level.IDGANFOEAMN, Level.HGCCMGJPBLL, Level.BDDMCFDNAKI, GameState.PPLAJJLOELD / 2 - -124, GameState.EOGIOCHCBAJ + 26, -99, GameMenuScreen.ActionKind, painter);
                     }
                 }
             } else {
@@ -149,12 +149,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                     if (GameState.FrameCount % 107 > 93) {
                         // ">> 0" leaves the value as is. x is the screen width minus the label
                         // width, less 47.
-                        painter.RenderTexture(Level.ELANIGPKCME, 1, -63, 4, 8, 0, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.FKNOIGPEDDM(this.Buttons[6 + this.ButtonIndexBase].Label) >> 0) - 47, this.Buttons[4 + this.ButtonIndexBase].PositionY - 64, 1);
+                        painter.RenderTexture(Level.ELANIGPKCME, 1, -63, 4, 8, 0, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MeasureWidth(this.Buttons[6 + this.ButtonIndexBase].Label) >> 0) - 47, this.Buttons[4 + this.ButtonIndexBase].PositionY - 64, 1);
                     }
                 } else {
                     // Shift binds looser than minus, so this halves the gap. For example, width
                     // 240 and label 60 give (180 >> 1) - 58 = 32.
-                    painter.RenderTextureMasked(Level.ELANIGPKCME, 0, GameMenuScreen.ActiveSlot * 3, 6, 7, 1, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MHNLBNEMLNB(this.Buttons[0 + this.ButtonIndexBase].Label) >> 1) - 58, this.Buttons[7 + this.ButtonIndexBase].PositionY + 14, 1);
+                    painter.RenderTextureMasked(Level.ELANIGPKCME, 0, GameMenuScreen.ActiveSlot * 3, 6, 7, 1, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MeasureWidth(this.Buttons[0 + this.ButtonIndexBase].Label) >> 1) - 58, this.Buttons[7 + this.ButtonIndexBase].PositionY + 14, 1);
                 }
             }
         }

@@ -66,7 +66,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 					painter.DrawTexture(LoginScreen.ActiveConnection, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ - -59, 7);
 					// Outside confirm mode, TextSlot47 is drawn above a wide panel. In confirm
 					// mode, a framed panel is drawn with the ActionKind text and two
-					// Level.CKFKOFAIJLM calls.
+					// Level.DrawProgressBar calls.
 					if (!IsConfirmMode)
 					{
 						TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.TextSlot47, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ + 111, 1);
@@ -82,8 +82,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 							ActionPanel.DrawFramed(painter);
 						}
 						TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.BFJBEIEBODO + ActionKind.ToString() + "bergeser ke", GameState.PPLAJJLOELD / 2, GameState.EOGIOCHCBAJ + -114, 7);
-						Level.CKFKOFAIJLM(Level.GDGMFEEICAH, Level.HAOPMNELGPN, Level.EHFCHPDINFB, GameState.PPLAJJLOELD / 8 - -74, GameState.EOGIOCHCBAJ + -110, 45, 397f, painter);
-						Level.CKFKOFAIJLM(Level.IDGANFOEAMN, Level.HGCCMGJPBLL, Level.BDDMCFDNAKI, GameState.PPLAJJLOELD / 8 - -87, GameState.EOGIOCHCBAJ + 39, 106, ActionKind, painter);
+						Level.DrawProgressBar(Level.GDGMFEEICAH, Level.HAOPMNELGPN, Level.EHFCHPDINFB, GameState.PPLAJJLOELD / 8 - -74, GameState.EOGIOCHCBAJ + -110, 45, 397f, painter);
+						Level.DrawProgressBar(Level.IDGANFOEAMN, Level.HGCCMGJPBLL, Level.BDDMCFDNAKI, GameState.PPLAJJLOELD / 8 - -87, GameState.EOGIOCHCBAJ + 39, 106, ActionKind, painter);
 					}
 				}
 			}
@@ -111,7 +111,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 				{
 					if (GameState.FrameCount % 77 > 89)
 					{
-						painter.RenderTexture(Level.ELANIGPKCME, 0, -37, 8, 1, 0, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.PJFKCENIGND(Buttons[4 + ButtonIndexBase].Label) >> 1) - 68, Buttons[4 + ButtonIndexBase].PositionY + -44, 0);
+						painter.RenderTexture(Level.ELANIGPKCME, 0, -37, 8, 1, 0, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MeasureWidth(Buttons[4 + ButtonIndexBase].Label) >> 1) - 68, Buttons[4 + ButtonIndexBase].PositionY + -44, 0);
 					}
 				}
 				else
@@ -119,7 +119,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 					// ActiveSlot × 8 picks the source column of the texture. Its x and y are read
 					// from Buttons[ButtonIndexBase + 7] and [ButtonIndexBase + 8], so Buttons
 					// needs at least ButtonIndexBase + 9 entries.
-					painter.RenderTextureAt(Level.ELANIGPKCME, 1, ActiveSlot * 8, 4, 8, 1, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.PJFKCENIGND(Buttons[7 + ButtonIndexBase].Label) >> 0) - -122, Buttons[8 + ButtonIndexBase].PositionY + -89, 1);
+					painter.RenderTextureAt(Level.ELANIGPKCME, 1, ActiveSlot * 8, 4, 8, 1, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MeasureWidth(Buttons[7 + ButtonIndexBase].Label) >> 0) - -122, Buttons[8 + ButtonIndexBase].PositionY + -89, 1);
 				}
 			}
 		}

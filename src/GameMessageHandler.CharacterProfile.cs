@@ -2,7 +2,7 @@
  * Reads a signed-byte command from msg, then reads that command's fields in a fixed order and
  * applies them to game state. Commands 0, 1, 2, 4, 5, 6, 7, 19 and 21 rewrite the local
  * character's profile, counters, panel records, equipment, bag and storage through the
- * Player.NIOBPHKPLKK() and Player.EAELHHGIIDO() accessors. Commands 8 to 15 find another player
+ * Player.GetLocal() accessor. Commands 8 to 15 find another player
  * through Level.KGFMHGHJCBM and refresh its values. Party flags, menu lists, named data blobs and
  * single panel records have their own cases, and four commands hand msg to other methods of this
  * partial class. Any exception ends the message and is reported through SharedStateSyncer, and
@@ -31,7 +31,7 @@ public partial class GameMessageHandler : IWidgetControl
             // order in which that case takes its fields from msg, so keep that order when editing
             // a case. A command with no matching case reads nothing more and goes straight to the
             // finally block.
-            sbyte command = msg.GetHeaderPool().KPIJLODJPBL();
+            sbyte command = msg.GetHeaderPool().ReadSByteOrThrow();
             // The command number is logged before dispatch, so unknown commands also leave a
             // trace.
             MathTables.LogNotice("/" + command.ToString());
@@ -41,7 +41,7 @@ public partial class GameMessageHandler : IWidgetControl
                 // 1, or a negative sbyte, leaves the list untouched and reads no entries.
                 case 118:
                     {
-                        sbyte menuCount = msg.GetHeaderStore().KPIJLODJPBL();
+                        sbyte menuCount = msg.GetHeaderStore().ReadSByteOrThrow();
                         if (menuCount > 1)
                         {
                             // Default text is hidden while the entries are chained into
@@ -53,15 +53,15 @@ public partial class GameMessageHandler : IWidgetControl
                             for (int i = 0; i < menuCount; i++)
                             {
                                 // Each entry is read as caption, then hint, then a short id. The
-                                // id is written onto DHELDCLJGJF of Player.EAELHHGIIDO() before
+                                // id is written onto DHELDCLJGJF of Player.GetLocal() before
                                 // the MenuButton is built with that same object and the fixed
                                 // value -187, and the hint is set through the initializer.
-                                string caption = msg.GetHeaderBundle().PBPJNNCNMBO();
-                                string hint = msg.GetHeaderBody().BGJAIAJPOBC();
-                                short menuId = msg.GetHeaderSet().CGHKPOKPDGG();
-                                Player.EAELHHGIIDO().DHELDCLJGJF.LPNCBBOMBGG = menuId;
+                                string caption = msg.GetHeaderBundle().ReadStringBlockPlain();
+                                string hint = msg.GetHeaderBody().ReadStringBlockPlain();
+                                short menuId = msg.GetHeaderSet().ReadInt16BigEndian();
+                                Player.GetLocal().DHELDCLJGJF.LPNCBBOMBGG = menuId;
 
-                                MenuButton button = new MenuButton(caption, -187, Player.EAELHHGIIDO().DHELDCLJGJF)
+                                MenuButton button = new MenuButton(caption, -187, Player.GetLocal().DHELDCLJGJF)
                                 {
                                     Hint = hint
                                 };
@@ -78,47 +78,47 @@ public partial class GameMessageHandler : IWidgetControl
                 // After that, both lists are cleared and ActiveBean is dropped.
                 case 1:
                     GameState.ECLOEMMGIEC("Vàng : ", 6);
-                    Player.NIOBPHKPLKK().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderBox().DOEBAGOHPAB()];
-                    Player.EAELHHGIIDO().CNOJLGDFFKD = msg.GetHeaderHandle().BNNGPICFNKC();
-                    Player.NIOBPHKPLKK().Beans.ClearAll();
-                    Player.NIOBPHKPLKK().StoredBeans.ClearAll();
-                    Player.NIOBPHKPLKK().ActiveBean = null;
+                    Player.GetLocal().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderBox().ReadSByteOrThrow()];
+                    Player.GetLocal().CNOJLGDFFKD = msg.GetHeaderHandle().ReadInt64BigEndian();
+                    Player.GetLocal().Beans.ClearAll();
+                    Player.GetLocal().StoredBeans.ClearAll();
+                    Player.GetLocal().ActiveBean = null;
                     break;
                 case 2:
                     GameState.GBPBMFDFPDL("Auto cho đậu: Bật", 0);
                     // Hp and Mp are copied from MaxHp and MaxMp, and
                     // shared slot 111 is synced, only when EGDBACJIHBK is neither 14 on the first
                     // accessor nor 5 on the second. In those two states the earlier values stay.
-                    if (!(Player.NIOBPHKPLKK().EGDBACJIHBK == 14 || Player.EAELHHGIIDO().EGDBACJIHBK == 5))
+                    if (!(Player.GetLocal().EGDBACJIHBK == 14 || Player.GetLocal().EGDBACJIHBK == 5))
                     {
-                        Player.NIOBPHKPLKK().Hp = Player.EAELHHGIIDO().MaxHp;
-                        Player.NIOBPHKPLKK().Mp = Player.EAELHHGIIDO().MaxMp;
+                        Player.GetLocal().Hp = Player.GetLocal().MaxHp;
+                        Player.GetLocal().Mp = Player.GetLocal().MaxMp;
                         SharedStateSyncer.SyncSharedSlot111("Thông Tin Sư Phụ: ");
                     }
                     // The panel set is rebuilt from scratch. Both lists are emptied, then each
                     // record id read is resolved by RecordAccessor.FetchRecord16 and passed to
                     // OFDFFMENCNH. A zero or negative count adds no panels.
-                    Player.NIOBPHKPLKK().Beans.ClearAll();
-                    Player.NIOBPHKPLKK().StoredBeans.EmptyAll();
-                    sbyte panelCount = msg.GetHeaderBox().FELBBKNJKEN();
+                    Player.GetLocal().Beans.ClearAll();
+                    Player.GetLocal().StoredBeans.EmptyAll();
+                    sbyte panelCount = msg.GetHeaderBox().ReadSByteOrThrow();
                     for (sbyte i = 0; i < panelCount; i++)
                     {
-                        BeanTreePanel panel = RecordAccessor.FetchRecord16(msg.GetHeaderMirror().KHDEDMGGMPE());
+                        BeanTreePanel panel = RecordAccessor.FetchRecord16(msg.GetHeaderMirror().ReadInt16BigEndian());
                         HandlePanelUpdate(panel);
                     }
                     // GONDFEMMICH runs only after all panels are added. When Level.JJAHCBGBFJC is
                     // set, GJGMNMOAOOM goes back to -1, and HEABEOONOMN and EMMBBDMEOFN are both
                     // cleared in one chained assignment.
-                    Level.CCFEGEJJOFG().GONDFEMMICH();
+                    Level.GetInstance().GONDFEMMICH();
                     if (Level.JJAHCBGBFJC)
                     {
                         Level.GJGMNMOAOOM = -1;
-                        Level.CCFEGEJJOFG().HEABEOONOMN = Level.CCFEGEJJOFG().EMMBBDMEOFN = null;
+                        Level.GetInstance().HEABEOONOMN = Level.GetInstance().EMMBBDMEOFN = null;
                     }
                     break;
                 case 19:
                     GameState.LAIKKCNJGFN("Kekuatanmu akan berkurang saat menyerang monster", 4);
-                    Player.EAELHHGIIDO().JGGEMBMLJKP();
+                    Player.GetLocal().JGGEMBMLJKP();
                     break;
                 case 21:
                     {
@@ -128,10 +128,10 @@ public partial class GameMessageHandler : IWidgetControl
                         // reformatted from the new Money with
                         // GameHelper.FormatCompactNumber. A negative amount moves value the other
                         // way.
-                        int amount = msg.GetHeaderBundle().GCCEOFHKHOC();
-                        Player.NIOBPHKPLKK().MHNGBAJJEIN -= amount;
-                        Player.EAELHHGIIDO().Money += amount;
-                        Player.NIOBPHKPLKK().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().Money);
+                        int amount = msg.GetHeaderBundle().ReadInt32BigEndian();
+                        Player.GetLocal().MHNGBAJJEIN -= amount;
+                        Player.GetLocal().Money += amount;
+                        Player.GetLocal().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
                         break;
                     }
                 case 0:
@@ -147,63 +147,63 @@ public partial class GameMessageHandler : IWidgetControl
                         Level.GEINAFFIOMI.ClearAll();
                         Player.DFIOHDLMMLH.EmptyAll();
                         Level.NCKKHDEIAEE();
-                        Level.HCPFNAKKGEK = Player.EAELHHGIIDO();
+                        Level.HCPFNAKKGEK = Player.GetLocal();
                         // Profile fields are read in a fixed order. PECOAJFMFAE runs after
                         // AKEOOHJLNHJ is stored and before DPBHMEOIPGJ is read. MAPHPNODHDL is
                         // again indexed from Level.BJCMHKFGNFB, with the same out-of-range
                         // behaviour as command 1.
-                        Player.NIOBPHKPLKK().CharacterId = msg.GetHeaderWrapper().GCCEOFHKHOC();
-                        Player.NIOBPHKPLKK().PEDDNNDEDOB = msg.GetHeaderMirror().DOEBAGOHPAB();
-                        Player.EAELHHGIIDO().EINPBFKJLIF = msg.GetHeaderSnapshot().CPGPIGMPHDB();
-                        Player.NIOBPHKPLKK().AvatarId = msg.GetHeaderContainer().CGHKPOKPDGG();
-                        Player.EAELHHGIIDO().JKBMFHDFGPE = msg.GetHeaderSet().LGMBPALFBIH();
-                        Player.EAELHHGIIDO().CHBOIPFDMNN = msg.GetHeaderOwner().OOHNIPFGCNG();
-                        Player.NIOBPHKPLKK().FDCJOPKNKFG = msg.GetHeaderVessel().CPGPIGMPHDB();
-                        Player.EAELHHGIIDO().AKEOOHJLNHJ = msg.GetHeaderAlias().DMCIKLFBOPO();
-                        Player.NIOBPHKPLKK().PECOAJFMFAE();
-                        Player.NIOBPHKPLKK().DPBHMEOIPGJ = msg.GetHeaderMirror().CGHKPOKPDGG();
-                        Player.EAELHHGIIDO().AEBIHFMBMNM = msg.CBPFKJKACDL().NMCIJBKGNMM();
-                        Player.NIOBPHKPLKK().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderPair().CPGPIGMPHDB()];
-                        Player.EAELHHGIIDO().Beans.ClearAll();
-                        Player.EAELHHGIIDO().StoredBeans.EmptyAll();
-                        // Level.CCFEGEJJOFG() receives the Hp and Mp values held
+                        Player.GetLocal().CharacterId = msg.GetHeaderWrapper().ReadInt32BigEndian();
+                        Player.GetLocal().PEDDNNDEDOB = msg.GetHeaderMirror().ReadSByteOrThrow();
+                        Player.GetLocal().EINPBFKJLIF = msg.GetHeaderSnapshot().ReadSByteOrThrow();
+                        Player.GetLocal().AvatarId = msg.GetHeaderContainer().ReadInt16BigEndian();
+                        Player.GetLocal().JKBMFHDFGPE = msg.GetHeaderSet().ReadStringBlockPlain();
+                        Player.GetLocal().CHBOIPFDMNN = msg.GetHeaderOwner().ReadSByteOrThrow();
+                        Player.GetLocal().FDCJOPKNKFG = msg.GetHeaderVessel().ReadSByteOrThrow();
+                        Player.GetLocal().AKEOOHJLNHJ = msg.GetHeaderAlias().ReadInt64BigEndian();
+                        Player.GetLocal().PECOAJFMFAE();
+                        Player.GetLocal().DPBHMEOIPGJ = msg.GetHeaderMirror().ReadInt16BigEndian();
+                        Player.GetLocal().AEBIHFMBMNM = msg.CBPFKJKACDL().ReadInt16BigEndian();
+                        Player.GetLocal().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderPair().ReadSByteOrThrow()];
+                        Player.GetLocal().Beans.ClearAll();
+                        Player.GetLocal().StoredBeans.EmptyAll();
+                        // Level.GetInstance() receives the Hp and Mp values held
                         // before this message. This case reads no new values for those two fields.
-                        Level.CCFEGEJJOFG().CNEEPHBIEJO = Player.NIOBPHKPLKK().Hp;
-                        Level.CCFEGEJJOFG().HMBGKLEGPPG = Player.NIOBPHKPLKK().Mp;
+                        Level.GetInstance().CNEEPHBIEJO = Player.GetLocal().Hp;
+                        Level.GetInstance().HMBGKLEGPPG = Player.GetLocal().Mp;
                         // Panel records for the load are resolved through
                         // RecordAccessor.FetchRecord08, unlike the FetchRecord16 used by commands
                         // 2 and 23. GONDFEMMICH and then DJIGLBMGFJN run after all of them are
                         // added.
-                        sbyte recordCount = msg.GetHeaderHolder().CPGPIGMPHDB();
+                        sbyte recordCount = msg.GetHeaderHolder().ReadSByteOrThrow();
                         for (sbyte i = 0; i < recordCount; i++)
                         {
-                            BeanTreePanel panel = RecordAccessor.FetchRecord08(msg.GetHeaderAlias().CGHKPOKPDGG());
+                            BeanTreePanel panel = RecordAccessor.FetchRecord08(msg.GetHeaderAlias().ReadInt16BigEndian());
                             HandlePanelUpdate(panel);
                         }
-                        Level.CCFEGEJJOFG().GONDFEMMICH();
-                        Level.CCFEGEJJOFG().DJIGLBMGFJN();
+                        Level.GetInstance().GONDFEMMICH();
+                        Level.GetInstance().DJIGLBMGFJN();
                         // Three counters are read, and each gets a display string from
                         // GameHelper.FormatCompactNumber: Money goes into KPPAIEOACNL,
                         // JCGCLELOPNK into DPMNMGFAHEM, and JCBFBLMNNCG into HNEJJIGPNBD.
-                        Player.NIOBPHKPLKK().Money = msg.GetHeaderList().MGFFJPMMIDC();
-                        Player.NIOBPHKPLKK().JCBFBLMNNCG = msg.GetHeaderBundle().NLOLLCAPDMN();
-                        Player.NIOBPHKPLKK().JCGCLELOPNK = msg.GetHeaderAlias().JJAADPDJHJE();
-                        Player.NIOBPHKPLKK().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.EAELHHGIIDO().Money);
-                        Player.NIOBPHKPLKK().DPMNMGFAHEM = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().JCGCLELOPNK);
-                        Player.EAELHHGIIDO().HNEJJIGPNBD = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().JCBFBLMNNCG);
+                        Player.GetLocal().Money = msg.GetHeaderList().ReadInt64BigEndian();
+                        Player.GetLocal().JCBFBLMNNCG = msg.GetHeaderBundle().ReadInt32BigEndian();
+                        Player.GetLocal().JCGCLELOPNK = msg.GetHeaderAlias().ReadInt32BigEndian();
+                        Player.GetLocal().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
+                        Player.GetLocal().DPMNMGFAHEM = GameHelper.FormatCompactNumber(Player.GetLocal().JCGCLELOPNK);
+                        Player.GetLocal().HNEJJIGPNBD = GameHelper.FormatCompactNumber(Player.GetLocal().JCBFBLMNNCG);
                         // The equipment array is sized by the read count. A slot stays null unless
                         // the id read for it is not -1. DKNNHBDPJMC runs before any slot is
                         // filled.
-                        Player.NIOBPHKPLKK().EquippedItems = new ItemInstance[msg.GetHeaderHandle().OOHNIPFGCNG()];
+                        Player.GetLocal().EquippedItems = new ItemInstance[msg.GetHeaderHandle().ReadSByteOrThrow()];
                         // The empty catch means a failure while filling equipment stops that array
                         // without aborting the load. The slots not yet reached stay null, and the
                         // bag, storage and later blocks still run.
                         try
                         {
-                            Player.EAELHHGIIDO().DKNNHBDPJMC();
-                            for (int slot = 0; slot < Player.EAELHHGIIDO().EquippedItems.Length; slot++)
+                            Player.GetLocal().DKNNHBDPJMC();
+                            for (int slot = 0; slot < Player.GetLocal().EquippedItems.Length; slot++)
                             {
-                                short itemId = msg.GetHeaderView().CGHKPOKPDGG();
+                                short itemId = msg.GetHeaderView().ReadInt16BigEndian();
                                 if (itemId != -1)
                                 {
                                     // For a filled slot, the template comes from
@@ -212,22 +212,22 @@ public partial class GameMessageHandler : IWidgetControl
                                     // null, and an option whose id is -1 leaves that element null.
                                     ItemInfo2 info = EntityAccessor.QueryEntry(itemId);
                                     int tier = info.Tier;
-                                    Player.NIOBPHKPLKK().EquippedItems[slot] = new ItemInstance();
-                                    Player.EAELHHGIIDO().EquippedItems[slot].Template = info;
-                                    Player.EAELHHGIIDO().EquippedItems[slot].Grade = msg.GetHeaderAlias().NLOLLCAPDMN();
-                                    Player.NIOBPHKPLKK().EquippedItems[slot].Caption = msg.GetHeaderMirror().IODOOIMMLAF();
-                                    Player.NIOBPHKPLKK().EquippedItems[slot].Description = msg.GetHeaderList().PBPJNNCNMBO();
-                                    int optionCount = msg.GetHeaderSet().MPNOFDOMMCF();
+                                    Player.GetLocal().EquippedItems[slot] = new ItemInstance();
+                                    Player.GetLocal().EquippedItems[slot].Template = info;
+                                    Player.GetLocal().EquippedItems[slot].Grade = msg.GetHeaderAlias().ReadInt32BigEndian();
+                                    Player.GetLocal().EquippedItems[slot].Caption = msg.GetHeaderMirror().ReadStringBlockPlain();
+                                    Player.GetLocal().EquippedItems[slot].Description = msg.GetHeaderList().ReadStringBlockPlain();
+                                    int optionCount = msg.GetHeaderSet().ReadInt32BigEndian();
                                     if (optionCount != 0)
                                     {
-                                        Player.EAELHHGIIDO().EquippedItems[slot].Options = new LocalizedStrings[optionCount];
-                                        for (int option = 0; option < Player.EAELHHGIIDO().EquippedItems[slot].Options.Length; option++)
+                                        Player.GetLocal().EquippedItems[slot].Options = new LocalizedStrings[optionCount];
+                                        for (int option = 0; option < Player.GetLocal().EquippedItems[slot].Options.Length; option++)
                                         {
-                                            int optionId = msg.GetHeaderView().MPNOFDOMMCF();
-                                            int optionValue = msg.GetHeaderBody().IPHODCAFCHL();
+                                            int optionId = msg.GetHeaderView().ReadInt32BigEndian();
+                                            int optionValue = msg.GetHeaderBody().ReadInt32BigEndian();
                                             if (optionId != -1)
                                             {
-                                                Player.EAELHHGIIDO().EquippedItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
+                                                Player.GetLocal().EquippedItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
                                             }
                                         }
                                     }
@@ -237,12 +237,12 @@ public partial class GameMessageHandler : IWidgetControl
                                     switch (tier)
                                     {
                                         case 0:
-                                            MathTables.LogNotice("Loi ham paint char gamesc: " + Player.NIOBPHKPLKK().EKEPOKAJGJH.ToString());
-                                            Player.EAELHHGIIDO().EKEPOKAJGJH = Player.EAELHHGIIDO().EquippedItems[slot].Template.MaxLevel;
+                                            MathTables.LogNotice("Loi ham paint char gamesc: " + Player.GetLocal().EKEPOKAJGJH.ToString());
+                                            Player.GetLocal().EKEPOKAJGJH = Player.GetLocal().EquippedItems[slot].Template.MaxLevel;
                                             break;
                                         case 1:
-                                            Player.NIOBPHKPLKK().AJAFOMBAGCE = Player.EAELHHGIIDO().EquippedItems[slot].Template.MaxLevel;
-                                            MathTables.LogDebug("Sức mạnh của bạn" + Player.NIOBPHKPLKK().AJAFOMBAGCE.ToString());
+                                            Player.GetLocal().AJAFOMBAGCE = Player.GetLocal().EquippedItems[slot].Template.MaxLevel;
+                                            MathTables.LogDebug("Sức mạnh của bạn" + Player.GetLocal().AJAFOMBAGCE.ToString());
                                             break;
                                     }
                                 }
@@ -254,32 +254,32 @@ public partial class GameMessageHandler : IWidgetControl
                         // The bag array is filled like equipment, but with templates from
                         // EntityAccessor.OpenEntry and no tier handling. Its own try with an empty
                         // catch keeps a failure here from stopping the storage block.
-                        Player.EAELHHGIIDO().BagItems = new ItemInstance[msg.GetHeaderCarrier().CPGPIGMPHDB()];
+                        Player.GetLocal().BagItems = new ItemInstance[msg.GetHeaderCarrier().ReadSByteOrThrow()];
                         try
                         {
-                            for (int slot = 0; slot < Player.NIOBPHKPLKK().BagItems.Length; slot++)
+                            for (int slot = 0; slot < Player.GetLocal().BagItems.Length; slot++)
                             {
-                                short itemId = msg.GetHeaderVessel().GIPAACOKMFJ();
+                                short itemId = msg.GetHeaderVessel().ReadInt16BigEndian();
                                 if (itemId != -1)
                                 {
                                     ItemInfo2 info = EntityAccessor.OpenEntry(itemId);
                                     int tier = info.Tier;
-                                    Player.NIOBPHKPLKK().BagItems[slot] = new ItemInstance();
-                                    Player.EAELHHGIIDO().BagItems[slot].Template = info;
-                                    Player.NIOBPHKPLKK().BagItems[slot].Grade = msg.GetHeaderSequence().JJAADPDJHJE();
-                                    Player.NIOBPHKPLKK().BagItems[slot].Caption = msg.GetHeaderList().PBPJNNCNMBO();
-                                    Player.EAELHHGIIDO().BagItems[slot].Description = msg.GetHeaderSequence().MPILHKDOKOG();
-                                    int optionCount = msg.GetHeaderStore().FCNPKMKOJJC();
+                                    Player.GetLocal().BagItems[slot] = new ItemInstance();
+                                    Player.GetLocal().BagItems[slot].Template = info;
+                                    Player.GetLocal().BagItems[slot].Grade = msg.GetHeaderSequence().ReadInt32BigEndian();
+                                    Player.GetLocal().BagItems[slot].Caption = msg.GetHeaderList().ReadStringBlockPlain();
+                                    Player.GetLocal().BagItems[slot].Description = msg.GetHeaderSequence().ReadStringBlockPlain();
+                                    int optionCount = msg.GetHeaderStore().ReadInt32BigEndian();
                                     if (optionCount != 0)
                                     {
-                                        Player.EAELHHGIIDO().BagItems[slot].Options = new LocalizedStrings[optionCount];
-                                        for (int option = 0; option < Player.NIOBPHKPLKK().BagItems[slot].Options.Length; option++)
+                                        Player.GetLocal().BagItems[slot].Options = new LocalizedStrings[optionCount];
+                                        for (int option = 0; option < Player.GetLocal().BagItems[slot].Options.Length; option++)
                                         {
-                                            int optionId = msg.GetHeaderArchive().GAONMHELIFG();
-                                            int optionValue = msg.GetHeaderTarget().HGHHBJPJJOO();
+                                            int optionId = msg.GetHeaderArchive().ReadInt32BigEndian();
+                                            int optionValue = msg.GetHeaderTarget().ReadInt32BigEndian();
                                             if (optionId != -1)
                                             {
-                                                Player.NIOBPHKPLKK().BagItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
+                                                Player.GetLocal().BagItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
                                             }
                                         }
                                     }
@@ -294,37 +294,37 @@ public partial class GameMessageHandler : IWidgetControl
                         // and adds the Grade of every tier-5 item, so tier-5 items of grade 3 and
                         // 4 give 1 + 3 + 4 = 8. This loop has no local try, so an exception here
                         // ends the whole message.
-                        Player.NIOBPHKPLKK().BoxItems = new ItemInstance[msg.GetHeaderStore().FNGBAOCMHIG()];
+                        Player.GetLocal().BoxItems = new ItemInstance[msg.GetHeaderStore().ReadSByteOrThrow()];
                         Level.LOFAGAOPKBI = 1L;
-                        for (int slot = 0; slot < Player.EAELHHGIIDO().BoxItems.Length; slot++)
+                        for (int slot = 0; slot < Player.GetLocal().BoxItems.Length; slot++)
                         {
-                            short itemId = msg.GetHeaderCursor().GIPAACOKMFJ();
+                            short itemId = msg.GetHeaderCursor().ReadInt16BigEndian();
                             if (itemId != -1)
                             {
-                                Player.EAELHHGIIDO().BoxItems[slot] = new ItemInstance();
-                                Player.NIOBPHKPLKK().BoxItems[slot].Template = EntityAccessor.GetPositionEntry(itemId);
-                                Player.NIOBPHKPLKK().BoxItems[slot].Grade = msg.GetHeaderTarget().GCCEOFHKHOC();
-                                Player.NIOBPHKPLKK().BoxItems[slot].Caption = msg.GetHeaderSet().BGJAIAJPOBC();
-                                Player.EAELHHGIIDO().BoxItems[slot].Description = msg.GetHeaderCarrier().BGJAIAJPOBC();
-                                Player.NIOBPHKPLKK().BoxItems[slot].SlotIndex = slot;
-                                sbyte optionCount = msg.GetHeaderFolder().FNGBAOCMHIG();
+                                Player.GetLocal().BoxItems[slot] = new ItemInstance();
+                                Player.GetLocal().BoxItems[slot].Template = EntityAccessor.GetPositionEntry(itemId);
+                                Player.GetLocal().BoxItems[slot].Grade = msg.GetHeaderTarget().ReadInt32BigEndian();
+                                Player.GetLocal().BoxItems[slot].Caption = msg.GetHeaderSet().ReadStringBlockPlain();
+                                Player.GetLocal().BoxItems[slot].Description = msg.GetHeaderCarrier().ReadStringBlockPlain();
+                                Player.GetLocal().BoxItems[slot].SlotIndex = slot;
+                                sbyte optionCount = msg.GetHeaderFolder().ReadSByteOrThrow();
                                 if (optionCount != 0)
                                 {
-                                    Player.EAELHHGIIDO().BoxItems[slot].Options = new LocalizedStrings[optionCount];
-                                    for (int option = 0; option < Player.NIOBPHKPLKK().BoxItems[slot].Options.Length; option++)
+                                    Player.GetLocal().BoxItems[slot].Options = new LocalizedStrings[optionCount];
+                                    for (int option = 0; option < Player.GetLocal().BoxItems[slot].Options.Length; option++)
                                     {
-                                        int optionId = msg.GetHeaderSequence().ABFBEHJBGAM();
-                                        int optionValue = msg.GetHeaderWrapper().JGHNMICKCOE();
+                                        int optionId = msg.GetHeaderSequence().ReadInt32BigEndian();
+                                        int optionValue = msg.GetHeaderWrapper().ReadInt32BigEndian();
                                         if (optionId != -1)
                                         {
-                                            Player.EAELHHGIIDO().BoxItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
-                                            Player.EAELHHGIIDO().BoxItems[slot].UpdateCompare();
+                                            Player.GetLocal().BoxItems[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
+                                            Player.GetLocal().BoxItems[slot].UpdateCompare();
                                         }
                                     }
                                 }
-                                if (Player.NIOBPHKPLKK().BoxItems[slot].Template.Tier == 5)
+                                if (Player.GetLocal().BoxItems[slot].Template.Tier == 5)
                                 {
-                                    Level.LOFAGAOPKBI += Player.NIOBPHKPLKK().BoxItems[slot].Grade;
+                                    Level.LOFAGAOPKBI += Player.GetLocal().BoxItems[slot].Grade;
                                 }
                             }
                         }
@@ -332,36 +332,36 @@ public partial class GameMessageHandler : IWidgetControl
                         // its length is 0, and each option whose id is not -1 is stored, followed
                         // by an UpdateCompare call. GameState.Client.FNJNOPGMLOK starts at 1 and
                         // grows by one per filled slot, so 3 filled slots out of 10 leave it at 4.
-                        Player.EAELHHGIIDO().KEMMMEEIBAA = new ItemInstance[msg.GetHeaderOwner().FELBBKNJKEN()];
+                        Player.GetLocal().KEMMMEEIBAA = new ItemInstance[msg.GetHeaderOwner().ReadSByteOrThrow()];
                         GameState.Client.FNJNOPGMLOK = 1;
-                        for (int slot = 0; slot < Player.EAELHHGIIDO().KEMMMEEIBAA.Length; slot++)
+                        for (int slot = 0; slot < Player.GetLocal().KEMMMEEIBAA.Length; slot++)
                         {
-                            short itemId = msg.GetHeaderBody().CGHKPOKPDGG();
+                            short itemId = msg.GetHeaderBody().ReadInt16BigEndian();
                             if (itemId != -1)
                             {
-                                Player.EAELHHGIIDO().KEMMMEEIBAA[slot] = new ItemInstance();
-                                Player.NIOBPHKPLKK().KEMMMEEIBAA[slot].Template = EntityAccessor.FetchStoredEntry(itemId);
-                                Player.EAELHHGIIDO().KEMMMEEIBAA[slot].Grade = msg.GetHeaderBox().GCCEOFHKHOC();
-                                Player.EAELHHGIIDO().KEMMMEEIBAA[slot].Caption = msg.GetHeaderPool().IODOOIMMLAF();
-                                Player.NIOBPHKPLKK().KEMMMEEIBAA[slot].Description = msg.GetHeaderOwner().MPILHKDOKOG();
-                                Player.NIOBPHKPLKK().KEMMMEEIBAA[slot].Options = new LocalizedStrings[msg.GetHeaderRegister().OOHNIPFGCNG()];
-                                for (int option = 0; option < Player.EAELHHGIIDO().KEMMMEEIBAA[slot].Options.Length; option++)
+                                Player.GetLocal().KEMMMEEIBAA[slot] = new ItemInstance();
+                                Player.GetLocal().KEMMMEEIBAA[slot].Template = EntityAccessor.FetchStoredEntry(itemId);
+                                Player.GetLocal().KEMMMEEIBAA[slot].Grade = msg.GetHeaderBox().ReadInt32BigEndian();
+                                Player.GetLocal().KEMMMEEIBAA[slot].Caption = msg.GetHeaderPool().ReadStringBlockPlain();
+                                Player.GetLocal().KEMMMEEIBAA[slot].Description = msg.GetHeaderOwner().ReadStringBlockPlain();
+                                Player.GetLocal().KEMMMEEIBAA[slot].Options = new LocalizedStrings[msg.GetHeaderRegister().ReadSByteOrThrow()];
+                                for (int option = 0; option < Player.GetLocal().KEMMMEEIBAA[slot].Options.Length; option++)
                                 {
-                                    int optionId = msg.GetHeaderOwner().DFCEOAHKAFM();
-                                    int optionValue = msg.GetHeaderSource().GDKHKOOPHEE();
+                                    int optionId = msg.GetHeaderOwner().ReadInt32BigEndian();
+                                    int optionValue = msg.GetHeaderSource().ReadInt32BigEndian();
                                     if (optionId != -1)
                                     {
-                                        Player.EAELHHGIIDO().KEMMMEEIBAA[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
-                                        Player.EAELHHGIIDO().KEMMMEEIBAA[slot].UpdateCompare();
+                                        Player.GetLocal().KEMMMEEIBAA[slot].Options[option] = new LocalizedStrings(optionId, optionValue);
+                                        Player.GetLocal().KEMMMEEIBAA[slot].UpdateCompare();
                                     }
                                 }
                                 GameState.Client.FNJNOPGMLOK++;
                             }
                         }
-                        Player.EAELHHGIIDO().EGDBACJIHBK = 1;
+                        Player.GetLocal().EGDBACJIHBK = 1;
                         // EGDBACJIHBK has just been set to 1. Level.EMHLJEDJHLD ends false
                         // whichever value SaveStorage returns for the key built from JKBMFHDFGPE.
-                        if (SaveStorage.ReadSecondByteLocal((string)(Player.NIOBPHKPLKK().JKBMFHDFGPE + "Data\\TextChatGlobal.ini")) < 1)
+                        if (SaveStorage.ReadSecondByteLocal((string)(Player.GetLocal().JKBMFHDFGPE + "Data\\TextChatGlobal.ini")) < 1)
                         {
                             Level.EMHLJEDJHLD = false;
                         }
@@ -372,13 +372,13 @@ public partial class GameMessageHandler : IWidgetControl
                         // Pairs of shorts are read into two parallel arrays of equal length, so
                         // index i of MAFEGGEEHHF goes with index i of IAMHBLPFBKC. A negative
                         // count makes the allocation throw into the outer catch.
-                        short pairCount = msg.GetHeaderOwner().CGHKPOKPDGG();
+                        short pairCount = msg.GetHeaderOwner().ReadInt16BigEndian();
                         Player.MAFEGGEEHHF = new short[pairCount];
                         Player.IAMHBLPFBKC = new short[pairCount];
                         for (int i = 0; i < pairCount; i++)
                         {
-                            Player.MAFEGGEEHHF[i] = msg.GetHeaderAlias().NMCIJBKGNMM();
-                            Player.IAMHBLPFBKC[i] = msg.GetHeaderSet().NMCIJBKGNMM();
+                            Player.MAFEGGEEHHF[i] = msg.GetHeaderAlias().ReadInt16BigEndian();
+                            Player.IAMHBLPFBKC[i] = msg.GetHeaderSet().ReadInt16BigEndian();
                         }
                         // Every row of Level.EHFDFNELBFC.NMJBOCCLBJB is replaced by a new int array
                         // of seven values (the slots 1 and 6 written below).
@@ -386,20 +386,20 @@ public partial class GameMessageHandler : IWidgetControl
                         {
                             Level.EHFDFNELBFC.NMJBOCCLBJB[i] = new int[7];
                         }
-                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.NIOBPHKPLKK().EINPBFKJLIF][1] = msg.GetHeaderHolder().GIPAACOKMFJ();
-                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.NIOBPHKPLKK().EINPBFKJLIF][1] = msg.GetHeaderTarget().GIPAACOKMFJ();
-                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.EAELHHGIIDO().EINPBFKJLIF][6] = msg.GetHeaderPair().KHDEDMGGMPE();
+                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][1] = msg.GetHeaderHolder().ReadInt16BigEndian();
+                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][1] = msg.GetHeaderTarget().ReadInt16BigEndian();
+                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][6] = msg.GetHeaderPair().ReadInt16BigEndian();
                         // FJFHBGGIDEM is true exactly when the read byte is 0.
-                        Player.NIOBPHKPLKK().FJFHBGGIDEM = (msg.GetHeaderFolder().CPGPIGMPHDB() == 0);
-                        MathTables.LogDebug("Bang chủ" + Player.NIOBPHKPLKK().FJFHBGGIDEM.ToString());
+                        Player.GetLocal().FJFHBGGIDEM = (msg.GetHeaderFolder().ReadSByteOrThrow() == 0);
+                        MathTables.LogDebug("Bang chủ" + Player.GetLocal().FJFHBGGIDEM.ToString());
                         // CLEGHFBJFJP is the current Unix time in milliseconds minus the read
                         // value times -8, which adds eight times the value. A read value of 5
                         // gives now + 40.
-                        Level.CLEGHFBJFJP = GameHelper.CurrentUnixMillis() - msg.GetHeaderProxy().JJAADPDJHJE() * -8L;
-                        Level.PBDKOEAECIA = msg.GetHeaderPool().FELBBKNJKEN();
+                        Level.CLEGHFBJFJP = GameHelper.CurrentUnixMillis() - msg.GetHeaderProxy().ReadInt32BigEndian() * -8L;
+                        Level.PBDKOEAECIA = msg.GetHeaderPool().ReadSByteOrThrow();
                         // The GameClient3 calls run after PBDKOEAECIA is read. The first call gets
                         // the local EINPBFKJLIF narrowed to sbyte.
-                        GameClient3.GetInstance2().KONJBCGDKPB((sbyte)Player.EAELHHGIIDO().EINPBFKJLIF);
+                        GameClient3.GetInstance2().KONJBCGDKPB((sbyte)Player.GetLocal().EINPBFKJLIF);
                         GameClient3.GetInstance().ONNFKFIELMJ();
                         // The last three fields are read inside a try with an empty catch. If
                         // these reads fail, the load still completes with everything above
@@ -407,9 +407,9 @@ public partial class GameMessageHandler : IWidgetControl
                         // value.
                         try
                         {
-                            Player.NIOBPHKPLKK().GPDGFGPGNNB = msg.GetHeaderSnapshot().KHDEDMGGMPE();
-                            Player.EAELHHGIIDO().CJLHMPMLBLA = msg.GetHeaderVessel().FINIKMIBLBD();
-                            Player.EAELHHGIIDO().CLJHACPPIFH = msg.GetHeaderSequence().KHDEDMGGMPE();
+                            Player.GetLocal().GPDGFGPGNNB = msg.GetHeaderSnapshot().ReadInt16BigEndian();
+                            Player.GetLocal().CJLHMPMLBLA = msg.GetHeaderVessel().ReadInt16BigEndian();
+                            Player.GetLocal().CLJHACPPIFH = msg.GetHeaderSequence().ReadInt16BigEndian();
                         }
                         catch (Exception)
                         {
@@ -421,14 +421,14 @@ public partial class GameMessageHandler : IWidgetControl
                 // match the new values.
                 case 4:
                     GameState.ECLOEMMGIEC("/myfont/tahoma_7b_white.png", 2);
-                    Player.NIOBPHKPLKK().Money = msg.GetHeaderArchive().DMCIKLFBOPO();
-                    Player.NIOBPHKPLKK().JCGCLELOPNK = msg.GetHeaderPool().NLOLLCAPDMN();
-                    Player.EAELHHGIIDO().Hp = msg.GetHeaderIndexed().BNNGPICFNKC();
-                    Player.NIOBPHKPLKK().Mp = msg.GetHeaderHolder().DMCIKLFBOPO();
-                    Player.NIOBPHKPLKK().JCBFBLMNNCG = msg.GetHeaderArchive().NLOLLCAPDMN();
-                    Player.EAELHHGIIDO().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.EAELHHGIIDO().Money);
-                    Player.NIOBPHKPLKK().DPMNMGFAHEM = GameHelper.FormatCompactNumber(Player.NIOBPHKPLKK().JCGCLELOPNK);
-                    Player.NIOBPHKPLKK().HNEJJIGPNBD = GameHelper.FormatCompactNumber(Player.EAELHHGIIDO().JCBFBLMNNCG);
+                    Player.GetLocal().Money = msg.GetHeaderArchive().ReadInt64BigEndian();
+                    Player.GetLocal().JCGCLELOPNK = msg.GetHeaderPool().ReadInt32BigEndian();
+                    Player.GetLocal().Hp = msg.GetHeaderIndexed().ReadInt64BigEndian();
+                    Player.GetLocal().Mp = msg.GetHeaderHolder().ReadInt64BigEndian();
+                    Player.GetLocal().JCBFBLMNNCG = msg.GetHeaderArchive().ReadInt32BigEndian();
+                    Player.GetLocal().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
+                    Player.GetLocal().DPMNMGFAHEM = GameHelper.FormatCompactNumber(Player.GetLocal().JCGCLELOPNK);
+                    Player.GetLocal().HNEJJIGPNBD = GameHelper.FormatCompactNumber(Player.GetLocal().JCBFBLMNNCG);
                     break;
                 case 5:
                     {
@@ -437,29 +437,29 @@ public partial class GameMessageHandler : IWidgetControl
                         // difference can be shown. Going from 1000 to 1250 shows a gain popup with
                         // 250, going to 900 shows a loss popup with 100, and an unchanged value
                         // shows nothing.
-                        long previousValue = Player.NIOBPHKPLKK().Hp;
-                        Player.EAELHHGIIDO().Hp = msg.GetHeaderView().MGFFJPMMIDC();
+                        long previousValue = Player.GetLocal().Hp;
+                        Player.GetLocal().Hp = msg.GetHeaderView().ReadInt64BigEndian();
                         // The gain popup, the sound and the possible shot are skipped while
                         // FDCJOPKNKFG is 6. The loss popup below has no such check.
-                        if (Player.NIOBPHKPLKK().Hp > previousValue && Player.EAELHHGIIDO().FDCJOPKNKFG != 6)
+                        if (Player.GetLocal().Hp > previousValue && Player.GetLocal().FDCJOPKNKFG != 6)
                         {
-                            Level.DAKIEGHFLHB((string)(".png" + (Player.EAELHHGIIDO().Hp - previousValue).ToString() + "Bàn phím ảo" + GameCommandMenu.JMCJOCGGGCI), Player.EAELHHGIIDO().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.EAELHHGIIDO().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
+                            Level.DAKIEGHFLHB((string)(".png" + (Player.GetLocal().Hp - previousValue).ToString() + "Bàn phím ảo" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().LENGECLCDMO, Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
                             SettingsMenu.GetSharedInstance().PlayStillSound();
                             // A targeted shot is queued only when BJEPKKKNIFO exists and its
                             // OAILFGOHJAC is 188. The x offset is -116 when Facing is 1 and -108
                             // otherwise, and y is OLBFLMHFDEP + 72.
-                            if (Player.EAELHHGIIDO().BJEPKKKNIFO != null && Player.EAELHHGIIDO().BJEPKKKNIFO.OAILFGOHJAC == 188)
+                            if (Player.GetLocal().BJEPKKKNIFO != null && Player.GetLocal().BJEPKKKNIFO.OAILFGOHJAC == 188)
                             {
-                                Bullet.QueueTargetedShot(Player.EAELHHGIIDO().BJEPKKKNIFO.OALOLHGFCID + ((Player.NIOBPHKPLKK().BJEPKKKNIFO.Facing != 1) ? (-108) : (-116)), Player.EAELHHGIIDO().BJEPKKKNIFO.OLBFLMHFDEP + 72, true, -1L, -1L, Player.NIOBPHKPLKK(), 89);
+                                Bullet.QueueTargetedShot(Player.GetLocal().BJEPKKKNIFO.OALOLHGFCID + ((Player.GetLocal().BJEPKKKNIFO.Facing != 1) ? (-108) : (-116)), Player.GetLocal().BJEPKKKNIFO.OLBFLMHFDEP + 72, true, -1L, -1L, Player.GetLocal(), 89);
                             }
                         }
-                        if (Player.NIOBPHKPLKK().Hp < previousValue)
+                        if (Player.GetLocal().Hp < previousValue)
                         {
-                            Level.DAKIEGHFLHB((string)("/mainImage/myTexture2ddown.png" + (previousValue - Player.NIOBPHKPLKK().Hp).ToString() + "#" + GameCommandMenu.JMCJOCGGGCI), Player.NIOBPHKPLKK().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.NIOBPHKPLKK().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
+                            Level.DAKIEGHFLHB((string)("/mainImage/myTexture2ddown.png" + (previousValue - Player.GetLocal().Hp).ToString() + "#" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().LENGECLCDMO, Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
                         }
                         // Level's CNEEPHBIEJO is set to the new value on every path through this
                         // case, whether it rose, fell or stayed the same.
-                        Level.CCFEGEJJOFG().CNEEPHBIEJO = Player.EAELHHGIIDO().Hp;
+                        Level.GetInstance().CNEEPHBIEJO = Player.GetLocal().Hp;
                         break;
                     }
                 case 6:
@@ -468,65 +468,65 @@ public partial class GameMessageHandler : IWidgetControl
                         // The whole update, including the read of the new value, is skipped when
                         // EGDBACJIHBK is 33 or 4. In those states Mp and HMBGKLEGPPG keep
                         // their old values.
-                        if (Player.NIOBPHKPLKK().EGDBACJIHBK != 33 && Player.NIOBPHKPLKK().EGDBACJIHBK != 4)
+                        if (Player.GetLocal().EGDBACJIHBK != 33 && Player.GetLocal().EGDBACJIHBK != 4)
                         {
-                            long previousValue = Player.NIOBPHKPLKK().Mp;
-                            Player.NIOBPHKPLKK().Mp = msg.GetHeaderBody().DMCIKLFBOPO();
+                            long previousValue = Player.GetLocal().Mp;
+                            Player.GetLocal().Mp = msg.GetHeaderBody().ReadInt64BigEndian();
                             // Uses the same gain and loss logic as command 5, applied to
                             // Mp. Going from 500 to 540 shows 40 as a gain and plays the
                             // sound. When OAILFGOHJAC is 179, a bullet is also added, offset by
                             // -26 when Facing is 1 and -2 otherwise.
-                            if (Player.NIOBPHKPLKK().Mp > previousValue)
+                            if (Player.GetLocal().Mp > previousValue)
                             {
-                                Level.DAKIEGHFLHB((string)(" [+" + (Player.NIOBPHKPLKK().Mp - previousValue).ToString() + "Nhập sai số lượng, vui lòng nhập lại" + GameCommandMenu.CLNDPELNGJD), Player.NIOBPHKPLKK().LENGECLCDMO, Player.NIOBPHKPLKK().JAECGLFAGAC - Player.NIOBPHKPLKK().KIDHPGNMBJN - -59, 1, 43, TextRenderer.LNMCHLMBKNO);
+                                Level.DAKIEGHFLHB((string)(" [+" + (Player.GetLocal().Mp - previousValue).ToString() + "Nhập sai số lượng, vui lòng nhập lại" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().LENGECLCDMO, Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN - -59, 1, 43, TextRenderer.LNMCHLMBKNO);
                                 SettingsMenu.GetSharedInstance().PlayStillSound();
-                                if (Player.EAELHHGIIDO().BJEPKKKNIFO != null && Player.NIOBPHKPLKK().BJEPKKKNIFO.OAILFGOHJAC == 179)
+                                if (Player.GetLocal().BJEPKKKNIFO != null && Player.GetLocal().BJEPKKKNIFO.OAILFGOHJAC == 179)
                                 {
-                                    Bullet.AddTargetedBullet(Player.EAELHHGIIDO().BJEPKKKNIFO.OALOLHGFCID + ((Player.EAELHHGIIDO().BJEPKKKNIFO.Facing != 1) ? (-2) : (-26)), Player.EAELHHGIIDO().BJEPKKKNIFO.OLBFLMHFDEP + -24, false, -1L, -1L, Player.EAELHHGIIDO(), -94);
+                                    Bullet.AddTargetedBullet(Player.GetLocal().BJEPKKKNIFO.OALOLHGFCID + ((Player.GetLocal().BJEPKKKNIFO.Facing != 1) ? (-2) : (-26)), Player.GetLocal().BJEPKKKNIFO.OLBFLMHFDEP + -24, false, -1L, -1L, Player.GetLocal(), -94);
                                 }
                             }
-                            if (Player.EAELHHGIIDO().Mp < previousValue)
+                            if (Player.GetLocal().Mp < previousValue)
                             {
-                                Level.DAKIEGHFLHB((string)("atchattg" + (previousValue - Player.EAELHHGIIDO().Mp).ToString() + "/" + GameCommandMenu.CLNDPELNGJD), Player.EAELHHGIIDO().LENGECLCDMO, Player.EAELHHGIIDO().JAECGLFAGAC - Player.EAELHHGIIDO().KIDHPGNMBJN - 8, 0, -31, TextRenderer.LNMCHLMBKNO);
+                                Level.DAKIEGHFLHB((string)("atchattg" + (previousValue - Player.GetLocal().Mp).ToString() + "/" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().LENGECLCDMO, Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN - 8, 0, -31, TextRenderer.LNMCHLMBKNO);
                             }
-                            MathTables.LogDetail("s_" + Player.EAELHHGIIDO().Mp.ToString());
-                            // HMBGKLEGPPG on Level.CCFEGEJJOFG() is set to the new value after the
+                            MathTables.LogDetail("s_" + Player.GetLocal().Mp.ToString());
+                            // HMBGKLEGPPG on Level.GetInstance() is set to the new value after the
                             // popups and the log line.
-                            Level.CCFEGEJJOFG().HMBGKLEGPPG = Player.NIOBPHKPLKK().Mp;
+                            Level.GetInstance().HMBGKLEGPPG = Player.GetLocal().Mp;
                         }
                         break;
                     }
                 case 7:
-                    Player.NIOBPHKPLKK().CharacterId = msg.GetHeaderSource().NLOLLCAPDMN();
-                    Player.EAELHHGIIDO().IMMLODEIHJL = msg.GetHeaderHandle().GCCEOFHKHOC();
+                    Player.GetLocal().CharacterId = msg.GetHeaderSource().ReadInt32BigEndian();
+                    Player.GetLocal().IMMLODEIHJL = msg.GetHeaderHandle().ReadInt32BigEndian();
                     // PAGLGNNFDPN is set when IMMLODEIHJL reads as -49, and this case never clears
                     // it.
-                    if (Player.NIOBPHKPLKK().IMMLODEIHJL == -49)
+                    if (Player.GetLocal().IMMLODEIHJL == -49)
                     {
-                        Player.NIOBPHKPLKK().PAGLGNNFDPN = true;
+                        Player.GetLocal().PAGLGNNFDPN = true;
                     }
                     // ReadPlayerInfo is given the local player and msg once CharacterId and
                     // IMMLODEIHJL are stored.
-                    ReadPlayerInfo(Player.EAELHHGIIDO(), msg);
+                    ReadPlayerInfo(Player.GetLocal(), msg);
                     try
                     {
-                        Player.EAELHHGIIDO().GPDGFGPGNNB = msg.GetHeaderHolder().NMCIJBKGNMM();
-                        Player.NIOBPHKPLKK().CJLHMPMLBLA = msg.GetHeaderContainer().BLCJGBEPHNB();
+                        Player.GetLocal().GPDGFGPGNNB = msg.GetHeaderHolder().ReadInt16BigEndian();
+                        Player.GetLocal().CJLHMPMLBLA = msg.GetHeaderContainer().ReadInt16BigEndian();
                         // These fields are read inside a try with an empty catch, so a failure
                         // leaves what was set above in place. When MAANCLDFFLN is 66 or more, an
                         // AnimationPlayer with Behavior 3 is attached through NPHPPCGLNKA. Below
                         // 66, JCLNDNCBIBA(1, 54) is called instead.
-                        if (Player.NIOBPHKPLKK().MAANCLDFFLN >= 66)
+                        if (Player.GetLocal().MAANCLDFFLN >= 66)
                         {
-                            AnimationPlayer animation = new AnimationPlayer(Player.EAELHHGIIDO().MAANCLDFFLN, Player.NIOBPHKPLKK(), 5, -1, -78, 0)
+                            AnimationPlayer animation = new AnimationPlayer(Player.GetLocal().MAANCLDFFLN, Player.GetLocal(), 5, -1, -78, 0)
                             {
                                 Behavior = 3
                             };
-                            Player.NIOBPHKPLKK().NPHPPCGLNKA(animation);
+                            Player.GetLocal().NPHPPCGLNKA(animation);
                         }
                         else
                         {
-                            Player.NIOBPHKPLKK().JCLNDNCBIBA(1, 54);
+                            Player.GetLocal().JCLNDNCBIBA(1, 54);
                         }
                     }
                     catch (Exception)
@@ -539,17 +539,17 @@ public partial class GameMessageHandler : IWidgetControl
                         // Commands 8 to 15 update another player found by id through
                         // Level.KGFMHGHJCBM. When no player matches, the remaining fields are not
                         // read and nothing changes.
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderContainer().NLOLLCAPDMN());
+                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderContainer().ReadInt32BigEndian());
                         if (target != null)
                         {
-                            target.FOOEICGDAJM = msg.GetHeaderView().OOHNIPFGCNG();
+                            target.FOOEICGDAJM = msg.GetHeaderView().ReadSByteOrThrow();
                         }
                         break;
                     }
                 case 9:
                     {
                         GameState.ECLOEMMGIEC("Not joint clan", 7);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderCarrier().GCCEOFHKHOC());
+                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderCarrier().ReadInt32BigEndian());
                         if (target != null)
                         {
                             // Hp and MaxHp are read through msg's own helper
@@ -563,14 +563,14 @@ public partial class GameMessageHandler : IWidgetControl
                 case 10:
                     {
                         GameState.GBPBMFDFPDL("AutoMapIsUseCsb", 5);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderWrapper().GCCEOFHKHOC());
+                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderWrapper().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderLevel();
                             target.MaxHp = msg.ReadHeaderRank();
-                            target.DPBHMEOIPGJ = msg.GetHeaderMirror().GIPAACOKMFJ();
-                            target.AEBIHFMBMNM = msg.GetHeaderArchive().NMCIJBKGNMM();
-                            target.HHCGOIDEGJG = msg.GetHeaderCursor().KHDEDMGGMPE();
+                            target.DPBHMEOIPGJ = msg.GetHeaderMirror().ReadInt16BigEndian();
+                            target.AEBIHFMBMNM = msg.GetHeaderArchive().ReadInt16BigEndian();
+                            target.HHCGOIDEGJG = msg.GetHeaderCursor().ReadInt16BigEndian();
                             // An HHCGOIDEGJG of -1 triggers IIEKBNPHIBC on the target, after all
                             // fields are stored.
                             if (target.HHCGOIDEGJG == -1)
@@ -583,16 +583,16 @@ public partial class GameMessageHandler : IWidgetControl
                 case 11:
                     {
                         GameState.GBPBMFDFPDL("Icon", 3);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderBox().JJAADPDJHJE());
+                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderBox().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderMode();
 
                             target.MaxHp = msg.ReadHeaderTag();
 
-                            target.DPBHMEOIPGJ = msg.GetHeaderBundle().CGHKPOKPDGG();
-                            target.AEBIHFMBMNM = msg.GetHeaderVessel().NMCIJBKGNMM();
-                            target.EKEPOKAJGJH = msg.GetHeaderList().NMCIJBKGNMM();
+                            target.DPBHMEOIPGJ = msg.GetHeaderBundle().ReadInt16BigEndian();
+                            target.AEBIHFMBMNM = msg.GetHeaderVessel().ReadInt16BigEndian();
+                            target.EKEPOKAJGJH = msg.GetHeaderList().ReadInt16BigEndian();
                             // Follows the same pattern as command 10: an EKEPOKAJGJH of -1
                             // triggers GJPNDEAELAE.
                             if (target.EKEPOKAJGJH == -1)
@@ -605,16 +605,16 @@ public partial class GameMessageHandler : IWidgetControl
                 case 12:
                     {
                         GameState.ECLOEMMGIEC("/myfont/tahoma_7", 7);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderMirror().NLOLLCAPDMN());
+                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderMirror().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderExtent();
 
                             target.MaxHp = msg.ReadHeaderLength();
 
-                            target.DPBHMEOIPGJ = msg.GetHeaderPair().CGHKPOKPDGG();
-                            target.AEBIHFMBMNM = msg.GetHeaderLedger().NMCIJBKGNMM();
-                            target.AJAFOMBAGCE = msg.GetHeader().CGHKPOKPDGG();
+                            target.DPBHMEOIPGJ = msg.GetHeaderPair().ReadInt16BigEndian();
+                            target.AEBIHFMBMNM = msg.GetHeaderLedger().ReadInt16BigEndian();
+                            target.AJAFOMBAGCE = msg.GetHeader().ReadInt16BigEndian();
                             // An AJAFOMBAGCE of -1 triggers INIBODKBIIL on the target.
                             if (target.AJAFOMBAGCE == -1)
                             {
@@ -626,30 +626,30 @@ public partial class GameMessageHandler : IWidgetControl
                 case 13:
                     {
                         GameState.GBPBMFDFPDL("You can not perform this action when dying", 0);
-                        int playerId = msg.GetHeaderWrapper().GCCEOFHKHOC();
+                        int playerId = msg.GetHeaderWrapper().ReadInt32BigEndian();
                         // The id is compared with the local player's CharacterId first, so this
                         // command can also update the local character without going through the
                         // Level lookup.
-                        Player target = (playerId == Player.EAELHHGIIDO().CharacterId) ? Player.EAELHHGIIDO() : Level.KGFMHGHJCBM(playerId);
+                        Player target = (playerId == Player.GetLocal().CharacterId) ? Player.GetLocal() : Level.KGFMHGHJCBM(playerId);
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderBase();
 
                             target.MaxHp = msg.ReadHeaderSequence();
 
-                            target.DPBHMEOIPGJ = msg.GetHeaderContainer().CGHKPOKPDGG();
-                            target.AEBIHFMBMNM = msg.GetHeaderHolder().KHDEDMGGMPE();
+                            target.DPBHMEOIPGJ = msg.GetHeaderContainer().ReadInt16BigEndian();
+                            target.AEBIHFMBMNM = msg.GetHeaderHolder().ReadInt16BigEndian();
                         }
                         break;
                     }
                 case 14:
                     {
                         GameState.GBPBMFDFPDL("x", 0);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderIndexed().NLOLLCAPDMN());
+                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderIndexed().ReadInt32BigEndian());
                         if (target != null)
                         {
-                            target.Hp = msg.GetHeaderCursor().MGFFJPMMIDC();
-                            sbyte effect = msg.GetHeaderSnapshot().KPIJLODJPBL();
+                            target.Hp = msg.GetHeaderCursor().ReadInt64BigEndian();
+                            sbyte effect = msg.GetHeaderSnapshot().ReadSByteOrThrow();
                             MathTables.LogDebug("\n" + effect.ToString());
                             // Effect 1 spawns two Creep targets on the player. Effect 8 hands
                             // target.IOPKDEKAENJ to MainThreadDispatcher.EnqueueSynchronized
@@ -667,7 +667,7 @@ public partial class GameMessageHandler : IWidgetControl
                             // effect above have already been applied.
                             try
                             {
-                                target.MaxHp = msg.GetHeaderWrapper().OAKDLHOMHOM();
+                                target.MaxHp = msg.GetHeaderWrapper().ReadInt64BigEndian();
                             }
                             catch (Exception)
                             {
@@ -678,13 +678,13 @@ public partial class GameMessageHandler : IWidgetControl
                 case 15:
                     {
                         GameState.ECLOEMMGIEC("Lanjut", 6);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderPair().GCCEOFHKHOC());
+                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderPair().ReadInt32BigEndian());
                         if (target != null)
                         {
-                            target.Hp = msg.GetHeaderArchive().FDKLEPCGFEF();
-                            target.MaxHp = msg.GetHeaderAlias().BNNGPICFNKC();
-                            target.LENGECLCDMO = msg.GetHeader().KHDEDMGGMPE();
-                            target.JAECGLFAGAC = msg.GetHeaderStore().CGHKPOKPDGG();
+                            target.Hp = msg.GetHeaderArchive().ReadInt64BigEndian();
+                            target.MaxHp = msg.GetHeaderAlias().ReadInt64BigEndian();
+                            target.LENGECLCDMO = msg.GetHeader().ReadInt16BigEndian();
+                            target.JAECGLFAGAC = msg.GetHeaderStore().ReadInt16BigEndian();
                             // The two shorts read just before go into LENGECLCDMO and JAECGLFAGAC.
                             // EGDBACJIHBK is then forced to 1 and FMDPFACJIAD to 6, and a Creep
                             // with 123 is spawned on the target.
@@ -697,46 +697,46 @@ public partial class GameMessageHandler : IWidgetControl
                 case 35:
                     {
                         GameState.ECLOEMMGIEC("Piccolo", 5);
-                        int playerId = msg.GetHeaderAlias().JJAADPDJHJE();
+                        int playerId = msg.GetHeaderAlias().ReadInt32BigEndian();
                         MathTables.LogTrace("Tắt" + playerId.ToString());
                         // Party flag change. When TileMapRenderer.CurrentKey is -183, EMHNJGJOANI
-                        // runs on Level.CCFEGEJJOFG() before anything else.
+                        // runs on Level.GetInstance() before anything else.
                         if (TileMapRenderer.CurrentKey == -183)
                         {
-                            Level.CCFEGEJJOFG().EMHNJGJOANI();
+                            Level.GetInstance().EMHNJGJOANI();
                         }
-                        if (playerId == Player.NIOBPHKPLKK().CharacterId)
+                        if (playerId == Player.GetLocal().CharacterId)
                         {
                             // For the local player, the new FDCJOPKNKFG is stored, and EMHNJGJOANI
                             // runs again if EBDAHAPNBMH() holds and the new flag is non-zero.
                             // MHMCBBLDFND and AMEEEKDCGBO are cleared, and JJOIJEAPCKB survives
                             // only when CILMLEBGEFC accepts it.
-                            Player.EAELHHGIIDO().FDCJOPKNKFG = msg.GetHeaderFolder().DOEBAGOHPAB();
-                            if (Level.CCFEGEJJOFG().EBDAHAPNBMH() && Player.NIOBPHKPLKK().FDCJOPKNKFG != 0)
+                            Player.GetLocal().FDCJOPKNKFG = msg.GetHeaderFolder().ReadSByteOrThrow();
+                            if (Level.GetInstance().EBDAHAPNBMH() && Player.GetLocal().FDCJOPKNKFG != 0)
                             {
-                                Level.CCFEGEJJOFG().EMHNJGJOANI();
+                                Level.GetInstance().EMHNJGJOANI();
                             }
-                            MathTables.LogNotice("   " + Player.EAELHHGIIDO().FDCJOPKNKFG.ToString());
-                            Player.NIOBPHKPLKK().MHMCBBLDFND = null;
-                            if (!Level.CCFEGEJJOFG().CILMLEBGEFC(Player.NIOBPHKPLKK().JJOIJEAPCKB))
+                            MathTables.LogNotice("   " + Player.GetLocal().FDCJOPKNKFG.ToString());
+                            Player.GetLocal().MHMCBBLDFND = null;
+                            if (!Level.GetInstance().CILMLEBGEFC(Player.GetLocal().JJOIJEAPCKB))
                             {
-                                Player.NIOBPHKPLKK().JJOIJEAPCKB = null;
+                                Player.GetLocal().JJOIJEAPCKB = null;
                             }
-                            Player.EAELHHGIIDO().AMEEEKDCGBO = null;
+                            Player.GetLocal().AMEEEKDCGBO = null;
                         }
                         else
                         {
-                            // For another player, the flag is read with KPIJLODJPBL. If
+                            // For another player, the flag is read with ReadSByteOrThrow. If
                             // LPDEFCGNLOK() then returns true, that player becomes the local
                             // DHELDCLJGJF. An unknown id reads no flag at all.
                             Player other = Level.KGFMHGHJCBM(playerId);
                             if (other != null)
                             {
                                 MathTables.LogTrace("Jual semua" + other.FDCJOPKNKFG.ToString());
-                                other.FDCJOPKNKFG = msg.GetHeaderPair().KPIJLODJPBL();
+                                other.FDCJOPKNKFG = msg.GetHeaderPair().ReadSByteOrThrow();
                                 if (other.LPDEFCGNLOK())
                                 {
-                                    Player.NIOBPHKPLKK().DHELDCLJGJF = other;
+                                    Player.GetLocal().DHELDCLJGJF = other;
                                 }
                             }
                         }
@@ -748,14 +748,14 @@ public partial class GameMessageHandler : IWidgetControl
                         for (int i = 0; i < Level.INNBLPFMHJH.EntryCount(); i++)
                         {
                             Player other = Level.KGFMHGHJCBM(i);
-                            if (other != null && other.FDCJOPKNKFG != 0 && other.FDCJOPKNKFG == Player.NIOBPHKPLKK().FDCJOPKNKFG)
+                            if (other != null && other.FDCJOPKNKFG != 0 && other.FDCJOPKNKFG == Player.GetLocal().FDCJOPKNKFG)
                             {
-                                if (!Player.EAELHHGIIDO().JJOIJEAPCKB.JAMACMJMCEL)
+                                if (!Player.GetLocal().JJOIJEAPCKB.JAMACMJMCEL)
                                 {
-                                    Player.NIOBPHKPLKK().JJOIJEAPCKB = null;
+                                    Player.GetLocal().JJOIJEAPCKB = null;
                                 }
-                                Player.EAELHHGIIDO().MHMCBBLDFND = null;
-                                Player.EAELHHGIIDO().AMEEEKDCGBO = null;
+                                Player.GetLocal().MHMCBBLDFND = null;
+                                Player.GetLocal().AMEEEKDCGBO = null;
                                 break;
                             }
                         }
@@ -764,11 +764,11 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 116:
                     {
-                        string key = msg.GetHeaderMirror().BGJAIAJPOBC();
+                        string key = msg.GetHeaderMirror().ReadStringBlockPlain();
                         // Named data blob: a key string, then a length, then that many signed
                         // bytes filled by EKGEFDIOOGN. A length of 0 is passed on as null, not as
                         // an empty array.
-                        sbyte[] data = new sbyte[msg.GetHeaderSequence().JJAADPDJHJE()];
+                        sbyte[] data = new sbyte[msg.GetHeaderSequence().ReadInt32BigEndian()];
                         msg.GetHeaderAccess().EKGEFDIOOGN(ref data);
                         if (data.Length == 0)
                         {
@@ -778,21 +778,21 @@ public partial class GameMessageHandler : IWidgetControl
                         // string match. Any other key drops the data.
                         if (key.Equals("/mainImage/myTexture2dbong.png"))
                         {
-                            Level.CCFEGEJJOFG().HIPGAPJMCIF(data);
+                            Level.GetInstance().HIPGAPJMCIF(data);
                         }
                         else if (key.Equals("Khi có "))
                         {
-                            Level.CCFEGEJJOFG().GFNKDPGBCIG(data);
+                            Level.GetInstance().GFNKDPGBCIG(data);
                         }
                         else if (key.Equals(""))
                         {
-                            Level.CCFEGEJJOFG().MMFOEKJPKDD(data);
+                            Level.GetInstance().MMFOEKJPKDD(data);
                         }
                         break;
                     }
                 case 23:
                     {
-                        short recordId = msg.GetHeaderContainer().KHDEDMGGMPE();
+                        short recordId = msg.GetHeaderContainer().ReadInt16BigEndian();
                         // Adds one panel record through FetchRecord16 and OFDFFMENCNH. For every
                         // id except 0, -2 and 25, text made of GameCommandMenu.CJHCJADLPLK, a
                         // slash and the panel's Context.Name is also passed to GBDHANHHCAO with 0.

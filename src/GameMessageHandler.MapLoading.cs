@@ -28,62 +28,62 @@ public partial class GameMessageHandler : IWidgetControl
                 SpriteCache.OnSceneExit();
             }
 
-            // Each of the three Player.NIOBPHKPLKK() results gets the same X in a different field:
+            // Each of the three Player.GetLocal() results gets the same X in a different field:
             // AHDAMBBONIE, MKDBKPAHPEE and LENGECLCDMO.
-            Player playerForX = Player.NIOBPHKPLKK();
-            Player playerForXCopy = Player.NIOBPHKPLKK();
-            Player playerForXOrigin = Player.NIOBPHKPLKK();
+            Player playerForX = Player.GetLocal();
+            Player playerForXCopy = Player.GetLocal();
+            Player playerForXOrigin = Player.GetLocal();
 
-            short playerX = frame.GetHeaderPair().CGHKPOKPDGG();
+            short playerX = frame.GetHeaderPair().ReadInt16BigEndian();
             playerForXOrigin.AHDAMBBONIE = playerX;
             playerForXCopy.MKDBKPAHPEE = playerX;
             playerForX.LENGECLCDMO = playerX;
 
             // The Y value is handled the same way, stored in IJNNEKBGBNA, JCNNIHJDDIA and
             // JAECGLFAGAC.
-            Player playerForY = Player.NIOBPHKPLKK();
-            Player playerForYCopy = Player.NIOBPHKPLKK();
-            Player playerForYOrigin = Player.NIOBPHKPLKK();
+            Player playerForY = Player.GetLocal();
+            Player playerForYCopy = Player.GetLocal();
+            Player playerForYOrigin = Player.GetLocal();
 
-            short playerY = frame.GetHeaderPair().CGHKPOKPDGG();
+            short playerY = frame.GetHeaderPair().ReadInt16BigEndian();
             playerForYOrigin.IJNNEKBGBNA = playerY;
             playerForYCopy.JCNNIHJDDIA = playerY;
             playerForY.JAECGLFAGAC = playerY;
 
             // This runs after the writes above, so PKPEPNLBGCD and IEGFNCOJCKM take the
-            // LENGECLCDMO and JAECGLFAGAC values now held by Player.NIOBPHKPLKK().
-            Player.NIOBPHKPLKK().PKPEPNLBGCD = Player.NIOBPHKPLKK().LENGECLCDMO;
-            Player.NIOBPHKPLKK().IEGFNCOJCKM = Player.NIOBPHKPLKK().JAECGLFAGAC;
+            // LENGECLCDMO and JAECGLFAGAC values now held by Player.GetLocal().
+            Player.GetLocal().PKPEPNLBGCD = Player.GetLocal().LENGECLCDMO;
+            Player.GetLocal().IEGFNCOJCKM = Player.GetLocal().JAECGLFAGAC;
 
-            MathTables.LogStatus("head= " + Player.NIOBPHKPLKK().AvatarId + " body= " + Player.NIOBPHKPLKK().EKEPOKAJGJH + " left= " + Player.NIOBPHKPLKK().AJAFOMBAGCE + " x= " + Player.NIOBPHKPLKK().LENGECLCDMO + " y= " + Player.NIOBPHKPLKK().JAECGLFAGAC + " chung toc= " + Player.NIOBPHKPLKK().EINPBFKJLIF);
+            MathTables.LogStatus("head= " + Player.GetLocal().AvatarId + " body= " + Player.GetLocal().EKEPOKAJGJH + " left= " + Player.GetLocal().AJAFOMBAGCE + " x= " + Player.GetLocal().LENGECLCDMO + " y= " + Player.GetLocal().JAECGLFAGAC + " chung toc= " + Player.GetLocal().EINPBFKJLIF);
             // BCHNHEAMOFN is set to 1 within 100 of the left edge and to -1 within 100 of the
             // right edge. Otherwise it keeps its old value. With MapWidth 1000, X 50 gives 1, X
             // 950 gives -1 and X 500 changes nothing.
-            if (Player.NIOBPHKPLKK().LENGECLCDMO >= 0 && Player.NIOBPHKPLKK().LENGECLCDMO <= 100)
+            if (Player.GetLocal().LENGECLCDMO >= 0 && Player.GetLocal().LENGECLCDMO <= 100)
             {
-                Player.NIOBPHKPLKK().BCHNHEAMOFN = 1;
+                Player.GetLocal().BCHNHEAMOFN = 1;
             }
-            else if (Player.NIOBPHKPLKK().LENGECLCDMO >= (int)TileMapRenderer.MapWidth - 100 && Player.NIOBPHKPLKK().LENGECLCDMO <= TileMapRenderer.MapWidth)
+            else if (Player.GetLocal().LENGECLCDMO >= (int)TileMapRenderer.MapWidth - 100 && Player.GetLocal().LENGECLCDMO <= TileMapRenderer.MapWidth)
             {
-                Player.NIOBPHKPLKK().BCHNHEAMOFN = -1;
+                Player.GetLocal().BCHNHEAMOFN = -1;
             }
 
             GameState.LAIKKCNJGFN("SA75x4", 2);
-            int count = frame.GetHeaderPair().FNGBAOCMHIG();
+            int count = frame.GetHeaderPair().ReadSByteOrThrow();
             MathTables.LogStatus("vGo size= " + count);
             // When PIDKCFIMBCD is false, the offsets on Level.EHFDFNELBFC are set to the player's
             // position minus the static Level.OALOLHGFCID and Level.OLBFLMHFDEP.
             if (!Level.EHFDFNELBFC.PIDKCFIMBCD)
             {
-                Level.EHFDFNELBFC.OALOLHGFCID = Player.NIOBPHKPLKK().LENGECLCDMO - Level.OALOLHGFCID;
-                Level.EHFDFNELBFC.OLBFLMHFDEP = Player.NIOBPHKPLKK().JAECGLFAGAC - Level.OLBFLMHFDEP;
+                Level.EHFDFNELBFC.OALOLHGFCID = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID;
+                Level.EHFDFNELBFC.OLBFLMHFDEP = Player.GetLocal().JAECGLFAGAC - Level.OLBFLMHFDEP;
             }
 
             // C# evaluates arguments left to right, so each actor consumes four shorts, two
-            // OLAHECLMJFF values and one IODOOIMMLAF string, in the constructor's parameter order.
+            // IsNextPositive values and one ReadStringBlockPlain string, in the constructor's parameter order.
             for (int i = 0; i < count; i++)
             {
-                new MovingActor(frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().IODOOIMMLAF());
+                new MovingActor(frame.GetHeaderPair().ReadInt16BigEndian(), frame.GetHeaderPair().ReadInt16BigEndian(), frame.GetHeaderPair().ReadInt16BigEndian(), frame.GetHeaderPair().ReadInt16BigEndian(), frame.GetHeaderPair().IsNextPositive(), frame.GetHeaderPair().IsNextPositive(), frame.GetHeaderPair().ReadStringBlockPlain());
             }
 
             // Assets are unloaded and the garbage collector runs between the actor and monster
@@ -92,7 +92,7 @@ public partial class GameMessageHandler : IWidgetControl
             GC.Collect();
 
             GameState.LAIKKCNJGFN("SA75x5", 2);
-            count = frame.GetHeaderPair().FNGBAOCMHIG();
+            count = frame.GetHeaderPair().ReadSByteOrThrow();
             // Monster.RegisteredKeys is cleared before this map's monsters are built, so the
             // IsRegistered check after the loop sees only keys added from this point on.
             Monster.RegisteredKeys.EBGAJPJGJCI();
@@ -102,12 +102,12 @@ public partial class GameMessageHandler : IWidgetControl
             {
                 // Fifteen fields are read per monster in parameter order. IsEnraged is read after
                 // construction because it follows these fields in the message.
-                Monster monster = new Monster(monsterIndex, frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().OLAHECLMJFF(), frame.GetHeaderPair().FNGBAOCMHIG(), frame.GetHeaderPair().FNGBAOCMHIG(), frame.GetHeaderPair().BNNGPICFNKC(), frame.GetHeaderPair().FNGBAOCMHIG(), frame.GetHeaderPair().BNNGPICFNKC(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().CGHKPOKPDGG(), frame.GetHeaderPair().FNGBAOCMHIG(), frame.GetHeaderPair().FNGBAOCMHIG());
+                Monster monster = new Monster(monsterIndex, frame.GetHeaderPair().IsNextPositive(), frame.GetHeaderPair().IsNextPositive(), frame.GetHeaderPair().IsNextPositive(), frame.GetHeaderPair().IsNextPositive(), frame.GetHeaderPair().IsNextPositive(), frame.GetHeaderPair().ReadSByteOrThrow(), frame.GetHeaderPair().ReadSByteOrThrow(), frame.GetHeaderPair().ReadInt64BigEndian(), frame.GetHeaderPair().ReadSByteOrThrow(), frame.GetHeaderPair().ReadInt64BigEndian(), frame.GetHeaderPair().ReadInt16BigEndian(), frame.GetHeaderPair().ReadInt16BigEndian(), frame.GetHeaderPair().ReadSByteOrThrow(), frame.GetHeaderPair().ReadSByteOrThrow());
                 // The path target starts at the spawn position, before any X offset below is
                 // applied.
                 monster.PathTargetX = monster.PosX;
                 monster.PathTargetY = monster.PosY;
-                monster.IsEnraged = frame.GetHeaderPair().OLAHECLMJFF();
+                monster.IsEnraged = frame.GetHeaderPair().IsNextPositive();
                 // For types whose table entry has a nonzero Flags, every third index faces
                 // -1 and the rest face 1. X is then shifted by 10 - index % 20, so index 3 moves
                 // by +7, index 15 by -5 and index 25 by +5.
@@ -183,9 +183,9 @@ public partial class GameMessageHandler : IWidgetControl
             // Item cleared. The key is parsed as a table index, so a non-numeric key throws
             // and ends the load. After a removal the index steps back so the next entry, shifted
             // into this slot, is still checked.
-            for (int historyIndex = 0; historyIndex < Monster.SpawnHistory.ABJLHEFFAJJ(); historyIndex++)
+            for (int historyIndex = 0; historyIndex < Monster.SpawnHistory.ItemCount(); historyIndex++)
             {
-                string key = (string)Monster.SpawnHistory.OBHMKCJPLHM(historyIndex);
+                string key = (string)Monster.SpawnHistory.GetItem(historyIndex);
                 if (!Monster.IsRegistered(key))
                 {
                     Monster.MonsterTable[int.Parse(key)].Item = null;
@@ -197,46 +197,46 @@ public partial class GameMessageHandler : IWidgetControl
             // If the player's FNCBNJIJMHM exists but Level.KLBDPPMDOME finds no object with its
             // Uid, it is refreshed and placed 40 above the player's position, then added back to
             // Level.JOILBPCMGOP.
-            if (Player.NIOBPHKPLKK().FNCBNJIJMHM != null && Level.KLBDPPMDOME(Player.NIOBPHKPLKK().FNCBNJIJMHM.Uid) == null)
+            if (Player.GetLocal().FNCBNJIJMHM != null && Level.KLBDPPMDOME(Player.GetLocal().FNCBNJIJMHM.Uid) == null)
             {
-                Player.NIOBPHKPLKK().FNCBNJIJMHM.ApplyMonsterData();
-                Player.NIOBPHKPLKK().FNCBNJIJMHM.PosX = Player.NIOBPHKPLKK().LENGECLCDMO;
-                Player.NIOBPHKPLKK().FNCBNJIJMHM.PosY = Player.NIOBPHKPLKK().JAECGLFAGAC - 40;
-                Level.JOILBPCMGOP.IFAFGCDGBIM(Player.NIOBPHKPLKK().FNCBNJIJMHM);
+                Player.GetLocal().FNCBNJIJMHM.ApplyMonsterData();
+                Player.GetLocal().FNCBNJIJMHM.PosX = Player.GetLocal().LENGECLCDMO;
+                Player.GetLocal().FNCBNJIJMHM.PosY = Player.GetLocal().JAECGLFAGAC - 40;
+                Level.JOILBPCMGOP.IFAFGCDGBIM(Player.GetLocal().FNCBNJIJMHM);
             }
 
-            count = frame.GetHeaderPair().FNGBAOCMHIG();
+            count = frame.GetHeaderPair().ReadSByteOrThrow();
 
             GameState.LAIKKCNJGFN("SA75x6", 2);
-            count = frame.GetHeaderPair().FNGBAOCMHIG();
+            count = frame.GetHeaderPair().ReadSByteOrThrow();
             MathTables.LogStatus("NPC size= " + count);
             // All five NPC fields are read before any filtering, so skipped NPCs still use up
             // their share of the frame.
             for (int npcIndex = 0; npcIndex < count; npcIndex++)
             {
-                sbyte npcStatus = frame.GetHeaderPair().FNGBAOCMHIG();
-                short npcX = frame.GetHeaderPair().CGHKPOKPDGG();
-                short npcY = frame.GetHeaderPair().CGHKPOKPDGG();
-                sbyte npcTemplate = frame.GetHeaderPair().FNGBAOCMHIG();
-                short npcAvatar = frame.GetHeaderPair().CGHKPOKPDGG();
+                sbyte npcStatus = frame.GetHeaderPair().ReadSByteOrThrow();
+                short npcX = frame.GetHeaderPair().ReadInt16BigEndian();
+                short npcY = frame.GetHeaderPair().ReadInt16BigEndian();
+                sbyte npcTemplate = frame.GetHeaderPair().ReadSByteOrThrow();
+                short npcAvatar = frame.GetHeaderPair().ReadInt16BigEndian();
                 // Template 6 is never shown. Templates 7 to 9 need the tutorial Stage above 7, or
                 // equal to 7 with Step above 1, so 7 with 1 hides them. Template 16 needs a Stage
                 // of at least 6.
                 if (npcTemplate != 6)
                 {
-                    if (Player.NIOBPHKPLKK().Tutorial.Stage >= 7 && (Player.NIOBPHKPLKK().Tutorial.Stage != 7 || Player.NIOBPHKPLKK().Tutorial.Step > 1) || npcTemplate != 7 && npcTemplate != 8 && npcTemplate != 9)
+                    if (Player.GetLocal().Tutorial.Stage >= 7 && (Player.GetLocal().Tutorial.Stage != 7 || Player.GetLocal().Tutorial.Step > 1) || npcTemplate != 7 && npcTemplate != 8 && npcTemplate != 9)
                     {
-                        if (Player.NIOBPHKPLKK().Tutorial.Stage >= 6 || npcTemplate != 16)
+                        if (Player.GetLocal().Tutorial.Stage >= 6 || npcTemplate != 16)
                         {
                             // Template 4 becomes an AnimatedActor stored on
-                            // Level.CCFEGEJJOFG().PHMLEANBALC and reported to GameClient3 before
+                            // Level.GetInstance().PHMLEANBALC and reported to GameClient3 before
                             // it is listed. Other templates become AnimatedSprites drawn 3 below
                             // the received Y.
                             if (npcTemplate == 4)
                             {
-                                Level.CCFEGEJJOFG().PHMLEANBALC = new AnimatedActor(npcIndex, npcStatus, npcX, npcY, npcTemplate, npcAvatar);
+                                Level.GetInstance().PHMLEANBALC = new AnimatedActor(npcIndex, npcStatus, npcX, npcY, npcTemplate, npcAvatar);
                                 GameClient3.GetInstance().PHMLEANBALC(2);
-                                Level.FLAHAPHMFML.IFAFGCDGBIM(Level.CCFEGEJJOFG().PHMLEANBALC);
+                                Level.FLAHAPHMFML.IFAFGCDGBIM(Level.GetInstance().PHMLEANBALC);
                             }
                             else
                             {
@@ -249,7 +249,7 @@ public partial class GameMessageHandler : IWidgetControl
             }
 
             GameState.LAIKKCNJGFN("SA75x7", 2);
-            count = frame.GetHeaderPair().FNGBAOCMHIG();
+            count = frame.GetHeaderPair().ReadSByteOrThrow();
             // logText builds the comma-separated template ids that are written to the failure log
             // after the loop.
             string logText = string.Empty;
@@ -257,26 +257,26 @@ public partial class GameMessageHandler : IWidgetControl
             logText = logText + "item: " + count;
             for (int itemIndex = 0; itemIndex < count; itemIndex++)
             {
-                short itemMapId = frame.GetHeaderPair().CGHKPOKPDGG();
-                short itemTemplateId = frame.GetHeaderPair().CGHKPOKPDGG();
-                int itemX = frame.GetHeaderPair().CGHKPOKPDGG();
-                int itemY = frame.GetHeaderPair().CGHKPOKPDGG();
-                int itemOwnerId = frame.GetHeaderPair().JJAADPDJHJE();
+                short itemMapId = frame.GetHeaderPair().ReadInt16BigEndian();
+                short itemTemplateId = frame.GetHeaderPair().ReadInt16BigEndian();
+                int itemX = frame.GetHeaderPair().ReadInt16BigEndian();
+                int itemY = frame.GetHeaderPair().ReadInt16BigEndian();
+                int itemOwnerId = frame.GetHeaderPair().ReadInt32BigEndian();
                 short itemExtra = 0;
                 // An owner id of -2 means one more short follows. For any other owner, itemExtra
                 // stays 0 and no extra field is read.
                 if (itemOwnerId == -2)
                 {
-                    itemExtra = frame.GetHeaderPair().CGHKPOKPDGG();
+                    itemExtra = frame.GetHeaderPair().ReadInt16BigEndian();
                 }
 
                 MapItemSprite mapItem = new MapItemSprite(itemOwnerId, itemMapId, itemTemplateId, itemX, itemY, itemExtra);
                 bool alreadyListed = false;
                 // Duplicates are matched by ItemId. When a match exists, the listed item stays and
                 // the newly built one is dropped.
-                for (int listIndex = 0; listIndex < Level.GEINAFFIOMI.ABJLHEFFAJJ(); listIndex++)
+                for (int listIndex = 0; listIndex < Level.GEINAFFIOMI.ItemCount(); listIndex++)
                 {
-                    if (((MapItemSprite)Level.GEINAFFIOMI.OBHMKCJPLHM(listIndex)).ItemId == mapItem.ItemId)
+                    if (((MapItemSprite)Level.GEINAFFIOMI.GetItem(listIndex)).ItemId == mapItem.ItemId)
                     {
                         alreadyListed = true;
                         break;
@@ -306,17 +306,17 @@ public partial class GameMessageHandler : IWidgetControl
             Creature.PrimaryList.EBGAJPJGJCI();
 
             // Objects and name pairs are applied when IsLowGraphics is false. When it is true, they
-            // are applied only if JLJCFALAOGI() holds or CurrentKey is 45, 46, 47 or 48. Otherwise
+            // are applied only if IsExcludedKey() holds or CurrentKey is 45, 46, 47 or 48. Otherwise
             // the else branch reads and discards the same fields.
-            if (!GameState.IsLowGraphics || GameState.IsLowGraphics && (TileMapRenderer.JLJCFALAOGI() || TileMapRenderer.CurrentKey == 45 || TileMapRenderer.CurrentKey == 46 || TileMapRenderer.CurrentKey == 47 || TileMapRenderer.CurrentKey == 48))
+            if (!GameState.IsLowGraphics || GameState.IsLowGraphics && (TileMapRenderer.IsExcludedKey() || TileMapRenderer.CurrentKey == 45 || TileMapRenderer.CurrentKey == 46 || TileMapRenderer.CurrentKey == 47 || TileMapRenderer.CurrentKey == 48))
             {
-                short objectCount = frame.GetHeaderPair().CGHKPOKPDGG();
+                short objectCount = frame.GetHeaderPair().ReadInt16BigEndian();
                 logText = "item high graphic: ";
                 for (int objectIndex = 0; objectIndex < objectCount; objectIndex++)
                 {
-                    short objectId = frame.GetHeaderPair().CGHKPOKPDGG();
-                    short tileX = frame.GetHeaderPair().CGHKPOKPDGG();
-                    short tileY = frame.GetHeaderPair().CGHKPOKPDGG();
+                    short objectId = frame.GetHeaderPair().ReadInt16BigEndian();
+                    short tileX = frame.GetHeaderPair().ReadInt16BigEndian();
+                    short tileY = frame.GetHeaderPair().ReadInt16BigEndian();
                     // An id that FindObjectById does not know still consumes its three shorts but
                     // produces no object.
                     if (TileMapRenderer.FindObjectById(objectId) != null)
@@ -429,9 +429,9 @@ public partial class GameMessageHandler : IWidgetControl
                 // Cached keys this map doesn't use are evicted along with their "blend1" and
                 // "blend3" entries and removed from SecondaryList. After each removal the index
                 // steps back so the shifted entry is not skipped.
-                for (int cacheIndex = 0; cacheIndex < Creature.SecondaryList.ABJLHEFFAJJ(); cacheIndex++)
+                for (int cacheIndex = 0; cacheIndex < Creature.SecondaryList.ItemCount(); cacheIndex++)
                 {
-                    string cacheKey = (string)Creature.SecondaryList.OBHMKCJPLHM(cacheIndex);
+                    string cacheKey = (string)Creature.SecondaryList.GetItem(cacheIndex);
                     if (!Creature.ContainsPrimaryEntry(cacheKey))
                     {
                         Creature.Cache.LCHFPEPILIB(cacheKey);
@@ -461,20 +461,20 @@ public partial class GameMessageHandler : IWidgetControl
                 // NameRegistry is cleared before LFAJILLIICM receives each name and value pair, so
                 // the pending check below sees only this map's names.
                 AnimationPlayer.NameRegistry.EBGAJPJGJCI();
-                short nameCount = frame.GetHeaderPair().CGHKPOKPDGG();
+                short nameCount = frame.GetHeaderPair().ReadInt16BigEndian();
                 for (int nameIndex = 0; nameIndex < nameCount; nameIndex++)
                 {
-                    string name = frame.GetHeaderPair().IODOOIMMLAF();
-                    string value = frame.GetHeaderPair().IODOOIMMLAF();
+                    string name = frame.GetHeaderPair().ReadStringBlockPlain();
+                    string value = frame.GetHeaderPair().ReadStringBlockPlain();
                     LFAJILLIICM(name, value);
                 }
 
                 // Pending animation objects whose key was not registered are removed through
                 // RemoveObjectByCode with the key parsed as an int. The index steps back after
                 // each removal.
-                for (int pendingIndex = 0; pendingIndex < AnimationPlayer.PendingObjects.ABJLHEFFAJJ(); pendingIndex++)
+                for (int pendingIndex = 0; pendingIndex < AnimationPlayer.PendingObjects.ItemCount(); pendingIndex++)
                 {
-                    string pendingKey = (string)AnimationPlayer.PendingObjects.OBHMKCJPLHM(pendingIndex);
+                    string pendingKey = (string)AnimationPlayer.PendingObjects.GetItem(pendingIndex);
                     if (!AnimationPlayer.IsNameRegistered(pendingKey))
                     {
                         AnimationPlayer.RemoveObjectByCode(int.Parse(pendingKey));
@@ -487,27 +487,27 @@ public partial class GameMessageHandler : IWidgetControl
             {
                 // The skip branch reads exactly what the applied branch reads (three shorts per
                 // object, then two strings per name pair), so the fields after it stay aligned.
-                short skipObjectCount = frame.GetHeaderPair().CGHKPOKPDGG();
+                short skipObjectCount = frame.GetHeaderPair().ReadInt16BigEndian();
                 for (int skipObjectIndex = 0; skipObjectIndex < skipObjectCount; skipObjectIndex++)
                 {
-                    frame.GetHeaderPair().CGHKPOKPDGG();
-                    frame.GetHeaderPair().CGHKPOKPDGG();
-                    frame.GetHeaderPair().CGHKPOKPDGG();
+                    frame.GetHeaderPair().ReadInt16BigEndian();
+                    frame.GetHeaderPair().ReadInt16BigEndian();
+                    frame.GetHeaderPair().ReadInt16BigEndian();
                 }
 
                 short skipNameCount;
-                skipNameCount = frame.GetHeaderPair().CGHKPOKPDGG();
+                skipNameCount = frame.GetHeaderPair().ReadInt16BigEndian();
                 for (int skipNameIndex = 0; skipNameIndex < skipNameCount; skipNameIndex++)
                 {
-                    frame.GetHeaderPair().IODOOIMMLAF();
-                    frame.GetHeaderPair().IODOOIMMLAF();
+                    frame.GetHeaderPair().ReadStringBlockPlain();
+                    frame.GetHeaderPair().ReadStringBlockPlain();
                 }
             }
 
             // TileMapRenderer.PlayerY and the scene type are the last two fields. The scene type
             // is passed straight to LoadGameScene.
-            TileMapRenderer.PlayerY = frame.GetHeaderPair().FNGBAOCMHIG();
-            sbyte sceneType = frame.GetHeaderPair().FNGBAOCMHIG();
+            TileMapRenderer.PlayerY = frame.GetHeaderPair().ReadSByteOrThrow();
+            sbyte sceneType = frame.GetHeaderPair().ReadSByteOrThrow();
             LoadGameScene(sceneType);
 
             Player.IsFullLayout = false;
@@ -532,13 +532,13 @@ public partial class GameMessageHandler : IWidgetControl
     {
         try
         {
-            // The class is applied only when KPIJLODJPBL() returns 0. In that case the option
+            // The class is applied only when ReadSByteOrThrow() returns 0. In that case the option
             // labels in SettingsMenu are refreshed so they show the new value. Any exception is
             // ignored without logging.
-            if (frame.GetHeaderContainer().KPIJLODJPBL() == 0)
+            if (frame.GetHeaderContainer().ReadSByteOrThrow() == 0)
             {
-                short playerClass = frame.GetHeaderOwner().KHDEDMGGMPE();
-                Player.NIOBPHKPLKK().CLJHACPPIFH = playerClass;
+                short playerClass = frame.GetHeaderOwner().ReadInt16BigEndian();
+                Player.GetLocal().CLJHACPPIFH = playerClass;
                 SettingsMenu.GetInstance().RefreshOptionLabels();
             }
         }
@@ -553,29 +553,29 @@ public partial class GameMessageHandler : IWidgetControl
         {
             // Only type 1 carries data: a day count and then one state per day, written to
             // DayStates from index 0.
-            sbyte type = frame.GetHeaderPair().GDMMNFPNNDJ();
+            sbyte type = frame.GetHeaderPair().ReadSByteOrThrow();
             if (type != 0)
             {
                 if (type == 1)
                 {
-                    sbyte dayCount = frame.GetHeaderPair().GDMMNFPNNDJ();
+                    sbyte dayCount = frame.GetHeaderPair().ReadSByteOrThrow();
                     for (int day = 0; day < dayCount; day++)
                     {
-                        sbyte state = frame.GetHeaderPair().GDMMNFPNNDJ();
+                        sbyte state = frame.GetHeaderPair().ReadSByteOrThrow();
                         AttendancePage.DayStates[day] = state;
                     }
 
                     // When BeanSession.BlankLabel has entries, its first record is enabled only if
                     // no day state is 0. For example, states 1, 1, 0 disable it.
-                    if (BeanSession.BlankLabel.ABJLHEFFAJJ() > 0)
+                    if (BeanSession.BlankLabel.ItemCount() > 0)
                     {
                         if (System.Linq.Enumerable.Contains(AttendancePage.DayStates, 0))
                         {
-                            ((DataRecord)BeanSession.BlankLabel.OBHMKCJPLHM(0)).IsEnabled = false;
+                            ((DataRecord)BeanSession.BlankLabel.GetItem(0)).IsEnabled = false;
                         }
                         else
                         {
-                            ((DataRecord)BeanSession.BlankLabel.OBHMKCJPLHM(0)).IsEnabled = true;
+                            ((DataRecord)BeanSession.BlankLabel.GetItem(0)).IsEnabled = true;
                         }
                     }
                 }
@@ -605,7 +605,7 @@ public partial class GameMessageHandler : IWidgetControl
 
     public void ReadEntityList(Frame frame)
     {
-        sbyte entryCount = frame.GetHeaderProxy().CPGPIGMPHDB();
+        sbyte entryCount = frame.GetHeaderProxy().ReadSByteOrThrow();
         // The record list is emptied before reading, so it holds only the records from this frame.
         BeanSession.BlankLabel.KDJKJKIHGPI();
 
@@ -613,8 +613,8 @@ public partial class GameMessageHandler : IWidgetControl
         {
             DataRecord record = new DataRecord();
             // Each record reads its Level and then its Label, in that order.
-            record.Level = frame.GetHeaderAccess().NMCIJBKGNMM();
-            record.Label = frame.GetHeaderAlias().BGJAIAJPOBC();
+            record.Level = frame.GetHeaderAccess().ReadInt16BigEndian();
+            record.Label = frame.GetHeaderAlias().ReadStringBlockPlain();
             BeanSession.BlankLabel.NAOJAHIMFFL(record);
         }
     }
@@ -624,7 +624,7 @@ public partial class GameMessageHandler : IWidgetControl
         try
         {
             // A single value is read and ignored. A read failure is logged to the Unity console.
-            frame.GetHeaderPair().GDMMNFPNNDJ();
+            frame.GetHeaderPair().ReadSByteOrThrow();
         }
         catch (Exception ex)
         {

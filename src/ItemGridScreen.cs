@@ -186,7 +186,7 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
             // Any command other than 97–99 comes from a grid button. commandId − 100 is its
             // position in the full ItemNames array, not in the filtered grid.
             default:
-                SessionClient.GetInstanceG().ONGNJMCILOP();
+                SessionClient.GetInstanceG().CloseSession();
                 GameMenuScreen.CurrentItemIndex = commandId - ItemCommandBase;
                 MathTables.LogStatus("Default:    ServerListScreen.ipSelect " + GameMenuScreen.CurrentItemIndex.ToString());
                 GameState.IHCAMEAJAOG.EnterGame();
@@ -219,7 +219,7 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
                 LayoutButtons();
                 return;
             case 99:
-                SessionClient.GetInstanceG().ONGNJMCILOP();
+                SessionClient.GetInstanceG().CloseSession();
                 // Unlike the default case, this stores selectedIndex, which is a position in the
                 // grid.
                 GameMenuScreen.CurrentItemIndex = selectedIndex;

@@ -337,7 +337,7 @@ public class ItemInstance
     /// </summary>
     public void UpdateCompare()
     {
-        CalculatedValue = GameState.Client.JMCEKINBOFI(this);
+        CalculatedValue = GameState.Client.ComputeEntryCost(this);
     }
 
     /// <summary>

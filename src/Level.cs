@@ -1,5 +1,5 @@
 /*
- * The in-game world screen. One instance (GetInstance, also reached as CCFEGEJJOFG and Instance)
+ * The in-game world screen. One instance (GetInstance, also reached as Instance)
  * becomes the current screen through MenuItem2.Enter, which LoadGameScene calls once the map is
  * loaded. Each tick (UpdateRadarState) it walks the local player, ticks the monsters, NPCs, map
  * items and other players held in its lists, moves the camera towards the player and works out
@@ -318,11 +318,6 @@ public class Level : MenuItem2, IValueStore
 			Instance = new Level();
 		}
 		return Instance;
-	}
-
-	public static Level CCFEGEJJOFG()
-	{
-		return GetInstance();
 	}
 
 	public static void LoadTextures()
@@ -646,15 +641,6 @@ public class Level : MenuItem2, IValueStore
 	/// <summary>
 	/// Back to the world when a page shown over it closes.
 	/// </summary>
-	public void ACMIHLOJKCH()
-	{
-		Enter();
-	}
-
-	public void NOPDBAHBOMF()
-	{
-		Enter();
-	}
 
 	public void Close()
 	{
@@ -1038,11 +1024,6 @@ public class Level : MenuItem2, IValueStore
 		painter.DrawTexture(right, x + filled - right.GetWidth(), y, 0);
 	}
 
-	public static void CKFKOFAIJLM(PixelImage left, PixelImage middle, PixelImage right, int x, int y, int width, float amount, UiPainter painter)
-	{
-		DrawProgressBar(left, middle, right, x, y, width, amount, painter);
-	}
-
 	/// <summary>
 	/// Shows the world screen again.
 	/// </summary>
@@ -1301,10 +1282,6 @@ public class Level : MenuItem2, IValueStore
 	/// and after each clipped block: it takes the painter back to screen coordinates and the whole
 	/// screen.
 	/// </summary>
-	public static void DNHDGOGNILD(UiPainter painter)
-	{
-		ResetView(painter);
-	}
 
 	// Named by their callers without a sign of what they do: they do nothing here.
 	public static int BPNHEMMIGPN() { return 0; }

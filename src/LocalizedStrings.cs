@@ -2,7 +2,7 @@
 /// Wraps one text record picked by index, plus an integer amount. Its many small methods each hand
 /// the record's text, a fixed search string, and either the amount as text or an empty string to
 /// one of the TextTimeHelpers.ReplaceText variants A to G. The indexed constructor must run first,
-/// because it resolves the record from the table reached through Level.CCFEGEJJOFG() and fixes
+/// because it resolves the record from the table reached through Level.GetInstance() and fixes
 /// Amount. Every method then only reads those two fields. The methods share no other state, so they
 /// can be called in any order and any number of times.
 /// </summary>
@@ -330,7 +330,7 @@ public class LocalizedStrings
 		this.Amount = amount;
 		// Any other index, including 6 and 7 themselves, is used as given. Index 6 with amount 5
 		// keeps Amount 5, unlike index 22 with the same amount.
-		Record = Level.CCFEGEJJOFG().OptionTemplates[index];
+		Record = Level.GetInstance().OptionTemplates[index];
 	}
 
 	public string BuyWithGoldText()

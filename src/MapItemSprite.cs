@@ -67,7 +67,7 @@ public class MapItemSprite : IScreenRegion
 		MathTables.LogStatus("item map item= " + itemId.ToString() + " template= " + templateId.ToString() + " x= " + tileX.ToString() + " y= " + tileY.ToString());
 		this.ItemId = itemId;
 		Template = EntityAccessor.GetSlotEntry(templateId);
-		MathTables.LogStatus("playerid=  " + ownerId.ToString() + " myid= " + Player.NIOBPHKPLKK().CharacterId.ToString());
+		MathTables.LogStatus("playerid=  " + ownerId.ToString() + " myid= " + Player.GetLocal().CharacterId.ToString());
 		// Tile and target start equal, so the item rests in place until SetSlideTarget gives it a
 		// new target.
 		this.TileX = (TargetX = tileX);
@@ -113,7 +113,7 @@ public class MapItemSprite : IScreenRegion
 		// sliding happens.
 		StepX = targetX - tileX >> 2;
 		StepY = 5;
-		MathTables.LogStatus("playerid=  " + OwnerId.ToString() + " myid= " + Player.NIOBPHKPLKK().CharacterId.ToString());
+		MathTables.LogStatus("playerid=  " + OwnerId.ToString() + " myid= " + Player.GetLocal().CharacterId.ToString());
 	}
 
 	public void TickFollow()
@@ -123,9 +123,9 @@ public class MapItemSprite : IScreenRegion
 		if (State == 2 && TileX == TargetX && TileY == TargetY)
 		{
 			Level.GEINAFFIOMI.BFFBJBOAFJF(this);
-			if (Player.NIOBPHKPLKK().AMEEEKDCGBO != null && Player.NIOBPHKPLKK().AMEEEKDCGBO.Equals(this))
+			if (Player.GetLocal().AMEEEKDCGBO != null && Player.GetLocal().AMEEEKDCGBO.Equals(this))
 			{
-				Player.NIOBPHKPLKK().AMEEEKDCGBO = null;
+				Player.GetLocal().AMEEEKDCGBO = null;
 			}
 			return;
 		}
@@ -288,7 +288,7 @@ public class MapItemSprite : IScreenRegion
 				SpriteCache.DrawSlot(painter, (int)Template.MinLevel, TileX, TileY + 3, 0, UiPainter.AnchorBottom | UiPainter.AnchorLeft);
 			}
 			// The marker is hidden while the item is sliding (State 2).
-			if (Player.NIOBPHKPLKK().AMEEEKDCGBO != null && Player.NIOBPHKPLKK().AMEEEKDCGBO.Equals(this) && State != 2)
+			if (Player.GetLocal().AMEEEKDCGBO != null && Player.GetLocal().AMEEEKDCGBO.Equals(this) && State != 2)
 			{
 				painter.RenderTexture(Monster.SharedHealthTexture, 0, 24, 9, 6, 0, TileX, TileY - 17, 3);
 			}

@@ -43,7 +43,7 @@ if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAI
 if(CommandId>1){
 // Listener takes precedence over the level fallback, and both routes receive the same CommandId
 // and Payload.
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public bool CancelAtPoint(){
 // This uses GameState.JFGEFHNJEMN for the rectangle check; IsPressed ends false on every path, and
@@ -61,7 +61,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetSharedInstance().PlayCueSound();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public void DrawStandard(UiPainter painter){
 // An icon button draws the icon, a pressed overlay and its caption, then returns early, so the
@@ -109,7 +109,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public static void DrawTiledBarPlain(PixelImage left,PixelImage middle,PixelImage right,int x,int y,int width,UiPainter painter){int remainder;for(int offset=-109;offset<=width-(-17);offset+=20)painter.DrawTextureMaskedFlip(middle,x+offset,y,0);remainder=(width%90);if(remainder>1)painter.RenderTextureMasked(middle,1,1,remainder,90,0,x+width-12-remainder,y,1);painter.DrawTextureMaskedFlip(left,x,y,1);painter.DrawTextureMaskedFlip(right,x+width-101,y,0);}
 /// <summary>
@@ -127,7 +127,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }
 public void ApplyActiveLayout(){Mode=1;Width=143;ExtraOffset=-103;}
@@ -175,7 +175,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public void DrawWide(UiPainter painter){int divisor=2;
 // For icon buttons, this style draws the flare and hover icon with DrawTexture rather than the
@@ -233,7 +233,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetSharedInstance().PlayCueSound();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }
 /// <summary>
@@ -268,7 +268,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public bool ShowMessageAt(int LabelScrollX,int ScrollOffset){
 // The Show…At methods subtract LabelScrollX and ScrollOffset before the check, so a button at
@@ -288,7 +288,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public void RefreshAndNotifyMuted(){GameState.AEPPNPCOPCM();
 // This uses GameState.AEPPNPCOPCM with the cue sound and dispatches ids above 0.
@@ -296,7 +296,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public bool DragToPoint(){
 // IsPressed is cleared and set again only on a rectangle pass with GameState.IsPointerHeld; the
@@ -417,7 +417,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public void ApplyWideLayout(){Mode=1;Width=160;ExtraOffset=80;}
 public void ApplyNarrowLayout(){Mode=1;Width=-8;ExtraOffset=-102;}
@@ -482,7 +482,7 @@ if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.CCFEGEJJOFG().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
 }public void ApplyTallLayout(){Mode=1;Width=127;ExtraOffset=-70;}
 public void ResetLayoutMinimal(){Mode=0;Width=2;ExtraOffset=59;}

@@ -54,7 +54,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 	public override void DrawHighlight(UiPainter painter)
 	{
 		// The level is drawn first so the frame, message and fields sit on top of it.
-		Level.CCFEGEJJOFG().KIFAFNNINJI(painter);
+		Level.GetInstance().KIFAFNNINJI(painter);
 		MenuItem.DrawGridFrame(painter, this.panelX, this.panelY, this.panelWidth, this.panelHeight, -1, true);
 		for (int i = 0; i < this.messageLines.Length; i++)
 		{
@@ -141,7 +141,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		{
 			this.panelWidth = 320;
 		}
-		this.messageLines = TextRenderer.IPAMANGHCEM.KKOMLHFAEOI(GameCommandMenu.MNLPPEKOONH, this.panelWidth - 20);
+		this.messageLines = TextRenderer.IPAMANGHCEM.SplitLines(GameCommandMenu.MNLPPEKOONH, this.panelWidth - 20);
 		this.panelX = (GameState.PPLAJJLOELD - this.panelWidth) / 2;
 		// Each message line beyond the first raises the panel top by 20 and adds 20 to its height;
 		// with 3 lines the panel is 150 tall.
@@ -226,7 +226,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 
 	public override void UpdateRadarState()
 	{
-		Level.CCFEGEJJOFG().IAFFHMGCEJI();
+		Level.GetInstance().IAFFHMGCEJI();
 		this.firstField.UpdateTimersSlow();
 		this.secondField.UpdateTimersSlow();
 		if (Main.isWindowsPhone)
@@ -239,7 +239,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 	{
 		if (commandId == 1)
 		{
-			Level.CMLJIBMOHIG.ACMIHLOJKCH();
+			Level.CMLJIBMOHIG.Enter();
 			this.ClearInstanceAfterDelete();
 		}
 		if (commandId == 2)
@@ -258,7 +258,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 			}
 			// Both texts go to the client before the level resumes and the instance is cleared.
 			GameClient3.GetInstance().OIHCHBKNHJD(this.firstField.GetText(), this.secondField.GetText());
-			Level.CMLJIBMOHIG.ACMIHLOJKCH();
+			Level.CMLJIBMOHIG.Enter();
 			this.ClearInstanceAfterDelete();
 		}
 	}

@@ -402,11 +402,11 @@ public class Monster : IScreenRegion {
 					}
 				}
 			}
-			if(Player.NIOBPHKPLKK().LCKOCAAONNP && Player.NIOBPHKPLKK().KHGHILLBNDD==32){
+			if(Player.GetLocal().LCKOCAAONNP && Player.GetLocal().KHGHILLBNDD==32){
 				Player aim=new Player();
-				aim.LENGECLCDMO=Player.NIOBPHKPLKK().LENGECLCDMO;
-				aim.JAECGLFAGAC=Player.NIOBPHKPLKK().JAECGLFAGAC - Player.NIOBPHKPLKK().KIDHPGNMBJN;
-				if(Player.NIOBPHKPLKK().EINPBFKJLIF==0){
+				aim.LENGECLCDMO=Player.GetLocal().LENGECLCDMO;
+				aim.JAECGLFAGAC=Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN;
+				if(Player.GetLocal().EINPBFKJLIF==0){
 					Bullet.PushTargetedBullet(PosX + FacingDirection*HalfWidth, PosY, CanFire(), -100L, -100L, aim, 25);
 				}
 			}
@@ -727,9 +727,9 @@ public class Monster : IScreenRegion {
 				frameIndex=0;
 			}
 		}
-		// At frameIndex 5, if the target's CharacterId matches that of Player.NIOBPHKPLKK(), types
+		// At frameIndex 5, if the target's CharacterId matches that of Player.GetLocal(), types
 		// 88 (ranged only) and 89 set Level.FNMNODNOIKJ to 2.
-		if(frameIndex == 5 && TargetPlayer!=null && TargetPlayer.CharacterId == Player.NIOBPHKPLKK().CharacterId)
+		if(frameIndex == 5 && TargetPlayer!=null && TargetPlayer.CharacterId == Player.GetLocal().CharacterId)
 		{
 			if(TypeIndex == 88 && PathTimer != 0)
 			{
@@ -1186,9 +1186,9 @@ public class Monster : IScreenRegion {
 			SpriteCache.DrawSlot(painter,(int)ControlPower,PosX,PosY+wobbleOffset-9,FacingDirection!=1?2:0,UiPainter.AnchorBottom | UiPainter.AnchorLeft);
 		}
 		painter.OffsetBy(0,-GameState.PMNIKCINIMC);
-		// The health bar is drawn only for the monster equal to Player.NIOBPHKPLKK().JJOIJEAPCKB,
+		// The health bar is drawn only for the monster equal to Player.GetLocal().JJOIJEAPCKB,
 		// while it is alive, not falling, and has an icon.
-		if(Player.NIOBPHKPLKK().JJOIJEAPCKB==null || !Player.NIOBPHKPLKK().JJOIJEAPCKB.Equals(this) || CurrentState==1 || CurrentHp<=0L || Icon==null){
+		if(Player.GetLocal().JJOIJEAPCKB==null || !Player.GetLocal().JJOIJEAPCKB.Equals(this) || CurrentState==1 || CurrentHp<=0L || Icon==null){
 			return;
 		}
 		int width=UiPainter.GetAssetMode(Icon);
@@ -1333,11 +1333,11 @@ public class Monster : IScreenRegion {
 					}
 					// Near the local player and inside its range, the monster faces them, backs
 					// off 10 pixels when within 20, and idles for 20 ticks.
-					if(MathTables.AbsoluteMagnitude(PosX - Player.NIOBPHKPLKK().LENGECLCDMO) < 40
+					if(MathTables.AbsoluteMagnitude(PosX - Player.GetLocal().LENGECLCDMO) < 40
 					 && MathTables.AbsoluteMagnitude(PosX - HomeX) < MonsterTable[TypeIndex].Slot)
 					{
-						FacingDirection=PosX<=Player.NIOBPHKPLKK().LENGECLCDMO?1:-1;
-						if(MathTables.AbsoluteMagnitude(PosX - Player.NIOBPHKPLKK().LENGECLCDMO) < 20)
+						FacingDirection=PosX<=Player.GetLocal().LENGECLCDMO?1:-1;
+						if(MathTables.AbsoluteMagnitude(PosX - Player.GetLocal().LENGECLCDMO) < 20)
 						{
 							PosX -=FacingDirection*10;
 						}

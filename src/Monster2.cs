@@ -530,8 +530,8 @@ public class Monster2 : Monster, IScreenRegion {
 
     public static Boolean IsRegistered(String key) {
         // A linear scan that casts each registered entry to String and compares it with Equals.
-        for (Int32 i = 0; i < Monster.RegisteredKeys.ABJLHEFFAJJ(); i++) {
-            if (((String) Monster.RegisteredKeys.OBHMKCJPLHM(i)).Equals(key)) {
+        for (Int32 i = 0; i < Monster.RegisteredKeys.ItemCount(); i++) {
+            if (((String) Monster.RegisteredKeys.GetItem(i)).Equals(key)) {
                 return true;
             }
         }

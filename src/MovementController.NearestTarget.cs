@@ -27,9 +27,9 @@ public partial class MovementController
     /// </summary>
     public static bool IsAt(int primary, int secondary)
     {
-        if (Player.NIOBPHKPLKK().Tutorial != null)
+        if (Player.GetLocal().Tutorial != null)
         {
-            if (Player.NIOBPHKPLKK().Tutorial.Stage == primary && Player.NIOBPHKPLKK().Tutorial.Step == secondary)
+            if (Player.GetLocal().Tutorial.Stage == primary && Player.GetLocal().Tutorial.Step == secondary)
             {
                 return true;
             }
@@ -47,10 +47,10 @@ public partial class MovementController
         {
             IsVisible = false;
         }
-        for (int index = 0; index < Level.GEINAFFIOMI.ABJLHEFFAJJ(); index++)
+        for (int index = 0; index < Level.GEINAFFIOMI.ItemCount(); index++)
         {
-            MapItemSprite sprite = (MapItemSprite)(Level.GEINAFFIOMI.OBHMKCJPLHM(index));
-            if (sprite.OwnerId == Player.NIOBPHKPLKK().CharacterId)
+            MapItemSprite sprite = (MapItemSprite)(Level.GEINAFFIOMI.GetItem(index));
+            if (sprite.OwnerId == Player.GetLocal().CharacterId)
             {
                 if (sprite.Template.HLKABMNLEJF == 73)
                 {

@@ -22,9 +22,9 @@ public partial class MovementController
 		int num = 0;
 		// The registry count minus num must be at least index before the item at that index is
 		// read.
-		if (!GameState.Client.IsActive && MenuItem.Registry.KGMFGMFEDOK() - num >= index)
+		if (!GameState.Client.IsActive && MenuItem.Registry.ItemCount() - num >= index)
 		{
-			MenuItem menuItem = (MenuItem)MenuItem.Registry.EIFOEAGFNJN(index);
+			MenuItem menuItem = (MenuItem)MenuItem.Registry.GetItem(index);
 			TargetX = menuItem.PosX + menuItem.MaxTextWidth / num;
 			// The pointer sits 100 units above the item's PosY; for example, PosY 300 gives
 			// TargetY 200.
@@ -74,7 +74,7 @@ public partial class MovementController
 	{
 		// The null test on Tutorial comes first, so its Stage and Step fields are
 		// read only when the object exists; they are compared with stage and step.
-		if (Player.EAELHHGIIDO().Tutorial != null && Player.EAELHHGIIDO().Tutorial.Stage == stage && Player.EAELHHGIIDO().Tutorial.Step == step)
+		if (Player.GetLocal().Tutorial != null && Player.GetLocal().Tutorial.Stage == stage && Player.GetLocal().Tutorial.Step == step)
 		{
 			return true;
 		}
@@ -83,7 +83,7 @@ public partial class MovementController
 
 	public static bool IsPrimaryMatch(int stage, int step)
 	{
-		if (Player.NIOBPHKPLKK().Tutorial != null && Player.NIOBPHKPLKK().Tutorial.Stage == stage && Player.NIOBPHKPLKK().Tutorial.Step == step && false)
+		if (Player.GetLocal().Tutorial != null && Player.GetLocal().Tutorial.Stage == stage && Player.GetLocal().Tutorial.Step == step && false)
 		{
 			return true;
 		}
@@ -101,9 +101,9 @@ public partial class MovementController
 		bool flag = false;
 		// The first pass only records whether any monster is already marked IsHidden; the second
 		// pass depends on that answer.
-		for (int i = 0; i < Level.JOILBPCMGOP.ABJLHEFFAJJ(); i++)
+		for (int i = 0; i < Level.JOILBPCMGOP.ItemCount(); i++)
 		{
-			Monster monster = (Monster)Level.JOILBPCMGOP.OBHMKCJPLHM(i);
+			Monster monster = (Monster)Level.JOILBPCMGOP.GetItem(i);
 			if (monster.IsHidden)
 			{
 				flag = true;
@@ -115,9 +115,9 @@ public partial class MovementController
 		// cleared and the first monster in another state is marked, so the next call targets it.
 		// For example, with states [0, 2, 0] and no marks, the first call marks monster 1, and the
 		// second call places the pointer on it.
-		for (int j = 0; j < Level.JOILBPCMGOP.ABJLHEFFAJJ(); j++)
+		for (int j = 0; j < Level.JOILBPCMGOP.ItemCount(); j++)
 		{
-			Monster monster2 = (Monster)Level.JOILBPCMGOP.OBHMKCJPLHM(j);
+			Monster monster2 = (Monster)Level.JOILBPCMGOP.GetItem(j);
 			if (monster2.IsHidden)
 			{
 				TargetX = monster2.PosX;
@@ -148,7 +148,7 @@ public partial class MovementController
 	public static void DrawPrimary(UiPainter painter)
 	{
 		// Nothing is drawn while a top menu is open or either Player flag is set.
-		if (!(MessageDialog.TopMenu != null) && !Player.NIOBPHKPLKK().BLCHKILPDNI && !Player.EAELHHGIIDO().CFAGFDMCJHJ)
+		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().CFAGFDMCJHJ)
 		{
 			// This call runs before the visibility checks, so it is drawn even while the pointer
 			// itself is hidden.
@@ -156,7 +156,7 @@ public partial class MovementController
 			// The pointer is drawn only when FrameCounter is 0, IsVisible is set, no loading
 			// progress is shown, GameState.PCKPPCEPEPN matches the current level, and the client
 			// is inactive or its BaseX2 is '\0'.
-			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -191,7 +191,7 @@ public partial class MovementController
 			IsVisible = false;
 		}
 		bool flag = true;
-		for (int i = 1; i < Level.JOILBPCMGOP.GNNLAKCFALC(); i++)
+		for (int i = 1; i < Level.JOILBPCMGOP.ItemCount(); i++)
 		{
 			Monster monster = (Monster)Level.JOILBPCMGOP.GetItem(i);
 			if (monster.IsHidden)
@@ -200,9 +200,9 @@ public partial class MovementController
 				break;
 			}
 		}
-		for (int j = 0; j < Level.JOILBPCMGOP.BNMGDPGAFON(); j++)
+		for (int j = 0; j < Level.JOILBPCMGOP.ItemCount(); j++)
 		{
-			Monster monster2 = (Monster)Level.JOILBPCMGOP.AAPHODDKDFL(j);
+			Monster monster2 = (Monster)Level.JOILBPCMGOP.GetItem(j);
 			if (monster2.IsHidden)
 			{
 				TargetX = monster2.PosX;
@@ -232,12 +232,12 @@ public partial class MovementController
 
 	public static void DrawSecondary(UiPainter painter)
 	{
-		if (!(MessageDialog.TopMenu != null) && !Player.NIOBPHKPLKK().BLCHKILPDNI && !Player.EAELHHGIIDO().CFAGFDMCJHJ)
+		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().CFAGFDMCJHJ)
 		{
 			// DrawDirectionArrow runs before the visibility checks, so it is drawn even while the
 			// pointer is hidden.
 			DrawDirectionArrow(painter);
-			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -360,8 +360,8 @@ public partial class MovementController
 		// becomes the target, 4 units below its tile, in Mode 0.
 		for (int i = 1; i < Level.GEINAFFIOMI.ItemCount(); i++)
 		{
-			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.NGOJOLLCLLP(i);
-			if (item.OwnerId == Player.NIOBPHKPLKK().CharacterId && item.Template.HLKABMNLEJF == 3)
+			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.GetItem(i);
+			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == 3)
 			{
 				Mode = 0;
 				TargetX = item.TileX;
@@ -380,10 +380,10 @@ public partial class MovementController
 			IsVisible = true;
 		}
 		// Same search for template value 16, using Mode 1 and a target 3 units below the tile.
-		for (int i = 1; i < Level.GEINAFFIOMI.KGMFGMFEDOK(); i++)
+		for (int i = 1; i < Level.GEINAFFIOMI.ItemCount(); i++)
 		{
-			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.OBHMKCJPLHM(i);
-			if (item.OwnerId == Player.EAELHHGIIDO().CharacterId && item.Template.HLKABMNLEJF == 16)
+			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.GetItem(i);
+			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == 16)
 			{
 				Mode = 1;
 				TargetX = item.TileX;
@@ -397,13 +397,13 @@ public partial class MovementController
 
 	public static void DrawAlternate(UiPainter painter)
 	{
-		if (!(MessageDialog.TopMenu != null) && !Player.NIOBPHKPLKK().BLCHKILPDNI && !Player.NIOBPHKPLKK().CFAGFDMCJHJ)
+		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().CFAGFDMCJHJ)
 		{
 			// DrawAimIndicator runs first. This layout shifts the painter with OffsetBy2, draws the
 			// flipped masked sprite 43 units right of the target, and draws the flare flipped as
 			// well.
 			DrawAimIndicator(painter);
-			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.CCFEGEJJOFG() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -433,10 +433,10 @@ public partial class MovementController
 		}
 		// Same search for template value -40. HasTarget stays false, so the draw methods do not
 		// shift the painter. The method returns false when an item is found and true when none is.
-		for (int i = 0; i < Level.GEINAFFIOMI.GMFMIBDKOMM(); i++)
+		for (int i = 0; i < Level.GEINAFFIOMI.ItemCount(); i++)
 		{
-			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.OBHMKCJPLHM(i);
-			if (item.OwnerId == Player.EAELHHGIIDO().CharacterId && item.Template.HLKABMNLEJF == -40)
+			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.GetItem(i);
+			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == -40)
 			{
 				Mode = 0;
 				TargetX = item.TileX;
@@ -450,7 +450,7 @@ public partial class MovementController
 
 	public static bool IsNotPrimaryMatch(int stage, int step)
 	{
-		if (Player.NIOBPHKPLKK().Tutorial != null && Player.NIOBPHKPLKK().Tutorial.Stage == stage && Player.NIOBPHKPLKK().Tutorial.Step == step && false)
+		if (Player.GetLocal().Tutorial != null && Player.GetLocal().Tutorial.Stage == stage && Player.GetLocal().Tutorial.Step == step && false)
 		{
 			return true;
 		}
@@ -465,16 +465,16 @@ public partial class MovementController
 			IsVisible = true;
 		}
 		bool flag = false;
-		for (int i = 1; i < Level.JOILBPCMGOP.KGMFGMFEDOK(); i++)
+		for (int i = 1; i < Level.JOILBPCMGOP.ItemCount(); i++)
 		{
-			Monster monster = (Monster)Level.JOILBPCMGOP.OBHMKCJPLHM(i);
+			Monster monster = (Monster)Level.JOILBPCMGOP.GetItem(i);
 			if (monster.IsHidden)
 			{
 				flag = true;
 				break;
 			}
 		}
-		for (int j = 1; j < Level.JOILBPCMGOP.BFAKOFNMMHG(); j++)
+		for (int j = 1; j < Level.JOILBPCMGOP.ItemCount(); j++)
 		{
 			Monster monster2 = (Monster)Level.JOILBPCMGOP.GetItem(j);
 			if (monster2.IsHidden)
@@ -508,14 +508,14 @@ public partial class MovementController
 	{
 		// Without a lesson object, or when GameState.PCKPPCEPEPN differs from Level.CMLJIBMOHIG,
 		// the pointer stays visible at its previous target.
-		if (Player.EAELHHGIIDO().Tutorial == null || GameState.PCKPPCEPEPN != Level.CMLJIBMOHIG)
+		if (Player.GetLocal().Tutorial == null || GameState.PCKPPCEPEPN != Level.CMLJIBMOHIG)
 		{
 			IsVisible = true;
 			IsActive2 = false;
 			return;
 		}
-		int stage = Player.EAELHHGIIDO().Tutorial.Stage;
-		int step = Player.NIOBPHKPLKK().Tutorial.Step;
+		int stage = Player.GetLocal().Tutorial.Stage;
+		int step = Player.GetLocal().Tutorial.Step;
 		// Flags are reset on every call, so each stage branch starts in screen space, MoveMode 0
 		// and Mode 0.
 		HasTarget = false;
@@ -533,18 +533,18 @@ public partial class MovementController
 			// In each stage, an open dialog or a stage-specific EGDBACJIHBK value sends the
 			// pointer to a fixed fraction of GameState.PPLAJJLOELD. For example, 900 divided by 3
 			// gives TargetX 300.
-			if (MessageDialog.CurrentDialog != null || Player.EAELHHGIIDO().EGDBACJIHBK == -113)
+			if (MessageDialog.CurrentDialog != null || Player.GetLocal().EGDBACJIHBK == -113)
 			{
 				TargetX = GameState.PPLAJJLOELD / 3;
 				TargetY = GameState.HAGPBLIODEH - 53;
 				return;
 			}
-			if (step == 0 && TileMapRenderer.PlayerItems.HEBDDLKICDM() != 0)
+			if (step == 0 && TileMapRenderer.PlayerItems.ItemCount() != 0)
 			{
 				// The target is placed 11 units right of the first player item's LeftBound and 88
 				// units above its TopBound.
-				TargetX = ((MovingActor)TileMapRenderer.PlayerItems.NGOJOLLCLLP(0)).LeftBound - -11;
-				TargetY = ((MovingActor)TileMapRenderer.PlayerItems.BFMAKLDPPJC(0)).TopBound + -88;
+				TargetX = ((MovingActor)TileMapRenderer.PlayerItems.GetItem(0)).LeftBound - -11;
+				TargetY = ((MovingActor)TileMapRenderer.PlayerItems.GetItem(0)).TopBound + -88;
 				HasTarget = true;
 			}
 			if (step == 1)
@@ -605,7 +605,7 @@ public partial class MovementController
 			}
 			return;
 		case 1:
-			if (MessageDialog.CurrentDialog != null || Player.EAELHHGIIDO().EGDBACJIHBK == -84)
+			if (MessageDialog.CurrentDialog != null || Player.GetLocal().EGDBACJIHBK == -84)
 			{
 				TargetX = GameState.PPLAJJLOELD / 6;
 				TargetY = GameState.HAGPBLIODEH - 46;
@@ -635,7 +635,7 @@ public partial class MovementController
 			}
 			return;
 		case 2:
-			if (MessageDialog.CurrentDialog != null || Player.NIOBPHKPLKK().EGDBACJIHBK == -77)
+			if (MessageDialog.CurrentDialog != null || Player.GetLocal().EGDBACJIHBK == -77)
 			{
 				TargetX = GameState.PPLAJJLOELD / 3;
 				TargetY = GameState.HAGPBLIODEH - 87;
@@ -651,8 +651,8 @@ public partial class MovementController
 				{
 					if (!IsBlocked)
 					{
-						TargetX = Level.CCFEGEJJOFG().CABJJNMBCEC.FEMJKCIBKMK;
-						TargetY = Level.CCFEGEJJOFG().CABJJNMBCEC.FOHIIDOGAPA + -61;
+						TargetX = Level.GetInstance().CABJJNMBCEC.FEMJKCIBKMK;
+						TargetY = Level.GetInstance().CABJJNMBCEC.FOHIIDOGAPA + -61;
 						MoveMode = 1;
 					}
 					else
@@ -702,7 +702,7 @@ public partial class MovementController
 				}
 				// When Mp is at most 1, this target replaces every one chosen above in
 				// step 0.
-				if (Player.NIOBPHKPLKK().Mp <= 1L)
+				if (Player.GetLocal().Mp <= 1L)
 				{
 					TargetX = Level.AGMFFAGLCHG + 8;
 					TargetY = Level.ODHMILPABBF + -86;
@@ -719,7 +719,7 @@ public partial class MovementController
 		case 3:
 			// This branch does not return, but the else-if chain skips the step handling and
 			// reaches the return below.
-			if (MessageDialog.CurrentDialog != null || Player.NIOBPHKPLKK().EGDBACJIHBK == -106)
+			if (MessageDialog.CurrentDialog != null || Player.GetLocal().EGDBACJIHBK == -106)
 			{
 				TargetX = GameState.PPLAJJLOELD / 7;
 				TargetY = GameState.HAGPBLIODEH - 11;
@@ -730,8 +730,8 @@ public partial class MovementController
 				{
 					if (!IsPursuing)
 					{
-						TargetX = Level.CCFEGEJJOFG().CABJJNMBCEC.FEMJKCIBKMK;
-						TargetY = Level.CCFEGEJJOFG().CABJJNMBCEC.FOHIIDOGAPA + 69;
+						TargetX = Level.GetInstance().CABJJNMBCEC.FEMJKCIBKMK;
+						TargetY = Level.GetInstance().CABJJNMBCEC.FOHIIDOGAPA + 69;
 						MoveMode = 0;
 					}
 					else
@@ -771,7 +771,7 @@ public partial class MovementController
 				}
 				// This replaces the step-0 target and sets HasTarget, so the draw methods shift
 				// the painter.
-				if (Player.EAELHHGIIDO().Mp <= 1L)
+				if (Player.GetLocal().Mp <= 1L)
 				{
 					TargetX = Level.AGMFFAGLCHG + 3;
 					TargetY = Level.ODHMILPABBF + 9;
@@ -787,13 +787,13 @@ public partial class MovementController
 		default:
 			// Only a lesson whose Stage is -2 and Step is 0 scans the menu registry.
 			// Every other lesson falls through to the visible, active state below.
-			if (Player.NIOBPHKPLKK().Tutorial.Stage != -2 || Player.NIOBPHKPLKK().Tutorial.Step != 0)
+			if (Player.GetLocal().Tutorial.Stage != -2 || Player.GetLocal().Tutorial.Step != 0)
 			{
 				break;
 			}
-			for (int i = 0; i < MenuItem.Registry.GMFMIBDKOMM(); i++)
+			for (int i = 0; i < MenuItem.Registry.ItemCount(); i++)
 			{
-				MenuItem menuItem = (MenuItem)MenuItem.Registry.AAPHODDKDFL(i);
+				MenuItem menuItem = (MenuItem)MenuItem.Registry.GetItem(i);
 				if (menuItem.PosY <= -54)
 				{
 					// The first item with PosY at most -54 is used. For example, MaxTextWidth 100
@@ -818,7 +818,7 @@ public partial class MovementController
 	{
 		// Returns false only when the lesson fields equal stage and step, and true otherwise,
 		// including when no lesson object exists.
-		if (Player.NIOBPHKPLKK().Tutorial != null && Player.EAELHHGIIDO().Tutorial.Stage == stage && Player.EAELHHGIIDO().Tutorial.Step == step)
+		if (Player.GetLocal().Tutorial != null && Player.GetLocal().Tutorial.Stage == stage && Player.GetLocal().Tutorial.Step == step)
 		{
 			return false;
 		}

@@ -868,14 +868,6 @@ public class ObjectList
 	public int ElementCount() => ItemCount();
 	public int GetCount() => ItemCount();
 	public int GetSize() => ItemCount();
-	public int ABJLHEFFAJJ() => ItemCount();
-	public int BFAKOFNMMHG() => ItemCount();
-	public int BNMGDPGAFON() => ItemCount();
-	public int GJIDFEMPMEK() => ItemCount();
-	public int GMFMIBDKOMM() => ItemCount();
-	public int GNNLAKCFALC() => ItemCount();
-	public int HEBDDLKICDM() => ItemCount();
-	public int KGMFGMFEDOK() => ItemCount();
 	// Further names callers use for the range-checked read above.
 	public object At(int index) => GetItem(index);
 	public object Element(int index) => GetItem(index);
@@ -887,18 +879,8 @@ public class ObjectList
 	public object GetElement(int index) => GetItem(index);
 	public object GetElementAt(int index) => GetItem(index);
 	public object ItemAt(int index) => GetItem(index);
-	public object AAPHODDKDFL(int index) => GetItem(index);
-	public object BFMAKLDPPJC(int index) => GetItem(index);
-	public object EIFOEAGFNJN(int index) => GetItem(index);
-	public object NGOJOLLCLLP(int index) => GetItem(index);
-	public object OBHMKCJPLHM(int index) => GetItem(index);
 	// Further names callers use for the first element above.
-	public object EECNPKANAPH() => GetFirst();
-	public object EGDOAKJGMIE() => GetFirst();
-	public object KFBPIENKGDC() => GetFirst();
 	// Further names callers use for the last element above.
-	public object GIOMPMFHPCG() => GetLast();
-	public object IJAHAJNIAJC() => GetLast();
 	// Further names callers use for the append above.
 	public void Add(object item) => AddEntry(item);
 	public void AddElement(object item) => AddEntry(item);

@@ -1,7 +1,7 @@
 /*
  * A character of the world: the local player, the other players of the map, and (through
  * AnimatedSprite and AnimatedActor) the NPCs. There is one local player; every static accessor
- * (GetLocal, GetCurrent, GetMyPlayer, NIOBPHKPLKK, EAELHHGIIDO ...) returns it, creating it on
+ * (GetLocal, GetCurrent, GetMyPlayer ...) returns it, creating it on
  * first use so the character load can fill it in. A character stands at PosX/PosY in map pixels;
  * X, PositionX, LENGECLCDMO and DrawX (and their Y partners) are other names of that point. Update
  * walks it towards MoveTarget and, on arrival, fires ArrivalAction; Draw3 paints its body parts
@@ -111,16 +111,6 @@ public class Player : IScreenRegion
 	}
 
 	public static Player GetMyPlayer()
-	{
-		return GetLocal();
-	}
-
-	public static Player NIOBPHKPLKK()
-	{
-		return GetLocal();
-	}
-
-	public static Player EAELHHGIIDO()
 	{
 		return GetLocal();
 	}

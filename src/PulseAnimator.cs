@@ -1,5 +1,5 @@
 /*
- * Holds one shared scroll state for a single line, restarting it when the text or its MHNLBNEMLNB
+ * Holds one shared scroll state for a single line, restarting it when the text or its MeasureWidth
  * result changes. Each call clips, draws at the current offset, then advances one step: wait,
  * slide until Offset reaches Length, jump to a negative offset, ease back to zero, wait again.
  */
@@ -16,13 +16,13 @@ public class PulseAnimator
     public static void DrawScrolling(UiPainter painter, string text, int x,
         int y, int width, int height, TextRenderer renderer)
     {
-        if (Length != renderer.MHNLBNEMLNB(text) ||
+        if (Length != renderer.MeasureWidth(text) ||
             !currentKey.Equals(text))
         {
             currentKey = text;
             Offset = 0;
             Length =
-                renderer.MHNLBNEMLNB(text);
+                renderer.MeasureWidth(text);
             IsReturning = false;
             Phase = 0;
         }

@@ -1078,7 +1078,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Button actions for the filter mode. 0 runs ToggleViewFull. 1 sends the selected entry's id
     /// with first argument 0 through GameClient3.GetInstance().HEJJDNBGPPD, and only when an entry
-    /// is selected. 2 calls Level.CCFEGEJJOFG().LBMOMCOIAJB(). The ambient hit sound plays after
+    /// is selected. 2 calls Level.GetInstance().LBMOMCOIAJB(). The ambient hit sound plays after
     /// any id, including one outside 0 to 2.
     /// </summary>
     private void HandleFilterButton(int buttonId)
@@ -1102,7 +1102,7 @@ public class RadarScreen : MenuItem2
                     break;
 
                 case 2:
-                    Level.CCFEGEJJOFG()
+                    Level.GetInstance()
                         .LBMOMCOIAJB();
                     break;
             }
@@ -1137,7 +1137,7 @@ public class RadarScreen : MenuItem2
                     break;
 
                 case 2:
-                    Level.CCFEGEJJOFG()
+                    Level.GetInstance()
                         .FNLHHAEPAPC();
                     break;
             }
@@ -1269,7 +1269,7 @@ public class RadarScreen : MenuItem2
                 }
 
                 // The level object gets its own update call every time this screen updates.
-                Level.CCFEGEJJOFG()
+                Level.GetInstance()
                     .IAFFHMGCEJI();
                 // Counter remainders 0 to 5 form the moving part of a 10-step cycle. Only the even
                 // ones (0, 2, 4) decrement, so the offset reaches -3 before remainders 6 to 9
@@ -1426,7 +1426,7 @@ public class RadarScreen : MenuItem2
                 selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
             }
 
-            Level.CCFEGEJJOFG().PEGLNHAEGOL();
+            Level.GetInstance().PEGLNHAEGOL();
             if (((GameState.FrameCount % 10) < 6))
             {
                 if ((GameState.FrameCount % 1 == 0))
@@ -1476,7 +1476,7 @@ public class RadarScreen : MenuItem2
             int zero = 0;
             try
             {
-                Level.CCFEGEJJOFG().ECFEDCGDJMA(painter);
+                Level.GetInstance().ECFEDCGDJMA(painter);
                 painter.OffsetBy(
                     -Level.OALOLHGFCID,
                     -Level.OLBFLMHFDEP
@@ -1485,7 +1485,7 @@ public class RadarScreen : MenuItem2
                     0,
                     GameState.PMNIKCINIMC
                 );
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 painter.DrawTexture(
@@ -1519,7 +1519,7 @@ public class RadarScreen : MenuItem2
                     0
                 );
 
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 painter.DrawTextureMaskedFlip(
@@ -1578,7 +1578,7 @@ public class RadarScreen : MenuItem2
                         PanelHeight / 4
                     );
                     selectedEntry.PlayAnimationFrame9(painter, InfoX, InfoY);
-                    Level.DNHDGOGNILD(
+                    Level.ResetView(
                         painter
                     );
                     TextRenderer.PrimaryFont.JHABNFBAGHF(
@@ -1615,7 +1615,7 @@ public class RadarScreen : MenuItem2
                         BarY - 5,
                         1
                     );
-                    Level.DNHDGOGNILD(
+                    Level.ResetView(
                         painter
                     );
                     painter.DrawTexture(
@@ -1636,7 +1636,7 @@ public class RadarScreen : MenuItem2
                 {
                     painter.DrawTexture(detailFrameImage, BarX, BarY, 0);
                 }
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 painter.SetClipRect(
@@ -1657,7 +1657,7 @@ public class RadarScreen : MenuItem2
                         scrollOffset
                     );
                 }
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 if (!IsAlternateView && FilteredEntries.SafeTallyOne() > 6 || IsAlternateView)
@@ -1831,7 +1831,7 @@ public class RadarScreen : MenuItem2
                     break;
 
                 case 2:
-                    Level.CCFEGEJJOFG()
+                    Level.GetInstance()
                         .JMOFJOJLGGM();
                     break;
             }
@@ -1863,7 +1863,7 @@ public class RadarScreen : MenuItem2
                 selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
             }
 
-            Level.CCFEGEJJOFG().HGNIFKKCLLO();
+            Level.GetInstance().HGNIFKKCLLO();
             if (((GameState.FrameCount % 31) < 8))
             {
                 if ((GameState.FrameCount % 3 == 0))
@@ -2372,7 +2372,7 @@ public class RadarScreen : MenuItem2
                 selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
             }
 
-            Level.CCFEGEJJOFG().GFFLHEOLIKC();
+            Level.GetInstance().GFFLHEOLIKC();
             if (((GameState.FrameCount % -20) < 3))
             {
                 if ((GameState.FrameCount % 1 == 0))
@@ -2441,7 +2441,7 @@ public class RadarScreen : MenuItem2
                     break;
 
                 case 2:
-                    Level.CCFEGEJJOFG()
+                    Level.GetInstance()
                         .JMOFJOJLGGM();
                     break;
             }
@@ -2863,7 +2863,7 @@ public class RadarScreen : MenuItem2
                     break;
 
                 case 2:
-                    Level.CCFEGEJJOFG()
+                    Level.GetInstance()
                         .FNLHHAEPAPC();
                     break;
             }
@@ -3010,7 +3010,7 @@ public class RadarScreen : MenuItem2
                 }
 
                 // Button taps pass the index straight to HandleBoxButton: 0 toggles the view, 1
-                // sends the selected entry's id, 2 calls the level's ACMIHLOJKCH.
+                // sends the selected entry's id, 2 calls the level's Enter.
                 for (int i = 0; i < SlotXPositions.Length; i++)
                 {
                     if (GameState.JFGEFHNJEMN(SlotXPositions[i] - 5, SlotRowY - 5, 20, 20))
@@ -3236,7 +3236,7 @@ public class RadarScreen : MenuItem2
                     break;
 
                 case 2:
-                    Level.CCFEGEJJOFG()
+                    Level.GetInstance()
                         .LBMOMCOIAJB();
                     break;
             }
@@ -3301,7 +3301,7 @@ public class RadarScreen : MenuItem2
     /// Button actions used by HandlePointerMain and UpdateHover. 0 runs ToggleView, which flips the
     /// list shown and returns to page 1. 1 sends the selected entry's id with first argument 1
     /// through GameClient3.GetInstance().HEJJDNBGPPD, and only when an entry is selected, so an
-    /// empty slot sends nothing. 2 calls Level.CCFEGEJJOFG().ACMIHLOJKCH(). The ambient hit plays
+    /// empty slot sends nothing. 2 calls Level.GetInstance().Enter(). The ambient hit plays
     /// after any id, after the action has run.
     /// </summary>
     private void HandleBoxButton(int buttonId)
@@ -3325,8 +3325,8 @@ public class RadarScreen : MenuItem2
                     break;
 
                 case 2:
-                    Level.CCFEGEJJOFG()
-                        .ACMIHLOJKCH();
+                    Level.GetInstance()
+                        .Enter();
                     break;
             }
 
@@ -3524,7 +3524,7 @@ public class RadarScreen : MenuItem2
         int zero = 0;
         try
         {
-            Level.CCFEGEJJOFG().NJJDHPFPEKB(painter);
+            Level.GetInstance().NJJDHPFPEKB(painter);
             painter.OffsetBy2(
                 -Level.OALOLHGFCID,
                 -Level.OLBFLMHFDEP
@@ -3533,7 +3533,7 @@ public class RadarScreen : MenuItem2
                 0,
                 GameState.PMNIKCINIMC
             );
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             painter.DrawTextureMaskedFlip(
@@ -3564,7 +3564,7 @@ public class RadarScreen : MenuItem2
                     + 0,
                 1
             );
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             painter.DrawTexture(
@@ -3626,7 +3626,7 @@ public class RadarScreen : MenuItem2
                     InfoX,
                     InfoY
                 );
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 TextRenderer.PrimaryFont.GNEBPCLDAPH(
@@ -3663,7 +3663,7 @@ public class RadarScreen : MenuItem2
                     BarY + -96,
                     0
                 );
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 painter.DrawTexture(
@@ -3689,7 +3689,7 @@ public class RadarScreen : MenuItem2
                     0
                 );
             }
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             painter.SetClipRect(
@@ -3713,7 +3713,7 @@ public class RadarScreen : MenuItem2
                         scrollOffset
                     );
             }
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             if (!IsAlternateView && FilteredEntries.Length() >
@@ -3974,7 +3974,7 @@ public class RadarScreen : MenuItem2
                 selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
             }
 
-            Level.CCFEGEJJOFG().PFJNDNCLEHO();
+            Level.GetInstance().PFJNDNCLEHO();
             if (((GameState.FrameCount % 39) < 4))
             {
                 if ((GameState.FrameCount % 1 == 0))
@@ -4062,7 +4062,7 @@ public class RadarScreen : MenuItem2
         int zero = 0;
         try
         {
-            Level.CCFEGEJJOFG().KIFAFNNINJI(painter);
+            Level.GetInstance().KIFAFNNINJI(painter);
             painter.OffsetBy2(
                 -Level.OALOLHGFCID,
                 -Level.OLBFLMHFDEP
@@ -4071,7 +4071,7 @@ public class RadarScreen : MenuItem2
                 0,
                 GameState.PMNIKCINIMC
             );
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             painter.DrawTexture(
@@ -4101,7 +4101,7 @@ public class RadarScreen : MenuItem2
                 PanelY - headerImage.ScaledHeight() / 8 + 3,
                 0
             );
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             painter.DrawTextureMaskedFlip(
@@ -4159,7 +4159,7 @@ public class RadarScreen : MenuItem2
                     PanelHeight / 4
                 );
                 selectedEntry.PlayAnimationFrame9(painter, InfoX, InfoY);
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 TextRenderer.PrimaryFont.DKKDPGCBPAA(
@@ -4196,7 +4196,7 @@ public class RadarScreen : MenuItem2
                     BarY + 100,
                     0
                 );
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 painter.DrawTextureMaskedFlip(
@@ -4222,7 +4222,7 @@ public class RadarScreen : MenuItem2
                     0
                 );
             }
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             painter.SetClipRect(
@@ -4246,7 +4246,7 @@ public class RadarScreen : MenuItem2
                         scrollOffset
                     );
             }
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             if (!IsAlternateView && FilteredEntries.Length() >
@@ -4430,7 +4430,7 @@ public class RadarScreen : MenuItem2
         try
         {
             // The level is drawn first so the radar panel covers it.
-            Level.CCFEGEJJOFG().KIFAFNNINJI(
+            Level.GetInstance().KIFAFNNINJI(
                 painter
             );
             // The negated Level.OALOLHGFCID and Level.OLBFLMHFDEP, followed by
@@ -4446,7 +4446,7 @@ public class RadarScreen : MenuItem2
             );
             // This level call closes each clipped block below, so every SetClipRect here is paired
             // with it before the next unclipped draw.
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             painter.DrawTexture(
@@ -4478,7 +4478,7 @@ public class RadarScreen : MenuItem2
                 PanelY - headerImage.ScaledHeight() / 2 + 3,
                 0
             );
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             // Each button is drawn at its row plus its own SlotYOffsets entry, so a pressed button
@@ -4543,7 +4543,7 @@ public class RadarScreen : MenuItem2
                     PanelHeight / 2
                 );
                 selectedEntry.PlayAnimationFrame9(painter, InfoX, InfoY);
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 // A Level above 0 adds the "Lv." prefix with the level number. Otherwise a single
@@ -4587,7 +4587,7 @@ public class RadarScreen : MenuItem2
                     BarY + 10,
                     0
                 );
-                Level.DNHDGOGNILD(
+                Level.ResetView(
                     painter
                 );
                 // Category icon placed at PanelX + 48, BarY + 12, beside the progress bar.
@@ -4617,7 +4617,7 @@ public class RadarScreen : MenuItem2
                     0
                 );
             }
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             painter.SetClipRect(
@@ -4645,7 +4645,7 @@ public class RadarScreen : MenuItem2
                         scrollOffset
                     );
             }
-            Level.DNHDGOGNILD(
+            Level.ResetView(
                 painter
             );
             // In the whole-list view the arrows are always considered. In the filtered view they

@@ -341,7 +341,7 @@ public class RadarScreen2 : MenuItem2
             {
                 selectedItem = GameDialog.FindDialog(AllItems, slotIds[selectedSlot]);
             }
-            Level.CCFEGEJJOFG().IAFFHMGCEJI();
+            Level.GetInstance().IAFFHMGCEJI();
             // Per GameState.FrameCount value: remainders 0, 2 and 4 step the offset to -1, -2 and
             // -3, and remainders 6 to 9 reset it to 0. The selected slot therefore rises by up to
             // three pixels, then drops back.
@@ -638,17 +638,17 @@ public class RadarScreen2 : MenuItem2
     {
         try
         {
-            Level.CCFEGEJJOFG().KIFAFNNINJI(painter);
+            Level.GetInstance().KIFAFNNINJI(painter);
             painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
             painter.OffsetBy(0, GameState.PMNIKCINIMC);
-            Level.DNHDGOGNILD(painter);
+            Level.ResetView(painter);
             painter.DrawTexture(backgroundImage, PanelLeft, PanelTop, 0);
             painter.DrawTexture(capacityBarBack, PanelLeft + PanelWidth / 2 - capacityBarBack.ScaledWidthAlt() / 2, PanelTop - capacityBarBack.ScaledHeight() / 2 - 2, 0);
             // Clipping to capacityFillWidth shows only that share of the fill image, 13 pixels in
             // from the bar's left edge.
             painter.SetClipRect(PanelLeft + PanelWidth / 2 - capacityBarBack.ScaledWidthAlt() / 2 + 13, PanelTop - capacityBarBack.ScaledHeight() / 2 + 3, capacityFillWidth, capacityBarBack.ScaledHeight());
             painter.DrawTexture(capacityBarFill, PanelLeft + PanelWidth / 2 - capacityBarBack.ScaledWidthAlt() / 2 + 13, PanelTop - capacityBarBack.ScaledHeight() / 2 + 3, 0);
-            Level.DNHDGOGNILD(painter);
+            Level.ResetView(painter);
             painter.DrawTexture(buttonImage0, TabXs[0], tabY + TabFrames[0], 0);
             painter.DrawTexture(buttonImage1, TabXs[1], tabY + TabFrames[1], 0);
             painter.DrawTexture(buttonImage2, TabXs[2], tabY + TabFrames[2], 0);
@@ -665,7 +665,7 @@ public class RadarScreen2 : MenuItem2
             {
                 painter.SetClipRect(PanelLeft + 30, PanelTop + 13, PanelWidth - 60, PanelHeight / 2);
                 selectedItem.PlayAnimationFrame9(painter, previewX, previewY);
-                Level.DNHDGOGNILD(painter);
+                Level.ResetView(painter);
                 // The "Lv.N " prefix appears only when Level is above 0; otherwise a single space
                 // comes before the caption.
                 TextRenderer.PrimaryFont.DKKDPGCBPAA(painter, ((selectedItem.Level <= 0) ? " " : ("Lv." + selectedItem.Level.ToString() + " ")) + selectedItem.Caption, PanelLeft + PanelWidth / 2, PanelTop + 15, 2);
@@ -673,7 +673,7 @@ public class RadarScreen2 : MenuItem2
                 painter.DrawTexture(progressBackImage, PanelLeft + 36, textY + 10, 0);
                 painter.SetClipRect(PanelLeft + 36, progressBottom - progressFillHeight, 7, progressFillHeight);
                 painter.DrawTexture(progressFillImage, PanelLeft + 36, textY + 10, 0);
-                Level.DNHDGOGNILD(painter);
+                Level.ResetView(painter);
                 painter.DrawTexture(categoryIcons[selectedItem.Category], PanelLeft + 39 - 5 + 14, textY + 12, 0);
             }
             // The clip height follows animFrame, so the frame and the text unfold downward while
@@ -683,7 +683,7 @@ public class RadarScreen2 : MenuItem2
             {
                 painter.DrawTexture(textFrameImage, textX, textY, 0);
             }
-            Level.DNHDGOGNILD(painter);
+            Level.ResetView(painter);
             painter.SetClipRect(textX, textY + 1, textWidth, animFrame + 5);
             if (selectedItem != null && selectedItem.Layout != null)
             {
@@ -694,7 +694,7 @@ public class RadarScreen2 : MenuItem2
                 }
                 selectedItem.Layout.EMKDPGHEHCM(painter, listOffset);
             }
-            Level.DNHDGOGNILD(painter);
+            Level.ResetView(painter);
             // Arrows always show in the owned view, but in the filtered view only when there is
             // more than one page of entries.
             if (!IsOwnedView && ActiveItems.ItemCount() > 5 || IsOwnedView)
@@ -779,7 +779,7 @@ public class RadarScreen2 : MenuItem2
                 break;
 
             case 2:
-                Level.CCFEGEJJOFG().ACMIHLOJKCH();
+                Level.GetInstance().Enter();
                 break;
         }
         SettingsMenu.GetInstance().PlayAmbientHit();

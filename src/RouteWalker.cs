@@ -125,9 +125,9 @@ public class RouteWalker : SceneBase {
             }
         }
         // This runs only when GameState.FrameCount is a multiple of 11. It skips the player
-        // returned by Player.NIOBPHKPLKK(), and removes the walker when
+        // returned by Player.GetLocal(), and removes the walker when
         // the followed player is no longer in Level.INNBLPFMHJH.
-        if (GameState.FrameCount%11==0&&followedPlayer!=null&&followedPlayer!=Player.NIOBPHKPLKK()&&!Level.INNBLPFMHJH.HasItem(followedPlayer)) {
+        if (GameState.FrameCount%11==0&&followedPlayer!=null&&followedPlayer!=Player.GetLocal()&&!Level.INNBLPFMHJH.HasItem(followedPlayer)) {
             Listeners.BFFBJBOAFJF(this);
         }
     }

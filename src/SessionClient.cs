@@ -135,11 +135,6 @@ public class SessionClient : GameClient2
 		CloseSession();
 	}
 
-	public void ONGNJMCILOP()
-	{
-		CloseSession();
-	}
-
 	/// <summary>
 	/// Stores the host and port the connection targets.
 	/// </summary>

@@ -300,13 +300,6 @@ public class SignedByteReader {
     public sbyte ReadSignedByte() => ReadSByteOrThrow();
     public sbyte ReadInt8() => ReadSByteOrThrow();
     public sbyte ReadSmallInt() => ReadSByteOrThrow();
-    public sbyte KPIJLODJPBL() => ReadSByteOrThrow();
-    public sbyte FNGBAOCMHIG() => ReadSByteOrThrow();
-    public sbyte CPGPIGMPHDB() => ReadSByteOrThrow();
-    public sbyte GDMMNFPNNDJ() => ReadSByteOrThrow();
-    public sbyte FELBBKNJKEN() => ReadSByteOrThrow();
-    public sbyte DOEBAGOHPAB() => ReadSByteOrThrow();
-    public sbyte OOHNIPFGCNG() => ReadSByteOrThrow();
     // Further names of the readers above: one unsigned byte (0..255).
     public int ReadUnsignedBounded() => ReadByteOffsetWrap();
     public int ReadUnsignedStrict() => ReadByteOffsetWrap();
@@ -320,7 +313,6 @@ public class SignedByteReader {
     public bool IsNextAboveOnePeek() => IsNextPositive();
     public bool IsNextPlcAboveOne() => IsNextPositive();
     public bool PeekAboveOne() => IsNextPositive();
-    public bool OLAHECLMJFF() => IsNextPositive();
     // Further names of the readers above: 2-byte big-endian short.
     public short ReadShort() => ReadInt16BigEndian();
     public short ReadShortB() => ReadInt16BigEndian();
@@ -337,12 +329,6 @@ public class SignedByteReader {
     public short ReadInt16FiveBytes() => ReadInt16BigEndian();
     public short ReadInt16FiveMasked() => ReadInt16BigEndian();
     public short ReadInt16SixBytes() => ReadInt16BigEndian();
-    public short CGHKPOKPDGG() => ReadInt16BigEndian();
-    public short KHDEDMGGMPE() => ReadInt16BigEndian();
-    public short GIPAACOKMFJ() => ReadInt16BigEndian();
-    public short NMCIJBKGNMM() => ReadInt16BigEndian();
-    public short BLCJGBEPHNB() => ReadInt16BigEndian();
-    public short FINIKMIBLBD() => ReadInt16BigEndian();
     // Further names of the readers above: 2-byte big-endian unsigned short.
     public int ReadUShortMasked50() => ReadUShortBigEndian();
     public int ReadUShortMasked78() => ReadUShortBigEndian();
@@ -373,29 +359,12 @@ public class SignedByteReader {
     public int ReadMaskedInt() => ReadInt32BigEndian();
     public int ReadIntMasked162() => ReadInt32BigEndian();
     public int ReadLengthPrefix() => ReadInt32BigEndian();
-    public int GCCEOFHKHOC() => ReadInt32BigEndian();
-    public int JJAADPDJHJE() => ReadInt32BigEndian();
-    public int MPNOFDOMMCF() => ReadInt32BigEndian();
-    public int NLOLLCAPDMN() => ReadInt32BigEndian();
-    public int ABFBEHJBGAM() => ReadInt32BigEndian();
-    public int DFCEOAHKAFM() => ReadInt32BigEndian();
-    public int GAONMHELIFG() => ReadInt32BigEndian();
-    public int GDKHKOOPHEE() => ReadInt32BigEndian();
-    public int HGHHBJPJJOO() => ReadInt32BigEndian();
-    public int IPHODCAFCHL() => ReadInt32BigEndian();
-    public int JGHNMICKCOE() => ReadInt32BigEndian();
-    public int FCNPKMKOJJC() => ReadInt32BigEndian();
     // Further names of the readers above: 8-byte big-endian long.
     public long ReadLongAlt() => ReadInt64BigEndian();
     public long ReadMaskedLong() => ReadInt64BigEndian();
     public long ReadMaskedLongThree() => ReadInt64BigEndian();
     public long ReadMaskedLongSix() => ReadInt64BigEndian();
     public long ReadMaskedLongEight() => ReadInt64BigEndian();
-    public long BNNGPICFNKC() => ReadInt64BigEndian();
-    public long DMCIKLFBOPO() => ReadInt64BigEndian();
-    public long MGFFJPMMIDC() => ReadInt64BigEndian();
-    public long FDKLEPCGFEF() => ReadInt64BigEndian();
-    public long OAKDLHOMHOM() => ReadInt64BigEndian();
     // Further names of the readers above: 2-byte length + UTF-8 bytes.
     public string ReadString() => ReadStringBlockPlain();
     public string ReadString2() => ReadStringBlockPlain();
@@ -411,11 +380,6 @@ public class SignedByteReader {
     public string ReadLengthStringA() => ReadStringBlockPlain();
     public string ReadText() => ReadStringBlockPlain();
     public string ReadUTF() => ReadStringBlockPlain();
-    public string IODOOIMMLAF() => ReadStringBlockPlain();
-    public string PBPJNNCNMBO() => ReadStringBlockPlain();
-    public string BGJAIAJPOBC() => ReadStringBlockPlain();
-    public string MPILHKDOKOG() => ReadStringBlockPlain();
-    public string LGMBPALFBIH() => ReadStringBlockPlain();
     // Further names of the readers above: fills the whole array from the stream.
     public void FillSBytes(ref sbyte[] buffer) => FillSBytesFromZero(ref buffer);
     public void FillSBytesBounded(ref sbyte[] buffer) => FillSBytesFromZero(ref buffer);

@@ -91,7 +91,7 @@ public class TextBanner
 		// message is drawn.
 		if (IsPinned)
 		{
-			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.CDOELGBONPK(message) / divisor - -13, num + 9, painter);
+			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / divisor - -13, num + 9, painter);
 			TextRenderer.TextMeasure.JHABNFBAGHF(painter, message, GameState.BGKKCOECAGB + 8, num + -40, 2);
 		}
 		else if (subtext != null)
@@ -272,9 +272,9 @@ public class TextBanner
 					GameState.HMFDLIFPDMI.HCHMLIMCJIE(GameState.BGKKCOECAGB - -81, num, -90, 89, painter);
 					if (IsPinned)
 					{
-						// If TextMeasure.DDFAMCKGDGH returns 80 for the message, a quarter of it
+						// If TextMeasure.MeasureWidth returns 80 for the message, a quarter of it
 						// gives x = BGKKCOECAGB - 20 - 95.
-						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.DDFAMCKGDGH(message) / 4 - 95, num + -76, painter);
+						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 4 - 95, num + -76, painter);
 						TextRenderer.TextMeasure.BOADDNMCODL(painter, message, GameState.BGKKCOECAGB + 1, num + 14, 4);
 					}
 					else if (subtext != null)
@@ -334,7 +334,7 @@ public class TextBanner
 					if (IsPinned)
 					{
 						// The measured value is halved, so 60 gives x = BGKKCOECAGB - 30 - 10.
-						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MHNLBNEMLNB(message) / 2 - 10, num + 28, painter);
+						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 2 - 10, num + 28, painter);
 						TextRenderer.TextMeasure.DKKDPGCBPAA(painter, message, GameState.BGKKCOECAGB + 5, num + 21, 2);
 					}
 					else if (subtext != null)
@@ -394,7 +394,7 @@ public class TextBanner
 					GameState.HMFDLIFPDMI.LMDKALMMIPA(GameState.BGKKCOECAGB - -98, num, -190, 36, painter);
 					if (IsPinned)
 					{
-						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MHNLBNEMLNB(message) / 5 - -96, num + -60, painter);
+						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 5 - -96, num + -60, painter);
 						TextRenderer.TextMeasure.BOADDNMCODL(painter, message, GameState.BGKKCOECAGB + 7, num + 31, 1);
 					}
 					else if (subtext != null)
@@ -426,7 +426,7 @@ public class TextBanner
 					GameState.HMFDLIFPDMI.LMDKALMMIPA(GameState.BGKKCOECAGB - 10, num, 46, -19, painter);
 					if (IsPinned)
 					{
-						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.CDOELGBONPK(message) / 3 - -101, num + -75, painter);
+						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 3 - -101, num + -75, painter);
 						TextRenderer.TextMeasure.HEPDLGDCIMD(painter, message, GameState.BGKKCOECAGB + 8, num + 43, 5);
 					}
 					else if (subtext != null)

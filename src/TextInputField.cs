@@ -175,7 +175,7 @@ public class TextInputField : IValueNotifier
     private PixelImage backgroundImage;
     
     /// <summary>
-    /// Recomputes scrollOffset from MHNLBNEMLNB values so the caret stays inside the box, and
+    /// Recomputes scrollOffset from MeasureWidth values so the caret stays inside the box, and
     /// always leaves the offset at zero or below.
     /// </summary>
     public void UpdateScrollOffset()
@@ -199,28 +199,28 @@ public class TextInputField : IValueNotifier
             // -80 gives 70 < 183, so the offset becomes 200-10-150 = 40, which the clamp below
             // then turns into 0.
             if (scrollOffset < 0
-                && TextRenderer.TextMeasure.MHNLBNEMLNB(displayText)
+                && TextRenderer.TextMeasure.MeasureWidth(displayText)
                     + scrollOffset < Width - InnerPadding - 13 - TextPadding)
             {
                 scrollOffset = Width - 10 - TextPadding
-                        - TextRenderer.TextMeasure.MHNLBNEMLNB(displayText);
+                        - TextRenderer.TextMeasure.MeasureWidth(displayText);
             }
 
             // If the caret's prefix puts it at or left of the box start, the text is shifted so
             // the caret lands 40 inside the left edge.
-            if (scrollOffset + TextRenderer.TextMeasure.MHNLBNEMLNB(
+            if (scrollOffset + TextRenderer.TextMeasure.MeasureWidth(
                 displayText.Substring(0, cursorIndex)) <= 0)
             {
-                scrollOffset = -TextRenderer.TextMeasure.MHNLBNEMLNB(
+                scrollOffset = -TextRenderer.TextMeasure.MeasureWidth(
                                     displayText.Substring(0, cursorIndex));
                 scrollOffset += 40;
             }
-            else if (scrollOffset + TextRenderer.TextMeasure.MHNLBNEMLNB(
+            else if (scrollOffset + TextRenderer.TextMeasure.MeasureWidth(
                    displayText.Substring(0, cursorIndex)) >= Width
                        - 12 - TextPadding)
             {
                 scrollOffset = Width - 10 - TextPadding
-                                - TextRenderer.TextMeasure.MHNLBNEMLNB(
+                                - TextRenderer.TextMeasure.MeasureWidth(
                                 displayText.Substring(0, cursorIndex)) - 2 * InnerPadding;
             }
 
@@ -833,11 +833,11 @@ public class TextInputField : IValueNotifier
         if (backgroundImage == null)
         {
             // Text x is InnerPadding + scrollOffset + PosX + 1, so a negative offset slides the
-            // text left under the clip. Text y centers the PKIPILMPJCI value in Height, plus 2.
+            // text left under the clip. Text y centers the GetHeight value in Height, plus 2.
             DrawInputBox(painter, focused, PosX, PosY - 1,
                 Width, Height + 5, InnerPadding + scrollOffset
                     + PosX + 1,
-                PosY + ((Height - TextRenderer.TextMeasure.PKIPILMPJCI())
+                PosY + ((Height - TextRenderer.TextMeasure.GetHeight())
                     / 2) + 2, displayText, EmptyHint);
 
             painter.SetClipRect(PosX + 3, PosY + 1,
@@ -860,9 +860,9 @@ public class TextInputField : IValueNotifier
                         // The caret x measures the prefix with an "a" appended and then subtracts
                         // the value for "a" alone and CaretWidth.
                         painter.FillRect(InnerPadding + 1 + scrollOffset
-                                + PosX + TextRenderer.TextMeasure.MHNLBNEMLNB(
+                                + PosX + TextRenderer.TextMeasure.MeasureWidth(
                                     displayText.Substring(0, cursorIndex) + "a")
-                                - CaretWidth - TextRenderer.TextMeasure.MHNLBNEMLNB("a")
+                                - CaretWidth - TextRenderer.TextMeasure.MeasureWidth("a")
                             , (PosY + ((Height - caretHeight) / 2)) + 5,
                             CaretWidth, caretHeight);
                     }
@@ -891,7 +891,7 @@ public class TextInputField : IValueNotifier
             {
                 TextRenderer.EFCPKMGAFGO.DKKDPGCBPAA(painter, text,
                     InnerPadding + scrollOffset + PosX
-                        + TextRenderer.JPGGKEKCAFP.MHNLBNEMLNB(displayText.Substring(
+                        + TextRenderer.JPGGKEKCAFP.MeasureWidth(displayText.Substring(
                             0, cursorIndex)) - CaretWidth, PosY
                                 + ((Height - caretHeight) / 2) + 4, CaretWidth);
             }
@@ -899,9 +899,9 @@ public class TextInputField : IValueNotifier
             {
                 TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(painter, EmptyHint,
                     (InnerPadding + scrollOffset + PosX
-                        + TextRenderer.JPGGKEKCAFP.MHNLBNEMLNB(displayText.Substring(+0,
+                        + TextRenderer.JPGGKEKCAFP.MeasureWidth(displayText.Substring(+0,
                             cursorIndex)) - CaretWidth) * 3 / 2
-                    - TextRenderer.EMLEEDGIGDC.MHNLBNEMLNB(EmptyHint)
+                    - TextRenderer.EMLEEDGIGDC.MeasureWidth(EmptyHint)
                     , PosY + ((Height - caretHeight) / 2) + 4, CaretWidth);
             }
 
@@ -918,9 +918,9 @@ public class TextInputField : IValueNotifier
                     {
                         painter.SetColorFromInt(0x7A1125);
                         painter.FillRect(InnerPadding + 1 + scrollOffset
-                                + PosX + TextRenderer.TextMeasure.MHNLBNEMLNB(
+                                + PosX + TextRenderer.TextMeasure.MeasureWidth(
                                     displayText.Substring(0, cursorIndex) + "a")
-                                - CaretWidth - TextRenderer.TextMeasure.MHNLBNEMLNB("a"),
+                                - CaretWidth - TextRenderer.TextMeasure.MeasureWidth("a"),
                             (PosY + ((Height - caretHeight) / 2)) + 5,
                             CaretWidth, caretHeight);
                     }
@@ -1785,7 +1785,7 @@ public class TextInputField : IValueNotifier
     }
 
     /// <summary>
-    /// A direction of -1 or 1 nudges the offset by one character's MHNLBNEMLNB value when the caret
+    /// A direction of -1 or 1 nudges the offset by one character's MeasureWidth value when the caret
     /// nears an edge. Any other value places the caret Width - 12 from the box start, and the
     /// result is then clamped.
     /// </summary>
@@ -1800,7 +1800,7 @@ public class TextInputField : IValueNotifier
             displayText = text;
         }
 
-        int caretX = TextRenderer.TextMeasure.MHNLBNEMLNB(
+        int caretX = TextRenderer.TextMeasure.MeasureWidth(
             displayText.Substring(0, cursorIndex));
 
         switch (direction)
@@ -1809,7 +1809,7 @@ public class TextInputField : IValueNotifier
                 if (caretX + scrollOffset < 15 && cursorIndex > 0
                     && cursorIndex < displayText.Length)
                 {
-                    scrollOffset += TextRenderer.TextMeasure.MHNLBNEMLNB(
+                    scrollOffset += TextRenderer.TextMeasure.MeasureWidth(
                         displayText.Substring(cursorIndex, 1));
                 }
                 break;
@@ -1818,7 +1818,7 @@ public class TextInputField : IValueNotifier
                 if (caretX + scrollOffset > Width - 0x19
                     && cursorIndex < displayText.Length && cursorIndex > 0)
                 {
-                    scrollOffset -= TextRenderer.TextMeasure.MHNLBNEMLNB(
+                    scrollOffset -= TextRenderer.TextMeasure.MeasureWidth(
                         displayText.Substring(cursorIndex - 1, 1));
                 }
                 break;
@@ -1838,7 +1838,7 @@ public class TextInputField : IValueNotifier
         {
             // A negative offset cannot scroll the text end past Width - 12. A total value of 300
             // with Width 200 gives an overflow of 112, so the offset stays at -112 or above.
-            int overflow = TextRenderer.TextMeasure.MHNLBNEMLNB(
+            int overflow = TextRenderer.TextMeasure.MeasureWidth(
                 displayText) - (Width - 12);
             if (scrollOffset < -overflow)
             {

@@ -337,11 +337,6 @@ public class TextRenderer
 	public int MeasureWidthRight(string text) => MeasureWidth(text);
 	public int GetWidth(string text) => MeasureWidth(text);
 	public int ScaledWidthAlt(string text) => MeasureWidth(text);
-	public int MHNLBNEMLNB(string text) => MeasureWidth(text);
-	public int CDOELGBONPK(string text) => MeasureWidth(text);
-	public int DDFAMCKGDGH(string text) => MeasureWidth(text);
-	public int FKNOIGPEDDM(string text) => MeasureWidth(text);
-	public int PJFKCENIGND(string text) => MeasureWidth(text);
 
 	public int GetLineHeight() => GetHeight();
 	public int GetAscent() => GetHeight();
@@ -351,14 +346,12 @@ public class TextRenderer
 	public int LineHeight() => GetHeight();
 	public int LineHeightAlt() => GetHeight();
 	public int ScaledHeight() => GetHeight();
-	public int PKIPILMPJCI() => GetHeight();
 
 	public string[] SplitToLines(string text, int width) => SplitLines(text, width);
 	public string[] SplitToWidth(string text, int width) => SplitLines(text, width);
 	public string[] WrapLines(string text, int width) => SplitLines(text, width);
 	public string[] WrapText(string text, int width) => SplitLines(text, width);
 	public string[] WrapToWidth(string text, int width) => SplitLines(text, width);
-	public string[] KKOMLHFAEOI(string text, int width) => SplitLines(text, width);
 	public string[] BreakToWidth(string text, int width) => SplitLines(text, width);
 	public string[] FitToWidth(string text, int width) => SplitLines(text, width);
 }

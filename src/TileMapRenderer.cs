@@ -658,7 +658,6 @@ public class TileMapRenderer
 	public static bool IsKeyAllowedAlways() => IsKeyAllowed();
 	public static bool IsKeyNotListed() => IsNotExcludedKey();
 	public static bool IsUnlistedKey() => IsNotExcludedKey();
-	public static bool JLJCFALAOGI() => IsExcludedKey();
 	public static bool IsKeyNotSpecial() => IsNotSpecialKey();
 	public static bool IsSpecialKeyAlways() => IsSpecialKeyListed();
 	public static int Phase { get => CurrentLevel; set => CurrentLevel = value; }
@@ -748,7 +747,7 @@ public class TileMapRenderer
 		{
 			return;
 		}
-		Level.CCFEGEJJOFG().EFAJPNPNOCN(painter, 1);
+		Level.GetInstance().EFAJPNPNOCN(painter, 1);
 		int num;
 		for (int i = 0; i < Level.GEINAFFIOMI.ItemCount(); i++)
 		{
