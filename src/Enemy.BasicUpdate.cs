@@ -63,10 +63,10 @@ public partial class Enemy {
       }
       // The null test comes first, so the later lookups never run on a missing unit; a found unit
       // is held 102 px below the enemy.
-      if (Level.KGFMHGHJCBM (TargetId) != null && !IsPlayerOwned && Side == 1 && Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ) {
-        Level.KGFMHGHJCBM (TargetId).LENGECLCDMO = PosX;
-        Level.KGFMHGHJCBM (TargetId).JAECGLFAGAC = PosY + 102;
-        Level.KGFMHGHJCBM (TargetId).EGDBACJIHBK = 4;
+      if (Level.FindPlayer (TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer (TargetId).CFAGFDMCJHJ) {
+        Level.FindPlayer (TargetId).LENGECLCDMO = PosX;
+        Level.FindPlayer (TargetId).JAECGLFAGAC = PosY + 102;
+        Level.FindPlayer (TargetId).EGDBACJIHBK = 4;
       }
       // Acts only within 90 px of TargetY and where the tile at the enemy has flag 4.
       if (MathTables.AbsoluteOfInt (PosY - TargetY) < 91 && TileMapRenderer.HasTileFlagsSafe (PosX, PosY, 4)) {
@@ -88,8 +88,8 @@ public partial class Enemy {
           if (Side == 0) {
             if (IsPlayerOwned) {
               Player.GetLocal ().CFAGFDMCJHJ = false;
-            } else if (Level.KGFMHGHJCBM (TargetId) != null) {
-              Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
+            } else if (Level.FindPlayer (TargetId) != null) {
+              Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
             }
             CanShoot = true;
           }
@@ -111,8 +111,8 @@ public partial class Enemy {
           if (Side == 0) {
             if (IsPlayerOwned) {
               Player.GetLocal ().CFAGFDMCJHJ = true;
-            } else if (Level.KGFMHGHJCBM (TargetId) != null) {
-              Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
+            } else if (Level.FindPlayer (TargetId) != null) {
+              Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
             }
             CanShoot = true;
           }
@@ -141,22 +141,22 @@ public partial class Enemy {
               Player.GetLocal ().EGDBACJIHBK = 8;
             }
             Player.GetLocal ().KGCHPHEIOEH = -70;
-          } else if (Level.KGFMHGHJCBM (TargetId) != null) {
-            Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
-            if (Level.KGFMHGHJCBM (TargetId).EGDBACJIHBK != 15) {
-              Level.KGFMHGHJCBM (TargetId).EGDBACJIHBK = 3;
+          } else if (Level.FindPlayer (TargetId) != null) {
+            Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
+            if (Level.FindPlayer (TargetId).EGDBACJIHBK != 15) {
+              Level.FindPlayer (TargetId).EGDBACJIHBK = 3;
             }
-            Level.KGFMHGHJCBM (TargetId).KGCHPHEIOEH = 60;
+            Level.FindPlayer (TargetId).KGCHPHEIOEH = 60;
           }
           CanShoot = true;
         }
         if (StateTimer > -68 && Side == 0) {
           if (IsPlayerOwned) {
             Player.GetLocal ().CFAGFDMCJHJ = false;
-          } else if (Level.KGFMHGHJCBM (TargetId) != null) {
-            Level.KGFMHGHJCBM (TargetId).LENGECLCDMO = PosX;
-            Level.KGFMHGHJCBM (TargetId).JAECGLFAGAC = PosY;
-            Level.KGFMHGHJCBM (TargetId).CFAGFDMCJHJ = false;
+          } else if (Level.FindPlayer (TargetId) != null) {
+            Level.FindPlayer (TargetId).LENGECLCDMO = PosX;
+            Level.FindPlayer (TargetId).JAECGLFAGAC = PosY;
+            Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
           }
           CanShoot = true;
         }
@@ -176,8 +176,8 @@ public partial class Enemy {
           GameMessageHandler.IsLoginComplete = true;
           Player.GIIJEODOBFK = true;
         }
-        if (!IsPlayerOwned && Level.KGFMHGHJCBM (TargetId) != null && Side == 0) {
-          Level.INNBLPFMHJH.DeleteItem (Level.KGFMHGHJCBM (TargetId));
+        if (!IsPlayerOwned && Level.FindPlayer (TargetId) != null && Side == 0) {
+          Level.INNBLPFMHJH.DeleteItem (Level.FindPlayer (TargetId));
         }
         // A negative Stage returns the enemy to Pool at once. Otherwise it is parked at PosY 46
         // and RespawnTimer runs before EraseItem.

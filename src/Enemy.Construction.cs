@@ -166,11 +166,11 @@ public partial class Enemy
             // For a Side 1 entity that is not player-owned, the level entity found by TargetId is
             // pinned 101 above PosY. The lookup is repeated for each access, with the null check
             // made first.
-            if (Level.KGFMHGHJCBM(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ)
+            if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
             {
-                Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-                Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY - 101;
-                Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 4;
+                Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+                Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 101;
+                Level.FindPlayer(TargetId).EGDBACJIHBK = 4;
             }
             // Landing branch, entered only when the tile at the current position carries flag 5
             // and the distance test passes.
@@ -202,9 +202,9 @@ public partial class Enemy
                         {
                             Player.GetLocal().CFAGFDMCJHJ = false;
                         }
-                        else if (Level.KGFMHGHJCBM(TargetId) != null)
+                        else if (Level.FindPlayer(TargetId) != null)
                         {
-                            Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = false;
+                            Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
                         }
                         CanShoot = true;
                     }
@@ -237,9 +237,9 @@ public partial class Enemy
                         {
                             Player.GetLocal().CFAGFDMCJHJ = false;
                         }
-                        else if (Level.KGFMHGHJCBM(TargetId) != null)
+                        else if (Level.FindPlayer(TargetId) != null)
                         {
-                            Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+                            Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
                         }
                         CanShoot = false;
                     }
@@ -284,14 +284,14 @@ public partial class Enemy
                         }
                         Player.GetLocal().KGCHPHEIOEH = -95;
                     }
-                    else if (Level.KGFMHGHJCBM(TargetId) != null)
+                    else if (Level.FindPlayer(TargetId) != null)
                     {
-                        Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
-                        if (Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK != 18)
+                        Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+                        if (Level.FindPlayer(TargetId).EGDBACJIHBK != 18)
                         {
-                            Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 0;
+                            Level.FindPlayer(TargetId).EGDBACJIHBK = 0;
                         }
-                        Level.KGFMHGHJCBM(TargetId).KGCHPHEIOEH = -87;
+                        Level.FindPlayer(TargetId).KGCHPHEIOEH = -87;
                     }
                     CanShoot = true;
                 }
@@ -301,11 +301,11 @@ public partial class Enemy
                     {
                         Player.GetLocal().CFAGFDMCJHJ = true;
                     }
-                    else if (Level.KGFMHGHJCBM(TargetId) != null)
+                    else if (Level.FindPlayer(TargetId) != null)
                     {
-                        Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-                        Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY;
-                        Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+                        Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+                        Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+                        Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
                     }
                     CanShoot = true;
                 }
@@ -334,9 +334,9 @@ public partial class Enemy
                     GameMessageHandler.IsLoginComplete = false;
                     Player.GIIJEODOBFK = true;
                 }
-                if (!IsPlayerOwned && Level.KGFMHGHJCBM(TargetId) != null && Side == 0)
+                if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
                 {
-                    Level.INNBLPFMHJH.PullItem(Level.KGFMHGHJCBM(TargetId));
+                    Level.INNBLPFMHJH.PullItem(Level.FindPlayer(TargetId));
                 }
                 if (Stage < 1)
                 {

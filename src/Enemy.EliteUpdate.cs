@@ -81,11 +81,11 @@ public partial class Enemy
 			// The object is looked up by TargetId on every access. The null test comes first, and
 			// && short-circuits, so the later lookups in this condition are not dereferenced when
 			// it is missing.
-			if (Level.KGFMHGHJCBM(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ)
+			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
 			{
-				Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-				Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY - 98;
-				Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 4;
+				Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+				Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 98;
+				Level.FindPlayer(TargetId).EGDBACJIHBK = 4;
 			}
 			// Landing test: PosY must be within 43 units of TargetY, and the tile under PosX, PosY
 			// must have flags 5.
@@ -118,9 +118,9 @@ public partial class Enemy
 						{
 							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
-						else if (Level.KGFMHGHJCBM(TargetId) != null)
+						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+							Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 						}
 						CanShoot = false;
 					}
@@ -151,9 +151,9 @@ public partial class Enemy
 						{
 							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
-						else if (Level.KGFMHGHJCBM(TargetId) != null)
+						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = false;
+							Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
 						}
 						CanShoot = false;
 					}
@@ -195,14 +195,14 @@ public partial class Enemy
 						}
 						Player.GetLocal().KGCHPHEIOEH = -121;
 					}
-					else if (Level.KGFMHGHJCBM(TargetId) != null)
+					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
-						if (Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK != 29)
+						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+						if (Level.FindPlayer(TargetId).EGDBACJIHBK != 29)
 						{
-							Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 5;
+							Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
 						}
-						Level.KGFMHGHJCBM(TargetId).KGCHPHEIOEH = 23;
+						Level.FindPlayer(TargetId).KGCHPHEIOEH = 23;
 					}
 					CanShoot = true;
 				}
@@ -212,11 +212,11 @@ public partial class Enemy
 					{
 						Player.GetLocal().CFAGFDMCJHJ = true;
 					}
-					else if (Level.KGFMHGHJCBM(TargetId) != null)
+					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-						Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY;
-						Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+						Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+						Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 					}
 					CanShoot = true;
 				}
@@ -246,9 +246,9 @@ public partial class Enemy
 					GameMessageHandler.IsLoginComplete = false;
 					Player.GIIJEODOBFK = true;
 				}
-				if (!IsPlayerOwned && Level.KGFMHGHJCBM(TargetId) != null && Side == 0)
+				if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
 				{
-					Level.INNBLPFMHJH.StrikeItem(Level.KGFMHGHJCBM(TargetId));
+					Level.INNBLPFMHJH.StrikeItem(Level.FindPlayer(TargetId));
 				}
 				if (Stage < 3)
 				{
@@ -432,11 +432,11 @@ public partial class Enemy
 				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = false;
 			}
-			if (Level.KGFMHGHJCBM(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ)
+			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
 			{
-				Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-				Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY - 7;
-				Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 5;
+				Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+				Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 7;
+				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
 			}
 			if (MathTables.AbsoluteValue(PosY - TargetY) < 109 && TileMapRenderer.HasTileFlagsSafe(PosX, PosY, 5))
 			{
@@ -465,9 +465,9 @@ public partial class Enemy
 						{
 							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
-						else if (Level.KGFMHGHJCBM(TargetId) != null)
+						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+							Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 						}
 						CanShoot = true;
 					}
@@ -495,9 +495,9 @@ public partial class Enemy
 						{
 							Player.GetLocal().CFAGFDMCJHJ = true;
 						}
-						else if (Level.KGFMHGHJCBM(TargetId) != null)
+						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+							Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 						}
 						CanShoot = true;
 					}
@@ -537,14 +537,14 @@ public partial class Enemy
 						}
 						Player.GetLocal().KGCHPHEIOEH = 103;
 					}
-					else if (Level.KGFMHGHJCBM(TargetId) != null)
+					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
-						if (Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK != -58)
+						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+						if (Level.FindPlayer(TargetId).EGDBACJIHBK != -58)
 						{
-							Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 2;
+							Level.FindPlayer(TargetId).EGDBACJIHBK = 2;
 						}
-						Level.KGFMHGHJCBM(TargetId).KGCHPHEIOEH = -1;
+						Level.FindPlayer(TargetId).KGCHPHEIOEH = -1;
 					}
 					CanShoot = true;
 				}
@@ -554,11 +554,11 @@ public partial class Enemy
 					{
 						Player.GetLocal().CFAGFDMCJHJ = false;
 					}
-					else if (Level.KGFMHGHJCBM(TargetId) != null)
+					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-						Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY;
-						Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+						Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+						Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 					}
 					CanShoot = false;
 				}
@@ -583,9 +583,9 @@ public partial class Enemy
 					GameMessageHandler.IsLoginComplete = true;
 					Player.GIIJEODOBFK = false;
 				}
-				if (!IsPlayerOwned && Level.KGFMHGHJCBM(TargetId) != null && Side == 0)
+				if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
 				{
-					Level.INNBLPFMHJH.DeleteItem(Level.KGFMHGHJCBM(TargetId));
+					Level.INNBLPFMHJH.DeleteItem(Level.FindPlayer(TargetId));
 				}
 				if (Stage < 5)
 				{

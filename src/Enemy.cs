@@ -4,7 +4,7 @@
 /// remaining distance or by a Speed that grows over time. It then holds on StateTimer and switches
 /// its flags. While retreating it moves PosY back down and, past a threshold, hands itself to the
 /// static Pool. Throughout, it copies its position onto the player or onto the object
-/// Level.KGFMHGHJCBM(TargetId) returns. The static Texture and Pool are shared by every instance
+/// Level.FindPlayer(TargetId) returns. The static Texture and Pool are shared by every instance
 /// and must be assigned before any update, draw or static helper runs.
 /// </summary>
 public partial class Enemy
@@ -32,7 +32,7 @@ public partial class Enemy
 	public int TargetY;
 
 	/// <summary>
-	/// Key passed to Level.KGFMHGHJCBM to find the carried object when IsPlayerOwned is false; a
+	/// Key passed to Level.FindPlayer to find the carried object when IsPlayerOwned is false; a
 	/// null result skips every carry step.
 	/// </summary>
 	public int TargetId;
@@ -182,11 +182,11 @@ public partial class Enemy
 			}
 			// The null test comes first so the && short-circuits before the lookup result is
 			// dereferenced; the lookup is repeated on every access.
-			if (Level.KGFMHGHJCBM(TargetId) != null && !IsPlayerOwned && Side == 0 && Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ)
+			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 0 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
 			{
-				Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-				Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY - 109;
-				Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 5;
+				Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+				Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 109;
+				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
 			}
 			if (MathTables.AbsoluteValue(PosY - TargetY) < 39 && TileMapRenderer.HasTileFlags(PosX, PosY, 4))
 			{
@@ -214,9 +214,9 @@ public partial class Enemy
 						{
 							Player.GetLocal().CFAGFDMCJHJ = true;
 						}
-						else if (Level.KGFMHGHJCBM(TargetId) != null)
+						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+							Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 						}
 						CanShoot = false;
 					}
@@ -245,9 +245,9 @@ public partial class Enemy
 						{
 							Player.GetLocal().CFAGFDMCJHJ = true;
 						}
-						else if (Level.KGFMHGHJCBM(TargetId) != null)
+						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = false;
+							Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
 						}
 						CanShoot = true;
 					}
@@ -287,14 +287,14 @@ public partial class Enemy
 						}
 						Player.GetLocal().KGCHPHEIOEH = -125;
 					}
-					else if (Level.KGFMHGHJCBM(TargetId) != null)
+					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
-						if (Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK != 61)
+						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+						if (Level.FindPlayer(TargetId).EGDBACJIHBK != 61)
 						{
-							Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 7;
+							Level.FindPlayer(TargetId).EGDBACJIHBK = 7;
 						}
-						Level.KGFMHGHJCBM(TargetId).KGCHPHEIOEH = 29;
+						Level.FindPlayer(TargetId).KGCHPHEIOEH = 29;
 					}
 					CanShoot = false;
 				}
@@ -304,11 +304,11 @@ public partial class Enemy
 					{
 						Player.GetLocal().CFAGFDMCJHJ = true;
 					}
-					else if (Level.KGFMHGHJCBM(TargetId) != null)
+					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-						Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY;
-						Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = false;
+						Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+						Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+						Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
 					}
 					CanShoot = false;
 				}
@@ -336,9 +336,9 @@ public partial class Enemy
 					GameMessageHandler.IsLoginComplete = true;
 					Player.GIIJEODOBFK = true;
 				}
-				if (!IsPlayerOwned && Level.KGFMHGHJCBM(TargetId) != null && Side == 0)
+				if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
 				{
-					Level.INNBLPFMHJH.UnlinkItem(Level.KGFMHGHJCBM(TargetId));
+					Level.INNBLPFMHJH.UnlinkItem(Level.FindPlayer(TargetId));
 				}
 				if (Stage < 6)
 				{
@@ -431,11 +431,11 @@ public partial class Enemy
 				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = false;
 			}
-			if (Level.KGFMHGHJCBM(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ)
+			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
 			{
-				Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-				Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY - 83;
-				Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 5;
+				Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+				Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 83;
+				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
 			}
 			if (MathTables.AbsoluteMagnitude(PosY - TargetY) < -29 && TileMapRenderer.HasTileFlags(PosX, PosY, 1))
 			{
@@ -461,9 +461,9 @@ public partial class Enemy
 						{
 							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
-						else if (Level.KGFMHGHJCBM(TargetId) != null)
+						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = false;
+							Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
 						}
 						CanShoot = false;
 					}
@@ -491,9 +491,9 @@ public partial class Enemy
 						{
 							Player.GetLocal().CFAGFDMCJHJ = false;
 						}
-						else if (Level.KGFMHGHJCBM(TargetId) != null)
+						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = false;
+							Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
 						}
 						CanShoot = false;
 					}
@@ -530,14 +530,14 @@ public partial class Enemy
 						}
 						Player.GetLocal().KGCHPHEIOEH = -9;
 					}
-					else if (Level.KGFMHGHJCBM(TargetId) != null)
+					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = false;
-						if (Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK != 110)
+						Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
+						if (Level.FindPlayer(TargetId).EGDBACJIHBK != 110)
 						{
-							Level.KGFMHGHJCBM(TargetId).EGDBACJIHBK = 6;
+							Level.FindPlayer(TargetId).EGDBACJIHBK = 6;
 						}
-						Level.KGFMHGHJCBM(TargetId).KGCHPHEIOEH = 49;
+						Level.FindPlayer(TargetId).KGCHPHEIOEH = 49;
 					}
 					CanShoot = false;
 				}
@@ -547,11 +547,11 @@ public partial class Enemy
 					{
 						Player.GetLocal().CFAGFDMCJHJ = true;
 					}
-					else if (Level.KGFMHGHJCBM(TargetId) != null)
+					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.KGFMHGHJCBM(TargetId).LENGECLCDMO = PosX;
-						Level.KGFMHGHJCBM(TargetId).JAECGLFAGAC = PosY;
-						Level.KGFMHGHJCBM(TargetId).CFAGFDMCJHJ = true;
+						Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
+						Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 					}
 					CanShoot = false;
 				}
@@ -577,9 +577,9 @@ public partial class Enemy
 					GameMessageHandler.IsLoginComplete = true;
 					Player.GIIJEODOBFK = false;
 				}
-				if (!IsPlayerOwned && Level.KGFMHGHJCBM(TargetId) != null && Side == 0)
+				if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
 				{
-					Level.INNBLPFMHJH.TakeOutItem(Level.KGFMHGHJCBM(TargetId));
+					Level.INNBLPFMHJH.TakeOutItem(Level.FindPlayer(TargetId));
 				}
 				if (Stage < 8)
 				{

@@ -3,7 +3,7 @@
  * applies them to game state. Commands 0, 1, 2, 4, 5, 6, 7, 19 and 21 rewrite the local
  * character's profile, counters, panel records, equipment, bag and storage through the
  * Player.GetLocal() accessor. Commands 8 to 15 find another player
- * through Level.KGFMHGHJCBM and refresh its values. Party flags, menu lists, named data blobs and
+ * through Level.FindPlayer and refresh its values. Party flags, menu lists, named data blobs and
  * single panel records have their own cases, and four commands hand msg to other methods of this
  * partial class. Any exception ends the message and is reported through SharedStateSyncer, and
  * msg.Resume() runs on every exit.
@@ -537,9 +537,9 @@ public partial class GameMessageHandler : IWidgetControl
                     {
                         GameState.ECLOEMMGIEC("Auto khu: Tắt", 3);
                         // Commands 8 to 15 update another player found by id through
-                        // Level.KGFMHGHJCBM. When no player matches, the remaining fields are not
+                        // Level.FindPlayer. When no player matches, the remaining fields are not
                         // read and nothing changes.
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderContainer().ReadInt32BigEndian());
+                        Player target = Level.FindPlayer(msg.GetHeaderContainer().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.FOOEICGDAJM = msg.GetHeaderView().ReadSByteOrThrow();
@@ -549,7 +549,7 @@ public partial class GameMessageHandler : IWidgetControl
                 case 9:
                     {
                         GameState.ECLOEMMGIEC("Not joint clan", 7);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderCarrier().ReadInt32BigEndian());
+                        Player target = Level.FindPlayer(msg.GetHeaderCarrier().ReadInt32BigEndian());
                         if (target != null)
                         {
                             // Hp and MaxHp are read through msg's own helper
@@ -563,7 +563,7 @@ public partial class GameMessageHandler : IWidgetControl
                 case 10:
                     {
                         GameState.GBPBMFDFPDL("AutoMapIsUseCsb", 5);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderWrapper().ReadInt32BigEndian());
+                        Player target = Level.FindPlayer(msg.GetHeaderWrapper().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderLevel();
@@ -583,7 +583,7 @@ public partial class GameMessageHandler : IWidgetControl
                 case 11:
                     {
                         GameState.GBPBMFDFPDL("Icon", 3);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderBox().ReadInt32BigEndian());
+                        Player target = Level.FindPlayer(msg.GetHeaderBox().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderMode();
@@ -605,7 +605,7 @@ public partial class GameMessageHandler : IWidgetControl
                 case 12:
                     {
                         GameState.ECLOEMMGIEC("/myfont/tahoma_7", 7);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderMirror().ReadInt32BigEndian());
+                        Player target = Level.FindPlayer(msg.GetHeaderMirror().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderExtent();
@@ -630,7 +630,7 @@ public partial class GameMessageHandler : IWidgetControl
                         // The id is compared with the local player's CharacterId first, so this
                         // command can also update the local character without going through the
                         // Level lookup.
-                        Player target = (playerId == Player.GetLocal().CharacterId) ? Player.GetLocal() : Level.KGFMHGHJCBM(playerId);
+                        Player target = (playerId == Player.GetLocal().CharacterId) ? Player.GetLocal() : Level.FindPlayer(playerId);
                         if (target != null)
                         {
                             target.Hp = msg.ReadHeaderBase();
@@ -645,7 +645,7 @@ public partial class GameMessageHandler : IWidgetControl
                 case 14:
                     {
                         GameState.GBPBMFDFPDL("x", 0);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderIndexed().ReadInt32BigEndian());
+                        Player target = Level.FindPlayer(msg.GetHeaderIndexed().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.Hp = msg.GetHeaderCursor().ReadInt64BigEndian();
@@ -678,7 +678,7 @@ public partial class GameMessageHandler : IWidgetControl
                 case 15:
                     {
                         GameState.ECLOEMMGIEC("Lanjut", 6);
-                        Player target = Level.KGFMHGHJCBM(msg.GetHeaderPair().ReadInt32BigEndian());
+                        Player target = Level.FindPlayer(msg.GetHeaderPair().ReadInt32BigEndian());
                         if (target != null)
                         {
                             target.Hp = msg.GetHeaderArchive().ReadInt64BigEndian();
@@ -729,7 +729,7 @@ public partial class GameMessageHandler : IWidgetControl
                             // For another player, the flag is read with ReadSByteOrThrow. If
                             // LPDEFCGNLOK() then returns true, that player becomes the local
                             // DHELDCLJGJF. An unknown id reads no flag at all.
-                            Player other = Level.KGFMHGHJCBM(playerId);
+                            Player other = Level.FindPlayer(playerId);
                             if (other != null)
                             {
                                 MathTables.LogTrace("Jual semua" + other.FDCJOPKNKFG.ToString());
@@ -747,7 +747,7 @@ public partial class GameMessageHandler : IWidgetControl
                         // stops.
                         for (int i = 0; i < Level.INNBLPFMHJH.EntryCount(); i++)
                         {
-                            Player other = Level.KGFMHGHJCBM(i);
+                            Player other = Level.FindPlayer(i);
                             if (other != null && other.FDCJOPKNKFG != 0 && other.FDCJOPKNKFG == Player.GetLocal().FDCJOPKNKFG)
                             {
                                 if (!Player.GetLocal().JJOIJEAPCKB.JAMACMJMCEL)

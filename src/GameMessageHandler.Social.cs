@@ -19,7 +19,7 @@ public partial class GameMessageHandler : IWidgetControl
 		string name = reader.ReadStringRaw();
 		string text = reader.ReadStringRaw();
 		bool isPrivate = reader.ReadSByteOrThrow() != 0;
-		Player sender = Level.KGFMHGHJCBM(id);
+		Player sender = Level.FindPlayer(id);
 		if (sender == null)
 		{
 			sender = new Player();

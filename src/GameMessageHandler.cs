@@ -551,7 +551,7 @@ public partial class GameMessageHandler : IWidgetControl
             case Opcodes.ToClient.ReadPlayerInfo:
                 Player player = new Player();
                 player.CharacterId = frame.GetHeader().ReadInt32BigEndian();
-                if (Level.KGFMHGHJCBM(player.CharacterId) == null && ReadPlayerInfo(player, frame))
+                if (Level.FindPlayer(player.CharacterId) == null && ReadPlayerInfo(player, frame))
                 {
                     Level.INNBLPFMHJH.AddEntry(player);
                 }

@@ -330,7 +330,7 @@ public class Level : MenuItem2, IValueStore
 	/// The player with the given id: the local player when the id is its own, else the other
 	/// player of the map with that id, or null.
 	/// </summary>
-	public static Player KGFMHGHJCBM(int id)
+	public static Player FindPlayer(int id)
 	{
 		if (Player.GetLocal().CharacterId == id)
 		{
@@ -347,29 +347,24 @@ public class Level : MenuItem2, IValueStore
 		return null;
 	}
 
-	public static Player FindPlayer(int id)
-	{
-		return KGFMHGHJCBM(id);
-	}
-
 	public static Player FindRemotePlayer(int id)
 	{
-		return KGFMHGHJCBM(id);
+		return FindPlayer(id);
 	}
 
 	public static Player GetPlayer(int id)
 	{
-		return KGFMHGHJCBM(id);
+		return FindPlayer(id);
 	}
 
 	public static Player GetUnit(int id)
 	{
-		return KGFMHGHJCBM(id);
+		return FindPlayer(id);
 	}
 
 	public static Player GetRemotePlayer(int id)
 	{
-		return KGFMHGHJCBM(id);
+		return FindPlayer(id);
 	}
 
 	/// <summary>
