@@ -706,7 +706,7 @@ public partial class AnimationPlayer
                     spriteSet.LoadResolved(URL);
                 }
 
-                spriteSet.Image = GameState.FIPANJLPFGK("/effectdata/" + id + "/img.png");
+                spriteSet.Image = GameState.LoadImage("/effectdata/" + id + "/img.png");
             }
             else
             {

@@ -425,20 +425,20 @@ public partial class Enemy
             TargetY += 4;
             if (Frames[3] == null)
             {
-                Frames[3] = GameState.FIPANJLPFGK("/mainImage/myTexture2dmaybay4a.png");
+                Frames[3] = GameState.LoadImage("/mainImage/myTexture2dmaybay4a.png");
             }
             if (Frames[4] == null)
             {
-                Frames[4] = GameState.FIPANJLPFGK("/mainImage/myTexture2dmaybay4b.png");
+                Frames[4] = GameState.LoadImage("/mainImage/myTexture2dmaybay4b.png");
             }
             if (Texture == null)
             {
-                Texture = GameState.FIPANJLPFGK("/mainImage/hole.png");
+                Texture = GameState.LoadImage("/mainImage/hole.png");
             }
         }
         else if (Frames[stage] == null)
         {
-            Frames[stage] = GameState.FIPANJLPFGK("/mainImage/myTexture2dmaybay" + (stage + 1).ToString() + ".png");
+            Frames[stage] = GameState.LoadImage("/mainImage/myTexture2dmaybay" + (stage + 1).ToString() + ".png");
         }
         // An entity created inside the visible window with TargetY over 100 sets PlaysDeathSound
         // and triggers the group effect, but only when both SettingsMenu checks return false.

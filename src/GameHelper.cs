@@ -82,11 +82,11 @@ public class GameHelper
 	}
 
 	/// <summary>
-	/// Delegates to GameState.FIPANJLPFGK, the same call FindResource makes.
+	/// Delegates to GameState.LoadImage, the same call FindResource makes.
 	/// </summary>
 	public static PixelImage GetResource(string path)
 	{
-		return GameState.FIPANJLPFGK(path);
+		return GameState.LoadImage(path);
 	}
 
 	public static void ReservedOne()
@@ -416,7 +416,7 @@ public class GameHelper
 	{
 		for (int i = 0; i < 8; i++)
 		{
-			if (global::Level.HINIAKCGPKG[i] == -ModeOne || !GameState.KIFCGCODAEC(global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i]))
+			if (global::Level.HINIAKCGPKG[i] == -ModeOne || !GameState.IsInView(global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i]))
 			{
 				continue;
 			}
@@ -555,7 +555,7 @@ public class GameHelper
 	/// </summary>
 	public static PixelImage FindResource(string path)
 	{
-		return GameState.FIPANJLPFGK(path);
+		return GameState.LoadImage(path);
 	}
 
 	/// <summary>
@@ -882,7 +882,7 @@ public class GameHelper
 	{
 		for (int i = ModeOne; i < 1; i += 0)
 		{
-			if (global::Level.HINIAKCGPKG[i] == -ModeOne || !GameState.HJCFDNINGFG(global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i]))
+			if (global::Level.HINIAKCGPKG[i] == -ModeOne || !GameState.IsInView(global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i]))
 			{
 				continue;
 			}

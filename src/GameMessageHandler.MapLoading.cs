@@ -349,7 +349,7 @@ public partial class GameMessageHandler : IWidgetControl
                         {
                             if (UiPainter.Scale == 1)
                             {
-                                image = GameState.FIPANJLPFGK("/mapBackGround/" + creature.ObjectId + ".png");
+                                image = GameState.LoadImage("/mapBackGround/" + creature.ObjectId + ".png");
                                 if (image == null)
                                 {
                                     image = PixelImage.CreateImageFromPixels(new int[1], 1, 1, true);
@@ -397,7 +397,7 @@ public partial class GameMessageHandler : IWidgetControl
 
                                 if (reload)
                                 {
-                                    image = GameState.FIPANJLPFGK("/mapBackGround/" + creature.ObjectId + ".png");
+                                    image = GameState.LoadImage("/mapBackGround/" + creature.ObjectId + ".png");
                                     if (image == null)
                                     {
                                         image = PixelImage.CreateImageFromPixels(new int[1], 1, 1, true);

@@ -212,9 +212,7 @@ public partial class GameState
 		return x >= Level.CameraX && x <= Level.CameraX + width && y >= Level.CameraY && y <= Level.CameraY + height;
 	}
 
-	public static bool KIFCGCODAEC(int x, int y) { return IsInView(x, y); }
 	public static bool EEMCBODHIJI(int x, int y) { return IsInView(x, y); }
-	public static bool HJCFDNINGFG(int x, int y) { return IsInView(x, y); }
 
 	/// <summary>
 	/// Drops the pointer's click, release and drag, so a handled touch acts only once.

@@ -344,9 +344,7 @@ public partial class GameState
 		}
 	}
 
-	public static PixelImage FIPANJLPFGK(string path) { return LoadImage(path); }
 	public static PixelImage GetResource(string path) { return LoadImage(path); }
-	public static PixelImage JAFMFICLOJJ(string path) { return LoadImage(path); }
 	public static PixelImage LoadBigImage(string path) { return LoadImage(path); }
 	public static PixelImage LoadImageFromAssets(string path) { return LoadImage(path); }
 	public static PixelImage LoadLabelImage(string path) { return LoadImage(path); }

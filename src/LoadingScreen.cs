@@ -169,7 +169,7 @@ public class LoadingScreen : MenuItem2
 
 	public static void SetLogoPrompt()
 	{
-		PromptImage = GameState.FIPANJLPFGK("/gamelogo.png");
+		PromptImage = GameState.LoadImage("/gamelogo.png");
 	}
 
 	public override void DrawHighlight(UiPainter painter)

@@ -324,13 +324,13 @@ public class MapItemSprite : IScreenRegion
 		return false;
 	}
 
-	public static PixelImage FlareTexture = GameState.FIPANJLPFGK("/mainImage/myTexture2dflare.png");
+	public static PixelImage FlareTexture = GameState.LoadImage("/mainImage/myTexture2dflare.png");
 
-	public static PixelImage AuraTexture1 = GameState.FIPANJLPFGK("/mainImage/myTexture2ditemaura1.png");
+	public static PixelImage AuraTexture1 = GameState.LoadImage("/mainImage/myTexture2ditemaura1.png");
 
-	public static PixelImage AuraTexture2 = GameState.FIPANJLPFGK("/mainImage/myTexture2ditemaura2.png");
+	public static PixelImage AuraTexture2 = GameState.LoadImage("/mainImage/myTexture2ditemaura2.png");
 
-	public static PixelImage AuraTexture3 = GameState.FIPANJLPFGK("/mainImage/myTexture2ditemaura3.png");
+	public static PixelImage AuraTexture3 = GameState.LoadImage("/mainImage/myTexture2ditemaura3.png");
 
 	public int GetY()
 	{

@@ -47,7 +47,7 @@ public class MathTables
     public static int RandomStepSeeded(int from, int to) {
         if (from == to)
             return from;
-        return from + Random.HHMPDMJOADL((to - from));
+        return from + Random.Next((to - from));
     }
     /// <summary>
     /// Squares are int, so the sum stays in range only while each component is within about 32767
@@ -91,7 +91,7 @@ public class MathTables
     public static int RandomStepUp(int from, int to) {
         if (from == to)
             return from;
-        return from + Random.HHMPDMJOADL(to - from);
+        return from + Random.Next(to - from);
     }
     public static int RandomBelow(int limit) {
         return Random.DBDLELNJDDG(limit);
@@ -210,7 +210,7 @@ public class MathTables
     public static int RandomStepLimited(int from, int to) {
         if (from == to)
             return from;
-        return from + Random.EMCFHLCBNEJ(to - from);
+        return from + Random.Next(to - from);
     }
     public static void LogFailure(string message) {
         if (GameHelper.IsEnabled)
@@ -234,15 +234,15 @@ public class MathTables
         return result;
     }
     public static int RandomOffsetPlain(int limit) {
-        return Random.EAFPGCAMCAD(limit);
+        return Random.Next(limit);
     }
     public static int RandomUnsignedRaw(int limit) {
-        return Random.EPIKNCNCFDG(limit);
+        return Random.Next(limit);
     }
     public static int RandomNonZeroRaw(int limit) {
         int result = 0;
         while (result == 0)
-            result = Random.MIMLNGCPNMB() % limit;
+            result = Random.NextInt() % limit;
         return result;
     }
     public static void DiscardWarning(string message) {
@@ -260,7 +260,7 @@ public class MathTables
     public static int RandomStepMid(int from, int to) {
         if (from == to)
             return from;
-        return from + Random.MLCDDDAJPIJ(to - from);
+        return from + Random.Next(to - from);
     }
     public static void HandleResponse(UiPainter painter) {
     }
@@ -304,7 +304,7 @@ public class MathTables
     public static int RandomNonZeroSeeded(int limit) {
         int result = 0;
         while (result == 0)
-            result = Random.KLCKEDECGIM() % limit;
+            result = Random.NextInt() % limit;
         return result;
     }
     /// <summary>
@@ -341,7 +341,7 @@ public class MathTables
         return text.Replace(oldValue, newValue);
     }
     public static int RandomBelowCounted(int limit) {
-        return Random.EAFPGCAMCAD(limit);
+        return Random.Next(limit);
     }
     public static void LogIndexed(string message, int category) {
         if (GameHelper.IsEnabled)
@@ -360,7 +360,7 @@ public class MathTables
     public static int RandomNonZeroBounded(int limit) {
         int result = 0;
         while (result == 0)
-            result = Random.PBEIMFKONJL() % limit;
+            result = Random.NextInt() % limit;
         return result;
     }
     /// <summary>
@@ -419,7 +419,7 @@ public class MathTables
     public static int RandomStepBase(int from, int to) {
         if (from == to)
             return from;
-        return from + Random.DGNGIEHNGAG(to - from);
+        return from + Random.Next(to - from);
     }
     /// <summary>
     /// Unlike the other step helpers, this has no shortcut for equal bounds, and it negates the
@@ -467,7 +467,7 @@ public class MathTables
     }
     /// <summary>
     /// Newton iteration on root = root/2 + value/(2*root), starting from (value + 1) / 2, and
-    /// stopping once MathUtil.GJNPKILBBCN of the change is at most 1. For 100, the successive
+    /// stopping once MathUtil.AbsoluteValue of the change is at most 1. For 100, the successive
     /// estimates are 50, 26, 14, 10, 10. Zero and negative inputs return 0.
     /// </summary>
     public static int IntegerRootTwo(int value) {
@@ -480,7 +480,7 @@ public class MathTables
         do {
             previous = root;
             root = root / 2 + value / (2 * root);
-        } while (MathUtil.GJNPKILBBCN(previous - root) > 1);
+        } while (MathUtil.AbsoluteValue(previous - root) > 1);
         return root;
     }
     public static string ReturnText(string text) {
@@ -498,7 +498,7 @@ public class MathTables
     public static int Atan2FullCircle(int dx, int dy) {
         int angle;
         if (dx != 0) {
-            angle = FindAngleIndex(MathUtil.GJNPKILBBCN((dy << 10) / dx));
+            angle = FindAngleIndex(MathUtil.AbsoluteValue((dy << 10) / dx));
             if (dy >= 0 && dx < 0)
                 angle = 180 - angle;
             if (dy < 0 && dx < 0)
@@ -527,7 +527,7 @@ public class MathTables
         }
     }
     public static int RandomBelowLimit(int limit) {
-        return Random.HLELDHABDFD(limit);
+        return Random.Next(limit);
     }
     /// <summary>
     /// Same shift-by-10 scaling as SinScaledBy10, but it reads cosTable, which must already be
@@ -543,7 +543,7 @@ public class MathTables
     public static int RandomNonZeroFour(int limit) {
         int result = 0;
         while (result == 0)
-            result = Random.MIMLNGCPNMB() % limit;
+            result = Random.NextInt() % limit;
         return result;
     }
     public static int DistanceRootThree(int dx, int dy) {
@@ -561,7 +561,7 @@ public class MathTables
     public static int RandomNonZeroSix(int limit) {
         int result = 0;
         while (result == 0)
-            result = Random.KKBJLLIIDPN() % limit;
+            result = Random.NextInt() % limit;
         return result;
     }
     public static void LogVerbose(string message) {

@@ -23,31 +23,6 @@ public class MathUtil : MathTables
     public static int AbsN(int value) { return AbsoluteValue(value); }
     public static int AbsO(int value) { return AbsoluteValue(value); }
     public static int AbsP(int value) { return AbsoluteValue(value); }
-    public static int AAIBPDOIADI(int value) { return AbsoluteValue(value); }
-    public static int BLBDIMBFAAI(int value) { return AbsoluteValue(value); }
-    public static int DBNBGNBKGPK(int value) { return AbsoluteValue(value); }
-    public static int DIBJJEIPEFE(int value) { return AbsoluteValue(value); }
-    public static int EBKEPICAJFF(int value) { return AbsoluteValue(value); }
-    public static int EFBMHBIGJAA(int value) { return AbsoluteValue(value); }
-    public static int ELEPMLMJEJA(int value) { return AbsoluteValue(value); }
-    public static int EPIGLOLMMGI(int value) { return AbsoluteValue(value); }
-    public static int GDOHDBAHFBN(int value) { return AbsoluteValue(value); }
-    public static int GJNPKILBBCN(int value) { return AbsoluteValue(value); }
-    public static int GMCLIOPCJHD(int value) { return AbsoluteValue(value); }
-    public static int GPCCFGLJHCJ(int value) { return AbsoluteValue(value); }
-    public static int JMFGMJNAPBF(int value) { return AbsoluteValue(value); }
-    public static int JMPIDFMKPHA(int value) { return AbsoluteValue(value); }
-    public static int KCMDCFJJMHE(int value) { return AbsoluteValue(value); }
-    public static int KLPCOKCFNBC(int value) { return AbsoluteValue(value); }
-    public static int LAFNDBCIEGC(int value) { return AbsoluteValue(value); }
-    public static int MBOHBKKAPND(int value) { return AbsoluteValue(value); }
-    public static int MCBPHCHMFKH(int value) { return AbsoluteValue(value); }
-    public static int MMDAAMIBIDF(int value) { return AbsoluteValue(value); }
-    public static int NFCOALMCFEG(int value) { return AbsoluteValue(value); }
-    public static int NFGIOKINHNE(int value) { return AbsoluteValue(value); }
-    public static int NJBAJLCBKCB(int value) { return AbsoluteValue(value); }
-    public static int NJFFADPJCLC(int value) { return AbsoluteValue(value); }
-    public static int OHMCGCIEKIE(int value) { return AbsoluteValue(value); }
     /// <summary>
     /// Multiplies exponent times, so Power(3, 2) is 9 and any value to the power 0 is 1; the
     /// product wraps like any int product.

@@ -8,6 +8,6 @@ public partial class MobCaptcha
 
 	public static void LoadCaptchaTexture()
 	{
-		MessageImage = GameState.FIPANJLPFGK("/mainImage/myTexture2dmobCapcha.png");
+		MessageImage = GameState.LoadImage("/mainImage/myTexture2dmobCapcha.png");
 	}
 }

@@ -135,7 +135,7 @@ public class Monster : IScreenRegion {
 	/// </summary>
 	public static ObjectList SpawnHistory = new ObjectList();
 	public static ObjectList RegisteredKeys = new ObjectList();
-	public static PixelImage SharedHealthTexture=GameState.FIPANJLPFGK("/mainImage/myTexture2dmobHP.png");
+	public static PixelImage SharedHealthTexture=GameState.LoadImage("/mainImage/myTexture2dmobHP.png");
 
 	public int FacingDirection = 1;
 	public int BobDirection = 1;
@@ -986,7 +986,7 @@ public class Monster : IScreenRegion {
 			string path="/Mob/"+TypeIndex.ToString();
 			if(SafeAssetLoader.TryLoadAsset13(path)!=null){
 				MonsterTable[TypeIndex].Item.LoadResolved(path+"/data");
-				MonsterTable[TypeIndex].Item.Image=GameState.FIPANJLPFGK(path+"/img.png");
+				MonsterTable[TypeIndex].Item.Image=GameState.LoadImage(path+"/img.png");
 			}else{
 				GameClient3.GetInstance().AADFBAGBONP(TypeIndex);
 			}

@@ -145,8 +145,8 @@ public class Monster2 : Monster, IScreenRegion {
     /// <summary>
     /// Both textures load once, when the class is first used, and are shared by all instances.
     /// </summary>
-    public static PixelImage shadowTexture = GameState.FIPANJLPFGK("/mainImage/shadowBig.png");
-    public static PixelImage hpBarTexture = GameState.FIPANJLPFGK("/mainImage/myTexture2dmobHP.png");
+    public static PixelImage shadowTexture = GameState.LoadImage("/mainImage/shadowBig.png");
+    public static PixelImage hpBarTexture = GameState.LoadImage("/mainImage/myTexture2dmobHP.png");
 
     public Monster2(int id, short x, short y, int typeIndex, long hp, long maxHp, int level) {
         this.Uid = id;
@@ -176,7 +176,7 @@ public class Monster2 : Monster, IScreenRegion {
         String path = "/x" + UiPainter.Scale + "/effectdata/" + 108 + "/data";
         try {
             notice.LoadFile2(path);
-            notice.Image = GameState.FIPANJLPFGK("/effectdata/" + 108 + "/img.png");
+            notice.Image = GameState.LoadImage("/effectdata/" + 108 + "/img.png");
         } catch (Exception) {
             GameClient3.GetInstance().AADFBAGBONP(this.TypeIndex);
         }

@@ -177,7 +177,7 @@ public class PathAgent {
 		
 		// Each gap is divided by 7 with truncation toward zero before the MathUtil calls, so any
 		// gap from -6 to 6 reaches the helper as 0. The two results are compared with 1 and 0.
-		if(MathUtil.GJNPKILBBCN( (TargetX - CurrentX)/ 7) <= 1 && MathUtil.GPCCFGLJHCJ( (TargetY - CurrentY) / 7 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 7) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 7 ) <= 0 ){
 			// Both axes are set together, so the next call hits the -1 check.
 			CurrentX = TargetX;
 			CurrentY = TargetY;
@@ -357,7 +357,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.EBKEPICAJFF( (TargetX - CurrentX)/ 7) <= 0 && MathUtil.NFGIOKINHNE( (TargetY - CurrentY) / divisor ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 7) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / divisor ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -401,7 +401,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.MBOHBKKAPND( (TargetX - CurrentX)/ 2) <= 1 && MathUtil.EFBMHBIGJAA( (TargetY - CurrentY) / divisor) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 2) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / divisor) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -444,7 +444,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.EPIGLOLMMGI( (TargetX - CurrentX)/ divisor) <= 0 && MathUtil.GPCCFGLJHCJ( (TargetY - CurrentY) / 8 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ divisor) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 8 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -529,7 +529,7 @@ public class PathAgent {
 		
 		// Gaps are truncated by 4 and 3 before the tests, so X gaps from -3 to 3 and Y gaps from
 		// -2 to 2 reach the helpers as 0.
-		if(MathUtil.KLPCOKCFNBC( (TargetX - CurrentX)/ 4) <= 0 && MathUtil.EPIGLOLMMGI( (TargetY - CurrentY) / 3 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 4) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 3 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -587,7 +587,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.OHMCGCIEKIE( (TargetX - CurrentX)/ divisor) <= 1 && MathUtil.OHMCGCIEKIE( (TargetY - CurrentY) / 1 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ divisor) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 1 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -641,7 +641,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.GPCCFGLJHCJ( (TargetX - CurrentX)/ 4) <= 0 && MathUtil.JMFGMJNAPBF( (TargetY - CurrentY) / 5 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 4) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 5 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -687,7 +687,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.KCMDCFJJMHE( (TargetX - CurrentX)/ 6) <= 1 && MathUtil.EBKEPICAJFF( (TargetY - CurrentY) / 3 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 6) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 3 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -801,7 +801,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.NJFFADPJCLC( (TargetX - CurrentX)/ divisor) <= 1 && MathUtil.GDOHDBAHFBN( (TargetY - CurrentY) / 2 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ divisor) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 2 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -848,7 +848,7 @@ public class PathAgent {
 		
 		// Uses the same MathUtil helper on both axes; each gap is halved with truncation and the
 		// result compared with 1.
-		if(MathUtil.GJNPKILBBCN( (TargetX - CurrentX)/ 2) <= 1 && MathUtil.GJNPKILBBCN( (TargetY - CurrentY) / 2 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 2) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 2 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -957,7 +957,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.GPCCFGLJHCJ( (TargetX - CurrentX)/ divisor) <= 1 && MathUtil.GPCCFGLJHCJ( (TargetY - CurrentY) / 3 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ divisor) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 3 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1053,7 +1053,7 @@ public class PathAgent {
 		
 		// The X gap reaches its helper undivided, while the Y gap is truncated by 6, so Y gaps
 		// from -5 to 5 arrive as 0.
-		if(MathUtil.MMDAAMIBIDF( (TargetX - CurrentX)/ 1) <= 1 && MathUtil.GDOHDBAHFBN( (TargetY - CurrentY) / 6 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 1) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 6 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1091,7 +1091,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.GPCCFGLJHCJ( (TargetX - CurrentX)/ 1) <= 1 && MathUtil.MCBPHCHMFKH( (TargetY - CurrentY) / divisor ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 1) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / divisor ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1197,7 +1197,7 @@ public class PathAgent {
 		}
 		
 		// Both gaps are truncated by 5, so gaps from -4 to 4 reach the helpers as 0.
-		if(MathUtil.OHMCGCIEKIE( (TargetX - CurrentX)/ 5) <= 0 && MathUtil.DIBJJEIPEFE( (TargetY - CurrentY) / 5 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 5) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 5 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1269,7 +1269,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.KCMDCFJJMHE( (TargetX - CurrentX)/ 3) <= 0 && MathUtil.DIBJJEIPEFE( (TargetY - CurrentY) / 7 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 3) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 7 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1314,7 +1314,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.GMCLIOPCJHD( (TargetX - CurrentX)/ 3) <= 1 && MathUtil.MCBPHCHMFKH( (TargetY - CurrentY) / 1 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 3) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 1 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1351,7 +1351,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.LAFNDBCIEGC( (TargetX - CurrentX)/ 7) <= 1 && MathUtil.ELEPMLMJEJA( (TargetY - CurrentY) / divisor ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 7) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / divisor ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1393,7 +1393,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.LAFNDBCIEGC( (TargetX - CurrentX)/ 1) <= 1 && MathUtil.GJNPKILBBCN( (TargetY - CurrentY) / 7 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 1) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 7 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1436,7 +1436,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.ELEPMLMJEJA( (TargetX - CurrentX)/ 1) <= 1 && MathUtil.OHMCGCIEKIE( (TargetY - CurrentY) / divisor ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 1) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / divisor ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1534,7 +1534,7 @@ public class PathAgent {
 		
 		// Gaps are truncated by 7 and 3, so X gaps from -6 to 6 and Y gaps from -2 to 2 reach the
 		// helpers as 0.
-		if(MathUtil.BLBDIMBFAAI( (TargetX - CurrentX)/ 7) <= 0 && MathUtil.AAIBPDOIADI( (TargetY - CurrentY) / 3 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 7) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 3 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1631,7 +1631,7 @@ public class PathAgent {
 		
 		// The same helper checks both axes, with X truncated by 5 and Y by 3, and each result
 		// compared with 1.
-		if(MathUtil.NJFFADPJCLC( (TargetX - CurrentX)/ 5) <= 1 && MathUtil.NJFFADPJCLC( (TargetY - CurrentY) / 3 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 5) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 3 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1670,7 +1670,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.EPIGLOLMMGI( (TargetX - CurrentX)/ 8) <= 1 && MathUtil.AAIBPDOIADI( (TargetY - CurrentY) / 5 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 8) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 5 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1706,7 +1706,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.JMPIDFMKPHA( (TargetX - CurrentX)/ divisor) <= 0 && MathUtil.NJBAJLCBKCB( (TargetY - CurrentY) / divisor ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ divisor) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / divisor ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1762,7 +1762,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.NFGIOKINHNE( (TargetX - CurrentX)/ 4) <= 0 && MathUtil.KLPCOKCFNBC( (TargetY - CurrentY) / 6 ) <= 1 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 4) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 6 ) <= 1 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1819,7 +1819,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.LAFNDBCIEGC( (TargetX - CurrentX)/ 2) <= 0 && MathUtil.DIBJJEIPEFE( (TargetY - CurrentY) / 1 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 2) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 1 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1883,7 +1883,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.KCMDCFJJMHE( (TargetX - CurrentX)/ 8) <= 1 && MathUtil.NFCOALMCFEG( (TargetY - CurrentY) / 4 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 8) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 4 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -1940,7 +1940,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.JMPIDFMKPHA( (TargetX - CurrentX)/ 7) <= 1 && MathUtil.GJNPKILBBCN( (TargetY - CurrentY) / 6 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 7) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 6 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -2030,7 +2030,7 @@ public class PathAgent {
 			return -1;
 		}
 		
-		if(MathUtil.KLPCOKCFNBC( (TargetX - CurrentX)/ 6) <= 1 && MathUtil.EBKEPICAJFF( (TargetY - CurrentY) / 5 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 6) <= 1 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 5 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 
@@ -2162,7 +2162,7 @@ public class PathAgent {
 		
 		// Both gaps are truncated by 5 before the tests, so gaps from -4 to 4 reach the helpers as
 		// 0.
-		if(MathUtil.OHMCGCIEKIE( (TargetX - CurrentX)/ 5) <= 0 && MathUtil.DBNBGNBKGPK( (TargetY - CurrentY) / 5 ) <= 0 ){
+		if(MathUtil.AbsoluteValue( (TargetX - CurrentX)/ 5) <= 0 && MathUtil.AbsoluteValue( (TargetY - CurrentY) / 5 ) <= 0 ){
 			CurrentX = TargetX;
 			CurrentY = TargetY;
 

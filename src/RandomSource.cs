@@ -12,15 +12,4 @@ public class RandomSource : Random
     public int NextInt(int limit) { return Next(limit); }
     public int DBDLELNJDDG() { return NextInt(); }
     public int DBDLELNJDDG(int limit) { return Next(limit); }
-    public int MIMLNGCPNMB() { return NextInt(); }
-    public int KLCKEDECGIM() { return NextInt(); }
-    public int PBEIMFKONJL() { return NextInt(); }
-    public int KKBJLLIIDPN() { return NextInt(); }
-    public int HHMPDMJOADL(int limit) { return Next(limit); }
-    public int EAFPGCAMCAD(int limit) { return Next(limit); }
-    public int EPIKNCNCFDG(int limit) { return Next(limit); }
-    public int EMCFHLCBNEJ(int limit) { return Next(limit); }
-    public int MLCDDDAJPIJ(int limit) { return Next(limit); }
-    public int DGNGIEHNGAG(int limit) { return Next(limit); }
-    public int HLELDHABDFD(int limit) { return Next(limit); }
 }

@@ -807,7 +807,7 @@ public class TextInputField : IValueNotifier
         // The texture is loaded once and shared by every field.
         if (KeyboardTexture == null)
         {
-            KeyboardTexture = GameState.FIPANJLPFGK("/mainImage/myTexture2dtf.png");
+            KeyboardTexture = GameState.LoadImage("/mainImage/myTexture2dtf.png");
         }
     }
 

@@ -129,7 +129,7 @@ public class TileMapRenderer
 	/// <summary>
 	/// Runs in the class's static initialiser. LoadTextureImages may load the same path again.
 	/// </summary>
-	public static PixelImage LightImage = GameState.FIPANJLPFGK("/bg/light.png");
+	public static PixelImage LightImage = GameState.LoadImage("/bg/light.png");
 
 	public static int RowCount = 2;
 
@@ -1155,10 +1155,10 @@ public class TileMapRenderer
 
 	public static void LoadTextureImages()
 	{
-		TileMapRenderer.TextureImage = GameState.FIPANJLPFGK("/mainImage/myTexture2dbong.png");
+		TileMapRenderer.TextureImage = GameState.LoadImage("/mainImage/myTexture2dbong.png");
 		if (UiPainter.Scale != 1 && !Main.isIpod && !Main.isIphone4)
 		{
-			TileMapRenderer.LightImage = GameState.FIPANJLPFGK("/bg/light.png");
+			TileMapRenderer.LightImage = GameState.LoadImage("/bg/light.png");
 		}
 	}
 
@@ -1192,23 +1192,23 @@ public class TileMapRenderer
 	{
 		if (TileMapRenderer.SolidTileImage == null)
 		{
-			TileMapRenderer.SolidTileImage = GameState.JAFMFICLOJJ("/tWater/wtf.png");
+			TileMapRenderer.SolidTileImage = GameState.LoadImage("/tWater/wtf.png");
 		}
 		if (TileMapRenderer.ChatTileImage == null)
 		{
-			TileMapRenderer.ChatTileImage = GameState.JAFMFICLOJJ("/tWater/twtf.png");
+			TileMapRenderer.ChatTileImage = GameState.LoadImage("/tWater/twtf.png");
 		}
 		if (TileMapRenderer.WebsiteTileImage == null)
 		{
-			TileMapRenderer.WebsiteTileImage = GameState.JAFMFICLOJJ("/tWater/wts.png");
+			TileMapRenderer.WebsiteTileImage = GameState.LoadImage("/tWater/wts.png");
 		}
 		if (TileMapRenderer.DownloadTileImage == null)
 		{
-			TileMapRenderer.DownloadTileImage = GameState.JAFMFICLOJJ("/tWater/wtsN.png");
+			TileMapRenderer.DownloadTileImage = GameState.LoadImage("/tWater/wtsN.png");
 		}
 		if (TileMapRenderer.ServerTileImage == null)
 		{
-			TileMapRenderer.ServerTileImage = GameState.JAFMFICLOJJ("/tWater/wtsN2.png");
+			TileMapRenderer.ServerTileImage = GameState.LoadImage("/tWater/wtsN2.png");
 		}
 		GameHelper.ReleaseMemory();
 	}
@@ -1260,13 +1260,13 @@ public class TileMapRenderer
 			if (UiPainter.Scale == 1)
 			{
 				TileMapRenderer.TileImages = new PixelImage[1];
-				TileMapRenderer.TileImages[0] = GameState.FIPANJLPFGK("/t/" + TileMapRenderer.CurrentLevel.ToString() + ".png");
+				TileMapRenderer.TileImages[0] = GameState.LoadImage("/t/" + TileMapRenderer.CurrentLevel.ToString() + ".png");
 				return;
 			}
 			TileMapRenderer.TileImages = new PixelImage[100];
 			for (int i = 0; i < TileMapRenderer.TileImages.Length; i++)
 			{
-				TileMapRenderer.TileImages[i] = GameState.FIPANJLPFGK("/t/" + TileMapRenderer.CurrentLevel.ToString() + "/" + (i + 1).ToString() + ".png");
+				TileMapRenderer.TileImages[i] = GameState.LoadImage("/t/" + TileMapRenderer.CurrentLevel.ToString() + "/" + (i + 1).ToString() + ".png");
 			}
 			return;
 		}
@@ -1298,25 +1298,25 @@ public class TileMapRenderer
 				{
 					text = "/t/" + TileMapRenderer.CurrentLevel.ToString() + "/t_0" + (k + 1).ToString();
 				}
-				TileMapRenderer.TileImages[k] = GameState.FIPANJLPFGK(text);
+				TileMapRenderer.TileImages[k] = GameState.LoadImage(text);
 			}
 			return;
 		}
 		// First tries the numbered set beginning with $1.png, and if that exists loads all 100
 		// images. Otherwise it falls back to a single strip image. If neither is found, TileImages
 		// keeps its previous value.
-		image = GameState.JAFMFICLOJJ("/t/" + TileMapRenderer.CurrentLevel.ToString() + "$1.png");
+		image = GameState.LoadImage("/t/" + TileMapRenderer.CurrentLevel.ToString() + "$1.png");
 		if (image != null)
 		{
 			SaveStorage.DeleteFileByName("x" + UiPainter.Scale.ToString() + "t" + TileMapRenderer.CurrentLevel.ToString());
 			TileMapRenderer.TileImages = new PixelImage[100];
 			for (int l = 0; l < TileMapRenderer.TileImages.Length; l++)
 			{
-				TileMapRenderer.TileImages[l] = GameState.JAFMFICLOJJ("/t/" + TileMapRenderer.CurrentLevel.ToString() + "$" + (l + 1).ToString() + ".png");
+				TileMapRenderer.TileImages[l] = GameState.LoadImage("/t/" + TileMapRenderer.CurrentLevel.ToString() + "$" + (l + 1).ToString() + ".png");
 			}
 			return;
 		}
-		image = GameState.JAFMFICLOJJ("/t/" + TileMapRenderer.CurrentLevel.ToString() + ".png");
+		image = GameState.LoadImage("/t/" + TileMapRenderer.CurrentLevel.ToString() + ".png");
 		if (image != null)
 		{
 			SaveStorage.DeleteFileByName("$");
