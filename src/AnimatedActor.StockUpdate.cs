@@ -63,7 +63,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier
                 {
                     (!this.IsComplete) ? (this.CurrentCount.ToString() + "/" + this.MaxCount.ToString()) : GameCommandMenu.IJHBCCKBPDK,
                     TextTimeHelpers.FormatClockTimeA(this.Stamina)
-                }, this.LENGECLCDMO, this.JAECGLFAGAC - 20 - SpriteCache.HeaderTable[this.Level][4]);
+                }, this.PosX, this.PosY - 20 - SpriteCache.HeaderTable[this.Level][4]);
             }
             else if (this.CurrentCount == this.MaxCount && !this.IsComplete)
             {
@@ -71,7 +71,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier
                 {
                     GameCommandMenu.MDLJNOKHAKJ,
                     this.CurrentCount.ToString() + "/" + this.MaxCount.ToString()
-                }, this.LENGECLCDMO, this.JAECGLFAGAC - 20 - SpriteCache.HeaderTable[this.Level][4]);
+                }, this.PosX, this.PosY - 20 - SpriteCache.HeaderTable[this.Level][4]);
             }
         }
         if (this.Stamina >= 0 && this.CurrentCount < this.MaxCount || (this.Stamina >= 0 && this.IsComplete))
@@ -84,7 +84,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier
             this.Dialog.IsVisible = false;
             // The index CurrentCount - 1 is read before the decrement, placing the burst at the
             // top item, so CurrentCount must be at least 1 here.
-            Creep.SpawnPositionedBurstSimple(98, this.LENGECLCDMO + this.OffsetsX[this.CurrentCount - 1] - SpriteCache.HeaderTable[this.Level][3] / 2, this.JAECGLFAGAC + this.OffsetsY[this.CurrentCount - 1] - SpriteCache.HeaderTable[this.Level][4], 1);
+            Creep.SpawnPositionedBurstSimple(98, this.PosX + this.OffsetsX[this.CurrentCount - 1] - SpriteCache.HeaderTable[this.Level][3] / 2, this.PosY + this.OffsetsY[this.CurrentCount - 1] - SpriteCache.HeaderTable[this.Level][4], 1);
             this.CurrentCount--;
             if (GameState.FrameCount % 2 == 0)
             {

@@ -60,8 +60,8 @@ public partial class AnimationPlayer
                         case 4:
                             // Follows the owner each tick, so the effect moves with the player
                             // while its frames play.
-                            PosX = Owner.LENGECLCDMO;
-                            PosY = Owner.JAECGLFAGAC;
+                            PosX = Owner.PosX;
+                            PosY = Owner.PosY;
                             if (FrameIndex < Frames.Length)
                             {
                                 FrameIndex++;
@@ -70,26 +70,26 @@ public partial class AnimationPlayer
                             break;
                         case 5:
                             // Places the effect beside the owner according to its facing. With
-                            // LENGECLCDMO at 200, a BCHNHEAMOFN value of 1 gives PosX 116; any
+                            // the owner's PosX at 200, a BCHNHEAMOFN value of 1 gives PosX 116; any
                             // other value gives 288 and Direction 0 for nonzero values. PosY is
-                            // 116 below or 50 above JAECGLFAGAC, depending on BCNKOANINNC.
+                            // 116 below or 50 above the owner's PosY, depending on BCNKOANINNC.
                             Direction = Owner.BCHNHEAMOFN != 0 ? 0 : 1;
                             if (Owner.BCHNHEAMOFN == 1)
                             {
-                                PosX = Owner.LENGECLCDMO - 84;
+                                PosX = Owner.PosX - 84;
                             }
                             else
                             {
-                                PosX = Owner.LENGECLCDMO + 88;
+                                PosX = Owner.PosX + 88;
                             }
 
                             if (Owner.BCNKOANINNC == 0)
                             {
-                                PosY = Owner.JAECGLFAGAC - -116;
+                                PosY = Owner.PosY - -116;
                             }
                             else
                             {
-                                PosY = Owner.JAECGLFAGAC - 50;
+                                PosY = Owner.PosY - 50;
                             }
 
                             if (FrameIndex < Frames.Length)
@@ -112,8 +112,8 @@ public partial class AnimationPlayer
                             // so, it jumps to EndFrame and sets IsReversed so the remaining frames
                             // play out.
                             if (
-                                MathTables.InsideRectInclusive(PosX - 108, PosY - -77, 51, 84, Player.GetLocal().LENGECLCDMO,
-                                    Player.GetLocal().JAECGLFAGAC) && FrameIndex > StartFrame &&
+                                MathTables.InsideRectInclusive(PosX - 108, PosY - -77, 51, 84, Player.GetLocal().PosX,
+                                    Player.GetLocal().PosY) && FrameIndex > StartFrame &&
                                 FrameIndex < EndFrame)
                             {
                                 if (FrameIndex < EndFrame)
@@ -460,8 +460,8 @@ public partial class AnimationPlayer
                     switch (Behavior)
                     {
                         case 4:
-                            PosX = Owner.LENGECLCDMO;
-                            PosY = Owner.JAECGLFAGAC;
+                            PosX = Owner.PosX;
+                            PosY = Owner.PosY;
                             if (FrameIndex < Frames.Length)
                             {
                                 FrameIndex++;
@@ -472,20 +472,20 @@ public partial class AnimationPlayer
                             Direction = Owner.BCHNHEAMOFN != 0 ? 0 : 1;
                             if (Owner.BCHNHEAMOFN == 1)
                             {
-                                PosX = Owner.LENGECLCDMO - -25;
+                                PosX = Owner.PosX - -25;
                             }
                             else
                             {
-                                PosX = Owner.LENGECLCDMO + -34;
+                                PosX = Owner.PosX + -34;
                             }
 
                             if (Owner.BCNKOANINNC == 0)
                             {
-                                PosY = Owner.JAECGLFAGAC - -116;
+                                PosY = Owner.PosY - -116;
                             }
                             else
                             {
-                                PosY = Owner.JAECGLFAGAC - -53;
+                                PosY = Owner.PosY - -53;
                             }
 
                             if (FrameIndex < Frames.Length)
@@ -508,8 +508,8 @@ public partial class AnimationPlayer
                             // clears IsReversed.
                             if (
                                 MathTables.InsideRectOpen(PosX - -84, PosY - 22, CollisionSpan, 122,
-                                    Player.GetLocal().LENGECLCDMO,
-                                    Player.GetLocal().JAECGLFAGAC) && FrameIndex > StartFrame &&
+                                    Player.GetLocal().PosX,
+                                    Player.GetLocal().PosY) && FrameIndex > StartFrame &&
                                 FrameIndex < EndFrame)
                             {
                                 if (FrameIndex < EndFrame)

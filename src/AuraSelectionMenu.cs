@@ -246,9 +246,9 @@ bodyIndex = DigitMap[SelectedIndex][SelectedSubIndex];
 firstIndex = FirstSlots[SelectedIndex];
 rightIndex = RightSlots[SelectedIndex];
 painter.DrawTexture(TileMapRenderer.TextureImage, originX, originY + offsetY, 3);
-mainSet = Level.EIJCDFOPIBF[bodyIndex];
-firstSet = Level.EIJCDFOPIBF[firstIndex];
-rightSet = Level.EIJCDFOPIBF[rightIndex];
+mainSet = Level.TileSets[bodyIndex];
+firstSet = Level.TileSets[firstIndex];
+rightSet = Level.TileSets[rightIndex];
 // Each entry of Player.Offsets[frameIndex][part] holds a tile index, an x offset and a y offset.
 // The y offset is subtracted, and the tile's own JICKNJAEIBP and PIKAFAFDCHE are added on top.
 SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[frameIndex][0][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][0][1] + mainSet.Tiles[Player.Offsets[frameIndex][0][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][0][2] + mainSet.Tiles[Player.Offsets[frameIndex][0][0]].PIKAFAFDCHE + offsetY, 0, 0);

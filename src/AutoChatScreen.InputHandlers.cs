@@ -152,11 +152,11 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 				for (int j = 1; j < Slots.Length; j++)
 				{
 					MenuItem.DrawGridFrame(painter, originX[j] + 110, originY[j] + offsetY, layoutOffsets[3], -87, 53, true);
-					// Each entry is layered from three TileSets in Level.EIJCDFOPIBF, picked by
+					// Each entry is layered from three TileSets in Level.TileSets, picked by
 					// its Kind, Slot and Rank.
-					TileSet obj = Level.EIJCDFOPIBF[Slots[j].Kind];
-					TileSet obj2 = Level.EIJCDFOPIBF[Slots[j].Slot];
-					TileSet obj3 = Level.EIJCDFOPIBF[Slots[j].Rank];
+					TileSet obj = Level.TileSets[Slots[j].Kind];
+					TileSet obj2 = Level.TileSets[Slots[j].Slot];
+					TileSet obj3 = Level.TileSets[Slots[j].Rank];
 					// Player.Offsets[layoutIndex] supplies the tile index and the x/y offsets for
 					// each layer. The tile's own JICKNJAEIBP and PIKAFAFDCHE are then added, and
 					// the y offset is subtracted, so a larger value moves the layer up.
@@ -436,9 +436,9 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 				for (int j = 0; j < Slots.Length; j++)
 				{
 					MenuItem.DrawGridFrame(painter, originX[j] - 20, originY[j] + offsetY, layoutOffsets[2], 60, 16777215, false);
-					TileSet obj = Level.EIJCDFOPIBF[Slots[j].Kind];
-					TileSet obj2 = Level.EIJCDFOPIBF[Slots[j].Slot];
-					TileSet obj3 = Level.EIJCDFOPIBF[Slots[j].Rank];
+					TileSet obj = Level.TileSets[Slots[j].Kind];
+					TileSet obj2 = Level.TileSets[Slots[j].Slot];
+					TileSet obj3 = Level.TileSets[Slots[j].Rank];
 					SpriteCache.DrawSlot(painter, (int)obj.Tiles[Player.Offsets[layoutIndex][0][0]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][0][1] + obj.Tiles[Player.Offsets[layoutIndex][0][0]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][0][2] + obj.Tiles[Player.Offsets[layoutIndex][0][0]].PIKAFAFDCHE, 0, 0);
 					SpriteCache.DrawSlot(painter, (int)obj2.Tiles[Player.Offsets[layoutIndex][1][0]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][1][1] + obj2.Tiles[Player.Offsets[layoutIndex][1][0]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][1][2] + obj2.Tiles[Player.Offsets[layoutIndex][1][0]].PIKAFAFDCHE, 0, 0);
 					SpriteCache.DrawSlot(painter, (int)obj3.Tiles[Player.Offsets[layoutIndex][2][0]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][2][1] + obj3.Tiles[Player.Offsets[layoutIndex][2][0]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][2][2] + obj3.Tiles[Player.Offsets[layoutIndex][2][0]].PIKAFAFDCHE, 0, 0);

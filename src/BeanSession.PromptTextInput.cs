@@ -311,7 +311,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			painter.SetColorFromInt((i != SelectedIndex) ? 9993045 : 9541120);
 			painter.FillRect(iconX, iconY, iconWidth, iconHeight);
 			// ButtonSlots supplies the row data at the same index. SlotIndex -1 means a tile from
-			// Level.EIJCDFOPIBF[info.Id] is drawn instead, anchored at the bottom and flipped
+			// Level.TileSets[info.Id] is drawn instead, anchored at the bottom and flipped
 			// horizontally.
 			ImageInfo info = (ImageInfo)ButtonSlots.PeekItem(i);
 			if (info.SlotIndex != -1)
@@ -320,7 +320,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			else
 			{
-				TileSet tileSet = Level.EIJCDFOPIBF[info.Id];
+				TileSet tileSet = Level.TileSets[info.Id];
 				SpriteCache.DrawSlot(painter, tileSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, iconX + tileSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, iconY + rowHeight - 1, 0, UiPainter.AnchorBottom | UiPainter.FlagFlipX);
 			}
 			// The clip is set again with OriginY + ScrollOffset, matching the earlier
@@ -379,7 +379,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			else
 			{
-				TileSet tileSet = Level.EIJCDFOPIBF[element.Effect.AvatarId];
+				TileSet tileSet = Level.TileSets[element.Effect.AvatarId];
 				SpriteCache.DrawSlot(painter, tileSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, iconX + tileSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, iconY + 3 + tileSet.Tiles[Player.Offsets[0][0][0]].PIKAFAFDCHE, 0, 0);
 			}
 			painter.SetClipRect(OriginX, OriginY + ScrollOffset, Width, Height2);
@@ -387,12 +387,12 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// JMIEHDCBFII for both.
 			if (element.IsHighlighted)
 			{
-				TextRenderer.ECHBIENAMBD.DKKDPGCBPAA(painter, element.Effect.JKBMFHDFGPE, rowX + 5, rowY, 0);
+				TextRenderer.ECHBIENAMBD.DKKDPGCBPAA(painter, element.Effect.Name, rowX + 5, rowY, 0);
 				TextRenderer.EFCPKMGAFGO.DKKDPGCBPAA(painter, element.Label, rowX + 5, rowY + 11, 0);
 			}
 			else
 			{
-				TextRenderer.JMIEHDCBFII.DKKDPGCBPAA(painter, element.Effect.JKBMFHDFGPE, rowX + 5, rowY, 0);
+				TextRenderer.JMIEHDCBFII.DKKDPGCBPAA(painter, element.Effect.Name, rowX + 5, rowY, 0);
 				TextRenderer.JMIEHDCBFII.DKKDPGCBPAA(painter, element.Label, rowX + 5, rowY + 11, 0);
 			}
 		}

@@ -189,7 +189,6 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// <summary>
     /// The message handler's name for ItemList, into which it chains a server menu.
     /// </summary>
-    public ObjectList IIDGFBCENAA { get { return ItemList; } }
 
     /// <summary>
     /// Tab label sets by Mode; SetupLayout takes ButtonLabels from the entry of the current Mode.

@@ -73,7 +73,7 @@ public class BossSpawnAlert
 			renderer = TextRenderer.LAIBJKIHANI;
 			for (int i = 0; i < Level.INNBLPFMHJH.ItemCount(); i++)
 			{
-				if (((Player)Level.INNBLPFMHJH.GetItem(i)).JKBMFHDFGPE.Equals(this.BossName))
+				if (((Player)Level.INNBLPFMHJH.GetItem(i)).Name.Equals(this.BossName))
 				{
 					renderer = TextRenderer.KNBMAIIPIJL;
 					break;

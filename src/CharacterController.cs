@@ -166,16 +166,16 @@ public class CharacterController
 			// steps and the easing smooths them.
 			if (GameState.FrameCount % 3 == 0)
 			{
-				// Targets 20 px to one side of the player's screen X (LENGECLCDMO minus
+				// Targets 20 px to one side of the player's screen X (PosX minus
 				// OALOLHGFCID), on the side given by BCHNHEAMOFN; any value other than 1 or -1
 				// keeps the old TargetX.
 				if (Player.GetLocal().BCHNHEAMOFN == 1)
 				{
-					TargetX = Player.GetLocal().LENGECLCDMO - 20 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().PosX - 20 - Level.OALOLHGFCID;
 				}
 				if (Player.GetLocal().BCHNHEAMOFN == -1)
 				{
-					TargetX = Player.GetLocal().LENGECLCDMO + 20 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().PosX + 20 - Level.OALOLHGFCID;
 				}
 				// Pushes the target in from the edges by half the wrap width: TargetX 10 with
 				// WrapWidth 120 becomes 70.
@@ -189,7 +189,7 @@ public class CharacterController
 				}
 				// Aims 40 px above the player, but never higher than leaves room for the lines: 3
 				// lines give a minimum TargetY of (3+1)*12+10 = 58.
-				TargetY = Player.GetLocal().JAECGLFAGAC - 40 - Level.OLBFLMHFDEP;
+				TargetY = Player.GetLocal().PosY - 40 - Level.OLBFLMHFDEP;
 				if (Session.TextLines != null && TargetY < (Session.TextLines.Length + 1) * 12 + 10)
 				{
 					TargetY = (Session.TextLines.Length + 1) * 12 + 10;
@@ -216,7 +216,7 @@ public class CharacterController
 					}
 				}
 			}
-			if (CurrentX > Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID)
+			if (CurrentX > Player.GetLocal().PosX - Level.OALOLHGFCID)
 			{
 				FacingDirection = -1;
 			}
@@ -287,7 +287,7 @@ public class CharacterController
 				if (Session.FrameCounter == Session.CurrentMessage.Duration)
 				{
 					TargetY = -40;
-					TargetX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
+					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
 				}
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 20)
 				{
@@ -312,7 +312,7 @@ public class CharacterController
 				{
 					IsPaused = true;
 					TargetY = -40;
-					TargetX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
+					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
 					Session.FrameCounter = 0;
 					Session.MessageQueue.EBGAJPJGJCI();
 					Session.TextLines = null;
@@ -370,7 +370,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 1;
-			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 25 : -96);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 25 : -96);
 		}
 		// Unpausing lets the next update retarget toward the player.
 		IsPaused = false;
@@ -422,11 +422,11 @@ public class CharacterController
 			{
 				if (Player.GetLocal().BCHNHEAMOFN == 1)
 				{
-					TargetX = Player.GetLocal().LENGECLCDMO - -33 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().PosX - -33 - Level.OALOLHGFCID;
 				}
 				if (Player.GetLocal().BCHNHEAMOFN == -1)
 				{
-					TargetX = Player.GetLocal().LENGECLCDMO + 106 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().PosX + 106 - Level.OALOLHGFCID;
 				}
 				if (TargetX <= 6)
 				{
@@ -436,7 +436,7 @@ public class CharacterController
 				{
 					TargetX -= Session.WrapWidth / 8;
 				}
-				TargetY = Player.GetLocal().JAECGLFAGAC - 16 - Level.OLBFLMHFDEP;
+				TargetY = Player.GetLocal().PosY - 16 - Level.OLBFLMHFDEP;
 				if (Session.TextLines != null && TargetY < (Session.TextLines.Length + 0) * -101 + 48)
 				{
 					TargetY = (Session.TextLines.Length + 1) * 19 + -36;
@@ -460,7 +460,7 @@ public class CharacterController
 					}
 				}
 			}
-			if (CurrentX > Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID)
+			if (CurrentX > Player.GetLocal().PosX - Level.OALOLHGFCID)
 			{
 				FacingDirection = -1;
 			}
@@ -524,7 +524,7 @@ public class CharacterController
 				if (Session.FrameCounter == Session.CurrentMessage.Duration)
 				{
 					TargetY = -61;
-					TargetX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? 28 : -96);
+					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? 28 : -96);
 				}
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 100)
 				{
@@ -547,7 +547,7 @@ public class CharacterController
 				{
 					IsPaused = false;
 					TargetY = 12;
-					TargetX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -115 : 14);
+					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -115 : 14);
 					Session.FrameCounter = 1;
 					Session.MessageQueue.EBGAJPJGJCI();
 					Session.TextLines = null;
@@ -732,7 +732,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? -80 : 31);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? -80 : 31);
 		}
 		IsPaused = false;
 	}
@@ -847,7 +847,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 1)
 		{
 			CurrentY = 1;
-			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? 49 : 34);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? 49 : 34);
 		}
 		IsPaused = true;
 	}
@@ -924,7 +924,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -10 : 66);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -10 : 66);
 		}
 		IsPaused = false;
 	}
@@ -1049,7 +1049,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 1)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
 		}
 		IsPaused = false;
 	}

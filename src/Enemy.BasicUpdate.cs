@@ -52,20 +52,20 @@ public partial class Enemy {
         }
       }
       // Carries the player 44 px above PosY and stores the enemy's position relative to
-      // Level.IAKNMBNJJEN and Level.GPGOEBMFFDI.
+      // Level.CameraMarginX and Level.CameraMarginY.
       if (IsPlayerOwned && Side == 0 && Player.GetLocal ().CFAGFDMCJHJ) {
-        Player.GetLocal ().LENGECLCDMO = PosX;
-        Player.GetLocal ().JAECGLFAGAC = PosY - 44;
+        Player.GetLocal ().PosX = PosX;
+        Player.GetLocal ().PosY = PosY - 44;
         Player.GetLocal ().EGDBACJIHBK = 6;
-        Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-        Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+        Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+        Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
         Level.EHFDFNELBFC.GGGPJMMCAFL = false;
       }
       // The null test comes first, so the later lookups never run on a missing unit; a found unit
       // is held 102 px below the enemy.
       if (Level.FindPlayer (TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer (TargetId).CFAGFDMCJHJ) {
-        Level.FindPlayer (TargetId).LENGECLCDMO = PosX;
-        Level.FindPlayer (TargetId).JAECGLFAGAC = PosY + 102;
+        Level.FindPlayer (TargetId).PosX = PosX;
+        Level.FindPlayer (TargetId).PosY = PosY + 102;
         Level.FindPlayer (TargetId).EGDBACJIHBK = 4;
       }
       // Acts only within 90 px of TargetY and where the tile at the enemy has flag 4.
@@ -154,8 +154,8 @@ public partial class Enemy {
           if (IsPlayerOwned) {
             Player.GetLocal ().CFAGFDMCJHJ = false;
           } else if (Level.FindPlayer (TargetId) != null) {
-            Level.FindPlayer (TargetId).LENGECLCDMO = PosX;
-            Level.FindPlayer (TargetId).JAECGLFAGAC = PosY;
+            Level.FindPlayer (TargetId).PosX = PosX;
+            Level.FindPlayer (TargetId).PosY = PosY;
             Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
           }
           CanShoot = true;
@@ -163,8 +163,8 @@ public partial class Enemy {
       }
       if (IsPlayerOwned) {
         if (Side == 0) {
-          Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-          Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+          Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+          Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
         }
         if (Side == 0) {
           Level.EHFDFNELBFC.GGGPJMMCAFL = true;
@@ -207,7 +207,7 @@ public partial class Enemy {
     // Skips drawing in full layout, or when PosX is outside the span from Level.OALOLHGFCID to
     // that value plus GameState.PPLAJJLOELD.
     if (Player.IsFullLayout || PosX < Level.OALOLHGFCID || PosX > Level.OALOLHGFCID + GameState.PPLAJJLOELD) return;
-    TileSet tileSet = Level.EIJCDFOPIBF[SpriteIndex];
+    TileSet tileSet = Level.TileSets[SpriteIndex];
     int offsetX, offsetY;
     offsetX = 1;
     offsetY = 1;

@@ -24,7 +24,7 @@ public partial class Enemy
         {
             return;
         }
-        TileSet a = Level.EIJCDFOPIBF[SpriteIndex];
+        TileSet a = Level.TileSets[SpriteIndex];
         // b and d are the horizontal and vertical offsets of the carried sprite, left at 1 for
         // stages other than 0, 1 and 6; for example, Stage 0 with Facing 0 draws it at PosX + 24,
         // PosY + 45.
@@ -153,14 +153,14 @@ public partial class Enemy
             }
             // For a player-owned Side 0 entity whose carried object has CFAGFDMCJHJ set, that
             // object is pinned 127 above PosY. The Level offsets are recomputed relative to
-            // IAKNMBNJJEN and GPGOEBMFFDI.
+            // CameraMarginX and CameraMarginY.
             if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
             {
-                Player.GetLocal().LENGECLCDMO = PosX;
-                Player.GetLocal().JAECGLFAGAC = PosY - 127;
+                Player.GetLocal().PosX = PosX;
+                Player.GetLocal().PosY = PosY - 127;
                 Player.GetLocal().EGDBACJIHBK = 4;
-                Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-                Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+                Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+                Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
                 Level.EHFDFNELBFC.GGGPJMMCAFL = true;
             }
             // For a Side 1 entity that is not player-owned, the level entity found by TargetId is
@@ -168,8 +168,8 @@ public partial class Enemy
             // made first.
             if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
             {
-                Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-                Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 101;
+                Level.FindPlayer(TargetId).PosX = PosX;
+                Level.FindPlayer(TargetId).PosY = PosY - 101;
                 Level.FindPlayer(TargetId).EGDBACJIHBK = 4;
             }
             // Landing branch, entered only when the tile at the current position carries flag 5
@@ -303,8 +303,8 @@ public partial class Enemy
                     }
                     else if (Level.FindPlayer(TargetId) != null)
                     {
-                        Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-                        Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+                        Level.FindPlayer(TargetId).PosX = PosX;
+                        Level.FindPlayer(TargetId).PosY = PosY;
                         Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
                     }
                     CanShoot = true;
@@ -316,8 +316,8 @@ public partial class Enemy
             {
                 if (Side == 0)
                 {
-                    Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-                    Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+                    Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+                    Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
                 }
                 if (Side == 0)
                 {
@@ -458,7 +458,7 @@ public partial class Enemy
         {
             return;
         }
-        TileSet a = Level.EIJCDFOPIBF[SpriteIndex];
+        TileSet a = Level.TileSets[SpriteIndex];
         // For example, Stage 1 with Facing 1 draws the carried sprite at PosX + 1, PosY + 43.
         int b = 0;
         int d = 0;

@@ -68,14 +68,14 @@ public partial class Enemy
 			}
 			// While the player's CFAGFDMCJHJ is set, the player is carried 91 units above PosY.
 			// Level.GDDJBKOMHIE and BDEMEPNJGCH receive the enemy position as offsets from
-			// Level.IAKNMBNJJEN and GPGOEBMFFDI.
+			// Level.CameraMarginX and CameraMarginY.
 			if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
 			{
-				Player.GetLocal().LENGECLCDMO = PosX;
-				Player.GetLocal().JAECGLFAGAC = PosY - 91;
+				Player.GetLocal().PosX = PosX;
+				Player.GetLocal().PosY = PosY - 91;
 				Player.GetLocal().EGDBACJIHBK = 4;
-				Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+				Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+				Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = true;
 			}
 			// The object is looked up by TargetId on every access. The null test comes first, and
@@ -83,8 +83,8 @@ public partial class Enemy
 			// it is missing.
 			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
 			{
-				Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-				Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 98;
+				Level.FindPlayer(TargetId).PosX = PosX;
+				Level.FindPlayer(TargetId).PosY = PosY - 98;
 				Level.FindPlayer(TargetId).EGDBACJIHBK = 4;
 			}
 			// Landing test: PosY must be within 43 units of TargetY, and the tile under PosX, PosY
@@ -214,8 +214,8 @@ public partial class Enemy
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-						Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+						Level.FindPlayer(TargetId).PosX = PosX;
+						Level.FindPlayer(TargetId).PosY = PosY;
 						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 					}
 					CanShoot = true;
@@ -227,8 +227,8 @@ public partial class Enemy
 			{
 				if (Side == 0)
 				{
-					Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-					Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+					Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+					Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
 				}
 				if (Side == 0)
 				{
@@ -301,7 +301,7 @@ public partial class Enemy
 		{
 			return;
 		}
-		TileSet tileSet = Level.EIJCDFOPIBF[SpriteIndex];
+		TileSet tileSet = Level.TileSets[SpriteIndex];
 		int offsetX = 1;
 		int offsetY = 0;
 		if (Stage == 0)
@@ -425,17 +425,17 @@ public partial class Enemy
 			}
 			if (IsPlayerOwned && Side == 1 && Player.GetLocal().CFAGFDMCJHJ)
 			{
-				Player.GetLocal().LENGECLCDMO = PosX;
-				Player.GetLocal().JAECGLFAGAC = PosY - -9;
+				Player.GetLocal().PosX = PosX;
+				Player.GetLocal().PosY = PosY - -9;
 				Player.GetLocal().EGDBACJIHBK = 6;
-				Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+				Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+				Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = false;
 			}
 			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
 			{
-				Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-				Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 7;
+				Level.FindPlayer(TargetId).PosX = PosX;
+				Level.FindPlayer(TargetId).PosY = PosY - 7;
 				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
 			}
 			if (MathTables.AbsoluteValue(PosY - TargetY) < 109 && TileMapRenderer.HasTileFlagsSafe(PosX, PosY, 5))
@@ -556,8 +556,8 @@ public partial class Enemy
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-						Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+						Level.FindPlayer(TargetId).PosX = PosX;
+						Level.FindPlayer(TargetId).PosY = PosY;
 						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 					}
 					CanShoot = false;
@@ -567,8 +567,8 @@ public partial class Enemy
 			{
 				if (Side == 0)
 				{
-					Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-					Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+					Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+					Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
 				}
 				if (Side == 1)
 				{

@@ -170,22 +170,22 @@ public partial class Enemy
 				}
 			}
 			// Carries the player 70 units above the object and stores the object's offset from
-			// Level.IAKNMBNJJEN and Level.GPGOEBMFFDI.
+			// Level.CameraMarginX and Level.CameraMarginY.
 			if (IsPlayerOwned && Side == 1 && Player.GetLocal().CFAGFDMCJHJ)
 			{
-				Player.GetLocal().LENGECLCDMO = PosX;
-				Player.GetLocal().JAECGLFAGAC = PosY - 70;
+				Player.GetLocal().PosX = PosX;
+				Player.GetLocal().PosY = PosY - 70;
 				Player.GetLocal().EGDBACJIHBK = 7;
-				Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+				Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+				Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = true;
 			}
 			// The null test comes first so the && short-circuits before the lookup result is
 			// dereferenced; the lookup is repeated on every access.
 			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 0 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
 			{
-				Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-				Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 109;
+				Level.FindPlayer(TargetId).PosX = PosX;
+				Level.FindPlayer(TargetId).PosY = PosY - 109;
 				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
 			}
 			if (MathTables.AbsoluteValue(PosY - TargetY) < 39 && TileMapRenderer.HasTileFlags(PosX, PosY, 4))
@@ -306,8 +306,8 @@ public partial class Enemy
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-						Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+						Level.FindPlayer(TargetId).PosX = PosX;
+						Level.FindPlayer(TargetId).PosY = PosY;
 						Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
 					}
 					CanShoot = false;
@@ -318,8 +318,8 @@ public partial class Enemy
 			{
 				if (Side == 0)
 				{
-					Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-					Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+					Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+					Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
 				}
 				if (Side == 0)
 				{
@@ -424,17 +424,17 @@ public partial class Enemy
 			// Here the player sits 106 units below the object (PosY minus -106).
 			if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
 			{
-				Player.GetLocal().LENGECLCDMO = PosX;
-				Player.GetLocal().JAECGLFAGAC = PosY - -106;
+				Player.GetLocal().PosX = PosX;
+				Player.GetLocal().PosY = PosY - -106;
 				Player.GetLocal().EGDBACJIHBK = 1;
-				Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-				Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+				Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+				Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
 				Level.EHFDFNELBFC.GGGPJMMCAFL = false;
 			}
 			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
 			{
-				Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-				Level.FindPlayer(TargetId).JAECGLFAGAC = PosY - 83;
+				Level.FindPlayer(TargetId).PosX = PosX;
+				Level.FindPlayer(TargetId).PosY = PosY - 83;
 				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
 			}
 			if (MathTables.AbsoluteMagnitude(PosY - TargetY) < -29 && TileMapRenderer.HasTileFlags(PosX, PosY, 1))
@@ -549,8 +549,8 @@ public partial class Enemy
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.FindPlayer(TargetId).LENGECLCDMO = PosX;
-						Level.FindPlayer(TargetId).JAECGLFAGAC = PosY;
+						Level.FindPlayer(TargetId).PosX = PosX;
+						Level.FindPlayer(TargetId).PosY = PosY;
 						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
 					}
 					CanShoot = false;
@@ -560,8 +560,8 @@ public partial class Enemy
 			{
 				if (Side == 0)
 				{
-					Level.GDDJBKOMHIE = PosX - Level.IAKNMBNJJEN;
-					Level.BDEMEPNJGCH = PosY - Level.GPGOEBMFFDI;
+					Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
+					Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
 				}
 				if (Side == 1)
 				{

@@ -119,8 +119,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -130,8 +130,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -141,8 +141,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -152,8 +152,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -163,8 +163,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -174,8 +174,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -185,8 +185,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -196,8 +196,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -207,8 +207,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -218,8 +218,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -229,8 +229,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -240,8 +240,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}
@@ -251,8 +251,8 @@ public class GameDialog
 		return new Player
 		{
 			AvatarId = value1,
-			EKEPOKAJGJH = value2,
-			AJAFOMBAGCE = value3,
+			BodyId = value2,
+			LegId = value3,
 			MAANCLDFFLN = value4
 		};
 	}

@@ -45,11 +45,11 @@ public partial class GameMessageHandler : IWidgetControl
                         if (menuCount > 1)
                         {
                             // Default text is hidden while the entries are chained into
-                            // GameState.Client.IIDGFBCENAA and restored by ResetTextActive after
+                            // GameState.Client.ItemList and restored by ResetTextActive after
                             // the loop. GameState.Client.BELJJAOMIBN() is called only once every
                             // button is in place.
                             TextBanner.HideDefaultText();
-                            ObjectList menuList = GameState.Client.IIDGFBCENAA;
+                            ObjectList menuList = GameState.Client.ItemList;
                             for (int i = 0; i < menuCount; i++)
                             {
                                 // Each entry is read as caption, then hint, then a short id. The
@@ -156,7 +156,7 @@ public partial class GameMessageHandler : IWidgetControl
                         Player.GetLocal().PEDDNNDEDOB = msg.GetHeaderMirror().ReadSByteOrThrow();
                         Player.GetLocal().EINPBFKJLIF = msg.GetHeaderSnapshot().ReadSByteOrThrow();
                         Player.GetLocal().AvatarId = msg.GetHeaderContainer().ReadInt16BigEndian();
-                        Player.GetLocal().JKBMFHDFGPE = msg.GetHeaderSet().ReadStringBlockPlain();
+                        Player.GetLocal().Name = msg.GetHeaderSet().ReadStringBlockPlain();
                         Player.GetLocal().CHBOIPFDMNN = msg.GetHeaderOwner().ReadSByteOrThrow();
                         Player.GetLocal().FDCJOPKNKFG = msg.GetHeaderVessel().ReadSByteOrThrow();
                         Player.GetLocal().AKEOOHJLNHJ = msg.GetHeaderAlias().ReadInt64BigEndian();
@@ -232,17 +232,17 @@ public partial class GameMessageHandler : IWidgetControl
                                         }
                                     }
                                     // The tier decides which value takes the item's
-                                    // Template.MaxLevel. Tier 0 sets EKEPOKAJGJH, tier 1 sets
-                                    // AJAFOMBAGCE, and any other tier changes neither.
+                                    // Template.MaxLevel. Tier 0 sets BodyId, tier 1 sets
+                                    // LegId, and any other tier changes neither.
                                     switch (tier)
                                     {
                                         case 0:
-                                            MathTables.LogNotice("Loi ham paint char gamesc: " + Player.GetLocal().EKEPOKAJGJH.ToString());
-                                            Player.GetLocal().EKEPOKAJGJH = Player.GetLocal().EquippedItems[slot].Template.MaxLevel;
+                                            MathTables.LogNotice("Loi ham paint char gamesc: " + Player.GetLocal().BodyId.ToString());
+                                            Player.GetLocal().BodyId = Player.GetLocal().EquippedItems[slot].Template.MaxLevel;
                                             break;
                                         case 1:
-                                            Player.GetLocal().AJAFOMBAGCE = Player.GetLocal().EquippedItems[slot].Template.MaxLevel;
-                                            MathTables.LogDebug("Sức mạnh của bạn" + Player.GetLocal().AJAFOMBAGCE.ToString());
+                                            Player.GetLocal().LegId = Player.GetLocal().EquippedItems[slot].Template.MaxLevel;
+                                            MathTables.LogDebug("Sức mạnh của bạn" + Player.GetLocal().LegId.ToString());
                                             break;
                                     }
                                 }
@@ -360,8 +360,8 @@ public partial class GameMessageHandler : IWidgetControl
                         }
                         Player.GetLocal().EGDBACJIHBK = 1;
                         // EGDBACJIHBK has just been set to 1. Level.EMHLJEDJHLD ends false
-                        // whichever value SaveStorage returns for the key built from JKBMFHDFGPE.
-                        if (SaveStorage.ReadSecondByteLocal((string)(Player.GetLocal().JKBMFHDFGPE + "Data\\TextChatGlobal.ini")) < 1)
+                        // whichever value SaveStorage returns for the key built from Name.
+                        if (SaveStorage.ReadSecondByteLocal((string)(Player.GetLocal().Name + "Data\\TextChatGlobal.ini")) < 1)
                         {
                             Level.EMHLJEDJHLD = false;
                         }
@@ -443,7 +443,7 @@ public partial class GameMessageHandler : IWidgetControl
                         // FDCJOPKNKFG is 6. The loss popup below has no such check.
                         if (Player.GetLocal().Hp > previousValue && Player.GetLocal().FDCJOPKNKFG != 6)
                         {
-                            Level.DAKIEGHFLHB((string)(".png" + (Player.GetLocal().Hp - previousValue).ToString() + "Bàn phím ảo" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().LENGECLCDMO, Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
+                            Level.DAKIEGHFLHB((string)(".png" + (Player.GetLocal().Hp - previousValue).ToString() + "Bàn phím ảo" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
                             SettingsMenu.GetSharedInstance().PlayStillSound();
                             // A targeted shot is queued only when BJEPKKKNIFO exists and its
                             // OAILFGOHJAC is 188. The x offset is -116 when Facing is 1 and -108
@@ -455,7 +455,7 @@ public partial class GameMessageHandler : IWidgetControl
                         }
                         if (Player.GetLocal().Hp < previousValue)
                         {
-                            Level.DAKIEGHFLHB((string)("/mainImage/myTexture2ddown.png" + (previousValue - Player.GetLocal().Hp).ToString() + "#" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().LENGECLCDMO, Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
+                            Level.DAKIEGHFLHB((string)("/mainImage/myTexture2ddown.png" + (previousValue - Player.GetLocal().Hp).ToString() + "#" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
                         }
                         // Level's CNEEPHBIEJO is set to the new value on every path through this
                         // case, whether it rose, fell or stayed the same.
@@ -478,7 +478,7 @@ public partial class GameMessageHandler : IWidgetControl
                             // -26 when Facing is 1 and -2 otherwise.
                             if (Player.GetLocal().Mp > previousValue)
                             {
-                                Level.DAKIEGHFLHB((string)(" [+" + (Player.GetLocal().Mp - previousValue).ToString() + "Nhập sai số lượng, vui lòng nhập lại" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().LENGECLCDMO, Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN - -59, 1, 43, TextRenderer.LNMCHLMBKNO);
+                                Level.DAKIEGHFLHB((string)(" [+" + (Player.GetLocal().Mp - previousValue).ToString() + "Nhập sai số lượng, vui lòng nhập lại" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN - -59, 1, 43, TextRenderer.LNMCHLMBKNO);
                                 SettingsMenu.GetSharedInstance().PlayStillSound();
                                 if (Player.GetLocal().BJEPKKKNIFO != null && Player.GetLocal().BJEPKKKNIFO.OAILFGOHJAC == 179)
                                 {
@@ -487,7 +487,7 @@ public partial class GameMessageHandler : IWidgetControl
                             }
                             if (Player.GetLocal().Mp < previousValue)
                             {
-                                Level.DAKIEGHFLHB((string)("atchattg" + (previousValue - Player.GetLocal().Mp).ToString() + "/" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().LENGECLCDMO, Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN - 8, 0, -31, TextRenderer.LNMCHLMBKNO);
+                                Level.DAKIEGHFLHB((string)("atchattg" + (previousValue - Player.GetLocal().Mp).ToString() + "/" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN - 8, 0, -31, TextRenderer.LNMCHLMBKNO);
                             }
                             MathTables.LogDetail("s_" + Player.GetLocal().Mp.ToString());
                             // HMBGKLEGPPG on Level.GetInstance() is set to the new value after the
@@ -592,10 +592,10 @@ public partial class GameMessageHandler : IWidgetControl
 
                             target.DPBHMEOIPGJ = msg.GetHeaderBundle().ReadInt16BigEndian();
                             target.AEBIHFMBMNM = msg.GetHeaderVessel().ReadInt16BigEndian();
-                            target.EKEPOKAJGJH = msg.GetHeaderList().ReadInt16BigEndian();
-                            // Follows the same pattern as command 10: an EKEPOKAJGJH of -1
+                            target.BodyId = msg.GetHeaderList().ReadInt16BigEndian();
+                            // Follows the same pattern as command 10: an BodyId of -1
                             // triggers GJPNDEAELAE.
-                            if (target.EKEPOKAJGJH == -1)
+                            if (target.BodyId == -1)
                             {
                                 target.GJPNDEAELAE();
                             }
@@ -614,9 +614,9 @@ public partial class GameMessageHandler : IWidgetControl
 
                             target.DPBHMEOIPGJ = msg.GetHeaderPair().ReadInt16BigEndian();
                             target.AEBIHFMBMNM = msg.GetHeaderLedger().ReadInt16BigEndian();
-                            target.AJAFOMBAGCE = msg.GetHeader().ReadInt16BigEndian();
-                            // An AJAFOMBAGCE of -1 triggers INIBODKBIIL on the target.
-                            if (target.AJAFOMBAGCE == -1)
+                            target.LegId = msg.GetHeader().ReadInt16BigEndian();
+                            // An LegId of -1 triggers INIBODKBIIL on the target.
+                            if (target.LegId == -1)
                             {
                                 target.INIBODKBIIL();
                             }
@@ -683,9 +683,9 @@ public partial class GameMessageHandler : IWidgetControl
                         {
                             target.Hp = msg.GetHeaderArchive().ReadInt64BigEndian();
                             target.MaxHp = msg.GetHeaderAlias().ReadInt64BigEndian();
-                            target.LENGECLCDMO = msg.GetHeader().ReadInt16BigEndian();
-                            target.JAECGLFAGAC = msg.GetHeaderStore().ReadInt16BigEndian();
-                            // The two shorts read just before go into LENGECLCDMO and JAECGLFAGAC.
+                            target.PosX = msg.GetHeader().ReadInt16BigEndian();
+                            target.PosY = msg.GetHeaderStore().ReadInt16BigEndian();
+                            // The two shorts read just before go into PosX and PosY.
                             // EGDBACJIHBK is then forced to 1 and FMDPFACJIAD to 6, and a Creep
                             // with 123 is spawned on the target.
                             target.EGDBACJIHBK = 1;

@@ -29,7 +29,7 @@ public partial class GameMessageHandler : IWidgetControl
             }
 
             // Each of the three Player.GetLocal() results gets the same X in a different field:
-            // AHDAMBBONIE, MKDBKPAHPEE and LENGECLCDMO.
+            // AHDAMBBONIE, MKDBKPAHPEE and PosX.
             Player playerForX = Player.GetLocal();
             Player playerForXCopy = Player.GetLocal();
             Player playerForXOrigin = Player.GetLocal();
@@ -37,10 +37,10 @@ public partial class GameMessageHandler : IWidgetControl
             short playerX = frame.GetHeaderPair().ReadInt16BigEndian();
             playerForXOrigin.AHDAMBBONIE = playerX;
             playerForXCopy.MKDBKPAHPEE = playerX;
-            playerForX.LENGECLCDMO = playerX;
+            playerForX.PosX = playerX;
 
             // The Y value is handled the same way, stored in IJNNEKBGBNA, JCNNIHJDDIA and
-            // JAECGLFAGAC.
+            // PosY.
             Player playerForY = Player.GetLocal();
             Player playerForYCopy = Player.GetLocal();
             Player playerForYOrigin = Player.GetLocal();
@@ -48,22 +48,22 @@ public partial class GameMessageHandler : IWidgetControl
             short playerY = frame.GetHeaderPair().ReadInt16BigEndian();
             playerForYOrigin.IJNNEKBGBNA = playerY;
             playerForYCopy.JCNNIHJDDIA = playerY;
-            playerForY.JAECGLFAGAC = playerY;
+            playerForY.PosY = playerY;
 
             // This runs after the writes above, so PKPEPNLBGCD and IEGFNCOJCKM take the
-            // LENGECLCDMO and JAECGLFAGAC values now held by Player.GetLocal().
-            Player.GetLocal().PKPEPNLBGCD = Player.GetLocal().LENGECLCDMO;
-            Player.GetLocal().IEGFNCOJCKM = Player.GetLocal().JAECGLFAGAC;
+            // PosX and PosY values now held by Player.GetLocal().
+            Player.GetLocal().PKPEPNLBGCD = Player.GetLocal().PosX;
+            Player.GetLocal().IEGFNCOJCKM = Player.GetLocal().PosY;
 
-            MathTables.LogStatus("head= " + Player.GetLocal().AvatarId + " body= " + Player.GetLocal().EKEPOKAJGJH + " left= " + Player.GetLocal().AJAFOMBAGCE + " x= " + Player.GetLocal().LENGECLCDMO + " y= " + Player.GetLocal().JAECGLFAGAC + " chung toc= " + Player.GetLocal().EINPBFKJLIF);
+            MathTables.LogStatus("head= " + Player.GetLocal().AvatarId + " body= " + Player.GetLocal().BodyId + " left= " + Player.GetLocal().LegId + " x= " + Player.GetLocal().PosX + " y= " + Player.GetLocal().PosY + " chung toc= " + Player.GetLocal().EINPBFKJLIF);
             // BCHNHEAMOFN is set to 1 within 100 of the left edge and to -1 within 100 of the
             // right edge. Otherwise it keeps its old value. With MapWidth 1000, X 50 gives 1, X
             // 950 gives -1 and X 500 changes nothing.
-            if (Player.GetLocal().LENGECLCDMO >= 0 && Player.GetLocal().LENGECLCDMO <= 100)
+            if (Player.GetLocal().PosX >= 0 && Player.GetLocal().PosX <= 100)
             {
                 Player.GetLocal().BCHNHEAMOFN = 1;
             }
-            else if (Player.GetLocal().LENGECLCDMO >= (int)TileMapRenderer.MapWidth - 100 && Player.GetLocal().LENGECLCDMO <= TileMapRenderer.MapWidth)
+            else if (Player.GetLocal().PosX >= (int)TileMapRenderer.MapWidth - 100 && Player.GetLocal().PosX <= TileMapRenderer.MapWidth)
             {
                 Player.GetLocal().BCHNHEAMOFN = -1;
             }
@@ -75,8 +75,8 @@ public partial class GameMessageHandler : IWidgetControl
             // position minus the static Level.OALOLHGFCID and Level.OLBFLMHFDEP.
             if (!Level.EHFDFNELBFC.PIDKCFIMBCD)
             {
-                Level.EHFDFNELBFC.OALOLHGFCID = Player.GetLocal().LENGECLCDMO - Level.OALOLHGFCID;
-                Level.EHFDFNELBFC.OLBFLMHFDEP = Player.GetLocal().JAECGLFAGAC - Level.OLBFLMHFDEP;
+                Level.EHFDFNELBFC.OALOLHGFCID = Player.GetLocal().PosX - Level.OALOLHGFCID;
+                Level.EHFDFNELBFC.OLBFLMHFDEP = Player.GetLocal().PosY - Level.OLBFLMHFDEP;
             }
 
             // C# evaluates arguments left to right, so each actor consumes four shorts, two
@@ -200,8 +200,8 @@ public partial class GameMessageHandler : IWidgetControl
             if (Player.GetLocal().FNCBNJIJMHM != null && Level.KLBDPPMDOME(Player.GetLocal().FNCBNJIJMHM.Uid) == null)
             {
                 Player.GetLocal().FNCBNJIJMHM.ApplyMonsterData();
-                Player.GetLocal().FNCBNJIJMHM.PosX = Player.GetLocal().LENGECLCDMO;
-                Player.GetLocal().FNCBNJIJMHM.PosY = Player.GetLocal().JAECGLFAGAC - 40;
+                Player.GetLocal().FNCBNJIJMHM.PosX = Player.GetLocal().PosX;
+                Player.GetLocal().FNCBNJIJMHM.PosY = Player.GetLocal().PosY - 40;
                 Level.JOILBPCMGOP.IFAFGCDGBIM(Player.GetLocal().FNCBNJIJMHM);
             }
 

@@ -225,11 +225,9 @@ public class Level : MenuItem2, IValueStore
 
 	public static int ScreenHeight { get { return ViewHeight; } }
 
-	public static int LNKCFPFKAIC { get { return ViewWidth; } }
 
 	public static int Width { get { return ViewWidth; } }
 
-	public static int PJEDEMLGDOA { get { return ViewHeight; } }
 
 	/// <summary>
 	/// Half the view: the distance from the camera's edge to the point it centres on.
@@ -242,9 +240,7 @@ public class Level : MenuItem2, IValueStore
 
 	public static int CameraBaseY { get { return CameraMarginY; } }
 
-	public static int IAKNMBNJJEN { get { return CameraMarginX; } }
 
-	public static int GPGOEBMFFDI { get { return CameraMarginY; } }
 
 	/// <summary>
 	/// Where the camera is heading: the followed point minus half the view.
@@ -280,7 +276,6 @@ public class Level : MenuItem2, IValueStore
 	/// </summary>
 	public static TileSet[] TileSets;
 
-	public static TileSet[] EIJCDFOPIBF { get { return TileSets; } set { TileSets = value; } }
 
 	public static PixelImage ShadowImage;
 

@@ -311,9 +311,9 @@ public class Monster : IScreenRegion {
 		MoveSpeed=0;
 		CurrentState=3;
 		frameIndex=0;
-		FacingDirection=player.LENGECLCDMO > PosX ? 1 : -1;
-		int targetX=player.LENGECLCDMO;
-		int targetY=player.JAECGLFAGAC;
+		FacingDirection=player.PosX > PosX ? 1 : -1;
+		int targetX=player.PosX;
+		int targetY=player.PosY;
 		// The same extent test as StartChaseMonster picks melee with PathTimer 0 or ranged with
 		// PathTimer 1.
 		if(MathTables.AbsoluteMagnitude(targetX-PosX) < HalfWidth*2 && MathTables.AbsoluteMagnitude(targetY-PosY) < HalfHeight*2){
@@ -358,12 +358,12 @@ public class Monster : IScreenRegion {
 	public bool IsInView()
 	{
 		// Visible only inside the horizontal span that starts at Level.OALOLHGFCID and is
-		// Level.LNKCFPFKAIC wide, and the vertical span that starts at Level.OLBFLMHFDEP with 30
+		// Level.ViewWidth wide, and the vertical span that starts at Level.OLBFLMHFDEP with 30
 		// extra pixels below. A loaded image and a state other than 0 are also required.
 		if(PosX < global::Level.OALOLHGFCID) return false;
-		if(PosX > global::Level.OALOLHGFCID + global::Level.LNKCFPFKAIC) return false;
+		if(PosX > global::Level.OALOLHGFCID + global::Level.ViewWidth) return false;
 		if(PosY < global::Level.OLBFLMHFDEP) return false;
-		if(PosY > global::Level.OLBFLMHFDEP + global::Level.PJEDEMLGDOA + 30) return false;
+		if(PosY > global::Level.OLBFLMHFDEP + global::Level.ViewHeight + 30) return false;
 		if(MonsterTable[TypeIndex]==null) return false;
 		if(MonsterTable[TypeIndex].Item==null) return false;
 		if(MonsterTable[TypeIndex].Item.Image==null) return false;
@@ -395,8 +395,8 @@ public class Monster : IScreenRegion {
 					// A throwaway Player serves only as the aim point, raised by KIDHPGNMBJN from
 					// the real player's position.
 					Player aim=new Player();
-					aim.LENGECLCDMO=player.LENGECLCDMO;
-					aim.JAECGLFAGAC=player.JAECGLFAGAC - player.KIDHPGNMBJN;
+					aim.PosX=player.PosX;
+					aim.PosY=player.PosY - player.KIDHPGNMBJN;
 					if(player.EINPBFKJLIF==0){
 						Bullet.PushTargetedBullet(PosX + FacingDirection*HalfWidth, PosY, CanFire(), -100L, -100L, aim, 25);
 					}
@@ -404,8 +404,8 @@ public class Monster : IScreenRegion {
 			}
 			if(Player.GetLocal().LCKOCAAONNP && Player.GetLocal().KHGHILLBNDD==32){
 				Player aim=new Player();
-				aim.LENGECLCDMO=Player.GetLocal().LENGECLCDMO;
-				aim.JAECGLFAGAC=Player.GetLocal().JAECGLFAGAC - Player.GetLocal().KIDHPGNMBJN;
+				aim.PosX=Player.GetLocal().PosX;
+				aim.PosY=Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN;
 				if(Player.GetLocal().EINPBFKJLIF==0){
 					Bullet.PushTargetedBullet(PosX + FacingDirection*HalfWidth, PosY, CanFire(), -100L, -100L, aim, 25);
 				}
@@ -662,8 +662,8 @@ public class Monster : IScreenRegion {
 		{
 			int targetX=0;
 			int targetY=0;
-			targetX=TargetPlayer==null?TargetMonster.PosX:TargetPlayer.LENGECLCDMO;
-			targetY=TargetPlayer==null?TargetMonster.PosY:TargetPlayer.JAECGLFAGAC;
+			targetX=TargetPlayer==null?TargetMonster.PosX:TargetPlayer.PosX;
+			targetY=TargetPlayer==null?TargetMonster.PosY:TargetPlayer.PosY;
 			if(!IsLargeType()){
 				// Leaving HomeX ± Slot ends the windup early, except for large types.
 				if(PosX>HomeX+MonsterTable[TypeIndex].Slot){
@@ -708,8 +708,8 @@ public class Monster : IScreenRegion {
 						Bullet.PushTargetedBullet(PosX + FacingDirection*HalfWidth, PosY, CanFire(), KnockbackX, KnockbackY, TargetPlayer,(int)GetMonsterData().Category);
 					}else{
 						Player aim =new Player();
-						aim.LENGECLCDMO=TargetMonster.PosX;
-						aim.JAECGLFAGAC=TargetMonster.PosY;
+						aim.PosX=TargetMonster.PosX;
+						aim.PosY=TargetMonster.PosY;
 						aim.CharacterId=-100;
 						Bullet.PushTargetedBullet(PosX + FacingDirection*HalfWidth, PosY, CanFire(), KnockbackX, KnockbackY, aim,(int)GetMonsterData().Category);
 					}
@@ -969,7 +969,7 @@ public class Monster : IScreenRegion {
 			painter.SetClipRect(PathTargetX/24*tile,(PathTargetY-30)/tile*tile,tile,100);
 		}
 		painter.DrawTexture(TileMapRenderer.TextureImage,PathTargetX,PathTargetY,3);
-		painter.SetClipRect(global::Level.OALOLHGFCID,global::Level.OLBFLMHFDEP-GameState.PMNIKCINIMC,global::Level.LNKCFPFKAIC,global::Level.PJEDEMLGDOA+2*GameState.PMNIKCINIMC);
+		painter.SetClipRect(global::Level.OALOLHGFCID,global::Level.OLBFLMHFDEP-GameState.PMNIKCINIMC,global::Level.ViewWidth,global::Level.ViewHeight+2*GameState.PMNIKCINIMC);
 	}
 
 	public int GetFlashColor()
@@ -1037,7 +1037,7 @@ public class Monster : IScreenRegion {
 					CurrentState=5;
 					if(AggroPlayer!=null){
 						FacingDirection=-AggroPlayer.BCHNHEAMOFN;
-						if(MathTables.AbsoluteMagnitude(PosX-AggroPlayer.LENGECLCDMO)<24){
+						if(MathTables.AbsoluteMagnitude(PosX-AggroPlayer.PosX)<24){
 							CurrentState=2;
 						}
 					}
@@ -1118,7 +1118,7 @@ public class Monster : IScreenRegion {
 			case 3:
 				StateTimer++;
 				if(StateTimer > 10 + Uid%10
-				 && (TargetPlayer==null || MathTables.AbsoluteMagnitude(TargetPlayer.LENGECLCDMO - PosX) > 80)
+				 && (TargetPlayer==null || MathTables.AbsoluteMagnitude(TargetPlayer.PosX - PosX) > 80)
 				 && (TargetMonster==null || MathTables.AbsoluteMagnitude(TargetMonster.PosX - PosX) > 80))
 				{
 					CurrentState=5;
@@ -1128,7 +1128,7 @@ public class Monster : IScreenRegion {
 			case 5:
 				StateTimer++;
 				if(StateTimer > Uid%3
-				 && (TargetPlayer==null || MathTables.AbsoluteMagnitude(TargetPlayer.LENGECLCDMO - PosX) > 80)
+				 && (TargetPlayer==null || MathTables.AbsoluteMagnitude(TargetPlayer.PosX - PosX) > 80)
 				 && (TargetMonster==null || MathTables.AbsoluteMagnitude(TargetMonster.PosX - PosX) > 80))
 				{
 					CurrentState=5;
@@ -1137,7 +1137,7 @@ public class Monster : IScreenRegion {
 		}
 		// Re-faces the target at irregular intervals of 10 to 29 counter values.
 		if(TargetPlayer!=null && GameState.FrameCount%(10+StateTimer%20)==0){
-			if(TargetPlayer.LENGECLCDMO > PosX)
+			if(TargetPlayer.PosX > PosX)
 			FacingDirection=1;
 			else
 			FacingDirection=-1;
@@ -1333,11 +1333,11 @@ public class Monster : IScreenRegion {
 					}
 					// Near the local player and inside its range, the monster faces them, backs
 					// off 10 pixels when within 20, and idles for 20 ticks.
-					if(MathTables.AbsoluteMagnitude(PosX - Player.GetLocal().LENGECLCDMO) < 40
+					if(MathTables.AbsoluteMagnitude(PosX - Player.GetLocal().PosX) < 40
 					 && MathTables.AbsoluteMagnitude(PosX - HomeX) < MonsterTable[TypeIndex].Slot)
 					{
-						FacingDirection=PosX<=Player.GetLocal().LENGECLCDMO?1:-1;
-						if(MathTables.AbsoluteMagnitude(PosX - Player.GetLocal().LENGECLCDMO) < 20)
+						FacingDirection=PosX<=Player.GetLocal().PosX?1:-1;
+						if(MathTables.AbsoluteMagnitude(PosX - Player.GetLocal().PosX) < 20)
 						{
 							PosX -=FacingDirection*10;
 						}

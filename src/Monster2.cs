@@ -323,9 +323,9 @@ public class Monster2 : Monster, IScreenRegion {
         // If the player is within twice HalfWidth and twice HalfHeight, the monster snaps to one
         // HalfWidth beside the player and PathTimer becomes 0; otherwise PathTimer is 1. Example:
         // HalfWidth 40 and a player 60 pixels to the right gives PosX = player X − 40.
-        this.FacingDirection = player.LENGECLCDMO > this.PosX ? 1 : -1;
-        Int32 targetPosX = player.LENGECLCDMO;
-        Int32 targetPosY = player.JAECGLFAGAC;
+        this.FacingDirection = player.PosX > this.PosX ? 1 : -1;
+        Int32 targetPosX = player.PosX;
+        Int32 targetPosY = player.PosY;
         if (MathTables.AbsoluteMagnitude(targetPosX - this.PosX) < this.HalfWidth * 2 && MathTables.AbsoluteMagnitude(targetPosY - this.PosY) < this.HalfHeight * 2) {
             if (this.PosX < targetPosX) {
                 this.PosX = targetPosX - this.HalfWidth;
@@ -371,12 +371,12 @@ public class Monster2 : Monster, IScreenRegion {
                 this.CurrentState = 2;
             }
             // Reads attackTargets[0], so this needs at least one target.
-            this.FacingDirection = this.PosX < this.attackTargets[0].LENGECLCDMO ? 1 : -1;
+            this.FacingDirection = this.PosX < this.attackTargets[0].PosX ? 1 : -1;
             this.ApplyPattern(this.attackFrames);
             // Closes a quarter of the remaining gap to the first target each update. Copying PosX
             // into targetX keeps state 2 from easing the monster back afterwards.
-            this.PosX += (this.attackTargets[0].LENGECLCDMO - this.PosX) / 4;
-            this.PosY += (this.attackTargets[0].JAECGLFAGAC - this.PosY) / 4;
+            this.PosX += (this.attackTargets[0].PosX - this.PosX) / 4;
+            this.PosY += (this.attackTargets[0].PosY - this.PosY) / 4;
             this.targetX = this.PosX;
             // frameIndex passes 8 once per run through the table, so each target takes its damage
             // and burst once per attack.
@@ -384,7 +384,7 @@ public class Monster2 : Monster, IScreenRegion {
                 Int32 targetIndex = 0;
                 while (targetIndex < this.attackTargets.Length) {
                     this.attackTargets[targetIndex].IOPKDEKAENJ(this.attackDamages[targetIndex], 0, false, false);
-                    Creep.SpawnPositionedBurstSimple(102, this.attackTargets[targetIndex].LENGECLCDMO, this.attackTargets[targetIndex].JAECGLFAGAC, 1);
+                    Creep.SpawnPositionedBurstSimple(102, this.attackTargets[targetIndex].PosX, this.attackTargets[targetIndex].PosY, 1);
                     targetIndex++;
                 }
             }
@@ -396,12 +396,12 @@ public class Monster2 : Monster, IScreenRegion {
         if (this.frameIndex == this.castFrames.Length - 1) {
             this.CurrentState = 2;
         }
-        this.FacingDirection = this.PosX < this.attackTargets[0].LENGECLCDMO ? 1 : -1;
+        this.FacingDirection = this.PosX < this.attackTargets[0].PosX ? 1 : -1;
         this.ApplyPattern(this.castFrames);
         if (this.frameIndex == 8) {
             for (Int32 targetIndex = 0; targetIndex < this.attackTargets.Length; targetIndex++) {
                 this.attackTargets[targetIndex].IOPKDEKAENJ(this.attackDamages[targetIndex], 0, false, false);
-                Creep.SpawnPositionedBurstSimple(102, this.attackTargets[targetIndex].LENGECLCDMO, this.attackTargets[targetIndex].JAECGLFAGAC, 1);
+                Creep.SpawnPositionedBurstSimple(102, this.attackTargets[targetIndex].PosX, this.attackTargets[targetIndex].PosY, 1);
             }
         }
     }
@@ -495,13 +495,13 @@ public class Monster2 : Monster, IScreenRegion {
         if (this.PosX < global::Level.OALOLHGFCID) {
             return false;
         }
-        if (this.PosX > global::Level.OALOLHGFCID + global::Level.LNKCFPFKAIC) {
+        if (this.PosX > global::Level.OALOLHGFCID + global::Level.ViewWidth) {
             return false;
         }
         if (this.PosY < global::Level.OLBFLMHFDEP) {
             return false;
         }
-        if (this.PosY > global::Level.OLBFLMHFDEP + global::Level.PJEDEMLGDOA + 30) {
+        if (this.PosY > global::Level.OLBFLMHFDEP + global::Level.ViewHeight + 30) {
             return false;
         }
         if (this.CurrentState == 0) {
@@ -621,7 +621,7 @@ public class Monster2 : Monster, IScreenRegion {
         painter.DrawTexture(shadowTexture, this.startX, this.HomeY, 3);
         // Resets the clip to the camera rectangle, widened by GameState.PMNIKCINIMC above and
         // below.
-        painter.SetClipRect(global::Level.OALOLHGFCID, global::Level.OLBFLMHFDEP - GameState.PMNIKCINIMC, global::Level.LNKCFPFKAIC, global::Level.PJEDEMLGDOA + 2 * GameState.PMNIKCINIMC);
+        painter.SetClipRect(global::Level.OALOLHGFCID, global::Level.OLBFLMHFDEP - GameState.PMNIKCINIMC, global::Level.ViewWidth, global::Level.ViewHeight + 2 * GameState.PMNIKCINIMC);
     }
 
     private void UpdateDead() {

@@ -13,8 +13,8 @@ public partial class MovementController
         }
         if (Level.NHDEDBKPIEM() != null)
         {
-            TargetX = (int)(Level.NHDEDBKPIEM().LENGECLCDMO);
-            TargetY = (int)(Level.NHDEDBKPIEM().JAECGLFAGAC);
+            TargetX = (int)(Level.NHDEDBKPIEM().PosX);
+            TargetY = (int)(Level.NHDEDBKPIEM().PosY);
             MoveMode = 0;
             HasTarget = true;
             Mode = GameState.DGGOADMGGBL ? 1 : 0;

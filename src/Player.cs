@@ -3,7 +3,7 @@
  * AnimatedSprite and AnimatedActor) the NPCs. There is one local player; every static accessor
  * (GetLocal, GetCurrent, GetMyPlayer ...) returns it, creating it on
  * first use so the character load can fill it in. A character stands at PosX/PosY in map pixels;
- * X, PositionX, LENGECLCDMO and DrawX (and their Y partners) are other names of that point. Update
+ * X, PositionX and DrawX (and their Y partners) are other names of that point. Update
  * walks it towards MoveTarget and, on arrival, fires ArrivalAction; Draw3 paints its body parts
  * from Level.TileSets with the pose table Offsets.
  * The many plain fields are the character's data as the handlers and screens store and read it.
@@ -35,9 +35,7 @@ public class Player : IScreenRegion
 
 	public int PositionY { get { return PosY; } set { PosY = value; } }
 
-	public int LENGECLCDMO { get { return PosX; } set { PosX = value; } }
 
-	public int JAECGLFAGAC { get { return PosY; } set { PosY = value; } }
 
 	public int DrawX { get { return PosX; } set { PosX = value; } }
 
@@ -63,15 +61,13 @@ public class Player : IScreenRegion
 	/// </summary>
 	public int AvatarId;
 
-	public int EKEPOKAJGJH;
+	public int BodyId;
 
-	public int AJAFOMBAGCE;
+	public int LegId;
 
 	public int HeadId { get { return AvatarId; } set { AvatarId = value; } }
 
-	public int BodyId { get { return EKEPOKAJGJH; } set { EKEPOKAJGJH = value; } }
 
-	public int LegId { get { return AJAFOMBAGCE; } set { AJAFOMBAGCE = value; } }
 
 	/// <summary>
 	/// A point the character walks to, 1 or -1 as it faces right or left, and the button fired
@@ -292,7 +288,7 @@ public class Player : IScreenRegion
 		{
 			return;
 		}
-		int[] parts = new int[] { AvatarId, AJAFOMBAGCE, EKEPOKAJGJH };
+		int[] parts = new int[] { AvatarId, LegId, BodyId };
 		for (int part = 0; part < parts.Length; part++)
 		{
 			if (parts[part] < 0 || parts[part] >= Level.TileSets.Length || Level.TileSets[parts[part]] == null)
@@ -854,7 +850,6 @@ public class Player : IScreenRegion
 	public long JCGCLELOPNK;
 	public short JCNNIHJDDIA;
 	public FocusRegion JJOIJEAPCKB;
-	public string JKBMFHDFGPE { get { return Name; } set { Name = value; } }
 	public ItemInstance[] KEMMMEEIBAA;
 	public int KeyCount;
 	public int KGCHPHEIOEH;
@@ -1061,9 +1056,9 @@ public class Player : IScreenRegion
 	/// A body or legs of -1 (ReadPlayerInfo) go back to the parts of the worn tier 0 and tier 1
 	/// items, as the character load (GameMessageHandler.CharacterProfile.cs, sub-command 0) sets them.
 	/// </summary>
-	public void ResetBody() { EKEPOKAJGJH = WornPart(0, EKEPOKAJGJH); }
+	public void ResetBody() { BodyId = WornPart(0, BodyId); }
 	public void ResetHead() { }
-	public void ResetLeg() { AJAFOMBAGCE = WornPart(1, AJAFOMBAGCE); }
+	public void ResetLeg() { LegId = WornPart(1, LegId); }
 	private int WornPart(int tier, int part)
 	{
 		foreach (ItemInstance item in EquippedItems ?? new ItemInstance[0])

@@ -197,8 +197,8 @@ public class RouteWalker : SceneBase {
         }
         if (Level.IPEOMNEDDCL<8) {
             if (followedPlayer!=null) {
-                posX=followedPlayer.LENGECLCDMO;
-                posY=followedPlayer.JAECGLFAGAC+GameState.PMNIKCINIMC;
+                posX=followedPlayer.PosX;
+                posY=followedPlayer.PosY+GameState.PMNIKCINIMC;
             }
             // The monster is checked after the player, so if both are set, the monster's position
             // wins.

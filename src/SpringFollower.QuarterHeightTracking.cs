@@ -22,8 +22,8 @@ public partial class SpringFollower
 		}
 		else if (Target.DHELDCLJGJF != null)
 		{
-			TargetX = Target.DHELDCLJGJF.LENGECLCDMO;
-			TargetY = Target.DHELDCLJGJF.JAECGLFAGAC - Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
+			TargetX = Target.DHELDCLJGJF.PosX;
+			TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
 		}
 		int dx = TargetX - CurrentX;
 		int dy = TargetY - CurrentY;

@@ -39,8 +39,8 @@ public partial class SpringFollower {
 			// integer division truncates toward zero.
 			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 8;
 		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.LENGECLCDMO;
-			this.TargetY = this.Target.DHELDCLJGJF.JAECGLFAGAC - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
+			this.TargetX = this.Target.DHELDCLJGJF.PosX;
+			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
 		}
 
 		// Both deltas are taken before either axis moves, so the snap tests and the shift choice
@@ -140,10 +140,10 @@ public partial class SpringFollower {
 			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
 			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 8;
 		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.LENGECLCDMO;
-			// Here the DHELDCLJGJF offset uses a quarter of KIDHPGNMBJN: JAECGLFAGAC 120 and
+			this.TargetX = this.Target.DHELDCLJGJF.PosX;
+			// Here the DHELDCLJGJF offset uses a quarter of KIDHPGNMBJN: PosY 120 and
 			// KIDHPGNMBJN 40 give TargetY 110.
-			this.TargetY = this.Target.DHELDCLJGJF.JAECGLFAGAC - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
+			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -230,8 +230,8 @@ public partial class SpringFollower {
 			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
 			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / zero;
 		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.LENGECLCDMO;
-			this.TargetY = this.Target.DHELDCLJGJF.JAECGLFAGAC - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 5;
+			this.TargetX = this.Target.DHELDCLJGJF.PosX;
+			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 5;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -336,8 +336,8 @@ public partial class SpringFollower {
 			// With a third of HAGPBLIODEH: FOHIIDOGAPA 90 and HAGPBLIODEH 30 give TargetY 80.
 			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 3;
 		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.LENGECLCDMO;
-			this.TargetY = this.Target.DHELDCLJGJF.JAECGLFAGAC - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+			this.TargetX = this.Target.DHELDCLJGJF.PosX;
+			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -460,8 +460,8 @@ public partial class SpringFollower {
 			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
 			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
 		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.LENGECLCDMO;
-			this.TargetY = this.Target.DHELDCLJGJF.JAECGLFAGAC - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
+			this.TargetX = this.Target.DHELDCLJGJF.PosX;
+			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -551,8 +551,8 @@ public partial class SpringFollower {
 			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
 			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 5;
 		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.LENGECLCDMO;
-			this.TargetY = this.Target.DHELDCLJGJF.JAECGLFAGAC - this.Target.DHELDCLJGJF.KIDHPGNMBJN / zero;
+			this.TargetX = this.Target.DHELDCLJGJF.PosX;
+			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / zero;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -641,8 +641,8 @@ public partial class SpringFollower {
 			// above FOHIIDOGAPA.
 			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 1;
 		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.LENGECLCDMO;
-			this.TargetY = this.Target.DHELDCLJGJF.JAECGLFAGAC - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
+			this.TargetX = this.Target.DHELDCLJGJF.PosX;
+			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;

@@ -28,8 +28,8 @@ public partial class SpringFollower {
             TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
             TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
         } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.LENGECLCDMO;
-            TargetY = Target.DHELDCLJGJF.JAECGLFAGAC - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
+            TargetX = Target.DHELDCLJGJF.PosX;
+            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
         }
         // The differences are taken once, before either axis moves. Both the snap tests and the
         // shift choice use these values, so moving X does not change the Y decisions made in the
@@ -141,8 +141,8 @@ public partial class SpringFollower {
             TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
             TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 8;
         } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.LENGECLCDMO;
-            TargetY = Target.DHELDCLJGJF.JAECGLFAGAC - Target.DHELDCLJGJF.KIDHPGNMBJN;
+            TargetX = Target.DHELDCLJGJF.PosX;
+            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -219,8 +219,8 @@ public partial class SpringFollower {
             TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
             TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
         } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.LENGECLCDMO;
-            TargetY = Target.DHELDCLJGJF.JAECGLFAGAC - Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+            TargetX = Target.DHELDCLJGJF.PosX;
+            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -309,8 +309,8 @@ public partial class SpringFollower {
             TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
             TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
         } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.LENGECLCDMO;
-            TargetY = Target.DHELDCLJGJF.JAECGLFAGAC - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
+            TargetX = Target.DHELDCLJGJF.PosX;
+            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -383,8 +383,8 @@ public partial class SpringFollower {
             TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
             TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH;
         } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.LENGECLCDMO;
-            TargetY = Target.DHELDCLJGJF.JAECGLFAGAC - Target.DHELDCLJGJF.KIDHPGNMBJN / 6;
+            TargetX = Target.DHELDCLJGJF.PosX;
+            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 6;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -534,8 +534,8 @@ public partial class SpringFollower {
             TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
             TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH;
         } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.LENGECLCDMO;
-            TargetY = Target.DHELDCLJGJF.JAECGLFAGAC - Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+            TargetX = Target.DHELDCLJGJF.PosX;
+            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;

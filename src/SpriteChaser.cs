@@ -61,8 +61,8 @@ public class SpriteChaser
         }
         else if (Pawn.DHELDCLJGJF != null)
         {
-            TargetX = Pawn.DHELDCLJGJF.LENGECLCDMO;
-            TargetY = Pawn.DHELDCLJGJF.JAECGLFAGAC - Pawn.DHELDCLJGJF.KIDHPGNMBJN / 4;
+            TargetX = Pawn.DHELDCLJGJF.PosX;
+            TargetY = Pawn.DHELDCLJGJF.PosY - Pawn.DHELDCLJGJF.KIDHPGNMBJN / 4;
         }
         var dx = TargetX - CurrentX;
         var dy = TargetY - CurrentY;

@@ -785,14 +785,14 @@ public class TileMapRenderer
 							}
 							if ((TileMapRenderer.GetTileFlags(j, k) & TileMapRenderer.FlagStart) == TileMapRenderer.FlagStart)
 							{
-								// Moves the tile toward Level.IAKNMBNJJEN by a factor of 22/24 in
+								// Moves the tile toward Level.CameraMarginX by a factor of 22/24 in
 								// coordinates relative to Level.OALOLHGFCID. For example, with
-								// column 10, OALOLHGFCID = 100 and IAKNMBNJJEN = 80: base 140,
+								// column 10, OALOLHGFCID = 100 and CameraMarginX = 80: base 140,
 								// delta 60, scaled 55, so it is drawn at 235 instead of 240.
 								TileMapRenderer.swayBaseX = j * TileMapRenderer.TileSize - Level.OALOLHGFCID;
-								TileMapRenderer.swayDeltaX = TileMapRenderer.swayBaseX - Level.IAKNMBNJJEN;
+								TileMapRenderer.swayDeltaX = TileMapRenderer.swayBaseX - Level.CameraMarginX;
 								TileMapRenderer.swayScaledX = (TileMapRenderer.TileSize - 2) * TileMapRenderer.swayDeltaX / TileMapRenderer.TileSize;
-								TileMapRenderer.swayDrawX = TileMapRenderer.swayScaledX + Level.IAKNMBNJJEN;
+								TileMapRenderer.swayDrawX = TileMapRenderer.swayScaledX + Level.CameraMarginX;
 								TileMapRenderer.DrawTileSprite(painter, num2, TileMapRenderer.swayDrawX + Level.OALOLHGFCID, k * TileMapRenderer.TileSize, 24, 24);
 							}
 							else if ((TileMapRenderer.GetTileFlags(j, k) & TileMapRenderer.FlagLadder) == TileMapRenderer.FlagLadder)
