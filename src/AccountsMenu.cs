@@ -96,7 +96,7 @@ public class AccountsMenu : MenuItem2, IValueNotifier
             }
         }
 
-        GameState.KOLECFOAOCI();
+        GameState.ReleaseKeys();
     }
 
     public void RebuildAccountButtons()
@@ -205,7 +205,7 @@ public class AccountsMenu : MenuItem2, IValueNotifier
                     }
                     else
                     {
-                        GameState.JODLIKEECHM("Tối đa chỉ có thể lưu 5 tài khoản!");
+                        GameState.ShowMessage("Tối đa chỉ có thể lưu 5 tài khoản!");
                     }
 
                     break;

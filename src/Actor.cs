@@ -104,8 +104,8 @@ public abstract class Actor
 			MenuItem2.HoverDirection = -1;
 		}
 		// Runs on every call, whether or not any button fired.
-		GameState.MFMBIDELMIM();
-		GameState.KOLECFOAOCI();
+		GameState.ResetInput();
+		GameState.ReleaseKeys();
 	}
 	/// <summary>
 	/// Does nothing by default.

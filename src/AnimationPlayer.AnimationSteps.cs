@@ -206,7 +206,7 @@ public partial class AnimationPlayer
 
                     // For Behaviors 7 and 4, an endless count restarts at frame 1. Otherwise, each
                     // time TickCounter matches CycleLength, one repeat is used up, and the owner
-                    // is notified through JCLNDNCBIBA when none remain.
+                    // is notified through OnAnimationFinished when none remain.
                     if (Behavior == 7 || Behavior == 4)
                     {
                         if (RepeatCount == -1)
@@ -224,7 +224,7 @@ public partial class AnimationPlayer
 
                             if (RepeatCount == 0)
                             {
-                                Owner.JCLNDNCBIBA(1, SpriteId);
+                                Owner.OnAnimationFinished(1, SpriteId);
                             }
                         }
 
@@ -594,7 +594,7 @@ public partial class AnimationPlayer
                     }
 
                     // Behaviors 6 and 7 loop from frame 1 when the count is endless. Otherwise
-                    // they notify the owner through JCLNDNCBIBA once the count reaches 0.
+                    // they notify the owner through OnAnimationFinished once the count reaches 0.
                     if (Behavior == 6 || Behavior == 7)
                     {
                         if (RepeatCount == -1)
@@ -612,7 +612,7 @@ public partial class AnimationPlayer
 
                             if (RepeatCount == 0)
                             {
-                                Owner.JCLNDNCBIBA(0, SpriteId);
+                                Owner.OnAnimationFinished(0, SpriteId);
                             }
                         }
 

@@ -12,7 +12,7 @@ public class AssetRegistry
 
 	public static void SetImage(string name, PixelImage image, sbyte frameCount)
 	{
-		ImageCache.LLDCGJPFIHO(string.Empty + name, new SendJob(image, frameCount));
+		ImageCache.Put(string.Empty + name, new SendJob(image, frameCount));
 	}
 
 	/// <summary>
@@ -22,7 +22,7 @@ public class AssetRegistry
 
 	public static void SetAsset(string name, SendJob entry)
 	{
-		ImageCache.LLDCGJPFIHO(string.Empty + name, entry);
+		ImageCache.Put(string.Empty + name, entry);
 	}
 
 	// Further names callers use for the members here.
@@ -81,7 +81,7 @@ public class AssetRegistry
 
 	public static SendJob GetImage(string name, CacheStore cache)
 	{
-		SendJob image = (SendJob)cache.CJAMIAOPNCP(string.Empty + name);
+		SendJob image = (SendJob)cache.Get(string.Empty + name);
 		if (image == null)
 		{
 			image = new SendJob();
@@ -93,7 +93,7 @@ public class AssetRegistry
 			}
 			// An entry is added even when storage had nothing, so later calls keep counting down
 			// Retries on that same entry.
-			cache.LLDCGJPFIHO(string.Empty + name, image);
+			cache.Put(string.Empty + name, image);
 		}
 		image.Sequence = GameState.CurrentTime / 1000;
 		if (image.Connection == null)
@@ -115,7 +115,7 @@ public class AssetRegistry
 		ObjectList expiredKeys = new ObjectList("checkDelHash");
 		if (clearAll)
 		{
-			cache.ABMCPBELONC();
+			cache.Clear();
 			return;
 		}
 		System.Collections.IDictionaryEnumerator dictionaryEnumerator = cache.HGBPNOLNMLN();

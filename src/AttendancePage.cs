@@ -262,7 +262,7 @@ public class AttendancePage : MenuItem2
 	{
 		xOffset /= UiPainter.Scale;
 		yOffset /= UiPainter.Scale;
-		renderer.DKKDPGCBPAA(painter, text, x + xOffset, y + yOffset, align);
+		renderer.DrawCaption(painter, text, x + xOffset, y + yOffset, align);
 	}
 
 	private int ScaleUp(int value)
@@ -475,7 +475,7 @@ public class AttendancePage : MenuItem2
 			{
 				GameState.KeyPressed[12] = false;
 			}
-			GameState.MFMBIDELMIM();
+			GameState.ResetInput();
 		}
 	}
 

@@ -180,8 +180,8 @@ EnterStage();
 if (!KeyboardHelper.IsKeyboardAllowed) {
 base.UpdatePageNext();
 }
-GameState.KOLECFOAOCI();
-GameState.MFMBIDELMIM();
+GameState.ReleaseKeys();
+GameState.ResetInput();
 }
 /// <summary>
 /// Fills LookupTables for every entry from 1 upward, one asset per data byte, so slot 0 is never
@@ -232,7 +232,7 @@ creature.DrawThirdLayer(painter);
 }
 }
 if (GameHelper.Mode == 5) {
-GameState.EGLGDBPOMAK(painter);
+GameState.PaintBackground(painter);
 } else {
 TileMapRenderer.DrawWorldLayer(painter);
 }
@@ -276,10 +276,10 @@ if (ActiveSection == row) {
 painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 2, Level.EGGGFKMBNFH + 10 + (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.LDPMBGKJBDH + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
 painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 0, Level.EGGGFKMBNFH + Level.GOIICLKEAME - 10 - (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.LDPMBGKJBDH + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
 }
-TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.BFELJMLENDD[row], Level.EGGGFKMBNFH + 20, Level.LDPMBGKJBDH + 30 + row * lineHeight, 0);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.BFELJMLENDD[row], Level.EGGGFKMBNFH + 20, Level.LDPMBGKJBDH + 30 + row * lineHeight, 0);
 }
-TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.HGBJJOBFJHB[SelectedIndex], Level.EGGGFKMBNFH + 70, Level.LDPMBGKJBDH + 30 + lineHeight, 0);
-TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.NFOKBKBBENH[SelectedIndex][SelectedSubIndex], Level.EGGGFKMBNFH + 55, Level.LDPMBGKJBDH + 30 + 2 * lineHeight, 0);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.HGBJJOBFJHB[SelectedIndex], Level.EGGGFKMBNFH + 70, Level.LDPMBGKJBDH + 30 + lineHeight, 0);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.NFOKBKBBENH[SelectedIndex][SelectedSubIndex], Level.EGGGFKMBNFH + 55, Level.LDPMBGKJBDH + 30 + 2 * lineHeight, 0);
 hud.DrawInputField(painter);
 } else {
 // The wide layout shows two horizontal rows of three cells, 78 pixels apart and centred. Example:
@@ -325,7 +325,7 @@ painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD 
 }
 painter.DrawTexture(Level.LMNMFEEHPOF, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
 }
-TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.HGBJJOBFJHB[col], GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 5, 2);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.HGBJJOBFJHB[col], GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 5, 2);
 }
 for (int sub = 0; sub < 3; sub++) {
 int spacing = 78;
@@ -337,14 +337,14 @@ painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD 
 }
 painter.DrawTexture(Level.LMNMFEEHPOF, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
 }
-TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.NFOKBKBBENH[SelectedIndex][sub], GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 5, 2);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.NFOKBKBBENH[SelectedIndex][sub], GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 5, 2);
 }
 hud.DrawInputField(painter);
 }
 // The clip is reset to the full screen before the header with the character name is drawn, so the
 // header is not cut off by any clip set earlier.
 painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
-TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.GLEIMIOJOFM + " " + LoginScreen.CharacterName, 5, 5, 0, TextRenderer.GlyphDrawer);
+TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.GLEIMIOJOFM + " " + LoginScreen.CharacterName, 5, 5, 0, TextRenderer.GlyphDrawer);
 if (!KeyboardHelper.IsKeyboardAllowed) {
 base.DrawHighlight(painter);
 }

@@ -38,7 +38,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		// other hit lets the scan go on to later rows.
 		for (int j = 1; j < originX.Length; j++)
 		{
-			if (!GameState.NDFLODPMAJL(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[8], 109))
+			if (!GameState.IsPointerInRect(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[8], 109))
 			{
 				continue;
 			}
@@ -168,13 +168,13 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 					// (GetHeight) below the name.
 					if (selectedIndex == j)
 					{
-						TextRenderer.PrimaryFont.JHABNFBAGHF(painter, Slots[j].Name, originX[j] + layoutOffsets[1] + 114, originY[j] + offsetY, 0);
-						TextRenderer.PrimaryFont.HEPDLGDCIMD(painter, GameCommandMenu.Prefix + "===> " + MathTables.FormatEffectText(Slots[j].Amount), originX[j] + layoutOffsets[5] + 52, originY[j] + offsetY + TextRenderer.PrimaryFont.GetHeight(), 0);
+						TextRenderer.PrimaryFont.DrawCaption(painter, Slots[j].Name, originX[j] + layoutOffsets[1] + 114, originY[j] + offsetY, 0);
+						TextRenderer.PrimaryFont.DrawCaption(painter, GameCommandMenu.Prefix + "===> " + MathTables.FormatEffectText(Slots[j].Amount), originX[j] + layoutOffsets[5] + 52, originY[j] + offsetY + TextRenderer.PrimaryFont.GetHeight(), 0);
 					}
 					else
 					{
-						TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, Slots[j].Name, originX[j] + layoutOffsets[7] + 94, originY[j] + offsetY, 1);
-						TextRenderer.GlyphDrawer.HEPDLGDCIMD(painter, GameCommandMenu.Prefix + "Please wait" + MathTables.FormatDayLabel(Slots[j].Amount), originX[j] + layoutOffsets[1] - 34, originY[j] + offsetY + TextRenderer.GlyphDrawer.GetHeight(), 1);
+						TextRenderer.GlyphDrawer.DrawCaption(painter, Slots[j].Name, originX[j] + layoutOffsets[7] + 94, originY[j] + offsetY, 1);
+						TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.Prefix + "Please wait" + MathTables.FormatDayLabel(Slots[j].Amount), originX[j] + layoutOffsets[1] - 34, originY[j] + offsetY + TextRenderer.GlyphDrawer.GetHeight(), 1);
 					}
 				}
 			}
@@ -247,7 +247,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	}
 
 	/// <summary>
-	/// Mouse variant: buttons answer ClickAtPoint, and the row test uses NDFLODPMAJL with width
+	/// Mouse variant: buttons answer ClickAtPoint, and the row test uses IsPointerInRect with width
 	/// layoutOffsets[2].
 	/// </summary>
 	public override void ProcessMouse()
@@ -269,7 +269,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		}
 		for (int j = 1; j < originX.Length; j++)
 		{
-			if (!GameState.NDFLODPMAJL(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[2], 1))
+			if (!GameState.IsPointerInRect(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[2], 1))
 			{
 				continue;
 			}
@@ -307,7 +307,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		}
 		for (int j = 0; j < originX.Length; j++)
 		{
-			if (!GameState.NDFLODPMAJL(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[0], -116))
+			if (!GameState.IsPointerInRect(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[0], -116))
 			{
 				continue;
 			}
@@ -336,8 +336,8 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 
 	/// <summary>
 	/// selectedIndex -1 means no entry is chosen, so command 0 acts only when a row is selected. It
-	/// then calls JJJAFPPLPFI and NGAONFPOLKC on the GameClient3 instance. Command 6 passes
-	/// IHCAMEAJAOG to DDONGBMCPNF, and every other id is ignored.
+	/// then calls EndDialog and NGAONFPOLKC on the GameClient3 instance. Command 6 passes
+	/// IHCAMEAJAOG to StartLogin, and every other id is ignored.
 	/// </summary>
 	public void OnConfirm(int commandId, object payload)
 	{
@@ -346,12 +346,12 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		case 0:
 			if (selectedIndex != -1)
 			{
-				GameState.JJJAFPPLPFI();
+				GameState.EndDialog();
 				GameClient3.GetInstance2().NGAONFPOLKC();
 			}
 			break;
 		case 6:
-			GameState.CMLJIBMOHIG.DDONGBMCPNF(GameState.IHCAMEAJAOG);
+			GameState.CMLJIBMOHIG.StartLogin(GameState.IHCAMEAJAOG);
 			break;
 		}
 	}
@@ -366,7 +366,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		case 0:
 			if (selectedIndex != -1)
 			{
-				GameState.JJJAFPPLPFI();
+				GameState.EndDialog();
 				GameClient3.GetInstance2().NGAONFPOLKC();
 			}
 			break;
@@ -396,7 +396,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		}
 		for (int j = 0; j < originX.Length; j++)
 		{
-			if (!GameState.NDFLODPMAJL(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[0], -42))
+			if (!GameState.IsPointerInRect(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[0], -42))
 			{
 				continue;
 			}
@@ -446,13 +446,13 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 					{
 						// Name and amount share the x position originX + layoutOffsets[2] - 25.
 						// The amount uses FormatCount and sits one font height lower.
-						TextRenderer.PrimaryFont.DKKDPGCBPAA(painter, Slots[j].Name, originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY, 1);
-						TextRenderer.PrimaryFont.DKKDPGCBPAA(painter, GameCommandMenu.Prefix + " " + MathTables.FormatCount(Slots[j].Amount), originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY + TextRenderer.PrimaryFont.GetHeight(), 1);
+						TextRenderer.PrimaryFont.DrawCaption(painter, Slots[j].Name, originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY, 1);
+						TextRenderer.PrimaryFont.DrawCaption(painter, GameCommandMenu.Prefix + " " + MathTables.FormatCount(Slots[j].Amount), originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY + TextRenderer.PrimaryFont.GetHeight(), 1);
 					}
 					else
 					{
-						TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, Slots[j].Name, originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY, 1);
-						TextRenderer.GlyphDrawer.DKKDPGCBPAA(painter, GameCommandMenu.Prefix + " " + MathTables.FormatCount(Slots[j].Amount), originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY + TextRenderer.GlyphDrawer.GetHeight(), 1);
+						TextRenderer.GlyphDrawer.DrawCaption(painter, Slots[j].Name, originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY, 1);
+						TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.Prefix + " " + MathTables.FormatCount(Slots[j].Amount), originX[j] + layoutOffsets[2] - 25, originY[j] + offsetY + TextRenderer.GlyphDrawer.GetHeight(), 1);
 					}
 				}
 			}

@@ -3,7 +3,7 @@
  * paints scrollable lists of rows inside a clipped panel. SetValue compares Dialog.TitlePrefix
  * with GameCommandMenu strings, and some prefixes differ only by trailing spaces, so each variant
  * selects its own action. Each handler checks the input, then either shows an error through
- * GameState.JODLIKEECHM or sends a request through GameClient3, and usually closes Dialog. The
+ * GameState.ShowMessage or sends a request through GameClient3, and usually closes Dialog. The
  * draw methods share OriginX/OriginY/Width/Height2, RowHeight, ScrollOffset and SelectedIndex:
  * each one clips to the panel, shifts by -ScrollOffset, fills the row backgrounds and ends with
  * DrawScrollMarkers.
@@ -97,7 +97,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				UpdateScreen();
 				if (Dialog.InputBox.GetText().Length != 6 || Dialog.InputBox.GetText().Equals(string.Empty))
 				{
-					GameState.JODLIKEECHM(GameCommandMenu.IICOMFOFCCJ);
+					GameState.ShowMessage(GameCommandMenu.IICOMFOFCCJ);
 					return;
 				}
 				GameClient3.GetInstance().DGMEMELJPPG(code);
@@ -107,7 +107,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			catch (Exception)
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.HKMBLPBLFPB);
+				GameState.ShowMessage(GameCommandMenu.HKMBLPBLFPB);
 			}
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.NDNNIOKIGEK))
@@ -148,7 +148,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			catch (Exception)
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.MIOLKJCOFBP);
+				GameState.ShowMessage(GameCommandMenu.MIOLKJCOFBP);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 				return;
@@ -157,7 +157,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// instance with Grade 4; 0 or 11 shows MIOLKJCOFBP and closes the dialog.
 			if (amount <= 0 || amount > SelectedItem.Grade)
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.MIOLKJCOFBP);
+				GameState.ShowMessage(GameCommandMenu.MIOLKJCOFBP);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 				return;
@@ -184,7 +184,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			catch (Exception)
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.ECFOCFKJOKN);
+				GameState.ShowMessage(GameCommandMenu.ECFOCFKJOKN);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 				return;
@@ -193,7 +193,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// kept in SecondaryCode and sent with slot -1.
 			if (count > Player.GetLocal().Money)
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.MPCEOKLDIBP);
+				GameState.ShowMessage(GameCommandMenu.MPCEOKLDIBP);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 			}
@@ -236,7 +236,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			SelectedItem.ExpiryDays = int.Parse(Dialog.InputBox.GetText());
 			if (SelectedItem.ExpiryDays > SelectedItem.Grade)
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.MIOLKJCOFBP);
+				GameState.ShowMessage(GameCommandMenu.MIOLKJCOFBP);
 			}
 			else
 			{
@@ -251,7 +251,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			SelectedItem.ExpiryDays = int.Parse(Dialog.InputBox.GetText());
 			if (SelectedItem.ExpiryDays > SelectedItem.Grade)
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.MIOLKJCOFBP);
+				GameState.ShowMessage(GameCommandMenu.MIOLKJCOFBP);
 			}
 			else
 			{
@@ -330,14 +330,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// The description is right-aligned 5 pixels from the row's end.
 			if (info.Width != Player.GetLocal().CharacterId)
 			{
-				TextRenderer.ECHBIENAMBD.DKKDPGCBPAA(painter, info.Title, rowX + 5, rowY, 0);
+				TextRenderer.ECHBIENAMBD.DrawCaption(painter, info.Title, rowX + 5, rowY, 0);
 			}
 			else
 			{
-				TextRenderer.KNBMAIIPIJL.DKKDPGCBPAA(painter, info.Title, rowX + 5, rowY, 0);
+				TextRenderer.KNBMAIIPIJL.DrawCaption(painter, info.Title, rowX + 5, rowY, 0);
 			}
-			TextRenderer.EFCPKMGAFGO.DKKDPGCBPAA(painter, info.Description, rowX + rowWidth - 5, rowY + 11, 1);
-			TextRenderer.GKCCDDFAKAG.DKKDPGCBPAA(painter, GameCommandMenu.KGCFDFDIMAE + ": " + info.Height + string.Empty, rowX + 5, rowY + 11, 0);
+			TextRenderer.EFCPKMGAFGO.DrawCaption(painter, info.Description, rowX + rowWidth - 5, rowY + 11, 1);
+			TextRenderer.GKCCDDFAKAG.DrawCaption(painter, GameCommandMenu.KGCFDFDIMAE + ": " + info.Height + string.Empty, rowX + 5, rowY + 11, 0);
 		}
 		DrawScrollMarkers(painter);
 	}
@@ -353,7 +353,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		painter.SetColorFromInt(0);
 		if (ItemCount == 0)
 		{
-			TextRenderer.GKCCDDFAKAG.DKKDPGCBPAA(painter, GameCommandMenu.GDEHHBJOLJK, OriginX + Width / 2, OriginY + Height2 / 2 - TextRenderer.JIBHKIAMFDD.GetHeight() / 2, 2);
+			TextRenderer.GKCCDDFAKAG.DrawCaption(painter, GameCommandMenu.GDEHHBJOLJK, OriginX + Width / 2, OriginY + Height2 / 2 - TextRenderer.JIBHKIAMFDD.GetHeight() / 2, 2);
 			return;
 		}
 		for (int i = 0; i < ItemCount; i++)
@@ -387,13 +387,13 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// JMIEHDCBFII for both.
 			if (element.IsHighlighted)
 			{
-				TextRenderer.ECHBIENAMBD.DKKDPGCBPAA(painter, element.Effect.Name, rowX + 5, rowY, 0);
-				TextRenderer.EFCPKMGAFGO.DKKDPGCBPAA(painter, element.Label, rowX + 5, rowY + 11, 0);
+				TextRenderer.ECHBIENAMBD.DrawCaption(painter, element.Effect.Name, rowX + 5, rowY, 0);
+				TextRenderer.EFCPKMGAFGO.DrawCaption(painter, element.Label, rowX + 5, rowY + 11, 0);
 			}
 			else
 			{
-				TextRenderer.JMIEHDCBFII.DKKDPGCBPAA(painter, element.Effect.Name, rowX + 5, rowY, 0);
-				TextRenderer.JMIEHDCBFII.DKKDPGCBPAA(painter, element.Label, rowX + 5, rowY + 11, 0);
+				TextRenderer.JMIEHDCBFII.DrawCaption(painter, element.Effect.Name, rowX + 5, rowY, 0);
+				TextRenderer.JMIEHDCBFII.DrawCaption(painter, element.Label, rowX + 5, rowY + 11, 0);
 			}
 		}
 		DrawScrollMarkers(painter);
@@ -438,8 +438,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			{
 				painter.SetColorFromInt((i != SelectedIndex) ? 15196114 : 16383818);
 				painter.FillRect(OriginX, rowY, Width, rowHeight);
-				TextRenderer.MLHEAJKLECM.DKKDPGCBPAA(painter, ItemNames[i], OriginX + 5, rowY + 1, 0);
-				TextRenderer.JMIEHDCBFII.DKKDPGCBPAA(painter, ItemDescriptions[i], OriginX + 5, rowY + 11, 0);
+				TextRenderer.MLHEAJKLECM.DrawCaption(painter, ItemNames[i], OriginX + 5, rowY + 1, 0);
+				TextRenderer.JMIEHDCBFII.DrawCaption(painter, ItemDescriptions[i], OriginX + 5, rowY + 11, 0);
 			}
 		}
 		DrawScrollMarkers(painter);

@@ -81,7 +81,7 @@ public class BossSpawnAlert
 			}
 		}
 		// Under a minute shows truncated seconds, otherwise whole minutes, so 75 s gives 1ph.
-		renderer.DKKDPGCBPAA(painter, string.Concat(new string[]
+		renderer.DrawCaption(painter, string.Concat(new string[]
 		{
 			this.BossName,
 			" - ",

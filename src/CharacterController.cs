@@ -130,7 +130,7 @@ public class CharacterController
 			{
 				CurrentY = -40;
 				Session.FrameCounter = 0;
-				Session.MessageQueue.EBGAJPJGJCI();
+				Session.MessageQueue.Clear();
 				Session.TextLines = null;
 				Session.MarginTop = 200;
 			}
@@ -230,7 +230,7 @@ public class CharacterController
 			return;
 		}
 		// With more than one message, each is shown for Duration frames once its OffsetX is 0.
-		// Then HGBNEDLHKGF(0) is called and the element from GetFirst() becomes current and is
+		// Then RemoveAt(0) is called and the element from GetFirst() becomes current and is
 		// laid out.
 		if (Session.MessageQueue.ItemCount() > 1)
 		{
@@ -240,7 +240,7 @@ public class CharacterController
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration)
 				{
 					Session.FrameCounter = 0;
-					Session.MessageQueue.HGBNEDLHKGF(0);
+					Session.MessageQueue.RemoveAt(0);
 					TextElement next = (TextElement)Session.MessageQueue.GetFirst();
 					Session.CurrentMessage = next;
 					Session.LayoutCurrentMessage();
@@ -259,7 +259,7 @@ public class CharacterController
 			// reports one.
 			if (Session.CurrentMessage.OffsetX == 0)
 			{
-				Session.MessageQueue.HGBNEDLHKGF(0);
+				Session.MessageQueue.RemoveAt(0);
 				if (Session.MessageQueue.ItemCount() != 0)
 				{
 					TextElement following = (TextElement)Session.MessageQueue.GetFirst();
@@ -292,7 +292,7 @@ public class CharacterController
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 20)
 				{
 					Session.FrameCounter = 0;
-					Session.MessageQueue.EBGAJPJGJCI();
+					Session.MessageQueue.Clear();
 					Session.TextLines = null;
 					Session.MarginTop = 200;
 					return;
@@ -314,7 +314,7 @@ public class CharacterController
 					TargetY = -40;
 					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
 					Session.FrameCounter = 0;
-					Session.MessageQueue.EBGAJPJGJCI();
+					Session.MessageQueue.Clear();
 					Session.TextLines = null;
 					// Dropping HeldItem here lets the draw methods' Effect checks treat the next
 					// message as having no held item.
@@ -354,13 +354,13 @@ public class CharacterController
 		{
 			return;
 		}
-		// Once ItemCount() exceeds 67, JAIEOGDCDKA(1) is called five times before the new
+		// Once ItemCount() exceeds 67, RemoveAt(1) is called five times before the new
 		// message is added.
 		if (Session.MessageQueue.ItemCount() > 67)
 		{
 			for (int i = 0; i < 5; i++)
 			{
-				Session.MessageQueue.JAIEOGDCDKA(1);
+				Session.MessageQueue.RemoveAt(1);
 			}
 		}
 		Player speaker = null;
@@ -392,7 +392,7 @@ public class CharacterController
 			{
 				CurrentY = 62;
 				Session.FrameCounter = 0;
-				Session.MessageQueue.PBHCDPEOONB();
+				Session.MessageQueue.Clear();
 				Session.TextLines = null;
 				Session.MarginTop = 115;
 			}
@@ -481,7 +481,7 @@ public class CharacterController
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration)
 				{
 					Session.FrameCounter = 0;
-					Session.MessageQueue.LBEMLKFDKLC(1);
+					Session.MessageQueue.RemoveAt(1);
 					TextElement next = (TextElement)Session.MessageQueue.GetFirst();
 					Session.CurrentMessage = next;
 					Session.LayoutCurrentMessage();
@@ -496,7 +496,7 @@ public class CharacterController
 			}
 			if (Session.CurrentMessage.OffsetX == 0)
 			{
-				Session.MessageQueue.LBEMLKFDKLC(1);
+				Session.MessageQueue.RemoveAt(1);
 				if (Session.MessageQueue.ItemCount() != 0)
 				{
 					TextElement following = (TextElement)Session.MessageQueue.GetFirst();
@@ -529,7 +529,7 @@ public class CharacterController
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 100)
 				{
 					Session.FrameCounter = 1;
-					Session.MessageQueue.PBHCDPEOONB();
+					Session.MessageQueue.Clear();
 					Session.TextLines = null;
 					Session.MarginTop = 34;
 					return;
@@ -549,7 +549,7 @@ public class CharacterController
 					TargetY = 12;
 					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -115 : 14);
 					Session.FrameCounter = 1;
-					Session.MessageQueue.EBGAJPJGJCI();
+					Session.MessageQueue.Clear();
 					Session.TextLines = null;
 					HeldItem = null;
 				}
@@ -667,7 +667,7 @@ public class CharacterController
 		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
 		// Besides otherScreen, drawing is skipped for an open MessageDialog.TopMenu, IsRunning
 		// false, Player.GIIJEODOBFK, or an open in-game panel while the level check holds.
-		if (((!Equals((object)Level.PMPEIHFAEJL) || !Level.GetInstance().EBDAHAPNBMH()) && (!Equals((object)Level.PMPEIHFAEJL) || Level.GetInstance().KNGGAMLEAGD == null) && Level.EEMCBODHIJI == visible) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
+		if (((!Equals((object)Level.PMPEIHFAEJL) || !Level.GetInstance().IsCutscene()) && (!Equals((object)Level.PMPEIHFAEJL) || Level.GetInstance().KNGGAMLEAGD == null) && Level.EEMCBODHIJI == visible) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}
@@ -706,7 +706,7 @@ public class CharacterController
 	}
 	/// <summary>
 	/// Same pipeline as HandleIncomingMessage with another router entry and transform. Once
-	/// ItemCount() exceeds -46, JJGBMMMLLBD(1) is called eight times, and the text goes to
+	/// ItemCount() exceeds -46, RemoveAt(1) is called eight times, and the text goes to
 	/// ShowChatMessage.
 	/// </summary>
 	public void HandleSystemMessage(string text, int style)
@@ -722,7 +722,7 @@ public class CharacterController
 		{
 			for (int i = 0; i < 8; i++)
 			{
-				Session.MessageQueue.JJGBMMMLLBD(1);
+				Session.MessageQueue.RemoveAt(1);
 			}
 		}
 		Player speaker = null;
@@ -788,7 +788,7 @@ public class CharacterController
 		// Here otherScreen is true only when PCKPPCEPEPN is none of the level, battle screen,
 		// attendance page or daily reward panel; Level.EEMCBODHIJI false also hides the character.
 		bool otherScreen = (object)GameState.PCKPPCEPEPN != (object)Level.GetInstance() && (object)GameState.PCKPPCEPEPN != (object)BattleScreen.GetSharedInstance() && (object)GameState.PCKPPCEPEPN != (object)AttendancePage.ObtainInstance() && !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
-		if ((Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
+		if ((Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().IsCutscene() || Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}
@@ -834,12 +834,12 @@ public class CharacterController
 		{
 			return;
 		}
-		// Once ItemCount() exceeds 4, HGBNEDLHKGF(0) is called seven times.
+		// Once ItemCount() exceeds 4, RemoveAt(0) is called seven times.
 		if (Session.MessageQueue.ItemCount() > 4)
 		{
 			for (int i = 0; i < 7; i++)
 			{
-				Session.MessageQueue.HGBNEDLHKGF(0);
+				Session.MessageQueue.RemoveAt(0);
 			}
 		}
 		Player speaker = null;
@@ -899,7 +899,7 @@ public class CharacterController
 	}
 	/// <summary>
 	/// Same pipeline through another router entry and transform; when ItemCount() exceeds 21, the
-	/// loop from 1 to 4 calls HGBNEDLHKGF(0) four times.
+	/// loop from 1 to 4 calls RemoveAt(0) four times.
 	/// </summary>
 	public void HandleCommandText(string text, int style)
 	{
@@ -914,7 +914,7 @@ public class CharacterController
 		{
 			for (int i = 1; i < 5; i++)
 			{
-				Session.MessageQueue.HGBNEDLHKGF(0);
+				Session.MessageQueue.RemoveAt(0);
 			}
 		}
 		Player speaker = null;
@@ -965,7 +965,7 @@ public class CharacterController
 		// Built like the DrawForeground test, with other accessors for the battle screen,
 		// attendance page and daily reward panel.
 		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance4() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetSharedInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.FetchInstance());
-		if ((Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().EBDAHAPNBMH() || Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
+		if ((Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().IsCutscene() || Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
 		}
@@ -1023,7 +1023,7 @@ public class CharacterController
 		}
 	}
 	/// <summary>
-	/// Same pipeline, with the duplicate check when ItemCount() exceeds 0 and five HGBNEDLHKGF(0)
+	/// Same pipeline, with the duplicate check when ItemCount() exceeds 0 and five RemoveAt(0)
 	/// calls once it exceeds 10.
 	/// </summary>
 	public void HandleNotice(string text, int style)
@@ -1039,7 +1039,7 @@ public class CharacterController
 		{
 			for (int i = 0; i < 5; i++)
 			{
-				Session.MessageQueue.HGBNEDLHKGF(0);
+				Session.MessageQueue.RemoveAt(0);
 			}
 		}
 		Player speaker = null;

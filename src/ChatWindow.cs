@@ -648,7 +648,7 @@ public class ChatWindow : IValueNotifier
 			MenuItem.DrawGridFrame(painter, frameX, frameY, frameWidth, height, -1, true);
 			if (Main.isPC)
 			{
-				TextRenderer.IPAMANGHCEM.DKKDPGCBPAA(painter, TitlePrefix + ChannelName, InputBox.PosX, InputBox.PosY - ((!GameState.DGGOADMGGBL) ? 12 : 17), 0);
+				TextRenderer.IPAMANGHCEM.DrawCaption(painter, TitlePrefix + ChannelName, InputBox.PosX, InputBox.PosY - ((!GameState.DGGOADMGGBL) ? 12 : 17), 0);
 				GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, SendButton, CloseButton, ClearButton);
 			}
 			InputBox.DrawInputField(painter);

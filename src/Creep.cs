@@ -228,5 +228,4 @@ public class Creep : SceneBase
 
 	public static void SpawnTargetExpress(int animationId, Player target, int repeats) { SpawnOnTarget(animationId, target, repeats); }
 
-	public static void JAFDLNJNAFB(int animationId, Monster followed, int repeats) { SpawnFollowing(animationId, followed, repeats); }
 }

@@ -273,7 +273,7 @@ public class DailyRewardPanel : MenuItem2
 	{
 		offsetX /= UiPainter.Scale;
 		offsetY /= UiPainter.Scale;
-		font.DKKDPGCBPAA(painter, text, x + offsetX, y + offsetY, anchor);
+		font.DrawCaption(painter, text, x + offsetX, y + offsetY, anchor);
 	}
 
 	/// <summary>
@@ -331,7 +331,7 @@ public class DailyRewardPanel : MenuItem2
 			{
 				GameState.KeyPressed[12] = false;
 			}
-			GameState.MFMBIDELMIM();
+			GameState.ResetInput();
 		}
 	}
 

@@ -11,15 +11,15 @@ public class EntityAccessor {
     /// method and does the same thing.
     /// </summary>
     public static void SaveEntity(ItemInfo2 item) {
-        backend.GNFJLCNOCKI((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     /// <summary>
     /// If the backend returns an object that is not an ItemInfo2, the cast throws
     /// InvalidCastException. GetKeyedEntry, GetNullableEntry and GetStoredEntry make this same
-    /// LNPLOFLNFHB call.
+    /// Get call.
     /// </summary>
     public static ItemInfo2 GetEntry(int id) {
-        return (ItemInfo2)backend.LNPLOFLNFHB((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     /// <summary>
     /// The short id widens to int before the fetch boxes it, so the key is always a boxed int. For
@@ -36,11 +36,11 @@ public class EntityAccessor {
         return LookupEntry(id).MaxLevel;
     }
     /// <summary>
-    /// FetchEntry, QueryEntry, LoadEntry and GetRecordEntry all call CBGEDAJNMJG with the same
+    /// FetchEntry, QueryEntry, LoadEntry and GetRecordEntry all call Get with the same
     /// boxed key, so for a given id they return the same thing.
     /// </summary>
     public static ItemInfo2 FetchEntry(int id) {
-        return (ItemInfo2)backend.CBGEDAJNMJG((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static short ReadRecordPrimary(short id) {
         return GetRecordEntry(id).MaxLevel;
@@ -49,7 +49,7 @@ public class EntityAccessor {
         return QueryEntry(id).MaxLevel;
     }
     public static void UpdateEntity(ItemInfo2 item) {
-        backend.LLDCGJPFIHO((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     /// <summary>
     /// ReadSlotSecondary and ReadSlotValue both return GetSlotEntry(id).MinLevel. The only Slot
@@ -71,13 +71,13 @@ public class EntityAccessor {
         return LoadEntry(id).MaxLevel;
     }
     /// <summary>
-    /// ResolveEntry and GetPositionEntry both fetch through OABKKAAOGDE.
+    /// ResolveEntry and GetPositionEntry both fetch through Get.
     /// </summary>
     public static ItemInfo2 ResolveEntry(int id) {
-        return (ItemInfo2)backend.OABKKAAOGDE((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static ItemInfo2 LookupEntry(int id) {
-        return (ItemInfo2)backend.EJEBINPEOLH((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static short ReadResolvedPrimary(short id) {
         return ResolveEntry(id).MaxLevel;
@@ -87,16 +87,16 @@ public class EntityAccessor {
     }
     /// <summary>
     /// RemoveEntity has the same shape as the writes: it passes both the boxed item.Id and the item
-    /// itself to DACHGPDDJMD.
+    /// itself to Put.
     /// </summary>
     public static void RemoveEntity(ItemInfo2 item) {
-        backend.DACHGPDDJMD((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     /// <summary>
-    /// OpenEntry and GetCachedEntry both fetch through HEMLFHMCADM.
+    /// OpenEntry and GetCachedEntry both fetch through Get.
     /// </summary>
     public static ItemInfo2 OpenEntry(int id) {
-        return (ItemInfo2)backend.HEMLFHMCADM((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     /// <summary>
     /// Every member except this constructor is static, so an instance holds no state of its own.
@@ -111,10 +111,10 @@ public class EntityAccessor {
         return ReadEntry(id).MaxLevel;
     }
     public static ItemInfo2 QueryEntry(int id) {
-        return (ItemInfo2)backend.CBGEDAJNMJG((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static ItemInfo2 FindEntry(int id) {
-        return (ItemInfo2)backend.KNIJFCNDOOI((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static short ReadFoundSecondary(short id) {
         return FindEntry(id).MinLevel;
@@ -123,25 +123,25 @@ public class EntityAccessor {
         return LoadEntry(id).MinLevel;
     }
     public static ItemInfo2 GetCachedEntry(int id) {
-        return (ItemInfo2)backend.HEMLFHMCADM((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static short ReadOpenedValue(short id) {
         return OpenEntry(id).MinLevel;
     }
     /// <summary>
-    /// ReadEntry, FetchStoredEntry and GetSlotEntry all fetch through CJAMIAOPNCP.
+    /// ReadEntry, FetchStoredEntry and GetSlotEntry all fetch through Get.
     /// </summary>
     public static ItemInfo2 ReadEntry(int id) {
-        return (ItemInfo2)backend.CJAMIAOPNCP((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static ItemInfo2 LoadEntry(int id) {
-        return (ItemInfo2)backend.CBGEDAJNMJG((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static short ReadStoredSecondary(short id) {
         return ReadEntry(id).MinLevel;
     }
     public static void DeleteEntity(ItemInfo2 item) {
-        backend.DMNDKILJLEF((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     public static short ReadPositionSecondary(short id) {
         return GetPositionEntry(id).MinLevel;
@@ -162,13 +162,13 @@ public class EntityAccessor {
         return GetSlotEntry(id).MinLevel;
     }
     /// <summary>
-    /// CommitEntity and PushEntity make the identical CNIDBIGFPIP call.
+    /// CommitEntity and PushEntity make the identical Put call.
     /// </summary>
     public static void CommitEntity(ItemInfo2 item) {
-        backend.CNIDBIGFPIP((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     public static ItemInfo2 FetchStoredEntry(int id) {
-        return (ItemInfo2)backend.CJAMIAOPNCP((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static short ReadPositionValue(short id) {
         return GetPositionEntry(id).MinLevel;
@@ -177,13 +177,13 @@ public class EntityAccessor {
         return LoadEntry(id).MinLevel;
     }
     public static void FlushEntity(ItemInfo2 item) {
-        backend.KBMMCAPENKE((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     public static void ArchiveEntity(ItemInfo2 item) {
-        backend.LEPAGOIBPCD((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     public static void PersistEntity(ItemInfo2 item) {
-        backend.IENBALGAIBA((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     public static short ReadFetchedPrimary(short id) {
         return FetchStoredEntry(id).MaxLevel;
@@ -192,7 +192,7 @@ public class EntityAccessor {
         return GetEntry(id).MinLevel;
     }
     public static void ReleaseEntity(ItemInfo2 item) {
-        backend.BGCGALJDOIH((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     public static short ReadCachedValue(short id) {
         return GetCachedEntry(id).MinLevel;
@@ -218,22 +218,22 @@ public class EntityAccessor {
         return ResolveEntry(id).MaxLevel;
     }
     public static ItemInfo2 GetPositionEntry(int id) {
-        return (ItemInfo2)backend.OABKKAAOGDE((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     /// <summary>
-    /// ReadStoredIndex returns MaxLevel through CJAMIAOPNCP, the same value as ReadStoredPrimary.
+    /// ReadStoredIndex returns MaxLevel through Get, the same value as ReadStoredPrimary.
     /// </summary>
     public static short ReadStoredIndex(short id) {
         return ReadEntry(id).MaxLevel;
     }
     public static ItemInfo2 GetKeyedEntry(int id) {
-        return (ItemInfo2)backend.LNPLOFLNFHB((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static void StoreEntity(ItemInfo2 item) {
-        backend.GNFJLCNOCKI((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     public static void PushEntity(ItemInfo2 item) {
-        backend.CNIDBIGFPIP((object)item.Id, item);
+        backend.Put((object)item.Id, item);
     }
     /// <summary>
     /// ReadEntryIndex returns MaxLevel, the same value as ReadEntryPrimary.
@@ -242,10 +242,10 @@ public class EntityAccessor {
         return GetEntry(id).MaxLevel;
     }
     public static ItemInfo2 GetNullableEntry(int id) {
-        return (ItemInfo2)backend.LNPLOFLNFHB((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static ItemInfo2 GetStoredEntry(int id) {
-        return (ItemInfo2)backend.LNPLOFLNFHB((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     /// <summary>
     /// The shared store is created once when the type is initialized. Because the field is public
@@ -257,10 +257,10 @@ public class EntityAccessor {
         return ResolveEntry(id).MinLevel;
     }
     public static ItemInfo2 GetSlotEntry(int id) {
-        return (ItemInfo2)backend.CJAMIAOPNCP((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     public static ItemInfo2 GetRecordEntry(int id) {
-        return (ItemInfo2)backend.CBGEDAJNMJG((object)id);
+        return (ItemInfo2)backend.Get((object)id);
     }
     /// <summary>
     /// ReadSlotIndex returns GetSlotEntry(id).MaxLevel, the same value as ReadSlotPrimary.

@@ -68,7 +68,7 @@ public class GameClient
 	{
 		GameClient.Instance = this;
 		ScaledInputRouter.Instance = new ScaledInputRouter();
-		SessionClient.CEPEFFBPFOP().SetHandlerE(GameMessageHandler.GetInstance());
+		SessionClient.GetInstanceG().SetHandlerE(GameMessageHandler.GetInstance());
 		GameClient2.GetGlobalClient().BindHandler(GameMessageHandler.GetInstance());
 		GameClient2.ReportErrors = true;
 		GameClient.Instance = this;
@@ -102,7 +102,7 @@ public class GameClient
 	{
 		GameClient.Instance = this;
 		ScaledInputRouter.Instance = new ScaledInputRouter();
-		SessionClient.CEPEFFBPFOP().SetHandler2(GameMessageHandler.GetInstance());
+		SessionClient.GetInstanceG().SetHandler2(GameMessageHandler.GetInstance());
 		GameClient2.GetGlobalClient().SetListener(GameMessageHandler.GetInstance());
 		GameClient2.ReportErrors = false;
 		GameClient.Instance = this;
@@ -151,7 +151,7 @@ public class GameClient
 	{
 		GameClient.Instance = this;
 		ScaledInputRouter.Instance = new ScaledInputRouter();
-		SessionClient.CEPEFFBPFOP().SetHandlerC(GameMessageHandler.GetInstance());
+		SessionClient.GetInstanceG().SetHandlerC(GameMessageHandler.GetInstance());
 		GameClient2.GetGlobalClient().AttachHandler(GameMessageHandler.GetInstance());
 		GameClient2.ReportErrors = false;
 		GameClient.Instance = this;

@@ -539,7 +539,7 @@ public class GameDialog
 				}
 				else
 				{
-					RadarScreen.DotMarker.EDJKACPFOLM(effect.Level, x + effect.CurrentX, y + effect.CurrentY, 0, 3, painter);
+					RadarScreen.DotMarker.CopyTilesPrimaryTail(effect.Level, x + effect.CurrentX, y + effect.CurrentY, 0, 3, painter);
 				}
 			}
 		}

@@ -422,47 +422,47 @@ public class GameHelper
 			}
 			if (global::Level.MOKODJABKMM[i] == TextRenderer.LEKHKPACHGK)
 			{
-				TextRenderer.ONEIFJLFLNO.JLCPFJACLMN(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
+				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.JPGDGMDDFAE)
 			{
-				TextRenderer.FDFGKELGFIE.MHIDFLEADGP(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSix);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSix);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.FEEEJEFPMFG)
 			{
-				TextRenderer.BGHHICDOMEI.AGOPEAKNPKI(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSix);
+				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSix);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.PAMGIJCOAFI)
 			{
-				TextRenderer.FDFGKELGFIE.CFGPCOMLFOE(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.LNPILPHBKPL)
 			{
-				TextRenderer.BGHHICDOMEI.IEJLFGAIDKP(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.BKJEJHPOMDJ)
 			{
-				TextRenderer.IIFLOCNNKOA.CFGPCOMLFOE(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.JMIEHDCBFII);
+				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.JMIEHDCBFII);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.DHLIHFKFNFE)
 			{
-				TextRenderer.LIDKBCBJMCF.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
+				TextRenderer.LIDKBCBJMCF.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.CMPKJOLNPEE)
 			{
-				TextRenderer.FDFGKELGFIE.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], 8, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], 8, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.EMFGMJBNLJH)
 			{
-				TextRenderer.IIFLOCNNKOA.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.JMCJOCGGGCI)
 			{
-				TextRenderer.ONEIFJLFLNO.IEJLFGAIDKP(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.LNMCHLMBKNO)
 			{
-				TextRenderer.PLLBJJMILOA.IEJLFGAIDKP(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.PLLBJJMILOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.HKCDKFHCFMK);
 			}
 		}
 	}
@@ -470,7 +470,7 @@ public class GameHelper
 	/// <summary>
 	/// Visits slots 0 to 4, so every Level array read here needs at least five entries. The first
 	/// kind code that matches decides the call; a kind that matches none draws nothing. Every
-	/// branch calls ABHFDKDNDKL with 2, and some also pass a TextRenderer value as a sixth
+	/// branch calls DrawCaption with 2, and some also pass a TextRenderer value as a sixth
 	/// argument.
 	/// </summary>
 	public static void DispatchSpecialEffects(UiPainter painter)
@@ -486,47 +486,47 @@ public class GameHelper
 			int kind = global::Level.MOKODJABKMM[i];
 			if (kind == TextRenderer.LEKHKPACHGK)
 			{
-				TextRenderer.ONEIFJLFLNO.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
 			}
 			else if (kind == TextRenderer.JPGDGMDDFAE)
 			{
-				TextRenderer.FDFGKELGFIE.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
 			}
 			else if (kind == TextRenderer.FEEEJEFPMFG)
 			{
-				TextRenderer.BGHHICDOMEI.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
 			}
 			else if (kind == TextRenderer.PAMGIJCOAFI)
 			{
-				TextRenderer.FDFGKELGFIE.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (kind == TextRenderer.LNPILPHBKPL)
 			{
-				TextRenderer.BGHHICDOMEI.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (kind == TextRenderer.BKJEJHPOMDJ)
 			{
-				TextRenderer.IIFLOCNNKOA.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.JMIEHDCBFII);
+				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.JMIEHDCBFII);
 			}
 			else if (kind == TextRenderer.DHLIHFKFNFE)
 			{
-				TextRenderer.LIDKBCBJMCF.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.LIDKBCBJMCF.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
 			}
 			else if (kind == TextRenderer.CMPKJOLNPEE)
 			{
-				TextRenderer.FDFGKELGFIE.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (kind == TextRenderer.EMFGMJBNLJH)
 			{
-				TextRenderer.IIFLOCNNKOA.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (kind == TextRenderer.JMCJOCGGGCI)
 			{
-				TextRenderer.ONEIFJLFLNO.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (kind == TextRenderer.LNMCHLMBKNO)
 			{
-				TextRenderer.PLLBJJMILOA.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.PLLBJJMILOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
 			}
 		}
 	}
@@ -888,47 +888,47 @@ public class GameHelper
 			}
 			if (global::Level.MOKODJABKMM[i] == TextRenderer.LEKHKPACHGK)
 			{
-				TextRenderer.ONEIFJLFLNO.EKJGNDDAGFA(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.JPGDGMDDFAE)
 			{
-				TextRenderer.FDFGKELGFIE.KPOGOKIDFON(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.FEEEJEFPMFG)
 			{
-				TextRenderer.BGHHICDOMEI.EKJGNDDAGFA(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour);
+				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.PAMGIJCOAFI)
 			{
-				TextRenderer.FDFGKELGFIE.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFive, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFive, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.LNPILPHBKPL)
 			{
-				TextRenderer.BGHHICDOMEI.CFGPCOMLFOE(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.BKJEJHPOMDJ)
 			{
-				TextRenderer.IIFLOCNNKOA.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.JMIEHDCBFII);
+				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.JMIEHDCBFII);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.DHLIHFKFNFE)
 			{
-				TextRenderer.LIDKBCBJMCF.CFAHLGIMDMG(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour);
+				TextRenderer.LIDKBCBJMCF.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.CMPKJOLNPEE)
 			{
-				TextRenderer.FDFGKELGFIE.IEJLFGAIDKP(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.EMFGMJBNLJH)
 			{
-				TextRenderer.IIFLOCNNKOA.ABHFDKDNDKL(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSeven, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSeven, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.JMCJOCGGGCI)
 			{
-				TextRenderer.ONEIFJLFLNO.CFGPCOMLFOE(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSeven, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSeven, TextRenderer.HKCDKFHCFMK);
 			}
 			else if (global::Level.MOKODJABKMM[i] == TextRenderer.LNMCHLMBKNO)
 			{
-				TextRenderer.PLLBJJMILOA.CFGPCOMLFOE(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], 0, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.PLLBJJMILOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], 0, TextRenderer.HKCDKFHCFMK);
 			}
 		}
 	}

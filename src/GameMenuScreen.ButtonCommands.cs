@@ -82,26 +82,26 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         // i stays 0 for the whole method, so offsets such as 110 + i and i - 5 are fixed at 110
         // and -5.
         int i = 0;
-        TextRenderer.EMLEEDGIGDC.KFELGKGCCJG(painter, "/x" + GameClient.ClientVersion + "[STATUS: ON]" + "SA3" + UiPainter.CurrentId.ToString(), GameState.PPLAJJLOELD - 0, 110 + i, 1, TextRenderer.JMIEHDCBFII);
+        TextRenderer.EMLEEDGIGDC.DrawCaption(painter, "/x" + GameClient.ClientVersion + "[STATUS: ON]" + "SA3" + UiPainter.CurrentId.ToString(), GameState.PPLAJJLOELD - 0, 110 + i, 1, TextRenderer.JMIEHDCBFII);
         string j = string.Empty;
         if (GameHelper.IsEnabled) {
-            TextRenderer.EMLEEDGIGDC.FCHLDPABLAK(painter, j, GameState.PPLAJJLOELD - 8, i - 5, 0, TextRenderer.JMIEHDCBFII);
+            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, j, GameState.PPLAJJLOELD - 8, i - 5, 0, TextRenderer.JMIEHDCBFII);
         }
         // The action text sits below the screen height only in mode 0 without DGGOADMGGBL.
         // Otherwise it is drawn at y 0 with a different x offset. The confirm-mode branch uses a
         // third call.
         if (!GameMenuScreen.IsConfirmMode || GameMenuScreen.IsBrowsing) {
             if (GameHelper.Mode == 0 && !GameState.DGGOADMGGBL) {
-                TextRenderer.EMLEEDGIGDC.AGMCPDGNODC(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH + 25, 1, TextRenderer.JMIEHDCBFII);
+                TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH + 25, 1, TextRenderer.JMIEHDCBFII);
             } else {
-                TextRenderer.EMLEEDGIGDC.AGMCPDGNODC(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 1, i, 1, TextRenderer.JMIEHDCBFII);
+                TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 1, i, 1, TextRenderer.JMIEHDCBFII);
             }
         } else {
-            TextRenderer.EMLEEDGIGDC.KFELGKGCCJG(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 4, i, 1, TextRenderer.JMIEHDCBFII);
+            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 4, i, 1, TextRenderer.JMIEHDCBFII);
         }
         // The back label appears only after CreateBackButton has made BackButton.
         if (GameMenuScreen.BackButton != null) {
-            TextRenderer.EMLEEDGIGDC.APHDEOONLEK(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 0, GameState.HAGPBLIODEH - 3 - 11, 0, TextRenderer.JMIEHDCBFII);
+            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 0, GameState.HAGPBLIODEH - 3 - 11, 0, TextRenderer.JMIEHDCBFII);
         }
         // While GameState.CurrentDialog is set, the title content below is skipped. Commands 16 and
         // 19 clear it.
@@ -110,7 +110,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                 if (!GameMenuScreen.IsActionPending) {
                     painter.DrawTextureMaskedFlip(LoginScreen.ActiveConnection, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ + 60, 3);
                     if (!GameMenuScreen.IsConfirmMode) {
-                        TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.TextSlot47, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ - 7, 6);
+                        TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.TextSlot47, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ - 7, 6);
                         if (GameMenuScreen.ActionPanel != null) {
                             GameMenuScreen.ActionPanel.DrawWide(painter);
                         }
@@ -121,7 +121,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                         // Shows the current ActionKind between two text pieces. The Level calls
                         // below draw two previews, one at a fixed 135f value and one at
                         // ActionKind.
-                        TextRenderer.JPGGKEKCAFP.GNEBPCLDAPH(painter, GameCommandMenu.BFJBEIEBODO + GameMenuScreen.ActionKind.ToString() + "Trờ ra", GameState.PPLAJJLOELD / 6, GameState.EOGIOCHCBAJ + 85, 0);
+                        TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.BFJBEIEBODO + GameMenuScreen.ActionKind.ToString() + "Trờ ra", GameState.PPLAJJLOELD / 6, GameState.EOGIOCHCBAJ + 85, 0);
                         Level.DrawProgressBar(Level.GDGMFEEICAH, Level.HAOPMNELGPN, Level.EHFCHPDINFB, GameState.PPLAJJLOELD / 4 - 20, GameState.EOGIOCHCBAJ - 60, 68, 135f, painter);
                         Level.DrawProgressBar(Level.IDGANFOEAMN, Level.HGCCMGJPBLL, Level.BDDMCFDNAKI, GameState.PPLAJJLOELD / 2 - -124, GameState.EOGIOCHCBAJ + 26, -99, GameMenuScreen.ActionKind, painter);
                     }
@@ -345,11 +345,11 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                     GameClient3.GetInstance().APFAAHLNJCD(guestName, string.Empty, GameClient.ClientVersion, 1);
                 }
                 // If connected, it goes on with BPBFBBHMJBL; if not, it shows TextSlot12 through
-                // JODLIKEECHM.
+                // ShowMessage.
                 if (SessionClient.IsConnected) {
                     GameState.BPBFBBHMJBL();
                 } else {
-                    GameState.JODLIKEECHM(GameCommandMenu.TextSlot12);
+                    GameState.ShowMessage(GameCommandMenu.TextSlot12);
                 }
             } else {
                 GameState.IIEOKPDGLJA.SubmitLogin();
@@ -379,7 +379,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             for (int index = 0; index < GameMenuScreen.ItemNames.Length; index++) {
                 serverList.JoinEntry(new MenuButton(GameMenuScreen.ItemNames[index], this, 6, null));
             }
-            GameState.Instance.HJNMECPGCMA(serverList, 0);
+            GameState.Instance.ShowMenu(serverList, 0);
             // Without DGGOADMGGBL, the picker opens with the current server already selected.
             if (!GameState.DGGOADMGGBL) {
                 GameState.Instance.SelectedIndex = GameMenuScreen.CurrentItemIndex;
@@ -403,21 +403,21 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             ObjectList settingsList = new ObjectList("cau hinh");
             settingsList.JoinEntry(new MenuButton(GameCommandMenu.TextSlot13, this, 9, null));
             settingsList.JoinEntry(new MenuButton(GameCommandMenu.TextSlot14, this, 10, null));
-            GameState.Instance.HJNMECPGCMA(settingsList, 0);
+            GameState.Instance.ShowMenu(settingsList, 0);
             if (lowGraphic) {
                 GameState.Instance.SelectedIndex = 0;
             } else {
                 GameState.Instance.SelectedIndex = 1;
             }
         }
-        // Commands 9 and 10 store the flag as 1 or 0, then call HCIADCFBIEP with 8885.
+        // Commands 9 and 10 store the flag as 1 or 0, then call ShowInfo with 8885.
         if (commandId == 9) {
             SaveStorage.WriteByteDirect("lowGraphic", 1);
-            GameState.HCIADCFBIEP(GameCommandMenu.LFIFJMOFBMN, 8885, null);
+            GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 8885, null);
         }
         if (commandId == 10) {
             SaveStorage.WriteByteDirect("lowGraphic", 0);
-            GameState.HCIADCFBIEP(GameCommandMenu.LFIFJMOFBMN, 8885, null);
+            GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 8885, null);
         }
         // Logs in with the saved guest name for this server if there is one; otherwise it asks for
         // a new guest.
@@ -467,13 +467,13 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             // (yes) or 16 (no).
             MenuButton yesButton = new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.IHCAMEAJAOG, 15, null);
             MenuButton noButton = new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.IHCAMEAJAOG, 16, null);
-            GameState.OPDHBNHCKOJ(GameCommandMenu.TextSlot51, yesButton, noButton);
+            GameState.ShowConfirm(GameCommandMenu.TextSlot51, yesButton, noButton);
         }
         // Wipes every saved file, which includes the server list and the guest names, then calls
-        // HCIADCFBIEP with 8885.
+        // ShowInfo with 8885.
         if (commandId == 15) {
             SaveStorage.ClearAllRmsFiles();
-            GameState.HCIADCFBIEP(GameCommandMenu.LFIFJMOFBMN, 8885, null);
+            GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 8885, null);
         }
         if (commandId == 16) {
             TextBanner.ClearTextQuiet();
@@ -485,9 +485,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             }
             GameState.BIDKDFHFNFG.Enter();
         }
-        // Like command 17, but it first calls COOJLGHCABB and clears the banner.
+        // Like command 17, but it first calls EndDialog and clears the banner.
         if (commandId == 18) {
-            GameState.COOJLGHCABB();
+            GameState.EndDialog();
             TextBanner.ClearTextQuiet();
             if (GameState.BIDKDFHFNFG == null) {
                 GameState.BIDKDFHFNFG = new ItemGridScreen();

@@ -27,11 +27,11 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		}
 		// num is the top margin shared by the version line (y = 5 + 6 = 11) and the action text.
 		int num = 5;
-		TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(painter, "Auto ăn nho: " + GameClient.ClientVersion + UiPainter.Scale + "tory" + "Need", GameState.PPLAJJLOELD - 3, num + 6, 1, TextRenderer.JMIEHDCBFII);
+		TextRenderer.EMLEEDGIGDC.DrawCaption(painter, "Auto ăn nho: " + GameClient.ClientVersion + UiPainter.Scale + "tory" + "Need", GameState.PPLAJJLOELD - 3, num + 6, 1, TextRenderer.JMIEHDCBFII);
 		string b = string.Empty;
 		if (GameHelper.IsEnabled)
 		{
-			TextRenderer.EMLEEDGIGDC.KFELGKGCCJG(painter, b, GameState.PPLAJJLOELD - 8, num + 114 + -44, 1, TextRenderer.JMIEHDCBFII);
+			TextRenderer.EMLEEDGIGDC.DrawCaption(painter, b, GameState.PPLAJJLOELD - 8, num + 114 + -44, 1, TextRenderer.JMIEHDCBFII);
 		}
 		// The ActionText placement uses the same condition as command 60, so the text is drawn
 		// exactly when that command acts. With Mode 1 and DGGOADMGGBL false, the y is HAGPBLIODEH
@@ -40,20 +40,20 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		{
 			if (GameHelper.Mode == 1 && !GameState.DGGOADMGGBL)
 			{
-				TextRenderer.EMLEEDGIGDC.DLPOOEGLODM(painter, ActionText, GameState.PPLAJJLOELD - 7, GameState.HAGPBLIODEH - -111, 0, TextRenderer.JMIEHDCBFII);
+				TextRenderer.EMLEEDGIGDC.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 7, GameState.HAGPBLIODEH - -111, 0, TextRenderer.JMIEHDCBFII);
 			}
 			else
 			{
-				TextRenderer.EMLEEDGIGDC.APHDEOONLEK(painter, ActionText, GameState.PPLAJJLOELD - 7, num, 0, TextRenderer.JMIEHDCBFII);
+				TextRenderer.EMLEEDGIGDC.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 7, num, 0, TextRenderer.JMIEHDCBFII);
 			}
 		}
 		else
 		{
-			TextRenderer.EMLEEDGIGDC.FPEKMHENHHL(painter, ActionText, GameState.PPLAJJLOELD - 1, num, 0, TextRenderer.JMIEHDCBFII);
+			TextRenderer.EMLEEDGIGDC.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 1, num, 0, TextRenderer.JMIEHDCBFII);
 		}
 		if (BackButton != null)
 		{
-			TextRenderer.EMLEEDGIGDC.FPEKMHENHHL(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 5, GameState.HAGPBLIODEH - -53, 1, TextRenderer.JMIEHDCBFII);
+			TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 5, GameState.HAGPBLIODEH - -53, 1, TextRenderer.JMIEHDCBFII);
 		}
 		// The panel and server list are drawn only while CurrentDialog is null, which commands -101
 		// and -26 restore.
@@ -69,7 +69,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 					// Level.DrawProgressBar calls.
 					if (!IsConfirmMode)
 					{
-						TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.TextSlot47, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ + 111, 1);
+						TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.TextSlot47, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ + 111, 1);
 						if (ActionPanel != null)
 						{
 							ActionPanel.DrawWide(painter);
@@ -81,7 +81,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 						{
 							ActionPanel.DrawFramed(painter);
 						}
-						TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.BFJBEIEBODO + ActionKind.ToString() + "bergeser ke", GameState.PPLAJJLOELD / 2, GameState.EOGIOCHCBAJ + -114, 7);
+						TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.BFJBEIEBODO + ActionKind.ToString() + "bergeser ke", GameState.PPLAJJLOELD / 2, GameState.EOGIOCHCBAJ + -114, 7);
 						Level.DrawProgressBar(Level.GDGMFEEICAH, Level.HAOPMNELGPN, Level.EHFCHPDINFB, GameState.PPLAJJLOELD / 8 - -74, GameState.EOGIOCHCBAJ + -110, 45, 397f, painter);
 						Level.DrawProgressBar(Level.IDGANFOEAMN, Level.HGCCMGJPBLL, Level.BDDMCFDNAKI, GameState.PPLAJJLOELD / 8 - -87, GameState.EOGIOCHCBAJ + 39, 106, ActionKind, painter);
 					}
@@ -261,7 +261,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 				}
 				else
 				{
-					GameState.JODLIKEECHM(GameCommandMenu.TextSlot12);
+					GameState.ShowMessage(GameCommandMenu.TextSlot12);
 				}
 			}
 			else
@@ -280,7 +280,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			GameState.KMJPOOFMJOE();
 			GameClient3.GetInstance2().CGNJENMKHDJ(string.Empty);
 			MathTables.LogDebug(" ");
-			GameState.JJJAFPPLPFI();
+			GameState.EndDialog();
 			LoginScreen.CharacterName = ItemNames[CurrentItemIndex];
 		}
 		if (commandId == 8)
@@ -297,7 +297,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			{
 				objectList.AppendEntry(new MenuButton(ItemNames[i], (IValueNotifier)this, 5, (object)null));
 			}
-			GameState.Instance.OKOOMKEPNGM(objectList, 1);
+			GameState.Instance.ShowMenu(objectList, 1);
 			if (!GameState.DGGOADMGGBL)
 			{
 				GameState.Instance.SelectedIndex = CurrentItemIndex;
@@ -325,7 +325,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			ObjectList objectList2 = new ObjectList("NR_dart");
 			objectList2.LinkEntry(new MenuButton(GameCommandMenu.TextSlot13, (IValueNotifier)this, -74, (object)null));
 			objectList2.JoinEntry(new MenuButton(GameCommandMenu.TextSlot14, (IValueNotifier)this, 49, (object)null));
-			GameState.Instance.OLFJEJBKDAJ(objectList2, 0);
+			GameState.Instance.ShowMenu(objectList2, 0);
 			if (flag2)
 			{
 				GameState.Instance.SelectedIndex = 1;
@@ -339,12 +339,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		if (commandId == -84)
 		{
 			SaveStorage.WriteByteSafely("===> ", 0);
-			GameState.NLKPDPLKGCD(GameCommandMenu.LFIFJMOFBMN, 136, null);
+			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 136, null);
 		}
 		if (commandId == 33)
 		{
 			SaveStorage.WriteByteDirect("[STATUS: OFF]", 1);
-			GameState.IHMKAPJEKOF(GameCommandMenu.LFIFJMOFBMN, -167, null);
+			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, -167, null);
 		}
 		// Same flow as the direct login under command 7, but with AutoModeOn set to true, its own
 		// per-server key and a final argument of 1.
@@ -363,7 +363,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			else
 			{
 				GameState.IIEOKPDGLJA.AutoModeOn = true;
-				GameState.NKONHJPEDGL();
+				GameState.StartConnect();
 				GameClient3.GetInstance2().SendClientInfo();
 				GameClient3.GetInstance().APFAAHLNJCD(text2, string.Empty, GameClient.ClientVersion, 1);
 			}
@@ -400,12 +400,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			// and 83.
 			MenuButton yesButton = new MenuButton(GameCommandMenu.BPPNIDAILOE, (IValueNotifier)GameState.IHCAMEAJAOG, 69, (object)null);
 			MenuButton noButton = new MenuButton(GameCommandMenu.IKIGBEAGNPI, (IValueNotifier)GameState.IHCAMEAJAOG, 83, (object)null);
-			GameState.ALADIMNEBOD(GameCommandMenu.TextSlot51, yesButton, noButton);
+			GameState.ShowConfirm(GameCommandMenu.TextSlot51, yesButton, noButton);
 		}
 		if (commandId == -49)
 		{
 			SaveStorage.ClearMapFiles();
-			GameState.JNCEGBLJPDN(GameCommandMenu.LFIFJMOFBMN, -87, null);
+			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, -87, null);
 		}
 		if (commandId == -101)
 		{
@@ -422,7 +422,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		}
 		if (commandId == 14)
 		{
-			GameState.IMGKJMEOOME();
+			GameState.EndDialog();
 			TextBanner.ResetTextActive();
 			if (GameState.BIDKDFHFNFG == null)
 			{

@@ -26,7 +26,7 @@ public partial class GameMessageHandler : IWidgetControl
     {
 		try
 		{
-            GameState.LAIKKCNJGFN("Mene-", 2);
+            GameState.DebugMark("Mene-", 2);
             // The command byte is always read first, and the reads inside each case follow the
             // order in which that case takes its fields from msg, so keep that order when editing
             // a case. A command with no matching case reads nothing more and goes straight to the
@@ -77,7 +77,7 @@ public partial class GameMessageHandler : IWidgetControl
                 // the index, so an index outside that table throws and falls to the outer catch.
                 // After that, both lists are cleared and ActiveBean is dropped.
                 case 1:
-                    GameState.ECLOEMMGIEC("Vàng : ", 6);
+                    GameState.DebugMark("Vàng : ", 6);
                     Player.GetLocal().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderBox().ReadSByteOrThrow()];
                     Player.GetLocal().CNOJLGDFFKD = msg.GetHeaderHandle().ReadInt64BigEndian();
                     Player.GetLocal().Beans.ClearAll();
@@ -85,7 +85,7 @@ public partial class GameMessageHandler : IWidgetControl
                     Player.GetLocal().ActiveBean = null;
                     break;
                 case 2:
-                    GameState.GBPBMFDFPDL("Auto cho đậu: Bật", 0);
+                    GameState.DebugMark("Auto cho đậu: Bật", 0);
                     // Hp and Mp are copied from MaxHp and MaxMp, and
                     // shared slot 111 is synced, only when EGDBACJIHBK is neither 14 on the first
                     // accessor nor 5 on the second. In those two states the earlier values stay.
@@ -117,12 +117,12 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                     break;
                 case 19:
-                    GameState.LAIKKCNJGFN("Kekuatanmu akan berkurang saat menyerang monster", 4);
+                    GameState.DebugMark("Kekuatanmu akan berkurang saat menyerang monster", 4);
                     Player.GetLocal().JGGEMBMLJKP();
                     break;
                 case 21:
                     {
-                        GameState.GBPBMFDFPDL(": ", 0);
+                        GameState.DebugMark(": ", 0);
                         // Moves an amount between two counters. With an amount of 100, MHNGBAJJEIN
                         // drops by 100 and Money rises by 100, then KPPAIEOACNL is
                         // reformatted from the new Money with
@@ -136,7 +136,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 0:
                     {
-                        GameState.LAIKKCNJGFN("Facebook\nkĩ thuật\nAlex Sample", 2);
+                        GameState.DebugMark("Facebook\nkĩ thuật\nAlex Sample", 2);
                         // Full character load. The radar list, the enemy pool and the Level and
                         // Player lists are emptied first, so nothing from the earlier state
                         // survives. Level.HCPFNAKKGEK is pointed at the local player before any
@@ -420,7 +420,7 @@ public partial class GameMessageHandler : IWidgetControl
                 // without popups. The three display strings are rebuilt straight after so they
                 // match the new values.
                 case 4:
-                    GameState.ECLOEMMGIEC("/myfont/tahoma_7b_white.png", 2);
+                    GameState.DebugMark("/myfont/tahoma_7b_white.png", 2);
                     Player.GetLocal().Money = msg.GetHeaderArchive().ReadInt64BigEndian();
                     Player.GetLocal().JCGCLELOPNK = msg.GetHeaderPool().ReadInt32BigEndian();
                     Player.GetLocal().Hp = msg.GetHeaderIndexed().ReadInt64BigEndian();
@@ -432,7 +432,7 @@ public partial class GameMessageHandler : IWidgetControl
                     break;
                 case 5:
                     {
-                        GameState.GBPBMFDFPDL((string)("\nĐồ phụ"), 5);
+                        GameState.DebugMark((string)("\nĐồ phụ"), 5);
                         // previousValue is captured before the new Hp is read, so the
                         // difference can be shown. Going from 1000 to 1250 shows a gain popup with
                         // 250, going to 900 shows a loss popup with 100, and an unchanged value
@@ -464,7 +464,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 6:
                     {
-                        GameState.ECLOEMMGIEC("Special aura", 2);
+                        GameState.DebugMark("Special aura", 2);
                         // The whole update, including the read of the new value, is skipped when
                         // EGDBACJIHBK is 33 or 4. In those states Mp and HMBGKLEGPPG keep
                         // their old values.
@@ -514,19 +514,19 @@ public partial class GameMessageHandler : IWidgetControl
                         Player.GetLocal().CJLHMPMLBLA = msg.GetHeaderContainer().ReadInt16BigEndian();
                         // These fields are read inside a try with an empty catch, so a failure
                         // leaves what was set above in place. When MAANCLDFFLN is 66 or more, an
-                        // AnimationPlayer with Behavior 3 is attached through NPHPPCGLNKA. Below
-                        // 66, JCLNDNCBIBA(1, 54) is called instead.
+                        // AnimationPlayer with Behavior 3 is attached through PlayAnimation. Below
+                        // 66, OnAnimationFinished(1, 54) is called instead.
                         if (Player.GetLocal().MAANCLDFFLN >= 66)
                         {
                             AnimationPlayer animation = new AnimationPlayer(Player.GetLocal().MAANCLDFFLN, Player.GetLocal(), 5, -1, -78, 0)
                             {
                                 Behavior = 3
                             };
-                            Player.GetLocal().NPHPPCGLNKA(animation);
+                            Player.GetLocal().PlayAnimation(animation);
                         }
                         else
                         {
-                            Player.GetLocal().JCLNDNCBIBA(1, 54);
+                            Player.GetLocal().OnAnimationFinished(1, 54);
                         }
                     }
                     catch (Exception)
@@ -535,7 +535,7 @@ public partial class GameMessageHandler : IWidgetControl
                     break;
                 case 8:
                     {
-                        GameState.ECLOEMMGIEC("Auto khu: Tắt", 3);
+                        GameState.DebugMark("Auto khu: Tắt", 3);
                         // Commands 8 to 15 update another player found by id through
                         // Level.FindPlayer. When no player matches, the remaining fields are not
                         // read and nothing changes.
@@ -548,7 +548,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 9:
                     {
-                        GameState.ECLOEMMGIEC("Not joint clan", 7);
+                        GameState.DebugMark("Not joint clan", 7);
                         Player target = Level.FindPlayer(msg.GetHeaderCarrier().ReadInt32BigEndian());
                         if (target != null)
                         {
@@ -562,7 +562,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 10:
                     {
-                        GameState.GBPBMFDFPDL("AutoMapIsUseCsb", 5);
+                        GameState.DebugMark("AutoMapIsUseCsb", 5);
                         Player target = Level.FindPlayer(msg.GetHeaderWrapper().ReadInt32BigEndian());
                         if (target != null)
                         {
@@ -582,7 +582,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 11:
                     {
-                        GameState.GBPBMFDFPDL("Icon", 3);
+                        GameState.DebugMark("Icon", 3);
                         Player target = Level.FindPlayer(msg.GetHeaderBox().ReadInt32BigEndian());
                         if (target != null)
                         {
@@ -594,17 +594,17 @@ public partial class GameMessageHandler : IWidgetControl
                             target.AEBIHFMBMNM = msg.GetHeaderVessel().ReadInt16BigEndian();
                             target.BodyId = msg.GetHeaderList().ReadInt16BigEndian();
                             // Follows the same pattern as command 10: an BodyId of -1
-                            // triggers GJPNDEAELAE.
+                            // triggers ResetBody.
                             if (target.BodyId == -1)
                             {
-                                target.GJPNDEAELAE();
+                                target.ResetBody();
                             }
                         }
                         break;
                     }
                 case 12:
                     {
-                        GameState.ECLOEMMGIEC("/myfont/tahoma_7", 7);
+                        GameState.DebugMark("/myfont/tahoma_7", 7);
                         Player target = Level.FindPlayer(msg.GetHeaderMirror().ReadInt32BigEndian());
                         if (target != null)
                         {
@@ -615,17 +615,17 @@ public partial class GameMessageHandler : IWidgetControl
                             target.DPBHMEOIPGJ = msg.GetHeaderPair().ReadInt16BigEndian();
                             target.AEBIHFMBMNM = msg.GetHeaderLedger().ReadInt16BigEndian();
                             target.LegId = msg.GetHeader().ReadInt16BigEndian();
-                            // An LegId of -1 triggers INIBODKBIIL on the target.
+                            // A LegId of -1 triggers ResetLeg on the target.
                             if (target.LegId == -1)
                             {
-                                target.INIBODKBIIL();
+                                target.ResetLeg();
                             }
                         }
                         break;
                     }
                 case 13:
                     {
-                        GameState.GBPBMFDFPDL("You can not perform this action when dying", 0);
+                        GameState.DebugMark("You can not perform this action when dying", 0);
                         int playerId = msg.GetHeaderWrapper().ReadInt32BigEndian();
                         // The id is compared with the local player's CharacterId first, so this
                         // command can also update the local character without going through the
@@ -644,7 +644,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 14:
                     {
-                        GameState.GBPBMFDFPDL("x", 0);
+                        GameState.DebugMark("x", 0);
                         Player target = Level.FindPlayer(msg.GetHeaderIndexed().ReadInt32BigEndian());
                         if (target != null)
                         {
@@ -677,7 +677,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 15:
                     {
-                        GameState.ECLOEMMGIEC("Lanjut", 6);
+                        GameState.DebugMark("Lanjut", 6);
                         Player target = Level.FindPlayer(msg.GetHeaderPair().ReadInt32BigEndian());
                         if (target != null)
                         {
@@ -696,7 +696,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 35:
                     {
-                        GameState.ECLOEMMGIEC("Piccolo", 5);
+                        GameState.DebugMark("Piccolo", 5);
                         int playerId = msg.GetHeaderAlias().ReadInt32BigEndian();
                         MathTables.LogTrace("Tắt" + playerId.ToString());
                         // Party flag change. When TileMapRenderer.CurrentKey is -183, EMHNJGJOANI
@@ -708,11 +708,11 @@ public partial class GameMessageHandler : IWidgetControl
                         if (playerId == Player.GetLocal().CharacterId)
                         {
                             // For the local player, the new FDCJOPKNKFG is stored, and EMHNJGJOANI
-                            // runs again if EBDAHAPNBMH() holds and the new flag is non-zero.
+                            // runs again if IsCutscene() holds and the new flag is non-zero.
                             // MHMCBBLDFND and AMEEEKDCGBO are cleared, and JJOIJEAPCKB survives
                             // only when CILMLEBGEFC accepts it.
                             Player.GetLocal().FDCJOPKNKFG = msg.GetHeaderFolder().ReadSByteOrThrow();
-                            if (Level.GetInstance().EBDAHAPNBMH() && Player.GetLocal().FDCJOPKNKFG != 0)
+                            if (Level.GetInstance().IsCutscene() && Player.GetLocal().FDCJOPKNKFG != 0)
                             {
                                 Level.GetInstance().EMHNJGJOANI();
                             }
@@ -766,10 +766,10 @@ public partial class GameMessageHandler : IWidgetControl
                     {
                         string key = msg.GetHeaderMirror().ReadStringBlockPlain();
                         // Named data blob: a key string, then a length, then that many signed
-                        // bytes filled by EKGEFDIOOGN. A length of 0 is passed on as null, not as
+                        // bytes filled by FillSBytes. A length of 0 is passed on as null, not as
                         // an empty array.
                         sbyte[] data = new sbyte[msg.GetHeaderSequence().ReadInt32BigEndian()];
-                        msg.GetHeaderAccess().EKGEFDIOOGN(ref data);
+                        msg.GetHeaderAccess().FillSBytes(ref data);
                         if (data.Length == 0)
                         {
                             data = null;

@@ -68,7 +68,7 @@ public partial class GameMessageHandler : IWidgetControl
                 Player.GetLocal().BCHNHEAMOFN = -1;
             }
 
-            GameState.LAIKKCNJGFN("SA75x4", 2);
+            GameState.DebugMark("SA75x4", 2);
             int count = frame.GetHeaderPair().ReadSByteOrThrow();
             MathTables.LogStatus("vGo size= " + count);
             // When PIDKCFIMBCD is false, the offsets on Level.EHFDFNELBFC are set to the player's
@@ -91,11 +91,11 @@ public partial class GameMessageHandler : IWidgetControl
             Resources.UnloadUnusedAssets();
             GC.Collect();
 
-            GameState.LAIKKCNJGFN("SA75x5", 2);
+            GameState.DebugMark("SA75x5", 2);
             count = frame.GetHeaderPair().ReadSByteOrThrow();
             // Monster.RegisteredKeys is cleared before this map's monsters are built, so the
             // IsRegistered check after the loop sees only keys added from this point on.
-            Monster.RegisteredKeys.EBGAJPJGJCI();
+            Monster.RegisteredKeys.Clear();
             // The loop index is an sbyte and becomes each monster's id, which also drives the
             // facing and offset choices below.
             for (sbyte monsterIndex = 0; monsterIndex < count; monsterIndex++)
@@ -159,23 +159,23 @@ public partial class GameMessageHandler : IWidgetControl
                 // Character, Monster2 or Fighter, and otherwise the plain Monster.
                 if (actorState != null)
                 {
-                    Level.JOILBPCMGOP.IFAFGCDGBIM(actorState);
+                    Level.JOILBPCMGOP.Add(actorState);
                 }
                 else if (character != null)
                 {
-                    Level.JOILBPCMGOP.IFAFGCDGBIM(character);
+                    Level.JOILBPCMGOP.Add(character);
                 }
                 else if (monster2 != null)
                 {
-                    Level.JOILBPCMGOP.IFAFGCDGBIM(monster2);
+                    Level.JOILBPCMGOP.Add(monster2);
                 }
                 else if (fighter != null)
                 {
-                    Level.JOILBPCMGOP.IFAFGCDGBIM(fighter);
+                    Level.JOILBPCMGOP.Add(fighter);
                 }
                 else
                 {
-                    Level.JOILBPCMGOP.IFAFGCDGBIM(monster);
+                    Level.JOILBPCMGOP.Add(monster);
                 }
             }
 
@@ -189,7 +189,7 @@ public partial class GameMessageHandler : IWidgetControl
                 if (!Monster.IsRegistered(key))
                 {
                     Monster.MonsterTable[int.Parse(key)].Item = null;
-                    Monster.SpawnHistory.HGBNEDLHKGF(historyIndex);
+                    Monster.SpawnHistory.RemoveAt(historyIndex);
                     historyIndex--;
                 }
             }
@@ -202,12 +202,12 @@ public partial class GameMessageHandler : IWidgetControl
                 Player.GetLocal().FNCBNJIJMHM.ApplyMonsterData();
                 Player.GetLocal().FNCBNJIJMHM.PosX = Player.GetLocal().PosX;
                 Player.GetLocal().FNCBNJIJMHM.PosY = Player.GetLocal().PosY - 40;
-                Level.JOILBPCMGOP.IFAFGCDGBIM(Player.GetLocal().FNCBNJIJMHM);
+                Level.JOILBPCMGOP.Add(Player.GetLocal().FNCBNJIJMHM);
             }
 
             count = frame.GetHeaderPair().ReadSByteOrThrow();
 
-            GameState.LAIKKCNJGFN("SA75x6", 2);
+            GameState.DebugMark("SA75x6", 2);
             count = frame.GetHeaderPair().ReadSByteOrThrow();
             MathTables.LogStatus("NPC size= " + count);
             // All five NPC fields are read before any filtering, so skipped NPCs still use up
@@ -236,19 +236,19 @@ public partial class GameMessageHandler : IWidgetControl
                             {
                                 Level.GetInstance().PHMLEANBALC = new AnimatedActor(npcIndex, npcStatus, npcX, npcY, npcTemplate, npcAvatar);
                                 GameClient3.GetInstance().PHMLEANBALC(2);
-                                Level.FLAHAPHMFML.IFAFGCDGBIM(Level.GetInstance().PHMLEANBALC);
+                                Level.FLAHAPHMFML.Add(Level.GetInstance().PHMLEANBALC);
                             }
                             else
                             {
                                 AnimatedSprite npc = new AnimatedSprite(npcIndex, npcStatus, npcX, npcY + 3, npcTemplate, npcAvatar);
-                                Level.FLAHAPHMFML.IFAFGCDGBIM(npc);
+                                Level.FLAHAPHMFML.Add(npc);
                             }
                         }
                     }
                 }
             }
 
-            GameState.LAIKKCNJGFN("SA75x7", 2);
+            GameState.DebugMark("SA75x7", 2);
             count = frame.GetHeaderPair().ReadSByteOrThrow();
             // logText builds the comma-separated template ids that are written to the failure log
             // after the loop.
@@ -285,7 +285,7 @@ public partial class GameMessageHandler : IWidgetControl
 
                 if (!alreadyListed)
                 {
-                    Level.GEINAFFIOMI.IFAFGCDGBIM(mapItem);
+                    Level.GEINAFFIOMI.Add(mapItem);
                 }
 
                 logText = logText + itemTemplateId + ",";
@@ -294,7 +294,7 @@ public partial class GameMessageHandler : IWidgetControl
             MathTables.LogFailure("sl item on map " + logText + "\n");
             // Object effects are cleared here whichever branch runs below. In the skip branch the
             // list stays empty for this map.
-            TileMapRenderer.ActiveEffects.EBGAJPJGJCI();
+            TileMapRenderer.ActiveEffects.Clear();
 
             if (UiPainter.Scale == 1)
             {
@@ -303,7 +303,7 @@ public partial class GameMessageHandler : IWidgetControl
 
             // PrimaryList is emptied so that after the object loop it holds only image keys used
             // by this map, which drives the cache eviction below.
-            Creature.PrimaryList.EBGAJPJGJCI();
+            Creature.PrimaryList.Clear();
 
             // Objects and name pairs are applied when IsLowGraphics is false. When it is true, they
             // are applied only if IsExcludedKey() holds or CurrentKey is 45, 46, 47 or 48. Otherwise
@@ -345,7 +345,7 @@ public partial class GameMessageHandler : IWidgetControl
                         PixelImage image = null;
                         // An image is loaded only when the cache has no entry under the ObjectId
                         // string. Only these newly cached keys are added to SecondaryList below.
-                        if (!Creature.Cache.FBDACBCJHFN(creature.ObjectId + string.Empty))
+                        if (!Creature.Cache.ContainsKey(creature.ObjectId + string.Empty))
                         {
                             if (UiPainter.Scale == 1)
                             {
@@ -356,7 +356,7 @@ public partial class GameMessageHandler : IWidgetControl
                                     GameClient3.GetInstance().ALBFIBMGMEG(creature.ObjectId);
                                 }
 
-                                Creature.Cache.LLDCGJPFIHO(creature.ObjectId + string.Empty, image);
+                                Creature.Cache.Put(creature.ObjectId + string.Empty, image);
                             }
                             else
                             {
@@ -382,7 +382,7 @@ public partial class GameMessageHandler : IWidgetControl
                                         image = PixelImage.CreateImageFromSignedSpan(data, 0, data.Length);
                                         if (image != null)
                                         {
-                                            Creature.Cache.LLDCGJPFIHO(creature.ObjectId + string.Empty, image);
+                                            Creature.Cache.Put(creature.ObjectId + string.Empty, image);
                                         }
                                         else
                                         {
@@ -404,22 +404,22 @@ public partial class GameMessageHandler : IWidgetControl
                                         GameClient3.GetInstance().ALBFIBMGMEG(creature.ObjectId);
                                     }
 
-                                    Creature.Cache.LLDCGJPFIHO(creature.ObjectId + string.Empty, image);
+                                    Creature.Cache.Put(creature.ObjectId + string.Empty, image);
                                 }
                             }
 
-                            Creature.SecondaryList.IFAFGCDGBIM(creature.ObjectId + string.Empty);
+                            Creature.SecondaryList.Add(creature.ObjectId + string.Empty);
                         }
 
                         // PrimaryList gets each key once per map, however many objects share the
                         // image.
                         if (!Creature.ContainsPrimaryEntry(creature.ObjectId + string.Empty))
                         {
-                            Creature.PrimaryList.IFAFGCDGBIM(creature.ObjectId + string.Empty);
+                            Creature.PrimaryList.Add(creature.ObjectId + string.Empty);
                         }
 
                         creature.LoadBlendLayer();
-                        TileMapRenderer.ActiveEffects.IFAFGCDGBIM(creature);
+                        TileMapRenderer.ActiveEffects.Add(creature);
                     }
 
                     logText = logText + objectId + ",";
@@ -436,17 +436,17 @@ public partial class GameMessageHandler : IWidgetControl
                     {
                         Creature.Cache.LCHFPEPILIB(cacheKey);
 
-                        if (Creature.Cache.FBDACBCJHFN(cacheKey + "blend" + 1))
+                        if (Creature.Cache.ContainsKey(cacheKey + "blend" + 1))
                         {
                             Creature.Cache.LCHFPEPILIB(cacheKey + "blend" + 1);
                         }
 
-                        if (Creature.Cache.FBDACBCJHFN(cacheKey + "blend" + 3))
+                        if (Creature.Cache.ContainsKey(cacheKey + "blend" + 3))
                         {
                             Creature.Cache.LCHFPEPILIB(cacheKey + "blend" + 3);
                         }
 
-                        Creature.SecondaryList.HGBNEDLHKGF(cacheIndex);
+                        Creature.SecondaryList.RemoveAt(cacheIndex);
                         cacheIndex--;
                     }
                 }
@@ -455,12 +455,12 @@ public partial class GameMessageHandler : IWidgetControl
                 // name pairs are applied.
                 Sprite.AutoMode = false;
                 Sprite.BgDepth = 0;
-                EntityDispatcher.Entities.EBGAJPJGJCI();
-                Sprite.Instances.EBGAJPJGJCI();
+                EntityDispatcher.Entities.Clear();
+                Sprite.Instances.Clear();
 
                 // NameRegistry is cleared before LFAJILLIICM receives each name and value pair, so
                 // the pending check below sees only this map's names.
-                AnimationPlayer.NameRegistry.EBGAJPJGJCI();
+                AnimationPlayer.NameRegistry.Clear();
                 short nameCount = frame.GetHeaderPair().ReadInt16BigEndian();
                 for (int nameIndex = 0; nameIndex < nameCount; nameIndex++)
                 {
@@ -478,7 +478,7 @@ public partial class GameMessageHandler : IWidgetControl
                     if (!AnimationPlayer.IsNameRegistered(pendingKey))
                     {
                         AnimationPlayer.RemoveObjectByCode(int.Parse(pendingKey));
-                        AnimationPlayer.PendingObjects.HGBNEDLHKGF(pendingIndex);
+                        AnimationPlayer.PendingObjects.RemoveAt(pendingIndex);
                         pendingIndex--;
                     }
                 }
@@ -511,7 +511,7 @@ public partial class GameMessageHandler : IWidgetControl
             LoadGameScene(sceneType);
 
             Player.IsFullLayout = false;
-            GameState.LAIKKCNJGFN("SA75x8", 2);
+            GameState.DebugMark("SA75x8", 2);
 
             // After the load, unused assets are released, the AutoAttackRunner flags are set and
             // garbage is collected before completion is logged.
@@ -607,7 +607,7 @@ public partial class GameMessageHandler : IWidgetControl
     {
         sbyte entryCount = frame.GetHeaderProxy().ReadSByteOrThrow();
         // The record list is emptied before reading, so it holds only the records from this frame.
-        BeanSession.BlankLabel.KDJKJKIHGPI();
+        BeanSession.BlankLabel.Clear();
 
         for (int i = 0; i < entryCount; ++i)
         {
@@ -615,7 +615,7 @@ public partial class GameMessageHandler : IWidgetControl
             // Each record reads its Level and then its Label, in that order.
             record.Level = frame.GetHeaderAccess().ReadInt16BigEndian();
             record.Label = frame.GetHeaderAlias().ReadStringBlockPlain();
-            BeanSession.BlankLabel.NAOJAHIMFFL(record);
+            BeanSession.BlankLabel.Add(record);
         }
     }
 

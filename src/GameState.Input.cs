@@ -98,8 +98,6 @@ public partial class GameState
 		Array.Clear(keys, 0, keys.Length);
 	}
 
-	public static void MFMBIDELMIM() { ClearKeyPressed(); }
-	public static void KIIDEEGBNKP() { ClearKeyPressed(); }
 	public static void ResetInput() { ClearKeyPressed(); }
 	public static void ClearKeys() { ClearKeyPressed(); }
 	public static void ResetKeys() { ClearKeyPressed(); }
@@ -115,7 +113,6 @@ public partial class GameState
 		Array.Clear(held, 0, held.Length);
 	}
 
-	public static void KOLECFOAOCI() { ClearKeyHold(); }
 	public static void ReleaseKeys() { ClearKeyHold(); }
 	public static void RefreshMap() { ClearKeyHold(); }
 
@@ -193,7 +190,6 @@ public partial class GameState
 		return px >= x && px <= x + w && py >= y && py <= y + h;
 	}
 
-	public static bool NDFLODPMAJL(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
 	public static bool IsPointerInRect(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
 	public static bool IsPointerInArea(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
 	public static bool IsPointerHoldIn(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
@@ -202,7 +198,6 @@ public partial class GameState
 	public static bool IsPointerOver(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
 	public static bool IsPointerDownIn(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
 	public static bool IsPointerUpIn(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
-	public static bool PHCMPGHKNPD(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
 
 	/// <summary>
 	/// Whether a world point lies inside the camera's view.
@@ -224,10 +219,6 @@ public partial class GameState
 		ELOLOHCGCNI = false;
 	}
 
-	public static void AEPPNPCOPCM() { ClearPointer(); }
-	public static void DABAGJBJDOK() { ClearPointer(); }
-	public static void DLBHLDBOGLA() { ClearPointer(); }
-	public static void AECOIICLHHO() { ClearPointer(); }
 	public static void ResetPointer() { ClearPointer(); }
 	public static void ClearPointerState() { ClearPointer(); }
 	public static void ClearPointerStates() { ClearPointer(); }

@@ -118,7 +118,6 @@ public partial class GameState
 		ShowBox(text, null, new MenuButton(GameCommandMenu.CloseLabel, instance, commandId, payload), null);
 	}
 
-	public static void JODLIKEECHM(string text) { ShowMessage(text, 8882, null); }
 	public static void ShowMessage(string text) { ShowMessage(text, 8882, null); }
 	public static void ShowMessage(string text, bool isError) { ShowMessage(text, 8882, null); }
 	public static void ShowMessage(string text, int commandId) { ShowMessage(text, commandId, null); }
@@ -136,12 +135,6 @@ public partial class GameState
 	public static void ShowMessageDialog(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
 	public static void ShowNoticeDialog(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
 	public static void ShowPromptPopup(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
-	public static void HCIADCFBIEP(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
-	public static void JNCEGBLJPDN(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
-	public static void NLKPDPLKGCD(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
-	public static void IHMKAPJEKOF(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
-	public static void GMJNDKDMPLA(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
-	public static void BFPMGBALLBN(string text, int commandId, object payload) { ShowMessage(text, commandId, payload); }
 
 	/// <summary>
 	/// A question with the caller's yes button on the left and no button on the right.
@@ -157,8 +150,6 @@ public partial class GameState
 	public static void ShowQuestion(string text, MenuButton yes, MenuButton no) { ShowYesNo(text, yes, no); }
 	public static void ShowYesNoPopup(string text, MenuButton yes, MenuButton no) { ShowYesNo(text, yes, no); }
 	public static void ShowConfirmDialog(string text, MenuButton yes, MenuButton no) { ShowYesNo(text, yes, no); }
-	public static void OPDHBNHCKOJ(string text, MenuButton yes, MenuButton no) { ShowYesNo(text, yes, no); }
-	public static void ALADIMNEBOD(string text, MenuButton yes, MenuButton no) { ShowYesNo(text, yes, no); }
 
 	/// <summary>
 	/// A message without buttons, shown while the game waits for the server.
@@ -169,7 +160,6 @@ public partial class GameState
 	}
 
 	public static void BPBFBBHMJBL() { BPBFBBHMJBL(GameCommandMenu.PleaseWaitText); }
-	public static void MMLHLHDJKIA(string text) { BPBFBBHMJBL(text); }
 	public static void ShowWaitMessage(string text) { BPBFBBHMJBL(text); }
 	public static void ShowWaitMessage() { BPBFBBHMJBL(); }
 	public static void ShowStatusMessage(string text) { BPBFBBHMJBL(text); }
@@ -181,7 +171,6 @@ public partial class GameState
 	public static void ShowLoading() { BPBFBBHMJBL(); }
 	public static void OnConnected() { BPBFBBHMJBL(); }
 	public static void EndLoading() { BPBFBBHMJBL(); }
-	public static void GJKNOBGMCLE() { BPBFBBHMJBL(); }
 	public static void StartWaitDialog() { BPBFBBHMJBL(); }
 	public static void ShowWaitDialog() { BPBFBBHMJBL(); }
 	public static void ShowCountdown() { BPBFBBHMJBL(); }
@@ -194,10 +183,6 @@ public partial class GameState
 	}
 
 	public static void EndDialog() { CloseDialog(); }
-	public static void COOJLGHCABB() { CloseDialog(); }
-	public static void IMGKJMEOOME() { CloseDialog(); }
-	public static void JJJAFPPLPFI() { CloseDialog(); }
-	public static void EGABLCGJCPE() { CloseDialog(); }
 	public static void ResetScreens() { CloseDialog(); }
 	public static void ResetScreen() { CloseDialog(); }
 	public static void HideMenu() { CloseDialog(); }
@@ -223,7 +208,6 @@ public partial class GameState
 	public static void Connect() { KMJPOOFMJOE(); }
 	public static void ConnectToServer() { KMJPOOFMJOE(); }
 	public static void Reconnect() { KMJPOOFMJOE(); }
-	public static void NKONHJPEDGL() { KMJPOOFMJOE(); }
 	public static void ShowConnecting() { KMJPOOFMJOE(); }
 	public static void ShowAutoLogin() { KMJPOOFMJOE(); }
 	public static void PrepareLogin() { KMJPOOFMJOE(); }
@@ -263,7 +247,6 @@ public partial class GameState
 	public static void ResetTransform(UiPainter painter) { ResetTranslate(painter); }
 	public static void BeginFrame(UiPainter painter) { ResetTranslate(painter); }
 	public static void PrepareFrame(UiPainter painter) { ResetTranslate(painter); }
-	public static void BAIMKDEICMC(UiPainter painter) { ResetTranslate(painter); }
 
 	// The background chosen for a screen: MLDOFELFABH keeps its kind.
 	public static int MLDOFELFABH;
@@ -288,7 +271,6 @@ public partial class GameState
 
 	public static void PaintBackground(UiPainter painter) { PDPJOPGHNFE(painter); }
 	public static void DrawBackground(UiPainter painter) { PDPJOPGHNFE(painter); }
-	public static void EGLGDBPOMAK(UiPainter painter) { PDPJOPGHNFE(painter); }
 	public static void DrawOverlay(UiPainter painter) { PDPJOPGHNFE(painter); }
 
 	private static readonly int[] SpinX = { 0, 6, 8, 6, 0, -6, -8, -6 };
@@ -390,7 +372,4 @@ public partial class GameState
 	public static void SetClip(string text, int kind) { Debug(text, kind); }
 	public static void SetTitle(string text, int kind) { Debug(text, kind); }
 	public static void TriggerEvent(string text, int kind) { Debug(text, kind); }
-	public static void ECLOEMMGIEC(string text, int kind) { Debug(text, kind); }
-	public static void GBPBMFDFPDL(string text, int kind) { Debug(text, kind); }
-	public static void LAIKKCNJGFN(string text, int kind) { Debug(text, kind); }
 }

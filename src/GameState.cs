@@ -292,9 +292,6 @@ public partial class GameState : IValueNotifier
 	public void StartLogin(MenuItem2 screen) { OpenScreen(screen); }
 	public void ReturnToScreen(MenuItem2 screen) { OpenScreen(screen); }
 	public void SwitchToScreen(MenuItem2 screen) { OpenScreen(screen); }
-	public void DDONGBMCPNF(MenuItem2 screen) { OpenScreen(screen); }
-	public void MFEODJEIDII(MenuItem2 screen) { OpenScreen(screen); }
-	public void IPCLBJNILPA(MenuItem2 screen) { OpenScreen(screen); }
 	public void ShowScreen(MenuItem2 screen) { OpenScreen(screen); }
 	public void OpenShopScreen(MenuItem2 screen) { OpenScreen(screen); }
 

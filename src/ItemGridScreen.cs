@@ -128,7 +128,7 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
             }
             GameState.KeyPressed[5] = false;
         }
-        GameState.MFMBIDELMIM();
+        GameState.ResetInput();
     }
 
     private void LayoutButtons()

@@ -725,10 +725,6 @@ public class ItemListMenu
 	public void PlaceMenu(ObjectList items, int x, int y) { OpenMenuAtBase(items, x, y); }
 	public void ShowMenu(ObjectList items, int position) { LoadItemsPlain(items, position); }
 	public void OpenMenu(ObjectList items, int position) { LoadItemsPlain(items, position); }
-	public void HJNMECPGCMA(ObjectList items, int position) { LoadItemsPlain(items, position); }
-	public void OKOOMKEPNGM(ObjectList items, int position) { LoadItemsPlain(items, position); }
-	public void OLFJEJBKDAJ(ObjectList items, int position) { LoadItemsPlain(items, position); }
-	public void BEKFEIBDNPJ(ObjectList items, int position) { LoadItemsPlain(items, position); }
 	public void OpenList(ObjectList items, int position) { LoadItemsPlain(items, position); }
 	public void ShowList(ObjectList items, int position) { LoadItemsPlain(items, position); }
 	public void ShowMenuList(ObjectList items, int position) { LoadItemsPlain(items, position); }

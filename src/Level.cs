@@ -618,16 +618,6 @@ public class Level : MenuItem2, IValueStore
 		KIFAFNNINJI(painter);
 	}
 
-	public void ECFEDCGDJMA(UiPainter painter)
-	{
-		KIFAFNNINJI(painter);
-	}
-
-	public void NJJDHPFPEKB(UiPainter painter)
-	{
-		KIFAFNNINJI(painter);
-	}
-
 	/// <summary>
 	/// Back to the world when a page shown over it closes.
 	/// </summary>
@@ -1274,7 +1264,6 @@ public class Level : MenuItem2, IValueStore
 	/// </summary>
 
 	// Named by their callers without a sign of what they do: they do nothing here.
-	public static int BPNHEMMIGPN() { return 0; }
 	public static void DrawEffects(UiPainter painter) { }
 	public static void DrawForeground(UiPainter painter) { }
 	public static Player FindNearestNode() { return null; }
@@ -1296,14 +1285,11 @@ public class Level : MenuItem2, IValueStore
 	public static sbyte GetSelectedKind() { return 0; }
 	public static sbyte GetTargetKind() { return 0; }
 	public static Player GetTargetNode() { return null; }
-	public static int MPAFGFKEIHD() { return 0; }
-	public static Player NHDEDBKPIEM() { return null; }
 	public static void OpenScreen(short value, short value2, int value3, int value4, int value5, int value6, int value7, int value8, object value9) { }
 	public static void ShowResult(short value, short value2, int value3, int value4, int value5, int value6, int value7, int value8, object value9) { }
 	public bool CILMLEBGEFC(object value) { return false; }
 	public void ClearState() { }
 	public void DJIGLBMGFJN() { }
-	public bool EBDAHAPNBMH() { return false; }
 	public void EDLJCJNNAGD(int value, object value2)
 	{
 		if (value == OpenMenuCommand)

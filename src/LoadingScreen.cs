@@ -188,7 +188,7 @@ public class LoadingScreen : MenuItem2
 			painter.DrawTexture(LoginScreen.ActiveConnection, GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2 - 24, RecordKeys.FlagMaskFour);
 			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB, GameState.HAGPBLIODEH / 2 + 24, painter);
 			// Integer percentage of progress. For example, index 3 of 12 slots shows 25%.
-			TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter, GameCommandMenu.BFJBEIEBODO + (SelectedSkillIndex * 100 / SkillSlotCount) + "%", GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2, 2);
+			TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.BFJBEIEBODO + (SelectedSkillIndex * 100 / SkillSlotCount) + "%", GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2, 2);
 		}
 		else if (TickCount >= 30)
 		{
@@ -197,7 +197,7 @@ public class LoadingScreen : MenuItem2
 			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ, painter);
 			if (GameMenuScreen.BackButton != null)
 			{
-				TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH - 15, 1, TextRenderer.JMIEHDCBFII);
+				TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH - 15, 1, TextRenderer.JMIEHDCBFII);
 			}
 		}
 	}

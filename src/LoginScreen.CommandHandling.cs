@@ -41,14 +41,14 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 					catch (Exception)
 					{
 					}
-					GameState.COOJLGHCABB();
+					GameState.EndDialog();
 					break;
 				case -93:
-					GameState.IMGKJMEOOME();
+					GameState.EndDialog();
 					IsSecondPage = false;
 					break;
 				case -92:
-					GameState.JJJAFPPLPFI();
+					GameState.EndDialog();
 					{
 						string text = SaveStorage.LoadEncryptedText("PLG1" + GameMenuScreen.CurrentItemIndex.ToString());
 						if (text == null || text.Equals(string.Empty))
@@ -58,14 +58,14 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 						else
 						{
 							GameState.IIEOKPDGLJA.AutoModeOn = true;
-							GameState.NKONHJPEDGL();
+							GameState.StartConnect();
 							GameClient3.GetInstance2().SendClientInfo();
 							GameClient3.GetInstance2().APFAAHLNJCD(text, string.Empty, GameClient.ClientVersion, 1);
 						}
 					}
 					break;
 				case -91:
-					GameState.JODLIKEECHM(GameCommandMenu.CKGCGIKLAJK);
+					GameState.ShowMessage(GameCommandMenu.CKGCGIKLAJK);
 					break;
 				case -90:
 					GameMenuScreen.OpenPendingRequest();
@@ -142,12 +142,12 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		if (commandId == -191)
 		{
 			SaveStorage.WriteByteDirect(string.Empty, 1);
-			GameState.GMJNDKDMPLA(GameCommandMenu.LFIFJMOFBMN, -156, null);
+			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, -156, null);
 		}
 		else if (commandId == 98)
 		{
 			SaveStorage.WriteByteSafely("Dende", 1);
-			GameState.JNCEGBLJPDN(GameCommandMenu.LFIFJMOFBMN, 92, null);
+			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 92, null);
 		}
 	}
 
@@ -155,18 +155,18 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	{
 		if (PrimaryInput.GetText().Equals(string.Empty))
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if (PasswordField.GetText().Equals(string.Empty))
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
 			return;
 		}
 		if (PrimaryInput.GetText().Length < 6)
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
 			return;
 		}
 		int num = 0;
@@ -201,7 +201,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (error != null)
 		{
-			GameState.JODLIKEECHM(error);
+			GameState.ShowMessage(error);
 		}
 		else
 		{
@@ -292,7 +292,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21] || GameState.KeyPressed[(!Main.isPC) ? 8 : 22] || GameState.KeyPressed[16])
 		{
-			GameState.MFMBIDELMIM();
+			GameState.ResetInput();
 			if (!this.AutoModeOn || this.IsSecondPage)
 			{
 				if (this.selectedIndex == 1)
@@ -357,7 +357,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			}
 		}
 		base.UpdateHover();
-		GameState.MFMBIDELMIM();
+		GameState.ResetInput();
 	}
 
 	public void BeginSession()
@@ -380,8 +380,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			if (this.exitCountdown < 0)
 			{
-				GameState.COOJLGHCABB();
-				SessionClient.CEPEFFBPFOP().CloseSessionE();
+				GameState.EndDialog();
+				SessionClient.GetInstanceG().CloseSessionE();
 				GameState.IHCAMEAJAOG.EnterItemPickup();
 				this.awaitingConfirmation = false;
 			}
@@ -392,7 +392,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (LoginScreen.CountdownTicks > 1)
 		{
-			GameState.JJJAFPPLPFI();
+			GameState.EndDialog();
 			LoginScreen.CurrentTime = GameHelper.GetTicksSinceBase();
 			if (LoginScreen.CurrentTime - LoginScreen.LastTickTime >= 130L)
 			{
@@ -443,12 +443,12 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			return;
 		}
-		GameState.GBPBMFDFPDL("Âm thanh", 0);
-		GameState.GBPBMFDFPDL("Out of Senzu Bean. Come back and harvest more", 0);
-		GameState.GBPBMFDFPDL("[ ", 0);
+		GameState.DebugMark("Âm thanh", 0);
+		GameState.DebugMark("Out of Senzu Bean. Come back and harvest more", 0);
+		GameState.DebugMark("[ ", 0);
 		this.UpdateScroll();
-		GameState.LAIKKCNJGFN(string.Empty, 1);
-		GameState.ECLOEMMGIEC("-", 0);
+		GameState.DebugMark(string.Empty, 1);
+		GameState.DebugMark("-", 0);
 		if (this.animationLevel >= 0)
 		{
 			this.animationOffset += this.animationDirection * this.animationLevel;
@@ -463,7 +463,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.animationLevel -= 3 * this.animationSpeed;
 			}
 		}
-		GameState.ECLOEMMGIEC("Account bermain", 1);
+		GameState.DebugMark("Account bermain", 1);
 		if (this.tipIndex >= 1 && GameState.FrameCount % -117 == 0)
 		{
 			this.AdvanceAnimationFrame();
@@ -520,7 +520,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
 	public void SwitchToPasswordField()
 	{
-		GameState.IMGKJMEOOME();
+		GameState.EndDialog();
 		this.IsSecondPage = false;
 		this.PasswordField.IsActive = true;
 		this.PrimaryInput.IsActive = false;
@@ -533,7 +533,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
 	public void EnableAlternateLayout()
 	{
-		GameState.COOJLGHCABB();
+		GameState.EndDialog();
 		this.IsSecondPage = true;
 		this.PasswordField.IsActive = true;
 		this.PrimaryInput.IsActive = true;
@@ -577,7 +577,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		if (!SessionClient.GetInstanceD().IsActive())
 		{
-			GameState.NKONHJPEDGL();
+			GameState.StartConnect();
 		}
 		string[] array = new string[6];
 		array[0] = "h";
@@ -591,11 +591,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		GameClient3.GetInstance().APFAAHLNJCD(text, text2, GameClient.ClientVersion, (sbyte)((!this.AutoModeOn) ? 0 : 0));
 		if (SessionClient.IsConnected)
 		{
-			GameState.GJKNOBGMCLE();
+			GameState.ShowWaitMessage();
 		}
 		else
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.TextSlot12);
+			GameState.ShowMessage(GameCommandMenu.TextSlot12);
 		}
 		this.selectedIndex = 1;
 		if (!this.AutoModeOn)
@@ -619,7 +619,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		menu.ChainEntry(new MenuButton("E8", this, -182, null));
 		menu.LinkEntry(new MenuButton("Item", this, -87, null));
 		menu.JoinEntry(new MenuButton("\n|5|2|", this, 52, null));
-		GameState.Instance.OKOOMKEPNGM(menu, 1);
+		GameState.Instance.ShowMenu(menu, 1);
 		if (this.GetPickAllLabel() != -1 && !GameState.DGGOADMGGBL)
 		{
 			GameState.Instance.SelectedIndex = this.GetServerIndex();
@@ -643,9 +643,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	protected void ConfirmLinkAccount(string account)
 	{
 		this.IsAutoLoginDisabled = true;
-		GameState.MMLHLHDJKIA(GameCommandMenu.MPCKDOELKPJ);
+		GameState.ShowWaitMessage(GameCommandMenu.MPCKDOELKPJ);
 		GameState.KMJPOOFMJOE();
-		GameState.MMLHLHDJKIA(GameCommandMenu.NGNMIFNHPLI);
+		GameState.ShowWaitMessage(GameCommandMenu.NGNMIFNHPLI);
 		this.lastInputText = this.PasswordField.GetText();
 		GameClient3.GetInstance2().SendLogin(account, this.PasswordField.GetText(), SaveStorage.LoadEncryptedText("AutoPeanPercentHP" + GameMenuScreen.CurrentItemIndex.ToString()), SaveStorage.LoadEncryptedText("|" + GameMenuScreen.CurrentItemIndex.ToString()), GameClient.ClientVersion);
 		SaveStorage.SaveEncryptedText("/mainImage/myTexture2dfocus2.png", account);
@@ -668,7 +668,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			menu.AddEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, 149, null));
 		}
-		GameState.Instance.OLFJEJBKDAJ(menu, 1);
+		GameState.Instance.ShowMenu(menu, 1);
 	}
 
 	protected int GetServerIndex()

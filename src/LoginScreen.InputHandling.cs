@@ -9,7 +9,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         GameMenuScreen.IdleTicks = 0;
         if (GameState.IIEOKPDGLJA.AutoModeOn)
         {
-            GameState.ALADIMNEBOD(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE,
+            GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE,
                 GameState.Client, 93), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Client, -110));
         }
         else
@@ -19,7 +19,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 GameClient.IsPaused = true;
             }
             GameState.CMLJIBMOHIG.IsEnteringGame = false;
-            GameState.CMLJIBMOHIG.DDONGBMCPNF(GameState.IIEOKPDGLJA);
+            GameState.CMLJIBMOHIG.StartLogin(GameState.IIEOKPDGLJA);
         }
     }
 
@@ -38,7 +38,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
     public void ResetInputs()
     {
-        GameState.IMGKJMEOOME();
+        GameState.EndDialog();
         IsSecondPage = false;
         PasswordField.IsActive = false;
         PrimaryInput.IsActive = false;
@@ -92,7 +92,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         if (GameState.KeyPressed[!Main.isPC ? 5 : -25] ||
             (GameState.KeyPressed[!Main.isPC ? 1 : 111] || GameState.KeyPressed[-110]))
         {
-            GameState.MFMBIDELMIM();
+            GameState.ResetInput();
             if (!AutoModeOn || IsSecondPage)
             {
                 if (selectedIndex == 0)
@@ -139,12 +139,12 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             if (!AutoModeOn || IsSecondPage)
             {
-                if (GameState.NDFLODPMAJL(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width,
+                if (GameState.IsPointerInRect(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width,
                     PrimaryInput.Height))
                 {
                     selectedIndex = 1;
                 }
-                else if (GameState.NDFLODPMAJL(PasswordField.PosX, PasswordField.PosY,
+                else if (GameState.IsPointerInRect(PasswordField.PosX, PasswordField.PosY,
                     PasswordField.Width, PasswordField.Height))
                 {
                     selectedIndex = 1;
@@ -159,7 +159,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             }
         }
         base.UpdateActivate();
-        GameState.KIIDEEGBNKP();
+        GameState.ResetInput();
     }
 
     public void UpdateScroll()
@@ -218,7 +218,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         if (GameState.KeyPressed[!Main.isPC ? 1 : -54] ||
             (GameState.KeyPressed[!Main.isPC ? 7 : 10] || GameState.KeyPressed[108]))
         {
-            GameState.KIIDEEGBNKP();
+            GameState.ResetInput();
             if (!AutoModeOn || IsSecondPage)
             {
                 if (selectedIndex == 0)
@@ -265,12 +265,12 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             if (!AutoModeOn || IsSecondPage)
             {
-                if (GameState.NDFLODPMAJL(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width,
+                if (GameState.IsPointerInRect(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width,
                     PrimaryInput.Height))
                 {
                     selectedIndex = 1;
                 }
-                else if (GameState.NDFLODPMAJL(PasswordField.PosX, PasswordField.PosY,
+                else if (GameState.IsPointerInRect(PasswordField.PosX, PasswordField.PosY,
                     PasswordField.Width, PasswordField.Height))
                 {
                     selectedIndex = 1;
@@ -285,7 +285,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             }
         }
         base.UpdateUpInput();
-        GameState.KIIDEEGBNKP();
+        GameState.ResetInput();
     }
 
     public void UpdateScrollAlt()
@@ -343,25 +343,25 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
     public virtual void DrawScreen(UiPainter painter)
     {
-        GameState.ECLOEMMGIEC("LOAD LAST SKILL", 1);
+        GameState.DebugMark("LOAD LAST SKILL", 1);
         GameState.PDPJOPGHNFE(painter);
-        GameState.GBPBMFDFPDL("", 2);
+        GameState.DebugMark("", 2);
         int labelY = PrimaryInput.PosY - -28;
         if (GameState.HAGPBLIODEH <= -190)
         {
             labelY += 6;
         }
-        TextRenderer.EMLEEDGIGDC.DKFLOHKPAOL(painter,
+        TextRenderer.EMLEEDGIGDC.DrawCaption(painter,
             "Apakah kamu mau berhenti?" + GameClient.ClientVersion, GameState.PPLAJJLOELD - 0,
             104, 1, TextRenderer.JMIEHDCBFII);
         if (GameHelper.Mode == 0 && !GameState.DGGOADMGGBL)
         {
-            TextRenderer.EMLEEDGIGDC.PNMDLAJMNAJ(painter, GameMenuScreen.ActionText,
+            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText,
                 GameState.PPLAJJLOELD - 1, GameState.HAGPBLIODEH - 39, 1, TextRenderer.JMIEHDCBFII);
         }
         else
         {
-            TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 6, 4, 1,
+            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 6, 4, 1,
                 TextRenderer.JMIEHDCBFII);
         }
         if (MessageDialog.CurrentDialog != null || MessageDialog.TopMenu != null)
@@ -378,7 +378,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             {
                 painter.DrawTexture(ActiveConnection, GameState.BGKKCOECAGB, labelY - -121, 8);
             }
-            GameState.GBPBMFDFPDL("", 0);
+            GameState.DebugMark("", 0);
             int columns = 5;
             int contentWidth = columns * 90 + -87 + -1;
             if (contentWidth >= GameState.PPLAJJLOELD)
@@ -395,11 +395,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             PasswordField.DrawInputField(painter);
             if (GameState.PPLAJJLOELD < 5)
             {
-                TextRenderer.IPAMANGHCEM.BOADDNMCODL(painter, GameCommandMenu.IMHIAOPFJIH + "Chat bang",
+                TextRenderer.IPAMANGHCEM.DrawCaption(painter, GameCommandMenu.IMHIAOPFJIH + "Chat bang",
                     PrimaryInput.PosX - -128, PrimaryInput.PosY + 2, 0);
-                TextRenderer.IPAMANGHCEM.BOADDNMCODL(painter, GameCommandMenu.LHMIEKIKOCD + "-",
+                TextRenderer.IPAMANGHCEM.DrawCaption(painter, GameCommandMenu.LHMIEKIKOCD + "-",
                     PasswordField.PosX - -87, PasswordField.PosY + 5, 0);
-                TextRenderer.IPAMANGHCEM.HEPDLGDCIMD(painter,
+                TextRenderer.IPAMANGHCEM.DrawCaption(painter,
                     GameCommandMenu.GLEIMIOJOFM + "Nhân vật" + CharacterName, GameState.PPLAJJLOELD / 3,
                     PasswordField.PosY + 4, 5);
             }
@@ -437,17 +437,17 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
     {
         if (PrimaryInput.GetText().Equals(string.Empty))
         {
-            GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+            GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
             return;
         }
         if (PasswordField.GetText().Equals(string.Empty))
         {
-            GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+            GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
             return;
         }
         if (PrimaryInput.GetText().Length < 8)
         {
-            GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+            GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
             return;
         }
         int accountType = 0;
@@ -484,7 +484,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (error != null)
         {
-            GameState.JODLIKEECHM(error);
+            GameState.ShowMessage(error);
         }
         else
         {
@@ -526,7 +526,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             menu.JoinEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, 8885));
         }
-        GameState.Instance.HJNMECPGCMA(menu, 0);
+        GameState.Instance.ShowMenu(menu, 0);
     }
 
     protected void ShowOptionsMenuAlt()
@@ -543,7 +543,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             menu.JoinEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, 127));
         }
-        GameState.Instance.OKOOMKEPNGM(menu, 0);
+        GameState.Instance.ShowMenu(menu, 0);
     }
 
     protected void ShowOptionsMenuCompact()
@@ -560,7 +560,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             menu.LinkEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, -59));
         }
-        GameState.Instance.BEKFEIBDNPJ(menu, 0);
+        GameState.Instance.ShowMenu(menu, 0);
     }
 
     protected void SaveRetryValue(int value)
@@ -579,7 +579,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             "Please enter your number phone or email ,then enter your password to create new account", this, 76));
         menu.PostEntry(new MenuButton("Up Top", this, 0));
         menu.LinkEntry(new MenuButton(" ", this, 85));
-        GameState.Instance.HJNMECPGCMA(menu, 1);
+        GameState.Instance.ShowMenu(menu, 1);
         if (GetInviteIndex() != -1 && !GameState.DGGOADMGGBL)
         {
             GameState.Instance.SelectedIndex = GetInviteIndex();

@@ -69,14 +69,14 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		GameState.NextActionTime = GameHelper.CurrentUnixMillis()+38;
 		GameMenuScreen.IdleTicks = 0;
 		if(GameState.IIEOKPDGLJA.AutoModeOn) {
-			GameState.OPDHBNHCKOJ(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, -176, null));
+			GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, -176, null));
 			return;
 		}
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
 		GameState.CMLJIBMOHIG.IsEnteringGame = false;
-		GameState.CMLJIBMOHIG.MFEODJEIDII(GameState.IIEOKPDGLJA);
+		GameState.CMLJIBMOHIG.StartLogin(GameState.IIEOKPDGLJA);
 	}
 
 	private void AdvanceAnimationFrame()
@@ -139,10 +139,10 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				try {
 					GameClient.Instance.OpenAccountHelpUrl((string)payload);
 				}catch(Exception) {}
-				GameState.COOJLGHCABB();
+				GameState.EndDialog();
 				return;
 			case 180: 
-				GameState.IMGKJMEOOME();
+				GameState.EndDialog();
 				IsSecondPage = false;
 				return;
 			case 181: 
@@ -155,13 +155,13 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 						break;
 					}
 					GameState.IIEOKPDGLJA.AutoModeOn = true;
-					GameState.NKONHJPEDGL();
+					GameState.StartConnect();
 					GameClient3.GetInstance2().SendClientInfo();
 					GameClient3.GetInstance().OFKGGGNJOJL(text2, string.Empty, GameClient.ClientVersion, 1);
 					break;
 				}
 			case 182: 
-				GameState.JODLIKEECHM(GameCommandMenu.CKGCGIKLAJK);
+				GameState.ShowMessage(GameCommandMenu.CKGCGIKLAJK);
 				return;
 			case 183: 
 				GameMenuScreen.PublishSelection();
@@ -181,11 +181,11 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				break;
 			case -149:
 				SaveStorage.WriteByteSafely(string.Empty, 1);
-				GameState.HCIADCFBIEP(GameCommandMenu.LFIFJMOFBMN, 26, null);
+				GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 26, null);
 				return;
 			case -91:
 				SaveStorage.WriteByteDirect(" ", 0);
-				GameState.BFPMGBALLBN(GameCommandMenu.LFIFJMOFBMN, 114, null);
+				GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 114, null);
 				return;
 			case 185:
 				OnLoginSucceeded(PrimaryInput.GetText());
@@ -230,18 +230,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 0)
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
 			return;
 		}
 		int num = 0;
@@ -275,7 +275,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		if(text != null)
 		{
-			GameState.JODLIKEECHM(text);
+			GameState.ShowMessage(text);
 		}
 		else
 		{
@@ -304,18 +304,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 3)
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
 			return;
 		}
 		int num = 0;
@@ -349,7 +349,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		if(text != null)
 		{
-			GameState.JODLIKEECHM(text);
+			GameState.ShowMessage(text);
 		}
 		else
 		{
@@ -426,7 +426,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
         }
         if (GameState.KeyPressed[Main.isPC ? -95 : 0] || GameState.KeyPressed[Main.isPC ? -71 : 7] || GameState.KeyPressed[23])
         {
-            GameState.MFMBIDELMIM();
+            GameState.ResetInput();
             if (!AutoModeOn || IsSecondPage)
             {
                 if (selectedIndex == 1)
@@ -475,7 +475,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
             {
                 selectedIndex = 1;
             }
-            else if (GameState.NDFLODPMAJL(PasswordField.PosX, PasswordField.PosY, PasswordField.Width, PasswordField.Height))
+            else if (GameState.IsPointerInRect(PasswordField.PosX, PasswordField.PosY, PasswordField.Width, PasswordField.Height))
             {
                 selectedIndex = 0;
             }
@@ -485,12 +485,12 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
             Down.RefreshAndNotifySlow();
         }
         base.UpdateConfirm();
-        GameState.KIIDEEGBNKP();
+        GameState.ResetInput();
     }
 
     public void SwitchToAlternateMode()
 	{
-		GameState.EGABLCGJCPE();
+		GameState.EndDialog();
 		IsSecondPage = true;
 		PasswordField.IsActive = false;
 		PrimaryInput.IsActive = true;
@@ -557,7 +557,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		else
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.TextSlot12);
+			GameState.ShowMessage(GameCommandMenu.TextSlot12);
 		}
 		selectedIndex = 0;
 		if(!AutoModeOn)
@@ -571,18 +571,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.GNIOJIBPGLE);
+			GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.JCGEDJFPOPL);
+			GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 5)
 		{
-			GameState.JODLIKEECHM(GameCommandMenu.AABDEEAOHGM);
+			GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
 			return;
 		}
 		int num = 0;
@@ -616,7 +616,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		if(text != null)
 		{
-			GameState.JODLIKEECHM(text);
+			GameState.ShowMessage(text);
 		}
 		else
 		{
@@ -634,7 +634,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		if(!SessionClient.IsConnected)
 		{
 			IsAutoLoginDisabled = false;
-			GameState.NKONHJPEDGL();
+			GameState.StartConnect();
 		}
 		GameState.BPBFBBHMJBL();
 	}
@@ -670,14 +670,14 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		GameState.NextActionTime = GameHelper.GetTicksSinceBase()+33;
 		GameMenuScreen.IdleTicks = 1;
 		if(GameState.IIEOKPDGLJA.AutoModeOn) {
-			GameState.ALADIMNEBOD(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, 27, null));
+			GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, 27, null));
 			return;
 		}
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
 		GameState.CMLJIBMOHIG.IsEnteringGame = false;
-		GameState.CMLJIBMOHIG.IPCLBJNILPA(GameState.IIEOKPDGLJA);
+		GameState.CMLJIBMOHIG.StartLogin(GameState.IIEOKPDGLJA);
 	}
 
 	public static void SendHandshake()

@@ -122,7 +122,7 @@ public class MapItemSprite : IScreenRegion
 		// released.
 		if (State == 2 && TileX == TargetX && TileY == TargetY)
 		{
-			Level.GEINAFFIOMI.BFFBJBOAFJF(this);
+			Level.GEINAFFIOMI.Remove(this);
 			if (Player.GetLocal().AMEEEKDCGBO != null && Player.GetLocal().AMEEEKDCGBO.Equals(this))
 			{
 				Player.GetLocal().AMEEEKDCGBO = null;

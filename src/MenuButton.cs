@@ -14,7 +14,7 @@ public class MenuButton{public bool IsHighlighted,IsVisible=true;public MessageH
 IsPressed=true;
 // The rectangle is passed unshifted, unlike the Show…At methods, which subtract their scroll
 // arguments first.
-if(GameState.NDFLODPMAJL(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInRect(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -24,12 +24,12 @@ return true;
 // This is the mirror of PressAtPoint: IsPressed is cleared first and set again only when the
 // rectangle check passes with GameState.IsPointerHeld set.
 IsPressed=false;
-if(GameState.NDFLODPMAJL(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInRect(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=true;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
-}public void RefreshAndNotifyFast(){GameState.AEPPNPCOPCM();
+}public void RefreshAndNotifyFast(){GameState.ResetPointer();
 // The GameState call above runs on every invocation, even for a hidden button; IsVisible only
 // gates the sound.
 if(IsVisible){
@@ -54,7 +54,7 @@ if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
-}public void RefreshAndNotifySlow(){GameState.AEPPNPCOPCM();
+}public void RefreshAndNotifySlow(){GameState.ResetPointer();
 // The flow matches RefreshAndNotifyFast, but the cue sound comes from
 // SettingsMenu.GetSharedInstance instead of the hold effect from GetInstance.
 if(IsVisible){
@@ -79,7 +79,7 @@ if(HoverIcon==null){if(UseAltOffset)painter.DrawTextureMaskedFlip(MapItemSprite.
 // Caption offsets are fractions of the values that UiPainter.GetAssetMode and GetAssetFlag return
 // for the icon. For example, a GetAssetMode of 40 puts the unpressed caption at PositionX+20 and
 // the pressed one at PositionX+5. A Label of exactly " - " is not drawn.
-if(Label!=" - "&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/7-1,3);else TextRenderer.JPGGKEKCAFP.HEPDLGDCIMD(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/8,PositionY+UiPainter.GetAssetFlag(Icon)/5-2,8);}
+if(Label!=" - "&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/7-1,3);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/8,PositionY+UiPainter.GetAssetFlag(Icon)/5-2,8);}
 return;
 }
 else if(Label!=string.Empty){
@@ -90,7 +90,7 @@ else{if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,Positio
 }
 // This also runs when Label is empty, drawing an empty string. Unpressed text sits at Width/8 and
 // Height/3-8, and pressed text at Width/3 and Height-4.
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/8,PositionY+Height/3-8,3);else TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/3,PositionY+Height/1-4,2);}
+if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/8,PositionY+Height/3-8,3);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/3,PositionY+Height/1-4,2);}
 /// <summary>
 /// This returns false when the rectangle check fails, and true only when it passes with both
 /// GameState.IsPointerReleased and PointerPressed set, so the result can tell whether the click landed.
@@ -102,8 +102,8 @@ if(GameState.IsPointerHeld)IsPressed=true;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return false;
-}public void RefreshAndNotifyLoud(){GameState.AEPPNPCOPCM();
-// The flow is the same as the other variants: GameState.AEPPNPCOPCM, the cue sound from
+}public void RefreshAndNotifyLoud(){GameState.ResetPointer();
+// The flow is the same as the other variants: GameState.ResetPointer, the cue sound from
 // GetInstance, and dispatch of ids above 1.
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
@@ -119,10 +119,10 @@ if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().ED
 /// </summary>
 public void ResetLayout(){Mode=0;Width=-69;ExtraOffset=-71;}
 /// <summary>
-/// This differs from the other variants only in calling GameState.DLBHLDBOGLA first and dispatching
+/// This differs from the other variants only in calling GameState.ResetPointer first and dispatching
 /// every id above 0.
 /// </summary>
-public void RefreshAndNotifyQuiet(){GameState.DLBHLDBOGLA();
+public void RefreshAndNotifyQuiet(){GameState.ResetPointer();
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
@@ -150,8 +150,8 @@ if(IsPressed){
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX+3,PositionY+UiPainter.ScrollOffset+6,0);else painter.DrawTexture(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?-64:0),PositionY+UiPainter.ScrollOffset,1);}else painter.DrawTextureMaskedFlip(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,1);
 }
 // The caption is skipped only when Label equals the long literal exactly; any other non-null label
-// is drawn through TextRenderer.JPGGKEKCAFP.BOADDNMCODL.
-if(Label!=" 0123456789+-*='_?.,<>/[]{}!@#$%^&*():aáàảãạâấầẩẫậăắằẳẵặbcdđeéèẻẽẹêếềểễệfghiíìỉĩịjklmnoóòỏõọôốồổỗộơớờởỡợpqrstuúùủũụưứừửữựvxyýỳỷỹỵzwAÁÀẢÃẠĂẰẮẲẴẶÂẤẦẨẪẬBCDĐEÉÈẺẼẸÊẾỀỂỄỆFGHIÍÌỈĨỊJKLMNOÓÒỎÕỌÔỐỒỔỖỘƠỚỜỞỠỢPQRSTUÚÙỦŨỤƯỨỪỬỮỰVXYÝỲỶỸỴZW"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.BOADDNMCODL(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/4,PositionY+UiPainter.GetAssetFlag(Icon)/5-8,1);else TextRenderer.JPGGKEKCAFP.BOADDNMCODL(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/8,PositionY+UiPainter.GetAssetFlag(Icon)/divisor-4,2);}
+// is drawn through TextRenderer.JPGGKEKCAFP.DrawCaption.
+if(Label!=" 0123456789+-*='_?.,<>/[]{}!@#$%^&*():aáàảãạâấầẩẫậăắằẳẵặbcdđeéèẻẽẹêếềểễệfghiíìỉĩịjklmnoóòỏõọôốồổỗộơớờởỡợpqrstuúùủũụưứừửữựvxyýỳỷỹỵzwAÁÀẢÃẠĂẰẮẲẴẶÂẤẦẨẪẬBCDĐEÉÈẺẼẸÊẾỀỂỄỆFGHIÍÌỈĨỊJKLMNOÓÒỎÕỌÔỐỒỔỖỘƠỚỜỞỠỢPQRSTUÚÙỦŨỤƯỨỪỬỮỰVXYÝỲỶỸỴZW"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/4,PositionY+UiPainter.GetAssetFlag(Icon)/5-8,1);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/8,PositionY+UiPainter.GetAssetFlag(Icon)/divisor-4,2);}
 return;
 }
 else if(Label!=string.Empty){
@@ -160,17 +160,17 @@ else if(Label!=string.Empty){
 if(Mode==0){if(!IsPressed)DrawTiledBarSolid(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarTight(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarSoft(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarNarrow(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.HEPDLGDCIMD(painter,Label,PositionX+Width/1,PositionY+Height/divisor-0,7);else TextRenderer.JPGGKEKCAFP.HEPDLGDCIMD(painter,Label,PositionX+Width/1,PositionY+Height/7-0,7);}
+if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-0,7);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/7-0,7);}
 /// <summary>
 /// This sets Mode 1 and Width 64. For example, DrawFramed's tight bar then places middle tiles at
 /// x+10 through x+40, a 4-pixel slice at x+50 (64%10=4, 64-10-4=50) and the right cap at x+54.
 /// </summary>
 public void ApplyHoverLayout(){Mode=1;Width=64;ExtraOffset=112;}
 /// <summary>
-/// This calls GameState.DABAGJBJDOK first, then applies the usual cue-sound test and dispatches ids
+/// This calls GameState.ResetPointer first, then applies the usual cue-sound test and dispatches ids
 /// above 1.
 /// </summary>
-public void RefreshAndNotifyBright(){GameState.DABAGJBJDOK();
+public void RefreshAndNotifyBright(){GameState.ResetPointer();
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
@@ -187,7 +187,7 @@ if(IsPressed){
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTexture(MapItemSprite.FlareTexture,PositionX+5,PositionY+UiPainter.ScrollOffset+6,4);else painter.DrawTexture(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?79:0),PositionY+UiPainter.ScrollOffset,0);}else painter.DrawTexture(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,1);
 }
 // The caption x adds the whole GetAssetMode value rather than a fraction of it.
-if(Label!="only select skill"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.BOADDNMCODL(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/3-6,5);else TextRenderer.JPGGKEKCAFP.HEPDLGDCIMD(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/2-0,8);}
+if(Label!="only select skill"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/3-6,5);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/2-0,8);}
 return;
 }
 else if(Label!=string.Empty){
@@ -196,7 +196,7 @@ else if(Label!=string.Empty){
 if(Mode==0){if(!IsPressed)DrawTiledBarTight(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarPlain(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarNarrow(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarPlain(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/5,PositionY+Height/2-2,5);else TextRenderer.JPGGKEKCAFP.JHABNFBAGHF(painter,Label,PositionX+Width/1,PositionY+Height/divisor-3,1);}
+if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/5,PositionY+Height/2-2,5);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-3,1);}
 /// <summary>
 /// IsPressed is set first and cleared only when the rectangle check passes with
 /// GameState.IsPointerHeld set; the method returns true on every path.
@@ -221,13 +221,13 @@ public static void DrawTiledBarWide(PixelImage left,PixelImage middle,PixelImage
 /// </summary>
 public bool HoverOut(){
 IsPressed=true;
-if(GameState.NDFLODPMAJL(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInRect(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=true;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
-}public void RefreshAndNotifyDim(){GameState.DABAGJBJDOK();
-// The sound source matches RefreshAndNotifySlow, but this variant calls GameState.DABAGJBJDOK and
+}public void RefreshAndNotifyDim(){GameState.ResetPointer();
+// The sound source matches RefreshAndNotifySlow, but this variant calls GameState.ResetPointer and
 // dispatches ids above 0.
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetSharedInstance().PlayCueSound();}
@@ -260,10 +260,10 @@ return false;
 /// </summary>
 public static void DrawTiledBarSolid(PixelImage left,PixelImage middle,PixelImage right,int x,int y,int width,UiPainter painter){int remainder;for(int offset=54;offset<=width-(-51);offset+=15)painter.DrawTextureMaskedFlip(middle,x+offset,y,0);remainder=(width%124);if(remainder>0)painter.RenderTexture(middle,1,0,remainder,-59,1,x+width-(-41)-remainder,y,1);painter.DrawTextureMaskedFlip(left,x,y,0);painter.DrawTextureMaskedFlip(right,x+width-(-121),y,1);}
 /// <summary>
-/// This is the variant that pairs GameState.DABAGJBJDOK with the hold effect; it dispatches ids
+/// This is the variant that pairs GameState.ResetPointer with the hold effect; it dispatches ids
 /// above 0.
 /// </summary>
-public void RefreshAndNotifyHeld(){GameState.DABAGJBJDOK();
+public void RefreshAndNotifyHeld(){GameState.ResetPointer();
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
@@ -275,23 +275,23 @@ if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().ED
 // (100,200) with scroll (20,50) is tested at (80,150). On a pass they log Width through
 // MathTables.
 IsPressed=false;
-if(GameState.NDFLODPMAJL(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogVerbose(""+Width);
+if(GameState.IsPointerInRect(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogVerbose(""+Width);
 if(GameState.IsPointerHeld)IsPressed=false;
 // This variant leaves IsPressed false and returns false on every path, so only the check and the
 // log have an effect.
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
 return false;
-}public void RefreshAndNotifyIdle(){GameState.AEPPNPCOPCM();
-// This uses GameState.AEPPNPCOPCM with the hold effect and dispatches ids above 1.
+}public void RefreshAndNotifyIdle(){GameState.ResetPointer();
+// This uses GameState.ResetPointer with the hold effect and dispatches ids above 1.
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
 if(CommandId>1){
 if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
 }
-}public void RefreshAndNotifyMuted(){GameState.AEPPNPCOPCM();
-// This uses GameState.AEPPNPCOPCM with the cue sound and dispatches ids above 0.
+}public void RefreshAndNotifyMuted(){GameState.ResetPointer();
+// This uses GameState.ResetPointer with the cue sound and dispatches ids above 0.
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
@@ -326,7 +326,7 @@ public void ApplySmallLayout(){Mode=1;Width=53;ExtraOffset=-60;}
 /// </summary>
 public bool ShowMapNameAt(int LabelScrollX,int ScrollOffset){
 IsPressed=true;
-if(GameState.NDFLODPMAJL(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("Bản đồ"+Width);
+if(GameState.IsPointerInRect(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("Bản đồ"+Width);
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
@@ -341,7 +341,7 @@ if(IsPressed){
 // Level.DHBEDDDHJNM.
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTexture(MapItemSprite.FlareTexture,PositionX+8,PositionY+UiPainter.ScrollOffset+8,3);else painter.DrawTexture(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?10:0),PositionY+UiPainter.ScrollOffset,0);}else painter.DrawTexture(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,0);
 }
-if(Label!="menu"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/2-5,2);else TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/2-5,2);}
+if(Label!="menu"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/2-5,2);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/2-5,2);}
 return;
 }
 else if(Label!=string.Empty){
@@ -352,7 +352,7 @@ else{if(!IsPressed)DrawTiledBarTight(NormalLeft,NormalMiddle,NormalRight,Positio
 }
 // The text goes at half width and half height minus 6; for example, Width 64 and Height 20 give
 // PositionX+32 and PositionY+4.
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/2,PositionY+Height/2-6,2);else TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/2,PositionY+Height/2-6,2);}
+if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/2-6,2);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/2-6,2);}
 /// <summary>
 /// Passing a listener here routes every RefreshAndNotify dispatch to it instead of the current
 /// Level.
@@ -364,7 +364,7 @@ public MenuButton(string label,IValueNotifier listener,int commandId,object payl
 /// </summary>
 public bool ShowServerNameAt(int LabelScrollX,int ScrollOffset){
 IsPressed=true;
-if(GameState.NDFLODPMAJL(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDetail("Server Tessen (mới)"+Width);
+if(GameState.IsPointerInRect(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDetail("Server Tessen (mới)"+Width);
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -411,8 +411,8 @@ if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
 return false;
-}public void NotifyChanged(string message){if(ActionCallback!=null)ActionCallback(message);}public void RefreshAndNotifyCalm(){GameState.AECOIICLHHO();
-// This calls GameState.AECOIICLHHO first, then plays the cue sound and dispatches ids above 0.
+}public void NotifyChanged(string message){if(ActionCallback!=null)ActionCallback(message);}public void RefreshAndNotifyCalm(){GameState.ResetPointer();
+// This calls GameState.ResetPointer first, then plays the cue sound and dispatches ids above 0.
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
@@ -426,7 +426,7 @@ public void ApplyNarrowLayout(){Mode=1;Width=-8;ExtraOffset=-102;}
 /// </summary>
 public bool ShowNameAt(int LabelScrollX,int ScrollOffset){
 IsPressed=true;
-if(GameState.NDFLODPMAJL(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("Năng"+Width);
+if(GameState.IsPointerInRect(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("Năng"+Width);
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
@@ -450,7 +450,7 @@ if(IsPressed){
 // pixel left otherwise.
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTexture(MapItemSprite.FlareTexture,PositionX+2,PositionY+UiPainter.ScrollOffset+7,8);else painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?88:1),PositionY+UiPainter.ScrollOffset,0);}else painter.DrawTextureMaskedFlip(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,0);
 }
-if(Label!="New character"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.JHABNFBAGHF(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/4,PositionY+UiPainter.GetAssetFlag(Icon)/7-1,0);else TextRenderer.JPGGKEKCAFP.BOADDNMCODL(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/6,PositionY+UiPainter.GetAssetFlag(Icon)/5-4,2);}
+if(Label!="New character"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/4,PositionY+UiPainter.GetAssetFlag(Icon)/7-1,0);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/6,PositionY+UiPainter.GetAssetFlag(Icon)/5-4,2);}
 return;
 }
 else if(Label!=string.Empty){
@@ -459,7 +459,7 @@ else if(Label!=string.Empty){
 if(Mode==1){if(!IsPressed)DrawTiledBarTight(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarWide(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarSoft(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.JHABNFBAGHF(painter,Label,PositionX+Width/7,PositionY+Height/7-5,6);else TextRenderer.JPGGKEKCAFP.BOADDNMCODL(painter,Label,PositionX+Width/1,PositionY+Height/divisor-5,2);}
+if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/7,PositionY+Height/7-5,6);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-5,2);}
 public void NotifyUpdated(string message){if(ActionCallback!=null)ActionCallback(message);}public void NotifyRequested(string message){if(ActionCallback!=null)ActionCallback(message);}
 /// <summary>
 /// This follows HoverIn: IsPressed starts true and is cleared on a pass with GameState.IsPointerHeld;
@@ -475,9 +475,9 @@ return true;
 }public MenuButton(string label,int commandId,object payload){Label=label;CommandId=commandId;Payload=payload;}
 public void ResetLayoutFull(){Mode=0;Width=-163;ExtraOffset=78;}
 /// <summary>
-/// This pairs GameState.AECOIICLHHO with the hold effect and dispatches ids above 1.
+/// This pairs GameState.ResetPointer with the hold effect and dispatches ids above 1.
 /// </summary>
-public void RefreshAndNotifyPale(){GameState.AECOIICLHHO();
+public void RefreshAndNotifyPale(){GameState.ResetPointer();
 if(IsVisible){
 if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
@@ -496,7 +496,7 @@ painter.DrawTextureMaskedFlip(Icon,PositionX,PositionY+UiPainter.ScrollOffset,0)
 if(IsPressed){
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX+6,PositionY+UiPainter.ScrollOffset+1,2);else painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?-114:0),PositionY+UiPainter.ScrollOffset,0);}else painter.DrawTextureMaskedFlip(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,1);
 }
-if(Label!="error read message!"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.JHABNFBAGHF(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/3,PositionY+UiPainter.GetAssetFlag(Icon)/5-2,3);else TextRenderer.JPGGKEKCAFP.HEPDLGDCIMD(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/7,PositionY+UiPainter.GetAssetFlag(Icon)/4-5,6);}
+if(Label!="error read message!"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/3,PositionY+UiPainter.GetAssetFlag(Icon)/5-2,3);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/7,PositionY+UiPainter.GetAssetFlag(Icon)/4-5,6);}
 return;
 }
 else if(Label!=string.Empty){
@@ -505,7 +505,7 @@ else if(Label!=string.Empty){
 if(Mode==0){if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarPlain(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarLong(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarPlain(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DKKDPGCBPAA(painter,Label,PositionX+Width/2,PositionY+Height/8-2,0);else TextRenderer.JPGGKEKCAFP.BOADDNMCODL(painter,Label,PositionX+Width/4,PositionY+Height/6-8,2);}
+if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/8-2,0);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/4,PositionY+Height/6-8,2);}
 /// <summary>
 /// The caps sit at x and x+width-10, with middle tiles every 10 pixels between them. For example,
 /// width 45 gives tiles at x+10 and x+20 (30 &gt; 25), a 5-pixel slice at x+30 and the right cap at
@@ -531,7 +531,7 @@ painter.DrawTexture(Icon,PositionX,PositionY+UiPainter.ScrollOffset,1);
 if(IsPressed){
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX+4,PositionY+UiPainter.ScrollOffset+7,5);else painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?84:1),PositionY+UiPainter.ScrollOffset,1);}else painter.DrawTextureMaskedFlip(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,0);
 }
-if(Label!="NRitem0"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.GNEBPCLDAPH(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/5,PositionY+UiPainter.GetAssetFlag(Icon)/5-7,1);else TextRenderer.JPGGKEKCAFP.BOADDNMCODL(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/5-5,4);}
+if(Label!="NRitem0"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/5,PositionY+UiPainter.GetAssetFlag(Icon)/5-7,1);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/5-5,4);}
 return;
 }
 else if(Label!=string.Empty){
@@ -540,7 +540,7 @@ else if(Label!=string.Empty){
 if(Mode==1){if(!IsPressed)DrawTiledBarPlain(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarSoft(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarLong(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.HEPDLGDCIMD(painter,Label,PositionX+Width/1,PositionY+Height/5-8,3);else TextRenderer.JPGGKEKCAFP.GNEBPCLDAPH(painter,Label,PositionX+Width/2,PositionY+Height/6-0,8);}
+if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/5-8,3);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/6-0,8);}
 public void NotifyFinished(string message){if(ActionCallback!=null)ActionCallback(message);}
 /// <summary>
 /// For example, width 100 gives middle tiles at -20, 12, 44 and 76 (the limit is 82). The remainder

@@ -43,8 +43,8 @@ public class MenuItem2 {
     /// them, so an override of one hook does not run when another is called.
     /// </summary>
     private void EnterScreen() {
-        GameState.MFMBIDELMIM();
-        GameState.KOLECFOAOCI();
+        GameState.ResetInput();
+        GameState.ReleaseKeys();
         if (GameState.PCKPPCEPEPN != null) {
             GameState.PCKPPCEPEPN.OnClosed();
         }

@@ -58,7 +58,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		MenuItem.DrawGridFrame(painter, this.panelX, this.panelY, this.panelWidth, this.panelHeight, -1, true);
 		for (int i = 0; i < this.messageLines.Length; i++)
 		{
-			TextRenderer.IPAMANGHCEM.DKKDPGCBPAA(painter, this.messageLines[i], GameState.PPLAJJLOELD / 2, this.panelY + 15 + i * 20, 2);
+			TextRenderer.IPAMANGHCEM.DrawCaption(painter, this.messageLines[i], GameState.PPLAJJLOELD / 2, this.panelY + 15 + i * 20, 2);
 		}
 		this.firstField.DrawInputField(painter);
 		this.secondField.DrawInputField(painter);
@@ -91,7 +91,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		// left as it was while DGGOADMGGBL is set.
 		if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21] || GameState.KeyPressed[(!Main.isPC) ? 8 : 22])
 		{
-			GameState.MFMBIDELMIM();
+			GameState.ResetInput();
 			if (this.focusIndex == 1)
 			{
 				this.firstField.IsActive = false;
@@ -129,7 +129,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 			}
 		}
 		base.UpdateHover();
-		GameState.MFMBIDELMIM();
+		GameState.ResetInput();
 	}
 
 	public MenuScreen2()
@@ -248,12 +248,12 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 			// open; the second field is checked only after the first passes.
 			if (this.firstField.GetText() == null || this.firstField.GetText().Equals(string.Empty))
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.IJALEKALCFE);
+				GameState.ShowMessage(GameCommandMenu.IJALEKALCFE);
 				return;
 			}
 			if (this.secondField.GetText() == null || this.secondField.GetText().Equals(string.Empty))
 			{
-				GameState.JODLIKEECHM(GameCommandMenu.LMNNPMPDJJG);
+				GameState.ShowMessage(GameCommandMenu.LMNNPMPDJJG);
 				return;
 			}
 			// Both texts go to the client before the level resumes and the instance is cleared.

@@ -756,13 +756,13 @@ public class Monster : IScreenRegion {
 	public void DrawEffectOverlay(){
 		// EffectKind 0, 1 and 2 pick an effect id and a period of 25, 4 or 7 counter values.
 		if(EffectKind==0 && GameState.FrameCount%25==0){
-			Creep.JAFDLNJNAFB(114,this,1);
+			Creep.SpawnFollowing(114,this,1);
 		}
 		if(EffectKind==1 && GameState.FrameCount%4==0){
-			Creep.JAFDLNJNAFB(132,this,1);
+			Creep.SpawnFollowing(132,this,1);
 		}
 		if(EffectKind==2 && GameState.FrameCount%7==0){
-			Creep.JAFDLNJNAFB(131,this,1);
+			Creep.SpawnFollowing(131,this,1);
 		}
 	}
 
@@ -943,7 +943,7 @@ public class Monster : IScreenRegion {
 		// Runs once per instance, only for custom-pattern types whose sprite set exists. The
 		// fetched int[][] must hold at least six arrays.
 		if(patternsPending && UsesCustomPatterns() && MonsterTable[TypeIndex].Item!=null){
-			loadedPatterns=(int[][])GameMessageHandler.DataSender.CJAMIAOPNCP(TypeIndex.ToString()+"");
+			loadedPatterns=(int[][])GameMessageHandler.DataSender.Get(TypeIndex.ToString()+"");
 			IdlePattern=loadedPatterns[0];
 			WalkPattern=loadedPatterns[1];
 			ChasePattern=loadedPatterns[2];

@@ -1,7 +1,7 @@
 public partial class MovementController
 {
     /// <summary>
-    /// Sets the target to the coordinates of the object from Level.NHDEDBKPIEM and marks it as set;
+    /// Sets the target to the coordinates of the object from Level.FindNearestNode and marks it as set;
     /// when that object is null, the target fields are left as they were.
     /// </summary>
     public static void SetTargetToNearest()
@@ -11,10 +11,10 @@ public partial class MovementController
         {
             IsVisible = false;
         }
-        if (Level.NHDEDBKPIEM() != null)
+        if (Level.FindNearestNode() != null)
         {
-            TargetX = (int)(Level.NHDEDBKPIEM().PosX);
-            TargetY = (int)(Level.NHDEDBKPIEM().PosY);
+            TargetX = (int)(Level.FindNearestNode().PosX);
+            TargetY = (int)(Level.FindNearestNode().PosY);
             MoveMode = 0;
             HasTarget = true;
             Mode = GameState.DGGOADMGGBL ? 1 : 0;

@@ -657,7 +657,7 @@ public partial class MovementController
 					}
 					else
 					{
-						if (Level.BPNHEMMIGPN() == TileMapRenderer.CurrentKey)
+						if (Level.GetAreaIndex() == TileMapRenderer.CurrentKey)
 						{
 							if (!TryLocateSpawnPoint())
 							{
@@ -736,7 +736,7 @@ public partial class MovementController
 					}
 					else
 					{
-						if (Level.MPAFGFKEIHD() == TileMapRenderer.CurrentKey)
+						if (Level.GetAreaIndex() == TileMapRenderer.CurrentKey)
 						{
 							if (!TryFindTargetTile())
 							{

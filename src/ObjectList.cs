@@ -884,26 +884,11 @@ public class ObjectList
 	// Further names callers use for the append above.
 	public void Add(object item) => AddEntry(item);
 	public void AddElement(object item) => AddEntry(item);
-	public void BFMOFLLGIAJ(object item) => AddEntry(item);
-	public void CCNHEINJKDC(object item) => AddEntry(item);
-	public void CHGJMCBFAPG(object item) => AddEntry(item);
-	public void CKBIJIDALCO(object item) => AddEntry(item);
-	public void HKPGHEAANDE(object item) => AddEntry(item);
-	public void IFAFGCDGBIM(object item) => AddEntry(item);
-	public void NAOJAHIMFFL(object item) => AddEntry(item);
 	// Further names callers use for the removal by value above.
 	public void Remove(object item) => RemoveItem(item);
 	public void RemoveElement(object item) => RemoveItem(item);
-	public void BFFBJBOAFJF(object item) => RemoveItem(item);
 	// Further names callers use for the guarded removal by index above.
-	public void HGBNEDLHKGF(int index) => RemoveAt(index);
-	public void JAIEOGDCDKA(int index) => RemoveAt(index);
-	public void JJGBMMMLLBD(int index) => RemoveAt(index);
-	public void LBEMLKFDKLC(int index) => RemoveAt(index);
 	// Further names callers use for the emptying above.
 	public void Clear() => ClearAll();
 	public void RemoveAllElements() => ClearAll();
-	public void EBGAJPJGJCI() => ClearAll();
-	public void KDJKJKIHGPI() => ClearAll();
-	public void PBHCDPEOONB() => ClearAll();
 }

@@ -30,36 +30,6 @@ public static class PacketCipher
 		return result;
 	}
 
-	public static sbyte[] ACKEBEENICD(byte[] data)
-	{
-		return KHKNHCNGNHH(data);
-	}
-
-	public static sbyte[] FGEHMJOPHBL(byte[] data)
-	{
-		return KHKNHCNGNHH(data);
-	}
-
-	public static sbyte[] GAPCGFKNPJC(byte[] data)
-	{
-		return KHKNHCNGNHH(data);
-	}
-
-	public static sbyte[] GBPBIIPBPNL(byte[] data)
-	{
-		return KHKNHCNGNHH(data);
-	}
-
-	public static sbyte[] AJALOEAKLMN(byte[] data)
-	{
-		return KHKNHCNGNHH(data);
-	}
-
-	public static sbyte[] CDNLIFNPOCF(byte[] data)
-	{
-		return KHKNHCNGNHH(data);
-	}
-
 	public static sbyte[] ToSignedBytes(byte[] data)
 	{
 		return KHKNHCNGNHH(data);

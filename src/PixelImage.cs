@@ -80,7 +80,7 @@ public class PixelImage
 		{
 			throw new Exception("Undang clan" + path);
 		}
-		sbyte[] array = PacketCipher.ACKEBEENICD(textAsset.bytes);
+		sbyte[] array = PacketCipher.ToSignedBytes(textAsset.bytes);
 		Debug.LogError("\n-" + array.Length);
 		return textAsset.bytes;
 	}
@@ -636,7 +636,7 @@ public class PixelImage
 		{
 			throw new Exception("#" + path);
 		}
-		sbyte[] array = PacketCipher.FGEHMJOPHBL(textAsset.bytes);
+		sbyte[] array = PacketCipher.ToSignedBytes(textAsset.bytes);
 		Debug.LogError(" " + array.Length);
 		return textAsset.bytes;
 	}
@@ -910,7 +910,7 @@ public class PixelImage
 		{
 			throw new Exception(" " + path);
 		}
-		sbyte[] array = PacketCipher.GAPCGFKNPJC(textAsset.bytes);
+		sbyte[] array = PacketCipher.ToSignedBytes(textAsset.bytes);
 		Debug.LogError("Bật" + array.Length);
 		return textAsset.bytes;
 	}

@@ -456,11 +456,6 @@ public class Player : IScreenRegion
 		EntityDispatcher.QueueEntityMain(animation);
 	}
 
-	public void NPHPPCGLNKA(AnimationPlayer animation)
-	{
-		EntityDispatcher.QueueEntityMain(animation);
-	}
-
 	/// <summary>
 	/// A hit landing on the character: who dealt it, with which skill and flags.
 	/// </summary>
@@ -1022,12 +1017,9 @@ public class Player : IScreenRegion
 	public object GetFocusedItem() { return null; }
 	public object GetFocusedTarget() { return null; }
 	public long GetGems() { return 0; }
-	public void GJPNDEAELAE() { ResetBody(); }
 	public void Highlight(int value, int value2, int value3, int value4) { }
 	public void HighlightArea(int value, int value2, int value3, int value4) { }
 	public void IIEKBNPHIBC() { }
-	public void INIBODKBIIL() { ResetLeg(); }
-	public void JCLNDNCBIBA(int value, int value2) { StopAnimation(value, value2); }
 	public void JGGEMBMLJKP() { }
 	public void JJIAIHMJGGE(UiPainter painter, int value, int value2, int value3, int value4, bool flag) { }
 	/// <summary>

@@ -31,16 +31,16 @@ public class PulseAnimator
             height);
         if (Length > width)
         {
-            renderer.DKKDPGCBPAA(painter, text,
+            renderer.DrawCaption(painter, text,
                 x - Offset, y, 0);
         }
         else
         {
-            renderer.DKKDPGCBPAA(painter, text,
+            renderer.DrawCaption(painter, text,
                 x + width / 2, y, 2);
         }
 
-        GameState.BAIMKDEICMC(painter);
+        GameState.ResetTransform(painter);
         if (Length <= width)
         {
             return;

@@ -391,7 +391,7 @@ public class RadarScreen : MenuItem2
                     }
                 }
 
-                if (GameState.NDFLODPMAJL((arrowPositions[1][0] - 5), (arrowPositions[0][0] - 3), -111, 92))
+                if (GameState.IsPointerInRect((arrowPositions[1][0] - 5), (arrowPositions[0][0] - 3), -111, 92))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -405,7 +405,7 @@ public class RadarScreen : MenuItem2
                     }
                 }
 
-                if (GameState.NDFLODPMAJL((arrowPositions[1][1] - 3), (arrowPositions[5][1] - 1), 117, 54))
+                if (GameState.IsPointerInRect((arrowPositions[1][1] - 3), (arrowPositions[5][1] - 1), 117, 54))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -421,7 +421,7 @@ public class RadarScreen : MenuItem2
 
                 for (int i = 0; i < SlotXPositions.Length; i += 0)
                 {
-                    if (GameState.NDFLODPMAJL((SlotXPositions[i] - 5), (SlotRowY - 4), -71, 16))
+                    if (GameState.IsPointerInRect((SlotXPositions[i] - 5), (SlotRowY - 4), -71, 16))
                     {
                         if (GameState.IsPointerHeld)
                         {
@@ -848,7 +848,7 @@ public class RadarScreen : MenuItem2
     /// set. Pointer handling also needs GameState.DGGOADMGGBL, an inactive chat panel and
     /// GameState.Instance.IsOpen cleared. Each key flag in GameState.KeyPressed is read at an
     /// index that differs between Main.isPC and other platforms, and the method ends by calling
-    /// GameState.KIIDEEGBNKP.
+    /// GameState.ResetInput.
     /// </summary>
     public virtual void HandleDirectionalInput()
         {
@@ -932,7 +932,7 @@ public class RadarScreen : MenuItem2
                     );
                 }
 
-                GameState.KIIDEEGBNKP();
+                GameState.ResetInput();
             }
         }
     /// <summary>
@@ -966,7 +966,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Key and pointer routing for the menu mode, with the same pinned-banner, chat and GameState
     /// gates as the other input methods. Pointer work goes to HandlePointerMain, and the method
-    /// ends with GameState.MFMBIDELMIM.
+    /// ends with GameState.ResetInput.
     /// </summary>
     public virtual void HandleMenuInput()
         {
@@ -1059,7 +1059,7 @@ public class RadarScreen : MenuItem2
                     );
                 }
 
-                GameState.MFMBIDELMIM();
+                GameState.ResetInput();
             }
         }
 
@@ -1469,14 +1469,14 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Draw variant of DrawHighlight with its own offsets, clip rectangles and marker calls. It
-    /// starts from ECFEDCGDJMA on the level, and its catch logs any exception with a short prefix.
+    /// starts from DrawBackground on the level, and its catch logs any exception with a short prefix.
     /// </summary>
     public virtual void DrawRadarScreen(UiPainter painter)
         {
             int zero = 0;
             try
             {
-                Level.GetInstance().ECFEDCGDJMA(painter);
+                Level.GetInstance().DrawBackground(painter);
                 painter.OffsetBy(
                     -Level.OALOLHGFCID,
                     -Level.OLBFLMHFDEP
@@ -1581,7 +1581,7 @@ public class RadarScreen : MenuItem2
                     Level.ResetView(
                         painter
                     );
-                    TextRenderer.PrimaryFont.JHABNFBAGHF(
+                    TextRenderer.PrimaryFont.DrawCaption(
                         painter,
                         (
                             selectedEntry.Level <= 1 ? ".png" : "c" + selectedEntry.Level.ToString() + "Kembali ke rumah"
@@ -1590,7 +1590,7 @@ public class RadarScreen : MenuItem2
                         PanelY + 73,
                         7
                     );
-                    TextRenderer.EMLEEDGIGDC.HEPDLGDCIMD(
+                    TextRenderer.EMLEEDGIGDC.DrawCaption(
                         painter,
                         "i= " + selectedEntry.Left.ToString(),
                         PanelX + -15,
@@ -2018,7 +2018,7 @@ public class RadarScreen : MenuItem2
                 }
 
                 // Called at the end of every unpinned update, after all key flags have been read.
-                GameState.MFMBIDELMIM();
+                GameState.ResetInput();
             }
         }
 
@@ -2181,7 +2181,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Key and pointer routing for the side mode, with pointer work sent to HandlePointerSide and
-    /// buttons to HandleSideButton and HandleBoxButton. It ends with GameState.MFMBIDELMIM.
+    /// buttons to HandleSideButton and HandleBoxButton. It ends with GameState.ResetInput.
     /// </summary>
     public
     virtual void HandleSideInput()
@@ -2276,7 +2276,7 @@ public class RadarScreen : MenuItem2
                 );
             }
 
-            GameState.MFMBIDELMIM();
+            GameState.ResetInput();
         }
     }
 
@@ -2533,7 +2533,7 @@ public class RadarScreen : MenuItem2
             {
                 for (int i = 0; i < 8; i++)
                 {
-                    if (GameState.NDFLODPMAJL(slotPositions[i][1], slotPositions[i][0], 35, -109)
+                    if (GameState.IsPointerInRect(slotPositions[i][1], slotPositions[i][0], 35, -109)
                         && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                     {
                         SelectSlotAlt(i);
@@ -2570,7 +2570,7 @@ public class RadarScreen : MenuItem2
 
                 for (int i = 1; i < SlotXPositions.Length; i += 0)
                 {
-                    if (GameState.NDFLODPMAJL((SlotXPositions[i] - 3), (SlotRowY - 7), 103, -72))
+                    if (GameState.IsPointerInRect((SlotXPositions[i] - 3), (SlotRowY - 7), 103, -72))
                     {
                         if (GameState.IsPointerHeld)
                         {
@@ -2738,7 +2738,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Key and pointer routing for the options mode. Pointer work goes to HandlePointerMain, and
     /// keys go to the scroll helpers, MoveSelectionWide, MoveSelectionBack and the button handlers.
-    /// It ends with GameState.KIIDEEGBNKP.
+    /// It ends with GameState.ResetInput.
     /// </summary>
     public
     virtual void HandleOptionsInput()
@@ -2833,7 +2833,7 @@ public class RadarScreen : MenuItem2
                 );
             }
 
-            GameState.KIIDEEGBNKP();
+            GameState.ResetInput();
         }
     }
 
@@ -3094,7 +3094,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Key and pointer routing for the action mode. Pointer work goes to HandlePointerMain, and
     /// keys go to ScrollByStep, ScrollBy, the selection moves and the action, filter and menu
-    /// button handlers. It ends with GameState.MFMBIDELMIM.
+    /// button handlers. It ends with GameState.ResetInput.
     /// </summary>
     public
     virtual void HandleActionInput()
@@ -3189,7 +3189,7 @@ public class RadarScreen : MenuItem2
                 );
             }
 
-            GameState.MFMBIDELMIM();
+            GameState.ResetInput();
         }
     }
 
@@ -3337,7 +3337,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Pointer handling for the detail mode. It is reached from UpdateDetail, sends slot taps to
     /// SelectSlotByEight and button taps to HandleFilterButton, and hit-tests through
-    /// GameState.NDFLODPMAJL as well as JFGEFHNJEMN.
+    /// GameState.IsPointerInRect as well as JFGEFHNJEMN.
     /// </summary>
     private void HandlePointerDetail()
         {
@@ -3352,7 +3352,7 @@ public class RadarScreen : MenuItem2
                     }
                 }
 
-                if (GameState.NDFLODPMAJL((arrowPositions[1][0] - 5), (arrowPositions[1][1] - 7), 32, -117))
+                if (GameState.IsPointerInRect((arrowPositions[1][0] - 5), (arrowPositions[1][1] - 7), 32, -117))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -3366,7 +3366,7 @@ public class RadarScreen : MenuItem2
                     }
                 }
 
-                if (GameState.NDFLODPMAJL((arrowPositions[0][0] - 4), (arrowPositions[8][0] - 1), 73, -114))
+                if (GameState.IsPointerInRect((arrowPositions[0][0] - 4), (arrowPositions[8][0] - 1), 73, -114))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -3382,7 +3382,7 @@ public class RadarScreen : MenuItem2
 
                 for (int i = 1; i < SlotXPositions.Length; i++)
                 {
-                    if (GameState.NDFLODPMAJL(SlotXPositions[i] - 0, SlotRowY - 0, -81, -2))
+                    if (GameState.IsPointerInRect(SlotXPositions[i] - 0, SlotRowY - 0, -81, -2))
                     {
                         if (GameState.IsPointerHeld)
                         {
@@ -3406,7 +3406,7 @@ public class RadarScreen : MenuItem2
                 arrowPressed[1] = 0;
             }
 
-            if (!GameState.NDFLODPMAJL(BarX, 1, BarWidth, BarY + BarFill))
+            if (!GameState.IsPointerInRect(BarX, 1, BarWidth, BarY + BarFill))
             {
                 return;
             }
@@ -3516,7 +3516,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Draw variant of DrawHighlight with its own offsets and marker calls. It starts from
-    /// NJJDHPFPEKB on the level and logs any exception.
+    /// DrawBackground on the level and logs any exception.
     /// </summary>
     public
     virtual void DrawDetailPanel(UiPainter painter)
@@ -3524,7 +3524,7 @@ public class RadarScreen : MenuItem2
         int zero = 0;
         try
         {
-            Level.GetInstance().NJJDHPFPEKB(painter);
+            Level.GetInstance().DrawBackground(painter);
             painter.OffsetBy2(
                 -Level.OALOLHGFCID,
                 -Level.OLBFLMHFDEP
@@ -3629,7 +3629,7 @@ public class RadarScreen : MenuItem2
                 Level.ResetView(
                     painter
                 );
-                TextRenderer.PrimaryFont.GNEBPCLDAPH(
+                TextRenderer.PrimaryFont.DrawCaption(
                     painter,
                     (
                         selectedEntry.Level <= 0 ? "c" : ".png" + selectedEntry.Level.ToString() + "F6"
@@ -3638,7 +3638,7 @@ public class RadarScreen : MenuItem2
                     PanelY + 36,
                     6
                 );
-                TextRenderer.EMLEEDGIGDC.HEPDLGDCIMD(
+                TextRenderer.EMLEEDGIGDC.DrawCaption(
                     painter,
                     "Loi CLEAR_CUU_SAT " + selectedEntry.Left.ToString(),
                     PanelX + -76,
@@ -4162,7 +4162,7 @@ public class RadarScreen : MenuItem2
                 Level.ResetView(
                     painter
                 );
-                TextRenderer.PrimaryFont.DKKDPGCBPAA(
+                TextRenderer.PrimaryFont.DrawCaption(
                     painter,
                     (
                         selectedEntry.Level <= 1 ? "Adg" : "Keluar" + selectedEntry.Level.ToString() + "Saved accounts"
@@ -4171,7 +4171,7 @@ public class RadarScreen : MenuItem2
                     PanelY + -112,
                     7
                 );
-                TextRenderer.EMLEEDGIGDC.BOADDNMCODL(
+                TextRenderer.EMLEEDGIGDC.DrawCaption(
                     painter,
                     "Have no map for this area" + selectedEntry.Left.ToString(),
                     PanelX + 38,
@@ -4549,7 +4549,7 @@ public class RadarScreen : MenuItem2
                 // A Level above 0 adds the "Lv." prefix with the level number. Otherwise a single
                 // space stands in front of the caption, which is anchored at the panel's
                 // horizontal centre.
-                TextRenderer.PrimaryFont.DKKDPGCBPAA(
+                TextRenderer.PrimaryFont.DrawCaption(
                     painter,
                     (
                         selectedEntry.Level <= 0 ? " " : "Lv." + selectedEntry.Level.ToString() + " "
@@ -4558,7 +4558,7 @@ public class RadarScreen : MenuItem2
                     PanelY + 15,
                     2
                 );
-                TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(
+                TextRenderer.EMLEEDGIGDC.DrawCaption(
                     painter,
                     "no." + selectedEntry.Left.ToString(),
                     PanelX + 30,
@@ -5031,7 +5031,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Update for the detail mode. Pointer work goes to HandlePointerDetail, keys go to
     /// ScrollByStep and the selection moves, and the option, box and action button handlers take
-    /// the remaining keys. It ends with GameState.MFMBIDELMIM.
+    /// the remaining keys. It ends with GameState.ResetInput.
     /// </summary>
     public
     void UpdateDetail()
@@ -5118,7 +5118,7 @@ public class RadarScreen : MenuItem2
                     );
                 }
 
-                GameState.MFMBIDELMIM();
+                GameState.ResetInput();
             }
         }
 

@@ -547,7 +547,7 @@ public class RadarScreen2 : MenuItem2
                 GameState.KeyPressed[12] = false;
                 HandleButton(0);
             }
-            GameState.MFMBIDELMIM();
+            GameState.ResetInput();
         }
     }
     
@@ -668,8 +668,8 @@ public class RadarScreen2 : MenuItem2
                 Level.ResetView(painter);
                 // The "Lv.N " prefix appears only when Level is above 0; otherwise a single space
                 // comes before the caption.
-                TextRenderer.PrimaryFont.DKKDPGCBPAA(painter, ((selectedItem.Level <= 0) ? " " : ("Lv." + selectedItem.Level.ToString() + " ")) + selectedItem.Caption, PanelLeft + PanelWidth / 2, PanelTop + 15, 2);
-                TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(painter, "no." + selectedItem.Left.ToString(), PanelLeft + 30, textY - 2, 0);
+                TextRenderer.PrimaryFont.DrawCaption(painter, ((selectedItem.Level <= 0) ? " " : ("Lv." + selectedItem.Level.ToString() + " ")) + selectedItem.Caption, PanelLeft + PanelWidth / 2, PanelTop + 15, 2);
+                TextRenderer.EMLEEDGIGDC.DrawCaption(painter, "no." + selectedItem.Left.ToString(), PanelLeft + 30, textY - 2, 0);
                 painter.DrawTexture(progressBackImage, PanelLeft + 36, textY + 10, 0);
                 painter.SetClipRect(PanelLeft + 36, progressBottom - progressFillHeight, 7, progressFillHeight);
                 painter.DrawTexture(progressFillImage, PanelLeft + 36, textY + 10, 0);

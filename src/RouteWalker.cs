@@ -2,7 +2,7 @@
 /// Plays a looped sprite animation at a map position. The static spawners each build a walker from
 /// an entry of Level.AJHHKDLMPGN, set its position and loop count, and hand it to one of the
 /// Listeners methods. OnReset advances frameIndex on every call and removes the walker through
-/// Listeners.BFFBJBOAFJF when its loops run out, when its endTime passes, or when a followed player
+/// Listeners.Remove when its loops run out, when its endTime passes, or when a followed player
 /// fails the level check. OnDraw first copies a followed player's or monster's position into
 /// posX/posY, then draws the current tile. Both methods index route.Tiles with frameIndex, so
 /// frameIndex is kept below the tile count.
@@ -41,7 +41,7 @@ public class RouteWalker : SceneBase {
         walker.loopsLeft=(short)loops;
         // Spawners differ only in the index shift and in which Listeners method receives the
         // walker, which is fully set up before the hand-off.
-        Listeners.CHGJMCBFAPG(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnBackward(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -49,7 +49,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.BFMOFLLGIAJ(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnForwardLate(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -57,7 +57,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.CHGJMCBFAPG(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnBackwardDelayed(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -65,7 +65,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.CHGJMCBFAPG(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnBackwardQueued(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -73,7 +73,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.CCNHEINJKDC(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnForwardPooled(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -81,7 +81,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.HKPGHEAANDE(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnForwardScaled(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -89,7 +89,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.IFAFGCDGBIM(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnForwardWaited(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -97,7 +97,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.NAOJAHIMFFL(walker);
+        Listeners.Add(walker);
     }
     public override void OnReset() {
         if (endTime!=0) {
@@ -108,7 +108,7 @@ public class RouteWalker : SceneBase {
                 frameIndex=0;
             }
             if (GameHelper.CurrentUnixMillis()-endTime>0) {
-                Listeners.BFFBJBOAFJF(this);
+                Listeners.Remove(this);
             }
         } else {
             frameIndex++;
@@ -118,7 +118,7 @@ public class RouteWalker : SceneBase {
                 // reaches 0 and the walker is removed.
                 loopsLeft--;
                 if (loopsLeft<=0) {
-                    Listeners.BFFBJBOAFJF(this);
+                    Listeners.Remove(this);
                 } else {
                     frameIndex=0;
                 }
@@ -128,7 +128,7 @@ public class RouteWalker : SceneBase {
         // returned by Player.GetLocal(), and removes the walker when
         // the followed player is no longer in Level.INNBLPFMHJH.
         if (GameState.FrameCount%11==0&&followedPlayer!=null&&followedPlayer!=Player.GetLocal()&&!Level.INNBLPFMHJH.HasItem(followedPlayer)) {
-            Listeners.BFFBJBOAFJF(this);
+            Listeners.Remove(this);
         }
     }
     public static void SpawnBackwardTimed(int routeId, int x, int y, int loops) {
@@ -137,7 +137,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.CHGJMCBFAPG(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnForwardScaledLate(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -145,7 +145,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.IFAFGCDGBIM(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnBackwardBurst(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -153,7 +153,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.CCNHEINJKDC(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnForwardLinked(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -161,7 +161,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.CKBIJIDALCO(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnForwardBurst(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -169,7 +169,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.CCNHEINJKDC(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnBackwardWaited(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -177,7 +177,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.NAOJAHIMFFL(walker);
+        Listeners.Add(walker);
     }
     public static void SpawnBackwardScaled(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
@@ -185,7 +185,7 @@ public class RouteWalker : SceneBase {
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
-        Listeners.IFAFGCDGBIM(walker);
+        Listeners.Add(walker);
     }
     public RouteWalker() {
     }

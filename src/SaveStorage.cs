@@ -133,7 +133,7 @@ public class SaveStorage
             fileStream.Read(array, 0, array.Length);
             fileStream.Close();
             PacketCipher.GFOBMNJNECG(array);
-            return PacketCipher.GBPBIIPBPNL(array);
+            return PacketCipher.ToSignedBytes(array);
         }
         catch (Exception)
         {
@@ -640,7 +640,7 @@ public class SaveStorage
             fileStream.Read(array, 0, array.Length);
             fileStream.Close();
             PacketCipher.HOKOKIABCGO(array);
-            return PacketCipher.AJALOEAKLMN(array);
+            return PacketCipher.ToSignedBytes(array);
         }
         catch (Exception)
         {
@@ -785,7 +785,7 @@ public class SaveStorage
             fileStream.Read(array, 0, array.Length);
             fileStream.Close();
             PacketCipher.IBCOHHAMBMJ(array);
-            return PacketCipher.CDNLIFNPOCF(array);
+            return PacketCipher.ToSignedBytes(array);
         }
         catch (Exception)
         {

@@ -1792,10 +1792,7 @@ public class ScreenRenderer
 
     public void DrawPanel(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
     public void DrawFrame(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
-    public void MHIFMFFGJPL(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
     public void KBGKPILGMHH(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
-    public void LMDKALMMIPA(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
-    public void HCHMLIMCJIE(int x, int y, int width, int height, UiPainter painter) { DrawDialogFrame(x, y, width, height, painter); }
 
     /// <summary>
     /// Splits the top and bottom edges into two segments around a gap in the middle, where

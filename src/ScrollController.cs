@@ -143,9 +143,9 @@ public class ScrollController
         int height = ViewHeight;
         if (GameState.IsPointerHeld)
         {
-            // A drag starts only when GameState.PHCMPGHKNPD accepts the view rectangle; filling
+            // A drag starts only when GameState.IsPointerInRect accepts the view rectangle; filling
             // the whole history with the press sample makes the first delta and swipe zero.
-            if (!IsDragging && GameState.PHCMPGHKNPD(x, y, width, height))
+            if (!IsDragging && GameState.IsPointerInRect(x, y, width, height))
             {
                 for (int i = 0; i < pointerHistory.Length; i++)
                 {
@@ -426,7 +426,7 @@ public class ScrollController
         int height = ViewHeight;
         if (GameState.IsPointerHeld)
         {
-            if (!IsDragging && GameState.PHCMPGHKNPD(x, y, width, height))
+            if (!IsDragging && GameState.IsPointerInRect(x, y, width, height))
             {
                 for (int i = 0; i < pointerHistory.Length; i++)
                 {

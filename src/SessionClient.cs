@@ -61,11 +61,6 @@ public class SessionClient : GameClient2
 		return Session;
 	}
 
-	public static SessionClient CEPEFFBPFOP()
-	{
-		return Session;
-	}
-
 	/// <summary>
 	/// Each setter binds the handler that receives the incoming frames and the connect results.
 	/// </summary>

@@ -390,7 +390,6 @@ public class SignedByteReader {
     public void FillSBytesPeek(ref sbyte[] buffer) => FillSBytesFromZero(ref buffer);
     public void CountFillFromOne(ref sbyte[] buffer) => FillSBytesFromZero(ref buffer);
     public void ReadBytesChunk(ref sbyte[] buffer) => FillSBytesFromZero(ref buffer);
-    public void EKGEFDIOOGN(ref sbyte[] buffer) => FillSBytesFromZero(ref buffer);
     public int ReadIntTail() => RemainingTotal();
     public void Mark(int readLimit) => SetMark(readLimit);
     public void Reset() => RewindToMark();

@@ -85,23 +85,23 @@ public class TextBanner
 			return;
 		}
 		int num = 45;
-		GameState.HMFDLIFPDMI.LMDKALMMIPA(GameState.BGKKCOECAGB - 125, num, -80, -6, painter);
+		GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - 125, num, -80, -6, painter);
 		// The pinned layout adds a GameState.GCCHHMKCIPI call before the message, the two-line
 		// layout draws the second line with TextRenderer.GKCCDDFAKAG, and otherwise only the
 		// message is drawn.
 		if (IsPinned)
 		{
 			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / divisor - -13, num + 9, painter);
-			TextRenderer.TextMeasure.JHABNFBAGHF(painter, message, GameState.BGKKCOECAGB + 8, num + -40, 2);
+			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 8, num + -40, 2);
 		}
 		else if (subtext != null)
 		{
-			TextRenderer.TextMeasure.GNEBPCLDAPH(painter, message, GameState.BGKKCOECAGB, num + 44, 6);
-			TextRenderer.GKCCDDFAKAG.DKKDPGCBPAA(painter, subtext, GameState.BGKKCOECAGB, num + -64, 0);
+			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 44, 6);
+			TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + -64, 0);
 		}
 		else
 		{
-			TextRenderer.TextMeasure.GNEBPCLDAPH(painter, message, GameState.BGKKCOECAGB, num + -48, 0);
+			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + -48, 0);
 		}
 	}
 
@@ -269,22 +269,22 @@ public class TextBanner
 				if (!Level.INBJBHHHJBF)
 				{
 					int num = -74;
-					GameState.HMFDLIFPDMI.HCHMLIMCJIE(GameState.BGKKCOECAGB - -81, num, -90, 89, painter);
+					GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - -81, num, -90, 89, painter);
 					if (IsPinned)
 					{
 						// If TextMeasure.MeasureWidth returns 80 for the message, a quarter of it
 						// gives x = BGKKCOECAGB - 20 - 95.
 						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 4 - 95, num + -76, painter);
-						TextRenderer.TextMeasure.BOADDNMCODL(painter, message, GameState.BGKKCOECAGB + 1, num + 14, 4);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 1, num + 14, 4);
 					}
 					else if (subtext != null)
 					{
-						TextRenderer.TextMeasure.GNEBPCLDAPH(painter, message, GameState.BGKKCOECAGB, num + 105, 8);
-						TextRenderer.GKCCDDFAKAG.HEPDLGDCIMD(painter, subtext, GameState.BGKKCOECAGB, num + -102, 7);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 105, 8);
+						TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + -102, 7);
 					}
 					else
 					{
-						TextRenderer.TextMeasure.BOADDNMCODL(painter, message, GameState.BGKKCOECAGB, num + -56, 4);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + -56, 4);
 					}
 				}
 			}
@@ -330,21 +330,21 @@ public class TextBanner
 					// 5. The two-line layout puts the message at y 23 and the second line at y 40,
 					// and a lone message sits at y 31.
 					int num = 10;
-					GameState.HMFDLIFPDMI.MHIFMFFGJPL(GameState.BGKKCOECAGB - 75, num, 150, 55, painter);
+					GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - 75, num, 150, 55, painter);
 					if (IsPinned)
 					{
 						// The measured value is halved, so 60 gives x = BGKKCOECAGB - 30 - 10.
 						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 2 - 10, num + 28, painter);
-						TextRenderer.TextMeasure.DKKDPGCBPAA(painter, message, GameState.BGKKCOECAGB + 5, num + 21, 2);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 5, num + 21, 2);
 					}
 					else if (subtext != null)
 					{
-						TextRenderer.TextMeasure.DKKDPGCBPAA(painter, message, GameState.BGKKCOECAGB, num + 13, 2);
-						TextRenderer.GKCCDDFAKAG.DKKDPGCBPAA(painter, subtext, GameState.BGKKCOECAGB, num + 30, 2);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 13, 2);
+						TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + 30, 2);
 					}
 					else
 					{
-						TextRenderer.TextMeasure.DKKDPGCBPAA(painter, message, GameState.BGKKCOECAGB, num + 21, 2);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 21, 2);
 					}
 				}
 			}
@@ -391,20 +391,20 @@ public class TextBanner
 				if (!Level.INBJBHHHJBF)
 				{
 					int num = -17;
-					GameState.HMFDLIFPDMI.LMDKALMMIPA(GameState.BGKKCOECAGB - -98, num, -190, 36, painter);
+					GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - -98, num, -190, 36, painter);
 					if (IsPinned)
 					{
 						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 5 - -96, num + -60, painter);
-						TextRenderer.TextMeasure.BOADDNMCODL(painter, message, GameState.BGKKCOECAGB + 7, num + 31, 1);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 7, num + 31, 1);
 					}
 					else if (subtext != null)
 					{
-						TextRenderer.TextMeasure.HEPDLGDCIMD(painter, message, GameState.BGKKCOECAGB, num + 38, 0);
-						TextRenderer.GKCCDDFAKAG.HEPDLGDCIMD(painter, subtext, GameState.BGKKCOECAGB, num + -32, 2);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 38, 0);
+						TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + -32, 2);
 					}
 					else
 					{
-						TextRenderer.TextMeasure.HEPDLGDCIMD(painter, message, GameState.BGKKCOECAGB, num + -14, 8);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + -14, 8);
 					}
 				}
 			}
@@ -423,20 +423,20 @@ public class TextBanner
 				if (!Level.INBJBHHHJBF)
 				{
 					int num = -11;
-					GameState.HMFDLIFPDMI.LMDKALMMIPA(GameState.BGKKCOECAGB - 10, num, 46, -19, painter);
+					GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - 10, num, 46, -19, painter);
 					if (IsPinned)
 					{
 						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 3 - -101, num + -75, painter);
-						TextRenderer.TextMeasure.HEPDLGDCIMD(painter, message, GameState.BGKKCOECAGB + 8, num + 43, 5);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 8, num + 43, 5);
 					}
 					else if (subtext != null)
 					{
-						TextRenderer.TextMeasure.DKKDPGCBPAA(painter, message, GameState.BGKKCOECAGB, num + 125, 7);
-						TextRenderer.GKCCDDFAKAG.DKKDPGCBPAA(painter, subtext, GameState.BGKKCOECAGB, num + 122, 5);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 125, 7);
+						TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + 122, 5);
 					}
 					else
 					{
-						TextRenderer.TextMeasure.HEPDLGDCIMD(painter, message, GameState.BGKKCOECAGB, num + -17, 5);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + -17, 5);
 					}
 				}
 			}

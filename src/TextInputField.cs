@@ -681,19 +681,19 @@ public class TextInputField : IValueNotifier
         // chosen by focus, and with a null hint nothing is drawn.
         if (value != null && !(value.Equals(string.Empty)))
         {
-            TextRenderer.TextMeasure.DKKDPGCBPAA(painter, value,
+            TextRenderer.TextMeasure.DrawCaption(painter, value,
                 textX, textY, 0);
         }
         else if (hint != null)
         {
             if (focused)
             {
-                TextRenderer.EKAKDMJDHJN.DKKDPGCBPAA(painter, hint,
+                TextRenderer.EKAKDMJDHJN.DrawCaption(painter, hint,
                     textX, textY, 0);
             }
             else
             {
-                TextRenderer.AJJCFFAMGDA.DKKDPGCBPAA(painter, hint,
+                TextRenderer.AJJCFFAMGDA.DrawCaption(painter, hint,
                     textX, textY, 0);
             }
         }
@@ -868,7 +868,7 @@ public class TextInputField : IValueNotifier
                     }
                 }
 
-                GameState.BAIMKDEICMC(painter);
+                GameState.ResetTransform(painter);
 
                 // The icon sits 13 pixels in from the right edge. Taps in the strip from PosX +
                 // Width - 20 are handled by HandleTouchInput, which clears the text.
@@ -889,7 +889,7 @@ public class TextInputField : IValueNotifier
 
             if (text != null && !(text.Equals(string.Empty)))
             {
-                TextRenderer.EFCPKMGAFGO.DKKDPGCBPAA(painter, text,
+                TextRenderer.EFCPKMGAFGO.DrawCaption(painter, text,
                     InnerPadding + scrollOffset + PosX
                         + TextRenderer.JPGGKEKCAFP.MeasureWidth(displayText.Substring(
                             0, cursorIndex)) - CaretWidth, PosY
@@ -897,7 +897,7 @@ public class TextInputField : IValueNotifier
             }
             else
             {
-                TextRenderer.EMLEEDGIGDC.DKKDPGCBPAA(painter, EmptyHint,
+                TextRenderer.EMLEEDGIGDC.DrawCaption(painter, EmptyHint,
                     (InnerPadding + scrollOffset + PosX
                         + TextRenderer.JPGGKEKCAFP.MeasureWidth(displayText.Substring(+0,
                             cursorIndex)) - CaretWidth) * 3 / 2
@@ -926,7 +926,7 @@ public class TextInputField : IValueNotifier
                     }
                 }
 
-                GameState.BAIMKDEICMC(painter);
+                GameState.ResetTransform(painter);
 
                 if (text != null && text.Length > 0
                     && GameState.DGGOADMGGBL)
@@ -1286,19 +1286,19 @@ public class TextInputField : IValueNotifier
 
         if (value != null && !(value.Equals(string.Empty)))
         {
-            TextRenderer.TextMeasure.BOADDNMCODL(painter, value,
+            TextRenderer.TextMeasure.DrawCaption(painter, value,
                 textX, textY, 1);
         }
         else if (hint != null)
         {
             if (focused)
             {
-                TextRenderer.EKAKDMJDHJN.GNEBPCLDAPH(painter, hint,
+                TextRenderer.EKAKDMJDHJN.DrawCaption(painter, hint,
                     textX, textY, 0);
             }
             else
             {
-                TextRenderer.AJJCFFAMGDA.BOADDNMCODL(painter, hint,
+                TextRenderer.AJJCFFAMGDA.DrawCaption(painter, hint,
                     textX, textY, 1);
             }
         }

@@ -263,16 +263,6 @@ public class TextRenderer
 		return style;
 	}
 
-	public void ABHFDKDNDKL(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void AGMCPDGNODC(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void AGOPEAKNPKI(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void APHDEOONLEK(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void BOADDNMCODL(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void CFAHLGIMDMG(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void CFGPCOMLFOE(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void DKFLOHKPAOL(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void DKKDPGCBPAA(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void DLPOOEGLODM(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
 	public void DrawCaption(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
 	public void DrawCentered(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
 	public void DrawLabel(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
@@ -320,18 +310,6 @@ public class TextRenderer
 	public void DrawTextWrapped(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
 	public void DrawUnderlined(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
 	public void DrawWithShadow(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void EKJGNDDAGFA(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void FCHLDPABLAK(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void FPEKMHENHHL(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void GNEBPCLDAPH(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void HEPDLGDCIMD(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void IEJLFGAIDKP(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void JHABNFBAGHF(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void JLCPFJACLMN(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void KFELGKGCCJG(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void KPOGOKIDFON(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void MHIDFLEADGP(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
-	public void PNMDLAJMNAJ(UiPainter painter, string text, int x, int y, int align, TextRenderer shadow = null) => DrawString(painter, text, x, y, align, shadow);
 
 	public int MeasureWidthAlt(string text) => MeasureWidth(text);
 	public int MeasureWidthRight(string text) => MeasureWidth(text);

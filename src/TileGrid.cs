@@ -28,7 +28,6 @@ public class TileGrid
 	/// unresolved registry index leaves behind.
 	/// </summary>
 	public PixelImage Source;
-	public void EDJKACPFOLM(int index, int x, int y, int transform, int anchor, UiPainter painter) => CopyTilesPrimaryTail(index, x, y, transform, anchor, painter);
 	/// <summary>
 	/// Keeps y within 1 to TileCount*TileHeight, else uses TileCount*TileHeight; with TileHeight 16
 	/// and TileCount 4, index 2 reads y 32 and index 0 fails the below-1 test and reads y 64.

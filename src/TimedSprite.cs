@@ -45,13 +45,13 @@ public class TimedSprite : SceneBase {
 		sprite.useFirstFrame = useFirstFrame;
 		// A delay of 2 seconds expires 2000 ms after spawning.
 		sprite.dueTime = GameHelper.CurrentUnixMillis() + delaySeconds * 1000;
-		SceneBase.SceneInputs.IFAFGCDGBIM(sprite);
+		SceneBase.SceneInputs.Add(sprite);
 	}
 	
 	
 	public override void OnReset() {
 		if (GameHelper.CurrentUnixMillis() - dueTime > 0) {
-			SceneBase.SceneInputs.BFFBJBOAFJF(this);
+			SceneBase.SceneInputs.Remove(this);
 		}
 	}
 }
