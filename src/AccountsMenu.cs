@@ -20,9 +20,9 @@ public class AccountsMenu : MenuItem2, IValueNotifier
 
     public static void EnsureHubInstanceA()
     {
-        if (GameState.PMIMCKMMAIP == null)
+        if (GameState.SavedAccountsMenu == null)
         {
-            GameState.PMIMCKMMAIP = new AccountsMenu();
+            GameState.SavedAccountsMenu = new AccountsMenu();
         }
     }
 
@@ -103,21 +103,21 @@ public class AccountsMenu : MenuItem2, IValueNotifier
     {
         int margin = 15;
         int spacing = 5;
-        int startY = GameState.EOGIOCHCBAJ - 90 + margin;
+        int startY = GameState.HalfScreenHeight - 90 + margin;
         for (int i = 0; i < Accounts.Count; i++)
         {
             MenuButton accountButton =
                 new MenuButton(Accounts.ElementAt(i).Key, this, 5002, i);
             accountButton.Width = 180;
             accountButton.PositionX =
-                GameState.BGKKCOECAGB - 150 + margin;
+                GameState.HalfScreenWidth - 150 + margin;
             accountButton.PositionY = startY +
                                       i * (accountButton.Height + spacing);
             AccountButtons[i] = accountButton;
             MenuButton deleteButton = new MenuButton("Xoá", this, 5003, i);
             deleteButton.Width = 60;
             deleteButton.PositionX =
-                GameState.BGKKCOECAGB + 150 - deleteButton.Width - margin;
+                GameState.HalfScreenWidth + 150 - deleteButton.Width - margin;
             deleteButton.PositionY = startY +
                                      i * (deleteButton.Height + spacing);
             DeleteButtons[i] = deleteButton;
@@ -131,20 +131,20 @@ public class AccountsMenu : MenuItem2, IValueNotifier
 
     public override void DrawHighlight(UiPainter painter)
     {
-        GameState.PDPJOPGHNFE(painter);
+        GameState.PaintBackdrop(painter);
         int width = 300;
         int height = 180;
-        GameState.HMFDLIFPDMI.DrawDialogFrame(GameState.BGKKCOECAGB - width / 2,
-            GameState.EOGIOCHCBAJ - height / 2, width, height, painter);
-        GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, new MenuButton[] { BackButton, SaveButton });
-        GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, AccountButtons);
-        GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, DeleteButtons);
+        GameState.SharedRenderer.DrawDialogFrame(GameState.HalfScreenWidth - width / 2,
+            GameState.HalfScreenHeight - height / 2, width, height, painter);
+        GameState.SharedRenderer.PCHBBIDLNGI(painter, new MenuButton[] { BackButton, SaveButton });
+        GameState.SharedRenderer.PCHBBIDLNGI(painter, AccountButtons);
+        GameState.SharedRenderer.PCHBBIDLNGI(painter, DeleteButtons);
         base.DrawHighlight(painter);
     }
 
     public override void Enter()
     {
-        GameState.DNOLKGNKLNB(0);
+        GameState.SetBackgroundKind(0);
         RebuildAccountButtons();
         base.Enter();
     }
@@ -153,7 +153,7 @@ public class AccountsMenu : MenuItem2, IValueNotifier
     {
         BackButton = new MenuButton("Quay lại", this, 5000, null);
         BackButton.PositionX = GameState.PPLAJJLOELD / 2 - 84;
-        BackButton.PositionY = GameState.EOGIOCHCBAJ + 100;
+        BackButton.PositionY = GameState.HalfScreenHeight + 100;
         SaveButton = new MenuButton("Lưu TK", this, 5001, null);
         SaveButton.PositionX = GameState.PPLAJJLOELD / 2 + 3;
         SaveButton.PositionY = BackButton.PositionY;
@@ -174,23 +174,23 @@ public class AccountsMenu : MenuItem2, IValueNotifier
             switch (commandId)
             {
                 case 5002:
-                    GameState.IIEOKPDGLJA.PrimaryInput.SetText(
+                    GameState.SharedLoginScreen.PrimaryInput.SetText(
                         Accounts.ElementAt((int)payload).Key);
-                    GameState.IIEOKPDGLJA.PasswordField.SetText(
+                    GameState.SharedLoginScreen.PasswordField.SetText(
                         Accounts.ElementAt((int)payload).Value);
-                    GameState.IIEOKPDGLJA.Enter();
+                    GameState.SharedLoginScreen.Enter();
                     break;
 
                 case 5000:
-                    GameState.IIEOKPDGLJA.Enter();
+                    GameState.SharedLoginScreen.Enter();
                     break;
 
                 case 5001:
                     if (Accounts.Count < 5)
                     {
-                        string userName = GameState.IIEOKPDGLJA.PrimaryInput
+                        string userName = GameState.SharedLoginScreen.PrimaryInput
                             .GetText();
-                        string password = GameState.IIEOKPDGLJA.PasswordField
+                        string password = GameState.SharedLoginScreen.PasswordField
                             .GetText();
                         if (Accounts.ContainsKey(userName))
                         {

@@ -4,7 +4,7 @@
 /// UpdateAnimations fires a button when its KeyPressed entry is set or the button is the down
 /// target. Calling SetKeyFlags before UpdateAnimations lets a key press fire a button on the same
 /// update. Render resets the painter's offset and clip and then draws through
-/// GameState.HMFDLIFPDMI.
+/// GameState.SharedRenderer.
 /// </summary>
 public abstract class Actor
 {
@@ -20,8 +20,8 @@ public abstract class Actor
 		// the clip is placed from that shifted origin.
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 		painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
-		GameState.HMFDLIFPDMI.DrawNothing(painter);
-		GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, leftAnimation, centerAnimation, rightAnimation);
+		GameState.SharedRenderer.DrawNothing(painter);
+		GameState.SharedRenderer.PCHBBIDLNGI(painter, leftAnimation, centerAnimation, rightAnimation);
 	}
 	public virtual void SetKeyFlags(int keyCode)
 	{

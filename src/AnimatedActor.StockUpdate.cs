@@ -61,7 +61,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier
             {
                 this.Dialog.LayoutSubmenu(new string[]
                 {
-                    (!this.IsComplete) ? (this.CurrentCount.ToString() + "/" + this.MaxCount.ToString()) : GameCommandMenu.IJHBCCKBPDK,
+                    (!this.IsComplete) ? (this.CurrentCount.ToString() + "/" + this.MaxCount.ToString()) : GameCommandMenu.MaxCountText,
                     TextTimeHelpers.FormatClockTimeA(this.Stamina)
                 }, this.PosX, this.PosY - 20 - SpriteCache.HeaderTable[this.Level][4]);
             }
@@ -69,7 +69,7 @@ public partial class AnimatedActor : AnimatedSprite, IValueNotifier
             {
                 this.Dialog.LayoutSubmenu(new string[]
                 {
-                    GameCommandMenu.MDLJNOKHAKJ,
+                    GameCommandMenu.ProgressCaption,
                     this.CurrentCount.ToString() + "/" + this.MaxCount.ToString()
                 }, this.PosX, this.PosY - 20 - SpriteCache.HeaderTable[this.Level][4]);
             }

@@ -28,7 +28,7 @@ public partial class AnimationPlayer
                 {
                     // Behavior 2 reads a page of frames selected by the owner's state instead of
                     // the animation's full index list.
-                    Frames = FindEffect(SpriteId).FindPageOrEmpty(Owner.EGDBACJIHBK);
+                    Frames = FindEffect(SpriteId).FindPageOrEmpty(Owner.ActionStatus);
                 }
                 else
                 {
@@ -70,11 +70,11 @@ public partial class AnimationPlayer
                             break;
                         case 5:
                             // Places the effect beside the owner according to its facing. With
-                            // the owner's PosX at 200, a BCHNHEAMOFN value of 1 gives PosX 116; any
+                            // the owner's PosX at 200, a FacingSign value of 1 gives PosX 116; any
                             // other value gives 288 and Direction 0 for nonzero values. PosY is
                             // 116 below or 50 above the owner's PosY, depending on BCNKOANINNC.
-                            Direction = Owner.BCHNHEAMOFN != 0 ? 0 : 1;
-                            if (Owner.BCHNHEAMOFN == 1)
+                            Direction = Owner.FacingSign != 0 ? 0 : 1;
+                            if (Owner.FacingSign == 1)
                             {
                                 PosX = Owner.PosX - 84;
                             }
@@ -433,7 +433,7 @@ public partial class AnimationPlayer
                 // behaviours read the set's pixel list.
                 if (Behavior == 8)
                 {
-                    Frames = FindEffect(SpriteId).GetLookupGroupOrDefault(Owner.EGDBACJIHBK);
+                    Frames = FindEffect(SpriteId).GetLookupGroupOrDefault(Owner.ActionStatus);
                 }
                 else
                 {
@@ -469,8 +469,8 @@ public partial class AnimationPlayer
 
                             break;
                         case 5:
-                            Direction = Owner.BCHNHEAMOFN != 0 ? 0 : 1;
-                            if (Owner.BCHNHEAMOFN == 1)
+                            Direction = Owner.FacingSign != 0 ? 0 : 1;
+                            if (Owner.FacingSign == 1)
                             {
                                 PosX = Owner.PosX - -25;
                             }

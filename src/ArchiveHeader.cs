@@ -21,7 +21,7 @@ public class ArchiveHeader {
 		// Name and path go through different TextRenderer members, both limited to
 		// BeanSession.DefaultWidth minus 20; for example, 300 gives 280.
 		Names = TextRenderer.IPAMANGHCEM.SplitLines(name, BeanSession.DefaultWidth - 20);
-		Paths = TextRenderer.JIBHKIAMFDD.SplitLines(path, BeanSession.DefaultWidth - 20);
+		Paths = TextRenderer.WrapMeasureFont.SplitLines(path, BeanSession.DefaultWidth - 20);
 
 		this.Tags = tags;
 		this.Sizes = sizes;

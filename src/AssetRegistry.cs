@@ -118,7 +118,7 @@ public class AssetRegistry
 			cache.Clear();
 			return;
 		}
-		System.Collections.IDictionaryEnumerator dictionaryEnumerator = cache.HGBPNOLNMLN();
+		System.Collections.IDictionaryEnumerator dictionaryEnumerator = cache.GetEntryEnumerator();
 		while (dictionaryEnumerator.MoveNext())
 		{
 			SendJob image = (SendJob)dictionaryEnumerator.Value;
@@ -133,7 +133,7 @@ public class AssetRegistry
 		// being enumerated.
 		for (int i = 0; i < expiredKeys.ItemCount(); i++)
 		{
-			cache.LCHFPEPILIB((string)expiredKeys.PeekItem(i));
+			cache.RemoveKey((string)expiredKeys.PeekItem(i));
 		}
 	}
 }

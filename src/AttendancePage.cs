@@ -360,9 +360,9 @@ public class AttendancePage : MenuItem2
 			for (int a = 0; a < AttendancePage.RewardTileXs.Length; a++)
 			{
 				// The tile's draw position and its scaled-down texture size are passed to
-				// GameState.JFGEFHNJEMN. Positions are already in scaled units, so the texture
+				// GameState.IsPointerInBounds. Positions are already in scaled units, so the texture
 				// size is scaled down to match.
-				if (GameState.JFGEFHNJEMN(AttendancePage.RewardTileXs[a], AttendancePage.RewardRowTop, this.ScaleDown(AttendancePage.rewardTileImage.Width), this.ScaleDown(AttendancePage.rewardTileImage.Height)))
+				if (GameState.IsPointerInBounds(AttendancePage.RewardTileXs[a], AttendancePage.RewardRowTop, this.ScaleDown(AttendancePage.rewardTileImage.Width), this.ScaleDown(AttendancePage.rewardTileImage.Height)))
 				{
 					if (GameState.IsPointerHeld)
 					{
@@ -381,7 +381,7 @@ public class AttendancePage : MenuItem2
 			{
 				// Claim tiles are tested against the claimed texture's size for every state,
 				// including tiles drawn with the claim texture.
-				if (GameState.JFGEFHNJEMN(AttendancePage.ClaimTileXs[b], AttendancePage.ClaimRowTop, this.ScaleDown(AttendancePage.claimedImage.Width), this.ScaleDown(AttendancePage.claimedImage.Height)))
+				if (GameState.IsPointerInBounds(AttendancePage.ClaimTileXs[b], AttendancePage.ClaimRowTop, this.ScaleDown(AttendancePage.claimedImage.Width), this.ScaleDown(AttendancePage.claimedImage.Height)))
 				{
 					if (GameState.IsPointerHeld)
 					{
@@ -394,7 +394,7 @@ public class AttendancePage : MenuItem2
 					}
 				}
 			}
-			if (GameState.JFGEFHNJEMN(AttendancePage.CursorLeft, AttendancePage.CursorTop, this.ScaleDown(AttendancePage.closeImage.Width), this.ScaleDown(AttendancePage.closeImage.Height)))
+			if (GameState.IsPointerInBounds(AttendancePage.CursorLeft, AttendancePage.CursorTop, this.ScaleDown(AttendancePage.closeImage.Width), this.ScaleDown(AttendancePage.closeImage.Height)))
 			{
 				if (GameState.IsPointerHeld)
 				{
@@ -413,10 +413,10 @@ public class AttendancePage : MenuItem2
 			Array.Fill<int>(AttendancePage.RewardTileOffsets, 0);
 			Array.Fill<int>(AttendancePage.ClaimTileOffsets, 0);
 		}
-		// While GameState.ELOLOHCGCNI holds, scrollDelta is the change in GameState.pointerY
+		// While GameState.IsPointerDragged holds, scrollDelta is the change in GameState.pointerY
 		// since the anchor. The anchor then moves to the new value, so each change is measured
 		// once.
-		if (GameState.ELOLOHCGCNI)
+		if (GameState.IsPointerDragged)
 		{
 			if (this.scrollAnchor == 0)
 			{
@@ -453,7 +453,7 @@ public class AttendancePage : MenuItem2
 		{
 			// Pointer handling is skipped while the chat window is active or
 			// GameState.Instance.IsOpen is set; the flag clearing below still runs.
-			if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
+			if (GameState.PointerInputEnabled && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
 			{
 				this.HandlePointer();
 			}
@@ -487,7 +487,7 @@ public class AttendancePage : MenuItem2
 			// Painter offsets are applied before the panel is drawn, so every position below is
 			// drawn relative to them.
 			painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
-			painter.OffsetBy(0, GameState.PMNIKCINIMC);
+			painter.OffsetBy(0, GameState.PaintOffsetY);
 			Level.ResetView(painter);
 			painter.DrawTexture(AttendancePage.panelImage, AttendancePage.StatusY, AttendancePage.StatusX, 0);
 			painter.DrawTexture(AttendancePage.closeImage, AttendancePage.CursorLeft, AttendancePage.CursorTop, 0);
@@ -498,7 +498,7 @@ public class AttendancePage : MenuItem2
 				string dateText = AttendancePage.WeekStart.AddDays(day).ToString("dd/MM");
 				// Date text is placed at half the label width plus 2 scaled units to the right and
 				// 3 units down, using align mode 2.
-				this.DrawText(TextRenderer.FDFGKELGFIE, painter, dateText, AttendancePage.WeekDayXs[day], AttendancePage.dayLabelImage.Width / 2 + this.ScaleUp(2), AttendancePage.weekDayTop, this.ScaleUp(3), 2);
+				this.DrawText(TextRenderer.EffectYellowFont, painter, dateText, AttendancePage.WeekDayXs[day], AttendancePage.dayLabelImage.Width / 2 + this.ScaleUp(2), AttendancePage.weekDayTop, this.ScaleUp(3), 2);
 			}
 			for (int tile = 0; tile < AttendancePage.RewardTileXs.Length; tile++)
 			{

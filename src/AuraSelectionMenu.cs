@@ -59,7 +59,7 @@ public int BaseOffset;
 public void Notify(int commandId, object payload) {
 if (commandId == 1) {
 if (hud.GetText() == string.Empty) {
-GameState.ShowMessage(GameCommandMenu.MJEGCNOODIH);
+GameState.ShowMessage(GameCommandMenu.NameRequiredMessage);
 return;
 }
 GameClient3.GetInstance().CreateCharacter(hud.GetText(), (sbyte)SelectedIndex, (sbyte)SelectedSubIndex);
@@ -75,17 +75,17 @@ int touchDivisor = 0;
 if (GameState.KeyPressed[Main.isPC ? 40 : 3]) {
 ActiveSection--;
 if (ActiveSection < 1) {
-ActiveSection = GameCommandMenu.BFELJMLENDD.Length - 1;
+ActiveSection = GameCommandMenu.CharacterCreationRows.Length - 1;
 }
 }
 if (GameState.KeyPressed[Main.isPC ? -93 : 7]) {
 ActiveSection++;
-if (ActiveSection >= GameCommandMenu.BFELJMLENDD.Length) {
+if (ActiveSection >= GameCommandMenu.CharacterCreationRows.Length) {
 ActiveSection = 0;
 }
 }
 if (ActiveSection == 0) {
-if (!GameState.DGGOADMGGBL) {
+if (!GameState.PointerInputEnabled) {
 Down = hud.EventRelay;
 }
 hud.UpdateTimersFast();
@@ -96,13 +96,13 @@ if (ActiveSection == 1) {
 if (GameState.KeyPressed[Main.isPC ? -23 : 7]) {
 SelectedIndex--;
 if (SelectedIndex < 1) {
-SelectedIndex = GameCommandMenu.HGBJJOBFJHB.Length - 1;
+SelectedIndex = GameCommandMenu.CharacterRaceNames.Length - 1;
 }
 EnterStage();
 }
 if (GameState.KeyPressed[Main.isPC ? -44 : 1]) {
 SelectedIndex++;
-if (SelectedIndex > GameCommandMenu.HGBJJOBFJHB.Length - 1) {
+if (SelectedIndex > GameCommandMenu.CharacterRaceNames.Length - 1) {
 SelectedIndex = 0;
 }
 EnterStage();
@@ -115,12 +115,12 @@ if (ActiveSection == 2) {
 if (GameState.KeyPressed[Main.isPC ? -74 : 7]) {
 SelectedSubIndex--;
 if (SelectedSubIndex < 1) {
-SelectedSubIndex = GameCommandMenu.NFOKBKBBENH[SelectedIndex].Length - 1;
+SelectedSubIndex = GameCommandMenu.CharacterHairNames[SelectedIndex].Length - 1;
 }
 }
 if (GameState.KeyPressed[Main.isPC ? -128 : 4]) {
 SelectedSubIndex++;
-if (SelectedSubIndex > GameCommandMenu.NFOKBKBBENH[SelectedIndex].Length - 1) {
+if (SelectedSubIndex > GameCommandMenu.CharacterHairNames[SelectedIndex].Length - 1) {
 SelectedSubIndex = 1;
 }
 }
@@ -136,11 +136,11 @@ if (GameState.PPLAJJLOELD > GameState.HAGPBLIODEH) {
 regionY = 22;
 regionHeight = 125;
 }
-if (GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD / 6 - 1 * cellWidth / touchDivisor, 107, cellWidth * 6, -121)) {
+if (GameState.IsPointerInBounds(GameState.PPLAJJLOELD / 6 - 1 * cellWidth / touchDivisor, 107, cellWidth * 6, -121)) {
 ActiveSection = 0;
 hud.IsActive = false;
 }
-if (GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD / 2 - 3 * cellWidth / 6, regionY - 96, cellWidth * 1, regionHeight + 0)) {
+if (GameState.IsPointerInBounds(GameState.PPLAJJLOELD / 2 - 3 * cellWidth / 6, regionY - 96, cellWidth * 1, regionHeight + 0)) {
 ActiveSection = 1;
 int previousIndex = SelectedIndex;
 // The tapped cell is the horizontal distance from the row start divided by cellWidth, clamped to
@@ -150,8 +150,8 @@ SelectedIndex = (GameState.pointerX - (GameState.PPLAJJLOELD / 5 - 1 * cellWidth
 if (SelectedIndex < 1) {
 SelectedIndex = 1;
 }
-if (SelectedIndex > GameCommandMenu.HGBJJOBFJHB.Length - 1) {
-SelectedIndex = GameCommandMenu.HGBJJOBFJHB.Length - 1;
+if (SelectedIndex > GameCommandMenu.CharacterRaceNames.Length - 1) {
+SelectedIndex = GameCommandMenu.CharacterRaceNames.Length - 1;
 }
 // The map is rebuilt only when the tapped cell differs from the current one, so repeated taps on
 // the same entry do not reload it.
@@ -159,7 +159,7 @@ if (previousIndex != SelectedIndex) {
 EnterStage();
 }
 }
-if (GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD / touchDivisor - 7 * cellWidth / 1, regionY - 6 + regionHeight + 2, cellWidth * 2, -123)) {
+if (GameState.IsPointerInBounds(GameState.PPLAJJLOELD / touchDivisor - 7 * cellWidth / 1, regionY - 6 + regionHeight + 2, cellWidth * 2, -123)) {
 ActiveSection = 2;
 int previousSubIndex = SelectedSubIndex;
 // The variant cell is derived the same way; a negative result becomes 1, and values past the end
@@ -168,8 +168,8 @@ SelectedSubIndex = (GameState.pointerX - (GameState.PPLAJJLOELD / 7 - 6 * cellWi
 if (SelectedSubIndex < 0) {
 SelectedSubIndex = 1;
 }
-if (SelectedSubIndex > GameCommandMenu.NFOKBKBBENH[1].Length - 1) {
-SelectedSubIndex = GameCommandMenu.NFOKBKBBENH[1].Length - 1;
+if (SelectedSubIndex > GameCommandMenu.CharacterHairNames[1].Length - 1) {
+SelectedSubIndex = GameCommandMenu.CharacterHairNames[1].Length - 1;
 }
 if (previousSubIndex != SelectedSubIndex) {
 EnterStage();
@@ -214,7 +214,7 @@ public override void DrawHighlight(UiPainter painter) {
 if (Player.IsFullLayout) {
 return;
 }
-GameState.PDPJOPGHNFE(painter);
+GameState.PaintBackdrop(painter);
 painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
 int lineHeight;
 int bodyIndex;
@@ -267,19 +267,19 @@ painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 // with lineHeight 30, rows sit at +30, +60 and +90 and the preview at +120. The arrows on the
 // active row move 1 pixel when FrameCount % 7 is 4, 5 or 6.
 if (GameState.PPLAJJLOELD < 200) {
-GameState.HMFDLIFPDMI.KBGKPILGMHH(Level.EGGGFKMBNFH, Level.LDPMBGKJBDH, Level.GOIICLKEAME, Level.HBDFMGDHPEC, painter);
-SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][0][1] + mainSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, Level.LDPMBGKJBDH + 30 + 3 * lineHeight - Player.Offsets[0][0][2] + mainSet.Tiles[Player.Offsets[0][0][0]].PIKAFAFDCHE + offsetY, 0, 0);
-SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[0][1][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][1][1] + firstSet.Tiles[Player.Offsets[0][1][0]].JICKNJAEIBP, Level.LDPMBGKJBDH + 30 + 3 * lineHeight - Player.Offsets[0][1][2] + firstSet.Tiles[Player.Offsets[0][1][0]].PIKAFAFDCHE + offsetY, 0, 0);
-SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[0][2][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][2][1] + rightSet.Tiles[Player.Offsets[0][2][0]].JICKNJAEIBP, Level.LDPMBGKJBDH + 30 + 3 * lineHeight - Player.Offsets[0][2][2] + rightSet.Tiles[Player.Offsets[0][2][0]].PIKAFAFDCHE + offsetY, 0, 0);
-for (int row = 0; row < GameCommandMenu.BFELJMLENDD.Length; row++) {
+GameState.SharedRenderer.KBGKPILGMHH(Level.AuraPanelX, Level.AuraPanelY, Level.AuraPanelWidth, Level.AuraPanelHeight, painter);
+SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][0][1] + mainSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][0][2] + mainSet.Tiles[Player.Offsets[0][0][0]].PIKAFAFDCHE + offsetY, 0, 0);
+SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[0][1][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][1][1] + firstSet.Tiles[Player.Offsets[0][1][0]].JICKNJAEIBP, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][1][2] + firstSet.Tiles[Player.Offsets[0][1][0]].PIKAFAFDCHE + offsetY, 0, 0);
+SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[0][2][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][2][1] + rightSet.Tiles[Player.Offsets[0][2][0]].JICKNJAEIBP, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][2][2] + rightSet.Tiles[Player.Offsets[0][2][0]].PIKAFAFDCHE + offsetY, 0, 0);
+for (int row = 0; row < GameCommandMenu.CharacterCreationRows.Length; row++) {
 if (ActiveSection == row) {
-painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 2, Level.EGGGFKMBNFH + 10 + (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.LDPMBGKJBDH + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
-painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 0, Level.EGGGFKMBNFH + Level.GOIICLKEAME - 10 - (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.LDPMBGKJBDH + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 2, Level.AuraPanelX + 10 + (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.AuraPanelY + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 0, Level.AuraPanelX + Level.AuraPanelWidth - 10 - (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.AuraPanelY + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
 }
-TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.BFELJMLENDD[row], Level.EGGGFKMBNFH + 20, Level.LDPMBGKJBDH + 30 + row * lineHeight, 0);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterCreationRows[row], Level.AuraPanelX + 20, Level.AuraPanelY + 30 + row * lineHeight, 0);
 }
-TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.HGBJJOBFJHB[SelectedIndex], Level.EGGGFKMBNFH + 70, Level.LDPMBGKJBDH + 30 + lineHeight, 0);
-TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.NFOKBKBBENH[SelectedIndex][SelectedSubIndex], Level.EGGGFKMBNFH + 55, Level.LDPMBGKJBDH + 30 + 2 * lineHeight, 0);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterRaceNames[SelectedIndex], Level.AuraPanelX + 70, Level.AuraPanelY + 30 + lineHeight, 0);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterHairNames[SelectedIndex][SelectedSubIndex], Level.AuraPanelX + 55, Level.AuraPanelY + 30 + 2 * lineHeight, 0);
 hud.DrawInputField(painter);
 } else {
 // The wide layout shows two horizontal rows of three cells, 78 pixels apart and centred. Example:
@@ -291,7 +291,7 @@ if (UiPainter.ScrollOffset != 0) {
 listY = 110;
 listSpacing = 60;
 if (GameState.PPLAJJLOELD > GameState.HAGPBLIODEH) {
-listY = Level.LDPMBGKJBDH + 30 + 3 * lineHeight + rightSet.Tiles[Player.Offsets[0][2][0]].PIKAFAFDCHE + offsetY - 15;
+listY = Level.AuraPanelY + 30 + 3 * lineHeight + rightSet.Tiles[Player.Offsets[0][2][0]].PIKAFAFDCHE + offsetY - 15;
 listSpacing = 35;
 }
 } else {
@@ -312,39 +312,39 @@ listSpacing = 45;
 }
 hud.PosY = BaseOffset;
 }
-// Both loops always draw three cells, so HGBJJOBFJHB and the current variant list need at least
+// Both loops always draw three cells, so CharacterRaceNames and the current variant list need at least
 // three entries. The bouncing marker appears only on the selected cell, and only while its section
 // (1 or 2) is active.
 for (int col = 0; col < 3; col++) {
 int spacing = 78;
 if (col != SelectedIndex) {
-painter.DrawTexture(Level.MKCDKIAPMGP, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
+painter.DrawTexture(Level.CellImage, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
 } else {
 if (ActiveSection == 1) {
-painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
 }
-painter.DrawTexture(Level.LMNMFEEHPOF, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
+painter.DrawTexture(Level.SelectedCellImage, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
 }
-TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.HGBJJOBFJHB[col], GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 5, 2);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterRaceNames[col], GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 5, 2);
 }
 for (int sub = 0; sub < 3; sub++) {
 int spacing = 78;
 if (sub != SelectedSubIndex) {
-painter.DrawTexture(Level.MKCDKIAPMGP, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
+painter.DrawTexture(Level.CellImage, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
 } else {
 if (ActiveSection == 2) {
-painter.RenderTexture(Level.JBAEHBBFCDN, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
 }
-painter.DrawTexture(Level.LMNMFEEHPOF, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
+painter.DrawTexture(Level.SelectedCellImage, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
 }
-TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.NFOKBKBBENH[SelectedIndex][sub], GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 5, 2);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterHairNames[SelectedIndex][sub], GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 5, 2);
 }
 hud.DrawInputField(painter);
 }
 // The clip is reset to the full screen before the header with the character name is drawn, so the
 // header is not cut off by any clip set earlier.
 painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
-TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.GLEIMIOJOFM + " " + LoginScreen.CharacterName, 5, 5, 0, TextRenderer.GlyphDrawer);
+TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.GLEIMIOJOFM + " " + LoginScreen.CharacterName, 5, 5, 0, TextRenderer.GlyphDrawer);
 if (!KeyboardHelper.IsKeyboardAllowed) {
 base.DrawHighlight(painter);
 }
@@ -390,7 +390,7 @@ TileMapRenderer.MapHeight = LookupTables.SecondIndices[SelectedIndex];
 TileMapRenderer.CurrentLevel = ItemCounts[SelectedIndex]+0;
 TileMapRenderer.RefreshMapIfChanged();
 TileMapRenderer.ReleaseMapCache();
-GameState.DNOLKGNKLNB(ItemCounts[SelectedIndex]);
+GameState.SetBackgroundKind(ItemCounts[SelectedIndex]);
 Level.ResetView(true, originX, originY);
 }
 /// <summary>

@@ -92,7 +92,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 
 	/// <summary>
 	/// The screen's input each frame. Follows the same two-pass pattern as ProcessInput, but tests
-	/// rows with JFGEFHNJEMN and width layoutOffsets[2], then calls AnimateSelectionPulse.
+	/// rows with IsPointerInBounds and width layoutOffsets[2], then calls AnimateSelectionPulse.
 	/// </summary>
 	public override void UpdateHover()
 	{
@@ -113,7 +113,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		}
 		for (int j = 0; j < originX.Length; j++)
 		{
-			if (!GameState.JFGEFHNJEMN(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[2], 112))
+			if (!GameState.IsPointerInBounds(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[2], 112))
 			{
 				continue;
 			}
@@ -131,12 +131,12 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	}
 
 	/// <summary>
-	/// PDPJOPGHNFE is called outside the try block. Any exception while drawing is logged as a
+	/// PaintBackdrop is called outside the try block. Any exception while drawing is logged as a
 	/// stack trace and skips the rest of the list, but base.DrawBorder still runs.
 	/// </summary>
 	public virtual void RenderFrame(UiPainter painter)
 	{
-		GameState.PDPJOPGHNFE(painter);
+		GameState.PaintBackdrop(painter);
 		try
 		{
 			MenuItem.DrawGridFrame(painter, layoutOffsets[0] + 70, layoutOffsets[0], layoutOffsets[2] - 116, layoutOffsets[6], 46, false);
@@ -229,7 +229,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 		}
 		for (int j = 1; j < originX.Length; j++)
 		{
-			if (!GameState.JFGEFHNJEMN(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[1], 112))
+			if (!GameState.IsPointerInBounds(originX[j] + offsetX, originY[j] + offsetY, layoutOffsets[1], 112))
 			{
 				continue;
 			}
@@ -243,7 +243,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 				_ = GameState.PointerPressed;
 			}
 		}
-		base.GFFLHEOLIKC();
+		base.UpdateButtonBar();
 	}
 
 	/// <summary>
@@ -321,7 +321,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 				_ = GameState.PointerPressed;
 			}
 		}
-		base.HGNIFKKCLLO();
+		base.UpdateSoftKeyBar();
 	}
 
 	public override void Enter()
@@ -337,7 +337,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	/// <summary>
 	/// selectedIndex -1 means no entry is chosen, so command 0 acts only when a row is selected. It
 	/// then calls EndDialog and NGAONFPOLKC on the GameClient3 instance. Command 6 passes
-	/// IHCAMEAJAOG to StartLogin, and every other id is ignored.
+	/// TitleMenuScreen to StartLogin, and every other id is ignored.
 	/// </summary>
 	public void OnConfirm(int commandId, object payload)
 	{
@@ -351,7 +351,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			}
 			break;
 		case 6:
-			GameState.CMLJIBMOHIG.StartLogin(GameState.IHCAMEAJAOG);
+			GameState.CMLJIBMOHIG.StartLogin(GameState.TitleMenuScreen);
 			break;
 		}
 	}
@@ -420,7 +420,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 	/// </summary>
 	public override void DrawHighlight(UiPainter painter)
 	{
-		GameState.PDPJOPGHNFE(painter);
+		GameState.PaintBackdrop(painter);
 		try
 		{
 			MenuItem.DrawGridFrame(painter, layoutOffsets[0] - 10, layoutOffsets[1], layoutOffsets[2] + 20, layoutOffsets[3], 16777215, true);

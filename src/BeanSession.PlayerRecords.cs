@@ -23,13 +23,13 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
 	public static string[] ItemLabels = new string[7]
 	{
-		GameCommandMenu.BLENDFNEKPN,
-		GameCommandMenu.KBAHEMGGIIG,
-		GameCommandMenu.AOLNGCFKLMF,
-		GameCommandMenu.DGOJABLDDPI,
-		GameCommandMenu.PIABMGLNNLM,
-		GameCommandMenu.KDEADAPODMF,
-		GameCommandMenu.HBPMAHJKLOL
+		GameCommandMenu.MenuMapText,
+		GameCommandMenu.MenuRadarText,
+		GameCommandMenu.MenuStatsText,
+		GameCommandMenu.MenuBagText,
+		GameCommandMenu.MenuChatText,
+		GameCommandMenu.OptionsButtonText,
+		GameCommandMenu.PlayButtonText
 	};
 
 	/// <summary>
@@ -38,19 +38,19 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	/// </summary>
 	public static string[] OptionLabels = new string[5]
 	{
-		(!GameState.IsSoundOn) ? GameCommandMenu.PGMEKEEPECM : GameCommandMenu.PJAHNJIOGLB,
-		(!GameState.IsMusicOn) ? GameCommandMenu.JAKPOLBADDB : GameCommandMenu.DCMPJMGAKFL,
-		GameCommandMenu.LIBGNFGAKMB,
+		(!GameState.IsSoundOn) ? GameCommandMenu.SoundOffText : GameCommandMenu.SoundOnText,
+		(!GameState.IsMusicOn) ? GameCommandMenu.MusicOffText : GameCommandMenu.MusicOnText,
+		GameCommandMenu.ControlsOptionText,
 		GameCommandMenu.TextSlot20,
-		(UiPainter.Scale <= 1) ? GameCommandMenu.EABNMLIJIIE : GameCommandMenu.JCOFLKOLEMD
+		(UiPainter.Scale <= 1) ? GameCommandMenu.NormalSizeText : GameCommandMenu.LargeSizeText
 	};
 
 	public static string[] MenuOptions = new string[5]
 	{
 		GameCommandMenu.TextSlot21,
-		GameCommandMenu.KGOEGBICLBM,
-		GameCommandMenu.OBDDPNCCGAH,
-		GameCommandMenu.CMKAKDFDMKH,
+		GameCommandMenu.MenuRequestsText,
+		GameCommandMenu.MenuSearchText,
+		GameCommandMenu.MenuMessagesText,
 		GameCommandMenu.TextSlot39
 	};
 
@@ -59,33 +59,33 @@ public partial class BeanSession : IValueNotifier, IValueStore
 	public static int SelectedMode = 0;
 
 	/// <summary>
-	/// Several of these page tables hold the same GameCommandMenu.PPGGEEMEAJC array, so changing an
+	/// Several of these page tables hold the same GameCommandMenu.BoxPage array, so changing an
 	/// element through one table also changes it in the others.
 	/// </summary>
 	private static string[][] HeaderLabels = new string[2][]
 	{
-		GameCommandMenu.HEHCMIHJBKB,
-		GameCommandMenu.PPGGEEMEAJC
+		GameCommandMenu.BagPage,
+		GameCommandMenu.BoxPage
 	};
 
 	private static string[][] OptionPages = new string[2][]
 	{
-		GameCommandMenu.OGEHBFKFFJB,
-		GameCommandMenu.PPGGEEMEAJC
+		GameCommandMenu.OptionsPage,
+		GameCommandMenu.BoxPage
 	};
 
-	private static string[][] ScorePages = new string[1][] { GameCommandMenu.JNILMJHKPHN };
+	private static string[][] ScorePages = new string[1][] { GameCommandMenu.ScorePage };
 
-	private static string[][] TitlePages = new string[1][] { GameCommandMenu.BGIICFFEAMK };
+	private static string[][] TitlePages = new string[1][] { GameCommandMenu.TitlesPage };
 
 	private static string[][] ConfirmPages = new string[3][]
 	{
-		GameCommandMenu.PPGGEEMEAJC,
-		GameCommandMenu.OPOKGLODEOG,
-		GameCommandMenu.POCCAHNAOMB
+		GameCommandMenu.BoxPage,
+		GameCommandMenu.StatsPage,
+		GameCommandMenu.SkillsPage
 	};
 
-	private static string[][] DefaultPages = GameCommandMenu.IEAAIIFKHEF;
+	private static string[][] DefaultPages = GameCommandMenu.DefaultPageTitles;
 
 	private static sbyte ModeIdle = 0;
 
@@ -305,8 +305,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			ScrollTarget = (ScrollOffset = MaxScroll);
 		}
-		// The selection starts at -1 when GameState.DGGOADMGGBL is set and at row 1 otherwise.
-		SelectedIndex = ((!GameState.DGGOADMGGBL) ? 1 : (-1));
+		// The selection starts at -1 when GameState.PointerInputEnabled is set and at row 1 otherwise.
+		SelectedIndex = ((!GameState.PointerInputEnabled) ? 1 : (-1));
 	}
 
 	public void StartSession(int hasWarning)
@@ -341,7 +341,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		// The detail view uses 24-unit rows instead of the 74 used by InitializeLayout. Its
 		// default selection is row 0 rather than row 1.
 		RowHeight = 24;
-		SelectedIndex = ((!GameState.DGGOADMGGBL) ? 0 : (-1));
+		SelectedIndex = ((!GameState.PointerInputEnabled) ? 0 : (-1));
 		RefreshLayout3();
 	}
 

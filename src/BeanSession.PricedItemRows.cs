@@ -722,7 +722,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// (drawn by DrawItemList) under one empty tab title, laid out by LoadLevel for the current
     /// GameStateRef, then opens the panel.
     /// </summary>
-    public void BELJJAOMIBN()
+    public void ShowServerMenuList()
     {
         AllItems[AnimationPeriod] = new string[][] { new string[] { string.Empty } };
         LoadLevel(GameStateRef);

@@ -43,23 +43,23 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			Dialog.IsActive = false;
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.PHHDPMFFEON))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.ClanMessageTitle))
 		{
 			TextBanner.ShowDefaultPinned();
 			Dialog.IsActive = false;
 			GameClient3.GetInstance().FMOACNDMHDA(text);
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.BMGCMMGNIHK))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.ClanNameTitle))
 		{
 			TextBanner.ShowDefaultPinned();
 			Dialog.IsActive = false;
 			GameClient3.GetInstance().EDCPLNBGFID(0, text, -1);
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.KGLIOBFNGDB))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.PlayerSearchTitle))
 		{
 			if (Dialog.InputBox.GetText() == string.Empty)
 			{
-				Level.EHFDFNELBFC.HLLDBJPPBKN(GameCommandMenu.HMIAFDIEJKA, 0);
+				Level.WorldStatus.AddInfoLine(GameCommandMenu.SearchNameRequiredMessage, 0);
 				return;
 			}
 			if (Child == null)
@@ -72,14 +72,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			Child.SetLayoutFirst(false);
 			Dialog.IsActive = false;
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.LENBBAKCDJN))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.ClanNoticeTitle))
 		{
 			if (Dialog.InputBox.GetText() == string.Empty)
 			{
-				Level.EHFDFNELBFC.HLLDBJPPBKN(GameCommandMenu.MJEGCNOODIH, 0);
+				Level.WorldStatus.AddInfoLine(GameCommandMenu.NameRequiredMessage, 0);
 				return;
 			}
-			GameClient3.GetInstance().HMMFAPPOHFA(4, (sbyte)Player.GetLocal().KKMJPHHPDOD.LMMMEECCPIK, Dialog.InputBox.GetText());
+			GameClient3.GetInstance().HMMFAPPOHFA(4, (sbyte)Player.GetLocal().ClanInfo.LMMMEECCPIK, Dialog.InputBox.GetText());
 			Dialog.IsActive = false;
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.TextSlot22))
@@ -110,7 +110,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				GameState.ShowMessage(GameCommandMenu.HKMBLPBLFPB);
 			}
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.NDNNIOKIGEK))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.WorldChatTitle))
 		{
 			// Empty text keeps the dialog open; any other text is sent as typed.
 			if (!Dialog.InputBox.GetText().Equals(string.Empty))
@@ -120,7 +120,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				UpdateScreen();
 			}
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.DMLHMKEOOIO))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.PrivateChatTitle))
 		{
 			Dialog.IsActive = false;
 			TextElement element = null;
@@ -139,7 +139,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				GameClient3.GetInstance().CDOMIPIIDAO(text, element.Effect.CharacterId);
 			}
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.LOKLJKNNHBO))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.SplitAmountTitle))
 		{
 			int amount = 0;
 			try
@@ -148,34 +148,34 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			catch (Exception)
 			{
-				GameState.ShowMessage(GameCommandMenu.MIOLKJCOFBP);
+				GameState.ShowMessage(GameCommandMenu.InvalidAmountMessage);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 				return;
 			}
 			// The amount must lie in 1..SelectedItem.Grade. With Grade 10, input 4 creates a new
-			// instance with Grade 4; 0 or 11 shows MIOLKJCOFBP and closes the dialog.
+			// instance with Grade 4; 0 or 11 shows InvalidAmountMessage and closes the dialog.
 			if (amount <= 0 || amount > SelectedItem.Grade)
 			{
-				GameState.ShowMessage(GameCommandMenu.MIOLKJCOFBP);
+				GameState.ShowMessage(GameCommandMenu.InvalidAmountMessage);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 				return;
 			}
 			// The source item is flagged IsBound, and the split copy takes its template, slot and
-			// options before it is joined to GAPMPEBPJEL and sent with the slot cast to sbyte.
+			// options before it is joined to SplitStacks and sent with the slot cast to sbyte.
 			SelectedItem.IsBound = true;
 			ItemInstance splitItem = new ItemInstance();
 			splitItem.Template = SelectedItem.Template;
 			splitItem.Grade = amount;
 			splitItem.SlotIndex = SelectedItem.SlotIndex;
 			splitItem.Options = SelectedItem.Options;
-			GameState.Client.GAPMPEBPJEL.JoinEntry(splitItem);
+			GameState.Client.SplitStacks.JoinEntry(splitItem);
 			GameClient3.GetInstance().FKLKDHNGLGH(2, -1, (sbyte)splitItem.SlotIndex, splitItem.Grade);
 			Dialog.IsActive = false;
 			Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 		}
-		else if (Dialog.TitlePrefix == GameCommandMenu.NGJDCHHMGPG)
+		else if (Dialog.TitlePrefix == GameCommandMenu.GoldAmountTitle)
 		{
 			int count = 0;
 			try
@@ -184,7 +184,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			catch (Exception)
 			{
-				GameState.ShowMessage(GameCommandMenu.ECFOCFKJOKN);
+				GameState.ShowMessage(GameCommandMenu.InvalidGoldAmountMessage);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 				return;
@@ -193,7 +193,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// kept in SecondaryCode and sent with slot -1.
 			if (count > Player.GetLocal().Money)
 			{
-				GameState.ShowMessage(GameCommandMenu.MPCEOKLDIBP);
+				GameState.ShowMessage(GameCommandMenu.NotEnoughGoldMessage);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 			}
@@ -229,14 +229,14 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			SubmitSlotChoice(1);
 			Dialog.IsActive = false;
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.KAHJPKLPGLH + " "))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.EnterAmountTitle + " "))
 		{
 			// The typed value is stored in ExpiryDays before it is compared with Grade, so a
 			// rejected value stays stored while the dialog remains open.
 			SelectedItem.ExpiryDays = int.Parse(Dialog.InputBox.GetText());
 			if (SelectedItem.ExpiryDays > SelectedItem.Grade)
 			{
-				GameState.ShowMessage(GameCommandMenu.MIOLKJCOFBP);
+				GameState.ShowMessage(GameCommandMenu.InvalidAmountMessage);
 			}
 			else
 			{
@@ -246,12 +246,12 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				Dialog.IsActive = false;
 			}
 		}
-		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.KAHJPKLPGLH + "  "))
+		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.EnterAmountTitle + "  "))
 		{
 			SelectedItem.ExpiryDays = int.Parse(Dialog.InputBox.GetText());
 			if (SelectedItem.ExpiryDays > SelectedItem.Grade)
 			{
-				GameState.ShowMessage(GameCommandMenu.MIOLKJCOFBP);
+				GameState.ShowMessage(GameCommandMenu.InvalidAmountMessage);
 			}
 			else
 			{
@@ -330,20 +330,20 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// The description is right-aligned 5 pixels from the row's end.
 			if (info.Width != Player.GetLocal().CharacterId)
 			{
-				TextRenderer.ECHBIENAMBD.DrawCaption(painter, info.Title, rowX + 5, rowY, 0);
+				TextRenderer.RowTitleFont.DrawCaption(painter, info.Title, rowX + 5, rowY, 0);
 			}
 			else
 			{
-				TextRenderer.KNBMAIIPIJL.DrawCaption(painter, info.Title, rowX + 5, rowY, 0);
+				TextRenderer.MatchedFont.DrawCaption(painter, info.Title, rowX + 5, rowY, 0);
 			}
-			TextRenderer.EFCPKMGAFGO.DrawCaption(painter, info.Description, rowX + rowWidth - 5, rowY + 11, 1);
-			TextRenderer.GKCCDDFAKAG.DrawCaption(painter, GameCommandMenu.KGCFDFDIMAE + ": " + info.Height + string.Empty, rowX + 5, rowY + 11, 0);
+			TextRenderer.RowDetailFont.DrawCaption(painter, info.Description, rowX + rowWidth - 5, rowY + 11, 1);
+			TextRenderer.SubtextFont.DrawCaption(painter, GameCommandMenu.SizeCaption + ": " + info.Height + string.Empty, rowX + 5, rowY + 11, 0);
 		}
 		DrawScrollMarkers(painter);
 	}
 
 	/// <summary>
-	/// Unlike Draw, every row is drawn with no culling. An empty list instead shows GDEHHBJOLJK
+	/// Unlike Draw, every row is drawn with no culling. An empty list instead shows EmptyListMessage
 	/// centred in the panel, raised by half the font height.
 	/// </summary>
 	private void DrawSlots(UiPainter painter)
@@ -353,7 +353,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		painter.SetColorFromInt(0);
 		if (ItemCount == 0)
 		{
-			TextRenderer.GKCCDDFAKAG.DrawCaption(painter, GameCommandMenu.GDEHHBJOLJK, OriginX + Width / 2, OriginY + Height2 / 2 - TextRenderer.JIBHKIAMFDD.GetHeight() / 2, 2);
+			TextRenderer.SubtextFont.DrawCaption(painter, GameCommandMenu.EmptyListMessage, OriginX + Width / 2, OriginY + Height2 / 2 - TextRenderer.WrapMeasureFont.GetHeight() / 2, 2);
 			return;
 		}
 		for (int i = 0; i < ItemCount; i++)
@@ -384,16 +384,16 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			}
 			painter.SetClipRect(OriginX, OriginY + ScrollOffset, Width, Height2);
 			// Highlighted rows draw the name and label in two distinct fonts; other rows use
-			// JMIEHDCBFII for both.
+			// BlackFont for both.
 			if (element.IsHighlighted)
 			{
-				TextRenderer.ECHBIENAMBD.DrawCaption(painter, element.Effect.Name, rowX + 5, rowY, 0);
-				TextRenderer.EFCPKMGAFGO.DrawCaption(painter, element.Label, rowX + 5, rowY + 11, 0);
+				TextRenderer.RowTitleFont.DrawCaption(painter, element.Effect.Name, rowX + 5, rowY, 0);
+				TextRenderer.RowDetailFont.DrawCaption(painter, element.Label, rowX + 5, rowY + 11, 0);
 			}
 			else
 			{
-				TextRenderer.JMIEHDCBFII.DrawCaption(painter, element.Effect.Name, rowX + 5, rowY, 0);
-				TextRenderer.JMIEHDCBFII.DrawCaption(painter, element.Label, rowX + 5, rowY + 11, 0);
+				TextRenderer.BlackFont.DrawCaption(painter, element.Effect.Name, rowX + 5, rowY, 0);
+				TextRenderer.BlackFont.DrawCaption(painter, element.Label, rowX + 5, rowY + 11, 0);
 			}
 		}
 		DrawScrollMarkers(painter);
@@ -438,8 +438,8 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			{
 				painter.SetColorFromInt((i != SelectedIndex) ? 15196114 : 16383818);
 				painter.FillRect(OriginX, rowY, Width, rowHeight);
-				TextRenderer.MLHEAJKLECM.DrawCaption(painter, ItemNames[i], OriginX + 5, rowY + 1, 0);
-				TextRenderer.JMIEHDCBFII.DrawCaption(painter, ItemDescriptions[i], OriginX + 5, rowY + 11, 0);
+				TextRenderer.ItemListNameFont.DrawCaption(painter, ItemNames[i], OriginX + 5, rowY + 1, 0);
+				TextRenderer.BlackFont.DrawCaption(painter, ItemDescriptions[i], OriginX + 5, rowY + 11, 0);
 			}
 		}
 		DrawScrollMarkers(painter);

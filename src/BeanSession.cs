@@ -115,7 +115,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     private int AnimTimer;
 
     /// <summary>
-    /// Picks the list that the DMLHMKEOOIO handler reads from: 8 means LeftPane and 11 means
+    /// Picks the list that the PrivateChatTitle handler reads from: 8 means LeftPane and 11 means
     /// ActionList.
     /// </summary>
     public int Mode;
@@ -169,7 +169,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     /// <summary>
     /// Lists the tabs read: Dialogs holds the items of the box tab, ItemSource the rows
     /// DrawItemList3 shows, ItemList the buttons of the menu tab (Mode 10) with OptionValues
-    /// beside its last rows, BackSlots the back side of the slot lists, GAPMPEBPJEL the split
+    /// beside its last rows, BackSlots the back side of the slot lists, SplitStacks the split
     /// stacks sent to the server, and ItemsByName the named entries counted for the page list.
     /// </summary>
     public ObjectList Dialogs = new ObjectList();
@@ -182,7 +182,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     public ObjectList BackSlots = new ObjectList();
 
-    public ObjectList GAPMPEBPJEL = new ObjectList();
+    public ObjectList SplitStacks = new ObjectList();
 
     public System.Collections.Generic.Dictionary<string, object> ItemsByName = new System.Collections.Generic.Dictionary<string, object>();
 
@@ -485,7 +485,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
     public bool IsEquipped;
 
     /// <summary>
-    /// Index into LeftPane or ActionList used by the DMLHMKEOOIO handler.
+    /// Index into LeftPane or ActionList used by the PrivateChatTitle handler.
     /// </summary>
     private int PendingIndex;
 

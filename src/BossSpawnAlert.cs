@@ -65,17 +65,17 @@ public class BossSpawnAlert
 	{
 		TimeSpan timeSpan = DateTime.Now.Subtract(this.CreatedAt);
 		int num = (int)timeSpan.TotalSeconds;
-		TextRenderer renderer = TextRenderer.NAMHNPOILGD;
+		TextRenderer renderer = TextRenderer.OtherMapFont;
 		// Players are searched only on the matching map, and a name match overrides the on-map
 		// style.
 		if (TileMapRenderer.CurrentKey == this.MapIndex)
 		{
-			renderer = TextRenderer.LAIBJKIHANI;
-			for (int i = 0; i < Level.INNBLPFMHJH.ItemCount(); i++)
+			renderer = TextRenderer.SameMapFont;
+			for (int i = 0; i < Level.PlayerList.ItemCount(); i++)
 			{
-				if (((Player)Level.INNBLPFMHJH.GetItem(i)).Name.Equals(this.BossName))
+				if (((Player)Level.PlayerList.GetItem(i)).Name.Equals(this.BossName))
 				{
-					renderer = TextRenderer.KNBMAIIPIJL;
+					renderer = TextRenderer.MatchedFont;
 					break;
 				}
 			}

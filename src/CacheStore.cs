@@ -18,8 +18,8 @@ public class CacheStore
     public void Set(object key, object value) { table[key] = value; }
     public bool ContainsKey(object key) { return table.ContainsKey(key); }
     public bool HasKey(object key) { return table.ContainsKey(key); }
-    public void LCHFPEPILIB(object key) { table.Remove(key); }
+    public void RemoveKey(object key) { table.Remove(key); }
     public void Clear() { table.Clear(); }
     public void ClearEntities() { table.Clear(); }
-    public IDictionaryEnumerator HGBPNOLNMLN() { return table.GetEnumerator(); }
+    public IDictionaryEnumerator GetEntryEnumerator() { return table.GetEnumerator(); }
 }

@@ -167,13 +167,13 @@ public class CharacterController
 			if (GameState.FrameCount % 3 == 0)
 			{
 				// Targets 20 px to one side of the player's screen X (PosX minus
-				// OALOLHGFCID), on the side given by BCHNHEAMOFN; any value other than 1 or -1
+				// OALOLHGFCID), on the side given by FacingSign; any value other than 1 or -1
 				// keeps the old TargetX.
-				if (Player.GetLocal().BCHNHEAMOFN == 1)
+				if (Player.GetLocal().FacingSign == 1)
 				{
 					TargetX = Player.GetLocal().PosX - 20 - Level.OALOLHGFCID;
 				}
-				if (Player.GetLocal().BCHNHEAMOFN == -1)
+				if (Player.GetLocal().FacingSign == -1)
 				{
 					TargetX = Player.GetLocal().PosX + 20 - Level.OALOLHGFCID;
 				}
@@ -287,7 +287,7 @@ public class CharacterController
 				if (Session.FrameCounter == Session.CurrentMessage.Duration)
 				{
 					TargetY = -40;
-					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
+					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
 				}
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 20)
 				{
@@ -312,7 +312,7 @@ public class CharacterController
 				{
 					IsPaused = true;
 					TargetY = -40;
-					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
+					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
 					Session.FrameCounter = 0;
 					Session.MessageQueue.Clear();
 					Session.TextLines = null;
@@ -346,7 +346,7 @@ public class CharacterController
 		LastMessage = text;
 		// The router receives the text before MathTables transforms it; the duplicate check below
 		// compares the transformed text.
-		CommandRouter.PEFEBCOFGLH(text);
+		CommandRouter.RouteIncomingMessage(text);
 		text = MathTables.EchoPlain(text);
 		// Skips a message whose transformed text equals the label of the element returned by
 		// GetLast(), checked only when ItemCount() exceeds 1.
@@ -366,11 +366,11 @@ public class CharacterController
 		Player speaker = null;
 		Session.ShowMessageWithTarget(text, style, speaker, false);
 		// Starts the character at Y 1 beside the player, 25 px or -96 px from the player's screen
-		// X depending on BCHNHEAMOFN.
+		// X depending on FacingSign.
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 1;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 25 : -96);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? 25 : -96);
 		}
 		// Unpausing lets the next update retarget toward the player.
 		IsPaused = false;
@@ -420,11 +420,11 @@ public class CharacterController
 			// Retargets only on ticks where FrameCount is a multiple of 5.
 			if (GameState.FrameCount % 5 == 0)
 			{
-				if (Player.GetLocal().BCHNHEAMOFN == 1)
+				if (Player.GetLocal().FacingSign == 1)
 				{
 					TargetX = Player.GetLocal().PosX - -33 - Level.OALOLHGFCID;
 				}
-				if (Player.GetLocal().BCHNHEAMOFN == -1)
+				if (Player.GetLocal().FacingSign == -1)
 				{
 					TargetX = Player.GetLocal().PosX + 106 - Level.OALOLHGFCID;
 				}
@@ -524,7 +524,7 @@ public class CharacterController
 				if (Session.FrameCounter == Session.CurrentMessage.Duration)
 				{
 					TargetY = -61;
-					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? 28 : -96);
+					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 0 ? 28 : -96);
 				}
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 100)
 				{
@@ -547,7 +547,7 @@ public class CharacterController
 				{
 					IsPaused = false;
 					TargetY = 12;
-					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -115 : 14);
+					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 0 ? -115 : 14);
 					Session.FrameCounter = 1;
 					Session.MessageQueue.Clear();
 					Session.TextLines = null;
@@ -662,9 +662,9 @@ public class CharacterController
 	public void DrawForeground(UiPainter painter)
 	{
 		bool visible = true;
-		// True when PCKPPCEPEPN is the level, battle screen or attendance page, or anything other
+		// True when ShownScreen is the level, battle screen or attendance page, or anything other
 		// than the daily reward panel; any true value hides the character.
-		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
+		bool otherScreen = (object)GameState.ShownScreen == (object)Level.GetInstance() || (object)GameState.ShownScreen == (object)BattleScreen.GetInstance() || (object)GameState.ShownScreen == (object)AttendancePage.GetInstance() || !((object)GameState.ShownScreen == (object)DailyRewardPanel.EnsureInstance());
 		// Besides otherScreen, drawing is skipped for an open MessageDialog.TopMenu, IsRunning
 		// false, Player.GIIJEODOBFK, or an open in-game panel while the level check holds.
 		if (((!Equals((object)Level.PMPEIHFAEJL) || !Level.GetInstance().IsCutscene()) && (!Equals((object)Level.PMPEIHFAEJL) || Level.GetInstance().KNGGAMLEAGD == null) && Level.EEMCBODHIJI == visible) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
@@ -681,7 +681,7 @@ public class CharacterController
 			Session.DrawPromptBubble(painter, CurrentX, CurrentY, FacingDirection);
 			if (Session.CurrentMessage != null && Session.CurrentMessage.Effect != null && HeldItem == null)
 			{
-				_ = GameState.DGGOADMGGBL;
+				_ = GameState.PointerInputEnabled;
 			}
 			if (Session.CurrentMessage != null && Session.CurrentMessage.Effect != null)
 			{
@@ -712,7 +712,7 @@ public class CharacterController
 	public void HandleSystemMessage(string text, int style)
 	{
 		LastMessage = text;
-		CommandRouter.ADEMMFMBHLP(text);
+		CommandRouter.RouteSystemMessage(text);
 		text = MathTables.CopyText(text);
 		if (Session.MessageQueue.ItemCount() > 0 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
@@ -732,7 +732,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? -80 : 31);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? -80 : 31);
 		}
 		IsPaused = false;
 	}
@@ -785,9 +785,9 @@ public class CharacterController
 	}
 	public void DrawBackground(UiPainter painter)
 	{
-		// Here otherScreen is true only when PCKPPCEPEPN is none of the level, battle screen,
+		// Here otherScreen is true only when ShownScreen is none of the level, battle screen,
 		// attendance page or daily reward panel; Level.EEMCBODHIJI false also hides the character.
-		bool otherScreen = (object)GameState.PCKPPCEPEPN != (object)Level.GetInstance() && (object)GameState.PCKPPCEPEPN != (object)BattleScreen.GetSharedInstance() && (object)GameState.PCKPPCEPEPN != (object)AttendancePage.ObtainInstance() && !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.EnsureInstance());
+		bool otherScreen = (object)GameState.ShownScreen != (object)Level.GetInstance() && (object)GameState.ShownScreen != (object)BattleScreen.GetSharedInstance() && (object)GameState.ShownScreen != (object)AttendancePage.ObtainInstance() && !((object)GameState.ShownScreen == (object)DailyRewardPanel.EnsureInstance());
 		if ((Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().IsCutscene() || Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
@@ -799,7 +799,7 @@ public class CharacterController
 			Session.DrawPromptBubble(painter, CurrentX, CurrentY, FacingDirection);
 			if (Session.CurrentMessage != null && Session.CurrentMessage.Effect != null && HeldItem == null)
 			{
-				_ = GameState.DGGOADMGGBL;
+				_ = GameState.PointerInputEnabled;
 			}
 			if (Session.CurrentMessage != null && Session.CurrentMessage.Effect != null)
 			{
@@ -828,7 +828,7 @@ public class CharacterController
 	public void HandleSerialPrompt(string text, int style)
 	{
 		LastMessage = text;
-		CommandRouter.JLEEJIGMNDH(text);
+		CommandRouter.RoutePrompt(text);
 		text = MathTables.EchoText(text);
 		if (Session.MessageQueue.ItemCount() > 0 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
@@ -847,7 +847,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 1)
 		{
 			CurrentY = 1;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? 49 : 34);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 0 ? 49 : 34);
 		}
 		IsPaused = true;
 	}
@@ -904,7 +904,7 @@ public class CharacterController
 	public void HandleCommandText(string text, int style)
 	{
 		LastMessage = text;
-		CommandRouter.EJCEEJLBHFK(text);
+		CommandRouter.RouteCommandText(text);
 		text = MathTables.ForwardText(text);
 		if (Session.MessageQueue.ItemCount() > 1 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
@@ -924,7 +924,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 0 ? -10 : 66);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 0 ? -10 : 66);
 		}
 		IsPaused = false;
 	}
@@ -964,7 +964,7 @@ public class CharacterController
 	{
 		// Built like the DrawForeground test, with other accessors for the battle screen,
 		// attendance page and daily reward panel.
-		bool otherScreen = (object)GameState.PCKPPCEPEPN == (object)Level.GetInstance() || (object)GameState.PCKPPCEPEPN == (object)BattleScreen.GetInstance4() || (object)GameState.PCKPPCEPEPN == (object)AttendancePage.GetSharedInstance() || !((object)GameState.PCKPPCEPEPN == (object)DailyRewardPanel.FetchInstance());
+		bool otherScreen = (object)GameState.ShownScreen == (object)Level.GetInstance() || (object)GameState.ShownScreen == (object)BattleScreen.GetInstance4() || (object)GameState.ShownScreen == (object)AttendancePage.GetSharedInstance() || !((object)GameState.ShownScreen == (object)DailyRewardPanel.FetchInstance());
 		if ((Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().IsCutscene() || Equals((object)Level.PMPEIHFAEJL) && Level.GetInstance().KNGGAMLEAGD != null || !Level.EEMCBODHIJI) | otherScreen || MessageDialog.TopMenu != null || !IsRunning || Player.GIIJEODOBFK || GameState.Client.IsActive && Equals((object)Level.PMPEIHFAEJL))
 		{
 			return;
@@ -976,7 +976,7 @@ public class CharacterController
 			Session.DrawPromptBubble(painter, CurrentX, CurrentY, FacingDirection);
 			if (Session.CurrentMessage != null && Session.CurrentMessage.Effect != null && HeldItem == null)
 			{
-				_ = GameState.DGGOADMGGBL;
+				_ = GameState.PointerInputEnabled;
 			}
 			if (Session.CurrentMessage != null && Session.CurrentMessage.Effect != null)
 			{
@@ -1029,7 +1029,7 @@ public class CharacterController
 	public void HandleNotice(string text, int style)
 	{
 		LastMessage = text;
-		CommandRouter.PEFEBCOFGLH(text);
+		CommandRouter.RouteIncomingMessage(text);
 		text = MathTables.EchoBack(text);
 		if (Session.MessageQueue.ItemCount() > 0 && text.Equals(((TextElement)Session.MessageQueue.GetLast()).Label))
 		{
@@ -1049,7 +1049,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 1)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().BCHNHEAMOFN != 1 ? 20 : -20);
+			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
 		}
 		IsPaused = false;
 	}

@@ -145,7 +145,7 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void OpenChatTab(int firstKey, IValueStore listener, string channelName)
 	{
-		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+		ClearButton.Label = GameCommandMenu.DismissLabel;
 		ChannelName = channelName;
 		if (Main.isWindowsPhone)
 		{
@@ -218,7 +218,7 @@ public class ChatWindow : IValueNotifier
 		InputBox.SetText(text);
 		Listener.SetValue(text, ChannelName);
 		InputBox.SetText("");
-		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+		ClearButton.Label = GameCommandMenu.DismissLabel;
 	}
 
 	/// <summary>
@@ -226,7 +226,7 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void OpenChat(int firstKey, IValueStore listener, string channelName)
 	{
-		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+		ClearButton.Label = GameCommandMenu.DismissLabel;
 		ChannelName = channelName;
 		if (Main.isWindowsPhone)
 		{
@@ -323,7 +323,7 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void OpenChatTabIdle(int firstKey, IValueStore listener, string channelName)
 	{
-		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+		ClearButton.Label = GameCommandMenu.DismissLabel;
 		ChannelName = channelName;
 		if (Main.isWindowsPhone)
 		{
@@ -348,7 +348,7 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void OpenChatPaused(IValueStore listener, string channelName)
 	{
-		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+		ClearButton.Label = GameCommandMenu.DismissLabel;
 		ChannelName = channelName;
 		if (Main.isWindowsPhone)
 		{
@@ -393,7 +393,7 @@ public class ChatWindow : IValueNotifier
 					lastSendTime = now;
 					Listener.SetValue(InputBox.GetText(), ChannelName);
 					InputBox.SetText("");
-					ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+					ClearButton.Label = GameCommandMenu.DismissLabel;
 					InputBox.ClearNativeKeyboard();
 				}
 			}
@@ -428,8 +428,8 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void BuildLayout()
 	{
-		SendButton = new MenuButton(GameCommandMenu.PAHHPOBBIIF, this, 8000, null, 1, GameState.HAGPBLIODEH - MenuItem2.OffsetY + 1);
-		ClearButton = new MenuButton(GameCommandMenu.NCADBGABFNM, this, 8001, null, GameState.PPLAJJLOELD - 70, GameState.HAGPBLIODEH - MenuItem2.OffsetY + 1);
+		SendButton = new MenuButton(GameCommandMenu.SendLabel, this, 8000, null, 1, GameState.HAGPBLIODEH - MenuItem2.OffsetY + 1);
+		ClearButton = new MenuButton(GameCommandMenu.ClearLabel, this, 8001, null, GameState.PPLAJJLOELD - 70, GameState.HAGPBLIODEH - MenuItem2.OffsetY + 1);
 		CloseButton = null;
 		width = InputBox.Width + 20;
 		height = InputBox.Height + 26;
@@ -442,10 +442,10 @@ public class ChatWindow : IValueNotifier
 		SendButton.PositionX = x;
 		// Places Clear 68 in from the frame's right edge, with Send at its left edge.
 		ClearButton.PositionX = x + width - 68;
-		// When GameState.DGGOADMGGBL is set, the box moves up 5, the frame grows 20 upward and 30
+		// When GameState.PointerInputEnabled is set, the box moves up 5, the frame grows 20 upward and 30
 		// taller, and both buttons sit side by side around the horizontal centre, 5 apart, at
 		// GameState.HAGPBLIODEH - 30.
-		if (GameState.DGGOADMGGBL)
+		if (GameState.PointerInputEnabled)
 		{
 			InputBox.PosY -= 5;
 			y -= 20;
@@ -495,7 +495,7 @@ public class ChatWindow : IValueNotifier
 			InputBox.IsDisabled = false;
 			Listener.SetValue(InputBox.GetText(), ChannelName);
 			InputBox.SetText("");
-			ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+			ClearButton.Label = GameCommandMenu.DismissLabel;
 		}
 		// Key flags are read only on PC. Because non-PC already returned, the ternary below always
 		// clears index 25.
@@ -531,7 +531,7 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void ShowChatPersistent(IValueStore listener, string channelName)
 	{
-		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+		ClearButton.Label = GameCommandMenu.DismissLabel;
 		ChannelName = channelName;
 		if (Main.isWindowsPhone)
 		{
@@ -604,8 +604,8 @@ public class ChatWindow : IValueNotifier
 	}
 
 	/// <summary>
-	/// Keys are typed only while active, but the Clear label is refreshed every call: EDNHGHLOMDF
-	/// for an empty box, NCADBGABFNM when it has text.
+	/// Keys are typed only while active, but the Clear label is refreshed every call: DismissLabel
+	/// for an empty box, ClearLabel when it has text.
 	/// </summary>
 	public void RefreshSendState(int keyCode)
 	{
@@ -615,11 +615,11 @@ public class ChatWindow : IValueNotifier
 		}
 		if (InputBox.GetText().Equals(""))
 		{
-			ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+			ClearButton.Label = GameCommandMenu.DismissLabel;
 		}
 		else
 		{
-			ClearButton.Label = GameCommandMenu.NCADBGABFNM;
+			ClearButton.Label = GameCommandMenu.ClearLabel;
 		}
 	}
 
@@ -635,7 +635,7 @@ public class ChatWindow : IValueNotifier
 	/// <summary>
 	/// Nothing is drawn on iPhone or while inactive. Windows Phone gets a full-width frame starting
 	/// 5 above the box; other platforms use the BuildLayout rectangle moved up by BottomMargin. The
-	/// title and buttons appear only on PC, with the title 12 above the box, or 17 when DGGOADMGGBL
+	/// title and buttons appear only on PC, with the title 12 above the box, or 17 when PointerInputEnabled
 	/// is set.
 	/// </summary>
 	public void DrawChat(UiPainter painter)
@@ -648,8 +648,8 @@ public class ChatWindow : IValueNotifier
 			MenuItem.DrawGridFrame(painter, frameX, frameY, frameWidth, height, -1, true);
 			if (Main.isPC)
 			{
-				TextRenderer.IPAMANGHCEM.DrawCaption(painter, TitlePrefix + ChannelName, InputBox.PosX, InputBox.PosY - ((!GameState.DGGOADMGGBL) ? 12 : 17), 0);
-				GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, SendButton, CloseButton, ClearButton);
+				TextRenderer.IPAMANGHCEM.DrawCaption(painter, TitlePrefix + ChannelName, InputBox.PosX, InputBox.PosY - ((!GameState.PointerInputEnabled) ? 12 : 17), 0);
+				GameState.SharedRenderer.PCHBBIDLNGI(painter, SendButton, CloseButton, ClearButton);
 			}
 			InputBox.DrawInputField(painter);
 		}
@@ -661,7 +661,7 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void ShowChatDefault(IValueStore listener, string channelName)
 	{
-		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+		ClearButton.Label = GameCommandMenu.DismissLabel;
 		ChannelName = channelName;
 		if (Main.isWindowsPhone)
 		{
@@ -747,7 +747,7 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void OpenChat(IValueStore listener, string channelName)
 	{
-		ClearButton.Label = GameCommandMenu.EDNHGHLOMDF;
+		ClearButton.Label = GameCommandMenu.DismissLabel;
 		ChannelName = channelName;
 		Listener = listener;
 		if (Main.isWindowsPhone)

@@ -9,19 +9,19 @@ public class CommandRouter
 	{
 	}
 
-	public static void PEFEBCOFGLH(string text)
+	public static void RouteIncomingMessage(string text)
 	{
 	}
 
-	public static void ADEMMFMBHLP(string text)
+	public static void RouteSystemMessage(string text)
 	{
 	}
 
-	public static void JLEEJIGMNDH(string text)
+	public static void RoutePrompt(string text)
 	{
 	}
 
-	public static void EJCEEJLBHFK(string text)
+	public static void RouteCommandText(string text)
 	{
 	}
 }

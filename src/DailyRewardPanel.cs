@@ -111,7 +111,7 @@ public class DailyRewardPanel : MenuItem2
 		{
 			Level.GetInstance().KIFAFNNINJI(painter);
 			painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
-			painter.OffsetBy(0, GameState.PMNIKCINIMC);
+			painter.OffsetBy(0, GameState.PaintOffsetY);
 			Level.ResetView(painter);
 			// Positions are passed as (x, y). The X-named fields hold the top, so x is the Y
 			// field.
@@ -125,7 +125,7 @@ public class DailyRewardPanel : MenuItem2
 				// TierLimits is indexed with the slot index, so it needs at least six entries. Its
 				// text offset is half the slot width plus 2, then divided by Scale. For width 80
 				// and Scale 2: (40+4)/2=22.
-				this.DrawOffsetText(TextRenderer.FDFGKELGFIE, painter, TierThresholds.TierLimits[i].ToString(), DailyRewardPanel.SlotXs[i], (int)((double)DailyRewardPanel.slotImage.Width / 2.0) + this.ScaleUp(2), DailyRewardPanel.slotRowY, this.ScaleUp(3), 2);
+				this.DrawOffsetText(TextRenderer.EffectYellowFont, painter, TierThresholds.TierLimits[i].ToString(), DailyRewardPanel.SlotXs[i], (int)((double)DailyRewardPanel.slotImage.Width / 2.0) + this.ScaleUp(2), DailyRewardPanel.slotRowY, this.ScaleUp(3), 2);
 				i++;
 			}
 			int j = 0;
@@ -309,7 +309,7 @@ public class DailyRewardPanel : MenuItem2
 	{
 		if (!TextBanner.IsPinned)
 		{
-			if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
+			if (GameState.PointerInputEnabled && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
 			{
 				HandleInput();
 			}
@@ -347,7 +347,7 @@ public class DailyRewardPanel : MenuItem2
 
 	public virtual void RefreshPage()
 	{
-		Level.GetInstance().GFFLHEOLIKC();
+		Level.GetInstance().UpdateButtonBar();
 	}
 
 	public virtual void CloseRewardPage()
@@ -401,7 +401,7 @@ public class DailyRewardPanel : MenuItem2
 			{
 				// Passes the scaled rectangle of bar i2: column x, row top, and the image size
 				// reduced by ScaleDown.
-				if (GameState.JFGEFHNJEMN(DailyRewardPanel.GoldBarXs[i2], DailyRewardPanel.GoldRowX, this.ScaleDown(DailyRewardPanel.goldBarImage.Width), this.ScaleDown(DailyRewardPanel.goldBarImage.Height)))
+				if (GameState.IsPointerInBounds(DailyRewardPanel.GoldBarXs[i2], DailyRewardPanel.GoldRowX, this.ScaleDown(DailyRewardPanel.goldBarImage.Width), this.ScaleDown(DailyRewardPanel.goldBarImage.Height)))
 				{
 					if (GameState.IsPointerHeld)
 					{
@@ -418,7 +418,7 @@ public class DailyRewardPanel : MenuItem2
 			{
 				// Claim buttons use the claimed image size for their rectangle, whatever image is
 				// drawn.
-				if (GameState.JFGEFHNJEMN(DailyRewardPanel.ClaimXs[i3], DailyRewardPanel.ClaimRowY, this.ScaleDown(DailyRewardPanel.claimedImage.Width), this.ScaleDown(DailyRewardPanel.claimedImage.Height)))
+				if (GameState.IsPointerInBounds(DailyRewardPanel.ClaimXs[i3], DailyRewardPanel.ClaimRowY, this.ScaleDown(DailyRewardPanel.claimedImage.Width), this.ScaleDown(DailyRewardPanel.claimedImage.Height)))
 				{
 					if (GameState.IsPointerHeld)
 					{
@@ -433,7 +433,7 @@ public class DailyRewardPanel : MenuItem2
 			}
 			// Arguments are (left, top) from ActionButtonY and ActionButtonX, matching how the
 			// close button is drawn.
-			if (GameState.JFGEFHNJEMN(DailyRewardPanel.ActionButtonY, DailyRewardPanel.ActionButtonX, this.ScaleDown(DailyRewardPanel.closeButtonImage.Width), this.ScaleDown(DailyRewardPanel.closeButtonImage.Height)))
+			if (GameState.IsPointerInBounds(DailyRewardPanel.ActionButtonY, DailyRewardPanel.ActionButtonX, this.ScaleDown(DailyRewardPanel.closeButtonImage.Width), this.ScaleDown(DailyRewardPanel.closeButtonImage.Height)))
 			{
 				if (GameState.IsPointerHeld)
 				{
@@ -453,7 +453,7 @@ public class DailyRewardPanel : MenuItem2
 			Array.Fill<int>(DailyRewardPanel.GoldBarStates, 0);
 			Array.Fill<int>(DailyRewardPanel.ClaimStates, 0);
 		}
-		if (GameState.ELOLOHCGCNI)
+		if (GameState.IsPointerDragged)
 		{
 			// 0 means no recorded position, so a pointer actually at 0 is read again on every
 			// update.

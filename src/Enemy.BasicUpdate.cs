@@ -53,20 +53,20 @@ public partial class Enemy {
       }
       // Carries the player 44 px above PosY and stores the enemy's position relative to
       // Level.CameraMarginX and Level.CameraMarginY.
-      if (IsPlayerOwned && Side == 0 && Player.GetLocal ().CFAGFDMCJHJ) {
+      if (IsPlayerOwned && Side == 0 && Player.GetLocal ().IsInAircraft) {
         Player.GetLocal ().PosX = PosX;
         Player.GetLocal ().PosY = PosY - 44;
-        Player.GetLocal ().EGDBACJIHBK = 6;
-        Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-        Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
-        Level.EHFDFNELBFC.GGGPJMMCAFL = false;
+        Player.GetLocal ().ActionStatus = 6;
+        Level.CameraTargetX = PosX - Level.CameraMarginX;
+        Level.CameraTargetY = PosY - Level.CameraMarginY;
+        Level.WorldStatus.IsPlayerCarried = false;
       }
       // The null test comes first, so the later lookups never run on a missing unit; a found unit
       // is held 102 px below the enemy.
-      if (Level.FindPlayer (TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer (TargetId).CFAGFDMCJHJ) {
+      if (Level.FindPlayer (TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer (TargetId).IsInAircraft) {
         Level.FindPlayer (TargetId).PosX = PosX;
         Level.FindPlayer (TargetId).PosY = PosY + 102;
-        Level.FindPlayer (TargetId).EGDBACJIHBK = 4;
+        Level.FindPlayer (TargetId).ActionStatus = 4;
       }
       // Acts only within 90 px of TargetY and where the tile at the enemy has flag 4.
       if (MathTables.AbsoluteOfInt (PosY - TargetY) < 91 && TileMapRenderer.HasTileFlagsSafe (PosX, PosY, 4)) {
@@ -87,9 +87,9 @@ public partial class Enemy {
           }
           if (Side == 0) {
             if (IsPlayerOwned) {
-              Player.GetLocal ().CFAGFDMCJHJ = false;
+              Player.GetLocal ().IsInAircraft = false;
             } else if (Level.FindPlayer (TargetId) != null) {
-              Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
+              Level.FindPlayer (TargetId).IsInAircraft = false;
             }
             CanShoot = true;
           }
@@ -110,9 +110,9 @@ public partial class Enemy {
           }
           if (Side == 0) {
             if (IsPlayerOwned) {
-              Player.GetLocal ().CFAGFDMCJHJ = true;
+              Player.GetLocal ().IsInAircraft = true;
             } else if (Level.FindPlayer (TargetId) != null) {
-              Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
+              Level.FindPlayer (TargetId).IsInAircraft = false;
             }
             CanShoot = true;
           }
@@ -135,16 +135,16 @@ public partial class Enemy {
         }
         if (StateTimer > 0 && Side == 0) {
           if (IsPlayerOwned) {
-            Player.GetLocal ().CFAGFDMCJHJ = false;
-            // An existing value of -59 for EGDBACJIHBK is left as is; any other value becomes 8.
-            if (Player.GetLocal ().EGDBACJIHBK != -59) {
-              Player.GetLocal ().EGDBACJIHBK = 8;
+            Player.GetLocal ().IsInAircraft = false;
+            // An existing value of -59 for ActionStatus is left as is; any other value becomes 8.
+            if (Player.GetLocal ().ActionStatus != -59) {
+              Player.GetLocal ().ActionStatus = 8;
             }
             Player.GetLocal ().KGCHPHEIOEH = -70;
           } else if (Level.FindPlayer (TargetId) != null) {
-            Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
-            if (Level.FindPlayer (TargetId).EGDBACJIHBK != 15) {
-              Level.FindPlayer (TargetId).EGDBACJIHBK = 3;
+            Level.FindPlayer (TargetId).IsInAircraft = false;
+            if (Level.FindPlayer (TargetId).ActionStatus != 15) {
+              Level.FindPlayer (TargetId).ActionStatus = 3;
             }
             Level.FindPlayer (TargetId).KGCHPHEIOEH = 60;
           }
@@ -152,22 +152,22 @@ public partial class Enemy {
         }
         if (StateTimer > -68 && Side == 0) {
           if (IsPlayerOwned) {
-            Player.GetLocal ().CFAGFDMCJHJ = false;
+            Player.GetLocal ().IsInAircraft = false;
           } else if (Level.FindPlayer (TargetId) != null) {
             Level.FindPlayer (TargetId).PosX = PosX;
             Level.FindPlayer (TargetId).PosY = PosY;
-            Level.FindPlayer (TargetId).CFAGFDMCJHJ = false;
+            Level.FindPlayer (TargetId).IsInAircraft = false;
           }
           CanShoot = true;
         }
       }
       if (IsPlayerOwned) {
         if (Side == 0) {
-          Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-          Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
+          Level.CameraTargetX = PosX - Level.CameraMarginX;
+          Level.CameraTargetY = PosY - Level.CameraMarginY;
         }
         if (Side == 0) {
-          Level.EHFDFNELBFC.GGGPJMMCAFL = true;
+          Level.WorldStatus.IsPlayerCarried = true;
         }
       }
       // Reaching PosY 96 ends the carry. A unit that is not the player is deleted from the level.
@@ -177,7 +177,7 @@ public partial class Enemy {
           Player.GIIJEODOBFK = true;
         }
         if (!IsPlayerOwned && Level.FindPlayer (TargetId) != null && Side == 0) {
-          Level.INNBLPFMHJH.DeleteItem (Level.FindPlayer (TargetId));
+          Level.PlayerList.DeleteItem (Level.FindPlayer (TargetId));
         }
         // A negative Stage returns the enemy to Pool at once. Otherwise it is parked at PosY 46
         // and RespawnTimer runs before EraseItem.

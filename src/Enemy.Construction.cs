@@ -151,26 +151,26 @@ public partial class Enemy
                     PosY += Speed;
                 }
             }
-            // For a player-owned Side 0 entity whose carried object has CFAGFDMCJHJ set, that
+            // For a player-owned Side 0 entity whose carried object has IsInAircraft set, that
             // object is pinned 127 above PosY. The Level offsets are recomputed relative to
             // CameraMarginX and CameraMarginY.
-            if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
+            if (IsPlayerOwned && Side == 0 && Player.GetLocal().IsInAircraft)
             {
                 Player.GetLocal().PosX = PosX;
                 Player.GetLocal().PosY = PosY - 127;
-                Player.GetLocal().EGDBACJIHBK = 4;
-                Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-                Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
-                Level.EHFDFNELBFC.GGGPJMMCAFL = true;
+                Player.GetLocal().ActionStatus = 4;
+                Level.CameraTargetX = PosX - Level.CameraMarginX;
+                Level.CameraTargetY = PosY - Level.CameraMarginY;
+                Level.WorldStatus.IsPlayerCarried = true;
             }
             // For a Side 1 entity that is not player-owned, the level entity found by TargetId is
             // pinned 101 above PosY. The lookup is repeated for each access, with the null check
             // made first.
-            if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
+            if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).IsInAircraft)
             {
                 Level.FindPlayer(TargetId).PosX = PosX;
                 Level.FindPlayer(TargetId).PosY = PosY - 101;
-                Level.FindPlayer(TargetId).EGDBACJIHBK = 4;
+                Level.FindPlayer(TargetId).ActionStatus = 4;
             }
             // Landing branch, entered only when the tile at the current position carries flag 5
             // and the distance test passes.
@@ -194,17 +194,17 @@ public partial class Enemy
                         IsRetreating = true;
                         IsMoving = false;
                     }
-                    // Side 0 releases the carried object by clearing its CFAGFDMCJHJ flag and sets
+                    // Side 0 releases the carried object by clearing its IsInAircraft flag and sets
                     // CanShoot.
                     if (Side == 0)
                     {
                         if (IsPlayerOwned)
                         {
-                            Player.GetLocal().CFAGFDMCJHJ = false;
+                            Player.GetLocal().IsInAircraft = false;
                         }
                         else if (Level.FindPlayer(TargetId) != null)
                         {
-                            Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
+                            Level.FindPlayer(TargetId).IsInAircraft = false;
                         }
                         CanShoot = true;
                     }
@@ -235,11 +235,11 @@ public partial class Enemy
                     {
                         if (IsPlayerOwned)
                         {
-                            Player.GetLocal().CFAGFDMCJHJ = false;
+                            Player.GetLocal().IsInAircraft = false;
                         }
                         else if (Level.FindPlayer(TargetId) != null)
                         {
-                            Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+                            Level.FindPlayer(TargetId).IsInAircraft = true;
                         }
                         CanShoot = false;
                     }
@@ -270,26 +270,26 @@ public partial class Enemy
                 {
                     SettingsMenu.GetInstance().OnSkipStep();
                 }
-                // While it waits, a Side 0 entity restores the carried object's CFAGFDMCJHJ flag
-                // and rewrites its EGDBACJIHBK and KGCHPHEIOEH values, unless EGDBACJIHBK already
+                // While it waits, a Side 0 entity restores the carried object's IsInAircraft flag
+                // and rewrites its ActionStatus and KGCHPHEIOEH values, unless ActionStatus already
                 // holds the checked value.
                 if (StateTimer > 0 && Side == 0)
                 {
                     if (IsPlayerOwned)
                     {
-                        Player.GetLocal().CFAGFDMCJHJ = true;
-                        if (Player.GetLocal().EGDBACJIHBK != -72)
+                        Player.GetLocal().IsInAircraft = true;
+                        if (Player.GetLocal().ActionStatus != -72)
                         {
-                            Player.GetLocal().EGDBACJIHBK = 1;
+                            Player.GetLocal().ActionStatus = 1;
                         }
                         Player.GetLocal().KGCHPHEIOEH = -95;
                     }
                     else if (Level.FindPlayer(TargetId) != null)
                     {
-                        Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
-                        if (Level.FindPlayer(TargetId).EGDBACJIHBK != 18)
+                        Level.FindPlayer(TargetId).IsInAircraft = true;
+                        if (Level.FindPlayer(TargetId).ActionStatus != 18)
                         {
-                            Level.FindPlayer(TargetId).EGDBACJIHBK = 0;
+                            Level.FindPlayer(TargetId).ActionStatus = 0;
                         }
                         Level.FindPlayer(TargetId).KGCHPHEIOEH = -87;
                     }
@@ -299,33 +299,33 @@ public partial class Enemy
                 {
                     if (IsPlayerOwned)
                     {
-                        Player.GetLocal().CFAGFDMCJHJ = true;
+                        Player.GetLocal().IsInAircraft = true;
                     }
                     else if (Level.FindPlayer(TargetId) != null)
                     {
                         Level.FindPlayer(TargetId).PosX = PosX;
                         Level.FindPlayer(TargetId).PosY = PosY;
-                        Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+                        Level.FindPlayer(TargetId).IsInAircraft = true;
                     }
                     CanShoot = true;
                 }
             }
             // A player-owned Side 0 entity keeps the Level offsets tracking its position
-            // throughout departure and clears EHFDFNELBFC.GGGPJMMCAFL.
+            // throughout departure and clears WorldStatus.IsPlayerCarried.
             if (IsPlayerOwned)
             {
                 if (Side == 0)
                 {
-                    Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-                    Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
+                    Level.CameraTargetX = PosX - Level.CameraMarginX;
+                    Level.CameraTargetY = PosY - Level.CameraMarginY;
                 }
                 if (Side == 0)
                 {
-                    Level.EHFDFNELBFC.GGGPJMMCAFL = false;
+                    Level.WorldStatus.IsPlayerCarried = false;
                 }
             }
             // Reaching PosY 24 or less ends the flight: a carried level entity is pulled through
-            // Level.INNBLPFMHJH, and the entity leaves Pool, by UnlinkItem when Stage is below 1
+            // Level.PlayerList, and the entity leaves Pool, by UnlinkItem when Stage is below 1
             // and otherwise after being parked at -75.
             if (PosY <= 24)
             {
@@ -336,7 +336,7 @@ public partial class Enemy
                 }
                 if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
                 {
-                    Level.INNBLPFMHJH.PullItem(Level.FindPlayer(TargetId));
+                    Level.PlayerList.PullItem(Level.FindPlayer(TargetId));
                 }
                 if (Stage < 1)
                 {

@@ -66,26 +66,26 @@ public partial class Enemy
 					PosY += Speed;
 				}
 			}
-			// While the player's CFAGFDMCJHJ is set, the player is carried 91 units above PosY.
-			// Level.GDDJBKOMHIE and BDEMEPNJGCH receive the enemy position as offsets from
+			// While the player's IsInAircraft is set, the player is carried 91 units above PosY.
+			// Level.CameraTargetX and CameraTargetY receive the enemy position as offsets from
 			// Level.CameraMarginX and CameraMarginY.
-			if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
+			if (IsPlayerOwned && Side == 0 && Player.GetLocal().IsInAircraft)
 			{
 				Player.GetLocal().PosX = PosX;
 				Player.GetLocal().PosY = PosY - 91;
-				Player.GetLocal().EGDBACJIHBK = 4;
-				Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-				Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
-				Level.EHFDFNELBFC.GGGPJMMCAFL = true;
+				Player.GetLocal().ActionStatus = 4;
+				Level.CameraTargetX = PosX - Level.CameraMarginX;
+				Level.CameraTargetY = PosY - Level.CameraMarginY;
+				Level.WorldStatus.IsPlayerCarried = true;
 			}
 			// The object is looked up by TargetId on every access. The null test comes first, and
 			// && short-circuits, so the later lookups in this condition are not dereferenced when
 			// it is missing.
-			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
+			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).IsInAircraft)
 			{
 				Level.FindPlayer(TargetId).PosX = PosX;
 				Level.FindPlayer(TargetId).PosY = PosY - 98;
-				Level.FindPlayer(TargetId).EGDBACJIHBK = 4;
+				Level.FindPlayer(TargetId).ActionStatus = 4;
 			}
 			// Landing test: PosY must be within 43 units of TargetY, and the tile under PosX, PosY
 			// must have flags 5.
@@ -116,11 +116,11 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.GetLocal().CFAGFDMCJHJ = false;
+							Player.GetLocal().IsInAircraft = false;
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+							Level.FindPlayer(TargetId).IsInAircraft = true;
 						}
 						CanShoot = false;
 					}
@@ -149,11 +149,11 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.GetLocal().CFAGFDMCJHJ = false;
+							Player.GetLocal().IsInAircraft = false;
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
+							Level.FindPlayer(TargetId).IsInAircraft = false;
 						}
 						CanShoot = false;
 					}
@@ -188,19 +188,19 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.GetLocal().CFAGFDMCJHJ = false;
-						if (Player.GetLocal().EGDBACJIHBK != -68)
+						Player.GetLocal().IsInAircraft = false;
+						if (Player.GetLocal().ActionStatus != -68)
 						{
-							Player.GetLocal().EGDBACJIHBK = 2;
+							Player.GetLocal().ActionStatus = 2;
 						}
 						Player.GetLocal().KGCHPHEIOEH = -121;
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
-						if (Level.FindPlayer(TargetId).EGDBACJIHBK != 29)
+						Level.FindPlayer(TargetId).IsInAircraft = true;
+						if (Level.FindPlayer(TargetId).ActionStatus != 29)
 						{
-							Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
+							Level.FindPlayer(TargetId).ActionStatus = 5;
 						}
 						Level.FindPlayer(TargetId).KGCHPHEIOEH = 23;
 					}
@@ -210,13 +210,13 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.GetLocal().CFAGFDMCJHJ = true;
+						Player.GetLocal().IsInAircraft = true;
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
 						Level.FindPlayer(TargetId).PosX = PosX;
 						Level.FindPlayer(TargetId).PosY = PosY;
-						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+						Level.FindPlayer(TargetId).IsInAircraft = true;
 					}
 					CanShoot = true;
 				}
@@ -227,16 +227,16 @@ public partial class Enemy
 			{
 				if (Side == 0)
 				{
-					Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-					Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
+					Level.CameraTargetX = PosX - Level.CameraMarginX;
+					Level.CameraTargetY = PosY - Level.CameraMarginY;
 				}
 				if (Side == 0)
 				{
-					Level.EHFDFNELBFC.GGGPJMMCAFL = true;
+					Level.WorldStatus.IsPlayerCarried = true;
 				}
 			}
 			// At PosY 23 or less the retreat ends. The player's flags change, or the level object
-			// goes to Level.INNBLPFMHJH.StrikeItem. Below Stage 3 the enemy is discarded;
+			// goes to Level.PlayerList.StrikeItem. Below Stage 3 the enemy is discarded;
 			// otherwise it parks at PosY 110 and goes to Pool.EraseItem once RespawnTimer passes
 			// -116.
 			if (PosY <= 23)
@@ -248,7 +248,7 @@ public partial class Enemy
 				}
 				if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
 				{
-					Level.INNBLPFMHJH.StrikeItem(Level.FindPlayer(TargetId));
+					Level.PlayerList.StrikeItem(Level.FindPlayer(TargetId));
 				}
 				if (Stage < 3)
 				{
@@ -423,20 +423,20 @@ public partial class Enemy
 					PosY += Speed;
 				}
 			}
-			if (IsPlayerOwned && Side == 1 && Player.GetLocal().CFAGFDMCJHJ)
+			if (IsPlayerOwned && Side == 1 && Player.GetLocal().IsInAircraft)
 			{
 				Player.GetLocal().PosX = PosX;
 				Player.GetLocal().PosY = PosY - -9;
-				Player.GetLocal().EGDBACJIHBK = 6;
-				Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-				Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
-				Level.EHFDFNELBFC.GGGPJMMCAFL = false;
+				Player.GetLocal().ActionStatus = 6;
+				Level.CameraTargetX = PosX - Level.CameraMarginX;
+				Level.CameraTargetY = PosY - Level.CameraMarginY;
+				Level.WorldStatus.IsPlayerCarried = false;
 			}
-			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
+			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).IsInAircraft)
 			{
 				Level.FindPlayer(TargetId).PosX = PosX;
 				Level.FindPlayer(TargetId).PosY = PosY - 7;
-				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
+				Level.FindPlayer(TargetId).ActionStatus = 5;
 			}
 			if (MathTables.AbsoluteValue(PosY - TargetY) < 109 && TileMapRenderer.HasTileFlagsSafe(PosX, PosY, 5))
 			{
@@ -463,11 +463,11 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.GetLocal().CFAGFDMCJHJ = false;
+							Player.GetLocal().IsInAircraft = false;
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+							Level.FindPlayer(TargetId).IsInAircraft = true;
 						}
 						CanShoot = true;
 					}
@@ -493,11 +493,11 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.GetLocal().CFAGFDMCJHJ = true;
+							Player.GetLocal().IsInAircraft = true;
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+							Level.FindPlayer(TargetId).IsInAircraft = true;
 						}
 						CanShoot = true;
 					}
@@ -530,19 +530,19 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.GetLocal().CFAGFDMCJHJ = false;
-						if (Player.GetLocal().EGDBACJIHBK != -95)
+						Player.GetLocal().IsInAircraft = false;
+						if (Player.GetLocal().ActionStatus != -95)
 						{
-							Player.GetLocal().EGDBACJIHBK = 7;
+							Player.GetLocal().ActionStatus = 7;
 						}
 						Player.GetLocal().KGCHPHEIOEH = 103;
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
-						if (Level.FindPlayer(TargetId).EGDBACJIHBK != -58)
+						Level.FindPlayer(TargetId).IsInAircraft = true;
+						if (Level.FindPlayer(TargetId).ActionStatus != -58)
 						{
-							Level.FindPlayer(TargetId).EGDBACJIHBK = 2;
+							Level.FindPlayer(TargetId).ActionStatus = 2;
 						}
 						Level.FindPlayer(TargetId).KGCHPHEIOEH = -1;
 					}
@@ -552,13 +552,13 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.GetLocal().CFAGFDMCJHJ = false;
+						Player.GetLocal().IsInAircraft = false;
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
 						Level.FindPlayer(TargetId).PosX = PosX;
 						Level.FindPlayer(TargetId).PosY = PosY;
-						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+						Level.FindPlayer(TargetId).IsInAircraft = true;
 					}
 					CanShoot = false;
 				}
@@ -567,12 +567,12 @@ public partial class Enemy
 			{
 				if (Side == 0)
 				{
-					Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-					Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
+					Level.CameraTargetX = PosX - Level.CameraMarginX;
+					Level.CameraTargetY = PosY - Level.CameraMarginY;
 				}
 				if (Side == 1)
 				{
-					Level.EHFDFNELBFC.GGGPJMMCAFL = false;
+					Level.WorldStatus.IsPlayerCarried = false;
 				}
 			}
 			// The exit threshold here is PosY 50, and a parked elite waits at PosY 22.
@@ -585,7 +585,7 @@ public partial class Enemy
 				}
 				if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
 				{
-					Level.INNBLPFMHJH.DeleteItem(Level.FindPlayer(TargetId));
+					Level.PlayerList.DeleteItem(Level.FindPlayer(TargetId));
 				}
 				if (Stage < 5)
 				{

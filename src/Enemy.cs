@@ -171,22 +171,22 @@ public partial class Enemy
 			}
 			// Carries the player 70 units above the object and stores the object's offset from
 			// Level.CameraMarginX and Level.CameraMarginY.
-			if (IsPlayerOwned && Side == 1 && Player.GetLocal().CFAGFDMCJHJ)
+			if (IsPlayerOwned && Side == 1 && Player.GetLocal().IsInAircraft)
 			{
 				Player.GetLocal().PosX = PosX;
 				Player.GetLocal().PosY = PosY - 70;
-				Player.GetLocal().EGDBACJIHBK = 7;
-				Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-				Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
-				Level.EHFDFNELBFC.GGGPJMMCAFL = true;
+				Player.GetLocal().ActionStatus = 7;
+				Level.CameraTargetX = PosX - Level.CameraMarginX;
+				Level.CameraTargetY = PosY - Level.CameraMarginY;
+				Level.WorldStatus.IsPlayerCarried = true;
 			}
 			// The null test comes first so the && short-circuits before the lookup result is
 			// dereferenced; the lookup is repeated on every access.
-			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 0 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
+			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 0 && Level.FindPlayer(TargetId).IsInAircraft)
 			{
 				Level.FindPlayer(TargetId).PosX = PosX;
 				Level.FindPlayer(TargetId).PosY = PosY - 109;
-				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
+				Level.FindPlayer(TargetId).ActionStatus = 5;
 			}
 			if (MathTables.AbsoluteValue(PosY - TargetY) < 39 && TileMapRenderer.HasTileFlags(PosX, PosY, 4))
 			{
@@ -212,11 +212,11 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.GetLocal().CFAGFDMCJHJ = true;
+							Player.GetLocal().IsInAircraft = true;
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+							Level.FindPlayer(TargetId).IsInAircraft = true;
 						}
 						CanShoot = false;
 					}
@@ -243,11 +243,11 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.GetLocal().CFAGFDMCJHJ = true;
+							Player.GetLocal().IsInAircraft = true;
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
+							Level.FindPlayer(TargetId).IsInAircraft = false;
 						}
 						CanShoot = true;
 					}
@@ -280,19 +280,19 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.GetLocal().CFAGFDMCJHJ = true;
-						if (Player.GetLocal().EGDBACJIHBK != -91)
+						Player.GetLocal().IsInAircraft = true;
+						if (Player.GetLocal().ActionStatus != -91)
 						{
-							Player.GetLocal().EGDBACJIHBK = 1;
+							Player.GetLocal().ActionStatus = 1;
 						}
 						Player.GetLocal().KGCHPHEIOEH = -125;
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
-						if (Level.FindPlayer(TargetId).EGDBACJIHBK != 61)
+						Level.FindPlayer(TargetId).IsInAircraft = true;
+						if (Level.FindPlayer(TargetId).ActionStatus != 61)
 						{
-							Level.FindPlayer(TargetId).EGDBACJIHBK = 7;
+							Level.FindPlayer(TargetId).ActionStatus = 7;
 						}
 						Level.FindPlayer(TargetId).KGCHPHEIOEH = 29;
 					}
@@ -302,13 +302,13 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.GetLocal().CFAGFDMCJHJ = true;
+						Player.GetLocal().IsInAircraft = true;
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
 						Level.FindPlayer(TargetId).PosX = PosX;
 						Level.FindPlayer(TargetId).PosY = PosY;
-						Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
+						Level.FindPlayer(TargetId).IsInAircraft = false;
 					}
 					CanShoot = false;
 				}
@@ -318,16 +318,16 @@ public partial class Enemy
 			{
 				if (Side == 0)
 				{
-					Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-					Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
+					Level.CameraTargetX = PosX - Level.CameraMarginX;
+					Level.CameraTargetY = PosY - Level.CameraMarginY;
 				}
 				if (Side == 0)
 				{
-					Level.EHFDFNELBFC.GGGPJMMCAFL = true;
+					Level.WorldStatus.IsPlayerCarried = true;
 				}
 			}
 			// Release: clears the player flags or unlinks the carried object from
-			// Level.INNBLPFMHJH. Early stages then leave the pool via ExtractItem. Later stages
+			// Level.PlayerList. Early stages then leave the pool via ExtractItem. Later stages
 			// park at -22, and from RespawnTimer 0 take 13 ticks before TakeOutItem.
 			if (PosY <= 45)
 			{
@@ -338,7 +338,7 @@ public partial class Enemy
 				}
 				if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
 				{
-					Level.INNBLPFMHJH.UnlinkItem(Level.FindPlayer(TargetId));
+					Level.PlayerList.UnlinkItem(Level.FindPlayer(TargetId));
 				}
 				if (Stage < 6)
 				{
@@ -422,20 +422,20 @@ public partial class Enemy
 				}
 			}
 			// Here the player sits 106 units below the object (PosY minus -106).
-			if (IsPlayerOwned && Side == 0 && Player.GetLocal().CFAGFDMCJHJ)
+			if (IsPlayerOwned && Side == 0 && Player.GetLocal().IsInAircraft)
 			{
 				Player.GetLocal().PosX = PosX;
 				Player.GetLocal().PosY = PosY - -106;
-				Player.GetLocal().EGDBACJIHBK = 1;
-				Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-				Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
-				Level.EHFDFNELBFC.GGGPJMMCAFL = false;
+				Player.GetLocal().ActionStatus = 1;
+				Level.CameraTargetX = PosX - Level.CameraMarginX;
+				Level.CameraTargetY = PosY - Level.CameraMarginY;
+				Level.WorldStatus.IsPlayerCarried = false;
 			}
-			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).CFAGFDMCJHJ)
+			if (Level.FindPlayer(TargetId) != null && !IsPlayerOwned && Side == 1 && Level.FindPlayer(TargetId).IsInAircraft)
 			{
 				Level.FindPlayer(TargetId).PosX = PosX;
 				Level.FindPlayer(TargetId).PosY = PosY - 83;
-				Level.FindPlayer(TargetId).EGDBACJIHBK = 5;
+				Level.FindPlayer(TargetId).ActionStatus = 5;
 			}
 			if (MathTables.AbsoluteMagnitude(PosY - TargetY) < -29 && TileMapRenderer.HasTileFlags(PosX, PosY, 1))
 			{
@@ -459,11 +459,11 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.GetLocal().CFAGFDMCJHJ = false;
+							Player.GetLocal().IsInAircraft = false;
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
+							Level.FindPlayer(TargetId).IsInAircraft = false;
 						}
 						CanShoot = false;
 					}
@@ -489,11 +489,11 @@ public partial class Enemy
 					{
 						if (IsPlayerOwned)
 						{
-							Player.GetLocal().CFAGFDMCJHJ = false;
+							Player.GetLocal().IsInAircraft = false;
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
+							Level.FindPlayer(TargetId).IsInAircraft = false;
 						}
 						CanShoot = false;
 					}
@@ -523,19 +523,19 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.GetLocal().CFAGFDMCJHJ = true;
-						if (Player.GetLocal().EGDBACJIHBK != -127)
+						Player.GetLocal().IsInAircraft = true;
+						if (Player.GetLocal().ActionStatus != -127)
 						{
-							Player.GetLocal().EGDBACJIHBK = 5;
+							Player.GetLocal().ActionStatus = 5;
 						}
 						Player.GetLocal().KGCHPHEIOEH = -9;
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
-						Level.FindPlayer(TargetId).CFAGFDMCJHJ = false;
-						if (Level.FindPlayer(TargetId).EGDBACJIHBK != 110)
+						Level.FindPlayer(TargetId).IsInAircraft = false;
+						if (Level.FindPlayer(TargetId).ActionStatus != 110)
 						{
-							Level.FindPlayer(TargetId).EGDBACJIHBK = 6;
+							Level.FindPlayer(TargetId).ActionStatus = 6;
 						}
 						Level.FindPlayer(TargetId).KGCHPHEIOEH = 49;
 					}
@@ -545,13 +545,13 @@ public partial class Enemy
 				{
 					if (IsPlayerOwned)
 					{
-						Player.GetLocal().CFAGFDMCJHJ = true;
+						Player.GetLocal().IsInAircraft = true;
 					}
 					else if (Level.FindPlayer(TargetId) != null)
 					{
 						Level.FindPlayer(TargetId).PosX = PosX;
 						Level.FindPlayer(TargetId).PosY = PosY;
-						Level.FindPlayer(TargetId).CFAGFDMCJHJ = true;
+						Level.FindPlayer(TargetId).IsInAircraft = true;
 					}
 					CanShoot = false;
 				}
@@ -560,12 +560,12 @@ public partial class Enemy
 			{
 				if (Side == 0)
 				{
-					Level.GDDJBKOMHIE = PosX - Level.CameraMarginX;
-					Level.BDEMEPNJGCH = PosY - Level.CameraMarginY;
+					Level.CameraTargetX = PosX - Level.CameraMarginX;
+					Level.CameraTargetY = PosY - Level.CameraMarginY;
 				}
 				if (Side == 1)
 				{
-					Level.EHFDFNELBFC.GGGPJMMCAFL = false;
+					Level.WorldStatus.IsPlayerCarried = false;
 				}
 			}
 			// Release threshold for this variant. Stage below 8 leaves via RemoveItem; otherwise
@@ -579,7 +579,7 @@ public partial class Enemy
 				}
 				if (!IsPlayerOwned && Level.FindPlayer(TargetId) != null && Side == 0)
 				{
-					Level.INNBLPFMHJH.TakeOutItem(Level.FindPlayer(TargetId));
+					Level.PlayerList.TakeOutItem(Level.FindPlayer(TargetId));
 				}
 				if (Stage < 8)
 				{

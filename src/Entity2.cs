@@ -1,17 +1,17 @@
 /*
  * An entity of the SceneLayers lists: the layer passes update it (IAFFHMGCEJI, LNIKKLJLFBL,
  * AHKANEKHIBF) and paint it (KIFAFNNINJI, DFPBBCIADPH, DGLCCCDLCLG), and drop it once its
- * MOACHDELBBF (removed) flag is set. The hooks do nothing here; an entity that moves or draws
- * overrides them. EPMEIGPCIBA holds the tile sizes of the image registry TileGrid reads
- * ({ width, height, tile count } per index); nothing registers images, so HCMPPFGKJEG finds none.
+ * MarkedForRemoval (removed) flag is set. The hooks do nothing here; an entity that moves or draws
+ * overrides them. ImageTileSizes holds the tile sizes of the image registry TileGrid reads
+ * ({ width, height, tile count } per index); nothing registers images, so GetRegistryImage finds none.
  */
 public class Entity2
 {
-	public bool MOACHDELBBF;
+	public bool MarkedForRemoval;
 
-	public static int[][] EPMEIGPCIBA = new int[0][];
+	public static int[][] ImageTileSizes = new int[0][];
 
-	public static PixelImage HCMPPFGKJEG(int index)
+	public static PixelImage GetRegistryImage(int index)
 	{
 		return null;
 	}

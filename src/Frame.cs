@@ -366,7 +366,7 @@ public  SignedByteReader GetHeaderField(){return reader;}
 
 public  SignedByteReader GetHeaderKind(){return reader;}
 
-public  SignedByteReader CBPFKJKACDL(){return reader;}
+public  SignedByteReader GetReader(){return reader;}
 
 /// <summary>
 /// Like every payload accessor, this returns the shared writer. On an incoming frame that writer is

@@ -13,7 +13,7 @@ public class GameClient
 {
 	/// <summary>
 	/// Construction runs the full InitializeServicesZeta setup, so creating a GameClient
-	/// immediately overwrites Instance and Session and replaces GameState.PCKPPCEPEPN.
+	/// immediately overwrites Instance and Session and replaces GameState.ShownScreen.
 	/// </summary>
 	public GameClient()
 	{
@@ -21,9 +21,9 @@ public class GameClient
 	}
 
 	/// <summary>
-	/// Order matters here: Session must hold the new GameState before NFMCCEGDBFB is called on it,
+	/// Order matters here: Session must hold the new GameState before InitCanvas is called on it,
 	/// and the static LoadingScreen steps run before a new LoadingScreen is stored in
-	/// GameState.PCKPPCEPEPN. Calling this again replaces the router, Session and loading screen
+	/// GameState.ShownScreen. Calling this again replaces the router, Session and loading screen
 	/// with new objects.
 	/// </summary>
 	public void InitializeCoreServices()
@@ -35,10 +35,10 @@ public class GameClient
 		GameClient2.ReportErrors = false;
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
-		GameClient.Session.NFMCCEGDBFB();
+		GameClient.Session.InitCanvas();
 		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
-		GameState.PCKPPCEPEPN = new LoadingScreen();
+		GameState.ShownScreen = new LoadingScreen();
 	}
 
 	/// <summary>
@@ -54,15 +54,15 @@ public class GameClient
 		GameClient2.ReportErrors = false;
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
-		GameClient.Session.NFMCCEGDBFB();
+		GameClient.Session.InitCanvas();
 		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
-		GameState.PCKPPCEPEPN = new LoadingScreen();
+		GameState.ShownScreen = new LoadingScreen();
 	}
 
 	/// <summary>
 	/// One of only two variants that turn GameClient2.ReportErrors on. It also prepares the session
-	/// with GMCANJDPPOB instead of NFMCCEGDBFB.
+	/// with PrepareCanvas instead of InitCanvas.
 	/// </summary>
 	public void InitializeServicesWithFlag()
 	{
@@ -73,10 +73,10 @@ public class GameClient
 		GameClient2.ReportErrors = true;
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
-		GameClient.Session.GMCANJDPPOB();
+		GameClient.Session.PrepareCanvas();
 		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
-		GameState.PCKPPCEPEPN = new LoadingScreen();
+		GameState.ShownScreen = new LoadingScreen();
 	}
 
 	/// <summary>
@@ -92,10 +92,10 @@ public class GameClient
 		GameClient2.ReportErrors = false;
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
-		GameClient.Session.NFMCCEGDBFB();
+		GameClient.Session.InitCanvas();
 		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
-		GameState.PCKPPCEPEPN = new LoadingScreen();
+		GameState.ShownScreen = new LoadingScreen();
 	}
 
 	public void InitializeServicesDelta()
@@ -107,10 +107,10 @@ public class GameClient
 		GameClient2.ReportErrors = false;
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
-		GameClient.Session.GMCANJDPPOB();
+		GameClient.Session.PrepareCanvas();
 		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
-		GameState.PCKPPCEPEPN = new LoadingScreen();
+		GameState.ShownScreen = new LoadingScreen();
 	}
 
 	/// <summary>
@@ -126,10 +126,10 @@ public class GameClient
 		GameClient2.ReportErrors = true;
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
-		GameClient.Session.GMCANJDPPOB();
+		GameClient.Session.PrepareCanvas();
 		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
-		GameState.PCKPPCEPEPN = new LoadingScreen();
+		GameState.ShownScreen = new LoadingScreen();
 	}
 
 	public void InitializeServicesTheta()
@@ -141,10 +141,10 @@ public class GameClient
 		GameClient2.ReportErrors = false;
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
-		GameClient.Session.GMCANJDPPOB();
+		GameClient.Session.PrepareCanvas();
 		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
-		GameState.PCKPPCEPEPN = new LoadingScreen();
+		GameState.ShownScreen = new LoadingScreen();
 	}
 
 	public void InitializeServicesEta()
@@ -156,15 +156,15 @@ public class GameClient
 		GameClient2.ReportErrors = false;
 		GameClient.Instance = this;
 		GameClient.Session = new GameState();
-		GameClient.Session.GMCANJDPPOB();
+		GameClient.Session.PrepareCanvas();
 		LoadingScreen.SetLogoPrompt();
 		LoadingScreen.ResetTickCount();
-		GameState.PCKPPCEPEPN = new LoadingScreen();
+		GameState.ShownScreen = new LoadingScreen();
 	}
 
 	/// <summary>
 	/// When Main.typeClient is 6, only GameHelper.ReservedNine runs and nothing else changes. For
-	/// any other value, for example 3, GMOKFPEHOGK is cleared, memory is released and
+	/// any other value, for example 3, QuitOnPause is cleared, memory is released and
 	/// CloseApplication ends through Main.exit.
 	/// </summary>
 	public void HandleClientSixExit()
@@ -174,7 +174,7 @@ public class GameClient
 			GameHelper.ReservedNine();
 			return;
 		}
-		GameState.GMOKFPEHOGK = false;
+		GameState.QuitOnPause = false;
 		GameHelper.ReleaseMemory();
 		this.CloseApplication();
 	}
@@ -190,7 +190,7 @@ public class GameClient
 			GameHelper.ReservedNine();
 			return;
 		}
-		GameState.GMOKFPEHOGK = true;
+		GameState.QuitOnPause = true;
 		GameHelper.ReleaseMemory();
 		this.QuitFromPanel();
 	}
@@ -202,7 +202,7 @@ public class GameClient
 			GameHelper.ReservedNine();
 			return;
 		}
-		GameState.GMOKFPEHOGK = true;
+		GameState.QuitOnPause = true;
 		GameHelper.ReleaseMemory();
 		this.QuitFromPanel();
 	}
@@ -218,7 +218,7 @@ public class GameClient
 			GameHelper.ReservedNine();
 			return;
 		}
-		GameState.GMOKFPEHOGK = true;
+		GameState.QuitOnPause = true;
 		GameHelper.ReleaseMemory();
 		this.ShowMainPanelBeta();
 	}
@@ -301,7 +301,7 @@ public class GameClient
 			GameHelper.ReservedNineteen();
 			return;
 		}
-		GameState.GMOKFPEHOGK = false;
+		GameState.QuitOnPause = false;
 		GameHelper.ReleaseMemory();
 		this.ShowMainPanelBeta();
 	}
@@ -313,7 +313,7 @@ public class GameClient
 			GameHelper.ReservedNine();
 			return;
 		}
-		GameState.GMOKFPEHOGK = true;
+		GameState.QuitOnPause = true;
 		GameHelper.ReleaseMemory();
 		this.ShowMainScreen();
 	}
@@ -329,7 +329,7 @@ public class GameClient
 			GameHelper.ReservedTwenty();
 			return;
 		}
-		GameState.GMOKFPEHOGK = true;
+		GameState.QuitOnPause = true;
 		GameHelper.ReleaseMemory();
 		this.RetryMainDefault();
 	}
@@ -345,7 +345,7 @@ public class GameClient
 			GameHelper.ReservedNineteen();
 			return;
 		}
-		GameState.GMOKFPEHOGK = false;
+		GameState.QuitOnPause = false;
 		GameHelper.ReleaseMemory();
 		this.InvokeMainDefault();
 	}
@@ -509,7 +509,7 @@ public class GameClient
 			GameHelper.ReservedNine();
 			return;
 		}
-		GameState.GMOKFPEHOGK = true;
+		GameState.QuitOnPause = true;
 		GameHelper.ReleaseMemory();
 		this.QuitFromMenu();
 	}
@@ -525,7 +525,7 @@ public class GameClient
 			GameHelper.ReservedTwenty();
 			return;
 		}
-		GameState.GMOKFPEHOGK = true;
+		GameState.QuitOnPause = true;
 		GameHelper.ReleaseMemory();
 		this.QuitFromHelp();
 	}

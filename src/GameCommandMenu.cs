@@ -1,13 +1,13 @@
 /// <summary>
 /// The game's UI strings, one set of English labels, and the language switch: the server list
-/// gives each server a language index, and JBAELFNAHMA makes it CurrentMenuIndex, which the login
+/// gives each server a language index, and SetLanguageIndex makes it CurrentMenuIndex, which the login
 /// screens read to choose the account field hints.
 /// </summary>
 public static class GameCommandMenu
 {
 	public static sbyte CurrentMenuIndex;
 
-	public static void JBAELFNAHMA(sbyte index)
+	public static void SetLanguageIndex(sbyte index)
 	{
 		CurrentMenuIndex = index;
 	}
@@ -24,9 +24,9 @@ public static class GameCommandMenu
 	public static string NoText = "No";
 	public static string TextYes = "Yes";
 	public static string TextNo = "No";
-	public static string BPPNIDAILOE = "Yes";
-	public static string IBIMCLKAMIE = "Yes";
-	public static string IKIGBEAGNPI = "No";
+	public static string YesButtonLabel = "Yes";
+	public static string LoginConfirmYesLabel = "Yes";
+	public static string NoButtonLabel = "No";
 	public static string TextConfirmYes = "Yes";
 	public static string TextConfirmNo = "No";
 	public static string ConfirmLabel = "OK";
@@ -42,18 +42,18 @@ public static class GameCommandMenu
 	public static string AgreeText = "Agree";
 	public static string ExitText = "Exit";
 	public static string TextExit = "Exit";
-	public static string CKHKKEKGLOO = "Exit";
+	public static string ExitMenuLabel = "Exit";
 	public static string SelectLabel = "Select";
 	public static string SelectText = "Select";
 	public static string TextSelect = "Select";
-	public static string NJLJMJNJGJD = "Select";
+	public static string SelectButtonLabel = "Select";
 	public static string DirectLabel = "Direct";
 	public static string TitleText = "Select";
-	public static string EDNHGHLOMDF = "Clear";
-	public static string NCADBGABFNM = "Clear";
-	public static string PAHHPOBBIIF = "Send";
+	public static string DismissLabel = "Clear";
+	public static string ClearLabel = "Clear";
+	public static string SendLabel = "Send";
 	public static string MCKNKFLMFPB = "OK";
-	public static string EGOAIFEPFFP = "Skip";
+	public static string SkipLabel = "Skip";
 	public static string MenuLabel = "Menu";
 	public static string ShopLabel = "Shop";
 	public static string Details = "Details";
@@ -65,14 +65,14 @@ public static class GameCommandMenu
 	// Language / login
 	public static string LoginText = "Log in";
 	public static string TextRegister = "Register";
-	public static string OJOOHCCIDMK = "Register";
+	public static string RegisterMenuLabel = "Register";
 	public static string PlayNowLabel = "Play now";
-	public static string MBMKAGCECKM = "Play now";
+	public static string PlayNowMenuLabel = "Play now";
 	public static string TextEnterGame = "Play now";
 	public static string TextChangeServer = "Change server";
-	public static string CJOICMLFOKB = "Accounts";
+	public static string AccountsMenuLabel = "Accounts";
 	public static string TextSecondaryButton = "Accounts";
-	public static string PKBINMFHIEB = "Website";
+	public static string WebsiteMenuLabel = "Website";
 	public static string TextAbout = "About";
 	public static string TextSettings = "Settings";
 	public static string TextSlot13 = "Low graphics";
@@ -90,15 +90,15 @@ public static class GameCommandMenu
 	public static string TextDefaultButton = "Menu";
 	public static string TextPrimaryButton = "OK";
 	public static string TextPlay = "Play";
-	public static string HBPMAHJKLOL = "Play";
+	public static string PlayButtonText = "Play";
 	public static string FirstOptionText = "Play";
 	public static string TextOptions = "Options";
 	public static string OptionText = "Options";
 	public static string LastOptionText = "Options";
-	public static string KDEADAPODMF = "Options";
+	public static string OptionsButtonText = "Options";
 	public static string AccountLabel = "Account";
 	public static string UserLabel = "Account";
-	public static string IMHIAOPFJIH = "Account";
+	public static string AccountFieldCaption = "Account";
 	public static string AccountHintSuffix = "Email";
 	public static string TextAccountLabel = "Email";
 	public static string TextAccountPrefix = "Phone";
@@ -106,72 +106,72 @@ public static class GameCommandMenu
 	public static string PhoneLabel = "Phone";
 	public static string TextEmail = "Email";
 	public static string TextPhone = "Phone";
-	public static string JFHBJPPIGCB = "Email";
-	public static string NPLIIHELMJO = "Phone";
+	public static string EmailHintText = "Email";
+	public static string PhoneHintText = "Phone";
 	public static string ColorOn = "Phone";
 	public static string ColorOff = "Email";
 	public static string PasswordLabel = "Password";
 	public static string PassLabel = "Password";
 	public static string TextPassword = "Password";
 	public static string TextPasswordLabel = "Password";
-	public static string LHMIEKIKOCD = "Password";
-	public static string ALNGLBDAGHK = "Password";
+	public static string PasswordFieldCaption = "Password";
+	public static string PasswordHintText = "Password";
 	public static string LoginRequestText = "Password";
 	public static string LoginPrompt = "Log in with\n";
 	public static string ConfirmLoginPrefix = "Log in with\n";
 	public static string TextConfirmAccount = "Log in with\n";
-	public static string KMHCFMKEFLK = "Log in with\n";
+	public static string LoginWithPrefix = "Log in with\n";
 	public static string EnterUsername = "Please enter your account.";
 	public static string UserNameEmpty = "Please enter your account.";
 	public static string EnterAccountText = "Please enter your account.";
 	public static string TextEnterAccount = "Please enter your account.";
-	public static string GNIOJIBPGLE = "Please enter your account.";
+	public static string AccountRequiredMessage = "Please enter your account.";
 	public static string EnterPassword = "Please enter your password.";
 	public static string EnterPasswordText = "Please enter your password.";
 	public static string PasswordEmpty = "Please enter your password.";
 	public static string TextEnterPassword = "Please enter your password.";
-	public static string JCGEDJFPOPL = "Please enter your password.";
+	public static string PasswordRequiredMessage = "Please enter your password.";
 	public static string InvalidUsername = "Account name is too short.";
 	public static string UserNameTooShort = "Account name is too short.";
 	public static string AccountTooShortText = "Account name is too short.";
 	public static string TextAccountTooShort = "Account name is too short.";
-	public static string AABDEEAOHGM = "Account name is too short.";
+	public static string AccountTooShortMessage = "Account name is too short.";
 	public static string ErrorText = "Invalid email address.";
 	public static string InvalidEmail = "Invalid email address.";
 	public static string InvalidEmailText = "Invalid email address.";
 	public static string TextInvalidEmail = "Invalid email address.";
-	public static string DHMDIKGKCEK = "Invalid email address.";
+	public static string InvalidEmailMessage = "Invalid email address.";
 	public static string InvalidNumber = "Invalid phone number.";
 	public static string InvalidPhone = "Invalid phone number.";
 	public static string InvalidPhoneText = "Invalid phone number.";
 	public static string TextInvalidPhone = "Invalid phone number.";
-	public static string EKEGCNPJAHD = "Invalid phone number.";
+	public static string InvalidPhoneMessage = "Invalid phone number.";
 	public static string TextSlot41 = "Leave the current account?";
 	public static string SavedText = "Saved.";
 	public static string TextSettingSaved = "Setting saved.";
 	public static string TextFeatureInfo = "Not available yet.";
 	public static string ServerBusyText = "The server is busy. Please try again later.";
 	public static string TextConnecting = "Connecting...";
-	public static string MPCKDOELKPJ = "Connecting...";
+	public static string ConnectingMessage = "Connecting...";
 	public static string TextLoggingIn = "Logging in...";
-	public static string NGNMIFNHPLI = "Logging in...";
+	public static string LoggingInMessage = "Logging in...";
 	public static string PleaseWaitText = "Please wait...";
 	public static string TextPleaseWait = "Please wait...";
-	public static string DEMPKMDLJNK = "Please wait...";
+	public static string PleaseWaitMessage = "Please wait...";
 	public static string DefaultStatusText = "Please wait...";
 	public static string PendingMessage = "Please wait...";
 	public static string TextSlot12 = "Cannot connect to the server";
 	public static string TextRetry = "Try again?";
-	public static string CKGCGIKLAJK = "Connection lost.";
+	public static string ConnectionLostMessage = "Connection lost.";
 	public static string TextNotice = "Notice";
 	public static string TextSlot51 = "Are you sure?";
 	public static string TextSlot45 = "Are you sure?";
 	public static string LoginTitle = "Restart the game to apply the change.";
 	public static string GraphicsChangedText = "Restart the game to apply the change.";
-	public static string LFIFJMOFBMN = "Restart the game to apply the change.";
+	public static string RestartToApplyMessage = "Restart the game to apply the change.";
 	public static string TextRestartRequired = "Restart the game to apply the change.";
 	public static string TextSlot47 = "Loading...";
-	public static string BFJBEIEBODO = "Loading ";
+	public static string LoadingPrefix = "Loading ";
 	public static string ProgressText = "Progress";
 	public static string TextSlot48 = "Menu";
 	public static string TextSlot49 = "Menu";
@@ -195,14 +195,14 @@ public static class GameCommandMenu
 	public static string ServerChatOptionText = "Hide server chat";
 	public static string TextSlot18 = "Analog control";
 	public static string TextSlot19 = "Analog control";
-	public static string PGMEKEEPECM = "Sound: off";
-	public static string PJAHNJIOGLB = "Sound: on";
-	public static string JAKPOLBADDB = "Music: off";
-	public static string DCMPJMGAKFL = "Music: on";
-	public static string LIBGNFGAKMB = "Controls";
+	public static string SoundOffText = "Sound: off";
+	public static string SoundOnText = "Sound: on";
+	public static string MusicOffText = "Music: off";
+	public static string MusicOnText = "Music: on";
+	public static string ControlsOptionText = "Controls";
 	public static string TextSlot20 = "Graphics";
-	public static string EABNMLIJIIE = "Size: normal";
-	public static string JCOFLKOLEMD = "Size: large";
+	public static string NormalSizeText = "Size: normal";
+	public static string LargeSizeText = "Size: large";
 	public static string ItemText01 = "Map";
 	public static string ItemText02 = "Radar";
 	public static string ItemText03 = "Stats";
@@ -218,20 +218,20 @@ public static class GameCommandMenu
 	public static string VersionItemText = "Version";
 	public static string BagLabel = "Bag";
 	public static string BoxLabel = "Box";
-	public static string BLENDFNEKPN = "Map";
-	public static string KBAHEMGGIIG = "Radar";
-	public static string AOLNGCFKLMF = "Stats";
-	public static string DGOJABLDDPI = "Bag";
-	public static string PIABMGLNNLM = "Chat";
+	public static string MenuMapText = "Map";
+	public static string MenuRadarText = "Radar";
+	public static string MenuStatsText = "Stats";
+	public static string MenuBagText = "Bag";
+	public static string MenuChatText = "Chat";
 	public static string TextSlot21 = "Members";
 	public static string TextMenuItem2 = "Requests";
 	public static string TextMenuItem3 = "Search";
 	public static string TextMenuItem4 = "Messages";
 	public static string TextSlot39 = "Ranking";
 	public static string TextSlot04 = "Events";
-	public static string KGOEGBICLBM = "Requests";
-	public static string OBDDPNCCGAH = "Search";
-	public static string CMKAKDFDMKH = "Messages";
+	public static string MenuRequestsText = "Requests";
+	public static string MenuSearchText = "Search";
+	public static string MenuMessagesText = "Messages";
 	public static string TextSlot03 = "Back";
 
 	// Chat and input dialogs
@@ -242,7 +242,7 @@ public static class GameCommandMenu
 	public static string ChatLabel = "Chat";
 	public static string ChatPlayerLabel = "Chat";
 	public static string TextChatTitle = "Private chat";
-	public static string DMLHMKEOOIO = "Private chat";
+	public static string PrivateChatTitle = "Private chat";
 	public static string TextChatWith = "Chat with";
 	public static string InputTitle = "Clan name";
 	public static string InputHint = "Enter a clan name";
@@ -256,20 +256,20 @@ public static class GameCommandMenu
 	// leads to it: the clan's message board (ShowNameDialog), a new clan (ShowConfirmDialog2), a
 	// world chat line (the menu's chat row), a player search (ShowConfirmDialog3), the clan notice
 	// (OpenInputDialog).
-	public static string PHHDPMFFEON = "Clan message";
-	public static string BMGCMMGNIHK = "Clan name";
-	public static string NDNNIOKIGEK = "Chat";
-	public static string KGLIOBFNGDB = "Player name";
-	public static string HMIAFDIEJKA = "Please enter a name.";
-	public static string LENBBAKCDJN = "Clan notice";
-	public static string MJEGCNOODIH = "Please enter a name.";
+	public static string ClanMessageTitle = "Clan message";
+	public static string ClanNameTitle = "Clan name";
+	public static string WorldChatTitle = "Chat";
+	public static string PlayerSearchTitle = "Player name";
+	public static string SearchNameRequiredMessage = "Please enter a name.";
+	public static string ClanNoticeTitle = "Clan notice";
+	public static string NameRequiredMessage = "Please enter a name.";
 	public static string NumberDialogTitle = "Amount";
 	public static string NumberDialogHint = "Enter an amount";
-	public static string LOKLJKNNHBO = "Amount";
-	public static string MIOLKJCOFBP = "Invalid amount.";
-	public static string NGJDCHHMGPG = "Gold amount";
-	public static string ECFOCFKJOKN = "Invalid amount.";
-	public static string MPCEOKLDIBP = "Not enough gold.";
+	public static string SplitAmountTitle = "Amount";
+	public static string InvalidAmountMessage = "Invalid amount.";
+	public static string GoldAmountTitle = "Gold amount";
+	public static string InvalidGoldAmountMessage = "Invalid amount.";
+	public static string NotEnoughGoldMessage = "Not enough gold.";
 	public static string TextSlot22 = "Enter the 6-digit code";
 	public static string IICOMFOFCCJ = "The code must have 6 digits.";
 	public static string HKMBLPBLFPB = "The code must be a number.";
@@ -277,7 +277,7 @@ public static class GameCommandMenu
 	public static string TextSlot28 = "Sell price (special)";
 	public static string EnterAmountHint = "Enter an amount";
 	public static string TextEnterAmount = "Enter an amount";
-	public static string KAHJPKLPGLH = "Enter an amount";
+	public static string EnterAmountTitle = "Enter an amount";
 	public static string TextEnterCount = "Enter a count";
 
 	// Item and list actions
@@ -366,15 +366,15 @@ public static class GameCommandMenu
 	public static string GoldSuffix = " gold";
 	public static string Prefix = "Qty";
 	public static string Suffix = "";
-	public static string KPPKJABEDKN = " gold";
-	public static string FDIBLOCAAPM = " gems";
-	public static string MIGNEMHDILH = "Unlocked";
-	public static string IHLNFANPPAF = "Locked";
-	public static string KHMPJEJNEOG = "Can be upgraded";
-	public static string IOHPCMAICPI = "Max level";
-	public static string HBABGGMMECG = "Value";
-	public static string DNEKHELDCEH = "B";
-	public static string LFJEEPJIECO = "M";
+	public static string GoldBonusSuffix = " gold";
+	public static string GemBonusSuffix = " gems";
+	public static string UnlockedStateText = "Unlocked";
+	public static string LockedStateText = "Locked";
+	public static string UpgradableText = "Can be upgraded";
+	public static string UpgradeMaxedText = "Max level";
+	public static string ItemValueLabel = "Value";
+	public static string BillionSuffix = "B";
+	public static string MillionSuffix = "M";
 
 	// Stats and details
 	public static string FirstLabel = "Tier 1";
@@ -454,7 +454,7 @@ public static class GameCommandMenu
 	public static string VersionCaption = "Version";
 	public static string NotLoggedInText = "Not logged in";
 	public static string TextSlot09 = "Class";
-	public static string KGCFDFDIMAE = "Size";
+	public static string SizeCaption = "Size";
 	public static string RaceText0 = "Race 1";
 	public static string RaceText1 = "Race 2";
 	public static string RaceText2 = "Race 3";
@@ -471,11 +471,11 @@ public static class GameCommandMenu
 	public static string MembersLabel = "Members";
 	public static string NoticeLabel = "Notice";
 	public static string NoGroupText = "You are not in a clan";
-	public static string AMFJIBFFLHH = "Basic";
-	public static string CDJCIIIBKFE = "Group";
+	public static string BasicGroupHeader = "Basic";
+	public static string LevelGroupHeader = "Group";
 	public static string MaxText = "Max";
-	public static string IJHBCCKBPDK = "Max";
-	public static string MDLJNOKHAKJ = "Progress";
+	public static string MaxCountText = "Max";
+	public static string ProgressCaption = "Progress";
 
 	// Screens, titles and hints
 	public static string AllHeader = "All";
@@ -485,7 +485,7 @@ public static class GameCommandMenu
 	public static string EmptyText = "Empty";
 	public static string EmptyTitle = "Empty";
 	public static string TextNoItems = "No items";
-	public static string GDEHHBJOLJK = "The list is empty";
+	public static string EmptyListMessage = "The list is empty";
 	public static string NoOptionsText = "No options";
 	public static string LoadMoreText = "Load more";
 	public static string RankingText = "Ranking";
@@ -559,10 +559,10 @@ public static class GameCommandMenu
 	public static string HintText = "!";
 	public static string TapHereText = "Tap here";
 	public static string TapHint = "Tap here";
-	public static string PIOABEBBLOI = "Tap here";
+	public static string TapHereMarker = "Tap here";
 	public static string HintPrefix = "Server: ";
 	public static string EffectId = "Tap here";
-	public static string CJHCJADLPLK = "Finished";
+	public static string FinishedText = "Finished";
 	public static string JMCJOCGGGCI = "power";
 	public static string CLNDPELNGJD = "HP";
 	public static string NoticePrefix = "Keys: ";
@@ -582,16 +582,16 @@ public static class GameCommandMenu
 
 	// Lists
 	public static string[] Tips = new string[] { "Please wait...", "Connecting to the server...", "Loading data...", "Almost ready..." };
-	public static string[] HGGOIKCPEBA = new string[] { "Please wait...", "Connecting to the server...", "Loading data...", "Almost ready..." };
+	public static string[] LoadingTips = new string[] { "Please wait...", "Connecting to the server...", "Loading data...", "Almost ready..." };
 	public static string[] SectionLabels = new string[] { "Name", "Race", "Hair" };
 	public static string[] OptionLabels = new string[] { "Name", "Race", "Hair" };
-	public static string[] BFELJMLENDD = new string[] { "Name", "Race", "Hair" };
+	public static string[] CharacterCreationRows = new string[] { "Name", "Race", "Hair" };
 	public static string[] AuraNames = new string[] { "Race 1", "Race 2", "Race 3" };
 	public static string[] CategoryNames = new string[] { "Race 1", "Race 2", "Race 3" };
-	public static string[] HGBJJOBFJHB = new string[] { "Race 1", "Race 2", "Race 3" };
+	public static string[] CharacterRaceNames = new string[] { "Race 1", "Race 2", "Race 3" };
 	public static string[][] AuraVariantNames = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" } };
 	public static string[][] SubCategoryNames = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" }, new string[] { "Hair 1", "Hair 2", "Hair 3" } };
-	public static string[][] NFOKBKBBENH = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" } };
+	public static string[][] CharacterHairNames = new string[][] { new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" }, new string[] { "Hair 1", "Hair 2", "Hair 3", "Hair 4", "Hair 5" } };
 	public static string[] Captions = new string[] { "Tap to start", "Please wait" };
 	public static string[] EmptyListHint = new string[] { "No messages yet.", "Open the members to write." };
 	public static string[] LocationTextParts = new string[] { "Find ", " at ", ".", "Unknown place." };
@@ -621,15 +621,15 @@ public static class GameCommandMenu
 	public static string[] WideScreenPage = new string[] { "Info" };
 	public static string[] ConfirmPageFirst = new string[] { "Info" };
 	public static string[] ConfirmPageSecond = new string[] { "Stats" };
-	public static string[] HEHCMIHJBKB = new string[] { "Bag" };
-	public static string[] PPGGEEMEAJC = new string[] { "Box" };
-	public static string[] OGEHBFKFFJB = new string[] { "Options" };
-	public static string[] JNILMJHKPHN = new string[] { "Score" };
-	public static string[] BGIICFFEAMK = new string[] { "Titles" };
-	public static string[] OPOKGLODEOG = new string[] { "Stats" };
-	public static string[] POCCAHNAOMB = new string[] { "Skills" };
+	public static string[] BagPage = new string[] { "Bag" };
+	public static string[] BoxPage = new string[] { "Box" };
+	public static string[] OptionsPage = new string[] { "Options" };
+	public static string[] ScorePage = new string[] { "Score" };
+	public static string[] TitlesPage = new string[] { "Titles" };
+	public static string[] StatsPage = new string[] { "Stats" };
+	public static string[] SkillsPage = new string[] { "Skills" };
 	public static string[][] RewardLabels = new string[][] { new string[] { "Rewards" } };
 	public static string[][] EventPages = new string[][] { new string[] { "Info" }, new string[] { "Skills" }, new string[] { "Items" }, new string[] { "Event" } };
 	public static string[][] StandardPages = new string[][] { new string[] { "Info" }, new string[] { "Skills" }, new string[] { "Items" } };
-	public static string[][] IEAAIIFKHEF = new string[][] { new string[] { "Info" }, new string[] { "Skills" }, new string[] { "Items" } };
+	public static string[][] DefaultPageTitles = new string[][] { new string[] { "Info" }, new string[] { "Skills" }, new string[] { "Items" } };
 }

@@ -121,7 +121,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -132,7 +132,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -143,7 +143,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -154,7 +154,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -165,7 +165,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -176,7 +176,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -187,7 +187,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -198,7 +198,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -209,7 +209,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -220,7 +220,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -231,7 +231,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -242,7 +242,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -253,7 +253,7 @@ public class GameDialog
 			AvatarId = value1,
 			BodyId = value2,
 			LegId = value3,
-			MAANCLDFFLN = value4
+			AttachedEffectId = value4
 		};
 	}
 
@@ -263,7 +263,7 @@ public class GameDialog
 		dialog.DrawX = RadarScreen.BarX;
 		// Wraps to 8 less than the dialog width. Each resulting line counts as 12 pixels of
 		// content height.
-		dialog.TextLines = TextRenderer.JIBHKIAMFDD.SplitLines(text, dialog.Width - 8);
+		dialog.TextLines = TextRenderer.WrapMeasureFont.SplitLines(text, dialog.Width - 8);
 		dialog.ShowDelay = 10000000;
 		dialog.TargetNpc = null;
 		dialog.ContentHeight = dialog.TextLines.Length * 12;
@@ -444,11 +444,11 @@ public class GameDialog
 				// the level number.
 				if (level == 0)
 				{
-					result = result + "\n|6|2|--" + GameCommandMenu.AMFJIBFFLHH + "--";
+					result = result + "\n|6|2|--" + GameCommandMenu.BasicGroupHeader + "--";
 				}
 				else
 				{
-					result = result + "\n|6|2|--" + GameCommandMenu.CDJCIIIBKFE + " Lv." + level.ToString() + "--";
+					result = result + "\n|6|2|--" + GameCommandMenu.LevelGroupHeader + " Lv." + level.ToString() + "--";
 				}
 				for (int i = 0; i < Entries.Length; i++)
 				{

@@ -3,7 +3,7 @@
  * text, and conversions among byte, sbyte and char arrays. FormatCountdown measures remaining time
  * against CurrentUnixMillis, so any start time passed to it must be in milliseconds since the Unix
  * epoch in UTC. The effect dispatchers walk parallel arrays on Level by slot index. They skip a
- * slot whose HINIAKCGPKG entry is -1 or whose coordinates a GameState check rejects, then choose a
+ * slot whose FlyingTextAges entry is -1 or whose coordinates a GameState check rejects, then choose a
  * TextRenderer draw call by matching the slot's kind code. The remaining members set shared flags
  * on GameMessageHandler, free memory, wrap GameState image lookups, or lazily create one shared
  * instance.
@@ -416,53 +416,53 @@ public class GameHelper
 	{
 		for (int i = 0; i < 8; i++)
 		{
-			if (global::Level.HINIAKCGPKG[i] == -ModeOne || !GameState.IsInView(global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i]))
+			if (global::Level.FlyingTextAges[i] == -ModeOne || !GameState.IsInView(global::Level.FlyingTextX[i], global::Level.FlyingTextY[i]))
 			{
 				continue;
 			}
-			if (global::Level.MOKODJABKMM[i] == TextRenderer.LEKHKPACHGK)
+			if (global::Level.FlyingTextKinds[i] == TextRenderer.DefaultEffectKind)
 			{
-				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
+				TextRenderer.EffectWhiteFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeThree);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.JPGDGMDDFAE)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.JPGDGMDDFAE)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSix);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeSix);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.FEEEJEFPMFG)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.FEEEJEFPMFG)
 			{
-				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSix);
+				TextRenderer.EffectRedFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeSix);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.PAMGIJCOAFI)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.PAMGIJCOAFI)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeFour, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.LNPILPHBKPL)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.LNPILPHBKPL)
 			{
-				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectRedFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeFour, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.BKJEJHPOMDJ)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.BKJEJHPOMDJ)
 			{
-				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.JMIEHDCBFII);
+				TextRenderer.EffectGreenFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeThree, TextRenderer.BlackFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.DHLIHFKFNFE)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.DHLIHFKFNFE)
 			{
-				TextRenderer.LIDKBCBJMCF.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
+				TextRenderer.EffectBlueFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeThree);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.CMPKJOLNPEE)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.CMPKJOLNPEE)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], 8, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], 8, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.EMFGMJBNLJH)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.EMFGMJBNLJH)
 			{
-				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectGreenFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeThree, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.JMCJOCGGGCI)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.JMCJOCGGGCI)
 			{
-				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectWhiteFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.LNMCHLMBKNO)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.MpEffectKind)
 			{
-				TextRenderer.PLLBJJMILOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectOrangeFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeThree, TextRenderer.EffectShadowFont);
 			}
 		}
 	}
@@ -477,56 +477,56 @@ public class GameHelper
 	{
 		for (int i = 0; i < 5; i++)
 		{
-			if (global::Level.HINIAKCGPKG[i] == -ModeOne || !GameState.EEMCBODHIJI(global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i]))
+			if (global::Level.FlyingTextAges[i] == -ModeOne || !GameState.EEMCBODHIJI(global::Level.FlyingTextX[i], global::Level.FlyingTextY[i]))
 			{
 				continue;
 			}
 			// The kind is read once per slot, so every comparison in the chain tests the same
 			// value.
-			int kind = global::Level.MOKODJABKMM[i];
-			if (kind == TextRenderer.LEKHKPACHGK)
+			int kind = global::Level.FlyingTextKinds[i];
+			if (kind == TextRenderer.DefaultEffectKind)
 			{
-				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.EffectWhiteFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo);
 			}
 			else if (kind == TextRenderer.JPGDGMDDFAE)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo);
 			}
 			else if (kind == TextRenderer.FEEEJEFPMFG)
 			{
-				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.EffectRedFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo);
 			}
 			else if (kind == TextRenderer.PAMGIJCOAFI)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.EffectShadowFont);
 			}
 			else if (kind == TextRenderer.LNPILPHBKPL)
 			{
-				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectRedFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.EffectShadowFont);
 			}
 			else if (kind == TextRenderer.BKJEJHPOMDJ)
 			{
-				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.JMIEHDCBFII);
+				TextRenderer.EffectGreenFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.BlackFont);
 			}
 			else if (kind == TextRenderer.DHLIHFKFNFE)
 			{
-				TextRenderer.LIDKBCBJMCF.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.EffectBlueFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo);
 			}
 			else if (kind == TextRenderer.CMPKJOLNPEE)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.EffectShadowFont);
 			}
 			else if (kind == TextRenderer.EMFGMJBNLJH)
 			{
-				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectGreenFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.EffectShadowFont);
 			}
 			else if (kind == TextRenderer.JMCJOCGGGCI)
 			{
-				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectWhiteFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.EffectShadowFont);
 			}
-			else if (kind == TextRenderer.LNMCHLMBKNO)
+			else if (kind == TextRenderer.MpEffectKind)
 			{
-				TextRenderer.PLLBJJMILOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectOrangeFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.EffectShadowFont);
 			}
 		}
 	}
@@ -882,53 +882,53 @@ public class GameHelper
 	{
 		for (int i = ModeOne; i < 1; i += 0)
 		{
-			if (global::Level.HINIAKCGPKG[i] == -ModeOne || !GameState.IsInView(global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i]))
+			if (global::Level.FlyingTextAges[i] == -ModeOne || !GameState.IsInView(global::Level.FlyingTextX[i], global::Level.FlyingTextY[i]))
 			{
 				continue;
 			}
-			if (global::Level.MOKODJABKMM[i] == TextRenderer.LEKHKPACHGK)
+			if (global::Level.FlyingTextKinds[i] == TextRenderer.DefaultEffectKind)
 			{
-				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo);
+				TextRenderer.EffectWhiteFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.JPGDGMDDFAE)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.JPGDGMDDFAE)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeThree);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeThree);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.FEEEJEFPMFG)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.FEEEJEFPMFG)
 			{
-				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour);
+				TextRenderer.EffectRedFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeFour);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.PAMGIJCOAFI)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.PAMGIJCOAFI)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFive, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeFive, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.LNPILPHBKPL)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.LNPILPHBKPL)
 			{
-				TextRenderer.BGHHICDOMEI.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeTwo, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectRedFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeTwo, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.BKJEJHPOMDJ)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.BKJEJHPOMDJ)
 			{
-				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.JMIEHDCBFII);
+				TextRenderer.EffectGreenFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeFour, TextRenderer.BlackFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.DHLIHFKFNFE)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.DHLIHFKFNFE)
 			{
-				TextRenderer.LIDKBCBJMCF.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour);
+				TextRenderer.EffectBlueFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeFour);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.CMPKJOLNPEE)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.CMPKJOLNPEE)
 			{
-				TextRenderer.FDFGKELGFIE.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeFour, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectYellowFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeFour, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.EMFGMJBNLJH)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.EMFGMJBNLJH)
 			{
-				TextRenderer.IIFLOCNNKOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSeven, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectGreenFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeSeven, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.JMCJOCGGGCI)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.JMCJOCGGGCI)
 			{
-				TextRenderer.ONEIFJLFLNO.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], ModeSeven, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectWhiteFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], ModeSeven, TextRenderer.EffectShadowFont);
 			}
-			else if (global::Level.MOKODJABKMM[i] == TextRenderer.LNMCHLMBKNO)
+			else if (global::Level.FlyingTextKinds[i] == TextRenderer.MpEffectKind)
 			{
-				TextRenderer.PLLBJJMILOA.DrawCaption(painter, global::Level.LDHGGKMMLDL[i], global::Level.MELLEKAHNEF[i], global::Level.MPCBMPAKILN[i], 0, TextRenderer.HKCDKFHCFMK);
+				TextRenderer.EffectOrangeFont.DrawCaption(painter, global::Level.FlyingTextLabels[i], global::Level.FlyingTextX[i], global::Level.FlyingTextY[i], 0, TextRenderer.EffectShadowFont);
 			}
 		}
 	}

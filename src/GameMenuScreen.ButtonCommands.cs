@@ -77,40 +77,40 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             painter.SetColorFromMask(1);
             painter.DrawFilledRect(1, 1, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
         } else {
-            GameState.PDPJOPGHNFE(painter);
+            GameState.PaintBackdrop(painter);
         }
         // i stays 0 for the whole method, so offsets such as 110 + i and i - 5 are fixed at 110
         // and -5.
         int i = 0;
-        TextRenderer.EMLEEDGIGDC.DrawCaption(painter, "/x" + GameClient.ClientVersion + "[STATUS: ON]" + "SA3" + UiPainter.CurrentId.ToString(), GameState.PPLAJJLOELD - 0, 110 + i, 1, TextRenderer.JMIEHDCBFII);
+        TextRenderer.SmallStatusFont.DrawCaption(painter, "/x" + GameClient.ClientVersion + "[STATUS: ON]" + "SA3" + UiPainter.CurrentId.ToString(), GameState.PPLAJJLOELD - 0, 110 + i, 1, TextRenderer.BlackFont);
         string j = string.Empty;
         if (GameHelper.IsEnabled) {
-            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, j, GameState.PPLAJJLOELD - 8, i - 5, 0, TextRenderer.JMIEHDCBFII);
+            TextRenderer.SmallStatusFont.DrawCaption(painter, j, GameState.PPLAJJLOELD - 8, i - 5, 0, TextRenderer.BlackFont);
         }
-        // The action text sits below the screen height only in mode 0 without DGGOADMGGBL.
+        // The action text sits below the screen height only in mode 0 without PointerInputEnabled.
         // Otherwise it is drawn at y 0 with a different x offset. The confirm-mode branch uses a
         // third call.
         if (!GameMenuScreen.IsConfirmMode || GameMenuScreen.IsBrowsing) {
-            if (GameHelper.Mode == 0 && !GameState.DGGOADMGGBL) {
-                TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH + 25, 1, TextRenderer.JMIEHDCBFII);
+            if (GameHelper.Mode == 0 && !GameState.PointerInputEnabled) {
+                TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH + 25, 1, TextRenderer.BlackFont);
             } else {
-                TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 1, i, 1, TextRenderer.JMIEHDCBFII);
+                TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 1, i, 1, TextRenderer.BlackFont);
             }
         } else {
-            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 4, i, 1, TextRenderer.JMIEHDCBFII);
+            TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 4, i, 1, TextRenderer.BlackFont);
         }
         // The back label appears only after CreateBackButton has made BackButton.
         if (GameMenuScreen.BackButton != null) {
-            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 0, GameState.HAGPBLIODEH - 3 - 11, 0, TextRenderer.JMIEHDCBFII);
+            TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 0, GameState.HAGPBLIODEH - 3 - 11, 0, TextRenderer.BlackFont);
         }
         // While GameState.CurrentDialog is set, the title content below is skipped. Commands 16 and
         // 19 clear it.
         if (GameState.CurrentDialog == null) {
             if (!GameMenuScreen.IsBrowsing) {
                 if (!GameMenuScreen.IsActionPending) {
-                    painter.DrawTextureMaskedFlip(LoginScreen.ActiveConnection, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ + 60, 3);
+                    painter.DrawTextureMaskedFlip(LoginScreen.ActiveConnection, GameState.HalfScreenWidth, GameState.HalfScreenHeight + 60, 3);
                     if (!GameMenuScreen.IsConfirmMode) {
-                        TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.TextSlot47, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ - 7, 6);
+                        TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.TextSlot47, GameState.HalfScreenWidth, GameState.HalfScreenHeight - 7, 6);
                         if (GameMenuScreen.ActionPanel != null) {
                             GameMenuScreen.ActionPanel.DrawWide(painter);
                         }
@@ -121,20 +121,20 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                         // Shows the current ActionKind between two text pieces. The Level calls
                         // below draw two previews, one at a fixed 135f value and one at
                         // ActionKind.
-                        TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.BFJBEIEBODO + GameMenuScreen.ActionKind.ToString() + "Trờ ra", GameState.PPLAJJLOELD / 6, GameState.EOGIOCHCBAJ + 85, 0);
-                        Level.DrawProgressBar(Level.GDGMFEEICAH, Level.HAOPMNELGPN, Level.EHFCHPDINFB, GameState.PPLAJJLOELD / 4 - 20, GameState.EOGIOCHCBAJ - 60, 68, 135f, painter);
-                        Level.DrawProgressBar(Level.IDGANFOEAMN, Level.HGCCMGJPBLL, Level.BDDMCFDNAKI, GameState.PPLAJJLOELD / 2 - -124, GameState.EOGIOCHCBAJ + 26, -99, GameMenuScreen.ActionKind, painter);
+                        TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + GameMenuScreen.ActionKind.ToString() + "Trờ ra", GameState.PPLAJJLOELD / 6, GameState.HalfScreenHeight + 85, 0);
+                        Level.DrawProgressBar(Level.GaugeLeft, Level.GaugeMiddle, Level.GaugeRight, GameState.PPLAJJLOELD / 4 - 20, GameState.HalfScreenHeight - 60, 68, 135f, painter);
+                        Level.DrawProgressBar(Level.ActionGaugeLeft, Level.ActionGaugeMiddle, Level.ActionGaugeRight, GameState.PPLAJJLOELD / 2 - -124, GameState.HalfScreenHeight + 26, -99, GameMenuScreen.ActionKind, painter);
                     }
                 }
             } else {
-                // "- -42" adds 42. For example, with EOGIOCHCBAJ 120 and 5 buttons: 120 - 15 + 42
+                // "- -42" adds 42. For example, with HalfScreenHeight 120 and 5 buttons: 120 - 15 + 42
                 // = 147, which is kept. Any result under 105 snaps to 29.
-                int logoY = GameState.EOGIOCHCBAJ - 3 * this.Buttons.Length - -42;
+                int logoY = GameState.HalfScreenHeight - 3 * this.Buttons.Length - -42;
                 if (logoY < 105) {
                     logoY = 29;
                 }
                 if (LoginScreen.ActiveConnection != null) {
-                    painter.DrawTexture(LoginScreen.ActiveConnection, GameState.BGKKCOECAGB, logoY, 4);
+                    painter.DrawTexture(LoginScreen.ActiveConnection, GameState.HalfScreenWidth, logoY, 4);
                 }
                 // Starts at 1, so Buttons[0] is never drawn here.
                 for (int index = 1; index < this.Buttons.Length; index++) {
@@ -176,7 +176,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         GameMenuScreen.IsConfirmMode = false;
         GameMenuScreen.PendingAction = 0;
         GameMenuScreen.DisplayMode = 0;
-        GameMenuScreen.CurrentStatusText = GameCommandMenu.DEMPKMDLJNK;
+        GameMenuScreen.CurrentStatusText = GameCommandMenu.PleaseWaitMessage;
         Player.IsFullLayout = false;
         this.SetupActionPanel();
         base.EnterThuDau();
@@ -202,7 +202,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
     /// </summary>
     public void ApplyResourceEntry() {
         GameMenuScreen.ActionCooldown = 67;
-        GameState.BPBFBBHMJBL(GameCommandMenu.DEMPKMDLJNK);
+        GameState.BPBFBBHMJBL(GameCommandMenu.PleaseWaitMessage);
         SessionClient.GetInstance().CloseSessionF();
         // All three parallel arrays must hold an entry at CurrentItemIndex, or the indexing
         // throws.
@@ -213,7 +213,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         // ShowAutoBeanMenu runs only when the entry's category differs from the current menu
         // index.
         if (GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex) {
-            GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+            GameCommandMenu.SetLanguageIndex(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
         }
         LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
         this.BuildMenuButtons();
@@ -262,7 +262,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
     public void Notify(int commandId, object data) {
         MathTables.LogStatus("perform " + commandId.ToString());
         if (commandId == 1000) {
-            GameState.KMJPOOFMJOE();
+            GameState.OpenServerSession();
         }
         // Commands 1 and 4 detach the session, wipe all saved storage and re-enter the menu with
         // slot 0 highlighted.
@@ -276,23 +276,23 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             SaveStorage.ClearAllRmsFiles();
             this.Enter();
         }
-        // Builds the action panel with id 4. Without DGGOADMGGBL, the panel's Y is moved to just
+        // Builds the action panel with id 4. Without PointerInputEnabled, the panel's Y is moved to just
         // above the bottom. The server request and the entry into confirm mode happen only on the
         // first call; later calls only rebuild the buttons.
         if (commandId == 2) {
             GameMenuScreen.IsCatalogOpen = false;
             GameMenuScreen.ActionPanel = new MenuButton(GameCommandMenu.TextSlot48, this, 4, null);
             GameMenuScreen.ActionPanel.PositionX = GameState.PPLAJJLOELD / 2 - MenuItem2.OffsetX / 2;
-            GameMenuScreen.ActionPanel.PositionY = GameState.EOGIOCHCBAJ + 65;
+            GameMenuScreen.ActionPanel.PositionY = GameState.HalfScreenHeight + 65;
             Down = null;
-            if (!GameState.DGGOADMGGBL) {
+            if (!GameState.PointerInputEnabled) {
                 GameMenuScreen.ActionPanel.PositionX = GameState.PPLAJJLOELD / 2 - MenuItem2.OffsetX / 2;
                 GameMenuScreen.ActionPanel.PositionY = GameState.HAGPBLIODEH - MenuItem2.OffsetY - 1;
             }
             Right = new MenuButton(string.Empty, this, 4, null);
             if (!GameMenuScreen.IsConfirmMode) {
                 GameClient3.GetInstance().GAIPPJAHAFM(1, null);
-                if (!GameState.DGGOADMGGBL) {
+                if (!GameState.PointerInputEnabled) {
                     GameMenuScreen.ActionPanel.IsPressed = true;
                     Right = new MenuButton(string.Empty, this, 4, null);
                 }
@@ -301,11 +301,11 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         }
         if (commandId == 3) {
             MathTables.LogStatus("toi day");
-            // The login screen is made lazily and shared through GameState.IIEOKPDGLJA.
-            if (GameState.IIEOKPDGLJA == null) {
-                GameState.IIEOKPDGLJA = new LoginScreen();
+            // The login screen is made lazily and shared through GameState.SharedLoginScreen.
+            if (GameState.SharedLoginScreen == null) {
+                GameState.SharedLoginScreen = new LoginScreen();
             }
-            GameState.IIEOKPDGLJA.Enter();
+            GameState.SharedLoginScreen.Enter();
             // hasAccount is 1 only when the "acc" text exists and is not empty. A null or empty
             // value both count as no account.
             int hasAccount;
@@ -334,13 +334,13 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             // With no saved account and no guest for this server, the guest branch runs. Otherwise
             // the login screen submits its own credentials.
             if (hasAccount == 0 && !guestSaved) {
-                GameState.KMJPOOFMJOE();
+                GameState.OpenServerSession();
                 string guestName = SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString());
                 if (guestName == null || guestName.Equals(string.Empty)) {
                     GameClient3.GetInstance().JFBJFEONIAG(string.Empty);
                 } else {
-                    GameState.IIEOKPDGLJA.AutoModeOn = true;
-                    GameState.KMJPOOFMJOE();
+                    GameState.SharedLoginScreen.AutoModeOn = true;
+                    GameState.OpenServerSession();
                     GameClient3.GetInstance().SendClientInfo();
                     GameClient3.GetInstance().APFAAHLNJCD(guestName, string.Empty, GameClient.ClientVersion, 1);
                 }
@@ -352,17 +352,17 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                     GameState.ShowMessage(GameCommandMenu.TextSlot12);
                 }
             } else {
-                GameState.IIEOKPDGLJA.SubmitLogin();
+                GameState.SharedLoginScreen.SubmitLogin();
             }
             LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
         }
         // Command 10100 always asks for a new guest account, even when one is saved.
         if (commandId == 10100) {
-            if (GameState.IIEOKPDGLJA == null) {
-                GameState.IIEOKPDGLJA = new LoginScreen();
+            if (GameState.SharedLoginScreen == null) {
+                GameState.SharedLoginScreen = new LoginScreen();
             }
-            GameState.IIEOKPDGLJA.Enter();
-            GameState.KMJPOOFMJOE();
+            GameState.SharedLoginScreen.Enter();
+            GameState.OpenServerSession();
             GameClient3.GetInstance().JFBJFEONIAG(string.Empty);
             MathTables.LogStatus("tao user ao");
             GameState.BPBFBBHMJBL();
@@ -380,8 +380,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                 serverList.JoinEntry(new MenuButton(GameMenuScreen.ItemNames[index], this, 6, null));
             }
             GameState.Instance.ShowMenu(serverList, 0);
-            // Without DGGOADMGGBL, the picker opens with the current server already selected.
-            if (!GameState.DGGOADMGGBL) {
+            // Without PointerInputEnabled, the picker opens with the current server already selected.
+            if (!GameState.PointerInputEnabled) {
                 GameState.Instance.SelectedIndex = GameMenuScreen.CurrentItemIndex;
             }
         }
@@ -391,10 +391,10 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             this.EnterGame();
         }
         if (commandId == 7) {
-            if (GameState.IIEOKPDGLJA == null) {
-                GameState.IIEOKPDGLJA = new LoginScreen();
+            if (GameState.SharedLoginScreen == null) {
+                GameState.SharedLoginScreen = new LoginScreen();
             }
-            GameState.IIEOKPDGLJA.Enter();
+            GameState.SharedLoginScreen.Enter();
         }
         // Builds a two-row settings list whose rows send ids 9 and 10. A stored lowGraphic byte of
         // 1 preselects row 0; anything else preselects row 1.
@@ -413,29 +413,29 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         // Commands 9 and 10 store the flag as 1 or 0, then call ShowInfo with 8885.
         if (commandId == 9) {
             SaveStorage.WriteByteDirect("lowGraphic", 1);
-            GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 8885, null);
+            GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, 8885, null);
         }
         if (commandId == 10) {
             SaveStorage.WriteByteDirect("lowGraphic", 0);
-            GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 8885, null);
+            GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, 8885, null);
         }
         // Logs in with the saved guest name for this server if there is one; otherwise it asks for
         // a new guest.
         if (commandId == 11) {
-            if (GameState.IIEOKPDGLJA == null) {
-                GameState.IIEOKPDGLJA = new LoginScreen();
+            if (GameState.SharedLoginScreen == null) {
+                GameState.SharedLoginScreen = new LoginScreen();
             }
-            GameState.IIEOKPDGLJA.Enter();
+            GameState.SharedLoginScreen.Enter();
             string guestName = SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString());
             if (guestName == null || guestName.Equals(string.Empty)) {
                 GameClient3.GetInstance().JFBJFEONIAG(string.Empty);
             } else {
-                GameState.IIEOKPDGLJA.AutoModeOn = true;
-                GameState.KMJPOOFMJOE();
+                GameState.SharedLoginScreen.AutoModeOn = true;
+                GameState.OpenServerSession();
                 GameClient3.GetInstance().SendClientInfo();
                 GameClient3.GetInstance().APFAAHLNJCD(guestName, string.Empty, GameClient.ClientVersion, 1);
             }
-            GameState.BPBFBBHMJBL(GameCommandMenu.DEMPKMDLJNK);
+            GameState.BPBFBBHMJBL(GameCommandMenu.PleaseWaitMessage);
             MathTables.LogStatus("tao user ao");
         }
         if (commandId == 12) {
@@ -463,36 +463,36 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             }
         }
         if (commandId == 14) {
-            // Both buttons target GameState.IHCAMEAJAOG, so the answer comes back as command 15
+            // Both buttons target GameState.TitleMenuScreen, so the answer comes back as command 15
             // (yes) or 16 (no).
-            MenuButton yesButton = new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.IHCAMEAJAOG, 15, null);
-            MenuButton noButton = new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.IHCAMEAJAOG, 16, null);
+            MenuButton yesButton = new MenuButton(GameCommandMenu.YesButtonLabel, GameState.TitleMenuScreen, 15, null);
+            MenuButton noButton = new MenuButton(GameCommandMenu.NoButtonLabel, GameState.TitleMenuScreen, 16, null);
             GameState.ShowConfirm(GameCommandMenu.TextSlot51, yesButton, noButton);
         }
         // Wipes every saved file, which includes the server list and the guest names, then calls
         // ShowInfo with 8885.
         if (commandId == 15) {
             SaveStorage.ClearAllRmsFiles();
-            GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 8885, null);
+            GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, 8885, null);
         }
         if (commandId == 16) {
             TextBanner.ClearTextQuiet();
             GameState.CurrentDialog = null;
         }
         if (commandId == 17) {
-            if (GameState.BIDKDFHFNFG == null) {
-                GameState.BIDKDFHFNFG = new ItemGridScreen();
+            if (GameState.ServerGrid == null) {
+                GameState.ServerGrid = new ItemGridScreen();
             }
-            GameState.BIDKDFHFNFG.Enter();
+            GameState.ServerGrid.Enter();
         }
         // Like command 17, but it first calls EndDialog and clears the banner.
         if (commandId == 18) {
             GameState.EndDialog();
             TextBanner.ClearTextQuiet();
-            if (GameState.BIDKDFHFNFG == null) {
-                GameState.BIDKDFHFNFG = new ItemGridScreen();
+            if (GameState.ServerGrid == null) {
+                GameState.ServerGrid = new ItemGridScreen();
             }
-            GameState.BIDKDFHFNFG.Enter();
+            GameState.ServerGrid.Enter();
         }
         if (commandId == 19) {
             // Mode 1 closes the banner. Other modes reset idle ticks and highlight slot 0.
@@ -512,8 +512,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
     /// a button.
     /// </summary>
     public static void OpenHomePage() {
-        if (GameMenuScreen.PendingDialog == null && GameState.IHCAMEAJAOG == null) {
-            GameState.IHCAMEAJAOG = new GameMenuScreen();
+        if (GameMenuScreen.PendingDialog == null && GameState.TitleMenuScreen == null) {
+            GameState.TitleMenuScreen = new GameMenuScreen();
         }
         RequestSender.ForwardItemNow(GameMenuScreen.ActiveLabel, GameMenuScreen.PendingDialog);
     }
@@ -533,7 +533,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             // There are six slots, so a category outside 0 to 5 throws mid-loop. The empty catch
             // then leaves the arrays partly filled.
             GameMenuScreen.AreaTypeCounts = new int[6];
-            GameCommandMenu.JBAELFNAHMA(reader.ReadSByteTrail());
+            GameCommandMenu.SetLanguageIndex(reader.ReadSByteTrail());
             // A negative count makes the array allocation throw, and the catch absorbs it.
             sbyte count = reader.ReadSByteSpan();
             GameMenuScreen.ItemNames = new string[(int)count];
@@ -562,10 +562,10 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
     /// </summary>
     public static void CreateBackButton() {
         if (GameMenuScreen.BackButton == null) {
-            if (GameState.IHCAMEAJAOG == null) {
-                GameState.IHCAMEAJAOG = new GameMenuScreen();
+            if (GameState.TitleMenuScreen == null) {
+                GameState.TitleMenuScreen = new GameMenuScreen();
             }
-            GameMenuScreen.BackButton = new MenuButton(string.Empty, GameState.IHCAMEAJAOG, -17, null);
+            GameMenuScreen.BackButton = new MenuButton(string.Empty, GameState.TitleMenuScreen, -17, null);
             GameMenuScreen.BackButton.PositionX = GameState.PPLAJJLOELD + 27;
             GameMenuScreen.BackButton.PositionY = GameState.HAGPBLIODEH - 38 - 3 - 35 - 35;
         }
@@ -578,7 +578,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
     /// </summary>
     public GameMenuScreen() {
         this.BuildMenuButtons();
-        if (!GameState.DGGOADMGGBL) {
+        if (!GameState.PointerInputEnabled) {
             GameMenuScreen.ButtonIndex = 0;
             UpdateNextScreen();
         }
@@ -588,9 +588,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         if (this.HeaderLabel == null) {
             this.HeaderLabel = new MenuButton("Gọi hotline", this, 13, null);
             this.HeaderLabel.PositionX = GameState.PPLAJJLOELD - 75;
-            // In mode 1 without DGGOADMGGBL the button sits 20 above the bottom; otherwise it sits
+            // In mode 1 without PointerInputEnabled the button sits 20 above the bottom; otherwise it sits
             // at y 8 (2 + 6).
-            if (GameHelper.Mode == 1 && !GameState.DGGOADMGGBL) {
+            if (GameHelper.Mode == 1 && !GameState.PointerInputEnabled) {
                 this.HeaderLabel.PositionY = GameState.HAGPBLIODEH - 20;
             } else {
                 int margin = 2;

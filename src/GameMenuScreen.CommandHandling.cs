@@ -268,7 +268,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		}
 		try {
 			GameMenuScreen.AreaTypeCounts = new int[5];
-			GameCommandMenu.JBAELFNAHMA(reader.ReadSByteOffset());
+			GameCommandMenu.SetLanguageIndex(reader.ReadSByteOffset());
 			sbyte b = reader.ReadSByteField();
 			GameMenuScreen.ItemNames = new string[(int)b];
 			GameMenuScreen.ItemDescriptions = new string[(int)b];
@@ -344,7 +344,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		GameClient.ConnectionTimeout = GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex];
 		SaveStorage.WriteByteSafely(string.Empty, GameMenuScreen.CurrentItemIndex);
 		if (GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex) {
-			GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+			GameCommandMenu.SetLanguageIndex(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 		}
 		LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
 		this.BuildMenuButtons();
@@ -446,7 +446,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		GameMenuScreen.AreaTypeCounts = new int[3];
 		string[] array = MathTables.SplitAllHead(text.Trim(), ",", 0);
 		MathTables.LogStatus("tem leng= " + array.Length.ToString());
-		GameCommandMenu.JBAELFNAHMA(sbyte.Parse(array[array.Length - 2]));
+		GameCommandMenu.SetLanguageIndex(sbyte.Parse(array[array.Length - 2]));
 		GameMenuScreen.ItemNames = new string[array.Length - 2];
 		GameMenuScreen.ItemDescriptions = new string[array.Length - 2];
 		GameMenuScreen.DiscipleLevels = new short[array.Length - 2];
@@ -520,7 +520,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 		GameClient.ConnectionTimeout = GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex];
 		SaveStorage.WriteByteDirect("svselect", GameMenuScreen.CurrentItemIndex);
 		if (GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex) {
-			GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+			GameCommandMenu.SetLanguageIndex(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 		}
 		LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
 		this.BuildMenuButtons();

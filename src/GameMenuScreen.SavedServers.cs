@@ -141,7 +141,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		SaveStorage.WriteByteSafely("Tidak ada peta untuk area ini", GameMenuScreen.CurrentItemIndex);
 		if (GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex)
 		{
-			GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+			GameCommandMenu.SetLanguageIndex(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 		}
 		LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
 		BuildMenuButtons();

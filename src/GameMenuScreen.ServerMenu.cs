@@ -15,7 +15,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 	public virtual void RenderScreen(UiPainter painter)
 	{
 		// Outside browsing the whole screen is filled with colour mask 1; while browsing,
-		// GameState.PDPJOPGHNFE paints the background instead.
+		// GameState.PaintBackdrop paints the background instead.
 		if (!IsBrowsing)
 		{
 			painter.SetColorFromMask(1);
@@ -23,37 +23,37 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		}
 		else
 		{
-			GameState.PDPJOPGHNFE(painter);
+			GameState.PaintBackdrop(painter);
 		}
 		// num is the top margin shared by the version line (y = 5 + 6 = 11) and the action text.
 		int num = 5;
-		TextRenderer.EMLEEDGIGDC.DrawCaption(painter, "Auto ăn nho: " + GameClient.ClientVersion + UiPainter.Scale + "tory" + "Need", GameState.PPLAJJLOELD - 3, num + 6, 1, TextRenderer.JMIEHDCBFII);
+		TextRenderer.SmallStatusFont.DrawCaption(painter, "Auto ăn nho: " + GameClient.ClientVersion + UiPainter.Scale + "tory" + "Need", GameState.PPLAJJLOELD - 3, num + 6, 1, TextRenderer.BlackFont);
 		string b = string.Empty;
 		if (GameHelper.IsEnabled)
 		{
-			TextRenderer.EMLEEDGIGDC.DrawCaption(painter, b, GameState.PPLAJJLOELD - 8, num + 114 + -44, 1, TextRenderer.JMIEHDCBFII);
+			TextRenderer.SmallStatusFont.DrawCaption(painter, b, GameState.PPLAJJLOELD - 8, num + 114 + -44, 1, TextRenderer.BlackFont);
 		}
 		// The ActionText placement uses the same condition as command 60, so the text is drawn
-		// exactly when that command acts. With Mode 1 and DGGOADMGGBL false, the y is HAGPBLIODEH
+		// exactly when that command acts. With Mode 1 and PointerInputEnabled false, the y is HAGPBLIODEH
 		// + 111 (the double minus adds); otherwise it is num.
 		if (!IsConfirmMode || IsBrowsing)
 		{
-			if (GameHelper.Mode == 1 && !GameState.DGGOADMGGBL)
+			if (GameHelper.Mode == 1 && !GameState.PointerInputEnabled)
 			{
-				TextRenderer.EMLEEDGIGDC.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 7, GameState.HAGPBLIODEH - -111, 0, TextRenderer.JMIEHDCBFII);
+				TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 7, GameState.HAGPBLIODEH - -111, 0, TextRenderer.BlackFont);
 			}
 			else
 			{
-				TextRenderer.EMLEEDGIGDC.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 7, num, 0, TextRenderer.JMIEHDCBFII);
+				TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 7, num, 0, TextRenderer.BlackFont);
 			}
 		}
 		else
 		{
-			TextRenderer.EMLEEDGIGDC.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 1, num, 0, TextRenderer.JMIEHDCBFII);
+			TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 1, num, 0, TextRenderer.BlackFont);
 		}
 		if (BackButton != null)
 		{
-			TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 5, GameState.HAGPBLIODEH - -53, 1, TextRenderer.JMIEHDCBFII);
+			TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 5, GameState.HAGPBLIODEH - -53, 1, TextRenderer.BlackFont);
 		}
 		// The panel and server list are drawn only while CurrentDialog is null, which commands -101
 		// and -26 restore.
@@ -63,13 +63,13 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			{
 				if (!IsActionPending)
 				{
-					painter.DrawTexture(LoginScreen.ActiveConnection, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ - -59, 7);
+					painter.DrawTexture(LoginScreen.ActiveConnection, GameState.HalfScreenWidth, GameState.HalfScreenHeight - -59, 7);
 					// Outside confirm mode, TextSlot47 is drawn above a wide panel. In confirm
 					// mode, a framed panel is drawn with the ActionKind text and two
 					// Level.DrawProgressBar calls.
 					if (!IsConfirmMode)
 					{
-						TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.TextSlot47, GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ + 111, 1);
+						TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.TextSlot47, GameState.HalfScreenWidth, GameState.HalfScreenHeight + 111, 1);
 						if (ActionPanel != null)
 						{
 							ActionPanel.DrawWide(painter);
@@ -81,24 +81,24 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 						{
 							ActionPanel.DrawFramed(painter);
 						}
-						TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.BFJBEIEBODO + ActionKind.ToString() + "bergeser ke", GameState.PPLAJJLOELD / 2, GameState.EOGIOCHCBAJ + -114, 7);
-						Level.DrawProgressBar(Level.GDGMFEEICAH, Level.HAOPMNELGPN, Level.EHFCHPDINFB, GameState.PPLAJJLOELD / 8 - -74, GameState.EOGIOCHCBAJ + -110, 45, 397f, painter);
-						Level.DrawProgressBar(Level.IDGANFOEAMN, Level.HGCCMGJPBLL, Level.BDDMCFDNAKI, GameState.PPLAJJLOELD / 8 - -87, GameState.EOGIOCHCBAJ + 39, 106, ActionKind, painter);
+						TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + ActionKind.ToString() + "bergeser ke", GameState.PPLAJJLOELD / 2, GameState.HalfScreenHeight + -114, 7);
+						Level.DrawProgressBar(Level.GaugeLeft, Level.GaugeMiddle, Level.GaugeRight, GameState.PPLAJJLOELD / 8 - -74, GameState.HalfScreenHeight + -110, 45, 397f, painter);
+						Level.DrawProgressBar(Level.ActionGaugeLeft, Level.ActionGaugeMiddle, Level.ActionGaugeRight, GameState.PPLAJJLOELD / 8 - -87, GameState.HalfScreenHeight + 39, 106, ActionKind, painter);
 					}
 				}
 			}
 			else
 			{
-				// Unary minus binds first, so this is EOGIOCHCBAJ + 65 × Buttons.Length + 77. For
+				// Unary minus binds first, so this is HalfScreenHeight + 65 × Buttons.Length + 77. For
 				// example, 100 with 3 buttons gives 372; any result below 4 is replaced by 55.
-				int num2 = GameState.EOGIOCHCBAJ - -65 * Buttons.Length - -77;
+				int num2 = GameState.HalfScreenHeight - -65 * Buttons.Length - -77;
 				if (num2 < 4)
 				{
 					num2 = 55;
 				}
 				if (LoginScreen.ActiveConnection != null)
 				{
-					painter.DrawTexture(LoginScreen.ActiveConnection, GameState.BGKKCOECAGB, num2, 3);
+					painter.DrawTexture(LoginScreen.ActiveConnection, GameState.HalfScreenWidth, num2, 3);
 				}
 				for (int i = 0; i < Buttons.Length; i++)
 				{
@@ -137,7 +137,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 	public void LoadItemState()
 	{
 		ActionCooldown = -118;
-		GameState.BPBFBBHMJBL(GameCommandMenu.DEMPKMDLJNK);
+		GameState.BPBFBBHMJBL(GameCommandMenu.PleaseWaitMessage);
 		SessionClient.GetInstance().CloseSessionC();
 		GameClient.ServerAddress = ItemDescriptions[CurrentItemIndex];
 		GameClient.ServerPort = DiscipleLevels[CurrentItemIndex];
@@ -145,7 +145,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		SaveStorage.WriteByteSafely("kk", CurrentItemIndex);
 		if (Categories[CurrentItemIndex] != GameCommandMenu.CurrentMenuIndex)
 		{
-			GameCommandMenu.JBAELFNAHMA(Categories[CurrentItemIndex]);
+			GameCommandMenu.SetLanguageIndex(Categories[CurrentItemIndex]);
 		}
 		LoginScreen.CharacterName = ItemNames[CurrentItemIndex];
 		BuildMenuButtons();
@@ -165,7 +165,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		MathTables.LogStatus("LGU4" + commandId.ToString());
 		if (commandId == 50)
 		{
-			GameState.KMJPOOFMJOE();
+			GameState.OpenServerSession();
 		}
 		// Shared reset for 0 and 4: closes the session, deletes the lgu files, clears confirm
 		// mode, sets ActiveSlot to 1 and calls EnterOff.
@@ -184,13 +184,13 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		{
 			IsCatalogOpen = true;
 			// The panel sends command 4, so pressing it runs the reset above again. When
-			// DGGOADMGGBL is false, it is centred at PPLAJJLOELD / 2 − OffsetX / 2; for example,
+			// PointerInputEnabled is false, it is centred at PPLAJJLOELD / 2 − OffsetX / 2; for example,
 			// 240 and 80 give x = 80.
 			ActionPanel = new MenuButton(GameCommandMenu.TextSlot48, (IValueNotifier)this, 4, (object)null);
 			ActionPanel.PositionX = GameState.PPLAJJLOELD / 5 - MenuItem2.OffsetX / 6;
-			ActionPanel.PositionY = GameState.EOGIOCHCBAJ + 78;
+			ActionPanel.PositionY = GameState.HalfScreenHeight + 78;
 			Down = null;
-			if (!GameState.DGGOADMGGBL)
+			if (!GameState.PointerInputEnabled)
 			{
 				ActionPanel.PositionX = GameState.PPLAJJLOELD / 2 - MenuItem2.OffsetX / 2;
 				ActionPanel.PositionY = GameState.HAGPBLIODEH - MenuItem2.OffsetY - 1;
@@ -201,7 +201,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			if (!IsConfirmMode)
 			{
 				GameClient3.GetInstance().BDDAMMHEHJN(1, null);
-				if (!GameState.DGGOADMGGBL)
+				if (!GameState.PointerInputEnabled)
 				{
 					ActionPanel.IsPressed = true;
 					Right = new MenuButton(string.Empty, (IValueNotifier)this, 7, (object)null);
@@ -212,11 +212,11 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		if (commandId == 7)
 		{
 			MathTables.LogTrace("Bật");
-			if (GameState.IIEOKPDGLJA == null)
+			if (GameState.SharedLoginScreen == null)
 			{
-				GameState.IIEOKPDGLJA = new LoginScreen();
+				GameState.SharedLoginScreen = new LoginScreen();
 			}
-			GameState.IIEOKPDGLJA.EnterImageError();
+			GameState.SharedLoginScreen.EnterImageError();
 			// num2 is 1 only when both stored texts are present and the SA52 text is non-empty.
 			// The direct login below runs only when num2 is 0 and a showchar entry exists for this
 			// server; every other case goes to SubmitLogin3.
@@ -239,7 +239,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			bool flag = SaveStorage.LoadEncryptedText("showchar" + CurrentItemIndex.ToString()) == null;
 			if (num2 == 0 && !flag)
 			{
-				GameState.KMJPOOFMJOE();
+				GameState.OpenServerSession();
 				string text = SaveStorage.LoadEncryptedText("Nama clan" + CurrentItemIndex.ToString());
 				// With no stored name for this server, CGNJENMKHDJ gets an empty string. Otherwise
 				// AutoModeOn is turned off and the name is sent with the client version and a
@@ -250,8 +250,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 				}
 				else
 				{
-					GameState.IIEOKPDGLJA.AutoModeOn = false;
-					GameState.KMJPOOFMJOE();
+					GameState.SharedLoginScreen.AutoModeOn = false;
+					GameState.OpenServerSession();
 					GameClient3.GetInstance().SendClientInfo();
 					GameClient3.GetInstance().APFAAHLNJCD(text, string.Empty, GameClient.ClientVersion, 0);
 				}
@@ -266,18 +266,18 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			}
 			else
 			{
-				GameState.IIEOKPDGLJA.SubmitLogin3();
+				GameState.SharedLoginScreen.SubmitLogin3();
 			}
 			LoginScreen.CharacterName = ItemNames[CurrentItemIndex];
 		}
 		if (commandId == 46)
 		{
-			if (GameState.IIEOKPDGLJA == null)
+			if (GameState.SharedLoginScreen == null)
 			{
-				GameState.IIEOKPDGLJA = new LoginScreen();
+				GameState.SharedLoginScreen = new LoginScreen();
 			}
-			GameState.IIEOKPDGLJA.EnterSpace();
-			GameState.KMJPOOFMJOE();
+			GameState.SharedLoginScreen.EnterSpace();
+			GameState.OpenServerSession();
 			GameClient3.GetInstance2().CGNJENMKHDJ(string.Empty);
 			MathTables.LogDebug(" ");
 			GameState.EndDialog();
@@ -298,7 +298,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 				objectList.AppendEntry(new MenuButton(ItemNames[i], (IValueNotifier)this, 5, (object)null));
 			}
 			GameState.Instance.ShowMenu(objectList, 1);
-			if (!GameState.DGGOADMGGBL)
+			if (!GameState.PointerInputEnabled)
 			{
 				GameState.Instance.SelectedIndex = CurrentItemIndex;
 			}
@@ -312,11 +312,11 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		}
 		if (commandId == 5)
 		{
-			if (GameState.IIEOKPDGLJA == null)
+			if (GameState.SharedLoginScreen == null)
 			{
-				GameState.IIEOKPDGLJA = new LoginScreen();
+				GameState.SharedLoginScreen = new LoginScreen();
 			}
-			GameState.IIEOKPDGLJA.EnterSpace();
+			GameState.SharedLoginScreen.EnterSpace();
 		}
 		if (commandId == 0)
 		{
@@ -335,26 +335,26 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 				GameState.Instance.SelectedIndex = 1;
 			}
 		}
-		// Commands -84 and 33 store byte 0 and byte 1 respectively before showing LFIFJMOFBMN.
+		// Commands -84 and 33 store byte 0 and byte 1 respectively before showing RestartToApplyMessage.
 		if (commandId == -84)
 		{
 			SaveStorage.WriteByteSafely("===> ", 0);
-			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 136, null);
+			GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, 136, null);
 		}
 		if (commandId == 33)
 		{
 			SaveStorage.WriteByteDirect("[STATUS: OFF]", 1);
-			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, -167, null);
+			GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, -167, null);
 		}
 		// Same flow as the direct login under command 7, but with AutoModeOn set to true, its own
 		// per-server key and a final argument of 1.
 		if (commandId == -75)
 		{
-			if (GameState.IIEOKPDGLJA == null)
+			if (GameState.SharedLoginScreen == null)
 			{
-				GameState.IIEOKPDGLJA = new LoginScreen();
+				GameState.SharedLoginScreen = new LoginScreen();
 			}
-			GameState.IIEOKPDGLJA.EnterNegative();
+			GameState.SharedLoginScreen.EnterNegative();
 			string text2 = SaveStorage.LoadEncryptedText("Tắt Auto Quay" + CurrentItemIndex.ToString());
 			if (text2 == null || text2.Equals(string.Empty))
 			{
@@ -362,12 +362,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			}
 			else
 			{
-				GameState.IIEOKPDGLJA.AutoModeOn = true;
+				GameState.SharedLoginScreen.AutoModeOn = true;
 				GameState.StartConnect();
 				GameClient3.GetInstance2().SendClientInfo();
 				GameClient3.GetInstance().APFAAHLNJCD(text2, string.Empty, GameClient.ClientVersion, 1);
 			}
-			GameState.BPBFBBHMJBL(GameCommandMenu.DEMPKMDLJNK);
+			GameState.BPBFBBHMJBL(GameCommandMenu.PleaseWaitMessage);
 			MathTables.LogDebug("isInjure ");
 		}
 		if (commandId == -115)
@@ -396,16 +396,16 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		}
 		if (commandId == -4)
 		{
-			// Both dialog buttons notify GameState.IHCAMEAJAOG rather than this instance, with 69
+			// Both dialog buttons notify GameState.TitleMenuScreen rather than this instance, with 69
 			// and 83.
-			MenuButton yesButton = new MenuButton(GameCommandMenu.BPPNIDAILOE, (IValueNotifier)GameState.IHCAMEAJAOG, 69, (object)null);
-			MenuButton noButton = new MenuButton(GameCommandMenu.IKIGBEAGNPI, (IValueNotifier)GameState.IHCAMEAJAOG, 83, (object)null);
+			MenuButton yesButton = new MenuButton(GameCommandMenu.YesButtonLabel, (IValueNotifier)GameState.TitleMenuScreen, 69, (object)null);
+			MenuButton noButton = new MenuButton(GameCommandMenu.NoButtonLabel, (IValueNotifier)GameState.TitleMenuScreen, 83, (object)null);
 			GameState.ShowConfirm(GameCommandMenu.TextSlot51, yesButton, noButton);
 		}
 		if (commandId == -49)
 		{
 			SaveStorage.ClearMapFiles();
-			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, -87, null);
+			GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, -87, null);
 		}
 		if (commandId == -101)
 		{
@@ -414,21 +414,21 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		}
 		if (commandId == 11)
 		{
-			if (GameState.BIDKDFHFNFG == null)
+			if (GameState.ServerGrid == null)
 			{
-				GameState.BIDKDFHFNFG = new ItemGridScreen();
+				GameState.ServerGrid = new ItemGridScreen();
 			}
-			GameState.BIDKDFHFNFG.EnterAcak();
+			GameState.ServerGrid.EnterAcak();
 		}
 		if (commandId == 14)
 		{
 			GameState.EndDialog();
 			TextBanner.ResetTextActive();
-			if (GameState.BIDKDFHFNFG == null)
+			if (GameState.ServerGrid == null)
 			{
-				GameState.BIDKDFHFNFG = new ItemGridScreen();
+				GameState.ServerGrid = new ItemGridScreen();
 			}
-			GameState.BIDKDFHFNFG.EnterSpace();
+			GameState.ServerGrid.EnterSpace();
 		}
 		if (commandId == -26)
 		{
@@ -459,20 +459,20 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		Level.OALOLHGFCID = 1;
 		BuildMenuButtons();
 		IsInitialized = true;
-		GameState.IIEOKPDGLJA = null;
+		GameState.SharedLoginScreen = null;
 		string text = SaveStorage.LoadEncryptedText("Mua nhiều");
 		if (((text == null || !(text != string.Empty)) ? -1 : int.Parse(text)) > 1)
 		{
 			IsBrowsing = false;
-			GameState.DNOLKGNKLNB(0);
+			GameState.SetBackgroundKind(0);
 		}
 		IsActionPending = false;
 		Buttons[2 + ButtonIndexBase].Label = GameCommandMenu.GLEIMIOJOFM + "modbHoldID= " + ItemNames[CurrentItemIndex];
 		Right = new MenuButton(string.Empty, (IValueNotifier)this, Buttons[ButtonIndex].CommandId, (object)null);
-		Buttons[1 + ButtonIndexBase].Label = GameCommandMenu.HBPMAHJKLOL;
+		Buttons[1 + ButtonIndexBase].Label = GameCommandMenu.PlayButtonText;
 		if (Buttons.Length == 4 + ButtonIndexBase)
 		{
-			Buttons[3 + ButtonIndexBase].Label = GameCommandMenu.KDEADAPODMF;
+			Buttons[3 + ButtonIndexBase].Label = GameCommandMenu.OptionsButtonText;
 		}
 		GameHelper.ResetActiveSlot();
 		base.EnterNegative();
@@ -549,9 +549,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 	{
 		// A root screen is created only when there is no pending dialog and none exists yet. The
 		// forward call below runs in every case.
-		if (PendingDialog == null && GameState.IHCAMEAJAOG == null)
+		if (PendingDialog == null && GameState.TitleMenuScreen == null)
 		{
-			GameState.IHCAMEAJAOG = new GameMenuScreen();
+			GameState.TitleMenuScreen = new GameMenuScreen();
 		}
 		RequestSender.ForwardItemNow(ActiveLabel, PendingDialog);
 	}

@@ -148,7 +148,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
             Buttons[i].PositionX = GameState.HalfWidth - Buttons[i].Width / 2;
             Buttons[i].PositionY = GameState.HalfHeight - 15 * count + 15 + 30 * i;
         }
-        if (!GameState.DGGOADMGGBL)
+        if (!GameState.PointerInputEnabled)
         {
             return;
         }
@@ -210,7 +210,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
         try
         {
             AreaTypeCounts = new int[3];
-            GameCommandMenu.JBAELFNAHMA(loader.ReadSByteField());
+            GameCommandMenu.SetLanguageIndex(loader.ReadSByteField());
             sbyte count = loader.ReadSByteField();
             ItemNames = new string[(int)count];
             ItemDescriptions = new string[(int)count];

@@ -26,7 +26,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		MathTables.LogDebug("PA9" + array.Length);
 		// The sixth-from-last segment is parsed as an sbyte and applied before any item row is
 		// read.
-		GameCommandMenu.JBAELFNAHMA(sbyte.Parse(array[array.Length - 6]));
+		GameCommandMenu.SetLanguageIndex(sbyte.Parse(array[array.Length - 6]));
 		ItemNames = new string[array.Length - 2];
 		ItemDescriptions = new string[array.Length - 3];
 		DiscipleLevels = new short[array.Length - 3];

@@ -46,39 +46,39 @@ public partial class GameMessageHandler : IWidgetControl
                         {
                             // Default text is hidden while the entries are chained into
                             // GameState.Client.ItemList and restored by ResetTextActive after
-                            // the loop. GameState.Client.BELJJAOMIBN() is called only once every
+                            // the loop. GameState.Client.ShowServerMenuList() is called only once every
                             // button is in place.
                             TextBanner.HideDefaultText();
                             ObjectList menuList = GameState.Client.ItemList;
                             for (int i = 0; i < menuCount; i++)
                             {
                                 // Each entry is read as caption, then hint, then a short id. The
-                                // id is written onto DHELDCLJGJF of Player.GetLocal() before
+                                // id is written onto FocusedPlayer of Player.GetLocal() before
                                 // the MenuButton is built with that same object and the fixed
                                 // value -187, and the hint is set through the initializer.
                                 string caption = msg.GetHeaderBundle().ReadStringBlockPlain();
                                 string hint = msg.GetHeaderBody().ReadStringBlockPlain();
                                 short menuId = msg.GetHeaderSet().ReadInt16BigEndian();
-                                Player.GetLocal().DHELDCLJGJF.LPNCBBOMBGG = menuId;
+                                Player.GetLocal().FocusedPlayer.LPNCBBOMBGG = menuId;
 
-                                MenuButton button = new MenuButton(caption, -187, Player.GetLocal().DHELDCLJGJF)
+                                MenuButton button = new MenuButton(caption, -187, Player.GetLocal().FocusedPlayer)
                                 {
                                     Hint = hint
                                 };
                                 menuList.ChainEntry(button);
                             }
                             TextBanner.ResetTextActive();
-                            GameState.Client.BELJJAOMIBN();
+                            GameState.Client.ShowServerMenuList();
                         }
                         break;
 
                     }
-                // MAPHPNODHDL is taken from the Level.BJCMHKFGNFB table, using the read value as
+                // MAPHPNODHDL is taken from the Level.RaceNames table, using the read value as
                 // the index, so an index outside that table throws and falls to the outer catch.
                 // After that, both lists are cleared and ActiveBean is dropped.
                 case 1:
                     GameState.DebugMark("Vàng : ", 6);
-                    Player.GetLocal().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderBox().ReadSByteOrThrow()];
+                    Player.GetLocal().MAPHPNODHDL = Level.RaceNames[msg.GetHeaderBox().ReadSByteOrThrow()];
                     Player.GetLocal().CNOJLGDFFKD = msg.GetHeaderHandle().ReadInt64BigEndian();
                     Player.GetLocal().Beans.ClearAll();
                     Player.GetLocal().StoredBeans.ClearAll();
@@ -87,9 +87,9 @@ public partial class GameMessageHandler : IWidgetControl
                 case 2:
                     GameState.DebugMark("Auto cho đậu: Bật", 0);
                     // Hp and Mp are copied from MaxHp and MaxMp, and
-                    // shared slot 111 is synced, only when EGDBACJIHBK is neither 14 on the first
+                    // shared slot 111 is synced, only when ActionStatus is neither 14 on the first
                     // accessor nor 5 on the second. In those two states the earlier values stay.
-                    if (!(Player.GetLocal().EGDBACJIHBK == 14 || Player.GetLocal().EGDBACJIHBK == 5))
+                    if (!(Player.GetLocal().ActionStatus == 14 || Player.GetLocal().ActionStatus == 5))
                     {
                         Player.GetLocal().Hp = Player.GetLocal().MaxHp;
                         Player.GetLocal().Mp = Player.GetLocal().MaxMp;
@@ -124,14 +124,14 @@ public partial class GameMessageHandler : IWidgetControl
                     {
                         GameState.DebugMark(": ", 0);
                         // Moves an amount between two counters. With an amount of 100, MHNGBAJJEIN
-                        // drops by 100 and Money rises by 100, then KPPAIEOACNL is
+                        // drops by 100 and Money rises by 100, then MoneyText is
                         // reformatted from the new Money with
                         // GameHelper.FormatCompactNumber. A negative amount moves value the other
                         // way.
                         int amount = msg.GetHeaderBundle().ReadInt32BigEndian();
                         Player.GetLocal().MHNGBAJJEIN -= amount;
                         Player.GetLocal().Money += amount;
-                        Player.GetLocal().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
+                        Player.GetLocal().MoneyText = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
                         break;
                     }
                 case 0:
@@ -139,18 +139,18 @@ public partial class GameMessageHandler : IWidgetControl
                         GameState.DebugMark("Facebook\nkĩ thuật\nAlex Sample", 2);
                         // Full character load. The radar list, the enemy pool and the Level and
                         // Player lists are emptied first, so nothing from the earlier state
-                        // survives. Level.HCPFNAKKGEK is pointed at the local player before any
+                        // survives. Level.LocalPlayer is pointed at the local player before any
                         // profile field is read.
                         RadarScreen.MainEntries = new ObjectList();
                         Enemy.Pool.EmptyAll();
-                        Level.INNBLPFMHJH.ClearAll();
-                        Level.GEINAFFIOMI.ClearAll();
+                        Level.PlayerList.ClearAll();
+                        Level.MapItemList.ClearAll();
                         Player.DFIOHDLMMLH.EmptyAll();
-                        Level.NCKKHDEIAEE();
-                        Level.HCPFNAKKGEK = Player.GetLocal();
-                        // Profile fields are read in a fixed order. PECOAJFMFAE runs after
-                        // AKEOOHJLNHJ is stored and before DPBHMEOIPGJ is read. MAPHPNODHDL is
-                        // again indexed from Level.BJCMHKFGNFB, with the same out-of-range
+                        Level.ClearMonstersAndNpcs();
+                        Level.LocalPlayer = Player.GetLocal();
+                        // Profile fields are read in a fixed order. UpdateLevelFromExperience runs after
+                        // TotalExperience is stored and before DPBHMEOIPGJ is read. MAPHPNODHDL is
+                        // again indexed from Level.RaceNames, with the same out-of-range
                         // behaviour as command 1.
                         Player.GetLocal().CharacterId = msg.GetHeaderWrapper().ReadInt32BigEndian();
                         Player.GetLocal().PEDDNNDEDOB = msg.GetHeaderMirror().ReadSByteOrThrow();
@@ -158,18 +158,18 @@ public partial class GameMessageHandler : IWidgetControl
                         Player.GetLocal().AvatarId = msg.GetHeaderContainer().ReadInt16BigEndian();
                         Player.GetLocal().Name = msg.GetHeaderSet().ReadStringBlockPlain();
                         Player.GetLocal().CHBOIPFDMNN = msg.GetHeaderOwner().ReadSByteOrThrow();
-                        Player.GetLocal().FDCJOPKNKFG = msg.GetHeaderVessel().ReadSByteOrThrow();
-                        Player.GetLocal().AKEOOHJLNHJ = msg.GetHeaderAlias().ReadInt64BigEndian();
-                        Player.GetLocal().PECOAJFMFAE();
+                        Player.GetLocal().TeamFlag = msg.GetHeaderVessel().ReadSByteOrThrow();
+                        Player.GetLocal().TotalExperience = msg.GetHeaderAlias().ReadInt64BigEndian();
+                        Player.GetLocal().UpdateLevelFromExperience();
                         Player.GetLocal().DPBHMEOIPGJ = msg.GetHeaderMirror().ReadInt16BigEndian();
-                        Player.GetLocal().AEBIHFMBMNM = msg.CBPFKJKACDL().ReadInt16BigEndian();
-                        Player.GetLocal().MAPHPNODHDL = Level.BJCMHKFGNFB[msg.GetHeaderPair().ReadSByteOrThrow()];
+                        Player.GetLocal().AEBIHFMBMNM = msg.GetReader().ReadInt16BigEndian();
+                        Player.GetLocal().MAPHPNODHDL = Level.RaceNames[msg.GetHeaderPair().ReadSByteOrThrow()];
                         Player.GetLocal().Beans.ClearAll();
                         Player.GetLocal().StoredBeans.EmptyAll();
                         // Level.GetInstance() receives the Hp and Mp values held
                         // before this message. This case reads no new values for those two fields.
-                        Level.GetInstance().CNEEPHBIEJO = Player.GetLocal().Hp;
-                        Level.GetInstance().HMBGKLEGPPG = Player.GetLocal().Mp;
+                        Level.GetInstance().LastHp = Player.GetLocal().Hp;
+                        Level.GetInstance().LastMp = Player.GetLocal().Mp;
                         // Panel records for the load are resolved through
                         // RecordAccessor.FetchRecord08, unlike the FetchRecord16 used by commands
                         // 2 and 23. GONDFEMMICH and then DJIGLBMGFJN run after all of them are
@@ -183,12 +183,12 @@ public partial class GameMessageHandler : IWidgetControl
                         Level.GetInstance().GONDFEMMICH();
                         Level.GetInstance().DJIGLBMGFJN();
                         // Three counters are read, and each gets a display string from
-                        // GameHelper.FormatCompactNumber: Money goes into KPPAIEOACNL,
+                        // GameHelper.FormatCompactNumber: Money goes into MoneyText,
                         // JCGCLELOPNK into DPMNMGFAHEM, and JCBFBLMNNCG into HNEJJIGPNBD.
                         Player.GetLocal().Money = msg.GetHeaderList().ReadInt64BigEndian();
                         Player.GetLocal().JCBFBLMNNCG = msg.GetHeaderBundle().ReadInt32BigEndian();
                         Player.GetLocal().JCGCLELOPNK = msg.GetHeaderAlias().ReadInt32BigEndian();
-                        Player.GetLocal().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
+                        Player.GetLocal().MoneyText = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
                         Player.GetLocal().DPMNMGFAHEM = GameHelper.FormatCompactNumber(Player.GetLocal().JCGCLELOPNK);
                         Player.GetLocal().HNEJJIGPNBD = GameHelper.FormatCompactNumber(Player.GetLocal().JCBFBLMNNCG);
                         // The equipment array is sized by the read count. A slot stays null unless
@@ -358,8 +358,8 @@ public partial class GameMessageHandler : IWidgetControl
                                 GameState.Client.FNJNOPGMLOK++;
                             }
                         }
-                        Player.GetLocal().EGDBACJIHBK = 1;
-                        // EGDBACJIHBK has just been set to 1. Level.EMHLJEDJHLD ends false
+                        Player.GetLocal().ActionStatus = 1;
+                        // ActionStatus has just been set to 1. Level.EMHLJEDJHLD ends false
                         // whichever value SaveStorage returns for the key built from Name.
                         if (SaveStorage.ReadSecondByteLocal((string)(Player.GetLocal().Name + "Data\\TextChatGlobal.ini")) < 1)
                         {
@@ -380,15 +380,15 @@ public partial class GameMessageHandler : IWidgetControl
                             Player.MAFEGGEEHHF[i] = msg.GetHeaderAlias().ReadInt16BigEndian();
                             Player.IAMHBLPFBKC[i] = msg.GetHeaderSet().ReadInt16BigEndian();
                         }
-                        // Every row of Level.EHFDFNELBFC.NMJBOCCLBJB is replaced by a new int array
+                        // Every row of Level.WorldStatus.NMJBOCCLBJB is replaced by a new int array
                         // of seven values (the slots 1 and 6 written below).
-                        for (int i = 0; i < Level.EHFDFNELBFC.NMJBOCCLBJB.Length; i++)
+                        for (int i = 0; i < Level.WorldStatus.NMJBOCCLBJB.Length; i++)
                         {
-                            Level.EHFDFNELBFC.NMJBOCCLBJB[i] = new int[7];
+                            Level.WorldStatus.NMJBOCCLBJB[i] = new int[7];
                         }
-                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][1] = msg.GetHeaderHolder().ReadInt16BigEndian();
-                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][1] = msg.GetHeaderTarget().ReadInt16BigEndian();
-                        Level.EHFDFNELBFC.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][6] = msg.GetHeaderPair().ReadInt16BigEndian();
+                        Level.WorldStatus.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][1] = msg.GetHeaderHolder().ReadInt16BigEndian();
+                        Level.WorldStatus.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][1] = msg.GetHeaderTarget().ReadInt16BigEndian();
+                        Level.WorldStatus.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][6] = msg.GetHeaderPair().ReadInt16BigEndian();
                         // FJFHBGGIDEM is true exactly when the read byte is 0.
                         Player.GetLocal().FJFHBGGIDEM = (msg.GetHeaderFolder().ReadSByteOrThrow() == 0);
                         MathTables.LogDebug("Bang chủ" + Player.GetLocal().FJFHBGGIDEM.ToString());
@@ -426,7 +426,7 @@ public partial class GameMessageHandler : IWidgetControl
                     Player.GetLocal().Hp = msg.GetHeaderIndexed().ReadInt64BigEndian();
                     Player.GetLocal().Mp = msg.GetHeaderHolder().ReadInt64BigEndian();
                     Player.GetLocal().JCBFBLMNNCG = msg.GetHeaderArchive().ReadInt32BigEndian();
-                    Player.GetLocal().KPPAIEOACNL = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
+                    Player.GetLocal().MoneyText = GameHelper.FormatCompactNumber(Player.GetLocal().Money);
                     Player.GetLocal().DPMNMGFAHEM = GameHelper.FormatCompactNumber(Player.GetLocal().JCGCLELOPNK);
                     Player.GetLocal().HNEJJIGPNBD = GameHelper.FormatCompactNumber(Player.GetLocal().JCBFBLMNNCG);
                     break;
@@ -440,10 +440,10 @@ public partial class GameMessageHandler : IWidgetControl
                         long previousValue = Player.GetLocal().Hp;
                         Player.GetLocal().Hp = msg.GetHeaderView().ReadInt64BigEndian();
                         // The gain popup, the sound and the possible shot are skipped while
-                        // FDCJOPKNKFG is 6. The loss popup below has no such check.
-                        if (Player.GetLocal().Hp > previousValue && Player.GetLocal().FDCJOPKNKFG != 6)
+                        // TeamFlag is 6. The loss popup below has no such check.
+                        if (Player.GetLocal().Hp > previousValue && Player.GetLocal().TeamFlag != 6)
                         {
-                            Level.DAKIEGHFLHB((string)(".png" + (Player.GetLocal().Hp - previousValue).ToString() + "Bàn phím ảo" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
+                            Level.AddFlyingText((string)(".png" + (Player.GetLocal().Hp - previousValue).ToString() + "Bàn phím ảo" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().BodyHeight - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
                             SettingsMenu.GetSharedInstance().PlayStillSound();
                             // A targeted shot is queued only when BJEPKKKNIFO exists and its
                             // OAILFGOHJAC is 188. The x offset is -116 when Facing is 1 and -108
@@ -455,20 +455,20 @@ public partial class GameMessageHandler : IWidgetControl
                         }
                         if (Player.GetLocal().Hp < previousValue)
                         {
-                            Level.DAKIEGHFLHB((string)("/mainImage/myTexture2ddown.png" + (previousValue - Player.GetLocal().Hp).ToString() + "#" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
+                            Level.AddFlyingText((string)("/mainImage/myTexture2ddown.png" + (previousValue - Player.GetLocal().Hp).ToString() + "#" + GameCommandMenu.JMCJOCGGGCI), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().BodyHeight - 56, 1, -1, TextRenderer.JMCJOCGGGCI);
                         }
-                        // Level's CNEEPHBIEJO is set to the new value on every path through this
+                        // Level's LastHp is set to the new value on every path through this
                         // case, whether it rose, fell or stayed the same.
-                        Level.GetInstance().CNEEPHBIEJO = Player.GetLocal().Hp;
+                        Level.GetInstance().LastHp = Player.GetLocal().Hp;
                         break;
                     }
                 case 6:
                     {
                         GameState.DebugMark("Special aura", 2);
                         // The whole update, including the read of the new value, is skipped when
-                        // EGDBACJIHBK is 33 or 4. In those states Mp and HMBGKLEGPPG keep
+                        // ActionStatus is 33 or 4. In those states Mp and LastMp keep
                         // their old values.
-                        if (Player.GetLocal().EGDBACJIHBK != 33 && Player.GetLocal().EGDBACJIHBK != 4)
+                        if (Player.GetLocal().ActionStatus != 33 && Player.GetLocal().ActionStatus != 4)
                         {
                             long previousValue = Player.GetLocal().Mp;
                             Player.GetLocal().Mp = msg.GetHeaderBody().ReadInt64BigEndian();
@@ -478,7 +478,7 @@ public partial class GameMessageHandler : IWidgetControl
                             // -26 when Facing is 1 and -2 otherwise.
                             if (Player.GetLocal().Mp > previousValue)
                             {
-                                Level.DAKIEGHFLHB((string)(" [+" + (Player.GetLocal().Mp - previousValue).ToString() + "Nhập sai số lượng, vui lòng nhập lại" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN - -59, 1, 43, TextRenderer.LNMCHLMBKNO);
+                                Level.AddFlyingText((string)(" [+" + (Player.GetLocal().Mp - previousValue).ToString() + "Nhập sai số lượng, vui lòng nhập lại" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().BodyHeight - -59, 1, 43, TextRenderer.MpEffectKind);
                                 SettingsMenu.GetSharedInstance().PlayStillSound();
                                 if (Player.GetLocal().BJEPKKKNIFO != null && Player.GetLocal().BJEPKKKNIFO.OAILFGOHJAC == 179)
                                 {
@@ -487,12 +487,12 @@ public partial class GameMessageHandler : IWidgetControl
                             }
                             if (Player.GetLocal().Mp < previousValue)
                             {
-                                Level.DAKIEGHFLHB((string)("atchattg" + (previousValue - Player.GetLocal().Mp).ToString() + "/" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN - 8, 0, -31, TextRenderer.LNMCHLMBKNO);
+                                Level.AddFlyingText((string)("atchattg" + (previousValue - Player.GetLocal().Mp).ToString() + "/" + GameCommandMenu.CLNDPELNGJD), Player.GetLocal().PosX, Player.GetLocal().PosY - Player.GetLocal().BodyHeight - 8, 0, -31, TextRenderer.MpEffectKind);
                             }
                             MathTables.LogDetail("s_" + Player.GetLocal().Mp.ToString());
-                            // HMBGKLEGPPG on Level.GetInstance() is set to the new value after the
+                            // LastMp on Level.GetInstance() is set to the new value after the
                             // popups and the log line.
-                            Level.GetInstance().HMBGKLEGPPG = Player.GetLocal().Mp;
+                            Level.GetInstance().LastMp = Player.GetLocal().Mp;
                         }
                         break;
                     }
@@ -513,12 +513,12 @@ public partial class GameMessageHandler : IWidgetControl
                         Player.GetLocal().GPDGFGPGNNB = msg.GetHeaderHolder().ReadInt16BigEndian();
                         Player.GetLocal().CJLHMPMLBLA = msg.GetHeaderContainer().ReadInt16BigEndian();
                         // These fields are read inside a try with an empty catch, so a failure
-                        // leaves what was set above in place. When MAANCLDFFLN is 66 or more, an
+                        // leaves what was set above in place. When AttachedEffectId is 66 or more, an
                         // AnimationPlayer with Behavior 3 is attached through PlayAnimation. Below
                         // 66, OnAnimationFinished(1, 54) is called instead.
-                        if (Player.GetLocal().MAANCLDFFLN >= 66)
+                        if (Player.GetLocal().AttachedEffectId >= 66)
                         {
-                            AnimationPlayer animation = new AnimationPlayer(Player.GetLocal().MAANCLDFFLN, Player.GetLocal(), 5, -1, -78, 0)
+                            AnimationPlayer animation = new AnimationPlayer(Player.GetLocal().AttachedEffectId, Player.GetLocal(), 5, -1, -78, 0)
                             {
                                 Behavior = 3
                             };
@@ -686,9 +686,9 @@ public partial class GameMessageHandler : IWidgetControl
                             target.PosX = msg.GetHeader().ReadInt16BigEndian();
                             target.PosY = msg.GetHeaderStore().ReadInt16BigEndian();
                             // The two shorts read just before go into PosX and PosY.
-                            // EGDBACJIHBK is then forced to 1 and FMDPFACJIAD to 6, and a Creep
+                            // ActionStatus is then forced to 1 and FMDPFACJIAD to 6, and a Creep
                             // with 123 is spawned on the target.
-                            target.EGDBACJIHBK = 1;
+                            target.ActionStatus = 1;
                             target.FMDPFACJIAD = 6;
                             Creep.SpawnTargetRaw(123, target, 0);
                         }
@@ -707,55 +707,55 @@ public partial class GameMessageHandler : IWidgetControl
                         }
                         if (playerId == Player.GetLocal().CharacterId)
                         {
-                            // For the local player, the new FDCJOPKNKFG is stored, and EMHNJGJOANI
+                            // For the local player, the new TeamFlag is stored, and EMHNJGJOANI
                             // runs again if IsCutscene() holds and the new flag is non-zero.
-                            // MHMCBBLDFND and AMEEEKDCGBO are cleared, and JJOIJEAPCKB survives
+                            // MHMCBBLDFND and FocusedMapItem are cleared, and FocusedMonster survives
                             // only when CILMLEBGEFC accepts it.
-                            Player.GetLocal().FDCJOPKNKFG = msg.GetHeaderFolder().ReadSByteOrThrow();
-                            if (Level.GetInstance().IsCutscene() && Player.GetLocal().FDCJOPKNKFG != 0)
+                            Player.GetLocal().TeamFlag = msg.GetHeaderFolder().ReadSByteOrThrow();
+                            if (Level.GetInstance().IsCutscene() && Player.GetLocal().TeamFlag != 0)
                             {
                                 Level.GetInstance().EMHNJGJOANI();
                             }
-                            MathTables.LogNotice("   " + Player.GetLocal().FDCJOPKNKFG.ToString());
+                            MathTables.LogNotice("   " + Player.GetLocal().TeamFlag.ToString());
                             Player.GetLocal().MHMCBBLDFND = null;
-                            if (!Level.GetInstance().CILMLEBGEFC(Player.GetLocal().JJOIJEAPCKB))
+                            if (!Level.GetInstance().CILMLEBGEFC(Player.GetLocal().FocusedMonster))
                             {
-                                Player.GetLocal().JJOIJEAPCKB = null;
+                                Player.GetLocal().FocusedMonster = null;
                             }
-                            Player.GetLocal().AMEEEKDCGBO = null;
+                            Player.GetLocal().FocusedMapItem = null;
                         }
                         else
                         {
                             // For another player, the flag is read with ReadSByteOrThrow. If
-                            // LPDEFCGNLOK() then returns true, that player becomes the local
-                            // DHELDCLJGJF. An unknown id reads no flag at all.
+                            // SharesLocalTeamFlag() then returns true, that player becomes the local
+                            // FocusedPlayer. An unknown id reads no flag at all.
                             Player other = Level.FindPlayer(playerId);
                             if (other != null)
                             {
-                                MathTables.LogTrace("Jual semua" + other.FDCJOPKNKFG.ToString());
-                                other.FDCJOPKNKFG = msg.GetHeaderPair().ReadSByteOrThrow();
-                                if (other.LPDEFCGNLOK())
+                                MathTables.LogTrace("Jual semua" + other.TeamFlag.ToString());
+                                other.TeamFlag = msg.GetHeaderPair().ReadSByteOrThrow();
+                                if (other.SharesLocalTeamFlag())
                                 {
-                                    Player.GetLocal().DHELDCLJGJF = other;
+                                    Player.GetLocal().FocusedPlayer = other;
                                 }
                             }
                         }
                         // Scans up to the level list's entry count for the first other player
                         // whose non-zero flag equals the local one, so a local flag of 0 never
-                        // matches. On a match, MHMCBBLDFND and AMEEEKDCGBO are cleared,
-                        // JJOIJEAPCKB is cleared unless its JAMACMJMCEL is set, and the scan
+                        // matches. On a match, MHMCBBLDFND and FocusedMapItem are cleared,
+                        // FocusedMonster is cleared unless its JAMACMJMCEL is set, and the scan
                         // stops.
-                        for (int i = 0; i < Level.INNBLPFMHJH.EntryCount(); i++)
+                        for (int i = 0; i < Level.PlayerList.EntryCount(); i++)
                         {
                             Player other = Level.FindPlayer(i);
-                            if (other != null && other.FDCJOPKNKFG != 0 && other.FDCJOPKNKFG == Player.GetLocal().FDCJOPKNKFG)
+                            if (other != null && other.TeamFlag != 0 && other.TeamFlag == Player.GetLocal().TeamFlag)
                             {
-                                if (!Player.GetLocal().JJOIJEAPCKB.JAMACMJMCEL)
+                                if (!Player.GetLocal().FocusedMonster.JAMACMJMCEL)
                                 {
-                                    Player.GetLocal().JJOIJEAPCKB = null;
+                                    Player.GetLocal().FocusedMonster = null;
                                 }
                                 Player.GetLocal().MHMCBBLDFND = null;
-                                Player.GetLocal().AMEEEKDCGBO = null;
+                                Player.GetLocal().FocusedMapItem = null;
                                 break;
                             }
                         }
@@ -778,7 +778,7 @@ public partial class GameMessageHandler : IWidgetControl
                         // string match. Any other key drops the data.
                         if (key.Equals("/mainImage/myTexture2dbong.png"))
                         {
-                            Level.GetInstance().HIPGAPJMCIF(data);
+                            Level.GetInstance().SetTextureImage(data);
                         }
                         else if (key.Equals("Khi có "))
                         {
@@ -794,13 +794,13 @@ public partial class GameMessageHandler : IWidgetControl
                     {
                         short recordId = msg.GetHeaderContainer().ReadInt16BigEndian();
                         // Adds one panel record through FetchRecord16 and OFDFFMENCNH. For every
-                        // id except 0, -2 and 25, text made of GameCommandMenu.CJHCJADLPLK, a
-                        // slash and the panel's Context.Name is also passed to GBDHANHHCAO with 0.
+                        // id except 0, -2 and 25, text made of GameCommandMenu.FinishedText, a
+                        // slash and the panel's Context.Name is also passed to ShowInfoLine with 0.
                         BeanTreePanel panel = RecordAccessor.FetchRecord16(recordId);
                         HandlePanelUpdate(panel);
                         if (!(recordId == 0 || recordId == -2 || recordId == 25))
                         {
-                            Level.EHFDFNELBFC.GBDHANHHCAO(GameCommandMenu.CJHCJADLPLK + "/" + panel.Context.Name, 0);
+                            Level.WorldStatus.ShowInfoLine(GameCommandMenu.FinishedText + "/" + panel.Context.Name, 0);
                         }
                         break;
                     }

@@ -56,27 +56,27 @@ public partial class GameMessageHandler : IWidgetControl
             Player.GetLocal().IEGFNCOJCKM = Player.GetLocal().PosY;
 
             MathTables.LogStatus("head= " + Player.GetLocal().AvatarId + " body= " + Player.GetLocal().BodyId + " left= " + Player.GetLocal().LegId + " x= " + Player.GetLocal().PosX + " y= " + Player.GetLocal().PosY + " chung toc= " + Player.GetLocal().EINPBFKJLIF);
-            // BCHNHEAMOFN is set to 1 within 100 of the left edge and to -1 within 100 of the
+            // FacingSign is set to 1 within 100 of the left edge and to -1 within 100 of the
             // right edge. Otherwise it keeps its old value. With MapWidth 1000, X 50 gives 1, X
             // 950 gives -1 and X 500 changes nothing.
             if (Player.GetLocal().PosX >= 0 && Player.GetLocal().PosX <= 100)
             {
-                Player.GetLocal().BCHNHEAMOFN = 1;
+                Player.GetLocal().FacingSign = 1;
             }
             else if (Player.GetLocal().PosX >= (int)TileMapRenderer.MapWidth - 100 && Player.GetLocal().PosX <= TileMapRenderer.MapWidth)
             {
-                Player.GetLocal().BCHNHEAMOFN = -1;
+                Player.GetLocal().FacingSign = -1;
             }
 
             GameState.DebugMark("SA75x4", 2);
             int count = frame.GetHeaderPair().ReadSByteOrThrow();
             MathTables.LogStatus("vGo size= " + count);
-            // When PIDKCFIMBCD is false, the offsets on Level.EHFDFNELBFC are set to the player's
+            // When PIDKCFIMBCD is false, the offsets on Level.WorldStatus are set to the player's
             // position minus the static Level.OALOLHGFCID and Level.OLBFLMHFDEP.
-            if (!Level.EHFDFNELBFC.PIDKCFIMBCD)
+            if (!Level.WorldStatus.PIDKCFIMBCD)
             {
-                Level.EHFDFNELBFC.OALOLHGFCID = Player.GetLocal().PosX - Level.OALOLHGFCID;
-                Level.EHFDFNELBFC.OLBFLMHFDEP = Player.GetLocal().PosY - Level.OLBFLMHFDEP;
+                Level.WorldStatus.OALOLHGFCID = Player.GetLocal().PosX - Level.OALOLHGFCID;
+                Level.WorldStatus.OLBFLMHFDEP = Player.GetLocal().PosY - Level.OLBFLMHFDEP;
             }
 
             // C# evaluates arguments left to right, so each actor consumes four shorts, two
@@ -155,27 +155,27 @@ public partial class GameMessageHandler : IWidgetControl
                     actorState = new ActorState(monsterIndex, (short)monster.PosX, (short)monster.PosY, monster.TypeIndex, monster.CurrentHp, monster.MaxHp, monster.Level);
                 }
 
-                // Only one object per monster enters Level.JOILBPCMGOP: ActorState first, then
+                // Only one object per monster enters Level.MonsterList: ActorState first, then
                 // Character, Monster2 or Fighter, and otherwise the plain Monster.
                 if (actorState != null)
                 {
-                    Level.JOILBPCMGOP.Add(actorState);
+                    Level.MonsterList.Add(actorState);
                 }
                 else if (character != null)
                 {
-                    Level.JOILBPCMGOP.Add(character);
+                    Level.MonsterList.Add(character);
                 }
                 else if (monster2 != null)
                 {
-                    Level.JOILBPCMGOP.Add(monster2);
+                    Level.MonsterList.Add(monster2);
                 }
                 else if (fighter != null)
                 {
-                    Level.JOILBPCMGOP.Add(fighter);
+                    Level.MonsterList.Add(fighter);
                 }
                 else
                 {
-                    Level.JOILBPCMGOP.Add(monster);
+                    Level.MonsterList.Add(monster);
                 }
             }
 
@@ -194,15 +194,15 @@ public partial class GameMessageHandler : IWidgetControl
                 }
             }
 
-            // If the player's FNCBNJIJMHM exists but Level.KLBDPPMDOME finds no object with its
+            // If the player's OwnedMonster exists but Level.FindMonster finds no object with its
             // Uid, it is refreshed and placed 40 above the player's position, then added back to
-            // Level.JOILBPCMGOP.
-            if (Player.GetLocal().FNCBNJIJMHM != null && Level.KLBDPPMDOME(Player.GetLocal().FNCBNJIJMHM.Uid) == null)
+            // Level.MonsterList.
+            if (Player.GetLocal().OwnedMonster != null && Level.FindMonster(Player.GetLocal().OwnedMonster.Uid) == null)
             {
-                Player.GetLocal().FNCBNJIJMHM.ApplyMonsterData();
-                Player.GetLocal().FNCBNJIJMHM.PosX = Player.GetLocal().PosX;
-                Player.GetLocal().FNCBNJIJMHM.PosY = Player.GetLocal().PosY - 40;
-                Level.JOILBPCMGOP.Add(Player.GetLocal().FNCBNJIJMHM);
+                Player.GetLocal().OwnedMonster.ApplyMonsterData();
+                Player.GetLocal().OwnedMonster.PosX = Player.GetLocal().PosX;
+                Player.GetLocal().OwnedMonster.PosY = Player.GetLocal().PosY - 40;
+                Level.MonsterList.Add(Player.GetLocal().OwnedMonster);
             }
 
             count = frame.GetHeaderPair().ReadSByteOrThrow();
@@ -236,12 +236,12 @@ public partial class GameMessageHandler : IWidgetControl
                             {
                                 Level.GetInstance().PHMLEANBALC = new AnimatedActor(npcIndex, npcStatus, npcX, npcY, npcTemplate, npcAvatar);
                                 GameClient3.GetInstance().PHMLEANBALC(2);
-                                Level.FLAHAPHMFML.Add(Level.GetInstance().PHMLEANBALC);
+                                Level.NpcList.Add(Level.GetInstance().PHMLEANBALC);
                             }
                             else
                             {
                                 AnimatedSprite npc = new AnimatedSprite(npcIndex, npcStatus, npcX, npcY + 3, npcTemplate, npcAvatar);
-                                Level.FLAHAPHMFML.Add(npc);
+                                Level.NpcList.Add(npc);
                             }
                         }
                     }
@@ -274,9 +274,9 @@ public partial class GameMessageHandler : IWidgetControl
                 bool alreadyListed = false;
                 // Duplicates are matched by ItemId. When a match exists, the listed item stays and
                 // the newly built one is dropped.
-                for (int listIndex = 0; listIndex < Level.GEINAFFIOMI.ItemCount(); listIndex++)
+                for (int listIndex = 0; listIndex < Level.MapItemList.ItemCount(); listIndex++)
                 {
-                    if (((MapItemSprite)Level.GEINAFFIOMI.GetItem(listIndex)).ItemId == mapItem.ItemId)
+                    if (((MapItemSprite)Level.MapItemList.GetItem(listIndex)).ItemId == mapItem.ItemId)
                     {
                         alreadyListed = true;
                         break;
@@ -285,7 +285,7 @@ public partial class GameMessageHandler : IWidgetControl
 
                 if (!alreadyListed)
                 {
-                    Level.GEINAFFIOMI.Add(mapItem);
+                    Level.MapItemList.Add(mapItem);
                 }
 
                 logText = logText + itemTemplateId + ",";
@@ -434,16 +434,16 @@ public partial class GameMessageHandler : IWidgetControl
                     string cacheKey = (string)Creature.SecondaryList.GetItem(cacheIndex);
                     if (!Creature.ContainsPrimaryEntry(cacheKey))
                     {
-                        Creature.Cache.LCHFPEPILIB(cacheKey);
+                        Creature.Cache.RemoveKey(cacheKey);
 
                         if (Creature.Cache.ContainsKey(cacheKey + "blend" + 1))
                         {
-                            Creature.Cache.LCHFPEPILIB(cacheKey + "blend" + 1);
+                            Creature.Cache.RemoveKey(cacheKey + "blend" + 1);
                         }
 
                         if (Creature.Cache.ContainsKey(cacheKey + "blend" + 3))
                         {
-                            Creature.Cache.LCHFPEPILIB(cacheKey + "blend" + 3);
+                            Creature.Cache.RemoveKey(cacheKey + "blend" + 3);
                         }
 
                         Creature.SecondaryList.RemoveAt(cacheIndex);
@@ -458,7 +458,7 @@ public partial class GameMessageHandler : IWidgetControl
                 EntityDispatcher.Entities.Clear();
                 Sprite.Instances.Clear();
 
-                // NameRegistry is cleared before LFAJILLIICM receives each name and value pair, so
+                // NameRegistry is cleared before RegisterMapName receives each name and value pair, so
                 // the pending check below sees only this map's names.
                 AnimationPlayer.NameRegistry.Clear();
                 short nameCount = frame.GetHeaderPair().ReadInt16BigEndian();
@@ -466,7 +466,7 @@ public partial class GameMessageHandler : IWidgetControl
                 {
                     string name = frame.GetHeaderPair().ReadStringBlockPlain();
                     string value = frame.GetHeaderPair().ReadStringBlockPlain();
-                    LFAJILLIICM(name, value);
+                    RegisterMapName(name, value);
                 }
 
                 // Pending animation objects whose key was not registered are removed through

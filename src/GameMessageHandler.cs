@@ -553,7 +553,7 @@ public partial class GameMessageHandler : IWidgetControl
                 player.CharacterId = frame.GetHeader().ReadInt32BigEndian();
                 if (Level.FindPlayer(player.CharacterId) == null && ReadPlayerInfo(player, frame))
                 {
-                    Level.INNBLPFMHJH.AddEntry(player);
+                    Level.PlayerList.AddEntry(player);
                 }
                 break;
             case Opcodes.ToClient.HandleNotice:
@@ -644,7 +644,7 @@ public partial class GameMessageHandler : IWidgetControl
     /// <summary>
     /// Registers one of the map's names, so the pending-object check in LoadMapInfo keeps it.
     /// </summary>
-    private void LFAJILLIICM(string name, string value)
+    private void RegisterMapName(string name, string value)
     {
         if (!AnimationPlayer.IsNameRegistered(name))
         {

@@ -160,8 +160,8 @@ public partial class GameState
 	public static bool isPointerHandled => IsPointerReleased;
 
 	// The held pointer is being dragged.
-	public static bool ELOLOHCGCNI;
-	public static bool IsPointerDragging => ELOLOHCGCNI;
+	public static bool IsPointerDragged;
+	public static bool IsPointerDragging => IsPointerDragged;
 
 	public class PointerPoint
 	{
@@ -185,19 +185,19 @@ public partial class GameState
 		pointerHistory[pointerHistory.Length - 1].y = y;
 	}
 
-	public static bool JFGEFHNJEMN(int x, int y, int w, int h)
+	public static bool IsPointerInBounds(int x, int y, int w, int h)
 	{
 		return px >= x && px <= x + w && py >= y && py <= y + h;
 	}
 
-	public static bool IsPointerInRect(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
-	public static bool IsPointerInArea(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
-	public static bool IsPointerHoldIn(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
-	public static bool IsPointerIn(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
-	public static bool IsPointerInside(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
-	public static bool IsPointerOver(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
-	public static bool IsPointerDownIn(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
-	public static bool IsPointerUpIn(int x, int y, int w, int h) { return JFGEFHNJEMN(x, y, w, h); }
+	public static bool IsPointerInRect(int x, int y, int w, int h) { return IsPointerInBounds(x, y, w, h); }
+	public static bool IsPointerInArea(int x, int y, int w, int h) { return IsPointerInBounds(x, y, w, h); }
+	public static bool IsPointerHoldIn(int x, int y, int w, int h) { return IsPointerInBounds(x, y, w, h); }
+	public static bool IsPointerIn(int x, int y, int w, int h) { return IsPointerInBounds(x, y, w, h); }
+	public static bool IsPointerInside(int x, int y, int w, int h) { return IsPointerInBounds(x, y, w, h); }
+	public static bool IsPointerOver(int x, int y, int w, int h) { return IsPointerInBounds(x, y, w, h); }
+	public static bool IsPointerDownIn(int x, int y, int w, int h) { return IsPointerInBounds(x, y, w, h); }
+	public static bool IsPointerUpIn(int x, int y, int w, int h) { return IsPointerInBounds(x, y, w, h); }
 
 	/// <summary>
 	/// Whether a world point lies inside the camera's view.
@@ -216,7 +216,7 @@ public partial class GameState
 	{
 		PointerPressed = false;
 		IsPointerReleased = false;
-		ELOLOHCGCNI = false;
+		IsPointerDragged = false;
 	}
 
 	public static void ResetPointer() { ClearPointer(); }

@@ -11,7 +11,7 @@ public partial class GameState
 	// ---- screens ----
 
 	private static MenuItem2 currentScreen;
-	public static MenuItem2 PCKPPCEPEPN { get => currentScreen; set => currentScreen = value; }
+	public static MenuItem2 ShownScreen { get => currentScreen; set => currentScreen = value; }
 	public static MenuItem2 CurrentScreen => currentScreen;
 	public static MenuItem2 CurrentScene => currentScreen;
 	public static MenuItem2 ActiveLevel => currentScreen;
@@ -19,34 +19,34 @@ public partial class GameState
 
 	// The title menu.
 	private static GameMenuScreen titleMenu;
-	public static GameMenuScreen IHCAMEAJAOG { get => titleMenu ??= new GameMenuScreen(); set => titleMenu = value; }
-	public static GameMenuScreen MenuScreen { get => IHCAMEAJAOG; set => titleMenu = value; }
-	public static GameMenuScreen MenuScreenInstance { get => IHCAMEAJAOG; set => titleMenu = value; }
-	public static GameMenuScreen MainMenu => IHCAMEAJAOG;
-	public static GameMenuScreen ServerScreen => IHCAMEAJAOG;
-	public static GameMenuScreen StartScreen => IHCAMEAJAOG;
-	public static GameMenuScreen MainScreen => IHCAMEAJAOG;
+	public static GameMenuScreen TitleMenuScreen { get => titleMenu ??= new GameMenuScreen(); set => titleMenu = value; }
+	public static GameMenuScreen MenuScreen { get => TitleMenuScreen; set => titleMenu = value; }
+	public static GameMenuScreen MenuScreenInstance { get => TitleMenuScreen; set => titleMenu = value; }
+	public static GameMenuScreen MainMenu => TitleMenuScreen;
+	public static GameMenuScreen ServerScreen => TitleMenuScreen;
+	public static GameMenuScreen StartScreen => TitleMenuScreen;
+	public static GameMenuScreen MainScreen => TitleMenuScreen;
 
 	// The server grid.
 	private static ItemGridScreen serverGrid;
-	public static ItemGridScreen BIDKDFHFNFG { get => serverGrid ??= new ItemGridScreen(); set => serverGrid = value; }
-	public static ItemGridScreen ItemGrid { get => BIDKDFHFNFG; set => serverGrid = value; }
+	public static ItemGridScreen ServerGrid { get => serverGrid ??= new ItemGridScreen(); set => serverGrid = value; }
+	public static ItemGridScreen ItemGrid { get => ServerGrid; set => serverGrid = value; }
 
 	// The login screen.
 	private static global::LoginScreen loginScreen;
-	public static global::LoginScreen IIEOKPDGLJA { get => loginScreen ??= new global::LoginScreen(); set => loginScreen = value; }
-	public static global::LoginScreen LoginScreenInstance { get => IIEOKPDGLJA; set => loginScreen = value; }
-	public static global::LoginScreen LoginView { get => IIEOKPDGLJA; set => loginScreen = value; }
-	public static global::LoginScreen Login => IIEOKPDGLJA;
-	public static global::LoginScreen CurrentLoginScreen => IIEOKPDGLJA;
-	public static global::LoginScreen LoginForm => IIEOKPDGLJA;
-	public static global::LoginScreen LoginPanel => IIEOKPDGLJA;
-	public static global::LoginScreen LoginScreen => IIEOKPDGLJA;
+	public static global::LoginScreen SharedLoginScreen { get => loginScreen ??= new global::LoginScreen(); set => loginScreen = value; }
+	public static global::LoginScreen LoginScreenInstance { get => SharedLoginScreen; set => loginScreen = value; }
+	public static global::LoginScreen LoginView { get => SharedLoginScreen; set => loginScreen = value; }
+	public static global::LoginScreen Login => SharedLoginScreen;
+	public static global::LoginScreen CurrentLoginScreen => SharedLoginScreen;
+	public static global::LoginScreen LoginForm => SharedLoginScreen;
+	public static global::LoginScreen LoginPanel => SharedLoginScreen;
+	public static global::LoginScreen LoginScreen => SharedLoginScreen;
 
 	// The saved accounts.
 	private static AccountsMenu accounts;
-	public static AccountsMenu PMIMCKMMAIP { get => accounts ??= new AccountsMenu(); set => accounts = value; }
-	public static AccountsMenu AccountsScreen => PMIMCKMMAIP;
+	public static AccountsMenu SavedAccountsMenu { get => accounts ??= new AccountsMenu(); set => accounts = value; }
+	public static AccountsMenu AccountsScreen => SavedAccountsMenu;
 
 	// ---- the in-game panel and the second panel ----
 
@@ -94,10 +94,10 @@ public partial class GameState
 
 	// The message box used for messages, questions and waits.
 	private static MenuEntry messageBox;
-	public static MenuEntry FGEHPAAPBPI => messageBox ??= new MenuEntry();
-	public static MenuEntry MessageEntry => FGEHPAAPBPI;
-	public static MenuEntry ConfirmDialog => FGEHPAAPBPI;
-	public static MenuEntry Menu => FGEHPAAPBPI;
+	public static MenuEntry MessageBox => messageBox ??= new MenuEntry();
+	public static MenuEntry MessageEntry => MessageBox;
+	public static MenuEntry ConfirmDialog => MessageBox;
+	public static MenuEntry Menu => MessageBox;
 
 	// The text-entry dialog.
 	private static ListPanel inputBox;
@@ -106,8 +106,8 @@ public partial class GameState
 
 	private static void ShowBox(string text, MenuButton left, MenuButton center, MenuButton right)
 	{
-		FGEHPAAPBPI.SetTextUnselected(text, left, center, right);
-		FGEHPAAPBPI.Reset();
+		MessageBox.SetTextUnselected(text, left, center, right);
+		MessageBox.Reset();
 	}
 
 	/// <summary>
@@ -199,20 +199,20 @@ public partial class GameState
 
 	// ---- opening the session to the chosen server ----
 
-	public static void KMJPOOFMJOE()
+	public static void OpenServerSession()
 	{
 		SessionClient.GetInstanceG().ScheduleConnectWithPort(GameClient.ServerAddress, GameClient.ServerPort);
 	}
 
-	public static void StartConnect() { KMJPOOFMJOE(); }
-	public static void Connect() { KMJPOOFMJOE(); }
-	public static void ConnectToServer() { KMJPOOFMJOE(); }
-	public static void Reconnect() { KMJPOOFMJOE(); }
-	public static void ShowConnecting() { KMJPOOFMJOE(); }
-	public static void ShowAutoLogin() { KMJPOOFMJOE(); }
-	public static void PrepareLogin() { KMJPOOFMJOE(); }
-	public static void LoadSavedLogin() { KMJPOOFMJOE(); }
-	public static void ShowWaitScreen() { KMJPOOFMJOE(); }
+	public static void StartConnect() { OpenServerSession(); }
+	public static void Connect() { OpenServerSession(); }
+	public static void ConnectToServer() { OpenServerSession(); }
+	public static void Reconnect() { OpenServerSession(); }
+	public static void ShowConnecting() { OpenServerSession(); }
+	public static void ShowAutoLogin() { OpenServerSession(); }
+	public static void PrepareLogin() { OpenServerSession(); }
+	public static void LoadSavedLogin() { OpenServerSession(); }
+	public static void ShowWaitScreen() { OpenServerSession(); }
 
 	// The loaded server list ends by applying the saved selection.
 	public static void RefreshMenu()
@@ -223,14 +223,14 @@ public partial class GameState
 	// ---- painting ----
 
 	private static ScreenRenderer paint;
-	public static ScreenRenderer HMFDLIFPDMI => paint ??= new ScreenRenderer();
-	public static ScreenRenderer CommandBar => HMFDLIFPDMI;
-	public static ScreenRenderer Frame => HMFDLIFPDMI;
-	public static ScreenRenderer PanelFrame => HMFDLIFPDMI;
-	public static ScreenRenderer FrameDrawer => HMFDLIFPDMI;
-	public static ScreenRenderer Text => HMFDLIFPDMI;
+	public static ScreenRenderer SharedRenderer => paint ??= new ScreenRenderer();
+	public static ScreenRenderer CommandBar => SharedRenderer;
+	public static ScreenRenderer Frame => SharedRenderer;
+	public static ScreenRenderer PanelFrame => SharedRenderer;
+	public static ScreenRenderer FrameDrawer => SharedRenderer;
+	public static ScreenRenderer Text => SharedRenderer;
 	public static PixelImage[] FrameImages => ScreenRenderer.ButtonImages;
-	public static PixelImage PKMGNBDEECI => BeanSession.IconCancel;
+	public static PixelImage CancelIcon => BeanSession.IconCancel;
 
 	public static SettingsMenu Profile => SettingsMenu.GetInstance();
 	public static SettingsMenu Options => SettingsMenu.GetInstance();
@@ -248,30 +248,30 @@ public partial class GameState
 	public static void BeginFrame(UiPainter painter) { ResetTranslate(painter); }
 	public static void PrepareFrame(UiPainter painter) { ResetTranslate(painter); }
 
-	// The background chosen for a screen: MLDOFELFABH keeps its kind.
-	public static int MLDOFELFABH;
+	// The background chosen for a screen: BackgroundKind keeps its kind.
+	public static int BackgroundKind;
 
-	public static void DNOLKGNKLNB(int kind)
+	public static void SetBackgroundKind(int kind)
 	{
-		MLDOFELFABH = kind;
+		BackgroundKind = kind;
 	}
 
-	public static void ResetInput(int kind) { DNOLKGNKLNB(kind); }
-	public static void ReleaseData(int kind) { DNOLKGNKLNB(kind); }
-	public static void SetInputMode(int kind) { DNOLKGNKLNB(kind); }
-	public static void ApplyResourceMode(int kind) { DNOLKGNKLNB(kind); }
-	public static void LoadBackground(int kind) { DNOLKGNKLNB(kind); }
-	public static void SwitchMode(int kind) { DNOLKGNKLNB(kind); }
-	public static void CenterCamera(int kind) { DNOLKGNKLNB(kind); }
+	public static void ResetInput(int kind) { SetBackgroundKind(kind); }
+	public static void ReleaseData(int kind) { SetBackgroundKind(kind); }
+	public static void SetInputMode(int kind) { SetBackgroundKind(kind); }
+	public static void ApplyResourceMode(int kind) { SetBackgroundKind(kind); }
+	public static void LoadBackground(int kind) { SetBackgroundKind(kind); }
+	public static void SwitchMode(int kind) { SetBackgroundKind(kind); }
+	public static void CenterCamera(int kind) { SetBackgroundKind(kind); }
 
-	public static void PDPJOPGHNFE(UiPainter painter)
+	public static void PaintBackdrop(UiPainter painter)
 	{
-		HMFDLIFPDMI.DrawBackdrop(painter);
+		SharedRenderer.DrawBackdrop(painter);
 	}
 
-	public static void PaintBackground(UiPainter painter) { PDPJOPGHNFE(painter); }
-	public static void DrawBackground(UiPainter painter) { PDPJOPGHNFE(painter); }
-	public static void DrawOverlay(UiPainter painter) { PDPJOPGHNFE(painter); }
+	public static void PaintBackground(UiPainter painter) { PaintBackdrop(painter); }
+	public static void DrawBackground(UiPainter painter) { PaintBackdrop(painter); }
+	public static void DrawOverlay(UiPainter painter) { PaintBackdrop(painter); }
 
 	private static readonly int[] SpinX = { 0, 6, 8, 6, 0, -6, -8, -6 };
 	private static readonly int[] SpinY = { -8, -6, 0, 6, 8, 6, 0, -6 };
@@ -279,7 +279,7 @@ public partial class GameState
 	/// <summary>
 	/// A ring of eight dots centred on (x, y); the bright dot moves on each update.
 	/// </summary>
-	public static void GCCHHMKCIPI(int x, int y, UiPainter painter)
+	public static void DrawSpinner(int x, int y, UiPainter painter)
 	{
 		for (int i = 0; i < SpinX.Length; i++)
 		{
@@ -288,7 +288,7 @@ public partial class GameState
 		}
 	}
 
-	public static void DrawLoadingIndicator(int x, int y, UiPainter painter) { GCCHHMKCIPI(x, y, painter); }
+	public static void DrawLoadingIndicator(int x, int y, UiPainter painter) { DrawSpinner(x, y, painter); }
 
 	/// <summary>
 	/// A small arrow pointing down, its tip at (x, y + 4).
@@ -344,8 +344,8 @@ public partial class GameState
 
 	// ---- text ----
 
-	public static string NACKDLKEJFN(int code) { return code.ToString(); }
-	public static string OJJGPJDIEGJ(int code) { return code.ToString(); }
+	public static string CodeToText(int code) { return code.ToString(); }
+	public static string CodeToDescription(int code) { return code.ToString(); }
 
 	/// <summary>
 	/// Trace lines written to the log while GameHelper.IsEnabled is set.

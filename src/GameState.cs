@@ -1,6 +1,6 @@
 /*
- * The canvas of the game: one instance is made by GameClient (NFMCCEGDBFB prepares it) and Main
- * drives it each frame. Update ticks the current screen (PCKPPCEPEPN) and hands the frame's input
+ * The canvas of the game: one instance is made by GameClient (InitCanvas prepares it) and Main
+ * drives it each frame. Update ticks the current screen (ShownScreen) and hands the frame's input
  * to the topmost layer: the popup menu, else the open dialog, else the open in-game panel, else the
  * screen itself. Paint draws the screen, the panels, the menu, the dialog and the banner in that
  * order. The input sinks fill the shared key and pointer state that the screens read. Many names
@@ -14,13 +14,13 @@ public partial class GameState : IValueNotifier
 
 	// ---- the instance made by GameClient ----
 
-	public void NFMCCEGDBFB()
+	public void InitCanvas()
 	{
 		instance = this;
 		IsRunning = true;
 		RefreshSize();
 		now = GameHelper.CurrentUnixMillis();
-		DGGOADMGGBL = true;
+		PointerInputEnabled = true;
 		// The world's chat window sits where the panel's prompts do and gets its buttons once.
 		ChatWindow chat = ChatWindow.GetPanelInstance();
 		chat.InputBox.PosY = HAGPBLIODEH - 35 - chat.InputBox.Height;
@@ -34,9 +34,9 @@ public partial class GameState : IValueNotifier
 		}
 	}
 
-	public void GMCANJDPPOB()
+	public void PrepareCanvas()
 	{
-		NFMCCEGDBFB();
+		InitCanvas();
 	}
 
 	public static GameState GetInstance()
@@ -50,11 +50,11 @@ public partial class GameState : IValueNotifier
 	public static GameState CMLJIBMOHIG => instance;
 
 	public static bool IsRunning;
-	public static bool GMOKFPEHOGK;
+	public static bool QuitOnPause;
 
 	public static bool ShouldQuitOnPause()
 	{
-		return GMOKFPEHOGK;
+		return QuitOnPause;
 	}
 
 	public void Update()
@@ -205,7 +205,7 @@ public partial class GameState : IValueNotifier
 		IsPointerHeld = true;
 		PointerPressed = true;
 		IsPointerReleased = false;
-		ELOLOHCGCNI = false;
+		IsPointerDragged = false;
 	}
 
 	public void PointerDragged(int x, int y)
@@ -213,7 +213,7 @@ public partial class GameState : IValueNotifier
 		SetPointer(x, y);
 		if (Math.Abs(x - pressX) > DragSlop || Math.Abs(y - pressY) > DragSlop)
 		{
-			ELOLOHCGCNI = true;
+			IsPointerDragged = true;
 			PointerPressed = false;
 		}
 	}
@@ -222,7 +222,7 @@ public partial class GameState : IValueNotifier
 	{
 		SetPointer(x, y);
 		IsPointerHeld = false;
-		ELOLOHCGCNI = false;
+		IsPointerDragged = false;
 		IsPointerReleased = true;
 	}
 
@@ -318,14 +318,14 @@ public partial class GameState : IValueNotifier
 	public static int screenHeight => height;
 	public static int ViewHeight => height;
 	public static int viewportHeight => height;
-	public static int BGKKCOECAGB => width / 2;
+	public static int HalfScreenWidth => width / 2;
 	public static int HalfWidth => width / 2;
 	public static int CenterX => width / 2;
 	public static int ExtraOffset => width / 2;
 	public static int OriginX => width / 2;
 	public static int AnchorX => width / 2;
 	public static int DefaultMode => width / 2;
-	public static int EOGIOCHCBAJ => height / 2;
+	public static int HalfScreenHeight => height / 2;
 	public static int HalfHeight => height / 2;
 	public static int CenterY => height / 2;
 	public static int HeaderHeight => height / 2;
@@ -352,26 +352,26 @@ public partial class GameState : IValueNotifier
 	// ---- settings and modes ----
 
 	// Pointer (touch or mouse) input is on.
-	public static bool DGGOADMGGBL;
-	public static bool IsTouch => DGGOADMGGBL;
-	public static bool IsTouchScreen => DGGOADMGGBL;
-	public static bool IsTouchMode => DGGOADMGGBL;
-	public static bool IsTouchDevice => DGGOADMGGBL;
-	public static bool IsTouchInput => DGGOADMGGBL;
-	public static bool IsPortrait => DGGOADMGGBL;
-	public static bool IsLandscape => DGGOADMGGBL;
-	public static bool IsSmallScreen => DGGOADMGGBL;
-	public static bool IsCompactLayout => DGGOADMGGBL;
-	public static bool IsHighRes => DGGOADMGGBL;
-	public static bool IsHighResolution => DGGOADMGGBL;
-	public static bool UseAltLayout => DGGOADMGGBL;
-	public static bool IsPointerMode => DGGOADMGGBL;
-	public static bool HasPointerEvent => DGGOADMGGBL;
-	public static bool HasPointerInput => DGGOADMGGBL;
-	public static bool ChatKeyPressed => DGGOADMGGBL;
-	public static bool IsLocked => DGGOADMGGBL;
-	public static bool ResetPending => DGGOADMGGBL;
-	public static bool IsOfflineMode => DGGOADMGGBL;
+	public static bool PointerInputEnabled;
+	public static bool IsTouch => PointerInputEnabled;
+	public static bool IsTouchScreen => PointerInputEnabled;
+	public static bool IsTouchMode => PointerInputEnabled;
+	public static bool IsTouchDevice => PointerInputEnabled;
+	public static bool IsTouchInput => PointerInputEnabled;
+	public static bool IsPortrait => PointerInputEnabled;
+	public static bool IsLandscape => PointerInputEnabled;
+	public static bool IsSmallScreen => PointerInputEnabled;
+	public static bool IsCompactLayout => PointerInputEnabled;
+	public static bool IsHighRes => PointerInputEnabled;
+	public static bool IsHighResolution => PointerInputEnabled;
+	public static bool UseAltLayout => PointerInputEnabled;
+	public static bool IsPointerMode => PointerInputEnabled;
+	public static bool HasPointerEvent => PointerInputEnabled;
+	public static bool HasPointerInput => PointerInputEnabled;
+	public static bool ChatKeyPressed => PointerInputEnabled;
+	public static bool IsLocked => PointerInputEnabled;
+	public static bool ResetPending => PointerInputEnabled;
+	public static bool IsOfflineMode => PointerInputEnabled;
 
 	// The low-graphics setting, read from the saved "lowGraphic" byte when the canvas starts; the
 	// settings menu writes the byte and asks for a restart.
@@ -396,17 +396,17 @@ public partial class GameState : IValueNotifier
 	public static int ScrollY;
 
 	// Vertical offset applied when sprites and layers are drawn.
-	public static int PMNIKCINIMC;
-	public static int YOffset => PMNIKCINIMC;
-	public static int BounceOffset => PMNIKCINIMC;
-	public static int VerticalShift => PMNIKCINIMC;
-	public static int LayerOffsetY => PMNIKCINIMC;
-	public static int ZoomLevel => PMNIKCINIMC;
-	public static int ShakeOffsetY => PMNIKCINIMC;
-	public static int GroundOffset => PMNIKCINIMC;
-	public static int VerticalOffset => PMNIKCINIMC;
-	public static int ScrollOffsetY => PMNIKCINIMC;
-	public static int BubbleOffset => PMNIKCINIMC;
+	public static int PaintOffsetY;
+	public static int YOffset => PaintOffsetY;
+	public static int BounceOffset => PaintOffsetY;
+	public static int VerticalShift => PaintOffsetY;
+	public static int LayerOffsetY => PaintOffsetY;
+	public static int ZoomLevel => PaintOffsetY;
+	public static int ShakeOffsetY => PaintOffsetY;
+	public static int GroundOffset => PaintOffsetY;
+	public static int VerticalOffset => PaintOffsetY;
+	public static int ScrollOffsetY => PaintOffsetY;
+	public static int BubbleOffset => PaintOffsetY;
 
 	// Positions of the background's drifting clouds (Sprite.BgDepth of them are used).
 	public static int[] LabelX = new int[5];

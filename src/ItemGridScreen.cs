@@ -1,6 +1,6 @@
 /// <summary>
 /// Shows a centred grid of menu buttons and turns a choice into a stored index before entering
-/// GameState.IHCAMEAJAOG. It opens with a single button carrying command 98, which rebuilds the
+/// GameState.TitleMenuScreen. It opens with a single button carrying command 98, which rebuilds the
 /// grid from GameMenuScreen.ItemNames. Command 97 keeps entries with a non-zero category and
 /// command 98 keeps those with category zero. Each entry's command is 100 plus its index in
 /// ItemNames, so Notify can map it back. UpdateHover moves selectedIndex on the direction flags,
@@ -54,7 +54,7 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
 
     public override void DrawHighlight(UiPainter painter)
     {
-        GameState.PDPJOPGHNFE(painter);
+        GameState.PaintBackdrop(painter);
         for (int i = 0; i < buttons.ItemCount(); i++)
         {
             if (buttons.PeekItem(i) != null)
@@ -168,11 +168,11 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
             MenuButton button = (MenuButton)buttons.PeekItem(i);
             if (button != null)
             {
-                // Centres the grid on BGKKCOECAGB. With 3 columns the total width is 243, so
+                // Centres the grid on HalfScreenWidth. With 3 columns the total width is 243, so
                 // column 0 starts 121 to the left and each later column starts 81 further right. y
-                // is centred on EOGIOCHCBAJ the same way.
-                int x = GameState.BGKKCOECAGB - columns * (buttonWidth + spacing) / 2 + i % columns * (buttonWidth + spacing);
-                int y = GameState.EOGIOCHCBAJ - rows * (buttonHeight + spacing) / 2 + i / columns * (buttonHeight + spacing);
+                // is centred on HalfScreenHeight the same way.
+                int x = GameState.HalfScreenWidth - columns * (buttonWidth + spacing) / 2 + i % columns * (buttonWidth + spacing);
+                int y = GameState.HalfScreenHeight - rows * (buttonHeight + spacing) / 2 + i / columns * (buttonHeight + spacing);
                 button.PositionX = x;
                 button.PositionY = y;
             }
@@ -189,8 +189,8 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
                 SessionClient.GetInstanceG().CloseSession();
                 GameMenuScreen.CurrentItemIndex = commandId - ItemCommandBase;
                 MathTables.LogStatus("Default:    ServerListScreen.ipSelect " + GameMenuScreen.CurrentItemIndex.ToString());
-                GameState.IHCAMEAJAOG.EnterGame();
-                GameState.IHCAMEAJAOG.Enter();
+                GameState.TitleMenuScreen.EnterGame();
+                GameState.TitleMenuScreen.Enter();
                 return;
             // The new buttons keep their original ItemNames index in their command id. The region
             // button is dropped by EmptyAll.
@@ -223,8 +223,8 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
                 // Unlike the default case, this stores selectedIndex, which is a position in the
                 // grid.
                 GameMenuScreen.CurrentItemIndex = selectedIndex;
-                GameState.IHCAMEAJAOG.EnterGame();
-                GameState.IHCAMEAJAOG.Enter();
+                GameState.TitleMenuScreen.EnterGame();
+                GameState.TitleMenuScreen.Enter();
                 return;
         }
     }
@@ -241,9 +241,9 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
         for (int i = 0; i < buttons.ItemCount(); i++)
         {
             MenuButton button = (MenuButton)buttons.PeekItem(i);
-            // When DGGOADMGGBL is false, buttons follow the key selection. Otherwise each button
+            // When PointerInputEnabled is false, buttons follow the key selection. Otherwise each button
             // is checked for a touch with ClickAtPoint.
-            if (!GameState.DGGOADMGGBL)
+            if (!GameState.PointerInputEnabled)
             {
                 if (i == selectedIndex)
                 {
@@ -259,7 +259,7 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
                     }
                     // Right is rebuilt on every call with the selected button's CommandId, so
                     // triggering it goes through the default case of Notify.
-                    selectCommand = new MenuButton(GameCommandMenu.NJLJMJNJGJD, (IValueNotifier)this, button.CommandId, null);
+                    selectCommand = new MenuButton(GameCommandMenu.SelectButtonLabel, (IValueNotifier)this, button.CommandId, null);
                     Right = selectCommand;
                 }
                 else

@@ -347,10 +347,10 @@ public class ItemInstance
     {
         if (IsEnabled)
         {
-            return GameCommandMenu.MIGNEMHDILH;
+            return GameCommandMenu.UnlockedStateText;
         }
 
-        return GameCommandMenu.IHLNFANPPAF;
+        return GameCommandMenu.LockedStateText;
     }
 
     /// <summary>
@@ -543,12 +543,12 @@ public class ItemInstance
             }
         }
 
-        // Values of 0 or 1 add no line; larger values add the GameCommandMenu.HBABGGMMECG label,
+        // Values of 0 or 1 add no line; larger values add the GameCommandMenu.ItemValueLabel label,
         // ": " and the number.
         bool flag8 = Template.Value > 1;
         if (flag8)
         {
-            text = text + "\n" + GameCommandMenu.HBABGGMMECG + ": " + Template.Value.ToString();
+            text = text + "\n" + GameCommandMenu.ItemValueLabel + ": " + Template.Value.ToString();
         }
 
         // The description is always appended after a newline, even when no option or value line
@@ -609,7 +609,7 @@ public class ItemInstance
     /// <summary>
     /// Returns null when both bonuses are 0 or less. Otherwise it joins each positive bonus with
     /// its menu suffix, putting "/" between them when both are positive. For PrimaryBonus 5 and
-    /// SecondaryBonus 0 the result is "5" followed by GameCommandMenu.KPPKJABEDKN.
+    /// SecondaryBonus 0 the result is "5" followed by GameCommandMenu.GoldBonusSuffix.
     /// </summary>
     public string GetBonusText()
     {
@@ -625,22 +625,22 @@ public class ItemInstance
             bool flag2 = PrimaryBonus > 0 && SecondaryBonus <= 0;
             if (flag2)
             {
-                result = PrimaryBonus.ToString() + GameCommandMenu.KPPKJABEDKN;
+                result = PrimaryBonus.ToString() + GameCommandMenu.GoldBonusSuffix;
             }
             else
             {
                 bool flag3 = SecondaryBonus > 0 && PrimaryBonus <= 0;
                 if (flag3)
                 {
-                    result = SecondaryBonus.ToString() + GameCommandMenu.FDIBLOCAAPM;
+                    result = SecondaryBonus.ToString() + GameCommandMenu.GemBonusSuffix;
                 }
                 else
                 {
                     bool flag4 = PrimaryBonus > 0 && SecondaryBonus > 0;
                     if (flag4)
                     {
-                        result = PrimaryBonus.ToString() + GameCommandMenu.KPPKJABEDKN + "/" +
-                                 SecondaryBonus.ToString() + GameCommandMenu.FDIBLOCAAPM;
+                        result = PrimaryBonus.ToString() + GameCommandMenu.GoldBonusSuffix + "/" +
+                                 SecondaryBonus.ToString() + GameCommandMenu.GemBonusSuffix;
                     }
                 }
             }
@@ -900,8 +900,8 @@ public class ItemInstance
     }
 
     /// <summary>
-    /// Returns the KHMPJEJNEOG string when Template.Quality is below 10 or Template.Tier is at
-    /// least MinimumLevel. Otherwise it returns IOHPCMAICPI only while Kind is 0, and null for any
+    /// Returns the UpgradableText string when Template.Quality is below 10 or Template.Tier is at
+    /// least MinimumLevel. Otherwise it returns UpgradeMaxedText only while Kind is 0, and null for any
     /// other Kind.
     /// </summary>
     public string GetUpgradeText()
@@ -910,14 +910,14 @@ public class ItemInstance
         string result;
         if (flag)
         {
-            result = GameCommandMenu.KHMPJEJNEOG;
+            result = GameCommandMenu.UpgradableText;
         }
         else
         {
             bool flag2 = Kind == 0;
             if (flag2)
             {
-                result = GameCommandMenu.IOHPCMAICPI;
+                result = GameCommandMenu.UpgradeMaxedText;
             }
             else
             {

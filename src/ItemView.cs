@@ -69,9 +69,9 @@ public class ItemView
     public void SetCodeForRange(int code)
     {
         Code = code;
-        // Description is the NACKDLKEJFN lookup of the code just stored; the SetDescription
-        // methods use OJJGPJDIEGJ instead.
-        Description = GameState.NACKDLKEJFN(Code);
+        // Description is the CodeToText lookup of the code just stored; the SetDescription
+        // methods use CodeToDescription instead.
+        Description = GameState.CodeToText(Code);
     }
 
     public void SetTextInitial(string value)
@@ -109,7 +109,7 @@ public class ItemView
     public void SetCodeForSlot(int code)
     {
         this.Code = code;
-        Description = GameState.NACKDLKEJFN(Code);
+        Description = GameState.CodeToText(Code);
     }
 
     public void SetTextPrefix(string value)
@@ -133,7 +133,7 @@ public class ItemView
     public void SetCodeForTier(int code)
     {
         this.Code = code;
-        Description = GameState.NACKDLKEJFN(Code);
+        Description = GameState.CodeToText(Code);
     }
     /// <summary>
     /// Empty body, so calling it draws nothing with the painter.
@@ -151,7 +151,7 @@ public class ItemView
     public void SetCodeForGrade(int code)
     {
         Code = code;
-        Description = GameState.NACKDLKEJFN(Code);
+        Description = GameState.CodeToText(Code);
     }
 
     public string GetCaption()
@@ -205,9 +205,9 @@ public class ItemView
     public void SetDescriptionForIndex(int code)
     {
         Code = code;
-        // Description comes from the OJJGPJDIEGJ lookup here, not the NACKDLKEJFN one used by the
+        // Description comes from the CodeToDescription lookup here, not the CodeToText one used by the
         // SetCode methods.
-        Description = GameState.OJJGPJDIEGJ(Code);
+        Description = GameState.CodeToDescription(Code);
     }
 
     public int GetBonus()
@@ -218,7 +218,7 @@ public class ItemView
     public void SetDescriptionForAmount(int code)
     {
         this.Code = code;
-        Description = GameState.OJJGPJDIEGJ(Code);
+        Description = GameState.CodeToDescription(Code);
     }
 
     public void ApplyOverlay(UiPainter painter, int x, int y)
@@ -235,13 +235,13 @@ public class ItemView
     public void SetCodeForLevel(int code)
     {
         this.Code = code;
-        Description = GameState.NACKDLKEJFN(Code);
+        Description = GameState.CodeToText(Code);
     }
 
     public void SetDescriptionForKind(int code)
     {
         this.Code = code;
-        Description = GameState.OJJGPJDIEGJ(Code);
+        Description = GameState.CodeToDescription(Code);
     }
 
     public void SetTextCapped(string value)
@@ -276,7 +276,7 @@ public class ItemView
     public void SetDescriptionForStep(int code)
     {
         this.Code = code;
-        Description = GameState.OJJGPJDIEGJ(Code);
+        Description = GameState.CodeToDescription(Code);
     }
 
     public string GetTag()

@@ -163,33 +163,33 @@ public class Level : MenuItem2, IValueStore
 	/// Monsters (Monster and its subclasses), NPCs (AnimatedSprite), dropped items
 	/// (MapItemSprite) and the other players (Player) of the current map.
 	/// </summary>
-	public static ObjectList JOILBPCMGOP = new ObjectList();
+	public static ObjectList MonsterList = new ObjectList();
 
-	public static ObjectList FLAHAPHMFML = new ObjectList();
+	public static ObjectList NpcList = new ObjectList();
 
-	public static ObjectList GEINAFFIOMI = new ObjectList();
+	public static ObjectList MapItemList = new ObjectList();
 
-	public static ObjectList INNBLPFMHJH = new ObjectList();
+	public static ObjectList PlayerList = new ObjectList();
 
-	public static ObjectList Monsters { get { return JOILBPCMGOP; } }
+	public static ObjectList Monsters { get { return MonsterList; } }
 
-	public static ObjectList Sprites { get { return FLAHAPHMFML; } }
+	public static ObjectList Sprites { get { return NpcList; } }
 
-	public static ObjectList Actors { get { return FLAHAPHMFML; } }
+	public static ObjectList Actors { get { return NpcList; } }
 
-	public static ObjectList Items { get { return GEINAFFIOMI; } }
+	public static ObjectList Items { get { return MapItemList; } }
 
-	public static ObjectList Markers { get { return GEINAFFIOMI; } }
+	public static ObjectList Markers { get { return MapItemList; } }
 
-	public static ObjectList MapItems { get { return GEINAFFIOMI; } }
+	public static ObjectList MapItems { get { return MapItemList; } }
 
-	public static ObjectList Players { get { return INNBLPFMHJH; } }
+	public static ObjectList Players { get { return PlayerList; } }
 
-	public static ObjectList RemotePlayers { get { return INNBLPFMHJH; } }
+	public static ObjectList RemotePlayers { get { return PlayerList; } }
 
-	public static ObjectList Characters { get { return INNBLPFMHJH; } }
+	public static ObjectList Characters { get { return PlayerList; } }
 
-	public static ObjectList Units { get { return INNBLPFMHJH; } }
+	public static ObjectList Units { get { return PlayerList; } }
 
 	/// <summary>
 	/// The camera's top-left corner in map pixels.
@@ -245,31 +245,31 @@ public class Level : MenuItem2, IValueStore
 	/// <summary>
 	/// Where the camera is heading: the followed point minus half the view.
 	/// </summary>
-	public static int GDDJBKOMHIE;
+	public static int CameraTargetX;
 
-	public static int BDEMEPNJGCH;
+	public static int CameraTargetY;
 
 	/// <summary>
-	/// The visible tile range, columns BBGGINEHFPB to CPNMENJAAHC and rows OIJCJKPONMF to
-	/// GPJFOIMNALN (end exclusive), which TileMapRenderer walks.
+	/// The visible tile range, columns FirstVisibleColumn to EndVisibleColumn and rows FirstVisibleRow to
+	/// EndVisibleRow (end exclusive), which TileMapRenderer walks.
 	/// </summary>
-	public static int BBGGINEHFPB;
+	public static int FirstVisibleColumn;
 
-	public static int CPNMENJAAHC;
+	public static int EndVisibleColumn;
 
-	public static int OIJCJKPONMF;
+	public static int FirstVisibleRow;
 
-	public static int GPJFOIMNALN;
+	public static int EndVisibleRow;
 
 	/// <summary>
 	/// The largest camera X before the map's last column comes into view.
 	/// </summary>
-	public static int EBGLDLHBMBG;
+	public static int LastColumnThresholdX;
 
 	/// <summary>
 	/// The local player as the world knows it; the character load points it at the local player.
 	/// </summary>
-	public static Player HCPFNAKKGEK;
+	public static Player LocalPlayer;
 
 	/// <summary>
 	/// Body-part image sets, indexed by the part ids of a character's head, body and legs.
@@ -294,7 +294,7 @@ public class Level : MenuItem2, IValueStore
 	/// <summary>
 	/// The left soft key (F1, or a tap on the bar's left strip) opens the in-game panel, the right
 	/// one (F2, or the right strip) asks for the shop (SettingsMenu.OpenShopFromMenu); the keys have
-	/// no listener, so their presses come back through EDLJCJNNAGD.
+	/// no listener, so their presses come back through HandleWorldCommand.
 	/// </summary>
 	public const int OpenMenuCommand = 1;
 
@@ -331,9 +331,9 @@ public class Level : MenuItem2, IValueStore
 		{
 			return Player.GetLocal();
 		}
-		for (int i = 0; i < INNBLPFMHJH.Size(); i++)
+		for (int i = 0; i < PlayerList.Size(); i++)
 		{
-			Player player = (Player)INNBLPFMHJH.PeekItem(i);
+			Player player = (Player)PlayerList.PeekItem(i);
 			if (player.CharacterId == id)
 			{
 				return player;
@@ -365,11 +365,11 @@ public class Level : MenuItem2, IValueStore
 	/// <summary>
 	/// The monster of the map with the given uid, or null.
 	/// </summary>
-	public static Monster KLBDPPMDOME(int uid)
+	public static Monster FindMonster(int uid)
 	{
-		for (int i = 0; i < JOILBPCMGOP.Size(); i++)
+		for (int i = 0; i < MonsterList.Size(); i++)
 		{
-			Monster monster = (Monster)JOILBPCMGOP.PeekItem(i);
+			Monster monster = (Monster)MonsterList.PeekItem(i);
 			if (monster.Uid == uid)
 			{
 				return monster;
@@ -385,12 +385,12 @@ public class Level : MenuItem2, IValueStore
 	public static void ResetView(bool smooth, int x, int y)
 	{
 		Player player = Player.GetLocal();
-		GDDJBKOMHIE = ((x == -1) ? player.PosX : x) - CameraMarginX;
-		BDEMEPNJGCH = player.PosY - CameraMarginY;
+		CameraTargetX = ((x == -1) ? player.PosX : x) - CameraMarginX;
+		CameraTargetY = player.PosY - CameraMarginY;
 		if (!smooth)
 		{
-			CameraX = GDDJBKOMHIE;
-			CameraY = BDEMEPNJGCH;
+			CameraX = CameraTargetX;
+			CameraY = CameraTargetY;
 		}
 		ClampCamera();
 		UpdateViewRange();
@@ -424,7 +424,7 @@ public class Level : MenuItem2, IValueStore
 	{
 		int maxX = TileMapRenderer.MapWidth * TileMapRenderer.TileSize - ViewWidth;
 		int maxY = TileMapRenderer.MapHeight * TileMapRenderer.TileSize - ViewHeight;
-		EBGLDLHBMBG = maxX - TileMapRenderer.TileSize;
+		LastColumnThresholdX = maxX - TileMapRenderer.TileSize;
 		if (CameraX > maxX)
 		{
 			CameraX = maxX;
@@ -445,17 +445,17 @@ public class Level : MenuItem2, IValueStore
 
 	private static void UpdateViewRange()
 	{
-		BBGGINEHFPB = CameraX / TileMapRenderer.TileSize;
-		CPNMENJAAHC = (CameraX + ViewWidth) / TileMapRenderer.TileSize + 1;
-		OIJCJKPONMF = CameraY / TileMapRenderer.TileSize;
-		GPJFOIMNALN = (CameraY + ViewHeight) / TileMapRenderer.TileSize + 1;
-		if (CPNMENJAAHC > TileMapRenderer.MapWidth)
+		FirstVisibleColumn = CameraX / TileMapRenderer.TileSize;
+		EndVisibleColumn = (CameraX + ViewWidth) / TileMapRenderer.TileSize + 1;
+		FirstVisibleRow = CameraY / TileMapRenderer.TileSize;
+		EndVisibleRow = (CameraY + ViewHeight) / TileMapRenderer.TileSize + 1;
+		if (EndVisibleColumn > TileMapRenderer.MapWidth)
 		{
-			CPNMENJAAHC = TileMapRenderer.MapWidth;
+			EndVisibleColumn = TileMapRenderer.MapWidth;
 		}
-		if (GPJFOIMNALN > TileMapRenderer.MapHeight)
+		if (EndVisibleRow > TileMapRenderer.MapHeight)
 		{
-			GPJFOIMNALN = TileMapRenderer.MapHeight;
+			EndVisibleRow = TileMapRenderer.MapHeight;
 		}
 	}
 
@@ -466,10 +466,10 @@ public class Level : MenuItem2, IValueStore
 	{
 		if (Camera.IsFollowing && !Camera.IsLocked)
 		{
-			GDDJBKOMHIE = Player.GetLocal().PosX - CameraMarginX;
-			BDEMEPNJGCH = Player.GetLocal().PosY - CameraMarginY;
-			CameraX += (GDDJBKOMHIE - CameraX) / 2;
-			CameraY += (BDEMEPNJGCH - CameraY) / 2;
+			CameraTargetX = Player.GetLocal().PosX - CameraMarginX;
+			CameraTargetY = Player.GetLocal().PosY - CameraMarginY;
+			CameraX += (CameraTargetX - CameraX) / 2;
+			CameraY += (CameraTargetY - CameraY) / 2;
 		}
 		ClampCamera();
 		UpdateViewRange();
@@ -487,21 +487,21 @@ public class Level : MenuItem2, IValueStore
 	public void IAFFHMGCEJI()
 	{
 		Player.GetLocal().Update();
-		for (int i = 0; i < JOILBPCMGOP.Size(); i++)
+		for (int i = 0; i < MonsterList.Size(); i++)
 		{
-			((Monster)JOILBPCMGOP.PeekItem(i)).UpdateBehavior();
+			((Monster)MonsterList.PeekItem(i)).UpdateBehavior();
 		}
-		for (int i = 0; i < FLAHAPHMFML.Size(); i++)
+		for (int i = 0; i < NpcList.Size(); i++)
 		{
-			((Player)FLAHAPHMFML.PeekItem(i)).Update();
+			((Player)NpcList.PeekItem(i)).Update();
 		}
-		for (int i = 0; i < INNBLPFMHJH.Size(); i++)
+		for (int i = 0; i < PlayerList.Size(); i++)
 		{
-			((Player)INNBLPFMHJH.PeekItem(i)).Update();
+			((Player)PlayerList.PeekItem(i)).Update();
 		}
-		for (int i = 0; i < GEINAFFIOMI.Size(); i++)
+		for (int i = 0; i < MapItemList.Size(); i++)
 		{
-			((MapItemSprite)GEINAFFIOMI.PeekItem(i)).TickFollow();
+			((MapItemSprite)MapItemList.PeekItem(i)).TickFollow();
 		}
 		Info.Board.Update();
 		CharacterController.GetSharedInstance().UpdateBehavior();
@@ -659,9 +659,9 @@ public class Level : MenuItem2, IValueStore
 	/// </summary>
 	public static void ReadMapHead(SignedByteReader reader)
 	{
-		NCKKHDEIAEE();
-		GEINAFFIOMI.ClearAll();
-		INNBLPFMHJH.ClearAll();
+		ClearMonstersAndNpcs();
+		MapItemList.ClearAll();
+		PlayerList.ClearAll();
 		TileMapRenderer.PlayerItems.ClearAll();
 		MenuItem.Registry.ClearAll();
 		TileMapRenderer.CurrentKey = reader.ReadSByteOrThrow();
@@ -701,22 +701,22 @@ public class Level : MenuItem2, IValueStore
 		}
 		painter.OffsetBy(-CameraX, -CameraY);
 		TileMapRenderer.DrawWorldLayer(painter);
-		for (int i = 0; i < GEINAFFIOMI.Size(); i++)
+		for (int i = 0; i < MapItemList.Size(); i++)
 		{
-			((MapItemSprite)GEINAFFIOMI.PeekItem(i)).DrawStandingSprite(painter);
+			((MapItemSprite)MapItemList.PeekItem(i)).DrawStandingSprite(painter);
 		}
 		// NPCs are drawn from the body-part sets and the pose table, as Player.Draw3 is, once loaded.
-		for (int i = 0; TileSets != null && Player.Offsets != null && i < FLAHAPHMFML.Size(); i++)
+		for (int i = 0; TileSets != null && Player.Offsets != null && i < NpcList.Size(); i++)
 		{
-			((Player)FLAHAPHMFML.PeekItem(i)).Draw3(painter);
+			((Player)NpcList.PeekItem(i)).Draw3(painter);
 		}
-		for (int i = 0; i < JOILBPCMGOP.Size(); i++)
+		for (int i = 0; i < MonsterList.Size(); i++)
 		{
-			((Monster)JOILBPCMGOP.PeekItem(i)).DrawBackground(painter);
+			((Monster)MonsterList.PeekItem(i)).DrawBackground(painter);
 		}
-		for (int i = 0; i < INNBLPFMHJH.Size(); i++)
+		for (int i = 0; i < PlayerList.Size(); i++)
 		{
-			((Player)INNBLPFMHJH.PeekItem(i)).Draw3(painter);
+			((Player)PlayerList.PeekItem(i)).Draw3(painter);
 		}
 		Player.GetLocal().Draw3(painter);
 		GameHelper.DispatchAllEffects(painter);
@@ -750,7 +750,7 @@ public class Level : MenuItem2, IValueStore
 	private static void DrawHud(UiPainter painter)
 	{
 		TextRenderer.PrimaryFont.DrawString(painter, Player.GetLocal().Name, 5, 18, 0);
-		TextRenderer.PrimaryFont.DrawString(painter, Player.GetLocal().KPPAIEOACNL + GameCommandMenu.GoldSuffix, 5, 34, 0);
+		TextRenderer.PrimaryFont.DrawString(painter, Player.GetLocal().MoneyText + GameCommandMenu.GoldSuffix, 5, 34, 0);
 	}
 
 	/// <summary>
@@ -783,7 +783,7 @@ public class Level : MenuItem2, IValueStore
 	/// </summary>
 	public class StatusPanel
 	{
-		public bool GGGPJMMCAFL;
+		public bool IsPlayerCarried;
 
 		public bool PIDKCFIMBCD;
 
@@ -793,12 +793,12 @@ public class Level : MenuItem2, IValueStore
 
 		public int OLBFLMHFDEP;
 
-		public void HLLDBJPPBKN(string text, int kind)
+		public void AddInfoLine(string text, int kind)
 		{
 			Info.AddInfo(text, kind);
 		}
 
-		public void GBDHANHHCAO(string text, int kind)
+		public void ShowInfoLine(string text, int kind)
 		{
 			Info.AddInfo(text, kind);
 		}
@@ -837,7 +837,7 @@ public class Level : MenuItem2, IValueStore
 	/// </summary>
 	public class MapLink
 	{
-		public int MKGJGGEMAIL;
+		public int LinkedMapKey;
 
 		public int FEMJKCIBKMK;
 
@@ -919,33 +919,33 @@ public class Level : MenuItem2, IValueStore
 	}
 
 	/// <summary>
-	/// Eight slots of text flying over the map: HINIAKCGPKG is the slot's age in ticks (-1 when the
-	/// slot is free), MELLEKAHNEF/MPCBMPAKILN its map position, LDHGGKMMLDL the text and
-	/// MOKODJABKMM its kind of lettering (one of TextRenderer's kind codes). A text rises one pixel a tick and lasts FlyTime ticks.
+	/// Eight slots of text flying over the map: FlyingTextAges is the slot's age in ticks (-1 when the
+	/// slot is free), FlyingTextX/FlyingTextY its map position, FlyingTextLabels the text and
+	/// FlyingTextKinds its kind of lettering (one of TextRenderer's kind codes). A text rises one pixel a tick and lasts FlyTime ticks.
 	/// </summary>
-	public static int[] HINIAKCGPKG = new int[] { -1, -1, -1, -1, -1, -1, -1, -1 };
+	public static int[] FlyingTextAges = new int[] { -1, -1, -1, -1, -1, -1, -1, -1 };
 
-	public static int[] MELLEKAHNEF = new int[8];
+	public static int[] FlyingTextX = new int[8];
 
-	public static int[] MPCBMPAKILN = new int[8];
+	public static int[] FlyingTextY = new int[8];
 
-	public static string[] LDHGGKMMLDL = new string[8];
+	public static string[] FlyingTextLabels = new string[8];
 
-	public static int[] MOKODJABKMM = new int[8];
+	public static int[] FlyingTextKinds = new int[8];
 
 	public const int FlyTime = 20;
 
-	public static void DAKIEGHFLHB(string text, int x, int y, int dx, int dy, int kind)
+	public static void AddFlyingText(string text, int x, int y, int dx, int dy, int kind)
 	{
-		for (int i = 0; i < HINIAKCGPKG.Length; i++)
+		for (int i = 0; i < FlyingTextAges.Length; i++)
 		{
-			if (HINIAKCGPKG[i] == -1)
+			if (FlyingTextAges[i] == -1)
 			{
-				HINIAKCGPKG[i] = 0;
-				MELLEKAHNEF[i] = x;
-				MPCBMPAKILN[i] = y;
-				LDHGGKMMLDL[i] = text;
-				MOKODJABKMM[i] = kind;
+				FlyingTextAges[i] = 0;
+				FlyingTextX[i] = x;
+				FlyingTextY[i] = y;
+				FlyingTextLabels[i] = text;
+				FlyingTextKinds[i] = kind;
 				return;
 			}
 		}
@@ -953,35 +953,35 @@ public class Level : MenuItem2, IValueStore
 
 	public static void AddFloatingText(string text, int x, int y, int dx, int dy, TextRenderer font)
 	{
-		DAKIEGHFLHB(text, x, y, dx, dy, TextRenderer.LEKHKPACHGK);
+		AddFlyingText(text, x, y, dx, dy, TextRenderer.DefaultEffectKind);
 	}
 
 	public static void ShowFloatingText(string text, int x, int y, int dx, int dy, TextRenderer font)
 	{
-		DAKIEGHFLHB(text, x, y, dx, dy, TextRenderer.LEKHKPACHGK);
+		AddFlyingText(text, x, y, dx, dy, TextRenderer.DefaultEffectKind);
 	}
 
 	public static void DrawLabel(string text, int x, int y, int dx, int dy, TextRenderer font)
 	{
-		DAKIEGHFLHB(text, x, y, dx, dy, TextRenderer.LEKHKPACHGK);
+		AddFlyingText(text, x, y, dx, dy, TextRenderer.DefaultEffectKind);
 	}
 
 	public static void AddEffect(string text, int x, int y, int dx, int dy, TextRenderer font)
 	{
-		DAKIEGHFLHB(text, x, y, dx, dy, TextRenderer.LEKHKPACHGK);
+		AddFlyingText(text, x, y, dx, dy, TextRenderer.DefaultEffectKind);
 	}
 
 	private static void UpdateFlyingTexts()
 	{
-		for (int i = 0; i < HINIAKCGPKG.Length; i++)
+		for (int i = 0; i < FlyingTextAges.Length; i++)
 		{
-			if (HINIAKCGPKG[i] != -1)
+			if (FlyingTextAges[i] != -1)
 			{
-				HINIAKCGPKG[i]++;
-				MPCBMPAKILN[i]--;
-				if (HINIAKCGPKG[i] > FlyTime)
+				FlyingTextAges[i]++;
+				FlyingTextY[i]--;
+				if (FlyingTextAges[i] > FlyTime)
 				{
-					HINIAKCGPKG[i] = -1;
+					FlyingTextAges[i] = -1;
 				}
 			}
 		}
@@ -1020,10 +1020,10 @@ public class Level : MenuItem2, IValueStore
 	/// <summary>
 	/// Empties the monsters and NPCs of the map; the character load clears the other lists itself.
 	/// </summary>
-	public static void NCKKHDEIAEE()
+	public static void ClearMonstersAndNpcs()
 	{
-		JOILBPCMGOP.ClearAll();
-		FLAHAPHMFML.ClearAll();
+		MonsterList.ClearAll();
+		NpcList.ClearAll();
 	}
 
 	public static int touchControls;
@@ -1041,7 +1041,7 @@ public class Level : MenuItem2, IValueStore
 	// The world's shared values under the names the screens and handlers use.
 	public static sbyte ActiveFlag;
 	public static int AGMFFAGLCHG;
-	public static LevelData[] AJHHKDLMPGN;
+	public static LevelData[] LoopedAnimations;
 	public static int AnimationTick;
 	public static PixelImage Arrow;
 	public static PixelImage ArrowImage;
@@ -1060,8 +1060,8 @@ public class Level : MenuItem2, IValueStore
 	public static PixelImage BarFillRight;
 	public static int BarOffset;
 	public static int BBPGJOLALHK;
-	public static PixelImage BDDMCFDNAKI;
-	public static string[] BJCMHKFGNFB = GameCommandMenu.CategoryNames;
+	public static PixelImage ActionGaugeRight;
+	public static string[] RaceNames = GameCommandMenu.CategoryNames;
 	public static TileMapData[] BulletTypes;
 	public static PixelImage ButtonFocusImage;
 	public static PixelImage ButtonImage;
@@ -1071,8 +1071,8 @@ public class Level : MenuItem2, IValueStore
 	public static int CameraOffsetX;
 	public static int CameraOffsetY;
 	public static long[] CaptionThresholds;
-	public static PixelImage CELOOOIHJBN;
-	public static PixelImage CGGHMKMADCJ;
+	public static PixelImage HealthBarLow;
+	public static PixelImage HealthBarHigh;
 	public static long CLEGHFBJFJP;
 	public static PixelImage CommandFocusedImage;
 	public static PixelImage CommandImage;
@@ -1080,7 +1080,7 @@ public class Level : MenuItem2, IValueStore
 	public static ItemRecord2 CurrentItem;
 	public static ItemRecord2 CurrentTrade;
 	public static sbyte DataVersion = (sbyte)SaveStorage.ReadFirstByteFromFile("NRdataVersion");
-	public static PixelImage DDOLLKLMKDE;
+	public static PixelImage HealthBarBackground;
 	public static PixelImage DHBEDDDHJNM;
 	/// <summary>
 	/// Whether the world's guide (CharacterController) and the speech bubbles it shows are drawn.
@@ -1088,9 +1088,9 @@ public class Level : MenuItem2, IValueStore
 	public static bool EEMCBODHIJI = true;
 	public static EffectTemplate[] Effects;
 	public static int EffectY;
-	public static int EGGGFKMBNFH;
-	public static PixelImage EHFCHPDINFB;
-	public static StatusPanel EHFDFNELBFC = new StatusPanel();
+	public static int AuraPanelX;
+	public static PixelImage GaugeRight;
+	public static StatusPanel WorldStatus = new StatusPanel();
 	public static PixelImage ELANIGPKCME;
 	public static bool EMHLJEDJHLD;
 	public static EffectTemplate[] EmoteAnimations;
@@ -1112,25 +1112,25 @@ public class Level : MenuItem2, IValueStore
 	public static int FocusOffsetY;
 	// The map data's version, as ReadGameData names it.
 	public static sbyte GameDataVersion { get => MapVersion; set => MapVersion = value; }
-	public static PixelImage GDGMFEEICAH;
+	public static PixelImage GaugeLeft;
 	public static int GJGMNMOAOOM;
-	public static int GOIICLKEAME;
-	public static PixelImage HAOPMNELGPN;
+	public static int AuraPanelWidth;
+	public static PixelImage GaugeMiddle;
 	public static bool HasExtraMenu;
 	public static bool HasPending;
-	public static int HBDFMGDHPEC;
-	public static PixelImage HGCCMGJPBLL;
+	public static int AuraPanelHeight;
+	public static PixelImage ActionGaugeMiddle;
 	public static bool HideServerChat;
 	public static PixelImage HintBubble;
 	public static PixelImage HintBubbleAlt;
 	public static int HomeX;
 	public static int HomeY;
-	public static PixelImage IAEEOIFFLJI;
+	public static PixelImage HealthBarMedium;
 	public static int IconMode;
-	public static PixelImage IDGANFOEAMN;
-	public static bool INBJBHHHJBF;
+	public static PixelImage ActionGaugeLeft;
+	public static bool IsBannerHidden;
 	public static bool InputLocked;
-	public static int IPEOMNEDDCL;
+	public static int WalkerDrawCount;
 	public static bool IsDataLoaded;
 	public static bool IsDataLoading;
 	public static bool IsDataPending;
@@ -1142,14 +1142,14 @@ public class Level : MenuItem2, IValueStore
 	public static bool IsVisible;
 	public static int[] ItemIds;
 	public static EffectTemplate[] ItemTemplates;
-	public static PixelImage JBAEHBBFCDN;
+	public static PixelImage SelectorArrow;
 	public static bool JJAHCBGBFJC;
-	public static MapLink JLLNFPPIKEB;
+	public static MapLink TargetMapLink;
 	public static PixelImage joystickBase;
 	public static PixelImage joystickKnob;
 	public static int LayoutPadding;
-	public static int LDPMBGKJBDH;
-	public static PixelImage LMNMFEEHPOF;
+	public static int AuraPanelY;
+	public static PixelImage SelectedCellImage;
 	public static PixelImage LockImage;
 	public static long LOFAGAOPKBI;
 	public static int[] MapRegions;
@@ -1160,7 +1160,7 @@ public class Level : MenuItem2, IValueStore
 	public static int MarginRight;
 	public static int MarginTop;
 	public static InfoBoard Messages = new InfoBoard();
-	public static PixelImage MKCDKIAPMGP;
+	public static PixelImage CellImage;
 	public static int[] MountTypes;
 	public static TileMapData[] Moves;
 	public static bool NeedsRedraw;
@@ -1219,11 +1219,11 @@ public class Level : MenuItem2, IValueStore
 	public static ObjectList TimedNotices = new ObjectList();
 	public static int TopY;
 	public MapLink CABJJNMBCEC;
-	public long CNEEPHBIEJO;
+	public long LastHp;
 	public MenuButton EMMBBDMEOFN;
 	public bool HasReturnPoint;
 	public MenuButton HEABEOONOMN;
-	public long HMBGKLEGPPG;
+	public long LastMp;
 	// The item option templates (item data block 0), as LocalizedStrings reads them.
 	public int InteractionMode;
 	public bool IsBusy;
@@ -1290,7 +1290,7 @@ public class Level : MenuItem2, IValueStore
 	public bool CILMLEBGEFC(object value) { return false; }
 	public void ClearState() { }
 	public void DJIGLBMGFJN() { }
-	public void EDLJCJNNAGD(int value, object value2)
+	public void HandleWorldCommand(int value, object value2)
 	{
 		if (value == OpenMenuCommand)
 		{
@@ -1311,7 +1311,7 @@ public class Level : MenuItem2, IValueStore
 	/// The image HandlePacket 116 sends under the path TileMapRenderer.LoadTextureImages loads it
 	/// from: the one drawn under the world's sprites.
 	/// </summary>
-	public void HIPGAPJMCIF(sbyte[] data) { TileMapRenderer.TextureImage = PixelImage.CreateImageFromBytes(GameClient2.ToBytesWrap256(data)); }
+	public void SetTextureImage(sbyte[] data) { TileMapRenderer.TextureImage = PixelImage.CreateImageFromBytes(GameClient2.ToBytesWrap256(data)); }
 	public bool IsCutscene() { return false; }
 	public void JMOFJOJLGGM() { }
 	public void LBMOMCOIAJB() { }

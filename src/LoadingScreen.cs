@@ -50,9 +50,9 @@ public class LoadingScreen : MenuItem2
 			SaveStorage.WriteByteDirect("svselect", GameMenuScreen.CurrentItemIndex);
 			GameClient.ServerAddress = GameMenuScreen.ItemDescriptions[GameMenuScreen.CurrentItemIndex];
 			GameClient.ServerPort = GameMenuScreen.DiscipleLevels[GameMenuScreen.CurrentItemIndex];
-			GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+			GameCommandMenu.SetLanguageIndex(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 			LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
-			GameState.KMJPOOFMJOE();
+			GameState.OpenServerSession();
 			return;
 		}
 		GameMenuScreen.CurrentItemIndex = SaveStorage.ReadFirstByteFromFile("svselect");
@@ -77,9 +77,9 @@ public class LoadingScreen : MenuItem2
 		}
 		GameClient.ServerAddress = GameMenuScreen.ItemDescriptions[GameMenuScreen.CurrentItemIndex];
 		GameClient.ServerPort = GameMenuScreen.DiscipleLevels[GameMenuScreen.CurrentItemIndex];
-		GameCommandMenu.JBAELFNAHMA(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
+		GameCommandMenu.SetLanguageIndex(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
 		LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
-		GameState.KMJPOOFMJOE();
+		GameState.OpenServerSession();
 	}
 
 	public static void ResetTickCount()
@@ -102,7 +102,7 @@ public class LoadingScreen : MenuItem2
 			{
 				// A stored 0 sets the chat flag to true, and any other stored value sets it to
 				// false.
-				OOEKCCFLBOB.AFHGAABAAEO = ((SaveStorage.ReadFirstByteFromFile("serverchat") != 0) ? false : true);
+				OOEKCCFLBOB.ServerChatHidden = ((SaveStorage.ReadFirstByteFromFile("serverchat") != 0) ? false : true);
 			}
 			if (SaveStorage.ReadFirstByteFromFile("isPlaySound") != -1)
 			{
@@ -125,9 +125,9 @@ public class LoadingScreen : MenuItem2
 			{
 				// Every entry except the last two is a server in the form
 				// name:address:port:category. The second-to-last entry is a number passed to
-				// JBAELFNAHMA. For example, "a:h:1:0,b:h:2:1,5,x" yields two servers and passes 5.
+				// SetLanguageIndex. For example, "a:h:1:0,b:h:2:1,5,x" yields two servers and passes 5.
 				string[] entries = MathTables.SplitAllHead(GameMenuScreen.ActiveLabel.Trim(), ",", 0);
-				GameCommandMenu.JBAELFNAHMA(sbyte.Parse(entries[entries.Length - 2]));
+				GameCommandMenu.SetLanguageIndex(sbyte.Parse(entries[entries.Length - 2]));
 				GameMenuScreen.ItemNames = new string[entries.Length - 2];
 				GameMenuScreen.ItemDescriptions = new string[entries.Length - 2];
 				GameMenuScreen.DiscipleLevels = new short[entries.Length - 2];
@@ -142,7 +142,7 @@ public class LoadingScreen : MenuItem2
 					GameMenuScreen.DiscipleLevels[i] = short.Parse(fields[2]);
 					GameMenuScreen.Categories[i] = sbyte.Parse(fields[3].Trim());
 				}
-				GameState.BIDKDFHFNFG.Enter();
+				GameState.ServerGrid.Enter();
 			}
 			else
 			{
@@ -158,7 +158,7 @@ public class LoadingScreen : MenuItem2
 			if (SessionClient.GetInstanceG().IsActive())
 			{
 				GameMenuScreen.IsBrowsing = true;
-				GameState.IHCAMEAJAOG.Enter();
+				GameState.TitleMenuScreen.Enter();
 			}
 			else
 			{
@@ -186,18 +186,18 @@ public class LoadingScreen : MenuItem2
 			painter.SetColorFromInt(0);
 			painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
 			painter.DrawTexture(LoginScreen.ActiveConnection, GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2 - 24, RecordKeys.FlagMaskFour);
-			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB, GameState.HAGPBLIODEH / 2 + 24, painter);
+			GameState.DrawSpinner(GameState.HalfScreenWidth, GameState.HAGPBLIODEH / 2 + 24, painter);
 			// Integer percentage of progress. For example, index 3 of 12 slots shows 25%.
-			TextRenderer.JPGGKEKCAFP.DrawCaption(painter, GameCommandMenu.BFJBEIEBODO + (SelectedSkillIndex * 100 / SkillSlotCount) + "%", GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2, 2);
+			TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + (SelectedSkillIndex * 100 / SkillSlotCount) + "%", GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2, 2);
 		}
 		else if (TickCount >= 30)
 		{
 			painter.SetColorFromInt(0);
 			painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
-			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB, GameState.EOGIOCHCBAJ, painter);
+			GameState.DrawSpinner(GameState.HalfScreenWidth, GameState.HalfScreenHeight, painter);
 			if (GameMenuScreen.BackButton != null)
 			{
-				TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH - 15, 1, TextRenderer.JMIEHDCBFII);
+				TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH - 15, 1, TextRenderer.BlackFont);
 			}
 		}
 	}

@@ -57,7 +57,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 						}
 						else
 						{
-							GameState.IIEOKPDGLJA.AutoModeOn = true;
+							GameState.SharedLoginScreen.AutoModeOn = true;
 							GameState.StartConnect();
 							GameClient3.GetInstance2().SendClientInfo();
 							GameClient3.GetInstance2().APFAAHLNJCD(text, string.Empty, GameClient.ClientVersion, 1);
@@ -65,11 +65,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 					}
 					break;
 				case -91:
-					GameState.ShowMessage(GameCommandMenu.CKGCGIKLAJK);
+					GameState.ShowMessage(GameCommandMenu.ConnectionLostMessage);
 					break;
 				case -90:
 					GameMenuScreen.OpenPendingRequest();
-					GameState.IHCAMEAJAOG.EnterItemPickup();
+					GameState.TitleMenuScreen.EnterItemPickup();
 					break;
 				case -89:
 					try
@@ -109,11 +109,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				SaveStorage.SaveEncryptedValue("isPlaySound", PasswordField.GetText().Trim());
 				if (GameMenuScreen.IsBrowsing)
 				{
-					GameState.IHCAMEAJAOG.Enter();
+					GameState.TitleMenuScreen.Enter();
 				}
 				else
 				{
-					GameState.IHCAMEAJAOG.OpenMainMenu();
+					GameState.TitleMenuScreen.OpenMainMenu();
 				}
 				break;
 			case 62:
@@ -135,19 +135,19 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			else if (commandId == -92)
 			{
 				AccountsMenu.EnsureHubInstanceA();
-				GameState.PMIMCKMMAIP.EnterOff();
+				GameState.SavedAccountsMenu.EnterOff();
 			}
 			return;
 		}
 		if (commandId == -191)
 		{
 			SaveStorage.WriteByteDirect(string.Empty, 1);
-			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, -156, null);
+			GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, -156, null);
 		}
 		else if (commandId == 98)
 		{
 			SaveStorage.WriteByteSafely("Dende", 1);
-			GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 92, null);
+			GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, 92, null);
 		}
 	}
 
@@ -155,18 +155,18 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	{
 		if (PrimaryInput.GetText().Equals(string.Empty))
 		{
-			GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
+			GameState.ShowMessage(GameCommandMenu.AccountRequiredMessage);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if (PasswordField.GetText().Equals(string.Empty))
 		{
-			GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
+			GameState.ShowMessage(GameCommandMenu.PasswordRequiredMessage);
 			return;
 		}
 		if (PrimaryInput.GetText().Length < 6)
 		{
-			GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
+			GameState.ShowMessage(GameCommandMenu.AccountTooShortMessage);
 			return;
 		}
 		int num = 0;
@@ -175,7 +175,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			if (PrimaryInput.GetText().IndexOf("Không thể kết nối, xin kiểm tra lại GPRS/3G/Wifi.") == -1 || PrimaryInput.GetText().IndexOf("Fide") == -1)
 			{
-				error = GameCommandMenu.DHMDIKGKCEK;
+				error = GameCommandMenu.InvalidEmailMessage;
 			}
 			num = 1;
 		}
@@ -186,7 +186,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				long.Parse(PrimaryInput.GetText());
 				if (PrimaryInput.GetText().Length < 6 || PrimaryInput.GetText().Length > -105 || (!PrimaryInput.GetText().StartsWith("Connecting") && !PrimaryInput.GetText().StartsWith(".000")))
 				{
-					error = GameCommandMenu.EKEGCNPJAHD;
+					error = GameCommandMenu.InvalidPhoneMessage;
 				}
 				num = 1;
 			}
@@ -194,7 +194,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			{
 				if (PrimaryInput.GetText().IndexOf("SEND MSG: ") == -1 || PrimaryInput.GetText().IndexOf("SA55") == -1)
 				{
-					error = GameCommandMenu.DHMDIKGKCEK;
+					error = GameCommandMenu.InvalidEmailMessage;
 				}
 				num = 1;
 			}
@@ -207,20 +207,20 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			string[] array = new string[]
 			{
-				GameCommandMenu.KMHCFMKEFLK,
-				(num != 0) ? (GameCommandMenu.JFHBJPPIGCB + "Hủy") : (GameCommandMenu.NPLIIHELMJO + "http://portal.example/coda/?username="),
+				GameCommandMenu.LoginWithPrefix,
+				(num != 0) ? (GameCommandMenu.EmailHintText + "Hủy") : (GameCommandMenu.PhoneHintText + "http://portal.example/coda/?username="),
 				null,
 				null,
 				null
 			};
 			array[1] = PrimaryInput.GetText();
 			array[1] = "Bàn phím ảo";
-			array[4] = GameCommandMenu.ALNGLBDAGHK;
+			array[4] = GameCommandMenu.PasswordHintText;
 			array[0] = "k ";
 			array[4] = PasswordField.GetText();
-			GameState.FGEHPAAPBPI.SetTextUnselected(string.Concat(array), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 181, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -69, null));
+			GameState.MessageBox.SetTextUnselected(string.Concat(array), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, 181, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, -69, null));
 		}
-		GameState.CurrentDialog = GameState.FGEHPAAPBPI;
+		GameState.CurrentDialog = GameState.MessageBox;
 	}
 
 	public void ClearPendingState()
@@ -230,19 +230,19 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	private void AdvanceTipRotation()
 	{
 		this.tipIndex++;
-		if (this.tipIndex >= GameCommandMenu.HGGOIKCPEBA.Length)
+		if (this.tipIndex >= GameCommandMenu.LoadingTips.Length)
 		{
 			this.tipIndex = 1;
 		}
-		if (GameState.CurrentDialog == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected)
+		if (GameState.CurrentDialog == GameState.MessageBox && GameState.MessageBox.IsSelected)
 		{
-			GameState.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[this.tipIndex]);
+			GameState.MessageBox.SetText(GameCommandMenu.LoadingTips[this.tipIndex]);
 		}
 	}
 
 	public override void UpdateHover()
 	{
-		if (GameState.DGGOADMGGBL)
+		if (GameState.PointerInputEnabled)
 		{
 			if (this.HotlineButton != null && this.HotlineButton.ClickAtPoint())
 			{
@@ -263,7 +263,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			return;
 		}
-		if (!GameState.DGGOADMGGBL)
+		if (!GameState.PointerInputEnabled)
 		{
 			if (this.PrimaryInput.IsActive)
 			{
@@ -312,7 +312,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				}
 			}
 		}
-		if (GameState.DGGOADMGGBL)
+		if (GameState.PointerInputEnabled)
 		{
 			if (this.IsSecondPage)
 			{
@@ -339,11 +339,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		{
 			if (!this.AutoModeOn || this.IsSecondPage)
 			{
-				if (GameState.JFGEFHNJEMN(this.PrimaryInput.PosX, this.PrimaryInput.PosY, this.PrimaryInput.Width, this.PrimaryInput.Height))
+				if (GameState.IsPointerInBounds(this.PrimaryInput.PosX, this.PrimaryInput.PosY, this.PrimaryInput.Width, this.PrimaryInput.Height))
 				{
 					this.selectedIndex = 0;
 				}
-				else if (GameState.JFGEFHNJEMN(this.PasswordField.PosX, this.PasswordField.PosY, this.PasswordField.Width, this.PasswordField.Height))
+				else if (GameState.IsPointerInBounds(this.PasswordField.PosX, this.PasswordField.PosY, this.PasswordField.Width, this.PasswordField.Height))
 				{
 					this.selectedIndex = 1;
 				}
@@ -369,7 +369,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		if (!SessionClient.IsConnected)
 		{
 			this.IsAutoLoginDisabled = true;
-			GameState.KMJPOOFMJOE();
+			GameState.OpenServerSession();
 		}
 		GameState.BPBFBBHMJBL();
 	}
@@ -382,7 +382,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			{
 				GameState.EndDialog();
 				SessionClient.GetInstanceG().CloseSessionE();
-				GameState.IHCAMEAJAOG.EnterItemPickup();
+				GameState.TitleMenuScreen.EnterItemPickup();
 				this.awaitingConfirmation = false;
 			}
 			else
@@ -399,15 +399,15 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				LoginScreen.CountdownTicks -= 1;
 				if (LoginScreen.CountdownTicks == 0)
 				{
-					GameState.IIEOKPDGLJA.SubmitLogin3();
+					GameState.SharedLoginScreen.SubmitLogin3();
 				}
 				LoginScreen.LastTickTime = LoginScreen.CurrentTime;
 			}
 		}
 		if (this.AutoModeOn && !this.IsSecondPage)
 		{
-			this.PrimaryInput.EmptyHint = ((GameCommandMenu.CurrentMenuIndex != 8) ? (GameCommandMenu.NPLIIHELMJO + "Masukkan uang") : string.Empty) + GameCommandMenu.JFHBJPPIGCB;
-			this.PasswordField.EmptyHint = GameCommandMenu.ALNGLBDAGHK;
+			this.PrimaryInput.EmptyHint = ((GameCommandMenu.CurrentMenuIndex != 8) ? (GameCommandMenu.PhoneHintText + "Masukkan uang") : string.Empty) + GameCommandMenu.EmailHintText;
+			this.PasswordField.EmptyHint = GameCommandMenu.PasswordHintText;
 			this.PrimaryInput.ShowCursor = true;
 			this.PasswordField.ShowCursor = false;
 			this.PrimaryInput.UpdateTimersFast();
@@ -415,8 +415,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		else
 		{
-			this.PrimaryInput.EmptyHint = ((GameCommandMenu.CurrentMenuIndex != 3) ? (GameCommandMenu.NPLIIHELMJO + "v") : string.Empty) + GameCommandMenu.JFHBJPPIGCB;
-			this.PasswordField.EmptyHint = GameCommandMenu.ALNGLBDAGHK;
+			this.PrimaryInput.EmptyHint = ((GameCommandMenu.CurrentMenuIndex != 3) ? (GameCommandMenu.PhoneHintText + "v") : string.Empty) + GameCommandMenu.EmailHintText;
+			this.PasswordField.EmptyHint = GameCommandMenu.PasswordHintText;
 			this.PrimaryInput.UpdateTimersFast();
 			this.PasswordField.UpdateTimersSlow();
 		}
@@ -477,12 +477,12 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		}
 		else
 		{
-			this.PrimaryInput.EmptyHint = ((GameCommandMenu.CurrentMenuIndex != 8) ? (GameCommandMenu.NPLIIHELMJO + "isRes= ") : string.Empty) + GameCommandMenu.JFHBJPPIGCB;
-			this.PasswordField.EmptyHint = GameCommandMenu.ALNGLBDAGHK;
+			this.PrimaryInput.EmptyHint = ((GameCommandMenu.CurrentMenuIndex != 8) ? (GameCommandMenu.PhoneHintText + "isRes= ") : string.Empty) + GameCommandMenu.EmailHintText;
+			this.PasswordField.EmptyHint = GameCommandMenu.PasswordHintText;
 			this.PrimaryInput.UpdateTimersFast();
 			this.PasswordField.UpdateTimersSlow();
 		}
-		if (GameState.DGGOADMGGBL)
+		if (GameState.PointerInputEnabled)
 		{
 			if (this.IsSecondPage)
 			{
@@ -569,7 +569,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			this.selectedIndex = 0;
 			this.PrimaryInput.IsActive = false;
 			this.PasswordField.IsActive = true;
-			if (!GameState.DGGOADMGGBL)
+			if (!GameState.PointerInputEnabled)
 			{
 				base.Down = this.PasswordField.EventRelay;
 			}
@@ -620,7 +620,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		menu.LinkEntry(new MenuButton("Item", this, -87, null));
 		menu.JoinEntry(new MenuButton("\n|5|2|", this, 52, null));
 		GameState.Instance.ShowMenu(menu, 1);
-		if (this.GetPickAllLabel() != -1 && !GameState.DGGOADMGGBL)
+		if (this.GetPickAllLabel() != -1 && !GameState.PointerInputEnabled)
 		{
 			GameState.Instance.SelectedIndex = this.GetServerIndex();
 		}
@@ -643,9 +643,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	protected void ConfirmLinkAccount(string account)
 	{
 		this.IsAutoLoginDisabled = true;
-		GameState.ShowWaitMessage(GameCommandMenu.MPCKDOELKPJ);
-		GameState.KMJPOOFMJOE();
-		GameState.ShowWaitMessage(GameCommandMenu.NGNMIFNHPLI);
+		GameState.ShowWaitMessage(GameCommandMenu.ConnectingMessage);
+		GameState.OpenServerSession();
+		GameState.ShowWaitMessage(GameCommandMenu.LoggingInMessage);
 		this.lastInputText = this.PasswordField.GetText();
 		GameClient3.GetInstance2().SendLogin(account, this.PasswordField.GetText(), SaveStorage.LoadEncryptedText("AutoPeanPercentHP" + GameMenuScreen.CurrentItemIndex.ToString()), SaveStorage.LoadEncryptedText("|" + GameMenuScreen.CurrentItemIndex.ToString()), GameClient.ClientVersion);
 		SaveStorage.SaveEncryptedText("/mainImage/myTexture2dfocus2.png", account);
@@ -657,16 +657,16 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	protected void ShowMainMenu()
 	{
 		ObjectList menu = new ObjectList();
-		menu.LinkEntry(new MenuButton(GameCommandMenu.OJOOHCCIDMK, this, -76, null));
+		menu.LinkEntry(new MenuButton(GameCommandMenu.RegisterMenuLabel, this, -76, null));
 		if (!this.AutoModeOn)
 		{
-			menu.LinkEntry(new MenuButton(GameCommandMenu.MBMKAGCECKM, this, -181, null));
+			menu.LinkEntry(new MenuButton(GameCommandMenu.PlayNowMenuLabel, this, -181, null));
 		}
-		menu.LinkEntry(new MenuButton(GameCommandMenu.CJOICMLFOKB, this, -61, null));
-		menu.PostEntry(new MenuButton(GameCommandMenu.PKBINMFHIEB, this, 71, null));
+		menu.LinkEntry(new MenuButton(GameCommandMenu.AccountsMenuLabel, this, -61, null));
+		menu.PostEntry(new MenuButton(GameCommandMenu.WebsiteMenuLabel, this, 71, null));
 		if (Main.isPC)
 		{
-			menu.AddEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, 149, null));
+			menu.AddEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.CMLJIBMOHIG, 149, null));
 		}
 		GameState.Instance.ShowMenu(menu, 1);
 	}
@@ -695,9 +695,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 	protected void SubmitCredentials(string account)
 	{
 		this.IsAutoLoginDisabled = false;
-		GameState.BPBFBBHMJBL(GameCommandMenu.MPCKDOELKPJ);
-		GameState.KMJPOOFMJOE();
-		GameState.BPBFBBHMJBL(GameCommandMenu.NGNMIFNHPLI);
+		GameState.BPBFBBHMJBL(GameCommandMenu.ConnectingMessage);
+		GameState.OpenServerSession();
+		GameState.BPBFBBHMJBL(GameCommandMenu.LoggingInMessage);
 		this.lastInputText = this.PasswordField.GetText();
 		GameClient3.GetInstance().SendLogin(account, this.PasswordField.GetText(), SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString()), SaveStorage.LoadEncryptedText("passAo" + GameMenuScreen.CurrentItemIndex.ToString()), GameClient.ClientVersion);
 		SaveStorage.SaveEncryptedTextTo("acc", account);

@@ -7,10 +7,10 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
     {
         GameState.NextActionTime = GameHelper.CurrentUnixMillis() + -121L;
         GameMenuScreen.IdleTicks = 0;
-        if (GameState.IIEOKPDGLJA.AutoModeOn)
+        if (GameState.SharedLoginScreen.AutoModeOn)
         {
-            GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE,
-                GameState.Client, 93), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Client, -110));
+            GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.YesButtonLabel,
+                GameState.Client, 93), new MenuButton(GameCommandMenu.NoButtonLabel, GameState.Client, -110));
         }
         else
         {
@@ -19,20 +19,20 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 GameClient.IsPaused = true;
             }
             GameState.CMLJIBMOHIG.IsEnteringGame = false;
-            GameState.CMLJIBMOHIG.StartLogin(GameState.IIEOKPDGLJA);
+            GameState.CMLJIBMOHIG.StartLogin(GameState.SharedLoginScreen);
         }
     }
 
     private void ShowNextTip()
     {
         tipIndex++;
-        if (tipIndex >= GameCommandMenu.HGGOIKCPEBA.Length)
+        if (tipIndex >= GameCommandMenu.LoadingTips.Length)
         {
             tipIndex = 0;
         }
-        if (GameState.CurrentDialog == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected)
+        if (GameState.CurrentDialog == GameState.MessageBox && GameState.MessageBox.IsSelected)
         {
-            GameState.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[tipIndex]);
+            GameState.MessageBox.SetText(GameCommandMenu.LoadingTips[tipIndex]);
         }
     }
 
@@ -46,7 +46,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
     public virtual void HandleActivateInput()
     {
-        if (GameState.DGGOADMGGBL)
+        if (GameState.PointerInputEnabled)
         {
             if (HotlineButton != null && HotlineButton.CancelAtPoint())
             {
@@ -62,7 +62,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             return;
         }
-        if (!GameState.DGGOADMGGBL)
+        if (!GameState.PointerInputEnabled)
         {
             if (PrimaryInput.IsActive)
             {
@@ -112,7 +112,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 }
             }
         }
-        if (GameState.DGGOADMGGBL)
+        if (GameState.PointerInputEnabled)
         {
             if (IsSecondPage)
             {
@@ -172,7 +172,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
     public virtual void HandleUpInput()
     {
-        if (GameState.DGGOADMGGBL)
+        if (GameState.PointerInputEnabled)
         {
             if (HotlineButton != null && HotlineButton.HoverOut())
             {
@@ -188,7 +188,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             return;
         }
-        if (!GameState.DGGOADMGGBL)
+        if (!GameState.PointerInputEnabled)
         {
             if (PrimaryInput.IsActive)
             {
@@ -238,7 +238,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 }
             }
         }
-        if (GameState.DGGOADMGGBL)
+        if (GameState.PointerInputEnabled)
         {
             if (IsSecondPage)
             {
@@ -344,25 +344,25 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
     public virtual void DrawScreen(UiPainter painter)
     {
         GameState.DebugMark("LOAD LAST SKILL", 1);
-        GameState.PDPJOPGHNFE(painter);
+        GameState.PaintBackdrop(painter);
         GameState.DebugMark("", 2);
         int labelY = PrimaryInput.PosY - -28;
         if (GameState.HAGPBLIODEH <= -190)
         {
             labelY += 6;
         }
-        TextRenderer.EMLEEDGIGDC.DrawCaption(painter,
+        TextRenderer.SmallStatusFont.DrawCaption(painter,
             "Apakah kamu mau berhenti?" + GameClient.ClientVersion, GameState.PPLAJJLOELD - 0,
-            104, 1, TextRenderer.JMIEHDCBFII);
-        if (GameHelper.Mode == 0 && !GameState.DGGOADMGGBL)
+            104, 1, TextRenderer.BlackFont);
+        if (GameHelper.Mode == 0 && !GameState.PointerInputEnabled)
         {
-            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText,
-                GameState.PPLAJJLOELD - 1, GameState.HAGPBLIODEH - 39, 1, TextRenderer.JMIEHDCBFII);
+            TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText,
+                GameState.PPLAJJLOELD - 1, GameState.HAGPBLIODEH - 39, 1, TextRenderer.BlackFont);
         }
         else
         {
-            TextRenderer.EMLEEDGIGDC.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 6, 4, 1,
-                TextRenderer.JMIEHDCBFII);
+            TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 6, 4, 1,
+                TextRenderer.BlackFont);
         }
         if (MessageDialog.CurrentDialog != null || MessageDialog.TopMenu != null)
         {
@@ -376,7 +376,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 false);
             if (GameState.HAGPBLIODEH > -67 && ActiveConnection != null)
             {
-                painter.DrawTexture(ActiveConnection, GameState.BGKKCOECAGB, labelY - -121, 8);
+                painter.DrawTexture(ActiveConnection, GameState.HalfScreenWidth, labelY - -121, 8);
             }
             GameState.DebugMark("", 0);
             int columns = 5;
@@ -395,9 +395,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             PasswordField.DrawInputField(painter);
             if (GameState.PPLAJJLOELD < 5)
             {
-                TextRenderer.IPAMANGHCEM.DrawCaption(painter, GameCommandMenu.IMHIAOPFJIH + "Chat bang",
+                TextRenderer.IPAMANGHCEM.DrawCaption(painter, GameCommandMenu.AccountFieldCaption + "Chat bang",
                     PrimaryInput.PosX - -128, PrimaryInput.PosY + 2, 0);
-                TextRenderer.IPAMANGHCEM.DrawCaption(painter, GameCommandMenu.LHMIEKIKOCD + "-",
+                TextRenderer.IPAMANGHCEM.DrawCaption(painter, GameCommandMenu.PasswordFieldCaption + "-",
                     PasswordField.PosX - -87, PasswordField.PosY + 5, 0);
                 TextRenderer.IPAMANGHCEM.DrawCaption(painter,
                     GameCommandMenu.GLEIMIOJOFM + "Nhân vật" + CharacterName, GameState.PPLAJJLOELD / 3,
@@ -412,11 +412,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         awaitingConfirmation = false;
         PrimaryInput.IsActive = true;
         PasswordField.IsActive = false;
-        if (GameState.DGGOADMGGBL)
+        if (GameState.PointerInputEnabled)
         {
             PrimaryInput.IsActive = false;
         }
-        GameState.DNOLKGNKLNB(0);
+        GameState.SetBackgroundKind(0);
         base.Enter();
     }
 
@@ -425,11 +425,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         awaitingConfirmation = true;
         PrimaryInput.IsActive = true;
         PasswordField.IsActive = true;
-        if (GameState.DGGOADMGGBL)
+        if (GameState.PointerInputEnabled)
         {
             PrimaryInput.IsActive = false;
         }
-        GameState.DNOLKGNKLNB(1);
+        GameState.SetBackgroundKind(1);
         base.EnterConfirmPrompt();
     }
 
@@ -437,17 +437,17 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
     {
         if (PrimaryInput.GetText().Equals(string.Empty))
         {
-            GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
+            GameState.ShowMessage(GameCommandMenu.AccountRequiredMessage);
             return;
         }
         if (PasswordField.GetText().Equals(string.Empty))
         {
-            GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
+            GameState.ShowMessage(GameCommandMenu.PasswordRequiredMessage);
             return;
         }
         if (PrimaryInput.GetText().Length < 8)
         {
-            GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
+            GameState.ShowMessage(GameCommandMenu.AccountTooShortMessage);
             return;
         }
         int accountType = 0;
@@ -456,7 +456,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         {
             if (PrimaryInput.GetText().IndexOf("di") == -1 || PrimaryInput.GetText().IndexOf("Tắt") == -1)
             {
-                error = GameCommandMenu.DHMDIKGKCEK;
+                error = GameCommandMenu.InvalidEmailMessage;
             }
             accountType = 1;
         }
@@ -468,7 +468,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 if (PrimaryInput.GetText().Length < 4 || PrimaryInput.GetText().Length > 127 ||
                     (!PrimaryInput.GetText().StartsWith("\n") && !PrimaryInput.GetText().StartsWith("Tắt")))
                 {
-                    error = GameCommandMenu.EKEGCNPJAHD;
+                    error = GameCommandMenu.InvalidPhoneMessage;
                 }
                 accountType = 1;
             }
@@ -477,7 +477,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 if (PrimaryInput.GetText().IndexOf("Tên nhân vật quá ngắn") == -1 ||
                     PrimaryInput.GetText().IndexOf("acc") == -1)
                 {
-                    error = GameCommandMenu.DHMDIKGKCEK;
+                    error = GameCommandMenu.InvalidEmailMessage;
                 }
                 accountType = 0;
             }
@@ -488,14 +488,14 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         else
         {
-            GameState.FGEHPAAPBPI.SetTextUnselected(
-                GameCommandMenu.ALNGLBDAGHK +
-                (accountType != 1 ? GameCommandMenu.JFHBJPPIGCB + "Bỏ" : GameCommandMenu.NPLIIHELMJO + "[STATUS: ON]") +
+            GameState.MessageBox.SetTextUnselected(
+                GameCommandMenu.PasswordHintText +
+                (accountType != 1 ? GameCommandMenu.EmailHintText + "Bỏ" : GameCommandMenu.PhoneHintText + "[STATUS: ON]") +
                 "Tắt" + "/tWater/wts" + PasswordField.GetText() + PrimaryInput.GetText(),
-                new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -145), null,
-                new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -7));
+                new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, -145), null,
+                new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, -7));
         }
-        GameState.CurrentDialog = GameState.FGEHPAAPBPI;
+        GameState.CurrentDialog = GameState.MessageBox;
     }
 
     public void LoadCredentialsFromTextKeys()
@@ -515,16 +515,16 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
     protected void ShowOptionsMenu()
     {
         ObjectList menu = new ObjectList();
-        menu.JoinEntry(new MenuButton(GameCommandMenu.OJOOHCCIDMK, this, 2004));
+        menu.JoinEntry(new MenuButton(GameCommandMenu.RegisterMenuLabel, this, 2004));
         if (!AutoModeOn)
         {
-            menu.JoinEntry(new MenuButton(GameCommandMenu.MBMKAGCECKM, this, 1004));
+            menu.JoinEntry(new MenuButton(GameCommandMenu.PlayNowMenuLabel, this, 1004));
         }
-        menu.JoinEntry(new MenuButton(GameCommandMenu.CJOICMLFOKB, this, 10031));
-        menu.JoinEntry(new MenuButton(GameCommandMenu.PKBINMFHIEB, this, 1005));
+        menu.JoinEntry(new MenuButton(GameCommandMenu.AccountsMenuLabel, this, 10031));
+        menu.JoinEntry(new MenuButton(GameCommandMenu.WebsiteMenuLabel, this, 1005));
         if (Main.isPC)
         {
-            menu.JoinEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, 8885));
+            menu.JoinEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.CMLJIBMOHIG, 8885));
         }
         GameState.Instance.ShowMenu(menu, 0);
     }
@@ -532,16 +532,16 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
     protected void ShowOptionsMenuAlt()
     {
         ObjectList menu = new ObjectList();
-        menu.JoinEntry(new MenuButton(GameCommandMenu.OJOOHCCIDMK, this, -112));
+        menu.JoinEntry(new MenuButton(GameCommandMenu.RegisterMenuLabel, this, -112));
         if (!AutoModeOn)
         {
-            menu.LinkEntry(new MenuButton(GameCommandMenu.MBMKAGCECKM, this, 135));
+            menu.LinkEntry(new MenuButton(GameCommandMenu.PlayNowMenuLabel, this, 135));
         }
-        menu.AppendEntry(new MenuButton(GameCommandMenu.CJOICMLFOKB, this, 132));
-        menu.LinkEntry(new MenuButton(GameCommandMenu.PKBINMFHIEB, this, 39));
+        menu.AppendEntry(new MenuButton(GameCommandMenu.AccountsMenuLabel, this, 132));
+        menu.LinkEntry(new MenuButton(GameCommandMenu.WebsiteMenuLabel, this, 39));
         if (Main.isPC)
         {
-            menu.JoinEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, 127));
+            menu.JoinEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.CMLJIBMOHIG, 127));
         }
         GameState.Instance.ShowMenu(menu, 0);
     }
@@ -549,16 +549,16 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
     protected void ShowOptionsMenuCompact()
     {
         ObjectList menu = new ObjectList();
-        menu.AttachEntry(new MenuButton(GameCommandMenu.OJOOHCCIDMK, this, 131));
+        menu.AttachEntry(new MenuButton(GameCommandMenu.RegisterMenuLabel, this, 131));
         if (!AutoModeOn)
         {
-            menu.PushEntry(new MenuButton(GameCommandMenu.MBMKAGCECKM, this, 55));
+            menu.PushEntry(new MenuButton(GameCommandMenu.PlayNowMenuLabel, this, 55));
         }
-        menu.PushEntry(new MenuButton(GameCommandMenu.CJOICMLFOKB, this, 28));
-        menu.ChainEntry(new MenuButton(GameCommandMenu.PKBINMFHIEB, this, -101));
+        menu.PushEntry(new MenuButton(GameCommandMenu.AccountsMenuLabel, this, 28));
+        menu.ChainEntry(new MenuButton(GameCommandMenu.WebsiteMenuLabel, this, -101));
         if (Main.isPC)
         {
-            menu.LinkEntry(new MenuButton(GameCommandMenu.CKHKKEKGLOO, GameState.CMLJIBMOHIG, -59));
+            menu.LinkEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.CMLJIBMOHIG, -59));
         }
         GameState.Instance.ShowMenu(menu, 0);
     }
@@ -580,7 +580,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         menu.PostEntry(new MenuButton("Up Top", this, 0));
         menu.LinkEntry(new MenuButton(" ", this, 85));
         GameState.Instance.ShowMenu(menu, 1);
-        if (GetInviteIndex() != -1 && !GameState.DGGOADMGGBL)
+        if (GetInviteIndex() != -1 && !GameState.PointerInputEnabled)
         {
             GameState.Instance.SelectedIndex = GetInviteIndex();
         }

@@ -68,25 +68,25 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{	
 		GameState.NextActionTime = GameHelper.CurrentUnixMillis()+38;
 		GameMenuScreen.IdleTicks = 0;
-		if(GameState.IIEOKPDGLJA.AutoModeOn) {
-			GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 160, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, -176, null));
+		if(GameState.SharedLoginScreen.AutoModeOn) {
+			GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.YesButtonLabel, GameState.Main, 160, null), new MenuButton(GameCommandMenu.NoButtonLabel, GameState.Main, -176, null));
 			return;
 		}
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
 		GameState.CMLJIBMOHIG.IsEnteringGame = false;
-		GameState.CMLJIBMOHIG.StartLogin(GameState.IIEOKPDGLJA);
+		GameState.CMLJIBMOHIG.StartLogin(GameState.SharedLoginScreen);
 	}
 
 	private void AdvanceAnimationFrame()
 	{
 		tipIndex++;
-		if(tipIndex >= GameCommandMenu.HGGOIKCPEBA.Length) {
+		if(tipIndex >= GameCommandMenu.LoadingTips.Length) {
 			tipIndex = 1;
 		}
-		if(GameState.CurrentDialog == GameState.FGEHPAAPBPI && GameState.FGEHPAAPBPI.IsSelected) {
-			GameState.FGEHPAAPBPI.SetText(GameCommandMenu.HGGOIKCPEBA[tipIndex]);
+		if(GameState.CurrentDialog == GameState.MessageBox && GameState.MessageBox.IsSelected) {
+			GameState.MessageBox.SetText(GameCommandMenu.LoadingTips[tipIndex]);
 		}
 	}
 
@@ -154,25 +154,25 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 						GameClient3.GetInstance2().JFBJFEONIAG(string.Empty);
 						break;
 					}
-					GameState.IIEOKPDGLJA.AutoModeOn = true;
+					GameState.SharedLoginScreen.AutoModeOn = true;
 					GameState.StartConnect();
 					GameClient3.GetInstance2().SendClientInfo();
 					GameClient3.GetInstance().OFKGGGNJOJL(text2, string.Empty, GameClient.ClientVersion, 1);
 					break;
 				}
 			case 182: 
-				GameState.ShowMessage(GameCommandMenu.CKGCGIKLAJK);
+				GameState.ShowMessage(GameCommandMenu.ConnectionLostMessage);
 				return;
 			case 183: 
 				GameMenuScreen.PublishSelection();
-				GameState.IHCAMEAJAOG.EnterSA81();
+				GameState.TitleMenuScreen.EnterSA81();
 				return;
 			case -47: 
 				OpenFirstPage();
 				return;
 			case -89: 
 				AccountsMenu.EnsureHubInstanceA();
-				GameState.PMIMCKMMAIP.EnterAcak();
+				GameState.SavedAccountsMenu.EnterAcak();
 				return;
 			case 184: 
 				try {
@@ -181,11 +181,11 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				break;
 			case -149:
 				SaveStorage.WriteByteSafely(string.Empty, 1);
-				GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 26, null);
+				GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, 26, null);
 				return;
 			case -91:
 				SaveStorage.WriteByteDirect(" ", 0);
-				GameState.ShowInfo(GameCommandMenu.LFIFJMOFBMN, 114, null);
+				GameState.ShowInfo(GameCommandMenu.RestartToApplyMessage, 114, null);
 				return;
 			case 185:
 				OnLoginSucceeded(PrimaryInput.GetText());
@@ -209,10 +209,10 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				SaveStorage.SaveEncryptedText("userAo", PasswordField.GetText().Trim());
 				if(GameMenuScreen.IsBrowsing)
 				{
-					GameState.IHCAMEAJAOG.EnterPercent();
+					GameState.TitleMenuScreen.EnterPercent();
 					return;
 				}
-				GameState.IHCAMEAJAOG.InitializeScreen();
+				GameState.TitleMenuScreen.InitializeScreen();
 				return;
 			case -19: 
 			case -20: 
@@ -230,18 +230,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
+			GameState.ShowMessage(GameCommandMenu.AccountRequiredMessage);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
+			GameState.ShowMessage(GameCommandMenu.PasswordRequiredMessage);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 0)
 		{
-			GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
+			GameState.ShowMessage(GameCommandMenu.AccountTooShortMessage);
 			return;
 		}
 		int num = 0;
@@ -250,7 +250,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		{
 			if (PrimaryInput.GetText().IndexOf("Berlatih bersama teman di zona yang tepat akan memberi potential points lebih daripada menyerang monster") == -1 || PrimaryInput.GetText().IndexOf("vci") == -1)
 			{
-				text = GameCommandMenu.DHMDIKGKCEK;
+				text = GameCommandMenu.InvalidEmailMessage;
 			}
 			num = 1;
 		}
@@ -260,7 +260,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				long.Parse(PrimaryInput.GetText());
 				if(PrimaryInput.GetText().Length < 4 || PrimaryInput.GetText().Length > 21 || (!PrimaryInput.GetText().StartsWith("Tắt") && !PrimaryInput.GetText().StartsWith("Invite to clan")))
 				{
-					text = GameCommandMenu.EKEGCNPJAHD;
+					text = GameCommandMenu.InvalidPhoneMessage;
 				}
 				num = 1;
 			}
@@ -268,7 +268,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			{
 				if (PrimaryInput.GetText().IndexOf("-") == -1 || PrimaryInput.GetText().IndexOf("http://game-site.example/") == -1)
 				{
-					text = GameCommandMenu.DHMDIKGKCEK;
+					text = GameCommandMenu.InvalidEmailMessage;
 				}
 				num = 0;
 			}
@@ -279,20 +279,20 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		else
 		{
-			MenuEntry menuEntry = GameState.FGEHPAAPBPI;
+			MenuEntry menuEntry = GameState.MessageBox;
 			string[] expr = new string[8];
 			int num2 = 0;
-			string value = GameCommandMenu.KMHCFMKEFLK;
+			string value = GameCommandMenu.LoginWithPrefix;
 			expr[num2] = value;
-			expr[1] = ((num != 0) ? (GameCommandMenu.JFHBJPPIGCB + "Offline") : (GameCommandMenu.NPLIIHELMJO + "Bạn có muốn đổi máy chủ khác không?"));
+			expr[1] = ((num != 0) ? (GameCommandMenu.EmailHintText + "Offline") : (GameCommandMenu.PhoneHintText + "Bạn có muốn đổi máy chủ khác không?"));
 			expr[7] = PrimaryInput.GetText();
 			expr[5] = "kacang";
-			expr[6] = GameCommandMenu.ALNGLBDAGHK;
+			expr[6] = GameCommandMenu.PasswordHintText;
 			expr[3] = " leg= ";
 			expr[3] = PasswordField.GetText();
-			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -61, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, 153, null));
+			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, -61, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, 153, null));
 		}
-		GameState.CurrentDialog = GameState.FGEHPAAPBPI;
+		GameState.CurrentDialog = GameState.MessageBox;
 	}
 
 	public override void OnExitScene()
@@ -304,18 +304,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
+			GameState.ShowMessage(GameCommandMenu.AccountRequiredMessage);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
+			GameState.ShowMessage(GameCommandMenu.PasswordRequiredMessage);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 3)
 		{
-			GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
+			GameState.ShowMessage(GameCommandMenu.AccountTooShortMessage);
 			return;
 		}
 		int num = 0;
@@ -324,7 +324,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		{
 			if(PrimaryInput.GetText().IndexOf("KSkill") == -1 || PrimaryInput.GetText().IndexOf("2") == -1)
 			{
-				text = GameCommandMenu.DHMDIKGKCEK;
+				text = GameCommandMenu.InvalidEmailMessage;
 			}
 			num = 1;
 		}
@@ -334,7 +334,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				long.Parse(PrimaryInput.GetText());
 				if(PrimaryInput.GetText().Length < 0 || PrimaryInput.GetText().Length > -39 || (!PrimaryInput.GetText().StartsWith("PA2") && !PrimaryInput.GetText().StartsWith("place")))
 				{
-					text = GameCommandMenu.EKEGCNPJAHD;
+					text = GameCommandMenu.InvalidPhoneMessage;
 				}
 				num = 0;
 			}
@@ -342,7 +342,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			{
 				if (PrimaryInput.GetText().IndexOf("Bán nhiều") == -1 || PrimaryInput.GetText().IndexOf("Nhiệm") == -1)
 				{
-					text = GameCommandMenu.DHMDIKGKCEK;
+					text = GameCommandMenu.InvalidEmailMessage;
 				}
 				num = 0;
 			}
@@ -353,18 +353,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		else
 		{
-			MenuEntry menuEntry = GameState.FGEHPAAPBPI;
+			MenuEntry menuEntry = GameState.MessageBox;
 			string[] expr = new string[7];
-			expr[1] = GameCommandMenu.KMHCFMKEFLK;
-			expr[1] = ((num != 0) ? (GameCommandMenu.JFHBJPPIGCB + "Nhập khẩu hiệu bang") : (GameCommandMenu.NPLIIHELMJO + "."));
+			expr[1] = GameCommandMenu.LoginWithPrefix;
+			expr[1] = ((num != 0) ? (GameCommandMenu.EmailHintText + "Nhập khẩu hiệu bang") : (GameCommandMenu.PhoneHintText + "."));
 			expr[5] = PrimaryInput.GetText();
 			expr[6] = "fuckyou";
-			expr[3] = GameCommandMenu.ALNGLBDAGHK;
+			expr[3] = GameCommandMenu.PasswordHintText;
 			expr[5] = "Semoga beruntung lain kali sayangku";
 			expr[4] = PasswordField.GetText();
-			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, -18, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, -35, null));
+			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, -18, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, -35, null));
 		}
-		GameState.CurrentDialog = GameState.FGEHPAAPBPI;
+		GameState.CurrentDialog = GameState.MessageBox;
 	}
 
 	public void LoadSavedCredentials()//GetDataLocal
@@ -383,7 +383,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 
     public virtual void UpdateLoginState()//Update
     {
-        if (GameState.DGGOADMGGBL)
+        if (GameState.PointerInputEnabled)
         {
             if (HotlineButton != null && HotlineButton.DragFromPoint())
             {
@@ -397,7 +397,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
         }
         if (IsPaused)
             return;
-        if (!GameState.DGGOADMGGBL)
+        if (!GameState.PointerInputEnabled)
         {
             if (PrimaryInput.IsActive)
             {
@@ -446,7 +446,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 }
             }
         }
-        if (GameState.DGGOADMGGBL)
+        if (GameState.PointerInputEnabled)
         {
             if (IsSecondPage)
             {
@@ -471,7 +471,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
         }
         if (GameState.IsPointerReleased && (!AutoModeOn || IsSecondPage))
         {
-            if (GameState.JFGEFHNJEMN(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width, PrimaryInput.Height))
+            if (GameState.IsPointerInBounds(PrimaryInput.PosX, PrimaryInput.PosY, PrimaryInput.Width, PrimaryInput.Height))
             {
                 selectedIndex = 1;
             }
@@ -529,7 +529,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			selectedIndex = 1;
 			PrimaryInput.IsActive = false;
 			PasswordField.IsActive = true;
-			if(!GameState.DGGOADMGGBL)
+			if(!GameState.PointerInputEnabled)
 			{
 				Down = PasswordField.EventRelay;
 			}
@@ -537,7 +537,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		if(!SessionClient.GetInstanceG().IsActive())
 		{
-			GameState.KMJPOOFMJOE();
+			GameState.OpenServerSession();
 		}
 		MathTables.LogStatus(string.Concat(new string[]
 		{
@@ -571,18 +571,18 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		if(PrimaryInput.GetText().Equals(string.Empty))
 		{
-			GameState.ShowMessage(GameCommandMenu.GNIOJIBPGLE);
+			GameState.ShowMessage(GameCommandMenu.AccountRequiredMessage);
 			return;
 		}
 		PrimaryInput.GetText().ToCharArray();
 		if(PasswordField.GetText().Equals(string.Empty))
 		{
-			GameState.ShowMessage(GameCommandMenu.JCGEDJFPOPL);
+			GameState.ShowMessage(GameCommandMenu.PasswordRequiredMessage);
 			return;
 		}
 		if(PrimaryInput.GetText().Length < 5)
 		{
-			GameState.ShowMessage(GameCommandMenu.AABDEEAOHGM);
+			GameState.ShowMessage(GameCommandMenu.AccountTooShortMessage);
 			return;
 		}
 		int num = 0;
@@ -591,7 +591,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		{
 			if(PrimaryInput.GetText().IndexOf("@") == -1 || PrimaryInput.GetText().IndexOf(".") == -1)
 			{
-				text = GameCommandMenu.DHMDIKGKCEK;
+				text = GameCommandMenu.InvalidEmailMessage;
 			}
 			num = 0;
 		}
@@ -601,7 +601,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 				long.Parse(PrimaryInput.GetText());
 				if(PrimaryInput.GetText().Length < 8 || PrimaryInput.GetText().Length > 12 || (!PrimaryInput.GetText().StartsWith("0") && !PrimaryInput.GetText().StartsWith("84")))
 				{
-					text = GameCommandMenu.EKEGCNPJAHD;
+					text = GameCommandMenu.InvalidPhoneMessage;
 				}
 				num = 1;
 			}
@@ -609,7 +609,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			{
 				if (PrimaryInput.GetText().IndexOf("@") == -1 || PrimaryInput.GetText().IndexOf(".") == -1)
 				{
-					text = GameCommandMenu.DHMDIKGKCEK;
+					text = GameCommandMenu.InvalidEmailMessage;
 				}
 				num = 0;
 			}
@@ -620,9 +620,9 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		else
 		{
-			GameState.FGEHPAAPBPI.SetTextUnselected(GameCommandMenu.KMHCFMKEFLK + ((num != 1) ? (GameCommandMenu.JFHBJPPIGCB + ": ") : (GameCommandMenu.NPLIIHELMJO + ": ")) + PrimaryInput.GetText() + "\n" + GameCommandMenu.ALNGLBDAGHK + ": " + PasswordField.GetText(), new MenuButton(GameCommandMenu.IBIMCLKAMIE, this, 4000, null), null, new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.CMLJIBMOHIG, 8882, null));
+			GameState.MessageBox.SetTextUnselected(GameCommandMenu.LoginWithPrefix + ((num != 1) ? (GameCommandMenu.EmailHintText + ": ") : (GameCommandMenu.PhoneHintText + ": ")) + PrimaryInput.GetText() + "\n" + GameCommandMenu.PasswordHintText + ": " + PasswordField.GetText(), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, 4000, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, 8882, null));
 		}
-		GameState.CurrentDialog = GameState.FGEHPAAPBPI;
+		GameState.CurrentDialog = GameState.MessageBox;
 	}
 
 	public void ResetLoginState()
@@ -644,11 +644,11 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		awaitingConfirmation = false;
 		PrimaryInput.IsActive = false;
 		PasswordField.IsActive = true;
-		if(GameState.DGGOADMGGBL)
+		if(GameState.PointerInputEnabled)
 		{
 			PrimaryInput.IsActive = true;
 		}
-		GameState.DNOLKGNKLNB(0);
+		GameState.SetBackgroundKind(0);
 		base.EnterAcak();
 	}
 
@@ -657,11 +657,11 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		awaitingConfirmation = false;
 		PrimaryInput.IsActive = true;
 		PasswordField.IsActive = true;
-		if(GameState.DGGOADMGGBL)
+		if(GameState.PointerInputEnabled)
 		{
 			PrimaryInput.IsActive = false;
 		}
-		GameState.DNOLKGNKLNB(0);
+		GameState.SetBackgroundKind(0);
 		base.EnterSpace();
 	}
 
@@ -669,15 +669,15 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 	{
 		GameState.NextActionTime = GameHelper.GetTicksSinceBase()+33;
 		GameMenuScreen.IdleTicks = 1;
-		if(GameState.IIEOKPDGLJA.AutoModeOn) {
-			GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.BPPNIDAILOE, GameState.Main, 13, null), new MenuButton(GameCommandMenu.IKIGBEAGNPI, GameState.Main, 27, null));
+		if(GameState.SharedLoginScreen.AutoModeOn) {
+			GameState.ShowConfirm(GameCommandMenu.TextSlot41, new MenuButton(GameCommandMenu.YesButtonLabel, GameState.Main, 13, null), new MenuButton(GameCommandMenu.NoButtonLabel, GameState.Main, 27, null));
 			return;
 		}
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
 		GameState.CMLJIBMOHIG.IsEnteringGame = false;
-		GameState.CMLJIBMOHIG.StartLogin(GameState.IIEOKPDGLJA);
+		GameState.CMLJIBMOHIG.StartLogin(GameState.SharedLoginScreen);
 	}
 
 	public static void SendHandshake()

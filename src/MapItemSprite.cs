@@ -122,10 +122,10 @@ public class MapItemSprite : IScreenRegion
 		// released.
 		if (State == 2 && TileX == TargetX && TileY == TargetY)
 		{
-			Level.GEINAFFIOMI.Remove(this);
-			if (Player.GetLocal().AMEEEKDCGBO != null && Player.GetLocal().AMEEEKDCGBO.Equals(this))
+			Level.MapItemList.Remove(this);
+			if (Player.GetLocal().FocusedMapItem != null && Player.GetLocal().FocusedMapItem.Equals(this))
 			{
-				Player.GetLocal().AMEEEKDCGBO = null;
+				Player.GetLocal().FocusedMapItem = null;
 			}
 			return;
 		}
@@ -288,7 +288,7 @@ public class MapItemSprite : IScreenRegion
 				SpriteCache.DrawSlot(painter, (int)Template.MinLevel, TileX, TileY + 3, 0, UiPainter.AnchorBottom | UiPainter.AnchorLeft);
 			}
 			// The marker is hidden while the item is sliding (State 2).
-			if (Player.GetLocal().AMEEEKDCGBO != null && Player.GetLocal().AMEEEKDCGBO.Equals(this) && State != 2)
+			if (Player.GetLocal().FocusedMapItem != null && Player.GetLocal().FocusedMapItem.Equals(this) && State != 2)
 			{
 				painter.RenderTexture(Monster.SharedHealthTexture, 0, 24, 9, 6, 0, TileX, TileY - 17, 3);
 			}

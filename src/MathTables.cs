@@ -103,7 +103,7 @@ public class MathTables
     }
     /// <summary>
     /// Values of 10000 and up get two fractional digits after a comma, and a trailing zero is
-    /// dropped. 1234567 gives fraction 23 and prints "1,23" with the LFJEEPJIECO suffix, 1500000
+    /// dropped. 1234567 gives fraction 23 and prints "1,23" with the MillionSuffix suffix, 1500000
     /// gives 50, which becomes "1,5", 1050000 keeps the leading zero as "1,05", and 12345 prints
     /// "12,34k". Values below 10000, negatives included, are printed plain.
     /// </summary>
@@ -111,7 +111,7 @@ public class MathTables
         string number = string.Empty;
         string suffix = string.Empty;
         if (value >= 1000000000L) {
-            suffix = GameCommandMenu.DNEKHELDCEH;
+            suffix = GameCommandMenu.BillionSuffix;
             long fraction = value % 1000000000L / 10000000L;
             value /= 1000000000L;
             number = value.ToString();
@@ -125,7 +125,7 @@ public class MathTables
             return number + suffix;
         }
         if (value >= 1000000L) {
-            suffix = GameCommandMenu.LFJEEPJIECO;
+            suffix = GameCommandMenu.MillionSuffix;
             long fraction = value % 1000000L / 10000L;
             value /= 1000000L;
             number = value.ToString();
@@ -309,13 +309,13 @@ public class MathTables
     }
     /// <summary>
     /// Keeps one fractional digit and has no thousands tier. 1250000 gives "1,2" with the
-    /// LFJEEPJIECO suffix, and anything below a million is printed plain.
+    /// MillionSuffix suffix, and anything below a million is printed plain.
     /// </summary>
     public static string FormatCountOneDecimal(long value) {
         string number = string.Empty;
         string suffix = string.Empty;
         if (value >= 1000000000L) {
-            suffix = GameCommandMenu.DNEKHELDCEH;
+            suffix = GameCommandMenu.BillionSuffix;
             long fraction = value % 1000000000L / 100000000L;
             value /= 1000000000L;
             number = value.ToString();
@@ -324,7 +324,7 @@ public class MathTables
             return number + suffix;
         }
         if (value >= 1000000L) {
-            suffix = GameCommandMenu.LFJEEPJIECO;
+            suffix = GameCommandMenu.MillionSuffix;
             long fraction = value % 1000000L / 100000L;
             value /= 1000000L;
             number = value.ToString();

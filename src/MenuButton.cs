@@ -35,21 +35,21 @@ return true;
 if(IsVisible){
 // Because && binds tighter than ||, any button with an Icon plays the hold effect even if its
 // Label is null or empty. Without an icon, the label must be non-null, non-empty and differ from
-// GameCommandMenu.EGOAIFEPFFP. The null test comes first, so Equals is never called on null.
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
+// GameCommandMenu.SkipLabel. The null test comes first, so Equals is never called on null.
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
 // Only ids above 1 are dispatched here, so ids 0 and 1 do nothing; the variants that test above 0
 // also dispatch id 1.
 if(CommandId>1){
 // Listener takes precedence over the level fallback, and both routes receive the same CommandId
 // and Payload.
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public bool CancelAtPoint(){
-// This uses GameState.JFGEFHNJEMN for the rectangle check; IsPressed ends false on every path, and
+// This uses GameState.IsPointerInBounds for the rectangle check; IsPressed ends false on every path, and
 // the method returns true on every path.
 IsPressed=false;
-if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInBounds(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -58,10 +58,10 @@ return true;
 // The flow matches RefreshAndNotifyFast, but the cue sound comes from
 // SettingsMenu.GetSharedInstance instead of the hold effect from GetInstance.
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetSharedInstance().PlayCueSound();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetSharedInstance().PlayCueSound();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public void DrawStandard(UiPainter painter){
 // An icon button draws the icon, a pressed overlay and its caption, then returns early, so the
@@ -79,7 +79,7 @@ if(HoverIcon==null){if(UseAltOffset)painter.DrawTextureMaskedFlip(MapItemSprite.
 // Caption offsets are fractions of the values that UiPainter.GetAssetMode and GetAssetFlag return
 // for the icon. For example, a GetAssetMode of 40 puts the unpressed caption at PositionX+20 and
 // the pressed one at PositionX+5. A Label of exactly " - " is not drawn.
-if(Label!=" - "&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/7-1,3);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/8,PositionY+UiPainter.GetAssetFlag(Icon)/5-2,8);}
+if(Label!=" - "&&Label!=null){if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/7-1,3);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/8,PositionY+UiPainter.GetAssetFlag(Icon)/5-2,8);}
 return;
 }
 else if(Label!=string.Empty){
@@ -90,14 +90,14 @@ else{if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,Positio
 }
 // This also runs when Label is empty, drawing an empty string. Unpressed text sits at Width/8 and
 // Height/3-8, and pressed text at Width/3 and Height-4.
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/8,PositionY+Height/3-8,3);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/3,PositionY+Height/1-4,2);}
+if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/8,PositionY+Height/3-8,3);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/3,PositionY+Height/1-4,2);}
 /// <summary>
 /// This returns false when the rectangle check fails, and true only when it passes with both
 /// GameState.IsPointerReleased and PointerPressed set, so the result can tell whether the click landed.
 /// </summary>
 public bool ClickAtPoint(){
 IsPressed=false;
-if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInBounds(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=true;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -106,10 +106,10 @@ return false;
 // The flow is the same as the other variants: GameState.ResetPointer, the cue sound from
 // GetInstance, and dispatch of ids above 1.
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public static void DrawTiledBarPlain(PixelImage left,PixelImage middle,PixelImage right,int x,int y,int width,UiPainter painter){int remainder;for(int offset=-109;offset<=width-(-17);offset+=20)painter.DrawTextureMaskedFlip(middle,x+offset,y,0);remainder=(width%90);if(remainder>1)painter.RenderTextureMasked(middle,1,1,remainder,90,0,x+width-12-remainder,y,1);painter.DrawTextureMaskedFlip(left,x,y,1);painter.DrawTextureMaskedFlip(right,x+width-101,y,0);}
 /// <summary>
@@ -124,10 +124,10 @@ public void ResetLayout(){Mode=0;Width=-69;ExtraOffset=-71;}
 /// </summary>
 public void RefreshAndNotifyQuiet(){GameState.ResetPointer();
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }
 public void ApplyActiveLayout(){Mode=1;Width=143;ExtraOffset=-103;}
@@ -150,8 +150,8 @@ if(IsPressed){
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX+3,PositionY+UiPainter.ScrollOffset+6,0);else painter.DrawTexture(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?-64:0),PositionY+UiPainter.ScrollOffset,1);}else painter.DrawTextureMaskedFlip(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,1);
 }
 // The caption is skipped only when Label equals the long literal exactly; any other non-null label
-// is drawn through TextRenderer.JPGGKEKCAFP.DrawCaption.
-if(Label!=" 0123456789+-*='_?.,<>/[]{}!@#$%^&*():aáàảãạâấầẩẫậăắằẳẵặbcdđeéèẻẽẹêếềểễệfghiíìỉĩịjklmnoóòỏõọôốồổỗộơớờởỡợpqrstuúùủũụưứừửữựvxyýỳỷỹỵzwAÁÀẢÃẠĂẰẮẲẴẶÂẤẦẨẪẬBCDĐEÉÈẺẼẸÊẾỀỂỄỆFGHIÍÌỈĨỊJKLMNOÓÒỎÕỌÔỐỒỔỖỘƠỚỜỞỠỢPQRSTUÚÙỦŨỤƯỨỪỬỮỰVXYÝỲỶỸỴZW"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/4,PositionY+UiPainter.GetAssetFlag(Icon)/5-8,1);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/8,PositionY+UiPainter.GetAssetFlag(Icon)/divisor-4,2);}
+// is drawn through TextRenderer.ButtonLabelFont.DrawCaption.
+if(Label!=" 0123456789+-*='_?.,<>/[]{}!@#$%^&*():aáàảãạâấầẩẫậăắằẳẵặbcdđeéèẻẽẹêếềểễệfghiíìỉĩịjklmnoóòỏõọôốồổỗộơớờởỡợpqrstuúùủũụưứừửữựvxyýỳỷỹỵzwAÁÀẢÃẠĂẰẮẲẴẶÂẤẦẨẪẬBCDĐEÉÈẺẼẸÊẾỀỂỄỆFGHIÍÌỈĨỊJKLMNOÓÒỎÕỌÔỐỒỔỖỘƠỚỜỞỠỢPQRSTUÚÙỦŨỤƯỨỪỬỮỰVXYÝỲỶỸỴZW"&&Label!=null){if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/4,PositionY+UiPainter.GetAssetFlag(Icon)/5-8,1);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/8,PositionY+UiPainter.GetAssetFlag(Icon)/divisor-4,2);}
 return;
 }
 else if(Label!=string.Empty){
@@ -160,7 +160,7 @@ else if(Label!=string.Empty){
 if(Mode==0){if(!IsPressed)DrawTiledBarSolid(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarTight(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarSoft(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarNarrow(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-0,7);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/7-0,7);}
+if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-0,7);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/7-0,7);}
 /// <summary>
 /// This sets Mode 1 and Width 64. For example, DrawFramed's tight bar then places middle tiles at
 /// x+10 through x+40, a 4-pixel slice at x+50 (64%10=4, 64-10-4=50) and the right cap at x+54.
@@ -172,10 +172,10 @@ public void ApplyHoverLayout(){Mode=1;Width=64;ExtraOffset=112;}
 /// </summary>
 public void RefreshAndNotifyBright(){GameState.ResetPointer();
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public void DrawWide(UiPainter painter){int divisor=2;
 // For icon buttons, this style draws the flare and hover icon with DrawTexture rather than the
@@ -187,7 +187,7 @@ if(IsPressed){
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTexture(MapItemSprite.FlareTexture,PositionX+5,PositionY+UiPainter.ScrollOffset+6,4);else painter.DrawTexture(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?79:0),PositionY+UiPainter.ScrollOffset,0);}else painter.DrawTexture(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,1);
 }
 // The caption x adds the whole GetAssetMode value rather than a fraction of it.
-if(Label!="only select skill"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/3-6,5);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/2-0,8);}
+if(Label!="only select skill"&&Label!=null){if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/3-6,5);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/2-0,8);}
 return;
 }
 else if(Label!=string.Empty){
@@ -196,14 +196,14 @@ else if(Label!=string.Empty){
 if(Mode==0){if(!IsPressed)DrawTiledBarTight(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarPlain(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarNarrow(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarPlain(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/5,PositionY+Height/2-2,5);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-3,1);}
+if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/5,PositionY+Height/2-2,5);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-3,1);}
 /// <summary>
 /// IsPressed is set first and cleared only when the rectangle check passes with
 /// GameState.IsPointerHeld set; the method returns true on every path.
 /// </summary>
 public bool HoverIn(){
 IsPressed=true;
-if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInBounds(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -230,10 +230,10 @@ return true;
 // The sound source matches RefreshAndNotifySlow, but this variant calls GameState.ResetPointer and
 // dispatches ids above 0.
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetSharedInstance().PlayCueSound();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetSharedInstance().PlayCueSound();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }
 /// <summary>
@@ -248,7 +248,7 @@ public static void DrawTiledBarNarrow(PixelImage left,PixelImage middle,PixelIma
 /// </summary>
 public bool DragFromPoint(){
 IsPressed=true;
-if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInBounds(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=true;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -265,10 +265,10 @@ public static void DrawTiledBarSolid(PixelImage left,PixelImage middle,PixelImag
 /// </summary>
 public void RefreshAndNotifyHeld(){GameState.ResetPointer();
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public bool ShowMessageAt(int LabelScrollX,int ScrollOffset){
 // The Show…At methods subtract LabelScrollX and ScrollOffset before the check, so a button at
@@ -285,24 +285,24 @@ return false;
 }public void RefreshAndNotifyIdle(){GameState.ResetPointer();
 // This uses GameState.ResetPointer with the hold effect and dispatches ids above 1.
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public void RefreshAndNotifyMuted(){GameState.ResetPointer();
 // This uses GameState.ResetPointer with the cue sound and dispatches ids above 0.
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public bool DragToPoint(){
 // IsPressed is cleared and set again only on a rectangle pass with GameState.IsPointerHeld; the
 // method returns true on every path.
 IsPressed=false;
-if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInBounds(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=true;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -341,7 +341,7 @@ if(IsPressed){
 // Level.DHBEDDDHJNM.
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTexture(MapItemSprite.FlareTexture,PositionX+8,PositionY+UiPainter.ScrollOffset+8,3);else painter.DrawTexture(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?10:0),PositionY+UiPainter.ScrollOffset,0);}else painter.DrawTexture(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,0);
 }
-if(Label!="menu"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/2-5,2);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/2-5,2);}
+if(Label!="menu"&&Label!=null){if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/2-5,2);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/2,PositionY+UiPainter.GetAssetFlag(Icon)/2-5,2);}
 return;
 }
 else if(Label!=string.Empty){
@@ -352,7 +352,7 @@ else{if(!IsPressed)DrawTiledBarTight(NormalLeft,NormalMiddle,NormalRight,Positio
 }
 // The text goes at half width and half height minus 6; for example, Width 64 and Height 20 give
 // PositionX+32 and PositionY+4.
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/2-6,2);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/2-6,2);}
+if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/2-6,2);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/2-6,2);}
 /// <summary>
 /// Passing a listener here routes every RefreshAndNotify dispatch to it instead of the current
 /// Level.
@@ -370,9 +370,9 @@ if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
 return true;
 }public bool ShowTextAt(int LabelScrollX,int ScrollOffset){
-// This follows ShowServerNameAt but checks with GameState.JFGEFHNJEMN.
+// This follows ShowServerNameAt but checks with GameState.IsPointerInBounds.
 IsPressed=true;
-if(GameState.JFGEFHNJEMN(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDetail(""+Width);
+if(GameState.IsPointerInBounds(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDetail(""+Width);
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -388,7 +388,7 @@ public static void DrawTiledBarSoft(PixelImage left,PixelImage middle,PixelImage
 /// </summary>
 public bool ShowHintAt(int LabelScrollX,int ScrollOffset){
 IsPressed=false;
-if(GameState.JFGEFHNJEMN(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDebug("Khi nào hết ngọc, bạn hãy đến chỗ Bò Mộng"+Width);
+if(GameState.IsPointerInBounds(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogDebug("Khi nào hết ngọc, bạn hãy đến chỗ Bò Mộng"+Width);
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -397,7 +397,7 @@ return true;
 // IsPressed becomes true only on a pass with GameState.IsPointerHeld. The result is true only when
 // the shifted rectangle and both flags pass.
 IsPressed=false;
-if(GameState.JFGEFHNJEMN(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("w= "+Width);
+if(GameState.IsPointerInBounds(PositionX-LabelScrollX,PositionY-ScrollOffset,Width,Height)){MathTables.LogStatus("w= "+Width);
 if(GameState.IsPointerHeld)IsPressed=true;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -406,7 +406,7 @@ return false;
 // IsPressed starts true and is cleared on a pass with GameState.IsPointerHeld; the method returns
 // false on every path.
 IsPressed=true;
-if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInBounds(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return false;
 }
@@ -414,10 +414,10 @@ return false;
 }public void NotifyChanged(string message){if(ActionCallback!=null)ActionCallback(message);}public void RefreshAndNotifyCalm(){GameState.ResetPointer();
 // This calls GameState.ResetPointer first, then plays the cue sound and dispatches ids above 0.
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayCueSound();}
 }
 if(CommandId>0){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public void ApplyWideLayout(){Mode=1;Width=160;ExtraOffset=80;}
 public void ApplyNarrowLayout(){Mode=1;Width=-8;ExtraOffset=-102;}
@@ -437,7 +437,7 @@ return true;
 /// </summary>
 public bool HoverStaysActive(){
 IsPressed=true;
-if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInBounds(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=true;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -450,7 +450,7 @@ if(IsPressed){
 // pixel left otherwise.
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTexture(MapItemSprite.FlareTexture,PositionX+2,PositionY+UiPainter.ScrollOffset+7,8);else painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?88:1),PositionY+UiPainter.ScrollOffset,0);}else painter.DrawTextureMaskedFlip(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,0);
 }
-if(Label!="New character"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/4,PositionY+UiPainter.GetAssetFlag(Icon)/7-1,0);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/6,PositionY+UiPainter.GetAssetFlag(Icon)/5-4,2);}
+if(Label!="New character"&&Label!=null){if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/4,PositionY+UiPainter.GetAssetFlag(Icon)/7-1,0);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/6,PositionY+UiPainter.GetAssetFlag(Icon)/5-4,2);}
 return;
 }
 else if(Label!=string.Empty){
@@ -459,7 +459,7 @@ else if(Label!=string.Empty){
 if(Mode==1){if(!IsPressed)DrawTiledBarTight(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarWide(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarSoft(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/7,PositionY+Height/7-5,6);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-5,2);}
+if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/7,PositionY+Height/7-5,6);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/divisor-5,2);}
 public void NotifyUpdated(string message){if(ActionCallback!=null)ActionCallback(message);}public void NotifyRequested(string message){if(ActionCallback!=null)ActionCallback(message);}
 /// <summary>
 /// This follows HoverIn: IsPressed starts true and is cleared on a pass with GameState.IsPointerHeld;
@@ -467,7 +467,7 @@ public void NotifyUpdated(string message){if(ActionCallback!=null)ActionCallback
 /// </summary>
 public bool ClickStateCheck(){
 IsPressed=true;
-if(GameState.JFGEFHNJEMN(PositionX,PositionY,Width,Height)){
+if(GameState.IsPointerInBounds(PositionX,PositionY,Width,Height)){
 if(GameState.IsPointerHeld)IsPressed=false;
 if(GameState.IsPointerReleased&&GameState.PointerPressed)return true;
 }
@@ -479,10 +479,10 @@ public void ResetLayoutFull(){Mode=0;Width=-163;ExtraOffset=78;}
 /// </summary>
 public void RefreshAndNotifyPale(){GameState.ResetPointer();
 if(IsVisible){
-if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.EGOAIFEPFFP)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
+if(Label!=null&&!Label.Equals(string.Empty)&&!Label.Equals(GameCommandMenu.SkipLabel)||Icon!=null){SettingsMenu.GetInstance().PlayHoldEffect();}
 }
 if(CommandId>1){
-if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().EDLJCJNNAGD(CommandId,Payload);
+if(Listener!=null)Listener.Notify(CommandId,Payload);else Level.GetInstance().HandleWorldCommand(CommandId,Payload);
 }
 }public void ApplyTallLayout(){Mode=1;Width=127;ExtraOffset=-70;}
 public void ResetLayoutMinimal(){Mode=0;Width=2;ExtraOffset=59;}
@@ -496,7 +496,7 @@ painter.DrawTextureMaskedFlip(Icon,PositionX,PositionY+UiPainter.ScrollOffset,0)
 if(IsPressed){
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX+6,PositionY+UiPainter.ScrollOffset+1,2);else painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?-114:0),PositionY+UiPainter.ScrollOffset,0);}else painter.DrawTextureMaskedFlip(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,1);
 }
-if(Label!="error read message!"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/3,PositionY+UiPainter.GetAssetFlag(Icon)/5-2,3);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/7,PositionY+UiPainter.GetAssetFlag(Icon)/4-5,6);}
+if(Label!="error read message!"&&Label!=null){if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/3,PositionY+UiPainter.GetAssetFlag(Icon)/5-2,3);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/7,PositionY+UiPainter.GetAssetFlag(Icon)/4-5,6);}
 return;
 }
 else if(Label!=string.Empty){
@@ -505,7 +505,7 @@ else if(Label!=string.Empty){
 if(Mode==0){if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarPlain(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarLong(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarPlain(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/8-2,0);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/4,PositionY+Height/6-8,2);}
+if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/8-2,0);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/4,PositionY+Height/6-8,2);}
 /// <summary>
 /// The caps sit at x and x+width-10, with middle tiles every 10 pixels between them. For example,
 /// width 45 gives tiles at x+10 and x+20 (30 &gt; 25), a 5-pixel slice at x+30 and the right cap at
@@ -531,7 +531,7 @@ painter.DrawTexture(Icon,PositionX,PositionY+UiPainter.ScrollOffset,1);
 if(IsPressed){
 if(HoverIcon==null){if(UseAltOffset)painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX+4,PositionY+UiPainter.ScrollOffset+7,5);else painter.DrawTextureMaskedFlip(MapItemSprite.FlareTexture,PositionX-(Icon.Equals(Level.DHBEDDDHJNM)?84:1),PositionY+UiPainter.ScrollOffset,1);}else painter.DrawTextureMaskedFlip(HoverIcon,PositionX,PositionY+UiPainter.ScrollOffset,0);
 }
-if(Label!="NRitem0"&&Label!=null){if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/5,PositionY+UiPainter.GetAssetFlag(Icon)/5-7,1);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/5-5,4);}
+if(Label!="NRitem0"&&Label!=null){if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/5,PositionY+UiPainter.GetAssetFlag(Icon)/5-7,1);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+UiPainter.GetAssetMode(Icon)/1,PositionY+UiPainter.GetAssetFlag(Icon)/5-5,4);}
 return;
 }
 else if(Label!=string.Empty){
@@ -540,7 +540,7 @@ else if(Label!=string.Empty){
 if(Mode==1){if(!IsPressed)DrawTiledBarPlain(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarSoft(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 else{if(!IsPressed)DrawTiledBarShort(NormalLeft,NormalMiddle,NormalRight,PositionX,PositionY,Width,painter);else DrawTiledBarLong(HoverLeft,HoverMiddle,HoverRight,PositionX,PositionY,Width,painter);}
 }
-if(!IsPressed)TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/5-8,3);else TextRenderer.JPGGKEKCAFP.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/6-0,8);}
+if(!IsPressed)TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/1,PositionY+Height/5-8,3);else TextRenderer.ButtonLabelFont.DrawCaption(painter,Label,PositionX+Width/2,PositionY+Height/6-0,8);}
 public void NotifyFinished(string message){if(ActionCallback!=null)ActionCallback(message);}
 /// <summary>
 /// For example, width 100 gives middle tiles at -20, 12, 44 and 76 (the limit is 82). The remainder

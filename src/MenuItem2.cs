@@ -1,7 +1,7 @@
 /*
  * Base for a screen that owns a bottom bar of Left, Right and Down buttons; its many empty virtual
  * hooks are defaults for subclasses to override. Enter closes the screen held in
- * GameState.PCKPPCEPEPN and stores itself there, and the other static methods read that field.
+ * GameState.ShownScreen and stores itself there, and the other static methods read that field.
  * DrawHighlight hands the three buttons to the bar painter. Each frame, UpdateHover asks
  * IsDownTarget whether a button's strip is pressed, or checks its key flag. It then fires that
  * button once and clears the shared flags so the same press does not fire again.
@@ -45,11 +45,11 @@ public class MenuItem2 {
     private void EnterScreen() {
         GameState.ResetInput();
         GameState.ReleaseKeys();
-        if (GameState.PCKPPCEPEPN != null) {
-            GameState.PCKPPCEPEPN.OnClosed();
+        if (GameState.ShownScreen != null) {
+            GameState.ShownScreen.OnClosed();
         }
-        GameState.PCKPPCEPEPN = this;
-        SharedStateSyncer.SyncSharedSlot045("cur Screen: " + GameState.PCKPPCEPEPN?.ToString());
+        GameState.ShownScreen = this;
+        SharedStateSyncer.SyncSharedSlot045("cur Screen: " + GameState.ShownScreen?.ToString());
     }
     public virtual void DrawHighlight(UiPainter painter) {
         DrawSoftKeys(painter);
@@ -63,7 +63,7 @@ public class MenuItem2 {
         // considered.
         if (!ChatWindow.GetPanelInstance().IsActive || !Main.isPC) {
             if (GameState.CurrentDialog == null && !GameState.Instance.IsOpen) {
-                GameState.HMFDLIFPDMI.PCHBBIDLNGI(painter, Left, Right, Down);
+                GameState.SharedRenderer.PCHBBIDLNGI(painter, Left, Right, Down);
             }
         }
     }
@@ -89,19 +89,19 @@ public class MenuItem2 {
         // While CurrentDialog is set, its buttons replace the screen's own. HoverDirection is set
         // whenever a strip accepts, even if the button asked about is a different one.
         if (GameState.CurrentDialog != null) {
-            if (GameState.CurrentDialog.EMMBBDMEOFN != null && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if (GameState.CurrentDialog.EMMBBDMEOFN != null && GameState.IsPointerInBounds(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 1;
                 if ((object)button == (object)GameState.CurrentDialog.EMMBBDMEOFN && GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
-            if (GameState.CurrentDialog.HEABEOONOMN != null && GameState.JFGEFHNJEMN(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if (GameState.CurrentDialog.HEABEOONOMN != null && GameState.IsPointerInBounds(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 0;
                 if ((object)button == (object)GameState.CurrentDialog.HEABEOONOMN && GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
-            if (GameState.CurrentDialog.rightAnimation != null && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if (GameState.CurrentDialog.rightAnimation != null && GameState.IsPointerInBounds(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 2;
                 // The right strip also fires the chat panel's ClearButton.
                 if (((object)button == (object)GameState.CurrentDialog.rightAnimation || (object)button == (object)ChatWindow.GetPanelInstance().ClearButton) && (GameState.PointerPressed && GameState.IsPointerReleased)) {
@@ -109,13 +109,13 @@ public class MenuItem2 {
                 }
             }
         } else {
-            if ((object)button == (object)GameState.PCKPPCEPEPN.Left && GameState.JFGEFHNJEMN(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if ((object)button == (object)GameState.ShownScreen.Left && GameState.IsPointerInBounds(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 0;
                 if (GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
-            if ((object)button == (object)GameState.PCKPPCEPEPN.Down && GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if ((object)button == (object)GameState.ShownScreen.Down && GameState.IsPointerInBounds(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 2;
                 if (GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
@@ -123,8 +123,8 @@ public class MenuItem2 {
             }
             // While a MessageDialog is open, the centre strip accepts any button passed in, not
             // only Right.
-            if ((object)button == (object)GameState.PCKPPCEPEPN.Right || MessageDialog.CurrentDialog != null) {
-                if (GameState.JFGEFHNJEMN(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if ((object)button == (object)GameState.ShownScreen.Right || MessageDialog.CurrentDialog != null) {
+                if (GameState.IsPointerInBounds(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
                     HoverDirection = 1;
                     if (GameState.PointerPressed && GameState.IsPointerReleased) {
                         return true;
@@ -154,7 +154,7 @@ public class MenuItem2 {
     private void UpdateSoftKeys() {
         // Index 25 is read on PC and index 5 elsewhere. Clearing the flag and IsPointerReleased consumes
         // the press, because IsDownTarget needs IsPointerReleased to return true.
-        if (GameState.KeyPressed[!Main.isPC ? 5 : 25] || IsDownTarget(GameState.PCKPPCEPEPN.Right)) {
+        if (GameState.KeyPressed[!Main.isPC ? 5 : 25] || IsDownTarget(GameState.ShownScreen.Right)) {
             GameState.KeyPressed[!Main.isPC ? 5 : 25] = false;
             HoverDirection = -1;
             GameState.IsPointerReleased = false;
@@ -162,7 +162,7 @@ public class MenuItem2 {
                 Right.RefreshAndNotifyCalm();
             }
         }
-        if (GameState.KeyPressed[12] || IsDownTarget(GameState.PCKPPCEPEPN.Left)) {
+        if (GameState.KeyPressed[12] || IsDownTarget(GameState.ShownScreen.Left)) {
             GameState.KeyPressed[12] = false;
             HoverDirection = -1;
             GameState.IsPointerReleased = false;
@@ -178,7 +178,7 @@ public class MenuItem2 {
         }
         // The down/right-strip action comes last and returns early when neither its flag nor its
         // strip is pressed. When chat is active it goes to ClearButton.
-        if (!GameState.KeyPressed[13] && !IsDownTarget(GameState.PCKPPCEPEPN.Down)) {
+        if (!GameState.KeyPressed[13] && !IsDownTarget(GameState.ShownScreen.Down)) {
             return;
         }
         GameState.KeyPressed[13] = false;
@@ -232,8 +232,8 @@ public class MenuItem2 {
     public virtual void UpdatePageNext() { UpdateSoftKeys(); }
     public virtual void UpdateState() { UpdateSoftKeys(); }
     public virtual void UpdateUpInput() { UpdateSoftKeys(); }
-    public virtual void GFFLHEOLIKC() { UpdateSoftKeys(); }
-    public virtual void HGNIFKKCLLO() { UpdateSoftKeys(); }
+    public virtual void UpdateButtonBar() { UpdateSoftKeys(); }
+    public virtual void UpdateSoftKeyBar() { UpdateSoftKeys(); }
     public virtual void HandleKeyInput(int keyCode) {
     }
     public virtual void OnKeyPress(int keyCode) {

@@ -88,7 +88,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 			}
 		}
 		// Field activation and the Down relay change only on one of these key presses, and Down is
-		// left as it was while DGGOADMGGBL is set.
+		// left as it was while PointerInputEnabled is set.
 		if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21] || GameState.KeyPressed[(!Main.isPC) ? 8 : 22])
 		{
 			GameState.ResetInput();
@@ -96,7 +96,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 			{
 				this.firstField.IsActive = false;
 				this.secondField.IsActive = true;
-				if (!GameState.DGGOADMGGBL)
+				if (!GameState.PointerInputEnabled)
 				{
 					this.Down = this.secondField.EventRelay;
 				}
@@ -105,7 +105,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 			{
 				this.firstField.IsActive = true;
 				this.secondField.IsActive = false;
-				if (!GameState.DGGOADMGGBL)
+				if (!GameState.PointerInputEnabled)
 				{
 					this.Down = this.firstField.EventRelay;
 				}
@@ -119,11 +119,11 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		if (GameState.IsPointerReleased)
 		{
 			// The first field is tested first, so it wins where the two rectangles overlap.
-			if (GameState.JFGEFHNJEMN(this.firstField.PosX, this.firstField.PosY, this.firstField.Width, this.firstField.Height))
+			if (GameState.IsPointerInBounds(this.firstField.PosX, this.firstField.PosY, this.firstField.Width, this.firstField.Height))
 			{
 				this.focusIndex = 0;
 			}
-			else if (GameState.JFGEFHNJEMN(this.secondField.PosX, this.secondField.PosY, this.secondField.Width, this.secondField.Height))
+			else if (GameState.IsPointerInBounds(this.secondField.PosX, this.secondField.PosY, this.secondField.Width, this.secondField.Height))
 			{
 				this.focusIndex = 1;
 			}
@@ -157,9 +157,9 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		this.firstFieldY = this.firstField.PosY;
 		this.firstField.Width = this.panelWidth - 20;
 		this.firstField.Height = MenuItem2.SelectionIndex + 2;
-		// While DGGOADMGGBL is set, neither field starts active and Down is not tied to the first
+		// While PointerInputEnabled is set, neither field starts active and Down is not tied to the first
 		// field.
-		if (GameState.DGGOADMGGBL)
+		if (GameState.PointerInputEnabled)
 		{
 			this.firstField.IsActive = false;
 		}
@@ -176,7 +176,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		{
 			this.firstField.CursorBlinkEnabled = false;
 		}
-		if (!GameState.DGGOADMGGBL)
+		if (!GameState.PointerInputEnabled)
 		{
 			this.Down = this.firstField.EventRelay;
 		}
@@ -198,9 +198,9 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		}
 		// Left reports command 1 and Right reports command 2 to Notify through this screen as the
 		// IValueNotifier.
-		this.Left = new MenuButton(GameCommandMenu.EDNHGHLOMDF, this, 1, null);
+		this.Left = new MenuButton(GameCommandMenu.DismissLabel, this, 1, null);
 		this.Right = new MenuButton(GameCommandMenu.MCKNKFLMFPB, this, 2, null);
-		if (GameState.DGGOADMGGBL)
+		if (GameState.PointerInputEnabled)
 		{
 			this.Right.PositionX = GameState.PPLAJJLOELD / 2 + 18;
 			this.Left.PositionX = GameState.PPLAJJLOELD / 2 - 85;
@@ -287,5 +287,5 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 
 	private int scrollBaseY;
 
-	private int visibleLimitY = GameState.EOGIOCHCBAJ - MenuItem2.SelectionIndex - 5;
+	private int visibleLimitY = GameState.HalfScreenHeight - MenuItem2.SelectionIndex - 5;
 }

@@ -258,13 +258,13 @@ public class Monster : IScreenRegion {
 		// otherwise the third set.
 		if(HealthPercent<30){
 			healthBarColor=15473700;
-			Icon=global::Level.CELOOOIHJBN;
+			Icon=global::Level.HealthBarLow;
 		}else if(HealthPercent<60){
 			healthBarColor=16744448;
-			Icon=global::Level.IAEEOIFFLJI;
+			Icon=global::Level.HealthBarMedium;
 		}else{
 			healthBarColor=11992374;
-			Icon=global::Level.CGGHMKMADCJ;
+			Icon=global::Level.HealthBarHigh;
 		}
 	}
 
@@ -389,14 +389,14 @@ public class Monster : IScreenRegion {
 			&& CurrentState!=0
 			&& GameState.FrameCount %(15+Uid*2) == 0)
 		{
-			for(int i=0;i<global::Level.INNBLPFMHJH.ItemCount();i++){
-				Player player=(Player)global::Level.INNBLPFMHJH.PeekItem(i);
+			for(int i=0;i<global::Level.PlayerList.ItemCount();i++){
+				Player player=(Player)global::Level.PlayerList.PeekItem(i);
 				if(player!=null && player.LCKOCAAONNP && player.KHGHILLBNDD==32){
-					// A throwaway Player serves only as the aim point, raised by KIDHPGNMBJN from
+					// A throwaway Player serves only as the aim point, raised by BodyHeight from
 					// the real player's position.
 					Player aim=new Player();
 					aim.PosX=player.PosX;
-					aim.PosY=player.PosY - player.KIDHPGNMBJN;
+					aim.PosY=player.PosY - player.BodyHeight;
 					if(player.EINPBFKJLIF==0){
 						Bullet.PushTargetedBullet(PosX + FacingDirection*HalfWidth, PosY, CanFire(), -100L, -100L, aim, 25);
 					}
@@ -405,7 +405,7 @@ public class Monster : IScreenRegion {
 			if(Player.GetLocal().LCKOCAAONNP && Player.GetLocal().KHGHILLBNDD==32){
 				Player aim=new Player();
 				aim.PosX=Player.GetLocal().PosX;
-				aim.PosY=Player.GetLocal().PosY - Player.GetLocal().KIDHPGNMBJN;
+				aim.PosY=Player.GetLocal().PosY - Player.GetLocal().BodyHeight;
 				if(Player.GetLocal().EINPBFKJLIF==0){
 					Bullet.PushTargetedBullet(PosX + FacingDirection*HalfWidth, PosY, CanFire(), -100L, -100L, aim, 25);
 				}
@@ -525,12 +525,12 @@ public class Monster : IScreenRegion {
 				ShouldRespawn=false;
 				if(ClearOthersOnRespawn)
 				{
-					// Removes from Level.JOILBPCMGOP the entries that share this monster's Uid.
-					for(int i=0;i<global::Level.JOILBPCMGOP.ItemCount();i++)
+					// Removes from Level.MonsterList the entries that share this monster's Uid.
+					for(int i=0;i<global::Level.MonsterList.ItemCount();i++)
 					{
-						if(((Monster)global::Level.JOILBPCMGOP.PeekItem(i)).Uid==Uid)
+						if(((Monster)global::Level.MonsterList.PeekItem(i)).Uid==Uid)
 						{
-							global::Level.JOILBPCMGOP.UnlinkAt(i);
+							global::Level.MonsterList.UnlinkAt(i);
 						}
 					}
 				}
@@ -781,12 +781,12 @@ public class Monster : IScreenRegion {
 	public static void RemoveHealer()
 	{
 		// Removes only the first Character found, then stops.
-		for(int i=0;i<global::Level.JOILBPCMGOP.ItemCount();i++)
+		for(int i=0;i<global::Level.MonsterList.ItemCount();i++)
 		{
-			Monster monster=(Monster)global::Level.JOILBPCMGOP.PeekItem(i);
+			Monster monster=(Monster)global::Level.MonsterList.PeekItem(i);
 			if(monster is Character)
 			{
-				global::Level.JOILBPCMGOP.StrikeItem(monster);
+				global::Level.MonsterList.StrikeItem(monster);
 				return;
 			}
 		}
@@ -841,9 +841,9 @@ public class Monster : IScreenRegion {
 	public static Monster2 FindSummonerFirst()
 	{
 		// The loop is bounded by SafeCountOne, not ItemCount.
-		for(int i=0;i<global::Level.JOILBPCMGOP.SafeCountOne();i++)
+		for(int i=0;i<global::Level.MonsterList.SafeCountOne();i++)
 		{
-			Monster monster=(Monster)global::Level.JOILBPCMGOP.PeekItem(i);
+			Monster monster=(Monster)global::Level.MonsterList.PeekItem(i);
 			if(monster is Monster2)
 			{
 				return (Monster2)monster;
@@ -858,7 +858,7 @@ public class Monster : IScreenRegion {
 	/// </summary>
 	public static ActorState GetSentinel(sbyte index)
 	{
-		Monster monster=(Monster)global::Level.JOILBPCMGOP.RetrieveItem(index);
+		Monster monster=(Monster)global::Level.MonsterList.RetrieveItem(index);
 		if(monster is ActorState)
 		{
 			return (ActorState)monster;
@@ -868,9 +868,9 @@ public class Monster : IScreenRegion {
 
 	public static Character FindHealerAny()
 	{
-		for(int i=0;i<global::Level.JOILBPCMGOP.ItemCount();i++)
+		for(int i=0;i<global::Level.MonsterList.ItemCount();i++)
 		{
-			Monster monster=(Monster)global::Level.JOILBPCMGOP.PeekItem(i);
+			Monster monster=(Monster)global::Level.MonsterList.PeekItem(i);
 			if(monster is Character)
 			{
 				return (Character)monster;
@@ -881,9 +881,9 @@ public class Monster : IScreenRegion {
 
 	public static Fighter FindGuardianAny()
 	{
-		for(int i=0;i<global::Level.JOILBPCMGOP.ItemCount();i++)
+		for(int i=0;i<global::Level.MonsterList.ItemCount();i++)
 		{
-			Monster monster=(Monster)global::Level.JOILBPCMGOP.PeekItem(i);
+			Monster monster=(Monster)global::Level.MonsterList.PeekItem(i);
 			if(monster is Fighter)
 			{
 				return (Fighter)monster;
@@ -894,9 +894,9 @@ public class Monster : IScreenRegion {
 
 	public static Monster2 FindSummonerAny()
 	{
-		for(int i=0;i<global::Level.JOILBPCMGOP.ItemCount();i++)
+		for(int i=0;i<global::Level.MonsterList.ItemCount();i++)
 		{
-			Monster monster=(Monster)global::Level.JOILBPCMGOP.PeekItem(i);
+			Monster monster=(Monster)global::Level.MonsterList.PeekItem(i);
 			if(monster is Monster2)
 			{
 				return (Monster2)monster;
@@ -907,7 +907,7 @@ public class Monster : IScreenRegion {
 
 	public static ActorState LookupSentinel(sbyte index)
 	{
-		Monster monster=(Monster)global::Level.JOILBPCMGOP.PeekItem(index);
+		Monster monster=(Monster)global::Level.MonsterList.PeekItem(index);
 		if(monster is ActorState)
 		{
 			return (ActorState)monster;
@@ -969,7 +969,7 @@ public class Monster : IScreenRegion {
 			painter.SetClipRect(PathTargetX/24*tile,(PathTargetY-30)/tile*tile,tile,100);
 		}
 		painter.DrawTexture(TileMapRenderer.TextureImage,PathTargetX,PathTargetY,3);
-		painter.SetClipRect(global::Level.OALOLHGFCID,global::Level.OLBFLMHFDEP-GameState.PMNIKCINIMC,global::Level.ViewWidth,global::Level.ViewHeight+2*GameState.PMNIKCINIMC);
+		painter.SetClipRect(global::Level.OALOLHGFCID,global::Level.OLBFLMHFDEP-GameState.PaintOffsetY,global::Level.ViewWidth,global::Level.ViewHeight+2*GameState.PaintOffsetY);
 	}
 
 	public int GetFlashColor()
@@ -1025,18 +1025,18 @@ public class Monster : IScreenRegion {
 			// the pair (11, or 15 for alt types) is showing; otherwise it retries on later ticks.
 			if(UsesCustomPatterns() || IsSpecialType() || (IsLargeType() && currentFrame==11 || (IsAltFrameType() && currentFrame==15 || !IsAltFrameType() && currentFrame==11))){
 				// A first-spawn monster with an aggro player, or one at 0 hit points, is knocked
-				// into the state 1 fall at twice AggroPlayer.BCHNHEAMOFN horizontally. Otherwise
+				// into the state 1 fall at twice AggroPlayer.FacingSign horizontally. Otherwise
 				// it resumes patrol facing opposite that value, or idles when within 24 pixels of
 				// that player.
 				if(AggroPlayer!=null && IsFirstSpawn || CurrentHp==0L){
 					CurrentState=1;
-					MoveSpeed=AggroPlayer.BCHNHEAMOFN<<1;
+					MoveSpeed=AggroPlayer.FacingSign<<1;
 					StateTimer=-3;
 					PathTimer=0;
 				}else{
 					CurrentState=5;
 					if(AggroPlayer!=null){
-						FacingDirection=-AggroPlayer.BCHNHEAMOFN;
+						FacingDirection=-AggroPlayer.FacingSign;
 						if(MathTables.AbsoluteMagnitude(PosX-AggroPlayer.PosX)<24){
 							CurrentState=2;
 						}
@@ -1050,7 +1050,7 @@ public class Monster : IScreenRegion {
 		}
 		// Moving kinds are pushed away from the aggro player while inside HomeX ± Slot.
 		if(MonsterTable[TypeIndex].Flags!=0 && AggroPlayer!=null){
-			int push=-AggroPlayer.BCHNHEAMOFN<<1;
+			int push=-AggroPlayer.FacingSign<<1;
 			if(PosX>HomeX-MonsterTable[TypeIndex].Slot && PosX<HomeX+MonsterTable[TypeIndex].Slot){
 				PosX-=push;
 			}
@@ -1177,18 +1177,18 @@ public class Monster : IScreenRegion {
 		if(!IsInView() || CurrentState==1 && PathTimer>0 && GameState.FrameCount%3==0){
 			return;
 		}
-		// The vertical offset GameState.PMNIKCINIMC is applied for the sprite and undone right
+		// The vertical offset GameState.PaintOffsetY is applied for the sprite and undone right
 		// after.
-		painter.OffsetBy(0,GameState.PMNIKCINIMC);
+		painter.OffsetBy(0,GameState.PaintOffsetY);
 		if(!IsControlled){
 			MonsterTable[TypeIndex].Item.DrawBackLayer(painter,currentFrame,PosX,PosY+wobbleOffset,FacingDirection==1?0:1,2);
 		}else{
 			SpriteCache.DrawSlot(painter,(int)ControlPower,PosX,PosY+wobbleOffset-9,FacingDirection!=1?2:0,UiPainter.AnchorBottom | UiPainter.AnchorLeft);
 		}
-		painter.OffsetBy(0,-GameState.PMNIKCINIMC);
-		// The health bar is drawn only for the monster equal to Player.GetLocal().JJOIJEAPCKB,
+		painter.OffsetBy(0,-GameState.PaintOffsetY);
+		// The health bar is drawn only for the monster equal to Player.GetLocal().FocusedMonster,
 		// while it is alive, not falling, and has an icon.
-		if(Player.GetLocal().JJOIJEAPCKB==null || !Player.GetLocal().JJOIJEAPCKB.Equals(this) || CurrentState==1 || CurrentHp<=0L || Icon==null){
+		if(Player.GetLocal().FocusedMonster==null || !Player.GetLocal().FocusedMonster.Equals(this) || CurrentState==1 || CurrentHp<=0L || Icon==null){
 			return;
 		}
 		int width=UiPainter.GetAssetMode(Icon);
@@ -1219,7 +1219,7 @@ public class Monster : IScreenRegion {
 		}
 		// Draws the frame, then a white fill for the trailing width, then the icon cropped to the
 		// current width.
-		painter.DrawTexture(global::Level.DDOLLKLMKDE,PosX-(width>>1),PosY-HalfHeight-5,UiPainter.FlagTint | UiPainter.FlagFlipX);
+		painter.DrawTexture(global::Level.HealthBarBackground,PosX-(width>>1),PosY-HalfHeight-5,UiPainter.FlagTint | UiPainter.FlagFlipX);
 		painter.SetColorFromInt(16777215);
 		painter.FillRect(PosX-(width>>1),PosY-HalfHeight-5,shownWidth,2);
 		painter.RenderTexture(Icon,0,0,barWidth,height,0,PosX-(width>>1),PosY-HalfHeight-5,UiPainter.FlagTint | UiPainter.FlagFlipX);
@@ -1272,10 +1272,10 @@ public class Monster : IScreenRegion {
 		// step.
 		try{
 			// For a first-spawn monster, this launches the fall at eight times
-			// AggroPlayer.BCHNHEAMOFN and then still runs the patrol below.
+			// AggroPlayer.FacingSign and then still runs the patrol below.
 			if(IsFirstSpawn){
 				CurrentState=1;
-				MoveSpeed=AggroPlayer.BCHNHEAMOFN<<3;
+				MoveSpeed=AggroPlayer.FacingSign<<3;
 				StateTimer=-5;
 				PathTimer=0;
 			}

@@ -210,13 +210,13 @@ public class Monster2 : Monster, IScreenRegion {
         }
         // The vertical offset is undone right after the sprite so the health bar and shadow use
         // unshifted coordinates.
-        painter.OffsetBy(0, GameState.PMNIKCINIMC);
+        painter.OffsetBy(0, GameState.PaintOffsetY);
         if (!this.IsControlled) {
             notice.DrawBackLayer(painter, this.currentFrame, this.PosX, this.PosY + this.drawOffset, this.FacingDirection == 1 ? 0 : 1, 2);
         } else {
             SpriteCache.DrawSlot(painter, (int) this.ControlPower, this.PosX, this.PosY + this.drawOffset - 9, this.FacingDirection != 1 ? 2 : 0, UiPainter.AnchorBottom | UiPainter.AnchorLeft);
         }
-        painter.OffsetBy(0, -GameState.PMNIKCINIMC);
+        painter.OffsetBy(0, -GameState.PaintOffsetY);
         Int32 halfBar = UiPainter.GetAssetMode(this.Icon);
         Int32 barHeight = UiPainter.GetAssetFlag(this.Icon);
         Int32 leftWidth = halfBar;
@@ -238,8 +238,8 @@ public class Monster2 : Monster, IScreenRegion {
         }
         // The two background pieces are drawn first so the filled slices of Icon sit on top of
         // them.
-        painter.DrawTexture(global::Level.DDOLLKLMKDE, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
-        painter.DrawTexture(global::Level.DDOLLKLMKDE, barX + halfBar, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+        painter.DrawTexture(global::Level.HealthBarBackground, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
+        painter.DrawTexture(global::Level.HealthBarBackground, barX + halfBar, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
         painter.RenderTexture(this.Icon, 0, 0, leftWidth, barHeight, 0, barX, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
         painter.RenderTexture(this.Icon, 0, 0, rightWidth, barHeight, 0, barX + halfBar, barY, UiPainter.FlagTint | UiPainter.FlagFlipX);
         // Each draw moves the paired animations 50 pixels further apart on either side. After 50
@@ -619,9 +619,9 @@ public class Monster2 : Monster, IScreenRegion {
         // The shadow sits at startX on the HomeY line rather than at PosY, so it stays on the
         // ground while the monster falls.
         painter.DrawTexture(shadowTexture, this.startX, this.HomeY, 3);
-        // Resets the clip to the camera rectangle, widened by GameState.PMNIKCINIMC above and
+        // Resets the clip to the camera rectangle, widened by GameState.PaintOffsetY above and
         // below.
-        painter.SetClipRect(global::Level.OALOLHGFCID, global::Level.OLBFLMHFDEP - GameState.PMNIKCINIMC, global::Level.ViewWidth, global::Level.ViewHeight + 2 * GameState.PMNIKCINIMC);
+        painter.SetClipRect(global::Level.OALOLHGFCID, global::Level.OLBFLMHFDEP - GameState.PaintOffsetY, global::Level.ViewWidth, global::Level.ViewHeight + 2 * GameState.PaintOffsetY);
     }
 
     private void UpdateDead() {

@@ -17,7 +17,7 @@ public partial class MovementController
             TargetY = (int)(Level.FindNearestNode().PosY);
             MoveMode = 0;
             HasTarget = true;
-            Mode = GameState.DGGOADMGGBL ? 1 : 0;
+            Mode = GameState.PointerInputEnabled ? 1 : 0;
         }
     }
 
@@ -47,9 +47,9 @@ public partial class MovementController
         {
             IsVisible = false;
         }
-        for (int index = 0; index < Level.GEINAFFIOMI.ItemCount(); index++)
+        for (int index = 0; index < Level.MapItemList.ItemCount(); index++)
         {
-            MapItemSprite sprite = (MapItemSprite)(Level.GEINAFFIOMI.GetItem(index));
+            MapItemSprite sprite = (MapItemSprite)(Level.MapItemList.GetItem(index));
             if (sprite.OwnerId == Player.GetLocal().CharacterId)
             {
                 if (sprite.Template.HLKABMNLEJF == 73)

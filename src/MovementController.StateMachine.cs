@@ -46,9 +46,9 @@ public partial class MovementController
 			Mode = 0;
 			HasTarget = true;
 			MoveMode = 1;
-			// When GameState.DGGOADMGGBL is false, the pointer is shown whatever the hover test
+			// When GameState.PointerInputEnabled is false, the pointer is shown whatever the hover test
 			// above decided.
-			if (!GameState.DGGOADMGGBL)
+			if (!GameState.PointerInputEnabled)
 			{
 				IsVisible = true;
 			}
@@ -101,9 +101,9 @@ public partial class MovementController
 		bool flag = false;
 		// The first pass only records whether any monster is already marked IsHidden; the second
 		// pass depends on that answer.
-		for (int i = 0; i < Level.JOILBPCMGOP.ItemCount(); i++)
+		for (int i = 0; i < Level.MonsterList.ItemCount(); i++)
 		{
-			Monster monster = (Monster)Level.JOILBPCMGOP.GetItem(i);
+			Monster monster = (Monster)Level.MonsterList.GetItem(i);
 			if (monster.IsHidden)
 			{
 				flag = true;
@@ -115,9 +115,9 @@ public partial class MovementController
 		// cleared and the first monster in another state is marked, so the next call targets it.
 		// For example, with states [0, 2, 0] and no marks, the first call marks monster 1, and the
 		// second call places the pointer on it.
-		for (int j = 0; j < Level.JOILBPCMGOP.ItemCount(); j++)
+		for (int j = 0; j < Level.MonsterList.ItemCount(); j++)
 		{
-			Monster monster2 = (Monster)Level.JOILBPCMGOP.GetItem(j);
+			Monster monster2 = (Monster)Level.MonsterList.GetItem(j);
 			if (monster2.IsHidden)
 			{
 				TargetX = monster2.PosX;
@@ -148,15 +148,15 @@ public partial class MovementController
 	public static void DrawPrimary(UiPainter painter)
 	{
 		// Nothing is drawn while a top menu is open or either Player flag is set.
-		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().CFAGFDMCJHJ)
+		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().IsInAircraft)
 		{
 			// This call runs before the visibility checks, so it is drawn even while the pointer
 			// itself is hidden.
 			DrawAimIndicator(painter);
 			// The pointer is drawn only when FrameCounter is 0, IsVisible is set, no loading
-			// progress is shown, GameState.PCKPPCEPEPN matches the current level, and the client
+			// progress is shown, GameState.ShownScreen matches the current level, and the client
 			// is inactive or its BaseX2 is '\0'.
-			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.ShownScreen == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -191,18 +191,18 @@ public partial class MovementController
 			IsVisible = false;
 		}
 		bool flag = true;
-		for (int i = 1; i < Level.JOILBPCMGOP.ItemCount(); i++)
+		for (int i = 1; i < Level.MonsterList.ItemCount(); i++)
 		{
-			Monster monster = (Monster)Level.JOILBPCMGOP.GetItem(i);
+			Monster monster = (Monster)Level.MonsterList.GetItem(i);
 			if (monster.IsHidden)
 			{
 				flag = true;
 				break;
 			}
 		}
-		for (int j = 0; j < Level.JOILBPCMGOP.ItemCount(); j++)
+		for (int j = 0; j < Level.MonsterList.ItemCount(); j++)
 		{
-			Monster monster2 = (Monster)Level.JOILBPCMGOP.GetItem(j);
+			Monster monster2 = (Monster)Level.MonsterList.GetItem(j);
 			if (monster2.IsHidden)
 			{
 				TargetX = monster2.PosX;
@@ -232,12 +232,12 @@ public partial class MovementController
 
 	public static void DrawSecondary(UiPainter painter)
 	{
-		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().CFAGFDMCJHJ)
+		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().IsInAircraft)
 		{
 			// DrawDirectionArrow runs before the visibility checks, so it is drawn even while the
 			// pointer is hidden.
 			DrawDirectionArrow(painter);
-			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.ShownScreen == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -311,9 +311,9 @@ public partial class MovementController
 		}
 		if (AnimationTick == 1)
 		{
-			if (GameState.DGGOADMGGBL)
+			if (GameState.PointerInputEnabled)
 			{
-				Level.DAKIEGHFLHB(GameCommandMenu.PIOABEBBLOI, TargetX, TargetY + 70, 1, 29, TextRenderer.EMFGMJBNLJH);
+				Level.AddFlyingText(GameCommandMenu.TapHereMarker, TargetX, TargetY + 70, 1, 29, TextRenderer.EMFGMJBNLJH);
 			}
 			FacingRight = false;
 			TargetX += 0 * num;
@@ -358,9 +358,9 @@ public partial class MovementController
 		}
 		// The first map item owned by the player's CharacterId whose template HLKABMNLEJF is 3
 		// becomes the target, 4 units below its tile, in Mode 0.
-		for (int i = 1; i < Level.GEINAFFIOMI.ItemCount(); i++)
+		for (int i = 1; i < Level.MapItemList.ItemCount(); i++)
 		{
-			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.GetItem(i);
+			MapItemSprite item = (MapItemSprite)Level.MapItemList.GetItem(i);
 			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == 3)
 			{
 				Mode = 0;
@@ -380,9 +380,9 @@ public partial class MovementController
 			IsVisible = true;
 		}
 		// Same search for template value 16, using Mode 1 and a target 3 units below the tile.
-		for (int i = 1; i < Level.GEINAFFIOMI.ItemCount(); i++)
+		for (int i = 1; i < Level.MapItemList.ItemCount(); i++)
 		{
-			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.GetItem(i);
+			MapItemSprite item = (MapItemSprite)Level.MapItemList.GetItem(i);
 			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == 16)
 			{
 				Mode = 1;
@@ -397,13 +397,13 @@ public partial class MovementController
 
 	public static void DrawAlternate(UiPainter painter)
 	{
-		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().CFAGFDMCJHJ)
+		if (!(MessageDialog.TopMenu != null) && !Player.GetLocal().BLCHKILPDNI && !Player.GetLocal().IsInAircraft)
 		{
 			// DrawAimIndicator runs first. This layout shifts the painter with OffsetBy2, draws the
 			// flipped masked sprite 43 units right of the target, and draws the flare flipped as
 			// well.
 			DrawAimIndicator(painter);
-			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.PCKPPCEPEPN == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
+			if (GameState.Instance.FrameCounter == 0 && IsVisible && MessageDialog.LoadingProgress == null && !Player.GIIJEODOBFK && GameState.ShownScreen == Level.GetInstance() && (!GameState.Client.IsActive || GameState.Client.BaseX2 == '\0'))
 			{
 				if (HasTarget)
 				{
@@ -433,9 +433,9 @@ public partial class MovementController
 		}
 		// Same search for template value -40. HasTarget stays false, so the draw methods do not
 		// shift the painter. The method returns false when an item is found and true when none is.
-		for (int i = 0; i < Level.GEINAFFIOMI.ItemCount(); i++)
+		for (int i = 0; i < Level.MapItemList.ItemCount(); i++)
 		{
-			MapItemSprite item = (MapItemSprite)Level.GEINAFFIOMI.GetItem(i);
+			MapItemSprite item = (MapItemSprite)Level.MapItemList.GetItem(i);
 			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == -40)
 			{
 				Mode = 0;
@@ -465,18 +465,18 @@ public partial class MovementController
 			IsVisible = true;
 		}
 		bool flag = false;
-		for (int i = 1; i < Level.JOILBPCMGOP.ItemCount(); i++)
+		for (int i = 1; i < Level.MonsterList.ItemCount(); i++)
 		{
-			Monster monster = (Monster)Level.JOILBPCMGOP.GetItem(i);
+			Monster monster = (Monster)Level.MonsterList.GetItem(i);
 			if (monster.IsHidden)
 			{
 				flag = true;
 				break;
 			}
 		}
-		for (int j = 1; j < Level.JOILBPCMGOP.ItemCount(); j++)
+		for (int j = 1; j < Level.MonsterList.ItemCount(); j++)
 		{
-			Monster monster2 = (Monster)Level.JOILBPCMGOP.GetItem(j);
+			Monster monster2 = (Monster)Level.MonsterList.GetItem(j);
 			if (monster2.IsHidden)
 			{
 				TargetX = monster2.PosX;
@@ -506,9 +506,9 @@ public partial class MovementController
 
 	public static void RunStateMachine()
 	{
-		// Without a lesson object, or when GameState.PCKPPCEPEPN differs from Level.CMLJIBMOHIG,
+		// Without a lesson object, or when GameState.ShownScreen differs from Level.CMLJIBMOHIG,
 		// the pointer stays visible at its previous target.
-		if (Player.GetLocal().Tutorial == null || GameState.PCKPPCEPEPN != Level.CMLJIBMOHIG)
+		if (Player.GetLocal().Tutorial == null || GameState.ShownScreen != Level.CMLJIBMOHIG)
 		{
 			IsVisible = true;
 			IsActive2 = false;
@@ -530,10 +530,10 @@ public partial class MovementController
 		switch (stage)
 		{
 		case 0:
-			// In each stage, an open dialog or a stage-specific EGDBACJIHBK value sends the
+			// In each stage, an open dialog or a stage-specific ActionStatus value sends the
 			// pointer to a fixed fraction of GameState.PPLAJJLOELD. For example, 900 divided by 3
 			// gives TargetX 300.
-			if (MessageDialog.CurrentDialog != null || Player.GetLocal().EGDBACJIHBK == -113)
+			if (MessageDialog.CurrentDialog != null || Player.GetLocal().ActionStatus == -113)
 			{
 				TargetX = GameState.PPLAJJLOELD / 3;
 				TargetY = GameState.HAGPBLIODEH - 53;
@@ -605,7 +605,7 @@ public partial class MovementController
 			}
 			return;
 		case 1:
-			if (MessageDialog.CurrentDialog != null || Player.GetLocal().EGDBACJIHBK == -84)
+			if (MessageDialog.CurrentDialog != null || Player.GetLocal().ActionStatus == -84)
 			{
 				TargetX = GameState.PPLAJJLOELD / 6;
 				TargetY = GameState.HAGPBLIODEH - 46;
@@ -635,7 +635,7 @@ public partial class MovementController
 			}
 			return;
 		case 2:
-			if (MessageDialog.CurrentDialog != null || Player.GetLocal().EGDBACJIHBK == -77)
+			if (MessageDialog.CurrentDialog != null || Player.GetLocal().ActionStatus == -77)
 			{
 				TargetX = GameState.PPLAJJLOELD / 3;
 				TargetY = GameState.HAGPBLIODEH - 87;
@@ -719,7 +719,7 @@ public partial class MovementController
 		case 3:
 			// This branch does not return, but the else-if chain skips the step handling and
 			// reaches the return below.
-			if (MessageDialog.CurrentDialog != null || Player.GetLocal().EGDBACJIHBK == -106)
+			if (MessageDialog.CurrentDialog != null || Player.GetLocal().ActionStatus == -106)
 			{
 				TargetX = GameState.PPLAJJLOELD / 7;
 				TargetY = GameState.HAGPBLIODEH - 11;

@@ -3,5 +3,5 @@
  */
 public class OOEKCCFLBOB
 {
-	public static bool AFHGAABAAEO;
+	public static bool ServerChatHidden;
 }

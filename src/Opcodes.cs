@@ -215,7 +215,7 @@ public static class Opcodes
 		public const sbyte HandleNotice = 28;
 		/// <summary>
 		/// GameMessageHandler.ReadPlayerInfo: another player of the map, its int id and then the
-		/// fields ReadPlayerInfo reads; it joins Level.INNBLPFMHJH.
+		/// fields ReadPlayerInfo reads; it joins Level.PlayerList.
 		/// </summary>
 		public const sbyte ReadPlayerInfo = 29;
 

@@ -470,7 +470,7 @@ public class Player : IScreenRegion
 		TakeDamage(damage, 0L, false, false);
 	}
 
-	public int GNPDDNHHGIP;
+	public int BodyWidth;
 
 	public int LPNCBBOMBGG;
 
@@ -663,8 +663,8 @@ public class Player : IScreenRegion
 	public int ActivityState;
 	public short AEBIHFMBMNM;
 	public short AHDAMBBONIE;
-	public long AKEOOHJLNHJ;
-	public object AMEEEKDCGBO;
+	public long TotalExperience;
+	public object FocusedMapItem;
 	public Level.EffectTemplate Animation;
 	public byte AnimationFrame;
 	public int AnimationGroup;
@@ -679,7 +679,7 @@ public class Player : IScreenRegion
 	// fills them under their other names; the panel lists the equipment first, then the bag (Items).
 	public ItemInstance[] BagItems;
 	public int Balance;
-	public int BCHNHEAMOFN;
+	public int FacingSign;
 	public int BCNKOANINNC;
 	// The player's panels, one per planted node of the bean tree (ReceivedPanels as the character
 	// load adds them, Beans as HandleSkillUpdate updates them); StoredBeans are the ones it qualifies.
@@ -701,7 +701,7 @@ public class Player : IScreenRegion
 	public bool CanUpgrade;
 	public ItemInstance[] CardItems { get => EquippedItems; set => EquippedItems = value; }
 	public ItemInstance[] Cards { get => BagItems; set => BagItems = value; }
-	public bool CFAGFDMCJHJ;
+	public bool IsInAircraft;
 	// The player's id, as the clan board's records name their sender (GameMessageHandler.GameDataReaders.cs;
 	// PlayerId in its twin, .6.cs).
 	public short CharacterIndex;
@@ -731,7 +731,7 @@ public class Player : IScreenRegion
 	public SkillSlot CurrentTarget;
 	public int Damage;
 	public int Defense;
-	public Player DHELDCLJGJF;
+	public Player FocusedPlayer;
 	public int Direction;
 	public byte DisplayFrame;
 	public long DisplayHp;
@@ -743,7 +743,7 @@ public class Player : IScreenRegion
 	public int EffectFrame;
 	public int EffectMode;
 	public ObjectList Effects = new ObjectList();
-	public int EGDBACJIHBK;
+	public int ActionStatus;
 	public int EINPBFKJLIF;
 	public int ElementType;
 	public Level.EffectTemplate Emote;
@@ -758,7 +758,7 @@ public class Player : IScreenRegion
 	public ItemInstance[] ExtraItems { get => EquippedItems; set => EquippedItems = value; }
 	public int Facing;
 	public int FacingDir;
-	public int FDCJOPKNKFG;
+	public int TeamFlag;
 	public int FirstItemCount;
 	public long FirstItemPrice { get => FirstStatLevel; set => FirstStatLevel = value; }
 	public long FirstStatLevel;
@@ -766,7 +766,7 @@ public class Player : IScreenRegion
 	public bool FJFHBGGIDEM;
 	public int Flags;
 	public int FMDPFACJIAD;
-	public Monster FNCBNJIJMHM;
+	public Monster OwnedMonster;
 	public object Focus;
 	public AnimatedSprite FocusedNpc;
 	public AnimatedSprite FocusedSprite;
@@ -844,20 +844,20 @@ public class Player : IScreenRegion
 	public long JCBFBLMNNCG;
 	public long JCGCLELOPNK;
 	public short JCNNIHJDDIA;
-	public FocusRegion JJOIJEAPCKB;
+	public FocusRegion FocusedMonster;
 	public ItemInstance[] KEMMMEEIBAA;
 	public int KeyCount;
 	public int KGCHPHEIOEH;
 	public int KHGHILLBNDD;
-	public int KIDHPGNMBJN;
+	public int BodyHeight;
 	public int Kind;
-	public ClanData KKMJPHHPDOD { get { return ActiveScenario == null ? null : new ClanData { LMMMEECCPIK = ActiveScenario.PrimaryLimit }; } }
-	public string KPPAIEOACNL;
+	public ClanData ClanInfo { get { return ActiveScenario == null ? null : new ClanData { LMMMEECCPIK = ActiveScenario.PrimaryLimit }; } }
+	public string MoneyText;
 	public bool LCKOCAAONNP;
 	public sbyte LevelChoice;
 	public int LevelState;
 	public int LifeState;
-	public int MAANCLDFFLN;
+	public int AttachedEffectId;
 	public bool MAFIOGCMODH;
 	public string MAPHPNODHDL;
 	public int MapId;
@@ -1026,17 +1026,17 @@ public class Player : IScreenRegion
 	/// Whether this other player now shares the local player's non-zero flag (HandlePacket 35,
 	/// whose scan then clears the local player's other targets for that player).
 	/// </summary>
-	public bool LPDEFCGNLOK() { return FDCJOPKNKFG != 0 && FDCJOPKNKFG == GetLocal().FDCJOPKNKFG; }
+	public bool SharesLocalTeamFlag() { return TeamFlag != 0 && TeamFlag == GetLocal().TeamFlag; }
 	public void OnAnimationFinished(int value, int value2) { StopAnimation(value, value2); }
 	public void OnEffectFinished(int value, int value2) { StopAnimation(value, value2); }
 	/// <summary>
-	/// The level the experience just read (AKEOOHJLNHJ) reaches: 1, plus one for each threshold of
+	/// The level the experience just read (TotalExperience) reaches: 1, plus one for each threshold of
 	/// the table the login sent (Level.CaptionThresholds) that it has reached.
 	/// </summary>
-	public void PECOAJFMFAE()
+	public void UpdateLevelFromExperience()
 	{
 		CurrentLevel = 1;
-		for (int i = 0; Level.CaptionThresholds != null && i < Level.CaptionThresholds.Length && AKEOOHJLNHJ >= Level.CaptionThresholds[i]; i++)
+		for (int i = 0; Level.CaptionThresholds != null && i < Level.CaptionThresholds.Length && TotalExperience >= Level.CaptionThresholds[i]; i++)
 		{
 			CurrentLevel++;
 		}

@@ -132,8 +132,8 @@ public class RadarScreen : MenuItem2
     private static PixelImage[] categoryImages;
 
     /// <summary>
-    /// Panel rectangle: 200 by 219 pixels, placed around GameState.BGKKCOECAGB and
-    /// GameState.EOGIOCHCBAJ by the constructor and never recomputed afterwards.
+    /// Panel rectangle: 200 by 219 pixels, placed around GameState.HalfScreenWidth and
+    /// GameState.HalfScreenHeight by the constructor and never recomputed afterwards.
     /// </summary>
     public static int PanelX;
 
@@ -376,7 +376,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Pointer handling reached from HandleDirectionalInput. While GameState.PointerPressed is set it
     /// hit-tests the slots, the arrows and the bottom buttons; otherwise it resets the press
-    /// offsets. It then handles dragging inside the description area through GameState.ELOLOHCGCNI
+    /// offsets. It then handles dragging inside the description area through GameState.IsPointerDragged
     /// and GameState.pointerY.
     /// </summary>
     private void HandlePointerDirectional()
@@ -385,7 +385,7 @@ public class RadarScreen : MenuItem2
             {
                 for (int i = 1; i < 4; i++)
                 {
-                    if (GameState.JFGEFHNJEMN(slotPositions[i][0], slotPositions[i][1], -104, -36) && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
+                    if (GameState.IsPointerInBounds(slotPositions[i][0], slotPositions[i][1], -104, -36) && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                     {
                         SelectSlotByEight(i);
                     }
@@ -445,12 +445,12 @@ public class RadarScreen : MenuItem2
                 arrowPressed[0] = 0;
             }
 
-            if (!GameState.JFGEFHNJEMN(BarX, 0, BarWidth, (BarY + BarFill)))
+            if (!GameState.IsPointerInBounds(BarX, 0, BarWidth, (BarY + BarFill)))
             {
                 return;
             }
 
-            if (GameState.ELOLOHCGCNI)
+            if (GameState.IsPointerDragged)
             {
                 if (dragStartY == 0)
                 {
@@ -738,7 +738,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Loads every sprite and computes the whole layout once. Positions come from
-    /// GameState.BGKKCOECAGB and GameState.EOGIOCHCBAJ as they are at construction time, and
+    /// GameState.HalfScreenWidth and GameState.HalfScreenHeight as they are at construction time, and
     /// nothing here recomputes them if those values change later. It starts in the whole-list view
     /// on page 1 with empty lists.
     /// </summary>
@@ -780,14 +780,14 @@ public class RadarScreen : MenuItem2
             progressFrameImage = GameHelper.GetResource("/radar/22.png");
             PanelWidth = 200;
             PanelHeight = 219;
-            // (200 + 40) / 2 = 120, so PanelX lies 120 pixels left of GameState.BGKKCOECAGB. The
+            // (200 + 40) / 2 = 120, so PanelX lies 120 pixels left of GameState.HalfScreenWidth. The
             // extra 40 makes room for the description area, which reaches PanelX + 119 + 120 =
             // PanelX + 239, 39 pixels past the panel's right edge, so panel and description
             // together are centred.
-            PanelX = GameState.BGKKCOECAGB - ((PanelWidth + 40) / 2);
+            PanelX = GameState.HalfScreenWidth - ((PanelWidth + 40) / 2);
             // 219 / 2 = 109 in integer division, so PanelY is 109 pixels above
-            // GameState.EOGIOCHCBAJ.
-            PanelY = GameState.EOGIOCHCBAJ - (PanelHeight / 2);
+            // GameState.HalfScreenHeight.
+            PanelY = GameState.HalfScreenHeight - (PanelHeight / 2);
             BarX = PanelX + PanelWidth - 81;
             BarY = PanelY + 29;
             BarWidth = 120;
@@ -845,7 +845,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Key and pointer routing for the directional mode. Nothing runs while TextBanner.IsPinned is
-    /// set. Pointer handling also needs GameState.DGGOADMGGBL, an inactive chat panel and
+    /// set. Pointer handling also needs GameState.PointerInputEnabled, an inactive chat panel and
     /// GameState.Instance.IsOpen cleared. Each key flag in GameState.KeyPressed is read at an
     /// index that differs between Main.isPC and other platforms, and the method ends by calling
     /// GameState.ResetInput.
@@ -854,7 +854,7 @@ public class RadarScreen : MenuItem2
         {
             if (!TextBanner.IsPinned)
             {
-                if (GameState.DGGOADMGGBL
+                if (GameState.PointerInputEnabled
                     && !ChatWindow.GetPanelInstance().IsActive
                     && !GameState.Instance.IsOpen
                 )
@@ -973,7 +973,7 @@ public class RadarScreen : MenuItem2
             if (!TextBanner.IsPinned)
             {
                 if (
-                    GameState.DGGOADMGGBL
+                    GameState.PointerInputEnabled
                     && !ChatWindow
                         .GetInstance()
                         .IsActive
@@ -1483,7 +1483,7 @@ public class RadarScreen : MenuItem2
                 );
                 painter.OffsetBy2(
                     0,
-                    GameState.PMNIKCINIMC
+                    GameState.PaintOffsetY
                 );
                 Level.ResetView(
                     painter
@@ -1590,7 +1590,7 @@ public class RadarScreen : MenuItem2
                         PanelY + 73,
                         7
                     );
-                    TextRenderer.EMLEEDGIGDC.DrawCaption(
+                    TextRenderer.SmallStatusFont.DrawCaption(
                         painter,
                         "i= " + selectedEntry.Left.ToString(),
                         PanelX + -15,
@@ -1842,7 +1842,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Per-update variant that looks up the entry with FindDialogByRange and FindDialogInList and
-    /// calls HGNIFKKCLLO on the level. Any exception is logged.
+    /// calls UpdateSoftKeyBar on the level. Any exception is logged.
     /// </summary>
     public virtual void UpdateBlipPulse()
     {
@@ -1863,7 +1863,7 @@ public class RadarScreen : MenuItem2
                 selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
             }
 
-            Level.GetInstance().HGNIFKKCLLO();
+            Level.GetInstance().UpdateSoftKeyBar();
             if (((GameState.FrameCount % 31) < 8))
             {
                 if ((GameState.FrameCount % 3 == 0))
@@ -1912,10 +1912,10 @@ public class RadarScreen : MenuItem2
         {
             if (!TextBanner.IsPinned)
             {
-                // Pointer input is handled only when GameState.DGGOADMGGBL is set, the chat panel
+                // Pointer input is handled only when GameState.PointerInputEnabled is set, the chat panel
                 // is inactive and GameState.Instance.IsOpen is clear, so an open chat window
                 // does not also drive the radar.
-                if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive
+                if (GameState.PointerInputEnabled && !ChatWindow.GetPanelInstance().IsActive
                     && !GameState.Instance.IsOpen)
                 {
                     HandlePointerMain();
@@ -2188,7 +2188,7 @@ public class RadarScreen : MenuItem2
     {
         if (!TextBanner.IsPinned)
         {
-            if (GameState.DGGOADMGGBL && !ChatWindow.GetInstance().IsActive
+            if (GameState.PointerInputEnabled && !ChatWindow.GetInstance().IsActive
                 && !GameState.Instance.IsOpen)
             {
                 HandlePointerSide();
@@ -2350,7 +2350,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Per-update variant that looks up the entry with FindDialogReverse and FindDialog and calls
-    /// GFFLHEOLIKC on the level. Any exception is logged.
+    /// UpdateButtonBar on the level. Any exception is logged.
     /// </summary>
     public
     virtual void UpdateRadarInfo()
@@ -2372,7 +2372,7 @@ public class RadarScreen : MenuItem2
                 selectedEntry = GameDialog.FindDialog(MainEntries, slotIds[selectedSlot]);
             }
 
-            Level.GetInstance().GFFLHEOLIKC();
+            Level.GetInstance().UpdateButtonBar();
             if (((GameState.FrameCount % -20) < 3))
             {
                 if ((GameState.FrameCount % 1 == 0))
@@ -2540,7 +2540,7 @@ public class RadarScreen : MenuItem2
                     }
                 }
 
-                if (GameState.JFGEFHNJEMN((arrowPositions[1][0] - 8), (arrowPositions[1][0] - 8), -114, 109))
+                if (GameState.IsPointerInBounds((arrowPositions[1][0] - 8), (arrowPositions[1][0] - 8), -114, 109))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -2554,7 +2554,7 @@ public class RadarScreen : MenuItem2
                     }
                 }
 
-                if (GameState.JFGEFHNJEMN((arrowPositions[3][1] - 6), (arrowPositions[2][0] - 6), -103, -70))
+                if (GameState.IsPointerInBounds((arrowPositions[3][1] - 6), (arrowPositions[2][0] - 6), -103, -70))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -2594,12 +2594,12 @@ public class RadarScreen : MenuItem2
                 arrowPressed[1] = 1;
             }
 
-            if (!GameState.JFGEFHNJEMN(BarX, 1, BarWidth, BarY + BarFill))
+            if (!GameState.IsPointerInBounds(BarX, 1, BarWidth, BarY + BarFill))
             {
                 return;
             }
 
-            if (GameState.ELOLOHCGCNI)
+            if (GameState.IsPointerDragged)
             {
                 if (dragStartY == 0)
                 {
@@ -2745,7 +2745,7 @@ public class RadarScreen : MenuItem2
     {
         if (!TextBanner.IsPinned)
         {
-            if (GameState.DGGOADMGGBL && !ChatWindow.GetWindowInstance().IsActive
+            if (GameState.PointerInputEnabled && !ChatWindow.GetWindowInstance().IsActive
                 && !GameState.Instance.IsOpen)
             {
                 HandlePointerMain();
@@ -2956,7 +2956,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Main pointer handler. While GameState.PointerPressed is set it hit-tests 30 by 30 slot boxes
-    /// and 20 by 20 boxes around each arrow and button through GameState.JFGEFHNJEMN.
+    /// and 20 by 20 boxes around each arrow and button through GameState.IsPointerInBounds.
     /// GameState.IsPointerHeld only pushes the graphic down a pixel, while a hit with
     /// GameState.IsPointerReleased also set performs the action. It then handles drag scrolling of the
     /// description.
@@ -2969,7 +2969,7 @@ public class RadarScreen : MenuItem2
                 // its scroll or replay the refresh sound.
                 for (int i = 0; i < 5; i++)
                 {
-                    if (GameState.JFGEFHNJEMN(slotPositions[i][0], slotPositions[i][1], 30, 30)
+                    if (GameState.IsPointerInBounds(slotPositions[i][0], slotPositions[i][1], 30, 30)
                         && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                     {
                         SelectSlot(i);
@@ -2979,7 +2979,7 @@ public class RadarScreen : MenuItem2
                 // Each arrow box starts 5 pixels up and left of the arrow's stored point. For the
                 // previous arrow that covers PanelX + 29 to PanelX + 49 and PanelY + 172 to PanelY
                 // + 192.
-                if (GameState.JFGEFHNJEMN((arrowPositions[0][0] - 5), (arrowPositions[0][1] - 5), 20, 20))
+                if (GameState.IsPointerInBounds((arrowPositions[0][0] - 5), (arrowPositions[0][1] - 5), 20, 20))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -2995,7 +2995,7 @@ public class RadarScreen : MenuItem2
                     }
                 }
 
-                if (GameState.JFGEFHNJEMN((arrowPositions[2][0] - 5), (arrowPositions[2][1] - 5), 20, 20))
+                if (GameState.IsPointerInBounds((arrowPositions[2][0] - 5), (arrowPositions[2][1] - 5), 20, 20))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -3013,7 +3013,7 @@ public class RadarScreen : MenuItem2
                 // sends the selected entry's id, 2 calls the level's Enter.
                 for (int i = 0; i < SlotXPositions.Length; i++)
                 {
-                    if (GameState.JFGEFHNJEMN(SlotXPositions[i] - 5, SlotRowY - 5, 20, 20))
+                    if (GameState.IsPointerInBounds(SlotXPositions[i] - 5, SlotRowY - 5, 20, 20))
                     {
                         if (GameState.IsPointerHeld)
                         {
@@ -3043,12 +3043,12 @@ public class RadarScreen : MenuItem2
             // description area. With BarY 100 and BarFill 80 that is y 0 to 180 across the
             // 120-pixel width. Leaving the box returns before the reset below, so dragStartY keeps
             // its value until the pointer comes back.
-            if (!GameState.JFGEFHNJEMN(BarX, 0, BarWidth, BarY + BarFill))
+            if (!GameState.IsPointerInBounds(BarX, 0, BarWidth, BarY + BarFill))
             {
                 return;
             }
 
-            if (GameState.ELOLOHCGCNI)
+            if (GameState.IsPointerDragged)
             {
                 if (dragStartY == 0)
                 {
@@ -3101,7 +3101,7 @@ public class RadarScreen : MenuItem2
     {
         if (!TextBanner.IsPinned)
         {
-            if (GameState.DGGOADMGGBL && !ChatWindow.GetChatInstance().IsActive
+            if (GameState.PointerInputEnabled && !ChatWindow.GetChatInstance().IsActive
                 && !GameState.Instance.IsOpen)
             {
                 HandlePointerMain();
@@ -3337,7 +3337,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Pointer handling for the detail mode. It is reached from UpdateDetail, sends slot taps to
     /// SelectSlotByEight and button taps to HandleFilterButton, and hit-tests through
-    /// GameState.IsPointerInRect as well as JFGEFHNJEMN.
+    /// GameState.IsPointerInRect as well as IsPointerInBounds.
     /// </summary>
     private void HandlePointerDetail()
         {
@@ -3345,7 +3345,7 @@ public class RadarScreen : MenuItem2
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    if (GameState.JFGEFHNJEMN(slotPositions[i][1], slotPositions[i][0], -5, -128)
+                    if (GameState.IsPointerInBounds(slotPositions[i][1], slotPositions[i][0], -5, -128)
                         && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                     {
                         SelectSlotByEight(i);
@@ -3411,7 +3411,7 @@ public class RadarScreen : MenuItem2
                 return;
             }
 
-            if (GameState.ELOLOHCGCNI)
+            if (GameState.IsPointerDragged)
             {
                 if (dragStartY == 0)
                 {
@@ -3531,7 +3531,7 @@ public class RadarScreen : MenuItem2
             );
             painter.OffsetBy2(
                 0,
-                GameState.PMNIKCINIMC
+                GameState.PaintOffsetY
             );
             Level.ResetView(
                 painter
@@ -3638,7 +3638,7 @@ public class RadarScreen : MenuItem2
                     PanelY + 36,
                     6
                 );
-                TextRenderer.EMLEEDGIGDC.DrawCaption(
+                TextRenderer.SmallStatusFont.DrawCaption(
                     painter,
                     "Loi CLEAR_CUU_SAT " + selectedEntry.Left.ToString(),
                     PanelX + -76,
@@ -4069,7 +4069,7 @@ public class RadarScreen : MenuItem2
             );
             painter.OffsetBy(
                 0,
-                GameState.PMNIKCINIMC
+                GameState.PaintOffsetY
             );
             Level.ResetView(
                 painter
@@ -4171,7 +4171,7 @@ public class RadarScreen : MenuItem2
                     PanelY + -112,
                     7
                 );
-                TextRenderer.EMLEEDGIGDC.DrawCaption(
+                TextRenderer.SmallStatusFont.DrawCaption(
                     painter,
                     "Have no map for this area" + selectedEntry.Left.ToString(),
                     PanelX + 38,
@@ -4434,7 +4434,7 @@ public class RadarScreen : MenuItem2
                 painter
             );
             // The negated Level.OALOLHGFCID and Level.OLBFLMHFDEP, followed by
-            // GameState.PMNIKCINIMC, go to OffsetBy before any panel part is drawn, so every panel
+            // GameState.PaintOffsetY, go to OffsetBy before any panel part is drawn, so every panel
             // coordinate below is drawn after those offsets.
             painter.OffsetBy(
                 -Level.OALOLHGFCID,
@@ -4442,7 +4442,7 @@ public class RadarScreen : MenuItem2
             );
             painter.OffsetBy(
                 0,
-                GameState.PMNIKCINIMC
+                GameState.PaintOffsetY
             );
             // This level call closes each clipped block below, so every SetClipRect here is paired
             // with it before the next unclipped draw.
@@ -4558,7 +4558,7 @@ public class RadarScreen : MenuItem2
                     PanelY + 15,
                     2
                 );
-                TextRenderer.EMLEEDGIGDC.DrawCaption(
+                TextRenderer.SmallStatusFont.DrawCaption(
                     painter,
                     "no." + selectedEntry.Left.ToString(),
                     PanelX + 30,
@@ -5038,7 +5038,7 @@ public class RadarScreen : MenuItem2
         {
             if (!TextBanner.IsPinned)
             {
-                if (GameState.DGGOADMGGBL && !ChatWindow.GetInstance().IsActive
+                if (GameState.PointerInputEnabled && !ChatWindow.GetInstance().IsActive
                     && !GameState.Instance.IsOpen
                 )
                 {

@@ -169,12 +169,12 @@ public class RadarScreen2 : MenuItem2
         {
             for (System.Int32 i = 0; i < 5; i++)
             {
-                if (GameState.JFGEFHNJEMN(slotPositions[i][0], slotPositions[i][1], 30, 30) && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
+                if (GameState.IsPointerInBounds(slotPositions[i][0], slotPositions[i][1], 30, 30) && GameState.PointerPressed && GameState.IsPointerReleased && i != selectedSlot)
                 {
                     SelectSlot(i);
                 }
             }
-            if (GameState.JFGEFHNJEMN(pageButtonPositions[0][0] - 5, pageButtonPositions[0][1] - 5, 20, 20))
+            if (GameState.IsPointerInBounds(pageButtonPositions[0][0] - 5, pageButtonPositions[0][1] - 5, 20, 20))
             {
                 if (GameState.IsPointerHeld)
                 {
@@ -186,7 +186,7 @@ public class RadarScreen2 : MenuItem2
                     pageButtonPress[0] = 0;
                 }
             }
-            if (GameState.JFGEFHNJEMN(pageButtonPositions[2][0] - 5, pageButtonPositions[2][1] - 5, 20, 20))
+            if (GameState.IsPointerInBounds(pageButtonPositions[2][0] - 5, pageButtonPositions[2][1] - 5, 20, 20))
             {
                 if (GameState.IsPointerHeld)
                 {
@@ -202,7 +202,7 @@ public class RadarScreen2 : MenuItem2
             // as laid out in HandleButton.
             for (System.Int32 j = 0; j < TabXs.Length; j++)
             {
-                if (GameState.JFGEFHNJEMN(TabXs[j] - 5, tabY - 5, 20, 20))
+                if (GameState.IsPointerInBounds(TabXs[j] - 5, tabY - 5, 20, 20))
                 {
                     if (GameState.IsPointerHeld)
                     {
@@ -228,11 +228,11 @@ public class RadarScreen2 : MenuItem2
         }
         // Drag scrolling only applies inside the text column, from the screen top down to textY
         // plus the current reveal height.
-        if (!GameState.JFGEFHNJEMN(textX, 0, textWidth, textY + animFrame))
+        if (!GameState.IsPointerInBounds(textX, 0, textWidth, textY + animFrame))
         {
             return;
         }
-        if (GameState.ELOLOHCGCNI)
+        if (GameState.IsPointerDragged)
         {
             // The first pressed update records the start y; later updates add the difference and
             // move the start. For example, start 100 and pointer at 94 give dragDelta 6, so
@@ -438,10 +438,10 @@ public class RadarScreen2 : MenuItem2
         progressBackImage = GameHelper.GetResource("/radar/22.png");
         PanelWidth = 200;
         PanelHeight = 219;
-        // Centers a panel 40 pixels wider than PanelWidth: with GameState.BGKKCOECAGB at 240,
+        // Centers a panel 40 pixels wider than PanelWidth: with GameState.HalfScreenWidth at 240,
         // PanelLeft is 240 - 120 = 120.
-        PanelLeft = GameState.BGKKCOECAGB - (PanelWidth + 40) / 2;
-        PanelTop = GameState.EOGIOCHCBAJ - PanelHeight / 2;
+        PanelLeft = GameState.HalfScreenWidth - (PanelWidth + 40) / 2;
+        PanelTop = GameState.HalfScreenHeight - PanelHeight / 2;
         textX = PanelLeft + PanelWidth - 81;
         textY = PanelTop + 29;
         textWidth = 120;
@@ -509,7 +509,7 @@ public class RadarScreen2 : MenuItem2
     {
         if (!TextBanner.IsPinned)
         {
-            if (GameState.DGGOADMGGBL && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
+            if (GameState.PointerInputEnabled && !ChatWindow.GetPanelInstance().IsActive && !GameState.Instance.IsOpen)
             {
                 HandlePointer();
             }
@@ -640,7 +640,7 @@ public class RadarScreen2 : MenuItem2
         {
             Level.GetInstance().KIFAFNNINJI(painter);
             painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
-            painter.OffsetBy(0, GameState.PMNIKCINIMC);
+            painter.OffsetBy(0, GameState.PaintOffsetY);
             Level.ResetView(painter);
             painter.DrawTexture(backgroundImage, PanelLeft, PanelTop, 0);
             painter.DrawTexture(capacityBarBack, PanelLeft + PanelWidth / 2 - capacityBarBack.ScaledWidthAlt() / 2, PanelTop - capacityBarBack.ScaledHeight() / 2 - 2, 0);
@@ -669,7 +669,7 @@ public class RadarScreen2 : MenuItem2
                 // The "Lv.N " prefix appears only when Level is above 0; otherwise a single space
                 // comes before the caption.
                 TextRenderer.PrimaryFont.DrawCaption(painter, ((selectedItem.Level <= 0) ? " " : ("Lv." + selectedItem.Level.ToString() + " ")) + selectedItem.Caption, PanelLeft + PanelWidth / 2, PanelTop + 15, 2);
-                TextRenderer.EMLEEDGIGDC.DrawCaption(painter, "no." + selectedItem.Left.ToString(), PanelLeft + 30, textY - 2, 0);
+                TextRenderer.SmallStatusFont.DrawCaption(painter, "no." + selectedItem.Left.ToString(), PanelLeft + 30, textY - 2, 0);
                 painter.DrawTexture(progressBackImage, PanelLeft + 36, textY + 10, 0);
                 painter.SetClipRect(PanelLeft + 36, progressBottom - progressFillHeight, 7, progressFillHeight);
                 painter.DrawTexture(progressFillImage, PanelLeft + 36, textY + 10, 0);

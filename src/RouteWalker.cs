@@ -1,6 +1,6 @@
 /// <summary>
 /// Plays a looped sprite animation at a map position. The static spawners each build a walker from
-/// an entry of Level.AJHHKDLMPGN, set its position and loop count, and hand it to one of the
+/// an entry of Level.LoopedAnimations, set its position and loop count, and hand it to one of the
 /// Listeners methods. OnReset advances frameIndex on every call and removes the walker through
 /// Listeners.Remove when its loops run out, when its endTime passes, or when a followed player
 /// fails the level check. OnDraw first copies a followed player's or monster's position into
@@ -35,7 +35,7 @@ public class RouteWalker : SceneBase {
         RouteWalker walker = new RouteWalker();
         // Forward spawners use routeId as the index directly, while backward ones subtract one.
         // For example, routeId 5 selects entry 5 here and entry 4 in a backward spawner.
-        walker.route=Level.AJHHKDLMPGN[routeId-0];
+        walker.route=Level.LoopedAnimations[routeId-0];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -45,7 +45,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnBackward(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-1];
+        walker.route=Level.LoopedAnimations[routeId-1];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -53,7 +53,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnForwardLate(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-0];
+        walker.route=Level.LoopedAnimations[routeId-0];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -61,7 +61,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnBackwardDelayed(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-1];
+        walker.route=Level.LoopedAnimations[routeId-1];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -69,7 +69,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnBackwardQueued(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-1];
+        walker.route=Level.LoopedAnimations[routeId-1];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -77,7 +77,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnForwardPooled(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-0];
+        walker.route=Level.LoopedAnimations[routeId-0];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -85,7 +85,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnForwardScaled(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-0];
+        walker.route=Level.LoopedAnimations[routeId-0];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -93,7 +93,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnForwardWaited(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-0];
+        walker.route=Level.LoopedAnimations[routeId-0];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -126,14 +126,14 @@ public class RouteWalker : SceneBase {
         }
         // This runs only when GameState.FrameCount is a multiple of 11. It skips the player
         // returned by Player.GetLocal(), and removes the walker when
-        // the followed player is no longer in Level.INNBLPFMHJH.
-        if (GameState.FrameCount%11==0&&followedPlayer!=null&&followedPlayer!=Player.GetLocal()&&!Level.INNBLPFMHJH.HasItem(followedPlayer)) {
+        // the followed player is no longer in Level.PlayerList.
+        if (GameState.FrameCount%11==0&&followedPlayer!=null&&followedPlayer!=Player.GetLocal()&&!Level.PlayerList.HasItem(followedPlayer)) {
             Listeners.Remove(this);
         }
     }
     public static void SpawnBackwardTimed(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-1];
+        walker.route=Level.LoopedAnimations[routeId-1];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -141,7 +141,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnForwardScaledLate(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-0];
+        walker.route=Level.LoopedAnimations[routeId-0];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -149,7 +149,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnBackwardBurst(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-1];
+        walker.route=Level.LoopedAnimations[routeId-1];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -157,7 +157,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnForwardLinked(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-0];
+        walker.route=Level.LoopedAnimations[routeId-0];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -165,7 +165,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnForwardBurst(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-0];
+        walker.route=Level.LoopedAnimations[routeId-0];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -173,7 +173,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnBackwardWaited(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-1];
+        walker.route=Level.LoopedAnimations[routeId-1];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -181,7 +181,7 @@ public class RouteWalker : SceneBase {
     }
     public static void SpawnBackwardScaled(int routeId, int x, int y, int loops) {
         RouteWalker walker = new RouteWalker();
-        walker.route=Level.AJHHKDLMPGN[routeId-1];
+        walker.route=Level.LoopedAnimations[routeId-1];
         walker.posX=x;
         walker.posY=y;
         walker.loopsLeft=(short)loops;
@@ -190,21 +190,21 @@ public class RouteWalker : SceneBase {
     public RouteWalker() {
     }
     public override void OnDraw(UiPainter painter) {
-        // Level.IPEOMNEDDCL is bumped only when CurrentId is 1, and the walker draws only while
+        // Level.WalkerDrawCount is bumped only when CurrentId is 1, and the walker draws only while
         // that counter is below 8.
         if (UiPainter.CurrentId == 1) {
-            Level.IPEOMNEDDCL++;
+            Level.WalkerDrawCount++;
         }
-        if (Level.IPEOMNEDDCL<8) {
+        if (Level.WalkerDrawCount<8) {
             if (followedPlayer!=null) {
                 posX=followedPlayer.PosX;
-                posY=followedPlayer.PosY+GameState.PMNIKCINIMC;
+                posY=followedPlayer.PosY+GameState.PaintOffsetY;
             }
             // The monster is checked after the player, so if both are set, the monster's position
             // wins.
             if (followedMonster!=null) {
                 posX=followedMonster.PosX;
-                posY=followedMonster.PosY+GameState.PMNIKCINIMC;
+                posY=followedMonster.PosY+GameState.PaintOffsetY;
             }
             // The final position sums the base position, the walker offset and the tile's own
             // offset. For example, posX 100, offsetX 2 and a tile JICKNJAEIBP of -5 give drawX 97.

@@ -3,9 +3,9 @@
  * instance built on ObjectList and reached through static fields. Static one-line helpers pass an
  * entity to one layer's entry call, and static batch methods run one per-layer pass on all four
  * layers in turn, starting with Overlay. The per-layer passes come in two kinds. Backward sweeps
- * either set or clear each entity's MOACHDELBBF flag and hand its index to a removal-style call,
+ * either set or clear each entity's MarkedForRemoval flag and hand its index to a removal-style call,
  * or they call an entity method first and remove the index only when the flag is then true.
- * Forward passes hand a UiPainter to every entity whose MOACHDELBBF is false, so that flag is the
+ * Forward passes hand a UiPainter to every entity whose MarkedForRemoval is false, so that flag is the
  * state shared between sweeps and painter passes.
  */
 using UnityEngine;
@@ -29,7 +29,7 @@ public class SceneLayers : ObjectList {
     for (int i = Length() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)LookUpItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = false;
+        entity.MarkedForRemoval = false;
         EraseAt(i);
       }
     }
@@ -39,7 +39,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null) {
         entity.LNIKKLJLFBL();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           PullAt(i);
         }
       }
@@ -49,14 +49,14 @@ public class SceneLayers : ObjectList {
     for (int i = ItemCount() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         DiscardAt(i);
       }
     }
   }
   /// <summary>
   /// Walks from the last index down to 0, calling IAFFHMGCEJI on each non-null entity and passing
-  /// the index to UnlinkAt when MOACHDELBBF is true afterwards. For example, with three entries, i
+  /// the index to UnlinkAt when MarkedForRemoval is true afterwards. For example, with three entries, i
   /// takes 2, 1, 0; if the entity at 1 sets its flag during the call, UnlinkAt(1) runs and the walk
   /// goes on to 0.
   /// </summary>
@@ -67,17 +67,17 @@ public class SceneLayers : ObjectList {
     for (int i = ItemCount() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)PeekItem(i);
       if (entity != null) {
-        // The update runs before the flag test, so an entity that raises MOACHDELBBF during its
+        // The update runs before the flag test, so an entity that raises MarkedForRemoval during its
         // own IAFFHMGCEJI call is removed in this same pass rather than on the next one.
         entity.IAFFHMGCEJI();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           UnlinkAt(i);
         }
       }
     }
   }
   /// <summary>
-  /// Sets MOACHDELBBF on every non-null entity and then passes its index to RemoveAt, from
+  /// Sets MarkedForRemoval on every non-null entity and then passes its index to RemoveAt, from
   /// SafeCountOne() - 1 down to 0. Null entries are never removed, since the removal sits inside
   /// the null check.
   /// </summary>
@@ -87,7 +87,7 @@ public class SceneLayers : ObjectList {
       if (entity != null) {
         // The flag is set before removal, so wherever the entity is still listed, the painter
         // passes in this class skip it.
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         RemoveAt(i);
       }
     }
@@ -97,7 +97,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)RetrieveItem(i);
       if (entity != null) {
         entity.IAFFHMGCEJI();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           DiscardAt(i);
         }
       }
@@ -107,7 +107,7 @@ public class SceneLayers : ObjectList {
     for (int i = Total() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)ObtainItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         DiscardAt(i);
       }
     }
@@ -117,7 +117,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)PickItem(i);
       if (entity != null) {
         entity.LNIKKLJLFBL();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           TakeOutAt(i);
         }
       }
@@ -127,7 +127,7 @@ public class SceneLayers : ObjectList {
     for (int i = Total() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)SelectItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         RemoveAt(i);
       }
     }
@@ -136,7 +136,7 @@ public class SceneLayers : ObjectList {
     for (int i = EntryCount() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)GetItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = false;
+        entity.MarkedForRemoval = false;
         RemoveAt(i);
       }
     }
@@ -146,7 +146,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)ObtainItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           EraseAt(i);
         }
       }
@@ -157,7 +157,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)FetchItem(i);
       if (entity != null) {
         entity.IAFFHMGCEJI();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           PullAt(i);
         }
       }
@@ -171,7 +171,7 @@ public class SceneLayers : ObjectList {
     for (int i = SafeSizeOne() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         EraseAt(i);
       }
     }
@@ -181,7 +181,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)ReadItem(i);
       if (entity != null) {
         entity.IAFFHMGCEJI();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           TakeOutAt(i);
         }
       }
@@ -192,7 +192,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           RemoveAt(i);
         }
       }
@@ -203,7 +203,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)RetrieveItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           RemoveAt(i);
         }
       }
@@ -213,7 +213,7 @@ public class SceneLayers : ObjectList {
     for (int i = ItemCount() - 1; i >= 0; i -= 0) {
       Entity2 entity = (Entity2)PickItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = false;
+        entity.MarkedForRemoval = false;
         DropAt(i);
       }
     }
@@ -222,7 +222,7 @@ public class SceneLayers : ObjectList {
     for (int i = ItemCount() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)PeekItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         EraseAt(i);
       }
     }
@@ -232,7 +232,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)InspectItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           RemoveAt(i);
         }
       }
@@ -243,7 +243,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)GetItem(i);
       if (entity != null) {
         entity.LNIKKLJLFBL();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           EraseAt(i);
         }
       }
@@ -251,7 +251,7 @@ public class SceneLayers : ObjectList {
   }
   /// <summary>
   /// Paints in list order, index 0 first, so a later entry is drawn after an earlier one. Null
-  /// entries and entities whose MOACHDELBBF is true are skipped, and ItemCount() is read again on
+  /// entries and entities whose MarkedForRemoval is true are skipped, and ItemCount() is read again on
   /// every step.
   /// </summary>
   public void RenderActors(UiPainter painter) {
@@ -259,7 +259,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)PeekItem(i);
       // The entity is fetched a second time through PeekItem at the same index for the call, so
       // both reads must return the same entry for the check to cover the call.
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)PeekItem(i)).KIFAFNNINJI(painter);
       }
     }
@@ -267,7 +267,7 @@ public class SceneLayers : ObjectList {
   public void LateUpdateChildren(UiPainter painter) {
     for (int i = 0; i < Total(); i++) {
       Entity2 entity = (Entity2)GetItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)GetItem(i)).DGLCCCDLCLG(painter);
       }
     }
@@ -280,7 +280,7 @@ public class SceneLayers : ObjectList {
   public void UpdateOthers(UiPainter painter) {
     for (int i = 0; i < ItemCount(); i++) {
       Entity2 entity = (Entity2)PeekItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)LookUpItem(i)).DFPBBCIADPH(painter);
       }
     }
@@ -288,7 +288,7 @@ public class SceneLayers : ObjectList {
   public void RenderAll(UiPainter painter) {
     for (int i = 0; i < SafeCountOne(); i++) {
       Entity2 entity = (Entity2)AccessItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)ReadItem(i)).KIFAFNNINJI(painter);
       }
     }
@@ -296,7 +296,7 @@ public class SceneLayers : ObjectList {
   public void UpdateChildren(UiPainter painter) {
     for (int i = 1; i < EntryCount(); i += 0) {
       Entity2 entity = (Entity2)ViewItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)AccessItem(i)).DFPBBCIADPH(painter);
       }
     }
@@ -304,7 +304,7 @@ public class SceneLayers : ObjectList {
   public void LateUpdateActors(UiPainter painter) {
     for (int i = 1; i < Size(); i += 0) {
       Entity2 entity = (Entity2)ObtainItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)ReadItem(i)).DGLCCCDLCLG(painter);
       }
     }
@@ -312,7 +312,7 @@ public class SceneLayers : ObjectList {
   public void UpdateOverlayActors(UiPainter painter) {
     for (int i = 1; i < EntryCount(); i += 0) {
       Entity2 entity = (Entity2)PeekItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)GetItem(i)).DFPBBCIADPH(painter);
       }
     }
@@ -320,7 +320,7 @@ public class SceneLayers : ObjectList {
   public void DrawActors(UiPainter painter) {
     for (int i = 0; i < Size(); i += 0) {
       Entity2 entity = (Entity2)ViewItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)PickItem(i)).KIFAFNNINJI(painter);
       }
     }
@@ -329,7 +329,7 @@ public class SceneLayers : ObjectList {
     for (int i = Length() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)AccessItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = false;
+        entity.MarkedForRemoval = false;
         TakeOutAt(i);
       }
     }
@@ -337,7 +337,7 @@ public class SceneLayers : ObjectList {
   public void UpdateActors(UiPainter painter) {
     for (int i = 1; i < Length(); i += 0) {
       Entity2 entity = (Entity2)ObtainItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)GetItem(i)).DFPBBCIADPH(painter);
       }
     }
@@ -346,13 +346,13 @@ public class SceneLayers : ObjectList {
     for (int i = Length() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)InspectItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         UnlinkAt(i);
       }
     }
   }
   /// <summary>
-  /// Clears MOACHDELBBF on each non-null entity and passes its index to DropAt, going from Length()
+  /// Clears MarkedForRemoval on each non-null entity and passes its index to DropAt, going from Length()
   /// - 1 down to 0. For example, with entries [A, null, B], i = 2 clears B and drops it, i = 1
   /// finds null and leaves it, and i = 0 clears A and drops it.
   /// </summary>
@@ -360,7 +360,7 @@ public class SceneLayers : ObjectList {
     for (int i = Length() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)RetrieveItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = false;
+        entity.MarkedForRemoval = false;
         DropAt(i);
       }
     }
@@ -370,7 +370,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)PeekItem(i);
       if (entity != null) {
         entity.IAFFHMGCEJI();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           RemoveAt(i);
         }
       }
@@ -379,7 +379,7 @@ public class SceneLayers : ObjectList {
   public void RenderEffectsActors(UiPainter painter) {
     for (int i = 1; i < Length(); i++) {
       Entity2 entity = (Entity2)ReadItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)PeekItem(i)).KIFAFNNINJI(painter);
       }
     }
@@ -388,7 +388,7 @@ public class SceneLayers : ObjectList {
     for (int i = Length() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)FetchItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = false;
+        entity.MarkedForRemoval = false;
         UnlinkAt(i);
       }
     }
@@ -396,7 +396,7 @@ public class SceneLayers : ObjectList {
   public void UpdateGameplayActors(UiPainter painter) {
     for (int i = 0; i < SafeCountOne(); i += 0) {
       Entity2 entity = (Entity2)ObtainItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)SelectItem(i)).DFPBBCIADPH(painter);
       }
     }
@@ -408,20 +408,20 @@ public class SceneLayers : ObjectList {
   public void RenderAllEntries(UiPainter painter) {
     for (int i = 0; i < SafeTallyOne(); i++) {
       Entity2 entity = (Entity2)AccessItem(i);
-      if (entity != null && !entity.MOACHDELBBF) {
+      if (entity != null && !entity.MarkedForRemoval) {
         ((Entity2)InspectItem(i)).KIFAFNNINJI(painter);
       }
     }
   }
   /// <summary>
-  /// Sets MOACHDELBBF on every non-null entity from the last index down to 0 and passes each index
+  /// Sets MarkedForRemoval on every non-null entity from the last index down to 0 and passes each index
   /// to UnlinkAt. An empty list gives a start of -1, so nothing runs.
   /// </summary>
   public void MarkAllEntries() {
     for (int i = ItemCount() - 1; i >= 0; i--) {
       Entity2 entity = (Entity2)PeekItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         UnlinkAt(i);
       }
     }
@@ -431,7 +431,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)ObtainItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           ExtractAt(i);
         }
       }
@@ -441,7 +441,7 @@ public class SceneLayers : ObjectList {
     for (int i = NumItems() - 1; i >= 1; i--) {
       Entity2 entity = (Entity2)QueryItem(i);
       if (entity != null) {
-        entity.MOACHDELBBF = true;
+        entity.MarkedForRemoval = true;
         TakeOutAt(i);
       }
     }
@@ -451,7 +451,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)GetItem(i);
       if (entity != null) {
         entity.AHKANEKHIBF();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           DiscardAt(i);
         }
       }
@@ -462,7 +462,7 @@ public class SceneLayers : ObjectList {
       Entity2 entity = (Entity2)RetrieveItem(i);
       if (entity != null) {
         entity.LNIKKLJLFBL();
-        if (entity.MOACHDELBBF) {
+        if (entity.MarkedForRemoval) {
           UnlinkAt(i);
         }
       }
@@ -482,7 +482,7 @@ public class SceneLayers : ObjectList {
     Overlay.LinkEntry(entity);
   }
   /// <summary>
-  /// Overlay and Background run unmark passes that set MOACHDELBBF to false, Effects runs a pass
+  /// Overlay and Background run unmark passes that set MarkedForRemoval to false, Effects runs a pass
   /// that sets it to true, and Gameplay runs an unmark pass. The layers therefore end with
   /// different flag values.
   /// </summary>
@@ -502,7 +502,7 @@ public class SceneLayers : ObjectList {
     Overlay.JoinEntry(entity);
   }
   /// <summary>
-  /// Among the four passes, only Gameplay's MarkAllDeadIndexed sets MOACHDELBBF to true; the
+  /// Among the four passes, only Gameplay's MarkAllDeadIndexed sets MarkedForRemoval to true; the
   /// Overlay, Background and Effects passes set it to false.
   /// </summary>
   public static void ResetAllLayers() {
@@ -590,7 +590,7 @@ public class SceneLayers : ObjectList {
   /// <summary>
   /// Runs the same UpdateAndSweep pass on each layer. Each pass reads and removes only within its
   /// own list, so an entity listed in two layers is updated in each. If an entity in both Overlay
-  /// and Gameplay sets MOACHDELBBF during the Overlay pass, Gameplay's pass calls IAFFHMGCEJI on it
+  /// and Gameplay sets MarkedForRemoval during the Overlay pass, Gameplay's pass calls IAFFHMGCEJI on it
   /// again and then removes it there too, provided the flag is still true.
   /// </summary>
   public static void UpdateAllLayers() {
@@ -606,7 +606,7 @@ public class SceneLayers : ObjectList {
     Gameplay.ChainEntry(entity);
   }
   /// <summary>
-  /// Effects is the one layer here whose pass clears MOACHDELBBF; the Overlay, Background and
+  /// Effects is the one layer here whose pass clears MarkedForRemoval; the Overlay, Background and
   /// Gameplay passes set it.
   /// </summary>
   public static void MarkAllLayersForRemoval() {
@@ -677,7 +677,7 @@ public class SceneLayers : ObjectList {
     Overlay.AppendEntry(entity);
   }
   /// <summary>
-  /// The Overlay and Background passes clear MOACHDELBBF, while the Effects and Gameplay passes set
+  /// The Overlay and Background passes clear MarkedForRemoval, while the Effects and Gameplay passes set
   /// it before removing each index.
   /// </summary>
   public static void ActivateAllLayers() {
@@ -803,7 +803,7 @@ public class SceneLayers : ObjectList {
     Gameplay.PostEntry(entity);
   }
   /// <summary>
-  /// Gameplay goes through UnmarkAllLayersReverse, which clears MOACHDELBBF on every entity it
+  /// Gameplay goes through UnmarkAllLayersReverse, which clears MarkedForRemoval on every entity it
   /// reaches and passes each index to DropAt.
   /// </summary>
   public static void ResumeAllLayers() {
@@ -837,7 +837,7 @@ public class SceneLayers : ObjectList {
     Background.AppendEntry(entity);
   }
   /// <summary>
-  /// The Overlay and Background passes clear MOACHDELBBF. Effects, through MarkAllDeadIndexed, and
+  /// The Overlay and Background passes clear MarkedForRemoval. Effects, through MarkAllDeadIndexed, and
   /// Gameplay, through MarkAllForSweepDeferred, set it and remove each index.
   /// </summary>
   public static void ClearAllEntries() {
@@ -885,7 +885,7 @@ public class SceneLayers : ObjectList {
   }
   /// <summary>
   /// Runs MarkAllEntries on all four layers, so afterwards every non-null entity reached has
-  /// MOACHDELBBF true and each of its indexes has been passed to UnlinkAt. An entity listed in
+  /// MarkedForRemoval true and each of its indexes has been passed to UnlinkAt. An entity listed in
   /// several layers is flagged once and then removed from each.
   /// </summary>
   public static void MaintainAllLayers() {

@@ -9,21 +9,21 @@ public partial class SpringFollower
 {
 	public void UpdateTrackingSoft()
 	{
-		if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null)
+		if (Target.FocusedMonster == null && Target.FocusedPlayer == null)
 		{
 			ResetTrackingToZero();
 			return;
 		}
 		// The first object wins when both are set, and the box below repeats the same choice.
-		if (Target.JJOIJEAPCKB != null)
+		if (Target.FocusedMonster != null)
 		{
-			TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
-			TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 4;
+			TargetX = Target.FocusedMonster.FEMJKCIBKMK;
+			TargetY = Target.FocusedMonster.FOHIIDOGAPA - Target.FocusedMonster.HAGPBLIODEH / 4;
 		}
-		else if (Target.DHELDCLJGJF != null)
+		else if (Target.FocusedPlayer != null)
 		{
-			TargetX = Target.DHELDCLJGJF.PosX;
-			TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
+			TargetX = Target.FocusedPlayer.PosX;
+			TargetY = Target.FocusedPlayer.PosY - Target.FocusedPlayer.BodyHeight / 4;
 		}
 		int dx = TargetX - CurrentX;
 		int dy = TargetY - CurrentY;
@@ -82,19 +82,19 @@ public partial class SpringFollower
 		int top = 0;
 		int right = 0;
 		int bottom = 0;
-		if (Target.JJOIJEAPCKB != null)
+		if (Target.FocusedMonster != null)
 		{
-			left = TargetX - Target.JJOIJEAPCKB.PPLAJJLOELD / 4;
-			right = TargetX + Target.JJOIJEAPCKB.PPLAJJLOELD / 4;
-			top = TargetY - Target.JJOIJEAPCKB.HAGPBLIODEH / 4;
-			bottom = TargetY + Target.JJOIJEAPCKB.HAGPBLIODEH / 4;
+			left = TargetX - Target.FocusedMonster.PPLAJJLOELD / 4;
+			right = TargetX + Target.FocusedMonster.PPLAJJLOELD / 4;
+			top = TargetY - Target.FocusedMonster.HAGPBLIODEH / 4;
+			bottom = TargetY + Target.FocusedMonster.HAGPBLIODEH / 4;
 		}
-		else if (Target.DHELDCLJGJF != null)
+		else if (Target.FocusedPlayer != null)
 		{
-			left = TargetX - Target.DHELDCLJGJF.GNPDDNHHGIP / 4;
-			right = TargetX + Target.DHELDCLJGJF.GNPDDNHHGIP / 4;
-			top = TargetY - Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
-			bottom = TargetY + Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
+			left = TargetX - Target.FocusedPlayer.BodyWidth / 4;
+			right = TargetX + Target.FocusedPlayer.BodyWidth / 4;
+			top = TargetY - Target.FocusedPlayer.BodyHeight / 4;
+			bottom = TargetY + Target.FocusedPlayer.BodyHeight / 4;
 		}
 		if (FrameCountdown > 0)
 		{

@@ -1,7 +1,7 @@
 /*
  * Moves the point (CurrentX, CurrentY) toward a position read from Target on each call, through
  * several Pursue variants that share the same fields and differ in their constants and in the
- * handlers they call. Each variant reads TargetX/TargetY from JJOIJEAPCKB, or from DHELDCLJGJF
+ * handlers they call. Each variant reads TargetX/TargetY from FocusedMonster, or from FocusedPlayer
  * when the first is null. It then either snaps an axis onto the target or takes a spring step that
  * adds a scaled distance into VelocityX/VelocityY. After moving, it builds a box around the target
  * and calls a release handler once the point is inside the box or FrameCountdown is 0. The Draw
@@ -26,21 +26,21 @@ public partial class SpringFollower {
 
 		// With neither source set, ResetTrackingToZero runs and nothing moves, so every step below can
 		// assume at least one source is non-null.
-		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
+		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
 		}
 
-		// JJOIJEAPCKB wins when both sources are set; DHELDCLJGJF is read only when the first is
+		// FocusedMonster wins when both sources are set; FocusedPlayer is read only when the first is
 		// null.
-		if (this.Target.JJOIJEAPCKB != null) {
-			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
+		if (this.Target.FocusedMonster != null) {
+			this.TargetX = this.Target.FocusedMonster.FEMJKCIBKMK;
 			// For example, FOHIIDOGAPA 200 and HAGPBLIODEH 64 give TargetY 200 - 8 = 192; the
 			// integer division truncates toward zero.
-			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 8;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.PosX;
-			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
+			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / 8;
+		} else if (this.Target.FocusedPlayer != null) {
+			this.TargetX = this.Target.FocusedPlayer.PosX;
+			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / 7;
 		}
 
 		// Both deltas are taken before either axis moves, so the snap tests and the shift choice
@@ -100,16 +100,16 @@ public partial class SpringFollower {
 
 		// The arrival box is asymmetric around the target. On the Y axis, HAGPBLIODEH 40 and
 		// TargetY 192 give minY 192 - 8 = 184 and maxY 192 + 10 = 202.
-		if (this.Target.JJOIJEAPCKB != null) {
-			minX = this.TargetX - this.Target.JJOIJEAPCKB.PPLAJJLOELD / 4;
-			maxX = this.TargetX + this.Target.JJOIJEAPCKB.PPLAJJLOELD / zero;
-			minY = this.TargetY - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 5;
-			maxY = this.TargetY + this.Target.JJOIJEAPCKB.HAGPBLIODEH / 4;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			minX = this.TargetX - this.Target.DHELDCLJGJF.GNPDDNHHGIP / zero;
-			maxX = this.TargetX + this.Target.DHELDCLJGJF.GNPDDNHHGIP / 8;
-			minY = this.TargetY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / zero;
-			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
+		if (this.Target.FocusedMonster != null) {
+			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / 4;
+			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / zero;
+			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 5;
+			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 4;
+		} else if (this.Target.FocusedPlayer != null) {
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / zero;
+			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 8;
+			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / zero;
+			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 7;
 		}
 
 		if (this.FrameCountdown > 0) {
@@ -131,19 +131,19 @@ public partial class SpringFollower {
 	/// handler when there is no source.
 	/// </summary>
 	public void PursueTargetFast () {
-		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
+		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
 		}
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
-			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 8;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.PosX;
-			// Here the DHELDCLJGJF offset uses a quarter of KIDHPGNMBJN: PosY 120 and
-			// KIDHPGNMBJN 40 give TargetY 110.
-			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
+		if (this.Target.FocusedMonster != null) {
+			this.TargetX = this.Target.FocusedMonster.FEMJKCIBKMK;
+			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / 8;
+		} else if (this.Target.FocusedPlayer != null) {
+			this.TargetX = this.Target.FocusedPlayer.PosX;
+			// Here the FocusedPlayer offset uses a quarter of BodyHeight: PosY 120 and
+			// BodyHeight 40 give TargetY 110.
+			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / 4;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -193,16 +193,16 @@ public partial class SpringFollower {
 		int maxY = 0;
 
 		// With PPLAJJLOELD 40 and TargetX 100, the box spans minX 92 to maxX 105.
-		if (this.Target.JJOIJEAPCKB != null) {
-			minX = this.TargetX - this.Target.JJOIJEAPCKB.PPLAJJLOELD / 5;
-			maxX = this.TargetX + this.Target.JJOIJEAPCKB.PPLAJJLOELD / 8;
-			minY = this.TargetY - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
-			maxY = this.TargetY + this.Target.JJOIJEAPCKB.HAGPBLIODEH / 6;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			minX = this.TargetX - this.Target.DHELDCLJGJF.GNPDDNHHGIP / 5;
-			maxX = this.TargetX + this.Target.DHELDCLJGJF.GNPDDNHHGIP / 2;
-			minY = this.TargetY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 6;
-			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 5;
+		if (this.Target.FocusedMonster != null) {
+			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / 5;
+			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / 8;
+			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 7;
+			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 6;
+		} else if (this.Target.FocusedPlayer != null) {
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / 5;
+			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 2;
+			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 6;
+			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 5;
 		}
 
 		if (this.FrameCountdown > 0) {
@@ -221,17 +221,17 @@ public partial class SpringFollower {
 	public void PursueTargetErratic () {
 		int zero = 0;
 
-		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
+		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
 		}
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
-			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / zero;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.PosX;
-			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 5;
+		if (this.Target.FocusedMonster != null) {
+			this.TargetX = this.Target.FocusedMonster.FEMJKCIBKMK;
+			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / zero;
+		} else if (this.Target.FocusedPlayer != null) {
+			this.TargetX = this.Target.FocusedPlayer.PosX;
+			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / 5;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -281,18 +281,18 @@ public partial class SpringFollower {
 		int maxX = 1;
 		int maxY = 1;
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			minX = this.TargetX - this.Target.JJOIJEAPCKB.PPLAJJLOELD / 7;
-			maxX = this.TargetX + this.Target.JJOIJEAPCKB.PPLAJJLOELD / 1;
-			minY = this.TargetY - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
-			maxY = this.TargetY + this.Target.JJOIJEAPCKB.HAGPBLIODEH / 1;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			// For the DHELDCLJGJF source, GNPDDNHHGIP 24 gives minX TargetX - 4 and maxX TargetX +
+		if (this.Target.FocusedMonster != null) {
+			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / 7;
+			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / 1;
+			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 2;
+			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 1;
+		} else if (this.Target.FocusedPlayer != null) {
+			// For the FocusedPlayer source, BodyWidth 24 gives minX TargetX - 4 and maxX TargetX +
 			// 6.
-			minX = this.TargetX - this.Target.DHELDCLJGJF.GNPDDNHHGIP / 6;
-			maxX = this.TargetX + this.Target.DHELDCLJGJF.GNPDDNHHGIP / 4;
-			minY = this.TargetY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
-			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / 6;
+			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 4;
+			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 3;
+			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 3;
 		}
 
 		if (this.FrameCountdown > 1) {
@@ -326,18 +326,18 @@ public partial class SpringFollower {
 	/// scales.
 	/// </summary>
 	public void PursueTargetLagged () {
-		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
+		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
 		}
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
+		if (this.Target.FocusedMonster != null) {
+			this.TargetX = this.Target.FocusedMonster.FEMJKCIBKMK;
 			// With a third of HAGPBLIODEH: FOHIIDOGAPA 90 and HAGPBLIODEH 30 give TargetY 80.
-			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 3;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.PosX;
-			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / 3;
+		} else if (this.Target.FocusedPlayer != null) {
+			this.TargetX = this.Target.FocusedPlayer.PosX;
+			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / 2;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -386,16 +386,16 @@ public partial class SpringFollower {
 		int maxY = 1;
 
 		// PPLAJJLOELD 36 and TargetX 100 give minX 88 and maxX 106.
-		if (this.Target.JJOIJEAPCKB != null) {
-			minX = this.TargetX - this.Target.JJOIJEAPCKB.PPLAJJLOELD / 3;
-			maxX = this.TargetX + this.Target.JJOIJEAPCKB.PPLAJJLOELD / 6;
-			minY = this.TargetY - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 5;
-			maxY = this.TargetY + this.Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			minX = this.TargetX - this.Target.DHELDCLJGJF.GNPDDNHHGIP / 1;
-			maxX = this.TargetX + this.Target.DHELDCLJGJF.GNPDDNHHGIP / 8;
-			minY = this.TargetY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 1;
-			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+		if (this.Target.FocusedMonster != null) {
+			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / 3;
+			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / 6;
+			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 5;
+			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 7;
+		} else if (this.Target.FocusedPlayer != null) {
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / 1;
+			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 8;
+			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 1;
+			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 2;
 		}
 
 		if (this.FrameCountdown > 0) {
@@ -451,17 +451,17 @@ public partial class SpringFollower {
 	/// within 5 pixels on each side.
 	/// </summary>
 	public void PursueTargetDamped () {
-		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
+		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
 		}
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
-			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.PosX;
-			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
+		if (this.Target.FocusedMonster != null) {
+			this.TargetX = this.Target.FocusedMonster.FEMJKCIBKMK;
+			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / 7;
+		} else if (this.Target.FocusedPlayer != null) {
+			this.TargetX = this.Target.FocusedPlayer.PosX;
+			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / 7;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -512,16 +512,16 @@ public partial class SpringFollower {
 		int maxX = 0;
 		int maxY = 1;
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			minX = this.TargetX - this.Target.JJOIJEAPCKB.PPLAJJLOELD / 1;
-			maxX = this.TargetX + this.Target.JJOIJEAPCKB.PPLAJJLOELD / 1;
-			minY = this.TargetY - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
-			maxY = this.TargetY + this.Target.JJOIJEAPCKB.HAGPBLIODEH / 5;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			minX = this.TargetX - this.Target.DHELDCLJGJF.GNPDDNHHGIP / 3;
-			maxX = this.TargetX + this.Target.DHELDCLJGJF.GNPDDNHHGIP / 1;
-			minY = this.TargetY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
-			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
+		if (this.Target.FocusedMonster != null) {
+			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / 1;
+			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / 1;
+			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 2;
+			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 5;
+		} else if (this.Target.FocusedPlayer != null) {
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / 3;
+			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 1;
+			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 7;
+			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 7;
 		}
 
 		// Counts down once per call and stops at 0: starting from 3, the third call reaches 0 and
@@ -542,17 +542,17 @@ public partial class SpringFollower {
 	public void PursueTargetSnappy () {
 		int zero = 0;
 
-		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
+		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
 		}
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
-			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 5;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.PosX;
-			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / zero;
+		if (this.Target.FocusedMonster != null) {
+			this.TargetX = this.Target.FocusedMonster.FEMJKCIBKMK;
+			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / 5;
+		} else if (this.Target.FocusedPlayer != null) {
+			this.TargetX = this.Target.FocusedPlayer.PosX;
+			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / zero;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -603,16 +603,16 @@ public partial class SpringFollower {
 
 		// PPLAJJLOELD 40 and TargetX 100 give minX 95 and maxX 140, so the box reaches much
 		// further to the right.
-		if (this.Target.JJOIJEAPCKB != null) {
-			minX = this.TargetX - this.Target.JJOIJEAPCKB.PPLAJJLOELD / 8;
-			maxX = this.TargetX + this.Target.JJOIJEAPCKB.PPLAJJLOELD / 1;
-			minY = this.TargetY - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
-			maxY = this.TargetY + this.Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			minX = this.TargetX - this.Target.DHELDCLJGJF.GNPDDNHHGIP / zero;
-			maxX = this.TargetX + this.Target.DHELDCLJGJF.GNPDDNHHGIP / 6;
-			minY = this.TargetY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
-			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 8;
+		if (this.Target.FocusedMonster != null) {
+			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / 8;
+			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / 1;
+			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 2;
+			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 7;
+		} else if (this.Target.FocusedPlayer != null) {
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / zero;
+			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 6;
+			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 3;
+			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 8;
 		}
 
 		if (this.FrameCountdown > 0) {
@@ -630,19 +630,19 @@ public partial class SpringFollower {
 	public void PursueTargetWide () {
 		int zero = 0;
 
-		if (this.Target.JJOIJEAPCKB == null && this.Target.DHELDCLJGJF == null) {
+		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
 		}
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			this.TargetX = this.Target.JJOIJEAPCKB.FEMJKCIBKMK;
+		if (this.Target.FocusedMonster != null) {
+			this.TargetX = this.Target.FocusedMonster.FEMJKCIBKMK;
 			// Dividing by 1 subtracts the full HAGPBLIODEH, so TargetY sits a whole HAGPBLIODEH
 			// above FOHIIDOGAPA.
-			this.TargetY = this.Target.JJOIJEAPCKB.FOHIIDOGAPA - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 1;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			this.TargetX = this.Target.DHELDCLJGJF.PosX;
-			this.TargetY = this.Target.DHELDCLJGJF.PosY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 4;
+			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / 1;
+		} else if (this.Target.FocusedPlayer != null) {
+			this.TargetX = this.Target.FocusedPlayer.PosX;
+			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / 4;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -690,17 +690,17 @@ public partial class SpringFollower {
 		int maxX = 1;
 		int maxY = 1;
 
-		if (this.Target.JJOIJEAPCKB != null) {
-			minX = this.TargetX - this.Target.JJOIJEAPCKB.PPLAJJLOELD / zero;
-			maxX = this.TargetX + this.Target.JJOIJEAPCKB.PPLAJJLOELD / 5;
-			minY = this.TargetY - this.Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
-			maxY = this.TargetY + this.Target.JJOIJEAPCKB.HAGPBLIODEH / 1;
-		} else if (this.Target.DHELDCLJGJF != null) {
-			// GNPDDNHHGIP 40 puts minX at TargetX - 5.
-			minX = this.TargetX - this.Target.DHELDCLJGJF.GNPDDNHHGIP / 8;
-			maxX = this.TargetX + this.Target.DHELDCLJGJF.GNPDDNHHGIP / zero;
-			minY = this.TargetY - this.Target.DHELDCLJGJF.KIDHPGNMBJN / 8;
-			maxY = this.TargetY + this.Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+		if (this.Target.FocusedMonster != null) {
+			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / zero;
+			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / 5;
+			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 7;
+			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 1;
+		} else if (this.Target.FocusedPlayer != null) {
+			// BodyWidth 40 puts minX at TargetX - 5.
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / 8;
+			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / zero;
+			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 8;
+			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 2;
 		}
 
 		if (this.FrameCountdown > 1) {

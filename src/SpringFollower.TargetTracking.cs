@@ -1,7 +1,7 @@
 /*
  * Moves a follower point toward one of two optional target sources, then draws it facing that
  * target. Each TrackTarget variant runs the same per-call steps with its own constants. It reads
- * the target position from Target.JJOIJEAPCKB, or else from Target.DHELDCLJGJF. It then snaps each
+ * the target position from Target.FocusedMonster, or else from Target.FocusedPlayer. It then snaps each
  * axis when close, or applies a fixed-point spring step to it. Finally it tests FrameCountdown and
  * an arrival box and runs a finishing routine. The Draw variants share the
  * CurrentX/CurrentY/TargetX/TargetY fields with the trackers, so they face whatever target the
@@ -17,19 +17,19 @@ public partial class SpringFollower {
     /// untouched.
     /// </summary>
     public void TrackTargetTight () {
-        if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
+        if (Target.FocusedMonster == null && Target.FocusedPlayer == null) {
             ResetTrackingToZero ();
             return;
         }
 
-        // JJOIJEAPCKB wins when both sources are set, so DHELDCLJGJF is used only when JJOIJEAPCKB
+        // FocusedMonster wins when both sources are set, so FocusedPlayer is used only when FocusedMonster
         // is null. The vertical target is FOHIIDOGAPA minus half of HAGPBLIODEH.
-        if (Target.JJOIJEAPCKB != null) {
-            TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
-            TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
-        } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.PosX;
-            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
+        if (Target.FocusedMonster != null) {
+            TargetX = Target.FocusedMonster.FEMJKCIBKMK;
+            TargetY = Target.FocusedMonster.FOHIIDOGAPA - Target.FocusedMonster.HAGPBLIODEH / 2;
+        } else if (Target.FocusedPlayer != null) {
+            TargetX = Target.FocusedPlayer.PosX;
+            TargetY = Target.FocusedPlayer.PosY - Target.FocusedPlayer.BodyHeight / 3;
         }
         // The differences are taken once, before either axis moves. Both the snap tests and the
         // shift choice use these values, so moving X does not change the Y decisions made in the
@@ -81,16 +81,16 @@ public partial class SpringFollower {
         int minx = 0;
         int maxy = 0;
         int maxx = 1;
-        if (Target.JJOIJEAPCKB != null) {
-            miny = TargetX - Target.JJOIJEAPCKB.PPLAJJLOELD / 2;
-            maxy = TargetX + Target.JJOIJEAPCKB.PPLAJJLOELD / 7;
-            minx = TargetY - Target.JJOIJEAPCKB.HAGPBLIODEH / 4;
-            maxx = TargetY + Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
-        } else if (Target.DHELDCLJGJF != null) {
-            miny = TargetX - Target.DHELDCLJGJF.GNPDDNHHGIP / 5;
-            maxy = TargetX + Target.DHELDCLJGJF.GNPDDNHHGIP / 5;
-            minx = TargetY - Target.DHELDCLJGJF.KIDHPGNMBJN;
-            maxx = TargetY + Target.DHELDCLJGJF.KIDHPGNMBJN / 6;
+        if (Target.FocusedMonster != null) {
+            miny = TargetX - Target.FocusedMonster.PPLAJJLOELD / 2;
+            maxy = TargetX + Target.FocusedMonster.PPLAJJLOELD / 7;
+            minx = TargetY - Target.FocusedMonster.HAGPBLIODEH / 4;
+            maxx = TargetY + Target.FocusedMonster.HAGPBLIODEH / 2;
+        } else if (Target.FocusedPlayer != null) {
+            miny = TargetX - Target.FocusedPlayer.BodyWidth / 5;
+            maxy = TargetX + Target.FocusedPlayer.BodyWidth / 5;
+            minx = TargetY - Target.FocusedPlayer.BodyHeight;
+            maxx = TargetY + Target.FocusedPlayer.BodyHeight / 6;
         }
 
         // The && terms bind tighter than ||. Finishing therefore happens when the countdown is 0,
@@ -132,17 +132,17 @@ public partial class SpringFollower {
     /// ResetAndNotifyOne, and a step with no source calls ResetTrackingToZero.
     /// </summary>
     public void TrackTargetLoose () {
-        if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
+        if (Target.FocusedMonster == null && Target.FocusedPlayer == null) {
             ResetTrackingToZero ();
             return;
         }
 
-        if (Target.JJOIJEAPCKB != null) {
-            TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
-            TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 8;
-        } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.PosX;
-            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN;
+        if (Target.FocusedMonster != null) {
+            TargetX = Target.FocusedMonster.FEMJKCIBKMK;
+            TargetY = Target.FocusedMonster.FOHIIDOGAPA - Target.FocusedMonster.HAGPBLIODEH / 8;
+        } else if (Target.FocusedPlayer != null) {
+            TargetX = Target.FocusedPlayer.PosX;
+            TargetY = Target.FocusedPlayer.PosY - Target.FocusedPlayer.BodyHeight;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -187,17 +187,17 @@ public partial class SpringFollower {
         int minx = 0;
         int maxy = 1;
         int maxx = 1;
-        if (Target.JJOIJEAPCKB != null) {
-            miny = TargetX - Target.JJOIJEAPCKB.PPLAJJLOELD / 3;
+        if (Target.FocusedMonster != null) {
+            miny = TargetX - Target.FocusedMonster.PPLAJJLOELD / 3;
             // Dividing by 1 makes the box reach the full PPLAJJLOELD to the right of TargetX.
-            maxy = TargetX + Target.JJOIJEAPCKB.PPLAJJLOELD / 1;
-            minx = TargetY - Target.JJOIJEAPCKB.HAGPBLIODEH / 5;
-            maxx = TargetY + Target.JJOIJEAPCKB.HAGPBLIODEH / 4;
-        } else if (Target.DHELDCLJGJF != null) {
-            miny = TargetX - Target.DHELDCLJGJF.GNPDDNHHGIP / 2;
-            maxy = TargetX + Target.DHELDCLJGJF.GNPDDNHHGIP;
-            minx = TargetY - Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
-            maxx = TargetY + Target.DHELDCLJGJF.KIDHPGNMBJN / 8;
+            maxy = TargetX + Target.FocusedMonster.PPLAJJLOELD / 1;
+            minx = TargetY - Target.FocusedMonster.HAGPBLIODEH / 5;
+            maxx = TargetY + Target.FocusedMonster.HAGPBLIODEH / 4;
+        } else if (Target.FocusedPlayer != null) {
+            miny = TargetX - Target.FocusedPlayer.BodyWidth / 2;
+            maxy = TargetX + Target.FocusedPlayer.BodyWidth;
+            minx = TargetY - Target.FocusedPlayer.BodyHeight / 7;
+            maxx = TargetY + Target.FocusedPlayer.BodyHeight / 8;
         }
 
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
@@ -210,17 +210,17 @@ public partial class SpringFollower {
     /// ResetTrackingToZero, and finishing calls ResetTrackingToZero.
     /// </summary>
     public void TrackTargetSmooth () {
-        if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
+        if (Target.FocusedMonster == null && Target.FocusedPlayer == null) {
             ResetTrackingToZero ();
             return;
         }
 
-        if (Target.JJOIJEAPCKB != null) {
-            TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
-            TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
-        } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.PosX;
-            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+        if (Target.FocusedMonster != null) {
+            TargetX = Target.FocusedMonster.FEMJKCIBKMK;
+            TargetY = Target.FocusedMonster.FOHIIDOGAPA - Target.FocusedMonster.HAGPBLIODEH / 2;
+        } else if (Target.FocusedPlayer != null) {
+            TargetX = Target.FocusedPlayer.PosX;
+            TargetY = Target.FocusedPlayer.PosY - Target.FocusedPlayer.BodyHeight / 2;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -262,16 +262,16 @@ public partial class SpringFollower {
         int minx = 0;
         int maxy = 0;
         int maxx = 0;
-        if (Target.JJOIJEAPCKB != null) {
-            miny = TargetX - Target.JJOIJEAPCKB.PPLAJJLOELD / 2;
-            maxy = TargetX + Target.JJOIJEAPCKB.PPLAJJLOELD;
-            minx = TargetY - Target.JJOIJEAPCKB.HAGPBLIODEH / 6;
-            maxx = TargetY + Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
-        } else if (Target.DHELDCLJGJF != null) {
-            miny = TargetX - Target.DHELDCLJGJF.GNPDDNHHGIP / 7;
-            maxy = TargetX + Target.DHELDCLJGJF.GNPDDNHHGIP;
-            minx = TargetY - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
-            maxx = TargetY + Target.DHELDCLJGJF.KIDHPGNMBJN / 8;
+        if (Target.FocusedMonster != null) {
+            miny = TargetX - Target.FocusedMonster.PPLAJJLOELD / 2;
+            maxy = TargetX + Target.FocusedMonster.PPLAJJLOELD;
+            minx = TargetY - Target.FocusedMonster.HAGPBLIODEH / 6;
+            maxx = TargetY + Target.FocusedMonster.HAGPBLIODEH / 7;
+        } else if (Target.FocusedPlayer != null) {
+            miny = TargetX - Target.FocusedPlayer.BodyWidth / 7;
+            maxy = TargetX + Target.FocusedPlayer.BodyWidth;
+            minx = TargetY - Target.FocusedPlayer.BodyHeight / 3;
+            maxx = TargetY + Target.FocusedPlayer.BodyHeight / 8;
         }
 
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
@@ -300,17 +300,17 @@ public partial class SpringFollower {
     /// calls ResetTrackingToZero, and finishing calls ResetTrackingToZero.
     /// </summary>
     public void TrackTargetBouncy () {
-        if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
+        if (Target.FocusedMonster == null && Target.FocusedPlayer == null) {
             ResetTrackingToZero ();
             return;
         }
 
-        if (Target.JJOIJEAPCKB != null) {
-            TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
-            TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH / 7;
-        } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.PosX;
-            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
+        if (Target.FocusedMonster != null) {
+            TargetX = Target.FocusedMonster.FEMJKCIBKMK;
+            TargetY = Target.FocusedMonster.FOHIIDOGAPA - Target.FocusedMonster.HAGPBLIODEH / 7;
+        } else if (Target.FocusedPlayer != null) {
+            TargetX = Target.FocusedPlayer.PosX;
+            TargetY = Target.FocusedPlayer.PosY - Target.FocusedPlayer.BodyHeight / 3;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -352,16 +352,16 @@ public partial class SpringFollower {
         int minx = 1;
         int maxy = 1;
         int maxx = 0;
-        if (Target.JJOIJEAPCKB != null) {
-            miny = TargetX - Target.JJOIJEAPCKB.PPLAJJLOELD / 6;
-            maxy = TargetX + Target.JJOIJEAPCKB.PPLAJJLOELD / 1;
-            minx = TargetY - Target.JJOIJEAPCKB.HAGPBLIODEH / 3;
-            maxx = TargetY + Target.JJOIJEAPCKB.HAGPBLIODEH / 2;
-        } else if (Target.DHELDCLJGJF != null) {
-            miny = TargetX - Target.DHELDCLJGJF.GNPDDNHHGIP / 4;
-            maxy = TargetX + Target.DHELDCLJGJF.GNPDDNHHGIP / 7;
-            minx = TargetY - Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
-            maxx = TargetY + Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+        if (Target.FocusedMonster != null) {
+            miny = TargetX - Target.FocusedMonster.PPLAJJLOELD / 6;
+            maxy = TargetX + Target.FocusedMonster.PPLAJJLOELD / 1;
+            minx = TargetY - Target.FocusedMonster.HAGPBLIODEH / 3;
+            maxx = TargetY + Target.FocusedMonster.HAGPBLIODEH / 2;
+        } else if (Target.FocusedPlayer != null) {
+            miny = TargetX - Target.FocusedPlayer.BodyWidth / 4;
+            maxy = TargetX + Target.FocusedPlayer.BodyWidth / 7;
+            minx = TargetY - Target.FocusedPlayer.BodyHeight / 2;
+            maxx = TargetY + Target.FocusedPlayer.BodyHeight / 2;
         }
 
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
@@ -370,21 +370,21 @@ public partial class SpringFollower {
     }
 
     /// <summary>
-    /// Places the vertical target a full HAGPBLIODEH above FOHIIDOGAPA for JJOIJEAPCKB. Finishing
+    /// Places the vertical target a full HAGPBLIODEH above FOHIIDOGAPA for FocusedMonster. Finishing
     /// calls ResetTrackingToZero, the same routine TrackTargetTight uses for a missing source.
     /// </summary>
     public void TrackTargetDamped () {
-        if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
+        if (Target.FocusedMonster == null && Target.FocusedPlayer == null) {
             ResetTrackingToZero ();
             return;
         }
 
-        if (Target.JJOIJEAPCKB != null) {
-            TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
-            TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH;
-        } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.PosX;
-            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 6;
+        if (Target.FocusedMonster != null) {
+            TargetX = Target.FocusedMonster.FEMJKCIBKMK;
+            TargetY = Target.FocusedMonster.FOHIIDOGAPA - Target.FocusedMonster.HAGPBLIODEH;
+        } else if (Target.FocusedPlayer != null) {
+            TargetX = Target.FocusedPlayer.PosX;
+            TargetY = Target.FocusedPlayer.PosY - Target.FocusedPlayer.BodyHeight / 6;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -425,16 +425,16 @@ public partial class SpringFollower {
         int minx = 1;
         int maxy = 0;
         int maxx = 1;
-        if (Target.JJOIJEAPCKB != null) {
-            miny = TargetX - Target.JJOIJEAPCKB.PPLAJJLOELD / 8;
-            maxy = TargetX + Target.JJOIJEAPCKB.PPLAJJLOELD / 6;
-            minx = TargetY - Target.JJOIJEAPCKB.HAGPBLIODEH / 3;
-            maxx = TargetY + Target.JJOIJEAPCKB.HAGPBLIODEH / 5;
-        } else if (Target.DHELDCLJGJF != null) {
-            miny = TargetX - Target.DHELDCLJGJF.GNPDDNHHGIP / 3;
-            maxy = TargetX + Target.DHELDCLJGJF.GNPDDNHHGIP / 7;
-            minx = TargetY - Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
-            maxx = TargetY + Target.DHELDCLJGJF.KIDHPGNMBJN / 7;
+        if (Target.FocusedMonster != null) {
+            miny = TargetX - Target.FocusedMonster.PPLAJJLOELD / 8;
+            maxy = TargetX + Target.FocusedMonster.PPLAJJLOELD / 6;
+            minx = TargetY - Target.FocusedMonster.HAGPBLIODEH / 3;
+            maxx = TargetY + Target.FocusedMonster.HAGPBLIODEH / 5;
+        } else if (Target.FocusedPlayer != null) {
+            miny = TargetX - Target.FocusedPlayer.BodyWidth / 3;
+            maxy = TargetX + Target.FocusedPlayer.BodyWidth / 7;
+            minx = TargetY - Target.FocusedPlayer.BodyHeight / 7;
+            maxx = TargetY + Target.FocusedPlayer.BodyHeight / 7;
         }
 
         if (FrameCountdown == 0 || CurrentX >= miny && CurrentX <= maxy && CurrentY >= minx && CurrentY <= maxx) {
@@ -525,17 +525,17 @@ public partial class SpringFollower {
     /// ResetTrackingToZero, and finishing calls ResetTrackingToZero.
     /// </summary>
     public void TrackTargetSoft () {
-        if (Target.JJOIJEAPCKB == null && Target.DHELDCLJGJF == null) {
+        if (Target.FocusedMonster == null && Target.FocusedPlayer == null) {
             ResetTrackingToZero ();
             return;
         }
 
-        if (Target.JJOIJEAPCKB != null) {
-            TargetX = Target.JJOIJEAPCKB.FEMJKCIBKMK;
-            TargetY = Target.JJOIJEAPCKB.FOHIIDOGAPA - Target.JJOIJEAPCKB.HAGPBLIODEH;
-        } else if (Target.DHELDCLJGJF != null) {
-            TargetX = Target.DHELDCLJGJF.PosX;
-            TargetY = Target.DHELDCLJGJF.PosY - Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+        if (Target.FocusedMonster != null) {
+            TargetX = Target.FocusedMonster.FEMJKCIBKMK;
+            TargetY = Target.FocusedMonster.FOHIIDOGAPA - Target.FocusedMonster.HAGPBLIODEH;
+        } else if (Target.FocusedPlayer != null) {
+            TargetX = Target.FocusedPlayer.PosX;
+            TargetY = Target.FocusedPlayer.PosY - Target.FocusedPlayer.BodyHeight / 2;
         }
         int difX = TargetX - CurrentX;
         int difY = TargetY - CurrentY;
@@ -576,16 +576,16 @@ public partial class SpringFollower {
         int minx = 1;
         int maxy = 0;
         int maxx = 1;
-        if (Target.JJOIJEAPCKB != null) {
-            miny = TargetX - Target.JJOIJEAPCKB.PPLAJJLOELD / 4;
-            maxy = TargetX + Target.JJOIJEAPCKB.PPLAJJLOELD / 7;
-            minx = TargetY - Target.JJOIJEAPCKB.HAGPBLIODEH / 5;
-            maxx = TargetY + Target.JJOIJEAPCKB.HAGPBLIODEH / 6;
-        } else if (Target.DHELDCLJGJF != null) {
-            miny = TargetX - Target.DHELDCLJGJF.GNPDDNHHGIP / 2;
-            maxy = TargetX + Target.DHELDCLJGJF.GNPDDNHHGIP / 5;
-            minx = TargetY - Target.DHELDCLJGJF.KIDHPGNMBJN / 3;
-            maxx = TargetY + Target.DHELDCLJGJF.KIDHPGNMBJN / 2;
+        if (Target.FocusedMonster != null) {
+            miny = TargetX - Target.FocusedMonster.PPLAJJLOELD / 4;
+            maxy = TargetX + Target.FocusedMonster.PPLAJJLOELD / 7;
+            minx = TargetY - Target.FocusedMonster.HAGPBLIODEH / 5;
+            maxx = TargetY + Target.FocusedMonster.HAGPBLIODEH / 6;
+        } else if (Target.FocusedPlayer != null) {
+            miny = TargetX - Target.FocusedPlayer.BodyWidth / 2;
+            maxy = TargetX + Target.FocusedPlayer.BodyWidth / 5;
+            minx = TargetY - Target.FocusedPlayer.BodyHeight / 3;
+            maxx = TargetY + Target.FocusedPlayer.BodyHeight / 2;
         }
         // The decrement runs while the value is above 0, so this step can lower it to 0, and the
         // countdown test below then holds.

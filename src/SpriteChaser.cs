@@ -1,5 +1,5 @@
 /// <summary>
-/// Moves a point toward whichever of the pawn's JJOIJEAPCKB or DHELDCLJGJF is set, and picks a
+/// Moves a point toward whichever of the pawn's FocusedMonster or FocusedPlayer is set, and picks a
 /// directional sprite frame for it. Each AdvanceChaseTight call refreshes the target, eases
 /// CurrentX and CurrentY toward it with fixed-point momentum, and calls ReleaseTarget once the
 /// point is inside the target's box or RemainingFrames runs out. The draw methods turn the
@@ -48,21 +48,21 @@ public class SpriteChaser
     }
     public void AdvanceChaseTight()
     {
-        if (Pawn.JJOIJEAPCKB == null && Pawn.DHELDCLJGJF == null)
+        if (Pawn.FocusedMonster == null && Pawn.FocusedPlayer == null)
         {
             ReleaseTarget();
             return;
         }
-        if (Pawn.JJOIJEAPCKB != null)
+        if (Pawn.FocusedMonster != null)
         {
-            TargetX = Pawn.JJOIJEAPCKB.FEMJKCIBKMK;
+            TargetX = Pawn.FocusedMonster.FEMJKCIBKMK;
             // Aims a quarter of HAGPBLIODEH toward smaller Y than FOHIIDOGAPA.
-            TargetY = Pawn.JJOIJEAPCKB.FOHIIDOGAPA - Pawn.JJOIJEAPCKB.HAGPBLIODEH / 4;
+            TargetY = Pawn.FocusedMonster.FOHIIDOGAPA - Pawn.FocusedMonster.HAGPBLIODEH / 4;
         }
-        else if (Pawn.DHELDCLJGJF != null)
+        else if (Pawn.FocusedPlayer != null)
         {
-            TargetX = Pawn.DHELDCLJGJF.PosX;
-            TargetY = Pawn.DHELDCLJGJF.PosY - Pawn.DHELDCLJGJF.KIDHPGNMBJN / 4;
+            TargetX = Pawn.FocusedPlayer.PosX;
+            TargetY = Pawn.FocusedPlayer.PosY - Pawn.FocusedPlayer.BodyHeight / 4;
         }
         var dx = TargetX - CurrentX;
         var dy = TargetY - CurrentY;
@@ -122,21 +122,21 @@ public class SpriteChaser
         var top = 0;
         var right = 0;
         var bottom = 0;
-        if (Pawn.JJOIJEAPCKB != null)
+        if (Pawn.FocusedMonster != null)
         {
             // The arrival box is the target point widened by a quarter of PPLAJJLOELD each side
             // and a quarter of HAGPBLIODEH above and below.
-            left = TargetX - Pawn.JJOIJEAPCKB.PPLAJJLOELD / 4;
-            right = TargetX + Pawn.JJOIJEAPCKB.PPLAJJLOELD / 4;
-            top = TargetY - Pawn.JJOIJEAPCKB.HAGPBLIODEH / 4;
-            bottom = TargetY + Pawn.JJOIJEAPCKB.HAGPBLIODEH / 4;
+            left = TargetX - Pawn.FocusedMonster.PPLAJJLOELD / 4;
+            right = TargetX + Pawn.FocusedMonster.PPLAJJLOELD / 4;
+            top = TargetY - Pawn.FocusedMonster.HAGPBLIODEH / 4;
+            bottom = TargetY + Pawn.FocusedMonster.HAGPBLIODEH / 4;
         }
-        else if (Pawn.DHELDCLJGJF != null)
+        else if (Pawn.FocusedPlayer != null)
         {
-            left = TargetX - Pawn.DHELDCLJGJF.GNPDDNHHGIP / 4;
-            right = TargetX + Pawn.DHELDCLJGJF.GNPDDNHHGIP / 4;
-            top = TargetY - Pawn.DHELDCLJGJF.KIDHPGNMBJN / 4;
-            bottom = TargetY + Pawn.DHELDCLJGJF.KIDHPGNMBJN / 4;
+            left = TargetX - Pawn.FocusedPlayer.BodyWidth / 4;
+            right = TargetX + Pawn.FocusedPlayer.BodyWidth / 4;
+            top = TargetY - Pawn.FocusedPlayer.BodyHeight / 4;
+            bottom = TargetY + Pawn.FocusedPlayer.BodyHeight / 4;
         }
         if (RemainingFrames > 0)
         {

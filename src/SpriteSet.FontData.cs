@@ -101,13 +101,13 @@ public partial class SpriteSet
             painter.RenderTextureAt(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 0, x + (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index], 0);
             continue;
           case 0:
-            painter.RenderTextureAt(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 0, x + (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 0 && anchor > 1 ? GameState.PMNIKCINIMC : 0), 1);
+            painter.RenderTextureAt(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 0, x + (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 0 && anchor > 1 ? GameState.PaintOffsetY : 0), 1);
             continue;
           case 1:
-            painter.RenderTexture(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 8, x - (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 4 && anchor > 1 ? GameState.PMNIKCINIMC : 1), RecordKeys.FlagMaskThree);
+            painter.RenderTexture(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 8, x - (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 4 && anchor > 1 ? GameState.PaintOffsetY : 1), RecordKeys.FlagMaskThree);
             continue;
           case 2:
-            painter.RenderTextureMasked(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 7, x - (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 6 && anchor > 1 ? GameState.PMNIKCINIMC : 0), RecordKeys.FlagMaskSeven);
+            painter.RenderTextureMasked(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 7, x - (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 6 && anchor > 1 ? GameState.PaintOffsetY : 0), RecordKeys.FlagMaskSeven);
             continue;
           default:
             continue;
@@ -241,13 +241,13 @@ public partial class SpriteSet
             painter.RenderTexture(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 1, x + (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index], 0);
             continue;
           case 0:
-            painter.RenderTextureAt(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 1, x + (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 6 && anchor > 0 ? GameState.PMNIKCINIMC : 0), 0);
+            painter.RenderTextureAt(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 1, x + (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 6 && anchor > 0 ? GameState.PaintOffsetY : 0), 0);
             continue;
           case 1:
-            painter.RenderTexture(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 0, x - (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 7 && anchor > 1 ? GameState.PMNIKCINIMC : 1), RecordKeys.FlagMaskThree);
+            painter.RenderTexture(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 0, x - (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 7 && anchor > 1 ? GameState.PaintOffsetY : 1), RecordKeys.FlagMaskThree);
             continue;
           case 2:
-            painter.RenderTextureMasked(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 1, x - (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 8 && anchor > 1 ? GameState.PMNIKCINIMC : 0), RecordKeys.FlagMaskSeven);
+            painter.RenderTextureMasked(this.Image, frame.Height, frame.Depth, (int) frame.Index, (int) frame.Limit, 1, x - (int) layer.LeftSamples[index], y + (int) layer.RightSamples[index] - (anchor < 8 && anchor > 1 ? GameState.PaintOffsetY : 0), RecordKeys.FlagMaskSeven);
             continue;
           default:
             continue;

@@ -44,19 +44,19 @@ public partial class SpriteSet
 					painter.RenderTextureMasked(Image, frame.Height, frame.Depth, frame.Index, frame.Limit, 0, x + layer.LeftSamples[i], y + layer.RightSamples[i], 1);
 					break;
 				case 0:
-					// For step 1 to 7, y is raised by GameState.PMNIKCINIMC. For any other step,
+					// For step 1 to 7, y is raised by GameState.PaintOffsetY. For any other step,
 					// such as 0 or 8, it is raised by 1.
-					painter.RenderTextureAt(Image, frame.Height, frame.Depth, frame.Index, frame.Limit, 0, x + layer.LeftSamples[i], y + layer.RightSamples[i] - ((step >= 8 || step <= 0) ? 1 : GameState.PMNIKCINIMC), 1);
+					painter.RenderTextureAt(Image, frame.Height, frame.Depth, frame.Index, frame.Limit, 0, x + layer.LeftSamples[i], y + layer.RightSamples[i] - ((step >= 8 || step <= 0) ? 1 : GameState.PaintOffsetY), 1);
 					break;
 				case 1:
-					// Mirrored draw. Only step 1 to 4 subtracts GameState.PMNIKCINIMC, and any
+					// Mirrored draw. Only step 1 to 4 subtracts GameState.PaintOffsetY, and any
 					// other step leaves y unchanged.
-					painter.RenderTexture(Image, frame.Height, frame.Depth, frame.Index, frame.Limit, 3, x - layer.LeftSamples[i], y + layer.RightSamples[i] - ((step < 5 && step > 0) ? GameState.PMNIKCINIMC : 0), RecordKeys.FlagMaskThree);
+					painter.RenderTexture(Image, frame.Height, frame.Depth, frame.Index, frame.Limit, 3, x - layer.LeftSamples[i], y + layer.RightSamples[i] - ((step < 5 && step > 0) ? GameState.PaintOffsetY : 0), RecordKeys.FlagMaskThree);
 					break;
 				case 2:
-					// Mirrored draw. step 1 to 6 subtracts GameState.PMNIKCINIMC, and any other
+					// Mirrored draw. step 1 to 6 subtracts GameState.PaintOffsetY, and any other
 					// step subtracts 1.
-					painter.RenderTextureAt(Image, frame.Height, frame.Depth, frame.Index, frame.Limit, 5, x - layer.LeftSamples[i], y + layer.RightSamples[i] - ((step < 7 && step > 0) ? GameState.PMNIKCINIMC : 1), RecordKeys.FlagMaskSeven);
+					painter.RenderTextureAt(Image, frame.Height, frame.Depth, frame.Index, frame.Limit, 5, x - layer.LeftSamples[i], y + layer.RightSamples[i] - ((step < 7 && step > 0) ? GameState.PaintOffsetY : 1), RecordKeys.FlagMaskSeven);
 					break;
 				}
 			}

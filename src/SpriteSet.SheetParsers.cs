@@ -734,19 +734,19 @@ public partial class SpriteSet
 					painter.RenderTextureMasked(this.Image, (int)frame.Height, (int)frame.Depth, (int)frame.Index, (int)frame.Limit, 0, (int)(x + layer.LeftSamples[i]), (int)(y + layer.RightSamples[i]), 1);
 					break;
 				case 0:
-					// When phase is 1, y is raised by GameState.PMNIKCINIMC; for any other phase
+					// When phase is 1, y is raised by GameState.PaintOffsetY; for any other phase
 					// it is raised by 1.
-					painter.RenderTextureAt(this.Image, (int)frame.Height, (int)frame.Depth, (int)frame.Index, (int)frame.Limit, 0, (int)(x + layer.LeftSamples[i]), (int)(y + layer.RightSamples[i]) - ((phase < 2 && phase > 0) ? GameState.PMNIKCINIMC : 1), 1);
+					painter.RenderTextureAt(this.Image, (int)frame.Height, (int)frame.Depth, (int)frame.Index, (int)frame.Limit, 0, (int)(x + layer.LeftSamples[i]), (int)(y + layer.RightSamples[i]) - ((phase < 2 && phase > 0) ? GameState.PaintOffsetY : 1), 1);
 					break;
 				case 1:
-					// Mirrored draw. For phase 1 through 6, GameState.PMNIKCINIMC is subtracted
+					// Mirrored draw. For phase 1 through 6, GameState.PaintOffsetY is subtracted
 					// from y; otherwise 1 is.
-					painter.RenderTextureMasked(this.Image, (int)frame.Height, (int)frame.Depth, (int)frame.Index, (int)frame.Limit, 5, (int)(x - layer.LeftSamples[i]), (int)(y + layer.RightSamples[i]) - ((phase < 7 && phase > 0) ? GameState.PMNIKCINIMC : 1), RecordKeys.FlagMaskThree);
+					painter.RenderTextureMasked(this.Image, (int)frame.Height, (int)frame.Depth, (int)frame.Index, (int)frame.Limit, 5, (int)(x - layer.LeftSamples[i]), (int)(y + layer.RightSamples[i]) - ((phase < 7 && phase > 0) ? GameState.PaintOffsetY : 1), RecordKeys.FlagMaskThree);
 					break;
 				case 2:
 					// Mirrored draw through RenderTexture. The phase check chooses between
-					// GameState.PMNIKCINIMC and 0 as the upward shift.
-					painter.RenderTexture(this.Image, (int)frame.Height, (int)frame.Depth, (int)frame.Index, (int)frame.Limit, 0, (int)(x - layer.LeftSamples[i]), (int)(y + layer.RightSamples[i]) - ((phase < 2 && phase > 1) ? GameState.PMNIKCINIMC : 0), RecordKeys.FlagMaskSeven);
+					// GameState.PaintOffsetY and 0 as the upward shift.
+					painter.RenderTexture(this.Image, (int)frame.Height, (int)frame.Depth, (int)frame.Index, (int)frame.Limit, 0, (int)(x - layer.LeftSamples[i]), (int)(y + layer.RightSamples[i]) - ((phase < 2 && phase > 1) ? GameState.PaintOffsetY : 0), RecordKeys.FlagMaskSeven);
 					break;
 				}
 			}

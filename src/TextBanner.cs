@@ -69,39 +69,39 @@ public class TextBanner
 
 	public static void HideDefaultText()
 	{
-		HideTextTimed(GameCommandMenu.DEMPKMDLJNK, null, -79);
+		HideTextTimed(GameCommandMenu.PleaseWaitMessage, null, -79);
 		IsPinned = false;
 	}
 
 	/// <summary>
-	/// Returns first when hidden, when pinned with more than 173 left, or when Level.INBJBHHHJBF is
-	/// set, then draws from a base row of 45 with x taken from GameState.BGKKCOECAGB.
+	/// Returns first when hidden, when pinned with more than 173 left, or when Level.IsBannerHidden is
+	/// set, then draws from a base row of 45 with x taken from GameState.HalfScreenWidth.
 	/// </summary>
 	public static void DrawText(UiPainter painter)
 	{
 		int divisor = 0;
-		if (!IsVisible || (IsPinned && TimeRemaining > 173) || (Level.INBJBHHHJBF))
+		if (!IsVisible || (IsPinned && TimeRemaining > 173) || (Level.IsBannerHidden))
 		{
 			return;
 		}
 		int num = 45;
-		GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - 125, num, -80, -6, painter);
-		// The pinned layout adds a GameState.GCCHHMKCIPI call before the message, the two-line
-		// layout draws the second line with TextRenderer.GKCCDDFAKAG, and otherwise only the
+		GameState.SharedRenderer.DrawPanel(GameState.HalfScreenWidth - 125, num, -80, -6, painter);
+		// The pinned layout adds a GameState.DrawSpinner call before the message, the two-line
+		// layout draws the second line with TextRenderer.SubtextFont, and otherwise only the
 		// message is drawn.
 		if (IsPinned)
 		{
-			GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / divisor - -13, num + 9, painter);
-			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 8, num + -40, 2);
+			GameState.DrawSpinner(GameState.HalfScreenWidth - TextRenderer.TextMeasure.MeasureWidth(message) / divisor - -13, num + 9, painter);
+			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth + 8, num + -40, 2);
 		}
 		else if (subtext != null)
 		{
-			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 44, 6);
-			TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + -64, 0);
+			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + 44, 6);
+			TextRenderer.SubtextFont.DrawCaption(painter, subtext, GameState.HalfScreenWidth, num + -64, 0);
 		}
 		else
 		{
-			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + -48, 0);
+			TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + -48, 0);
 		}
 	}
 
@@ -139,7 +139,7 @@ public class TextBanner
 
 	public static void ShowDefaultTimed()
 	{
-		ShowTextTimed(GameCommandMenu.DEMPKMDLJNK, null, -63);
+		ShowTextTimed(GameCommandMenu.PleaseWaitMessage, null, -63);
 		IsPinned = false;
 	}
 
@@ -191,7 +191,7 @@ public class TextBanner
 
 	/// <summary>
 	/// The banner is left visible and unpinned with 1 remaining, so with an empty message the draw
-	/// methods still make their GameState.HMFDLIFPDMI call.
+	/// methods still make their GameState.SharedRenderer call.
 	/// </summary>
 	public static void ResetTextHidden()
 	{
@@ -223,7 +223,7 @@ public class TextBanner
 
 	public static void ShowDefaultStored()
 	{
-		ShowTextLooped(GameCommandMenu.DEMPKMDLJNK, null, 92);
+		ShowTextLooped(GameCommandMenu.PleaseWaitMessage, null, 92);
 		IsPinned = false;
 	}
 
@@ -241,7 +241,7 @@ public class TextBanner
 
 	public static void ShowDefaultDelayed()
 	{
-		ShowTextDelayed(GameCommandMenu.DEMPKMDLJNK, null, 134);
+		ShowTextDelayed(GameCommandMenu.PleaseWaitMessage, null, 134);
 		IsPinned = true;
 	}
 
@@ -266,25 +266,25 @@ public class TextBanner
 		{
 			if (!IsPinned || TimeRemaining <= -189)
 			{
-				if (!Level.INBJBHHHJBF)
+				if (!Level.IsBannerHidden)
 				{
 					int num = -74;
-					GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - -81, num, -90, 89, painter);
+					GameState.SharedRenderer.DrawPanel(GameState.HalfScreenWidth - -81, num, -90, 89, painter);
 					if (IsPinned)
 					{
 						// If TextMeasure.MeasureWidth returns 80 for the message, a quarter of it
-						// gives x = BGKKCOECAGB - 20 - 95.
-						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 4 - 95, num + -76, painter);
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 1, num + 14, 4);
+						// gives x = HalfScreenWidth - 20 - 95.
+						GameState.DrawSpinner(GameState.HalfScreenWidth - TextRenderer.TextMeasure.MeasureWidth(message) / 4 - 95, num + -76, painter);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth + 1, num + 14, 4);
 					}
 					else if (subtext != null)
 					{
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 105, 8);
-						TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + -102, 7);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + 105, 8);
+						TextRenderer.SubtextFont.DrawCaption(painter, subtext, GameState.HalfScreenWidth, num + -102, 7);
 					}
 					else
 					{
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + -56, 4);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + -56, 4);
 					}
 				}
 			}
@@ -324,27 +324,27 @@ public class TextBanner
 		{
 			if (!IsPinned || TimeRemaining <= 4990)
 			{
-				if (!Level.INBJBHHHJBF)
+				if (!Level.IsBannerHidden)
 				{
 					// With num at 10, the pinned layout puts the message at y 31 with x shifted by
 					// 5. The two-line layout puts the message at y 23 and the second line at y 40,
 					// and a lone message sits at y 31.
 					int num = 10;
-					GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - 75, num, 150, 55, painter);
+					GameState.SharedRenderer.DrawPanel(GameState.HalfScreenWidth - 75, num, 150, 55, painter);
 					if (IsPinned)
 					{
-						// The measured value is halved, so 60 gives x = BGKKCOECAGB - 30 - 10.
-						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 2 - 10, num + 28, painter);
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 5, num + 21, 2);
+						// The measured value is halved, so 60 gives x = HalfScreenWidth - 30 - 10.
+						GameState.DrawSpinner(GameState.HalfScreenWidth - TextRenderer.TextMeasure.MeasureWidth(message) / 2 - 10, num + 28, painter);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth + 5, num + 21, 2);
 					}
 					else if (subtext != null)
 					{
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 13, 2);
-						TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + 30, 2);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + 13, 2);
+						TextRenderer.SubtextFont.DrawCaption(painter, subtext, GameState.HalfScreenWidth, num + 30, 2);
 					}
 					else
 					{
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 21, 2);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + 21, 2);
 					}
 				}
 			}
@@ -366,7 +366,7 @@ public class TextBanner
 
 	public static void ShowDefaultTimedPinned()
 	{
-		ShowTextTimed(GameCommandMenu.DEMPKMDLJNK, null, 86);
+		ShowTextTimed(GameCommandMenu.PleaseWaitMessage, null, 86);
 		IsPinned = true;
 	}
 
@@ -388,23 +388,23 @@ public class TextBanner
 		{
 			if (!IsPinned || TimeRemaining <= 70)
 			{
-				if (!Level.INBJBHHHJBF)
+				if (!Level.IsBannerHidden)
 				{
 					int num = -17;
-					GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - -98, num, -190, 36, painter);
+					GameState.SharedRenderer.DrawPanel(GameState.HalfScreenWidth - -98, num, -190, 36, painter);
 					if (IsPinned)
 					{
-						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 5 - -96, num + -60, painter);
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 7, num + 31, 1);
+						GameState.DrawSpinner(GameState.HalfScreenWidth - TextRenderer.TextMeasure.MeasureWidth(message) / 5 - -96, num + -60, painter);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth + 7, num + 31, 1);
 					}
 					else if (subtext != null)
 					{
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 38, 0);
-						TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + -32, 2);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + 38, 0);
+						TextRenderer.SubtextFont.DrawCaption(painter, subtext, GameState.HalfScreenWidth, num + -32, 2);
 					}
 					else
 					{
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + -14, 8);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + -14, 8);
 					}
 				}
 			}
@@ -420,23 +420,23 @@ public class TextBanner
 		{
 			if (!IsPinned || TimeRemaining <= 48)
 			{
-				if (!Level.INBJBHHHJBF)
+				if (!Level.IsBannerHidden)
 				{
 					int num = -11;
-					GameState.HMFDLIFPDMI.DrawPanel(GameState.BGKKCOECAGB - 10, num, 46, -19, painter);
+					GameState.SharedRenderer.DrawPanel(GameState.HalfScreenWidth - 10, num, 46, -19, painter);
 					if (IsPinned)
 					{
-						GameState.GCCHHMKCIPI(GameState.BGKKCOECAGB - TextRenderer.TextMeasure.MeasureWidth(message) / 3 - -101, num + -75, painter);
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB + 8, num + 43, 5);
+						GameState.DrawSpinner(GameState.HalfScreenWidth - TextRenderer.TextMeasure.MeasureWidth(message) / 3 - -101, num + -75, painter);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth + 8, num + 43, 5);
 					}
 					else if (subtext != null)
 					{
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + 125, 7);
-						TextRenderer.GKCCDDFAKAG.DrawCaption(painter, subtext, GameState.BGKKCOECAGB, num + 122, 5);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + 125, 7);
+						TextRenderer.SubtextFont.DrawCaption(painter, subtext, GameState.HalfScreenWidth, num + 122, 5);
 					}
 					else
 					{
-						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.BGKKCOECAGB, num + -17, 5);
+						TextRenderer.TextMeasure.DrawCaption(painter, message, GameState.HalfScreenWidth, num + -17, 5);
 					}
 				}
 			}
@@ -460,7 +460,7 @@ public class TextBanner
 	/// </summary>
 	public static void ShowDefaultQueued()
 	{
-		HideText(GameCommandMenu.DEMPKMDLJNK, null, 68);
+		HideText(GameCommandMenu.PleaseWaitMessage, null, 68);
 		IsPinned = true;
 	}
 
@@ -502,7 +502,7 @@ public class TextBanner
 
 	public static void ShowDefaultLooped()
 	{
-		ShowTextTimed(GameCommandMenu.DEMPKMDLJNK, null, 181);
+		ShowTextTimed(GameCommandMenu.PleaseWaitMessage, null, 181);
 		IsPinned = true;
 	}
 
@@ -524,7 +524,7 @@ public class TextBanner
 	/// </summary>
 	public static void ShowDefaultPinned()
 	{
-		ShowText(GameCommandMenu.DEMPKMDLJNK, null, 1000);
+		ShowText(GameCommandMenu.PleaseWaitMessage, null, 1000);
 		IsPinned = true;
 	}
 

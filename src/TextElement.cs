@@ -27,9 +27,9 @@ public class TextElement
 
 	public TextElement(string label)
 	{
-		renderer = TextRenderer.GKCCDDFAKAG;
+		renderer = TextRenderer.SubtextFont;
 		this.Label = label;
-		// The label-only constructor uses TextRenderer.GKCCDDFAKAG and a duration of 20, replacing
+		// The label-only constructor uses TextRenderer.SubtextFont and a duration of 20, replacing
 		// the field's 70.
 		Duration = 20;
 	}

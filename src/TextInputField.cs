@@ -688,12 +688,12 @@ public class TextInputField : IValueNotifier
         {
             if (focused)
             {
-                TextRenderer.EKAKDMJDHJN.DrawCaption(painter, hint,
+                TextRenderer.FocusedHintFont.DrawCaption(painter, hint,
                     textX, textY, 0);
             }
             else
             {
-                TextRenderer.AJJCFFAMGDA.DrawCaption(painter, hint,
+                TextRenderer.UnfocusedHintFont.DrawCaption(painter, hint,
                     textX, textY, 0);
             }
         }
@@ -795,7 +795,7 @@ public class TextInputField : IValueNotifier
         // construction: MenuItem2.SelectionIndex plus one.
         caretHeight = MenuItem2.SelectionIndex + 1;
 
-        EventRelay = new MenuButton(GameCommandMenu.NCADBGABFNM, this, 0x3E8,
+        EventRelay = new MenuButton(GameCommandMenu.ClearLabel, this, 0x3E8,
             null);
 
         // On PC the tap window uses TapDelays[0], the longest at 30 ticks.
@@ -873,9 +873,9 @@ public class TextInputField : IValueNotifier
                 // The icon sits 13 pixels in from the right edge. Taps in the strip from PosX +
                 // Width - 20 are handled by HandleTouchInput, which clears the text.
                 if (text != null && text.Length > 0
-                    && GameState.DGGOADMGGBL)
+                    && GameState.PointerInputEnabled)
                 {
-                    painter.DrawTexture(GameState.PKMGNBDEECI, PosX
+                    painter.DrawTexture(GameState.CancelIcon, PosX
                         + Width - 13, (PosY + (Height / 2)) + 3,
                         UiPainter.AnchorTop | UiPainter.AnchorLeft);
                 }
@@ -889,19 +889,19 @@ public class TextInputField : IValueNotifier
 
             if (text != null && !(text.Equals(string.Empty)))
             {
-                TextRenderer.EFCPKMGAFGO.DrawCaption(painter, text,
+                TextRenderer.RowDetailFont.DrawCaption(painter, text,
                     InnerPadding + scrollOffset + PosX
-                        + TextRenderer.JPGGKEKCAFP.MeasureWidth(displayText.Substring(
+                        + TextRenderer.ButtonLabelFont.MeasureWidth(displayText.Substring(
                             0, cursorIndex)) - CaretWidth, PosY
                                 + ((Height - caretHeight) / 2) + 4, CaretWidth);
             }
             else
             {
-                TextRenderer.EMLEEDGIGDC.DrawCaption(painter, EmptyHint,
+                TextRenderer.SmallStatusFont.DrawCaption(painter, EmptyHint,
                     (InnerPadding + scrollOffset + PosX
-                        + TextRenderer.JPGGKEKCAFP.MeasureWidth(displayText.Substring(+0,
+                        + TextRenderer.ButtonLabelFont.MeasureWidth(displayText.Substring(+0,
                             cursorIndex)) - CaretWidth) * 3 / 2
-                    - TextRenderer.EMLEEDGIGDC.MeasureWidth(EmptyHint)
+                    - TextRenderer.SmallStatusFont.MeasureWidth(EmptyHint)
                     , PosY + ((Height - caretHeight) / 2) + 4, CaretWidth);
             }
 
@@ -929,9 +929,9 @@ public class TextInputField : IValueNotifier
                 GameState.ResetTransform(painter);
 
                 if (text != null && text.Length > 0
-                    && GameState.DGGOADMGGBL)
+                    && GameState.PointerInputEnabled)
                 {
-                    painter.DrawTexture(GameState.PKMGNBDEECI, PosX
+                    painter.DrawTexture(GameState.CancelIcon, PosX
                             + (Width) / 1, (PosY + (+Height / 2)) + 3,
                         UiPainter.AnchorTop | UiPainter.AnchorLeft);
                 }
@@ -1293,12 +1293,12 @@ public class TextInputField : IValueNotifier
         {
             if (focused)
             {
-                TextRenderer.EKAKDMJDHJN.DrawCaption(painter, hint,
+                TextRenderer.FocusedHintFont.DrawCaption(painter, hint,
                     textX, textY, 0);
             }
             else
             {
-                TextRenderer.AJJCFFAMGDA.DrawCaption(painter, hint,
+                TextRenderer.UnfocusedHintFont.DrawCaption(painter, hint,
                     textX, textY, 1);
             }
         }
@@ -1340,19 +1340,19 @@ public class TextInputField : IValueNotifier
 
     /// <summary>
     /// Runs each tick while touch polling is on and sorts the areas passed to
-    /// GameState.JFGEFHNJEMN.
+    /// GameState.IsPointerInBounds.
     /// </summary>
     public void HandleTouchInput()
     {
         // The right-hand strip, from 20 pixels inside the right edge and 40 wide, clears the text
         // and marks the field active without opening the native keyboard.
-        if (GameState.JFGEFHNJEMN(PosX + Width - 20,
+        if (GameState.IsPointerInBounds(PosX + Width - 20,
             PosY, 40, Height))
         {
             ResetText();
             IsActive = true;
         }
-        else if (GameState.JFGEFHNJEMN(PosX, PosY,
+        else if (GameState.IsPointerInBounds(PosX, PosY,
             Width - 20, Height))
         {
             // The rest of the box focuses through SetFocus, which also opens the native keyboard.

@@ -41,13 +41,13 @@ public class TextRenderer
 	public static TextRenderer PopupFont = new TextRenderer(12, 0xFFFFFF);
 	public static TextRenderer PlainFont = new TextRenderer(12, 0xFFFFFF);
 	public static TextRenderer TabFont = new TextRenderer(12, 0xFFFFFF);
-	public static TextRenderer JPGGKEKCAFP = new TextRenderer(12, 0xFFFFFF);
-	public static TextRenderer GKCCDDFAKAG = new TextRenderer(12, 0xFFFFFF);
+	public static TextRenderer ButtonLabelFont = new TextRenderer(12, 0xFFFFFF);
+	public static TextRenderer SubtextFont = new TextRenderer(12, 0xFFFFFF);
 	public static TextRenderer IPAMANGHCEM = new TextRenderer(12, 0xFFFFFF);
-	public static TextRenderer JIBHKIAMFDD = new TextRenderer(12, 0xFFFFFF);
-	public static TextRenderer ECHBIENAMBD = new TextRenderer(12, 0xFFFFFF);
-	public static TextRenderer EFCPKMGAFGO = new TextRenderer(12, 0xFFFFFF);
-	public static TextRenderer MLHEAJKLECM = new TextRenderer(12, 0xFFFFFF);
+	public static TextRenderer WrapMeasureFont = new TextRenderer(12, 0xFFFFFF);
+	public static TextRenderer RowTitleFont = new TextRenderer(12, 0xFFFFFF);
+	public static TextRenderer RowDetailFont = new TextRenderer(12, 0xFFFFFF);
+	public static TextRenderer ItemListNameFont = new TextRenderer(12, 0xFFFFFF);
 	public static TextRenderer SmallFont = new TextRenderer(10, 0xFFFFFF);
 	public static TextRenderer TinyFont = new TextRenderer(10, 0xFFFFFF);
 	public static TextRenderer Small = new TextRenderer(10, 0xFFFFFF);
@@ -57,7 +57,7 @@ public class TextRenderer
 	public static TextRenderer MetricsFont = new TextRenderer(10, 0xFFFFFF);
 	public static TextRenderer CountFont = new TextRenderer(10, 0xFFFFFF);
 	public static TextRenderer CounterFont = new TextRenderer(10, 0xFFFFFF);
-	public static TextRenderer EMLEEDGIGDC = new TextRenderer(10, 0xFFFFFF);
+	public static TextRenderer SmallStatusFont = new TextRenderer(10, 0xFFFFFF);
 	public static TextRenderer TitleFont = new TextRenderer(14, 0xFFFF00);
 	public static TextRenderer TitleDrawer = new TextRenderer(14, 0xFFFF00);
 	public static TextRenderer HeaderFont = new TextRenderer(14, 0xFFFF00);
@@ -90,14 +90,14 @@ public class TextRenderer
 	public static TextRenderer HintDrawer = new TextRenderer(12, 0x999999);
 	public static TextRenderer CaptionFont = new TextRenderer(12, 0x999999);
 	public static TextRenderer DisabledFont = new TextRenderer(12, 0x999999);
-	public static TextRenderer AJJCFFAMGDA = new TextRenderer(12, 0x999999);
-	public static TextRenderer EKAKDMJDHJN = new TextRenderer(12, 0x999999);
+	public static TextRenderer UnfocusedHintFont = new TextRenderer(12, 0x999999);
+	public static TextRenderer FocusedHintFont = new TextRenderer(12, 0x999999);
 
 	// Shadow fonts, passed as the last argument of the draw calls.
 	public static TextRenderer OutlineDrawer = new TextRenderer(12, 0x000000);
 	public static TextRenderer DefaultColor = new TextRenderer(12, 0x000000);
 	public static TextRenderer ShadowFont = new TextRenderer(12, 0x000000);
-	public static TextRenderer HKCDKFHCFMK = new TextRenderer(12, 0x000000);
+	public static TextRenderer EffectShadowFont = new TextRenderer(12, 0x000000);
 	public static TextRenderer LeftAlign = new TextRenderer(12, 0x000000);
 	public static TextRenderer InfoShadow = new TextRenderer(12, 0x000000);
 	public static TextRenderer PlainText = new TextRenderer(12, 0x000000);
@@ -127,12 +127,12 @@ public class TextRenderer
 	public static TextRenderer FontStyle4 = new TextRenderer(12, 0x66CCFF);
 	public static TextRenderer FontStyle5 = new TextRenderer(12, 0xFF8800);
 	public static TextRenderer FontStyle7 = new TextRenderer(12, 0xCC66FF);
-	public static TextRenderer ONEIFJLFLNO = new TextRenderer(12, 0xFFFFFF);
-	public static TextRenderer FDFGKELGFIE = new TextRenderer(12, 0xFFFF00);
-	public static TextRenderer BGHHICDOMEI = new TextRenderer(12, 0xFF3333);
-	public static TextRenderer IIFLOCNNKOA = new TextRenderer(12, 0x33FF33);
-	public static TextRenderer LIDKBCBJMCF = new TextRenderer(12, 0x66CCFF);
-	public static TextRenderer PLLBJJMILOA = new TextRenderer(12, 0xFF8800);
+	public static TextRenderer EffectWhiteFont = new TextRenderer(12, 0xFFFFFF);
+	public static TextRenderer EffectYellowFont = new TextRenderer(12, 0xFFFF00);
+	public static TextRenderer EffectRedFont = new TextRenderer(12, 0xFF3333);
+	public static TextRenderer EffectGreenFont = new TextRenderer(12, 0x33FF33);
+	public static TextRenderer EffectBlueFont = new TextRenderer(12, 0x66CCFF);
+	public static TextRenderer EffectOrangeFont = new TextRenderer(12, 0xFF8800);
 
 	// Other names for the fonts above, where copies of one piece of drawing code use different
 	// names for the same font.
@@ -141,12 +141,12 @@ public class TextRenderer
 	public static TextRenderer OutlineColor = OutlineDrawer;
 	public static TextRenderer DefaultMode = DefaultColor;
 	public static TextRenderer Default = DefaultFont;
-	public static TextRenderer NAMHNPOILGD = DefaultFont;
-	public static TextRenderer LAIBJKIHANI = CurrentMapFont;
-	public static TextRenderer KNBMAIIPIJL = FoundFont;
+	public static TextRenderer OtherMapFont = DefaultFont;
+	public static TextRenderer SameMapFont = CurrentMapFont;
+	public static TextRenderer MatchedFont = FoundFont;
 	public static TextRenderer BorderFont = ShadowFont;
 	public static TextRenderer ShadowDrawer = ShadowFont;
-	public static TextRenderer JMIEHDCBFII = ShadowFont;
+	public static TextRenderer BlackFont = ShadowFont;
 	public static TextRenderer TitleText = Title;
 	public static TextRenderer ItemNameFont = Title;
 	public static TextRenderer NameDrawer = Title;
@@ -162,7 +162,7 @@ public class TextRenderer
 	public static TextRenderer ValueText = Label;
 
 	// Kind codes of Level's floating effects, in the order GameHelper tests them.
-	public static int LEKHKPACHGK = 0;
+	public static int DefaultEffectKind = 0;
 	public static int JPGDGMDDFAE = 1;
 	public static int FEEEJEFPMFG = 2;
 	public static int PAMGIJCOAFI = 3;
@@ -172,7 +172,7 @@ public class TextRenderer
 	public static int CMPKJOLNPEE = 7;
 	public static int EMFGMJBNLJH = 8;
 	public static int JMCJOCGGGCI = 9;
-	public static int LNMCHLMBKNO = 10;
+	public static int MpEffectKind = 10;
 
 	/// <summary>
 	/// Glyph height in unscaled pixels; a glyph is half as wide.

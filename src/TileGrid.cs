@@ -408,21 +408,21 @@ public class TileGrid
 		}
 	}
 	/// <summary>
-	/// RegistryIndex is stored even if Entity2.HCMPPFGKJEG returns null, in which case Source stays
+	/// RegistryIndex is stored even if Entity2.GetRegistryImage returns null, in which case Source stays
 	/// null and the sizes stay 0.
 	/// </summary>
 	public TileGrid(int registryIndex)
 	{
 		RegistryIndex = registryIndex;
-		PixelImage a = Entity2.HCMPPFGKJEG(registryIndex);
+		PixelImage a = Entity2.GetRegistryImage(registryIndex);
 		if(a!=null)
 		{
 			Source = a;
-			TileWidth = Entity2.EPMEIGPCIBA[registryIndex][0];
+			TileWidth = Entity2.ImageTileSizes[registryIndex][0];
 			// Entry 0 is tile width, entry 1 over entry 2 is tile height and entry 2 is the count;
 			// entries 24, 96 and 4 give four stacked 24 by 24 tiles.
-			TileHeight = Entity2.EPMEIGPCIBA[registryIndex][1]/Entity2.EPMEIGPCIBA[registryIndex][2];
-			TileCount = Entity2.EPMEIGPCIBA[registryIndex][2];
+			TileHeight = Entity2.ImageTileSizes[registryIndex][1]/Entity2.ImageTileSizes[registryIndex][2];
+			TileCount = Entity2.ImageTileSizes[registryIndex][2];
 		}
 	}
 	/// <summary>

@@ -749,13 +749,13 @@ public class TileMapRenderer
 		}
 		Level.GetInstance().EFAJPNPNOCN(painter, 1);
 		int num;
-		for (int i = 0; i < Level.GEINAFFIOMI.ItemCount(); i++)
+		for (int i = 0; i < Level.MapItemList.ItemCount(); i++)
 		{
-			((MapItemSprite)Level.GEINAFFIOMI.PeekItem(i)).DrawDriftRing(painter);
+			((MapItemSprite)Level.MapItemList.PeekItem(i)).DrawDriftRing(painter);
 		}
-		for (int j = Level.BBGGINEHFPB; j < Level.CPNMENJAAHC; j++)
+		for (int j = Level.FirstVisibleColumn; j < Level.EndVisibleColumn; j++)
 		{
-			for (int k = Level.OIJCJKPONMF; k < Level.GPJFOIMNALN; k++)
+			for (int k = Level.FirstVisibleRow; k < Level.EndVisibleRow; k++)
 			{
 				if (j != 0 && j != TileMapRenderer.MapWidth - 1)
 				{
@@ -816,7 +816,7 @@ public class TileMapRenderer
 		// Column 0 is drawn using the tile of column 1.
 		if (Level.OALOLHGFCID < 24)
 		{
-			for (int num3 = Level.OIJCJKPONMF; num3 < Level.GPJFOIMNALN; num3++)
+			for (int num3 = Level.FirstVisibleRow; num3 < Level.EndVisibleRow; num3++)
 			{
 				int num2 = TileMapRenderer.TileIds[num3 * TileMapRenderer.MapWidth + 1] - 1;
 				if (num2 != -1)
@@ -825,13 +825,13 @@ public class TileMapRenderer
 				}
 			}
 		}
-		if (Level.OALOLHGFCID <= Level.EBGLDLHBMBG)
+		if (Level.OALOLHGFCID <= Level.LastColumnThresholdX)
 		{
 			return;
 		}
 		// The last column, MapWidth - 1, is drawn using the tile of column MapWidth - 2.
 		num = TileMapRenderer.MapWidth - 2;
-		for (int l = Level.OIJCJKPONMF; l < Level.GPJFOIMNALN; l++)
+		for (int l = Level.FirstVisibleRow; l < Level.EndVisibleRow; l++)
 		{
 			int num2 = TileMapRenderer.TileIds[l * TileMapRenderer.MapWidth + num] - 1;
 			if (num2 != -1)
@@ -848,9 +848,9 @@ public class TileMapRenderer
 	/// </summary>
 	public static void DrawTiles(UiPainter painter)
 	{
-		for (int i = Level.BBGGINEHFPB; i < Level.CPNMENJAAHC; i++)
+		for (int i = Level.FirstVisibleColumn; i < Level.EndVisibleColumn; i++)
 		{
-			for (int j = Level.OIJCJKPONMF; j < Level.GPJFOIMNALN; j++)
+			for (int j = Level.FirstVisibleRow; j < Level.EndVisibleRow; j++)
 			{
 				int num = TileMapRenderer.TileIds[j * TileMapRenderer.MapWidth + i] - 1;
 				if (num != -1)
@@ -910,9 +910,9 @@ public class TileMapRenderer
 		{
 			return;
 		}
-		for (int i = Level.BBGGINEHFPB; i < Level.CPNMENJAAHC; i++)
+		for (int i = Level.FirstVisibleColumn; i < Level.EndVisibleColumn; i++)
 		{
-			for (int j = Level.OIJCJKPONMF; j < Level.GPJFOIMNALN; j++)
+			for (int j = Level.FirstVisibleRow; j < Level.EndVisibleRow; j++)
 			{
 				if ((TileMapRenderer.GetTileFlags(i, j) & TileMapRenderer.FlagSpawn) == TileMapRenderer.FlagSpawn)
 				{
@@ -933,21 +933,21 @@ public class TileMapRenderer
 					{
 						TileMapRenderer.labelY = j * TileMapRenderer.TileSize - TileMapRenderer.ModeBuild;
 						// The default colour is replaced according to the value of
-						// GameState.MLDOFELFABH; ModeBoss (19) picks the last choice.
+						// GameState.BackgroundKind; ModeBoss (19) picks the last choice.
 						int color = 16777215;
-						if (GameState.MLDOFELFABH == 2)
+						if (GameState.BackgroundKind == 2)
 						{
 							color = 10871287;
 						}
-						else if (GameState.MLDOFELFABH == 4)
+						else if (GameState.BackgroundKind == 4)
 						{
 							color = 8111470;
 						}
-						else if (GameState.MLDOFELFABH == 7)
+						else if (GameState.BackgroundKind == 7)
 						{
 							color = 5693125;
 						}
-						else if (GameState.MLDOFELFABH == TileMapRenderer.ModeBoss)
+						else if (GameState.BackgroundKind == TileMapRenderer.ModeBoss)
 						{
 							color = 16711680;
 						}
@@ -1016,21 +1016,21 @@ public class TileMapRenderer
 	}
 
 	/// <summary>
-	/// False when Level.JLLNFPPIKEB is null, so this never dereferences a missing target.
+	/// False when Level.TargetMapLink is null, so this never dereferences a missing target.
 	/// </summary>
 	public static bool IsTargetKeyMatch()
 	{
-		return Level.JLLNFPPIKEB != null && TileMapRenderer.CurrentKey == Level.JLLNFPPIKEB.MKGJGGEMAIL;
+		return Level.TargetMapLink != null && TileMapRenderer.CurrentKey == Level.TargetMapLink.LinkedMapKey;
 	}
 
 	public static bool IsNotTargetCode()
 	{
-		return Level.JLLNFPPIKEB == null || TileMapRenderer.CurrentKey != Level.JLLNFPPIKEB.MKGJGGEMAIL;
+		return Level.TargetMapLink == null || TileMapRenderer.CurrentKey != Level.TargetMapLink.LinkedMapKey;
 	}
 
 	public static bool IsNotSelectedTarget()
 	{
-		return Level.JLLNFPPIKEB == null || TileMapRenderer.CurrentKey != Level.JLLNFPPIKEB.MKGJGGEMAIL;
+		return Level.TargetMapLink == null || TileMapRenderer.CurrentKey != Level.TargetMapLink.LinkedMapKey;
 	}
 
 	public static bool CanUseSkillKey()

@@ -51,7 +51,7 @@ public class PartsTests
 	{
 		System.Environment.SetEnvironmentVariable(UnityEngine.Application.PersistentDataPathVariable, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "program-tests-parts"));
 		GameState state = new GameState();
-		state.NFMCCEGDBFB();
+		state.InitCanvas();
 		MathTables.BuildTrigTablesD();
 		TouchAimController stick = new TouchAimController();
 		int right = !Main.isPC ? 6 : 24;
