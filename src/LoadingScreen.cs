@@ -102,7 +102,7 @@ public class LoadingScreen : MenuItem2
 			{
 				// A stored 0 sets the chat flag to true, and any other stored value sets it to
 				// false.
-				OOEKCCFLBOB.ServerChatHidden = ((SaveStorage.ReadFirstByteFromFile("serverchat") != 0) ? false : true);
+				ServerChatSetting.ServerChatHidden = ((SaveStorage.ReadFirstByteFromFile("serverchat") != 0) ? false : true);
 			}
 			if (SaveStorage.ReadFirstByteFromFile("isPlaySound") != -1)
 			{

@@ -1,7 +1,7 @@
 /*
  * Holds one flag, set by LoadingScreen from the saved "serverchat" byte: true when that byte is 0.
  */
-public class OOEKCCFLBOB
+public class ServerChatSetting
 {
 	public static bool ServerChatHidden;
 }
