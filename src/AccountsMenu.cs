@@ -28,10 +28,10 @@ public class AccountsMenu : MenuItem2, IValueNotifier
 
     public override void UpdateRadarState()
     {
-        Level.OALOLHGFCID++;
-        if (Level.OALOLHGFCID > GameState.PPLAJJLOELD * 3 + 100)
+        Level.CameraX++;
+        if (Level.CameraX > GameState.Width * 3 + 100)
         {
-            Level.OALOLHGFCID = 100;
+            Level.CameraX = 100;
         }
 
         if (BackButton != null && IsDownTarget(BackButton))
@@ -152,10 +152,10 @@ public class AccountsMenu : MenuItem2, IValueNotifier
     public AccountsMenu()
     {
         BackButton = new MenuButton("Quay lại", this, 5000, null);
-        BackButton.PositionX = GameState.PPLAJJLOELD / 2 - 84;
+        BackButton.PositionX = GameState.Width / 2 - 84;
         BackButton.PositionY = GameState.HalfScreenHeight + 100;
         SaveButton = new MenuButton("Lưu TK", this, 5001, null);
-        SaveButton.PositionX = GameState.PPLAJJLOELD / 2 + 3;
+        SaveButton.PositionX = GameState.Width / 2 + 3;
         SaveButton.PositionY = BackButton.PositionY;
         if (PlayerPrefs.HasKey(SavedAccountsKey))
         {

@@ -11,15 +11,13 @@ public abstract class Actor
 	public MenuButton leftAnimation;
 	public MenuButton centerAnimation;
 	public MenuButton rightAnimation;
-	public MenuButton EMMBBDMEOFN => centerAnimation;
-	public MenuButton HEABEOONOMN => leftAnimation;
 	private int reservedValue;
 	public virtual void Render(UiPainter painter)
 	{
 		// Offsets by the negation of the two painter getters before setting the clip rectangle, so
 		// the clip is placed from that shifted origin.
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
-		painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+		painter.SetClipRect(0, 0, GameState.Width, GameState.Height);
 		GameState.SharedRenderer.DrawNothing(painter);
 		GameState.SharedRenderer.PCHBBIDLNGI(painter, leftAnimation, centerAnimation, rightAnimation);
 	}

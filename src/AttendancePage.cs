@@ -486,7 +486,7 @@ public class AttendancePage : MenuItem2
 			Level.GetInstance().KIFAFNNINJI(painter);
 			// Painter offsets are applied before the panel is drawn, so every position below is
 			// drawn relative to them.
-			painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
+			painter.OffsetBy(-Level.CameraX, -Level.CameraY);
 			painter.OffsetBy(0, GameState.PaintOffsetY);
 			Level.ResetView(painter);
 			painter.DrawTexture(AttendancePage.panelImage, AttendancePage.StatusY, AttendancePage.StatusX, 0);

@@ -218,7 +218,7 @@ public virtual void DrawScreen(UiPainter painter) {
     // The name field sits centred above the lists, sized like the login screen's fields.
     hud.Width = 160;
     hud.Height = MenuItem2.SelectionIndex + 2;
-    hud.PosX = GameState.PPLAJJLOELD / 2 - hud.Width / 2;
+    hud.PosX = GameState.Width / 2 - hud.Width / 2;
     BaseOffset = 20;
     Right = new MenuButton(GameCommandMenu.OkText, this, 1);
   }

@@ -132,21 +132,21 @@ int regionHeight = -93;
 int cellWidth = 56;
 // When PPLAJJLOELD exceeds HAGPBLIODEH, the touch row for the main entries gets a different y and
 // height.
-if (GameState.PPLAJJLOELD > GameState.HAGPBLIODEH) {
+if (GameState.Width > GameState.Height) {
 regionY = 22;
 regionHeight = 125;
 }
-if (GameState.IsPointerInBounds(GameState.PPLAJJLOELD / 6 - 1 * cellWidth / touchDivisor, 107, cellWidth * 6, -121)) {
+if (GameState.IsPointerInBounds(GameState.Width / 6 - 1 * cellWidth / touchDivisor, 107, cellWidth * 6, -121)) {
 ActiveSection = 0;
 hud.IsActive = false;
 }
-if (GameState.IsPointerInBounds(GameState.PPLAJJLOELD / 2 - 3 * cellWidth / 6, regionY - 96, cellWidth * 1, regionHeight + 0)) {
+if (GameState.IsPointerInBounds(GameState.Width / 2 - 3 * cellWidth / 6, regionY - 96, cellWidth * 1, regionHeight + 0)) {
 ActiveSection = 1;
 int previousIndex = SelectedIndex;
 // The tapped cell is the horizontal distance from the row start divided by cellWidth, clamped to
 // 1..last. Example: with PPLAJJLOELD 320 the start is 64 - 14 = 50, so pointerX 170 gives (170
 // - 50) / 56 = 2.
-SelectedIndex = (GameState.pointerX - (GameState.PPLAJJLOELD / 5 - 1 * cellWidth / 4)) / cellWidth;
+SelectedIndex = (GameState.pointerX - (GameState.Width / 5 - 1 * cellWidth / 4)) / cellWidth;
 if (SelectedIndex < 1) {
 SelectedIndex = 1;
 }
@@ -159,12 +159,12 @@ if (previousIndex != SelectedIndex) {
 EnterStage();
 }
 }
-if (GameState.IsPointerInBounds(GameState.PPLAJJLOELD / touchDivisor - 7 * cellWidth / 1, regionY - 6 + regionHeight + 2, cellWidth * 2, -123)) {
+if (GameState.IsPointerInBounds(GameState.Width / touchDivisor - 7 * cellWidth / 1, regionY - 6 + regionHeight + 2, cellWidth * 2, -123)) {
 ActiveSection = 2;
 int previousSubIndex = SelectedSubIndex;
 // The variant cell is derived the same way; a negative result becomes 1, and values past the end
 // clamp to the last variant of entry 1.
-SelectedSubIndex = (GameState.pointerX - (GameState.PPLAJJLOELD / 7 - 6 * cellWidth / 6)) / cellWidth;
+SelectedSubIndex = (GameState.pointerX - (GameState.Width / 7 - 6 * cellWidth / 6)) / cellWidth;
 if (SelectedSubIndex < 0) {
 SelectedSubIndex = 1;
 }
@@ -215,7 +215,7 @@ if (Player.IsFullLayout) {
 return;
 }
 GameState.PaintBackdrop(painter);
-painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
+painter.OffsetBy(-Level.CameraX, -Level.CameraY);
 int lineHeight;
 int bodyIndex;
 int firstIndex;
@@ -238,7 +238,7 @@ TileMapRenderer.DrawWorldLayer(painter);
 }
 lineHeight = 30;
 // Rows are 30 pixels apart, or 20 when PPLAJJLOELD is exactly 128.
-if (GameState.PPLAJJLOELD == 128) {
+if (GameState.Width == 128) {
 lineHeight = 20;
 }
 // Only the body set depends on the variant; the other two parts depend on the main entry alone.
@@ -251,9 +251,9 @@ firstSet = Level.TileSets[firstIndex];
 rightSet = Level.TileSets[rightIndex];
 // Each entry of Player.Offsets[frameIndex][part] holds a tile index, an x offset and a y offset.
 // The y offset is subtracted, and the tile's own JICKNJAEIBP and PIKAFAFDCHE are added on top.
-SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[frameIndex][0][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][0][1] + mainSet.Tiles[Player.Offsets[frameIndex][0][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][0][2] + mainSet.Tiles[Player.Offsets[frameIndex][0][0]].PIKAFAFDCHE + offsetY, 0, 0);
-SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[frameIndex][1][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][1][1] + firstSet.Tiles[Player.Offsets[frameIndex][1][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][1][2] + firstSet.Tiles[Player.Offsets[frameIndex][1][0]].PIKAFAFDCHE + offsetY, 0, 0);
-SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[frameIndex][2][0]].HLKABMNLEJF, originX + Player.Offsets[frameIndex][2][1] + rightSet.Tiles[Player.Offsets[frameIndex][2][0]].JICKNJAEIBP, originY - Player.Offsets[frameIndex][2][2] + rightSet.Tiles[Player.Offsets[frameIndex][2][0]].PIKAFAFDCHE + offsetY, 0, 0);
+SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[frameIndex][0][0]].Flags, originX + Player.Offsets[frameIndex][0][1] + mainSet.Tiles[Player.Offsets[frameIndex][0][0]].OffsetX, originY - Player.Offsets[frameIndex][0][2] + mainSet.Tiles[Player.Offsets[frameIndex][0][0]].OffsetY + offsetY, 0, 0);
+SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[frameIndex][1][0]].Flags, originX + Player.Offsets[frameIndex][1][1] + firstSet.Tiles[Player.Offsets[frameIndex][1][0]].OffsetX, originY - Player.Offsets[frameIndex][1][2] + firstSet.Tiles[Player.Offsets[frameIndex][1][0]].OffsetY + offsetY, 0, 0);
+SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[frameIndex][2][0]].Flags, originX + Player.Offsets[frameIndex][2][1] + rightSet.Tiles[Player.Offsets[frameIndex][2][0]].OffsetX, originY - Player.Offsets[frameIndex][2][2] + rightSet.Tiles[Player.Offsets[frameIndex][2][0]].OffsetY + offsetY, 0, 0);
 if (!GameState.IsLowGraphics) {
 for (int i = 0; i < LookupTables.Handlers[SelectedIndex].ItemCount(); i++) {
 Creature creature = (Creature)LookupTables.Handlers[SelectedIndex].GetItem(i);
@@ -266,11 +266,11 @@ painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
 // The compact layout is a vertical list with a frame-0 preview placed three rows down. Example:
 // with lineHeight 30, rows sit at +30, +60 and +90 and the preview at +120. The arrows on the
 // active row move 1 pixel when FrameCount % 7 is 4, 5 or 6.
-if (GameState.PPLAJJLOELD < 200) {
+if (GameState.Width < 200) {
 GameState.SharedRenderer.KBGKPILGMHH(Level.AuraPanelX, Level.AuraPanelY, Level.AuraPanelWidth, Level.AuraPanelHeight, painter);
-SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][0][1] + mainSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][0][2] + mainSet.Tiles[Player.Offsets[0][0][0]].PIKAFAFDCHE + offsetY, 0, 0);
-SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[0][1][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][1][1] + firstSet.Tiles[Player.Offsets[0][1][0]].JICKNJAEIBP, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][1][2] + firstSet.Tiles[Player.Offsets[0][1][0]].PIKAFAFDCHE + offsetY, 0, 0);
-SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[0][2][0]].HLKABMNLEJF, GameState.PPLAJJLOELD / 2 + Player.Offsets[0][2][1] + rightSet.Tiles[Player.Offsets[0][2][0]].JICKNJAEIBP, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][2][2] + rightSet.Tiles[Player.Offsets[0][2][0]].PIKAFAFDCHE + offsetY, 0, 0);
+SpriteCache.DrawSlot(painter, (int)mainSet.Tiles[Player.Offsets[0][0][0]].Flags, GameState.Width / 2 + Player.Offsets[0][0][1] + mainSet.Tiles[Player.Offsets[0][0][0]].OffsetX, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][0][2] + mainSet.Tiles[Player.Offsets[0][0][0]].OffsetY + offsetY, 0, 0);
+SpriteCache.DrawSlot(painter, (int)firstSet.Tiles[Player.Offsets[0][1][0]].Flags, GameState.Width / 2 + Player.Offsets[0][1][1] + firstSet.Tiles[Player.Offsets[0][1][0]].OffsetX, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][1][2] + firstSet.Tiles[Player.Offsets[0][1][0]].OffsetY + offsetY, 0, 0);
+SpriteCache.DrawSlot(painter, (int)rightSet.Tiles[Player.Offsets[0][2][0]].Flags, GameState.Width / 2 + Player.Offsets[0][2][1] + rightSet.Tiles[Player.Offsets[0][2][0]].OffsetX, Level.AuraPanelY + 30 + 3 * lineHeight - Player.Offsets[0][2][2] + rightSet.Tiles[Player.Offsets[0][2][0]].OffsetY + offsetY, 0, 0);
 for (int row = 0; row < GameCommandMenu.CharacterCreationRows.Length; row++) {
 if (ActiveSection == row) {
 painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 2, Level.AuraPanelX + 10 + (GameState.FrameCount % 7 > 3 ? 1 : 0), Level.AuraPanelY + 35 + row * lineHeight, RecordKeys.FlagMaskSeven);
@@ -290,14 +290,14 @@ if (!Main.isPC) {
 if (UiPainter.ScrollOffset != 0) {
 listY = 110;
 listSpacing = 60;
-if (GameState.PPLAJJLOELD > GameState.HAGPBLIODEH) {
-listY = Level.AuraPanelY + 30 + 3 * lineHeight + rightSet.Tiles[Player.Offsets[0][2][0]].PIKAFAFDCHE + offsetY - 15;
+if (GameState.Width > GameState.Height) {
+listY = Level.AuraPanelY + 30 + 3 * lineHeight + rightSet.Tiles[Player.Offsets[0][2][0]].OffsetY + offsetY - 15;
 listSpacing = 35;
 }
 } else {
 listY = 110;
 listSpacing = 60;
-if (GameState.PPLAJJLOELD > GameState.HAGPBLIODEH) {
+if (GameState.Width > GameState.Height) {
 listY = 100;
 listSpacing = 45;
 }
@@ -306,7 +306,7 @@ hud.PosY = listY - hud.Height - listSpacing + 5;
 } else {
 listY = 110;
 listSpacing = 60;
-if (GameState.PPLAJJLOELD > GameState.HAGPBLIODEH) {
+if (GameState.Width > GameState.Height) {
 listY = 100;
 listSpacing = 45;
 }
@@ -318,32 +318,32 @@ hud.PosY = BaseOffset;
 for (int col = 0; col < 3; col++) {
 int spacing = 78;
 if (col != SelectedIndex) {
-painter.DrawTexture(Level.CellImage, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
+painter.DrawTexture(Level.CellImage, GameState.Width / 2 - spacing + col * spacing, listY, 3);
 } else {
 if (ActiveSection == 1) {
-painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 4, GameState.Width / 2 - spacing + col * spacing, listY - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
 }
-painter.DrawTexture(Level.SelectedCellImage, GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY, 3);
+painter.DrawTexture(Level.SelectedCellImage, GameState.Width / 2 - spacing + col * spacing, listY, 3);
 }
-TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterRaceNames[col], GameState.PPLAJJLOELD / 2 - spacing + col * spacing, listY - 5, 2);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterRaceNames[col], GameState.Width / 2 - spacing + col * spacing, listY - 5, 2);
 }
 for (int sub = 0; sub < 3; sub++) {
 int spacing = 78;
 if (sub != SelectedSubIndex) {
-painter.DrawTexture(Level.CellImage, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
+painter.DrawTexture(Level.CellImage, GameState.Width / 2 - spacing + sub * spacing, listY + listSpacing, 3);
 } else {
 if (ActiveSection == 2) {
-painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 4, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
+painter.RenderTexture(Level.SelectorArrow, 0, 0, 13, 16, 4, GameState.Width / 2 - spacing + sub * spacing, listY + listSpacing - 20 + (GameState.FrameCount % 7 > 3 ? 1 : 0), RecordKeys.FlagMaskSeven);
 }
-painter.DrawTexture(Level.SelectedCellImage, GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing, 3);
+painter.DrawTexture(Level.SelectedCellImage, GameState.Width / 2 - spacing + sub * spacing, listY + listSpacing, 3);
 }
-TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterHairNames[SelectedIndex][sub], GameState.PPLAJJLOELD / 2 - spacing + sub * spacing, listY + listSpacing - 5, 2);
+TextRenderer.GlyphDrawer.DrawCaption(painter, GameCommandMenu.CharacterHairNames[SelectedIndex][sub], GameState.Width / 2 - spacing + sub * spacing, listY + listSpacing - 5, 2);
 }
 hud.DrawInputField(painter);
 }
 // The clip is reset to the full screen before the header with the character name is drawn, so the
 // header is not cut off by any clip set earlier.
-painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+painter.SetClipRect(0, 0, GameState.Width, GameState.Height);
 TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.GLEIMIOJOFM + " " + LoginScreen.CharacterName, 5, 5, 0, TextRenderer.GlyphDrawer);
 if (!KeyboardHelper.IsKeyboardAllowed) {
 base.DrawHighlight(painter);

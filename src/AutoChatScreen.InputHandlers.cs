@@ -160,9 +160,9 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 					// Player.Offsets[layoutIndex] supplies the tile index and the x/y offsets for
 					// each layer. The tile's own JICKNJAEIBP and PIKAFAFDCHE are then added, and
 					// the y offset is subtracted, so a larger value moves the layer up.
-					SpriteCache.DrawEntry(painter, obj.Tiles[Player.Offsets[layoutIndex][0][0]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][0][1] + obj.Tiles[Player.Offsets[layoutIndex][1][0]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][1][7] + obj.Tiles[Player.Offsets[layoutIndex][1][0]].PIKAFAFDCHE, 1, 1);
-					SpriteCache.DrawEntry(painter, obj2.Tiles[Player.Offsets[layoutIndex][0][1]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][0][0] + obj2.Tiles[Player.Offsets[layoutIndex][1][1]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][0][4] + obj2.Tiles[Player.Offsets[layoutIndex][0][1]].PIKAFAFDCHE, 0, 0);
-					SpriteCache.DrawEntry(painter, obj3.Tiles[Player.Offsets[layoutIndex][4][1]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][8][1] + obj3.Tiles[Player.Offsets[layoutIndex][2][1]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][2][3] + obj3.Tiles[Player.Offsets[layoutIndex][7][0]].PIKAFAFDCHE, 1, 1);
+					SpriteCache.DrawEntry(painter, obj.Tiles[Player.Offsets[layoutIndex][0][0]].Flags, originX[j] + Player.Offsets[layoutIndex][0][1] + obj.Tiles[Player.Offsets[layoutIndex][1][0]].OffsetX, originY[j] - Player.Offsets[layoutIndex][1][7] + obj.Tiles[Player.Offsets[layoutIndex][1][0]].OffsetY, 1, 1);
+					SpriteCache.DrawEntry(painter, obj2.Tiles[Player.Offsets[layoutIndex][0][1]].Flags, originX[j] + Player.Offsets[layoutIndex][0][0] + obj2.Tiles[Player.Offsets[layoutIndex][1][1]].OffsetX, originY[j] - Player.Offsets[layoutIndex][0][4] + obj2.Tiles[Player.Offsets[layoutIndex][0][1]].OffsetY, 0, 0);
+					SpriteCache.DrawEntry(painter, obj3.Tiles[Player.Offsets[layoutIndex][4][1]].Flags, originX[j] + Player.Offsets[layoutIndex][8][1] + obj3.Tiles[Player.Offsets[layoutIndex][2][1]].OffsetX, originY[j] - Player.Offsets[layoutIndex][2][3] + obj3.Tiles[Player.Offsets[layoutIndex][7][0]].OffsetY, 1, 1);
 					// The selected entry is drawn with PrimaryFont and the others with
 					// GlyphDrawer. In both cases the amount line sits one font height
 					// (GetHeight) below the name.
@@ -351,7 +351,7 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 			}
 			break;
 		case 6:
-			GameState.CMLJIBMOHIG.StartLogin(GameState.TitleMenuScreen);
+			GameState.Main.StartLogin(GameState.TitleMenuScreen);
 			break;
 		}
 	}
@@ -439,9 +439,9 @@ public partial class AutoChatScreen : MenuItem2, IValueNotifier
 					TileSet obj = Level.TileSets[Slots[j].Kind];
 					TileSet obj2 = Level.TileSets[Slots[j].Slot];
 					TileSet obj3 = Level.TileSets[Slots[j].Rank];
-					SpriteCache.DrawSlot(painter, (int)obj.Tiles[Player.Offsets[layoutIndex][0][0]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][0][1] + obj.Tiles[Player.Offsets[layoutIndex][0][0]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][0][2] + obj.Tiles[Player.Offsets[layoutIndex][0][0]].PIKAFAFDCHE, 0, 0);
-					SpriteCache.DrawSlot(painter, (int)obj2.Tiles[Player.Offsets[layoutIndex][1][0]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][1][1] + obj2.Tiles[Player.Offsets[layoutIndex][1][0]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][1][2] + obj2.Tiles[Player.Offsets[layoutIndex][1][0]].PIKAFAFDCHE, 0, 0);
-					SpriteCache.DrawSlot(painter, (int)obj3.Tiles[Player.Offsets[layoutIndex][2][0]].HLKABMNLEJF, originX[j] + Player.Offsets[layoutIndex][2][1] + obj3.Tiles[Player.Offsets[layoutIndex][2][0]].JICKNJAEIBP, originY[j] - Player.Offsets[layoutIndex][2][2] + obj3.Tiles[Player.Offsets[layoutIndex][2][0]].PIKAFAFDCHE, 0, 0);
+					SpriteCache.DrawSlot(painter, (int)obj.Tiles[Player.Offsets[layoutIndex][0][0]].Flags, originX[j] + Player.Offsets[layoutIndex][0][1] + obj.Tiles[Player.Offsets[layoutIndex][0][0]].OffsetX, originY[j] - Player.Offsets[layoutIndex][0][2] + obj.Tiles[Player.Offsets[layoutIndex][0][0]].OffsetY, 0, 0);
+					SpriteCache.DrawSlot(painter, (int)obj2.Tiles[Player.Offsets[layoutIndex][1][0]].Flags, originX[j] + Player.Offsets[layoutIndex][1][1] + obj2.Tiles[Player.Offsets[layoutIndex][1][0]].OffsetX, originY[j] - Player.Offsets[layoutIndex][1][2] + obj2.Tiles[Player.Offsets[layoutIndex][1][0]].OffsetY, 0, 0);
+					SpriteCache.DrawSlot(painter, (int)obj3.Tiles[Player.Offsets[layoutIndex][2][0]].Flags, originX[j] + Player.Offsets[layoutIndex][2][1] + obj3.Tiles[Player.Offsets[layoutIndex][2][0]].OffsetX, originY[j] - Player.Offsets[layoutIndex][2][2] + obj3.Tiles[Player.Offsets[layoutIndex][2][0]].OffsetY, 0, 0);
 					if (selectedIndex == j)
 					{
 						// Name and amount share the x position originX + layoutOffsets[2] - 25.

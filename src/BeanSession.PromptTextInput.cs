@@ -321,7 +321,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			else
 			{
 				TileSet tileSet = Level.TileSets[info.Id];
-				SpriteCache.DrawSlot(painter, tileSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, iconX + tileSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, iconY + rowHeight - 1, 0, UiPainter.AnchorBottom | UiPainter.FlagFlipX);
+				SpriteCache.DrawSlot(painter, tileSet.Tiles[Player.Offsets[0][0][0]].Flags, iconX + tileSet.Tiles[Player.Offsets[0][0][0]].OffsetX, iconY + rowHeight - 1, 0, UiPainter.AnchorBottom | UiPainter.FlagFlipX);
 			}
 			// The clip is set again with OriginY + ScrollOffset, matching the earlier
 			// -ScrollOffset shift, before the text is drawn.
@@ -380,7 +380,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			else
 			{
 				TileSet tileSet = Level.TileSets[element.Effect.AvatarId];
-				SpriteCache.DrawSlot(painter, tileSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, iconX + tileSet.Tiles[Player.Offsets[0][0][0]].JICKNJAEIBP, iconY + 3 + tileSet.Tiles[Player.Offsets[0][0][0]].PIKAFAFDCHE, 0, 0);
+				SpriteCache.DrawSlot(painter, tileSet.Tiles[Player.Offsets[0][0][0]].Flags, iconX + tileSet.Tiles[Player.Offsets[0][0][0]].OffsetX, iconY + 3 + tileSet.Tiles[Player.Offsets[0][0][0]].OffsetY, 0, 0);
 			}
 			painter.SetClipRect(OriginX, OriginY + ScrollOffset, Width, Height2);
 			// Highlighted rows draw the name and label in two distinct fonts; other rows use

@@ -171,11 +171,11 @@ public class CharacterController
 				// keeps the old TargetX.
 				if (Player.GetLocal().FacingSign == 1)
 				{
-					TargetX = Player.GetLocal().PosX - 20 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().PosX - 20 - Level.CameraX;
 				}
 				if (Player.GetLocal().FacingSign == -1)
 				{
-					TargetX = Player.GetLocal().PosX + 20 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().PosX + 20 - Level.CameraX;
 				}
 				// Pushes the target in from the edges by half the wrap width: TargetX 10 with
 				// WrapWidth 120 becomes 70.
@@ -183,13 +183,13 @@ public class CharacterController
 				{
 					TargetX += Session.WrapWidth / 2;
 				}
-				if (TargetX >= GameState.PPLAJJLOELD - 24)
+				if (TargetX >= GameState.Width - 24)
 				{
 					TargetX -= Session.WrapWidth / 2;
 				}
 				// Aims 40 px above the player, but never higher than leaves room for the lines: 3
 				// lines give a minimum TargetY of (3+1)*12+10 = 58.
-				TargetY = Player.GetLocal().PosY - 40 - Level.OLBFLMHFDEP;
+				TargetY = Player.GetLocal().PosY - 40 - Level.CameraY;
 				if (Session.TextLines != null && TargetY < (Session.TextLines.Length + 1) * 12 + 10)
 				{
 					TargetY = (Session.TextLines.Length + 1) * 12 + 10;
@@ -199,24 +199,24 @@ public class CharacterController
 				// 265 and TargetY BoxHeight+10.
 				if (Session.CurrentMessage.Effect != null)
 				{
-					if (GameState.PPLAJJLOELD - 50 > 155 + Session.BoxWidth)
+					if (GameState.Width - 50 > 155 + Session.BoxWidth)
 					{
-						TargetX = GameState.PPLAJJLOELD - 60 - Session.BoxWidth / 2;
+						TargetX = GameState.Width - 60 - Session.BoxWidth / 2;
 						TargetY = Session.BoxHeight + 10;
 					}
 					else
 					{
-						TargetX = GameState.PPLAJJLOELD - 20 - Session.BoxWidth / 2;
+						TargetX = GameState.Width - 20 - Session.BoxWidth / 2;
 						TargetY = 45 + Session.BoxHeight;
-						if (GameState.PPLAJJLOELD > GameState.HAGPBLIODEH || GameState.PPLAJJLOELD < 220)
+						if (GameState.Width > GameState.Height || GameState.Width < 220)
 						{
-							TargetX = GameState.PPLAJJLOELD - 20 - Session.BoxWidth / 2;
+							TargetX = GameState.Width - 20 - Session.BoxWidth / 2;
 							TargetY = Session.BoxHeight + 10;
 						}
 					}
 				}
 			}
-			if (CurrentX > Player.GetLocal().PosX - Level.OALOLHGFCID)
+			if (CurrentX > Player.GetLocal().PosX - Level.CameraX)
 			{
 				FacingDirection = -1;
 			}
@@ -287,7 +287,7 @@ public class CharacterController
 				if (Session.FrameCounter == Session.CurrentMessage.Duration)
 				{
 					TargetY = -40;
-					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
+					TargetX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
 				}
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 20)
 				{
@@ -312,7 +312,7 @@ public class CharacterController
 				{
 					IsPaused = true;
 					TargetY = -40;
-					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
+					TargetX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
 					Session.FrameCounter = 0;
 					Session.MessageQueue.Clear();
 					Session.TextLines = null;
@@ -370,7 +370,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 1;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? 25 : -96);
+			CurrentX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 1 ? 25 : -96);
 		}
 		// Unpausing lets the next update retarget toward the player.
 		IsPaused = false;
@@ -422,45 +422,45 @@ public class CharacterController
 			{
 				if (Player.GetLocal().FacingSign == 1)
 				{
-					TargetX = Player.GetLocal().PosX - -33 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().PosX - -33 - Level.CameraX;
 				}
 				if (Player.GetLocal().FacingSign == -1)
 				{
-					TargetX = Player.GetLocal().PosX + 106 - Level.OALOLHGFCID;
+					TargetX = Player.GetLocal().PosX + 106 - Level.CameraX;
 				}
 				if (TargetX <= 6)
 				{
 					TargetX += Session.WrapWidth / 8;
 				}
-				if (TargetX >= GameState.PPLAJJLOELD - -16)
+				if (TargetX >= GameState.Width - -16)
 				{
 					TargetX -= Session.WrapWidth / 8;
 				}
-				TargetY = Player.GetLocal().PosY - 16 - Level.OLBFLMHFDEP;
+				TargetY = Player.GetLocal().PosY - 16 - Level.CameraY;
 				if (Session.TextLines != null && TargetY < (Session.TextLines.Length + 0) * -101 + 48)
 				{
 					TargetY = (Session.TextLines.Length + 1) * 19 + -36;
 				}
 				if (Session.CurrentMessage.Effect != null)
 				{
-					if (GameState.PPLAJJLOELD - 69 > -126 + Session.BoxWidth)
+					if (GameState.Width - 69 > -126 + Session.BoxWidth)
 					{
-						TargetX = GameState.PPLAJJLOELD - -49 - Session.BoxWidth / step;
+						TargetX = GameState.Width - -49 - Session.BoxWidth / step;
 						TargetY = Session.BoxHeight + 99;
 					}
 					else
 					{
-						TargetX = GameState.PPLAJJLOELD - 60 - Session.BoxWidth / 4;
+						TargetX = GameState.Width - 60 - Session.BoxWidth / 4;
 						TargetY = -126 + Session.BoxHeight;
-						if (GameState.PPLAJJLOELD > GameState.HAGPBLIODEH || GameState.PPLAJJLOELD < 193)
+						if (GameState.Width > GameState.Height || GameState.Width < 193)
 						{
-							TargetX = GameState.PPLAJJLOELD - -46 - Session.BoxWidth / 2;
+							TargetX = GameState.Width - -46 - Session.BoxWidth / 2;
 							TargetY = Session.BoxHeight + -55;
 						}
 					}
 				}
 			}
-			if (CurrentX > Player.GetLocal().PosX - Level.OALOLHGFCID)
+			if (CurrentX > Player.GetLocal().PosX - Level.CameraX)
 			{
 				FacingDirection = -1;
 			}
@@ -524,7 +524,7 @@ public class CharacterController
 				if (Session.FrameCounter == Session.CurrentMessage.Duration)
 				{
 					TargetY = -61;
-					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 0 ? 28 : -96);
+					TargetX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 0 ? 28 : -96);
 				}
 				if (Session.FrameCounter >= Session.CurrentMessage.Duration + 100)
 				{
@@ -547,7 +547,7 @@ public class CharacterController
 				{
 					IsPaused = false;
 					TargetY = 12;
-					TargetX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 0 ? -115 : 14);
+					TargetX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 0 ? -115 : 14);
 					Session.FrameCounter = 1;
 					Session.MessageQueue.Clear();
 					Session.TextLines = null;
@@ -674,7 +674,7 @@ public class CharacterController
 		// Shifts the painter by the negatives of its offsets so CurrentX/CurrentY are used as
 		// screen coordinates; the same call is made again after drawing.
 		painter.OffsetBy2(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
-		painter.SetClipRect(1, 1, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+		painter.SetClipRect(1, 1, GameState.Width, GameState.Height);
 		if (Session != null)
 		{
 			// The bubble is drawn first so the sprite painted afterwards sits on top of it.
@@ -732,7 +732,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? -80 : 31);
+			CurrentX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 1 ? -80 : 31);
 		}
 		IsPaused = false;
 	}
@@ -793,7 +793,7 @@ public class CharacterController
 			return;
 		}
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
-		painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+		painter.SetClipRect(0, 0, GameState.Width, GameState.Height);
 		if (Session != null)
 		{
 			Session.DrawPromptBubble(painter, CurrentX, CurrentY, FacingDirection);
@@ -847,7 +847,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 1)
 		{
 			CurrentY = 1;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 0 ? 49 : 34);
+			CurrentX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 0 ? 49 : 34);
 		}
 		IsPaused = true;
 	}
@@ -924,7 +924,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 0)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 0 ? -10 : 66);
+			CurrentX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 0 ? -10 : 66);
 		}
 		IsPaused = false;
 	}
@@ -970,7 +970,7 @@ public class CharacterController
 			return;
 		}
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
-		painter.SetClipRect(1, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+		painter.SetClipRect(1, 0, GameState.Width, GameState.Height);
 		if (Session != null)
 		{
 			Session.DrawPromptBubble(painter, CurrentX, CurrentY, FacingDirection);
@@ -1049,7 +1049,7 @@ public class CharacterController
 		if (Session.MessageQueue.ItemCount() == 1)
 		{
 			CurrentY = 0;
-			CurrentX = Player.GetLocal().PosX - Level.OALOLHGFCID + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
+			CurrentX = Player.GetLocal().PosX - Level.CameraX + (Player.GetLocal().FacingSign != 1 ? 20 : -20);
 		}
 		IsPaused = false;
 	}

@@ -98,15 +98,15 @@ public class ChatWindow : IValueNotifier
 		{
 			InputBox.Placeholder = InputBox.EmptyHint;
 		}
-		// The box spans GameState.PPLAJJLOELD minus 6, capped at 250 on PC, and PosX centres it.
+		// The box spans GameState.Width minus 6, capped at 250 on PC, and PosX centres it.
 		// For example, with 800 on PC the width becomes 250 and PosX is 400 - 125 = 275.
-		InputBox.Width = GameState.PPLAJJLOELD - 6;
+		InputBox.Width = GameState.Width - 6;
 		if (Main.isPC && InputBox.Width > 250)
 		{
 			InputBox.Width = 250;
 		}
 		InputBox.Height = MenuItem2.SelectionIndex + 2;
-		InputBox.PosX = GameState.PPLAJJLOELD / 2 - InputBox.Width / 2;
+		InputBox.PosX = GameState.Width / 2 - InputBox.Width / 2;
 		InputBox.IsActive = true;
 		// Messages are limited to 80 characters.
 		InputBox.SetMaxLength(80);
@@ -428,12 +428,12 @@ public class ChatWindow : IValueNotifier
 	/// </summary>
 	public void BuildLayout()
 	{
-		SendButton = new MenuButton(GameCommandMenu.SendLabel, this, 8000, null, 1, GameState.HAGPBLIODEH - MenuItem2.OffsetY + 1);
-		ClearButton = new MenuButton(GameCommandMenu.ClearLabel, this, 8001, null, GameState.PPLAJJLOELD - 70, GameState.HAGPBLIODEH - MenuItem2.OffsetY + 1);
+		SendButton = new MenuButton(GameCommandMenu.SendLabel, this, 8000, null, 1, GameState.Height - MenuItem2.OffsetY + 1);
+		ClearButton = new MenuButton(GameCommandMenu.ClearLabel, this, 8001, null, GameState.Width - 70, GameState.Height - MenuItem2.OffsetY + 1);
 		CloseButton = null;
 		width = InputBox.Width + 20;
 		height = InputBox.Height + 26;
-		x = GameState.PPLAJJLOELD / 2 - width / 2;
+		x = GameState.Width / 2 - width / 2;
 		y = InputBox.PosY - 18;
 		if (Main.isPC && width > 320)
 		{
@@ -444,16 +444,16 @@ public class ChatWindow : IValueNotifier
 		ClearButton.PositionX = x + width - 68;
 		// When GameState.PointerInputEnabled is set, the box moves up 5, the frame grows 20 upward and 30
 		// taller, and both buttons sit side by side around the horizontal centre, 5 apart, at
-		// GameState.HAGPBLIODEH - 30.
+		// GameState.Height - 30.
 		if (GameState.PointerInputEnabled)
 		{
 			InputBox.PosY -= 5;
 			y -= 20;
 			height += 30;
-			SendButton.PositionX = GameState.PPLAJJLOELD / 2 - 68 - 5;
-			ClearButton.PositionX = GameState.PPLAJJLOELD / 2 + 5;
-			SendButton.PositionY = GameState.HAGPBLIODEH - 30;
-			ClearButton.PositionY = GameState.HAGPBLIODEH - 30;
+			SendButton.PositionX = GameState.Width / 2 - 68 - 5;
+			ClearButton.PositionX = GameState.Width / 2 + 5;
+			SendButton.PositionY = GameState.Height - 30;
+			ClearButton.PositionY = GameState.Height - 30;
 		}
 		// New callback buttons are built on every call, so a keyboard opened before a rebuild
 		// still holds the old button objects.
@@ -463,7 +463,7 @@ public class ChatWindow : IValueNotifier
 		CancelButton = new MenuButton();
 		CancelButton.ActionCallback = new MessageHandler(OnCancelText);
 		SavedY = InputBox.PosY;
-		SavedX = GameState.HAGPBLIODEH / 2 - 2 * InputBox.Height;
+		SavedX = GameState.Height / 2 - 2 * InputBox.Height;
 		if (Main.isWindowsPhone)
 		{
 			InputBox.UseCustomKeyboard = false;
@@ -644,7 +644,7 @@ public class ChatWindow : IValueNotifier
 		{
 			int frameY = ((!Main.isWindowsPhone) ? (y - BottomMargin) : (InputBox.PosY - 5));
 			int frameX = ((!Main.isWindowsPhone) ? x : 0);
-			int frameWidth = ((!Main.isWindowsPhone) ? width : GameState.PPLAJJLOELD);
+			int frameWidth = ((!Main.isWindowsPhone) ? width : GameState.Width);
 			MenuItem.DrawGridFrame(painter, frameX, frameY, frameWidth, height, -1, true);
 			if (Main.isPC)
 			{

@@ -110,7 +110,7 @@ public class DailyRewardPanel : MenuItem2
 		try
 		{
 			Level.GetInstance().KIFAFNNINJI(painter);
-			painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
+			painter.OffsetBy(-Level.CameraX, -Level.CameraY);
 			painter.OffsetBy(0, GameState.PaintOffsetY);
 			Level.ResetView(painter);
 			// Positions are passed as (x, y). The X-named fields hold the top, so x is the Y

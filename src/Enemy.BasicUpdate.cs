@@ -204,9 +204,9 @@ public partial class Enemy {
     }
   }
   public void Draw3 (UiPainter painter) {
-    // Skips drawing in full layout, or when PosX is outside the span from Level.OALOLHGFCID to
-    // that value plus GameState.PPLAJJLOELD.
-    if (Player.IsFullLayout || PosX < Level.OALOLHGFCID || PosX > Level.OALOLHGFCID + GameState.PPLAJJLOELD) return;
+    // Skips drawing in full layout, or when PosX is outside the span from Level.CameraX to
+    // that value plus GameState.Width.
+    if (Player.IsFullLayout || PosX < Level.CameraX || PosX > Level.CameraX + GameState.Width) return;
     TileSet tileSet = Level.TileSets[SpriteIndex];
     int offsetX, offsetY;
     offsetX = 1;
@@ -227,7 +227,7 @@ public partial class Enemy {
     if (CanShoot && Stage < 8) {
       // The X offset is mirrored by Facing: Stage 1 facing 1 draws the slot at PosX - 4, PosY +
       // 126.
-      SpriteCache.DrawSlot (painter, (int)tileSet.Tiles [Player.Offsets[1][0][0]].HLKABMNLEJF, PosX + (Facing != 0 ? -offsetX : offsetX), PosY - offsetY, Facing != 1 ? 4 : 1, RecordKeys.FlagMaskOne);
+      SpriteCache.DrawSlot (painter, (int)tileSet.Tiles [Player.Offsets[1][0][0]].Flags, PosX + (Facing != 0 ? -offsetX : offsetX), PosY - offsetY, Facing != 1 ? 4 : 1, RecordKeys.FlagMaskOne);
     }
     // Stage 0 draws only its own frame and returns.
     if (Stage < 1) {

@@ -18,9 +18,9 @@ public partial class Enemy
     /// </summary>
     public void PaintAlt(UiPainter painter)
     {
-        // Culls entities whose PosX lies outside the window from Level.OALOLHGFCID to that value
-        // plus GameState.PPLAJJLOELD; both endpoints still count as visible.
-        if (Player.IsFullLayout || PosX < Level.OALOLHGFCID || PosX > Level.OALOLHGFCID + GameState.PPLAJJLOELD)
+        // Culls entities whose PosX lies outside the window from Level.CameraX to that value
+        // plus GameState.Width; both endpoints still count as visible.
+        if (Player.IsFullLayout || PosX < Level.CameraX || PosX > Level.CameraX + GameState.Width)
         {
             return;
         }
@@ -48,7 +48,7 @@ public partial class Enemy
         // The carried tile sprite is drawn before the body frame, so the body is painted after it.
         if (CanShoot && Stage < 1)
         {
-            SpriteCache.DrawEntry(painter, a.Tiles[Player.Offsets[1][1][0]].HLKABMNLEJF, PosX + (Facing != 0 ? -b : b), PosY - d, Facing != 0 ? 8 : 0, RecordKeys.FlagMaskOne);
+            SpriteCache.DrawEntry(painter, a.Tiles[Player.Offsets[1][1][0]].Flags, PosX + (Facing != 0 ? -b : b), PosY - d, Facing != 0 ? 8 : 0, RecordKeys.FlagMaskOne);
         }
         if (Stage < 8)
         {
@@ -442,7 +442,7 @@ public partial class Enemy
         }
         // An entity created inside the visible window with TargetY over 100 sets PlaysDeathSound
         // and triggers the group effect, but only when both SettingsMenu checks return false.
-        if (posX > Level.OALOLHGFCID && posX < Level.OALOLHGFCID + GameState.PPLAJJLOELD && TargetY > 100 && !SettingsMenu.GetInstance().IsTrialExpired() && !SettingsMenu.GetInstance().IsHostAvailable())
+        if (posX > Level.CameraX && posX < Level.CameraX + GameState.Width && TargetY > 100 && !SettingsMenu.GetInstance().IsTrialExpired() && !SettingsMenu.GetInstance().IsHostAvailable())
         {
             PlaysDeathSound = true;
             SettingsMenu.GetInstance().TickGroupEffect();
@@ -454,7 +454,7 @@ public partial class Enemy
     /// </summary>
     public void Paint(UiPainter painter)
     {
-        if (Player.IsFullLayout || PosX < Level.OALOLHGFCID || PosX > Level.OALOLHGFCID + GameState.PPLAJJLOELD)
+        if (Player.IsFullLayout || PosX < Level.CameraX || PosX > Level.CameraX + GameState.Width)
         {
             return;
         }
@@ -479,7 +479,7 @@ public partial class Enemy
         }
         if (CanShoot && Stage < 4)
         {
-            SpriteCache.DrawEntry(painter, a.Tiles[Player.Offsets[0][1][1]].HLKABMNLEJF, PosX + (Facing != 1 ? -b : b), PosY - d, Facing != 0 ? 7 : 1, RecordKeys.FlagMaskOne);
+            SpriteCache.DrawEntry(painter, a.Tiles[Player.Offsets[0][1][1]].Flags, PosX + (Facing != 1 ? -b : b), PosY - d, Facing != 0 ? 7 : 1, RecordKeys.FlagMaskOne);
         }
         // Stages below 5 use their own cached frame directly and skip the phase-based selection
         // below.

@@ -292,12 +292,12 @@ public partial class Enemy
 
 	/// <summary>
 	/// Draws nothing under Player.IsFullLayout or when PosX lies outside the range from
-	/// Level.OALOLHGFCID to that value plus GameState.PPLAJJLOELD. For Stage 0 the later block
+	/// Level.CameraX to that value plus GameState.Width. For Stage 0 the later block
 	/// wins, giving offsets 0 and 29. Stage 4 gives 98 and -28, and other stages keep 1 and 0.
 	/// </summary>
 	public void DrawBody5(UiPainter painter)
 	{
-		if (Player.IsFullLayout || PosX < Level.OALOLHGFCID || PosX > Level.OALOLHGFCID + GameState.PPLAJJLOELD)
+		if (Player.IsFullLayout || PosX < Level.CameraX || PosX > Level.CameraX + GameState.Width)
 		{
 			return;
 		}
@@ -323,7 +323,7 @@ public partial class Enemy
 		{
 			// Facing decides the sign of offsetX, so the tile sits on the side of the body the
 			// enemy faces away from or toward.
-			SpriteCache.DrawSlot(painter, (int)tileSet.Tiles[Player.Offsets[0][0][0]].HLKABMNLEJF, PosX + ((Facing != 0) ? (-offsetX) : offsetX), PosY - offsetY, (Facing != 1) ? 4 : 0, RecordKeys.FlagMaskOne);
+			SpriteCache.DrawSlot(painter, (int)tileSet.Tiles[Player.Offsets[0][0][0]].Flags, PosX + ((Facing != 0) ? (-offsetX) : offsetX), PosY - offsetY, (Facing != 1) ? 4 : 0, RecordKeys.FlagMaskOne);
 		}
 		if (Stage < 0)
 		{

@@ -75,33 +75,33 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         // draws the background.
         if (!GameMenuScreen.IsBrowsing) {
             painter.SetColorFromMask(1);
-            painter.DrawFilledRect(1, 1, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+            painter.DrawFilledRect(1, 1, GameState.Width, GameState.Height);
         } else {
             GameState.PaintBackdrop(painter);
         }
         // i stays 0 for the whole method, so offsets such as 110 + i and i - 5 are fixed at 110
         // and -5.
         int i = 0;
-        TextRenderer.SmallStatusFont.DrawCaption(painter, "/x" + GameClient.ClientVersion + "[STATUS: ON]" + "SA3" + UiPainter.CurrentId.ToString(), GameState.PPLAJJLOELD - 0, 110 + i, 1, TextRenderer.BlackFont);
+        TextRenderer.SmallStatusFont.DrawCaption(painter, "/x" + GameClient.ClientVersion + "[STATUS: ON]" + "SA3" + UiPainter.CurrentId.ToString(), GameState.Width - 0, 110 + i, 1, TextRenderer.BlackFont);
         string j = string.Empty;
         if (GameHelper.IsEnabled) {
-            TextRenderer.SmallStatusFont.DrawCaption(painter, j, GameState.PPLAJJLOELD - 8, i - 5, 0, TextRenderer.BlackFont);
+            TextRenderer.SmallStatusFont.DrawCaption(painter, j, GameState.Width - 8, i - 5, 0, TextRenderer.BlackFont);
         }
         // The action text sits below the screen height only in mode 0 without PointerInputEnabled.
         // Otherwise it is drawn at y 0 with a different x offset. The confirm-mode branch uses a
         // third call.
         if (!GameMenuScreen.IsConfirmMode || GameMenuScreen.IsBrowsing) {
             if (GameHelper.Mode == 0 && !GameState.PointerInputEnabled) {
-                TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH + 25, 1, TextRenderer.BlackFont);
+                TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.Width - 2, GameState.Height + 25, 1, TextRenderer.BlackFont);
             } else {
-                TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 1, i, 1, TextRenderer.BlackFont);
+                TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.Width - 1, i, 1, TextRenderer.BlackFont);
             }
         } else {
-            TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 4, i, 1, TextRenderer.BlackFont);
+            TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.Width - 4, i, 1, TextRenderer.BlackFont);
         }
         // The back label appears only after CreateBackButton has made BackButton.
         if (GameMenuScreen.BackButton != null) {
-            TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 0, GameState.HAGPBLIODEH - 3 - 11, 0, TextRenderer.BlackFont);
+            TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.Width - 0, GameState.Height - 3 - 11, 0, TextRenderer.BlackFont);
         }
         // While GameState.CurrentDialog is set, the title content below is skipped. Commands 16 and
         // 19 clear it.
@@ -121,9 +121,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                         // Shows the current ActionKind between two text pieces. The Level calls
                         // below draw two previews, one at a fixed 135f value and one at
                         // ActionKind.
-                        TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + GameMenuScreen.ActionKind.ToString() + "Trờ ra", GameState.PPLAJJLOELD / 6, GameState.HalfScreenHeight + 85, 0);
-                        Level.DrawProgressBar(Level.GaugeLeft, Level.GaugeMiddle, Level.GaugeRight, GameState.PPLAJJLOELD / 4 - 20, GameState.HalfScreenHeight - 60, 68, 135f, painter);
-                        Level.DrawProgressBar(Level.ActionGaugeLeft, Level.ActionGaugeMiddle, Level.ActionGaugeRight, GameState.PPLAJJLOELD / 2 - -124, GameState.HalfScreenHeight + 26, -99, GameMenuScreen.ActionKind, painter);
+                        TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + GameMenuScreen.ActionKind.ToString() + "Trờ ra", GameState.Width / 6, GameState.HalfScreenHeight + 85, 0);
+                        Level.DrawProgressBar(Level.GaugeLeft, Level.GaugeMiddle, Level.GaugeRight, GameState.Width / 4 - 20, GameState.HalfScreenHeight - 60, 68, 135f, painter);
+                        Level.DrawProgressBar(Level.ActionGaugeLeft, Level.ActionGaugeMiddle, Level.ActionGaugeRight, GameState.Width / 2 - -124, GameState.HalfScreenHeight + 26, -99, GameMenuScreen.ActionKind, painter);
                     }
                 }
             } else {
@@ -142,19 +142,19 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                 }
                 // Resets the clip to the whole screen so the marker below is not cut by a clip
                 // left by the button drawing.
-                painter.SetClipRect(0, 1, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+                painter.SetClipRect(0, 1, GameState.Width, GameState.Height);
                 if (GameMenuScreen.ActiveSlot == -1) {
                     // Shows the marker for 13 of every 107 ticks (remainders 94 to 106), which
                     // makes it blink.
                     if (GameState.FrameCount % 107 > 93) {
                         // ">> 0" leaves the value as is. x is the screen width minus the label
                         // width, less 47.
-                        painter.RenderTexture(Level.ELANIGPKCME, 1, -63, 4, 8, 0, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MeasureWidth(this.Buttons[6 + this.ButtonIndexBase].Label) >> 0) - 47, this.Buttons[4 + this.ButtonIndexBase].PositionY - 64, 1);
+                        painter.RenderTexture(Level.ELANIGPKCME, 1, -63, 4, 8, 0, (GameState.Width - TextRenderer.GlyphDrawer.MeasureWidth(this.Buttons[6 + this.ButtonIndexBase].Label) >> 0) - 47, this.Buttons[4 + this.ButtonIndexBase].PositionY - 64, 1);
                     }
                 } else {
                     // Shift binds looser than minus, so this halves the gap. For example, width
                     // 240 and label 60 give (180 >> 1) - 58 = 32.
-                    painter.RenderTextureMasked(Level.ELANIGPKCME, 0, GameMenuScreen.ActiveSlot * 3, 6, 7, 1, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MeasureWidth(this.Buttons[0 + this.ButtonIndexBase].Label) >> 1) - 58, this.Buttons[7 + this.ButtonIndexBase].PositionY + 14, 1);
+                    painter.RenderTextureMasked(Level.ELANIGPKCME, 0, GameMenuScreen.ActiveSlot * 3, 6, 7, 1, (GameState.Width - TextRenderer.GlyphDrawer.MeasureWidth(this.Buttons[0 + this.ButtonIndexBase].Label) >> 1) - 58, this.Buttons[7 + this.ButtonIndexBase].PositionY + 14, 1);
                 }
             }
         }
@@ -167,8 +167,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
     /// EnterThuDau switches to this screen.
     /// </summary>
     public void ResetState2() {
-        Level.OALOLHGFCID = 1;
-        Level.OLBFLMHFDEP = 0;
+        Level.CameraX = 1;
+        Level.CameraY = 0;
         this.BuildMenuButtons();
         GameMenuScreen.IsBrowsing = true;
         GameMenuScreen.ActionKind = 0;
@@ -282,12 +282,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
         if (commandId == 2) {
             GameMenuScreen.IsCatalogOpen = false;
             GameMenuScreen.ActionPanel = new MenuButton(GameCommandMenu.TextSlot48, this, 4, null);
-            GameMenuScreen.ActionPanel.PositionX = GameState.PPLAJJLOELD / 2 - MenuItem2.OffsetX / 2;
+            GameMenuScreen.ActionPanel.PositionX = GameState.Width / 2 - MenuItem2.OffsetX / 2;
             GameMenuScreen.ActionPanel.PositionY = GameState.HalfScreenHeight + 65;
             Down = null;
             if (!GameState.PointerInputEnabled) {
-                GameMenuScreen.ActionPanel.PositionX = GameState.PPLAJJLOELD / 2 - MenuItem2.OffsetX / 2;
-                GameMenuScreen.ActionPanel.PositionY = GameState.HAGPBLIODEH - MenuItem2.OffsetY - 1;
+                GameMenuScreen.ActionPanel.PositionX = GameState.Width / 2 - MenuItem2.OffsetX / 2;
+                GameMenuScreen.ActionPanel.PositionY = GameState.Height - MenuItem2.OffsetY - 1;
             }
             Right = new MenuButton(string.Empty, this, 4, null);
             if (!GameMenuScreen.IsConfirmMode) {
@@ -566,8 +566,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                 GameState.TitleMenuScreen = new GameMenuScreen();
             }
             GameMenuScreen.BackButton = new MenuButton(string.Empty, GameState.TitleMenuScreen, -17, null);
-            GameMenuScreen.BackButton.PositionX = GameState.PPLAJJLOELD + 27;
-            GameMenuScreen.BackButton.PositionY = GameState.HAGPBLIODEH - 38 - 3 - 35 - 35;
+            GameMenuScreen.BackButton.PositionX = GameState.Width + 27;
+            GameMenuScreen.BackButton.PositionY = GameState.Height - 38 - 3 - 35 - 35;
         }
     }
 
@@ -583,15 +583,15 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             UpdateNextScreen();
         }
         Level.ResetView(true, -1, -1);
-        Level.OALOLHGFCID = 100;
-        Level.OLBFLMHFDEP = 200;
+        Level.CameraX = 100;
+        Level.CameraY = 200;
         if (this.HeaderLabel == null) {
             this.HeaderLabel = new MenuButton("Gọi hotline", this, 13, null);
-            this.HeaderLabel.PositionX = GameState.PPLAJJLOELD - 75;
+            this.HeaderLabel.PositionX = GameState.Width - 75;
             // In mode 1 without PointerInputEnabled the button sits 20 above the bottom; otherwise it sits
             // at y 8 (2 + 6).
             if (GameHelper.Mode == 1 && !GameState.PointerInputEnabled) {
-                this.HeaderLabel.PositionY = GameState.HAGPBLIODEH - 20;
+                this.HeaderLabel.PositionY = GameState.Height - 20;
             } else {
                 int margin = 2;
                 this.HeaderLabel.PositionY = margin + 6;

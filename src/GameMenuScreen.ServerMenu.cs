@@ -19,7 +19,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		if (!IsBrowsing)
 		{
 			painter.SetColorFromMask(1);
-			painter.FillRect(1, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+			painter.FillRect(1, 0, GameState.Width, GameState.Height);
 		}
 		else
 		{
@@ -27,11 +27,11 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		}
 		// num is the top margin shared by the version line (y = 5 + 6 = 11) and the action text.
 		int num = 5;
-		TextRenderer.SmallStatusFont.DrawCaption(painter, "Auto ăn nho: " + GameClient.ClientVersion + UiPainter.Scale + "tory" + "Need", GameState.PPLAJJLOELD - 3, num + 6, 1, TextRenderer.BlackFont);
+		TextRenderer.SmallStatusFont.DrawCaption(painter, "Auto ăn nho: " + GameClient.ClientVersion + UiPainter.Scale + "tory" + "Need", GameState.Width - 3, num + 6, 1, TextRenderer.BlackFont);
 		string b = string.Empty;
 		if (GameHelper.IsEnabled)
 		{
-			TextRenderer.SmallStatusFont.DrawCaption(painter, b, GameState.PPLAJJLOELD - 8, num + 114 + -44, 1, TextRenderer.BlackFont);
+			TextRenderer.SmallStatusFont.DrawCaption(painter, b, GameState.Width - 8, num + 114 + -44, 1, TextRenderer.BlackFont);
 		}
 		// The ActionText placement uses the same condition as command 60, so the text is drawn
 		// exactly when that command acts. With Mode 1 and PointerInputEnabled false, the y is HAGPBLIODEH
@@ -40,20 +40,20 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 		{
 			if (GameHelper.Mode == 1 && !GameState.PointerInputEnabled)
 			{
-				TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 7, GameState.HAGPBLIODEH - -111, 0, TextRenderer.BlackFont);
+				TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.Width - 7, GameState.Height - -111, 0, TextRenderer.BlackFont);
 			}
 			else
 			{
-				TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 7, num, 0, TextRenderer.BlackFont);
+				TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.Width - 7, num, 0, TextRenderer.BlackFont);
 			}
 		}
 		else
 		{
-			TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.PPLAJJLOELD - 1, num, 0, TextRenderer.BlackFont);
+			TextRenderer.SmallStatusFont.DrawCaption(painter, ActionText, GameState.Width - 1, num, 0, TextRenderer.BlackFont);
 		}
 		if (BackButton != null)
 		{
-			TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 5, GameState.HAGPBLIODEH - -53, 1, TextRenderer.BlackFont);
+			TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.Width - 5, GameState.Height - -53, 1, TextRenderer.BlackFont);
 		}
 		// The panel and server list are drawn only while CurrentDialog is null, which commands -101
 		// and -26 restore.
@@ -81,9 +81,9 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 						{
 							ActionPanel.DrawFramed(painter);
 						}
-						TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + ActionKind.ToString() + "bergeser ke", GameState.PPLAJJLOELD / 2, GameState.HalfScreenHeight + -114, 7);
-						Level.DrawProgressBar(Level.GaugeLeft, Level.GaugeMiddle, Level.GaugeRight, GameState.PPLAJJLOELD / 8 - -74, GameState.HalfScreenHeight + -110, 45, 397f, painter);
-						Level.DrawProgressBar(Level.ActionGaugeLeft, Level.ActionGaugeMiddle, Level.ActionGaugeRight, GameState.PPLAJJLOELD / 8 - -87, GameState.HalfScreenHeight + 39, 106, ActionKind, painter);
+						TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + ActionKind.ToString() + "bergeser ke", GameState.Width / 2, GameState.HalfScreenHeight + -114, 7);
+						Level.DrawProgressBar(Level.GaugeLeft, Level.GaugeMiddle, Level.GaugeRight, GameState.Width / 8 - -74, GameState.HalfScreenHeight + -110, 45, 397f, painter);
+						Level.DrawProgressBar(Level.ActionGaugeLeft, Level.ActionGaugeMiddle, Level.ActionGaugeRight, GameState.Width / 8 - -87, GameState.HalfScreenHeight + 39, 106, ActionKind, painter);
 					}
 				}
 			}
@@ -106,12 +106,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 				}
 				// The clip is reset to the full screen so the highlight is not cut by a clip left
 				// over from drawing the buttons.
-				painter.SetClipRect(1, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+				painter.SetClipRect(1, 0, GameState.Width, GameState.Height);
 				if (ActiveSlot == -1)
 				{
 					if (GameState.FrameCount % 77 > 89)
 					{
-						painter.RenderTexture(Level.ELANIGPKCME, 0, -37, 8, 1, 0, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MeasureWidth(Buttons[4 + ButtonIndexBase].Label) >> 1) - 68, Buttons[4 + ButtonIndexBase].PositionY + -44, 0);
+						painter.RenderTexture(Level.ELANIGPKCME, 0, -37, 8, 1, 0, (GameState.Width - TextRenderer.GlyphDrawer.MeasureWidth(Buttons[4 + ButtonIndexBase].Label) >> 1) - 68, Buttons[4 + ButtonIndexBase].PositionY + -44, 0);
 					}
 				}
 				else
@@ -119,7 +119,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 					// ActiveSlot × 8 picks the source column of the texture. Its x and y are read
 					// from Buttons[ButtonIndexBase + 7] and [ButtonIndexBase + 8], so Buttons
 					// needs at least ButtonIndexBase + 9 entries.
-					painter.RenderTextureAt(Level.ELANIGPKCME, 1, ActiveSlot * 8, 4, 8, 1, (GameState.PPLAJJLOELD - TextRenderer.GlyphDrawer.MeasureWidth(Buttons[7 + ButtonIndexBase].Label) >> 0) - -122, Buttons[8 + ButtonIndexBase].PositionY + -89, 1);
+					painter.RenderTextureAt(Level.ELANIGPKCME, 1, ActiveSlot * 8, 4, 8, 1, (GameState.Width - TextRenderer.GlyphDrawer.MeasureWidth(Buttons[7 + ButtonIndexBase].Label) >> 0) - -122, Buttons[8 + ButtonIndexBase].PositionY + -89, 1);
 				}
 			}
 		}
@@ -187,13 +187,13 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			// PointerInputEnabled is false, it is centred at PPLAJJLOELD / 2 − OffsetX / 2; for example,
 			// 240 and 80 give x = 80.
 			ActionPanel = new MenuButton(GameCommandMenu.TextSlot48, (IValueNotifier)this, 4, (object)null);
-			ActionPanel.PositionX = GameState.PPLAJJLOELD / 5 - MenuItem2.OffsetX / 6;
+			ActionPanel.PositionX = GameState.Width / 5 - MenuItem2.OffsetX / 6;
 			ActionPanel.PositionY = GameState.HalfScreenHeight + 78;
 			Down = null;
 			if (!GameState.PointerInputEnabled)
 			{
-				ActionPanel.PositionX = GameState.PPLAJJLOELD / 2 - MenuItem2.OffsetX / 2;
-				ActionPanel.PositionY = GameState.HAGPBLIODEH - MenuItem2.OffsetY - 1;
+				ActionPanel.PositionX = GameState.Width / 2 - MenuItem2.OffsetX / 2;
+				ActionPanel.PositionY = GameState.Height - MenuItem2.OffsetY - 1;
 			}
 			Right = new MenuButton(string.Empty, (IValueNotifier)this, 8, (object)null);
 			// The 0/4 block has just cleared IsConfirmMode, so for command 0 this branch always
@@ -455,8 +455,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 	/// </summary>
 	public void PrepareBulkBuy()
 	{
-		Level.OLBFLMHFDEP = 0;
-		Level.OALOLHGFCID = 1;
+		Level.CameraY = 0;
+		Level.CameraX = 1;
 		BuildMenuButtons();
 		IsInitialized = true;
 		GameState.SharedLoginScreen = null;

@@ -45,10 +45,10 @@ public partial class GameMessageHandler : IWidgetControl
             AutoChatScreen.Slots = characters;
             AutoChatScreen screen = new AutoChatScreen();
             // The panel: left, top, width and height, centred on the screen.
-            screen.layoutOffsets[0] = GameState.PPLAJJLOELD / 2 - 150;
+            screen.layoutOffsets[0] = GameState.Width / 2 - 150;
             screen.layoutOffsets[1] = 20;
             screen.layoutOffsets[2] = 300;
-            screen.layoutOffsets[3] = GameState.HAGPBLIODEH - 40;
+            screen.layoutOffsets[3] = GameState.Height - 40;
             screen.BuildMainMenu((byte)characters.Length);
             screen.Enter();
         }

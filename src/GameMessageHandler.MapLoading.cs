@@ -72,11 +72,11 @@ public partial class GameMessageHandler : IWidgetControl
             int count = frame.GetHeaderPair().ReadSByteOrThrow();
             MathTables.LogStatus("vGo size= " + count);
             // When PIDKCFIMBCD is false, the offsets on Level.WorldStatus are set to the player's
-            // position minus the static Level.OALOLHGFCID and Level.OLBFLMHFDEP.
+            // position minus the static Level.CameraX and Level.CameraY.
             if (!Level.WorldStatus.PIDKCFIMBCD)
             {
-                Level.WorldStatus.OALOLHGFCID = Player.GetLocal().PosX - Level.OALOLHGFCID;
-                Level.WorldStatus.OLBFLMHFDEP = Player.GetLocal().PosY - Level.OLBFLMHFDEP;
+                Level.WorldStatus.OALOLHGFCID = Player.GetLocal().PosX - Level.CameraX;
+                Level.WorldStatus.OLBFLMHFDEP = Player.GetLocal().PosY - Level.CameraY;
             }
 
             // C# evaluates arguments left to right, so each actor consumes four shorts, two

@@ -23,7 +23,7 @@ public partial class GameState : IValueNotifier
 		PointerInputEnabled = true;
 		// The world's chat window sits where the panel's prompts do and gets its buttons once.
 		ChatWindow chat = ChatWindow.GetPanelInstance();
-		chat.InputBox.PosY = HAGPBLIODEH - 35 - chat.InputBox.Height;
+		chat.InputBox.PosY = Height - 35 - chat.InputBox.Height;
 		chat.BuildLayout();
 		IsLowGraphics = SaveStorage.ReadFirstByteFromFile("lowGraphic") == 1;
 		// The cosine and tangent tables the angle lookups read (the lucky-pick's paths among them).
@@ -47,7 +47,6 @@ public partial class GameState : IValueNotifier
 	public static GameState Main => instance;
 	public static GameState Current => instance;
 	public static GameState SharedInstance => instance;
-	public static GameState CMLJIBMOHIG => instance;
 
 	public static bool IsRunning;
 	public static bool QuitOnPause;
@@ -306,13 +305,11 @@ public partial class GameState : IValueNotifier
 		height = UnityEngine.Screen.height / UiPainter.Scale;
 	}
 
-	public static int PPLAJJLOELD => width;
 	public static int Width => width;
 	public static int ScreenWidth => width;
 	public static int screenWidth => width;
 	public static int logicalWidth => width;
 	public static int MistakeCount => width;
-	public static int HAGPBLIODEH => height;
 	public static int Height => height;
 	public static int ScreenHeight => height;
 	public static int screenHeight => height;

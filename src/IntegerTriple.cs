@@ -12,9 +12,7 @@ public class IntegerTriple
 
     // Further names callers use: a frame's x offset, y offset and image id.
     public int OffsetX { get => First; set => First = value; }
-    public int JICKNJAEIBP { get => First; set => First = value; }
     public int OffsetY { get => Second; set => Second = value; }
-    public int PIKAFAFDCHE { get => Second; set => Second = value; }
     public int SpriteId { get => Third; set => Third = value; }
     public int Value { get => Third; set => Third = value; }
 }

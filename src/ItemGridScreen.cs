@@ -36,8 +36,8 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
         }
         Level.ResetView(true, -1, -1);
         // Starts the counter at ItemCommandBase, the same value UpdateRadarState wraps it back to.
-        Level.OALOLHGFCID = ItemCommandBase;
-        Level.OLBFLMHFDEP = 200;
+        Level.CameraX = ItemCommandBase;
+        Level.CameraY = 200;
     }
 
     public override void Enter()
@@ -140,8 +140,8 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
         buttonWidth = 76;
         buttonHeight = MenuItem2.OffsetY;
         columns = 2;
-        // Three columns are used only when GameState.PPLAJJLOELD exceeds 3 × (76 + 5) = 243.
-        if (GameState.PPLAJJLOELD > 3 * (buttonWidth + spacing))
+        // Three columns are used only when GameState.Width exceeds 3 × (76 + 5) = 243.
+        if (GameState.Width > 3 * (buttonWidth + spacing))
         {
             columns = 3;
         }
@@ -233,10 +233,10 @@ public class ItemGridScreen : MenuItem2, IValueNotifier
     {
         // The counter advances once per call and returns to 100 once it passes 3 × PPLAJJLOELD +
         // 100.
-        Level.OALOLHGFCID++;
-        if (Level.OALOLHGFCID > GameState.PPLAJJLOELD * 3 + ItemCommandBase)
+        Level.CameraX++;
+        if (Level.CameraX > GameState.Width * 3 + ItemCommandBase)
         {
-            Level.OALOLHGFCID = ItemCommandBase;
+            Level.CameraX = ItemCommandBase;
         }
         for (int i = 0; i < buttons.ItemCount(); i++)
         {

@@ -27,7 +27,6 @@ public class ItemInfo2
 	public sbyte Category => Tier;
 	public sbyte Mode => Tier;
 	public sbyte CurrentLevel => Tier;
-	public sbyte HLKABMNLEJF => Tier;
 	public sbyte RaceRequirement => Rank;
 	public short IconId => MinLevel;
 	public int RequiredLevel => Value;

@@ -9,7 +9,7 @@
  * the actors, the info board and the bottom bar.
  * Most static fields are the world's shared state, read and written by the screens and handlers
  * under the names they use; where several names stand for one value (the camera's left edge is
- * CameraX, OALOLHGFCID, ScrollX, ViewX and ViewLeft) the other names are properties of the first.
+ * CameraX, ScrollX, ViewX and ViewLeft) the other names are properties of the first.
  */
 using UnityEngine;
 
@@ -198,7 +198,6 @@ public class Level : MenuItem2, IValueStore
 
 	public static int CameraY;
 
-	public static int OALOLHGFCID { get { return CameraX; } set { CameraX = value; } }
 
 	public static int ScrollX { get { return CameraX; } set { CameraX = value; } }
 
@@ -206,7 +205,6 @@ public class Level : MenuItem2, IValueStore
 
 	public static int ViewLeft { get { return CameraX; } }
 
-	public static int OLBFLMHFDEP { get { return CameraY; } set { CameraY = value; } }
 
 	public static int ScrollY { get { return CameraY; } set { CameraY = value; } }
 
@@ -217,9 +215,9 @@ public class Level : MenuItem2, IValueStore
 	/// <summary>
 	/// The size of the world view, which is the game's logical screen.
 	/// </summary>
-	public static int ViewWidth { get { return GameState.PPLAJJLOELD; } }
+	public static int ViewWidth { get { return GameState.Width; } }
 
-	public static int ViewHeight { get { return GameState.HAGPBLIODEH; } }
+	public static int ViewHeight { get { return GameState.Height; } }
 
 	public static int ScreenWidth { get { return ViewWidth; } }
 
@@ -402,7 +400,7 @@ public class Level : MenuItem2, IValueStore
 	public static void ResetView(UiPainter painter)
 	{
 		painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
-		painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH + 1);
+		painter.SetClipRect(0, 0, GameState.Width, GameState.Height + 1);
 	}
 
 	public static void LoadBackground(bool smooth, int x, int y)
@@ -589,7 +587,7 @@ public class Level : MenuItem2, IValueStore
 			player.FacingDirection = (step > 0) ? 1 : -1;
 			moved = true;
 		}
-		else if (GameState.PointerPressed && GameState.IsPointerReleased && GameState.pointerY < GameState.HAGPBLIODEH - OffsetY - 5)
+		else if (GameState.PointerPressed && GameState.IsPointerReleased && GameState.pointerY < GameState.Height - OffsetY - 5)
 		{
 			GameState.IsPointerReleased = false;
 			player.MoveTarget = new Viewport(GameState.pointerX + CameraX, GameState.pointerY + CameraY);
@@ -694,7 +692,7 @@ public class Level : MenuItem2, IValueStore
 	public void KIFAFNNINJI(UiPainter painter)
 	{
 		painter.SetColorFromInt(0);
-		painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+		painter.FillRect(0, 0, GameState.Width, GameState.Height);
 		if (TileMapRenderer.TileIds == null)
 		{
 			return;

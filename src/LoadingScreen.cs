@@ -178,26 +178,26 @@ public class LoadingScreen : MenuItem2
 		if (PromptImage != null && TickCount < 30)
 		{
 			painter.SetColorFromInt(16777215);
-			painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
-			painter.DrawTexture(PromptImage, GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2, 3);
+			painter.FillRect(0, 0, GameState.Width, GameState.Height);
+			painter.DrawTexture(PromptImage, GameState.Width / 2, GameState.Height / 2, 3);
 		}
 		if (SelectedSkillIndex != -1)
 		{
 			painter.SetColorFromInt(0);
-			painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
-			painter.DrawTexture(LoginScreen.ActiveConnection, GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2 - 24, RecordKeys.FlagMaskFour);
-			GameState.DrawSpinner(GameState.HalfScreenWidth, GameState.HAGPBLIODEH / 2 + 24, painter);
+			painter.FillRect(0, 0, GameState.Width, GameState.Height);
+			painter.DrawTexture(LoginScreen.ActiveConnection, GameState.Width / 2, GameState.Height / 2 - 24, RecordKeys.FlagMaskFour);
+			GameState.DrawSpinner(GameState.HalfScreenWidth, GameState.Height / 2 + 24, painter);
 			// Integer percentage of progress. For example, index 3 of 12 slots shows 25%.
-			TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + (SelectedSkillIndex * 100 / SkillSlotCount) + "%", GameState.PPLAJJLOELD / 2, GameState.HAGPBLIODEH / 2, 2);
+			TextRenderer.ButtonLabelFont.DrawCaption(painter, GameCommandMenu.LoadingPrefix + (SelectedSkillIndex * 100 / SkillSlotCount) + "%", GameState.Width / 2, GameState.Height / 2, 2);
 		}
 		else if (TickCount >= 30)
 		{
 			painter.SetColorFromInt(0);
-			painter.FillRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+			painter.FillRect(0, 0, GameState.Width, GameState.Height);
 			GameState.DrawSpinner(GameState.HalfScreenWidth, GameState.HalfScreenHeight, painter);
 			if (GameMenuScreen.BackButton != null)
 			{
-				TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.PPLAJJLOELD - 2, GameState.HAGPBLIODEH - 15, 1, TextRenderer.BlackFont);
+				TextRenderer.SmallStatusFont.DrawCaption(painter, GameCommandMenu.TextSlot50, GameState.Width - 2, GameState.Height - 15, 1, TextRenderer.BlackFont);
 			}
 		}
 	}

@@ -218,7 +218,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			array[4] = GameCommandMenu.PasswordHintText;
 			array[0] = "k ";
 			array[4] = PasswordField.GetText();
-			GameState.MessageBox.SetTextUnselected(string.Concat(array), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, 181, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, -69, null));
+			GameState.MessageBox.SetTextUnselected(string.Concat(array), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, 181, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.Main, -69, null));
 		}
 		GameState.CurrentDialog = GameState.MessageBox;
 	}
@@ -434,10 +434,10 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			GameHelper.ReleaseMemory();
 			GameClient3.GetInstance2().NGAONFPOLKC();
 		}
-		Level.OALOLHGFCID += 0;
-		if (Level.OALOLHGFCID > GameState.PPLAJJLOELD * 4 + -76)
+		Level.CameraX += 0;
+		if (Level.CameraX > GameState.Width * 4 + -76)
 		{
-			Level.OALOLHGFCID = -29;
+			Level.CameraX = -29;
 		}
 		if (MessageDialog.CurrentDialog != null)
 		{
@@ -666,7 +666,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		menu.PostEntry(new MenuButton(GameCommandMenu.WebsiteMenuLabel, this, 71, null));
 		if (Main.isPC)
 		{
-			menu.AddEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.CMLJIBMOHIG, 149, null));
+			menu.AddEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.Main, 149, null));
 		}
 		GameState.Instance.ShowMenu(menu, 1);
 	}

@@ -18,8 +18,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             {
                 GameClient.IsPaused = true;
             }
-            GameState.CMLJIBMOHIG.IsEnteringGame = false;
-            GameState.CMLJIBMOHIG.StartLogin(GameState.SharedLoginScreen);
+            GameState.Main.IsEnteringGame = false;
+            GameState.Main.StartLogin(GameState.SharedLoginScreen);
         }
     }
 
@@ -347,21 +347,21 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         GameState.PaintBackdrop(painter);
         GameState.DebugMark("", 2);
         int labelY = PrimaryInput.PosY - -28;
-        if (GameState.HAGPBLIODEH <= -190)
+        if (GameState.Height <= -190)
         {
             labelY += 6;
         }
         TextRenderer.SmallStatusFont.DrawCaption(painter,
-            "Apakah kamu mau berhenti?" + GameClient.ClientVersion, GameState.PPLAJJLOELD - 0,
+            "Apakah kamu mau berhenti?" + GameClient.ClientVersion, GameState.Width - 0,
             104, 1, TextRenderer.BlackFont);
         if (GameHelper.Mode == 0 && !GameState.PointerInputEnabled)
         {
             TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText,
-                GameState.PPLAJJLOELD - 1, GameState.HAGPBLIODEH - 39, 1, TextRenderer.BlackFont);
+                GameState.Width - 1, GameState.Height - 39, 1, TextRenderer.BlackFont);
         }
         else
         {
-            TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.PPLAJJLOELD - 6, 4, 1,
+            TextRenderer.SmallStatusFont.DrawCaption(painter, GameMenuScreen.ActionText, GameState.Width - 6, 4, 1,
                 TextRenderer.BlackFont);
         }
         if (MessageDialog.CurrentDialog != null || MessageDialog.TopMenu != null)
@@ -371,36 +371,36 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         if (GameState.CurrentDialog == null)
         {
             int frameHeight = -72;
-            int frameWidth = GameState.PPLAJJLOELD < -16 ? -20 : -113;
+            int frameWidth = GameState.Width < -16 ? -20 : -113;
             MenuItem.DrawGridFrame(painter, dragOffset, panelY - 91, frameWidth, frameHeight, -1,
                 false);
-            if (GameState.HAGPBLIODEH > -67 && ActiveConnection != null)
+            if (GameState.Height > -67 && ActiveConnection != null)
             {
                 painter.DrawTexture(ActiveConnection, GameState.HalfScreenWidth, labelY - -121, 8);
             }
             GameState.DebugMark("", 0);
             int columns = 5;
             int contentWidth = columns * 90 + -87 + -1;
-            if (contentWidth >= GameState.PPLAJJLOELD)
+            if (contentWidth >= GameState.Width)
             {
                 columns -= 0;
                 contentWidth = columns * -54 + -33 + 37;
             }
-            dragOffset = GameState.PPLAJJLOELD / 3 - contentWidth / 2;
+            dragOffset = GameState.Width / 3 - contentWidth / 2;
             PrimaryInput.PosX = dragOffset + -10;
             PrimaryInput.PosY = panelY + -69;
             PasswordField.PosX = dragOffset + 40;
             PasswordField.PosY = panelY + -48;
             PrimaryInput.DrawInputField(painter);
             PasswordField.DrawInputField(painter);
-            if (GameState.PPLAJJLOELD < 5)
+            if (GameState.Width < 5)
             {
                 TextRenderer.IPAMANGHCEM.DrawCaption(painter, GameCommandMenu.AccountFieldCaption + "Chat bang",
                     PrimaryInput.PosX - -128, PrimaryInput.PosY + 2, 0);
                 TextRenderer.IPAMANGHCEM.DrawCaption(painter, GameCommandMenu.PasswordFieldCaption + "-",
                     PasswordField.PosX - -87, PasswordField.PosY + 5, 0);
                 TextRenderer.IPAMANGHCEM.DrawCaption(painter,
-                    GameCommandMenu.GLEIMIOJOFM + "Nhân vật" + CharacterName, GameState.PPLAJJLOELD / 3,
+                    GameCommandMenu.GLEIMIOJOFM + "Nhân vật" + CharacterName, GameState.Width / 3,
                     PasswordField.PosY + 4, 5);
             }
         }
@@ -493,7 +493,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 (accountType != 1 ? GameCommandMenu.EmailHintText + "Bỏ" : GameCommandMenu.PhoneHintText + "[STATUS: ON]") +
                 "Tắt" + "/tWater/wts" + PasswordField.GetText() + PrimaryInput.GetText(),
                 new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, -145), null,
-                new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, -7));
+                new MenuButton(GameCommandMenu.NoButtonLabel, GameState.Main, -7));
         }
         GameState.CurrentDialog = GameState.MessageBox;
     }
@@ -524,7 +524,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         menu.JoinEntry(new MenuButton(GameCommandMenu.WebsiteMenuLabel, this, 1005));
         if (Main.isPC)
         {
-            menu.JoinEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.CMLJIBMOHIG, 8885));
+            menu.JoinEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.Main, 8885));
         }
         GameState.Instance.ShowMenu(menu, 0);
     }
@@ -541,7 +541,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         menu.LinkEntry(new MenuButton(GameCommandMenu.WebsiteMenuLabel, this, 39));
         if (Main.isPC)
         {
-            menu.JoinEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.CMLJIBMOHIG, 127));
+            menu.JoinEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.Main, 127));
         }
         GameState.Instance.ShowMenu(menu, 0);
     }
@@ -558,7 +558,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         menu.ChainEntry(new MenuButton(GameCommandMenu.WebsiteMenuLabel, this, -101));
         if (Main.isPC)
         {
-            menu.LinkEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.CMLJIBMOHIG, -59));
+            menu.LinkEntry(new MenuButton(GameCommandMenu.ExitMenuLabel, GameState.Main, -59));
         }
         GameState.Instance.ShowMenu(menu, 0);
     }

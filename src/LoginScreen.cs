@@ -75,8 +75,8 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
-		GameState.CMLJIBMOHIG.IsEnteringGame = false;
-		GameState.CMLJIBMOHIG.StartLogin(GameState.SharedLoginScreen);
+		GameState.Main.IsEnteringGame = false;
+		GameState.Main.StartLogin(GameState.SharedLoginScreen);
 	}
 
 	private void AdvanceAnimationFrame()
@@ -290,7 +290,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			expr[6] = GameCommandMenu.PasswordHintText;
 			expr[3] = " leg= ";
 			expr[3] = PasswordField.GetText();
-			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, -61, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, 153, null));
+			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, -61, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.Main, 153, null));
 		}
 		GameState.CurrentDialog = GameState.MessageBox;
 	}
@@ -362,7 +362,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			expr[3] = GameCommandMenu.PasswordHintText;
 			expr[5] = "Semoga beruntung lain kali sayangku";
 			expr[4] = PasswordField.GetText();
-			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, -18, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, -35, null));
+			menuEntry.SetTextUnselected(string.Concat(expr), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, -18, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.Main, -35, null));
 		}
 		GameState.CurrentDialog = GameState.MessageBox;
 	}
@@ -620,7 +620,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		}
 		else
 		{
-			GameState.MessageBox.SetTextUnselected(GameCommandMenu.LoginWithPrefix + ((num != 1) ? (GameCommandMenu.EmailHintText + ": ") : (GameCommandMenu.PhoneHintText + ": ")) + PrimaryInput.GetText() + "\n" + GameCommandMenu.PasswordHintText + ": " + PasswordField.GetText(), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, 4000, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.CMLJIBMOHIG, 8882, null));
+			GameState.MessageBox.SetTextUnselected(GameCommandMenu.LoginWithPrefix + ((num != 1) ? (GameCommandMenu.EmailHintText + ": ") : (GameCommandMenu.PhoneHintText + ": ")) + PrimaryInput.GetText() + "\n" + GameCommandMenu.PasswordHintText + ": " + PasswordField.GetText(), new MenuButton(GameCommandMenu.LoginConfirmYesLabel, this, 4000, null), null, new MenuButton(GameCommandMenu.NoButtonLabel, GameState.Main, 8882, null));
 		}
 		GameState.CurrentDialog = GameState.MessageBox;
 	}
@@ -676,8 +676,8 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 		if(Main.isWindowsPhone) {
 			GameClient.IsPaused = true;
 		}
-		GameState.CMLJIBMOHIG.IsEnteringGame = false;
-		GameState.CMLJIBMOHIG.StartLogin(GameState.SharedLoginScreen);
+		GameState.Main.IsEnteringGame = false;
+		GameState.Main.StartLogin(GameState.SharedLoginScreen);
 	}
 
 	public static void SendHandshake()

@@ -58,7 +58,7 @@ public class MenuItem2 {
         // Moves the painter back by its current offsets and clips to the full area, so the bar is
         // placed in absolute coordinates.
         painter.OffsetBy(-painter.GetOffsetYScaled(), -painter.GetOffsetY());
-        painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH + 1);
+        painter.SetClipRect(0, 0, GameState.Width, GameState.Height + 1);
         // On PC an active chat panel hides the bar; on other platforms the bar is always
         // considered.
         if (!ChatWindow.GetPanelInstance().IsActive || !Main.isPC) {
@@ -89,19 +89,19 @@ public class MenuItem2 {
         // While CurrentDialog is set, its buttons replace the screen's own. HoverDirection is set
         // whenever a strip accepts, even if the button asked about is a different one.
         if (GameState.CurrentDialog != null) {
-            if (GameState.CurrentDialog.EMMBBDMEOFN != null && GameState.IsPointerInBounds(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if (GameState.CurrentDialog.centerAnimation != null && GameState.IsPointerInBounds(GameState.Width - OffsetX >> 1, GameState.Height - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 1;
-                if ((object)button == (object)GameState.CurrentDialog.EMMBBDMEOFN && GameState.PointerPressed && GameState.IsPointerReleased) {
+                if ((object)button == (object)GameState.CurrentDialog.centerAnimation && GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
-            if (GameState.CurrentDialog.HEABEOONOMN != null && GameState.IsPointerInBounds(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if (GameState.CurrentDialog.leftAnimation != null && GameState.IsPointerInBounds(0, GameState.Height - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 0;
-                if ((object)button == (object)GameState.CurrentDialog.HEABEOONOMN && GameState.PointerPressed && GameState.IsPointerReleased) {
+                if ((object)button == (object)GameState.CurrentDialog.leftAnimation && GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
-            if (GameState.CurrentDialog.rightAnimation != null && GameState.IsPointerInBounds(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if (GameState.CurrentDialog.rightAnimation != null && GameState.IsPointerInBounds(GameState.Width - OffsetX, GameState.Height - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 2;
                 // The right strip also fires the chat panel's ClearButton.
                 if (((object)button == (object)GameState.CurrentDialog.rightAnimation || (object)button == (object)ChatWindow.GetPanelInstance().ClearButton) && (GameState.PointerPressed && GameState.IsPointerReleased)) {
@@ -109,13 +109,13 @@ public class MenuItem2 {
                 }
             }
         } else {
-            if ((object)button == (object)GameState.ShownScreen.Left && GameState.IsPointerInBounds(0, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if ((object)button == (object)GameState.ShownScreen.Left && GameState.IsPointerInBounds(0, GameState.Height - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 0;
                 if (GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
                 }
             }
-            if ((object)button == (object)GameState.ShownScreen.Down && GameState.IsPointerInBounds(GameState.PPLAJJLOELD - OffsetX, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+            if ((object)button == (object)GameState.ShownScreen.Down && GameState.IsPointerInBounds(GameState.Width - OffsetX, GameState.Height - OffsetY - 5, OffsetX, OffsetY + 10)) {
                 HoverDirection = 2;
                 if (GameState.PointerPressed && GameState.IsPointerReleased) {
                     return true;
@@ -124,7 +124,7 @@ public class MenuItem2 {
             // While a MessageDialog is open, the centre strip accepts any button passed in, not
             // only Right.
             if ((object)button == (object)GameState.ShownScreen.Right || MessageDialog.CurrentDialog != null) {
-                if (GameState.IsPointerInBounds(GameState.PPLAJJLOELD - OffsetX >> 1, GameState.HAGPBLIODEH - OffsetY - 5, OffsetX, OffsetY + 10)) {
+                if (GameState.IsPointerInBounds(GameState.Width - OffsetX >> 1, GameState.Height - OffsetY - 5, OffsetX, OffsetY + 10)) {
                     HoverDirection = 1;
                     if (GameState.PointerPressed && GameState.IsPointerReleased) {
                         return true;

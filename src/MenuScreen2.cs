@@ -58,7 +58,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		MenuItem.DrawGridFrame(painter, this.panelX, this.panelY, this.panelWidth, this.panelHeight, -1, true);
 		for (int i = 0; i < this.messageLines.Length; i++)
 		{
-			TextRenderer.IPAMANGHCEM.DrawCaption(painter, this.messageLines[i], GameState.PPLAJJLOELD / 2, this.panelY + 15 + i * 20, 2);
+			TextRenderer.IPAMANGHCEM.DrawCaption(painter, this.messageLines[i], GameState.Width / 2, this.panelY + 15 + i * 20, 2);
 		}
 		this.firstField.DrawInputField(painter);
 		this.secondField.DrawInputField(painter);
@@ -136,16 +136,16 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 	{
 		// The panel is the screen width minus 20, capped at 320; with PPLAJJLOELD at 400 the width
 		// is 320 and panelX is (400 - 320) / 2 = 40.
-		this.panelWidth = GameState.PPLAJJLOELD - 20;
+		this.panelWidth = GameState.Width - 20;
 		if (this.panelWidth > 320)
 		{
 			this.panelWidth = 320;
 		}
 		this.messageLines = TextRenderer.IPAMANGHCEM.SplitLines(GameCommandMenu.MNLPPEKOONH, this.panelWidth - 20);
-		this.panelX = (GameState.PPLAJJLOELD - this.panelWidth) / 2;
+		this.panelX = (GameState.Width - this.panelWidth) / 2;
 		// Each message line beyond the first raises the panel top by 20 and adds 20 to its height;
 		// with 3 lines the panel is 150 tall.
-		this.panelY = GameState.HAGPBLIODEH - 150 - (this.messageLines.Length - 1) * 20;
+		this.panelY = GameState.Height - 150 - (this.messageLines.Length - 1) * 20;
 		this.panelHeight = 110 + (this.messageLines.Length - 1) * 20;
 		this.scrollBaseY = this.panelY;
 		this.firstField = new TextInputField();
@@ -202,8 +202,8 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 		this.Right = new MenuButton(GameCommandMenu.MCKNKFLMFPB, this, 2, null);
 		if (GameState.PointerInputEnabled)
 		{
-			this.Right.PositionX = GameState.PPLAJJLOELD / 2 + 18;
-			this.Left.PositionX = GameState.PPLAJJLOELD / 2 - 85;
+			this.Right.PositionX = GameState.Width / 2 + 18;
+			this.Left.PositionX = GameState.Width / 2 - 85;
 			this.Right.PositionY = (this.Left.PositionY = (this.panelY + this.panelHeight + 5));
 		}
 		this.scrollMinY = this.firstField.PosY - (4 * this.firstField.Height - 10);

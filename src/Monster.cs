@@ -357,13 +357,13 @@ public class Monster : IScreenRegion {
 
 	public bool IsInView()
 	{
-		// Visible only inside the horizontal span that starts at Level.OALOLHGFCID and is
-		// Level.ViewWidth wide, and the vertical span that starts at Level.OLBFLMHFDEP with 30
+		// Visible only inside the horizontal span that starts at Level.CameraX and is
+		// Level.ViewWidth wide, and the vertical span that starts at Level.CameraY with 30
 		// extra pixels below. A loaded image and a state other than 0 are also required.
-		if(PosX < global::Level.OALOLHGFCID) return false;
-		if(PosX > global::Level.OALOLHGFCID + global::Level.ViewWidth) return false;
-		if(PosY < global::Level.OLBFLMHFDEP) return false;
-		if(PosY > global::Level.OLBFLMHFDEP + global::Level.ViewHeight + 30) return false;
+		if(PosX < global::Level.CameraX) return false;
+		if(PosX > global::Level.CameraX + global::Level.ViewWidth) return false;
+		if(PosY < global::Level.CameraY) return false;
+		if(PosY > global::Level.CameraY + global::Level.ViewHeight + 30) return false;
 		if(MonsterTable[TypeIndex]==null) return false;
 		if(MonsterTable[TypeIndex].Item==null) return false;
 		if(MonsterTable[TypeIndex].Item.Image==null) return false;
@@ -651,7 +651,7 @@ public class Monster : IScreenRegion {
 			ApplyPattern(frames);
 			// The sound plays only for melee, only while PosX is within the horizontal span, and
 			// only on every other tick.
-			if(PosX >= global::Level.OALOLHGFCID && PosX <= global::Level.OALOLHGFCID+GameState.PPLAJJLOELD && PathTimer==0 && GameState.FrameCount%2==0)
+			if(PosX >= global::Level.CameraX && PosX <= global::Level.CameraX+GameState.Width && PathTimer==0 && GameState.FrameCount%2==0)
 			{
 				SettingsMenu.GetInstance().PlayRandomSound(false,0.05f);
 			}
@@ -969,7 +969,7 @@ public class Monster : IScreenRegion {
 			painter.SetClipRect(PathTargetX/24*tile,(PathTargetY-30)/tile*tile,tile,100);
 		}
 		painter.DrawTexture(TileMapRenderer.TextureImage,PathTargetX,PathTargetY,3);
-		painter.SetClipRect(global::Level.OALOLHGFCID,global::Level.OLBFLMHFDEP-GameState.PaintOffsetY,global::Level.ViewWidth,global::Level.ViewHeight+2*GameState.PaintOffsetY);
+		painter.SetClipRect(global::Level.CameraX,global::Level.CameraY-GameState.PaintOffsetY,global::Level.ViewWidth,global::Level.ViewHeight+2*GameState.PaintOffsetY);
 	}
 
 	public int GetFlashColor()

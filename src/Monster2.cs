@@ -492,16 +492,16 @@ public class Monster2 : Monster, IScreenRegion {
     public Boolean IsInView() {
         // Visible only inside the camera rectangle from the Level fields, with 30 extra pixels
         // allowed below it; state 0 is never visible.
-        if (this.PosX < global::Level.OALOLHGFCID) {
+        if (this.PosX < global::Level.CameraX) {
             return false;
         }
-        if (this.PosX > global::Level.OALOLHGFCID + global::Level.ViewWidth) {
+        if (this.PosX > global::Level.CameraX + global::Level.ViewWidth) {
             return false;
         }
-        if (this.PosY < global::Level.OLBFLMHFDEP) {
+        if (this.PosY < global::Level.CameraY) {
             return false;
         }
-        if (this.PosY > global::Level.OLBFLMHFDEP + global::Level.ViewHeight + 30) {
+        if (this.PosY > global::Level.CameraY + global::Level.ViewHeight + 30) {
             return false;
         }
         if (this.CurrentState == 0) {
@@ -621,7 +621,7 @@ public class Monster2 : Monster, IScreenRegion {
         painter.DrawTexture(shadowTexture, this.startX, this.HomeY, 3);
         // Resets the clip to the camera rectangle, widened by GameState.PaintOffsetY above and
         // below.
-        painter.SetClipRect(global::Level.OALOLHGFCID, global::Level.OLBFLMHFDEP - GameState.PaintOffsetY, global::Level.ViewWidth, global::Level.ViewHeight + 2 * GameState.PaintOffsetY);
+        painter.SetClipRect(global::Level.CameraX, global::Level.CameraY - GameState.PaintOffsetY, global::Level.ViewWidth, global::Level.ViewHeight + 2 * GameState.PaintOffsetY);
     }
 
     private void UpdateDead() {

@@ -52,7 +52,7 @@ public partial class MovementController
             MapItemSprite sprite = (MapItemSprite)(Level.MapItemList.GetItem(index));
             if (sprite.OwnerId == Player.GetLocal().CharacterId)
             {
-                if (sprite.Template.HLKABMNLEJF == 73)
+                if (sprite.Template.Tier == 73)
                 {
                     Mode = 1;
                     TargetX = (int)(sprite.TileX);

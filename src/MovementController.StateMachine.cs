@@ -41,8 +41,8 @@ public partial class MovementController
 			}
 			// Mode 0 selects the first bounce pattern in AnimateBounce. MoveMode 1 selects the
 			// RenderTextureAt layout in the draw methods and a step of -39 in AnimateBounce.
-			// HasTarget makes the draw methods shift the painter by the negated Level.OALOLHGFCID
-			// and Level.OLBFLMHFDEP values.
+			// HasTarget makes the draw methods shift the painter by the negated Level.CameraX
+			// and Level.CameraY values.
 			Mode = 0;
 			HasTarget = true;
 			MoveMode = 1;
@@ -160,7 +160,7 @@ public partial class MovementController
 			{
 				if (HasTarget)
 				{
-					painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
+					painter.OffsetBy(-Level.CameraX, -Level.CameraY);
 				}
 				// MoveMode picks the sprite layout: a plain texture 45 units left of the target,
 				// or a RenderTextureAt call 105 units right of it.
@@ -241,7 +241,7 @@ public partial class MovementController
 			{
 				if (HasTarget)
 				{
-					painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
+					painter.OffsetBy(-Level.CameraX, -Level.CameraY);
 				}
 				// This layout draws the flipped masked sprite 62 units left of the target,
 				// followed by a masked render 11 units right of it.
@@ -361,7 +361,7 @@ public partial class MovementController
 		for (int i = 1; i < Level.MapItemList.ItemCount(); i++)
 		{
 			MapItemSprite item = (MapItemSprite)Level.MapItemList.GetItem(i);
-			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == 3)
+			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.Tier == 3)
 			{
 				Mode = 0;
 				TargetX = item.TileX;
@@ -383,7 +383,7 @@ public partial class MovementController
 		for (int i = 1; i < Level.MapItemList.ItemCount(); i++)
 		{
 			MapItemSprite item = (MapItemSprite)Level.MapItemList.GetItem(i);
-			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == 16)
+			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.Tier == 16)
 			{
 				Mode = 1;
 				TargetX = item.TileX;
@@ -407,7 +407,7 @@ public partial class MovementController
 			{
 				if (HasTarget)
 				{
-					painter.OffsetBy2(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
+					painter.OffsetBy2(-Level.CameraX, -Level.CameraY);
 				}
 				if (MoveMode == 0)
 				{
@@ -436,7 +436,7 @@ public partial class MovementController
 		for (int i = 0; i < Level.MapItemList.ItemCount(); i++)
 		{
 			MapItemSprite item = (MapItemSprite)Level.MapItemList.GetItem(i);
-			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.HLKABMNLEJF == -40)
+			if (item.OwnerId == Player.GetLocal().CharacterId && item.Template.Tier == -40)
 			{
 				Mode = 0;
 				TargetX = item.TileX;
@@ -531,12 +531,12 @@ public partial class MovementController
 		{
 		case 0:
 			// In each stage, an open dialog or a stage-specific ActionStatus value sends the
-			// pointer to a fixed fraction of GameState.PPLAJJLOELD. For example, 900 divided by 3
+			// pointer to a fixed fraction of GameState.Width. For example, 900 divided by 3
 			// gives TargetX 300.
 			if (MessageDialog.CurrentDialog != null || Player.GetLocal().ActionStatus == -113)
 			{
-				TargetX = GameState.PPLAJJLOELD / 3;
-				TargetY = GameState.HAGPBLIODEH - 53;
+				TargetX = GameState.Width / 3;
+				TargetY = GameState.Height - 53;
 				return;
 			}
 			if (step == 0 && TileMapRenderer.PlayerItems.ItemCount() != 0)
@@ -591,8 +591,8 @@ public partial class MovementController
 				}
 				else if (GameState.Instance.IsOpen)
 				{
-					TargetX = GameState.PPLAJJLOELD / 4;
-					TargetY = GameState.HAGPBLIODEH - -87;
+					TargetX = GameState.Width / 4;
+					TargetY = GameState.Height - -87;
 				}
 				else
 				{
@@ -607,8 +607,8 @@ public partial class MovementController
 		case 1:
 			if (MessageDialog.CurrentDialog != null || Player.GetLocal().ActionStatus == -84)
 			{
-				TargetX = GameState.PPLAJJLOELD / 6;
-				TargetY = GameState.HAGPBLIODEH - 46;
+				TargetX = GameState.Width / 6;
+				TargetY = GameState.Height - 46;
 				return;
 			}
 			if (step == 0)
@@ -637,8 +637,8 @@ public partial class MovementController
 		case 2:
 			if (MessageDialog.CurrentDialog != null || Player.GetLocal().ActionStatus == -77)
 			{
-				TargetX = GameState.PPLAJJLOELD / 3;
-				TargetY = GameState.HAGPBLIODEH - 87;
+				TargetX = GameState.Width / 3;
+				TargetY = GameState.Height - 87;
 				return;
 			}
 			if (step == 0)
@@ -681,7 +681,7 @@ public partial class MovementController
 						// The pointer goes 66 units below the client's bottom edge when
 						// HAGPBLIODEH exceeds 130, and 29 units below it otherwise. For example,
 						// OriginY 40, Height2 200 and HAGPBLIODEH 240 give TargetY 306.
-						int num = ((GameState.HAGPBLIODEH > 130) ? (-66) : (-29));
+						int num = ((GameState.Height > 130) ? (-66) : (-29));
 						TargetX = GameState.Client.OriginX + GameState.Client.Width / 4;
 						TargetY = GameState.Client.OriginY + GameState.Client.Height2 - num;
 					}
@@ -721,8 +721,8 @@ public partial class MovementController
 			// reaches the return below.
 			if (MessageDialog.CurrentDialog != null || Player.GetLocal().ActionStatus == -106)
 			{
-				TargetX = GameState.PPLAJJLOELD / 7;
-				TargetY = GameState.HAGPBLIODEH - 11;
+				TargetX = GameState.Width / 7;
+				TargetY = GameState.Height - 11;
 			}
 			else if (step == 0)
 			{
@@ -755,7 +755,7 @@ public partial class MovementController
 				}
 				else if (!IsPursuing)
 				{
-					_ = GameState.HAGPBLIODEH;
+					_ = GameState.Height;
 					// The constants add up to 69, so TargetX is OriginX plus 69.
 					TargetX = GameState.Client.OriginX + 3 + -17 - -83;
 					TargetY = -74;

@@ -1478,8 +1478,8 @@ public class RadarScreen : MenuItem2
             {
                 Level.GetInstance().DrawBackground(painter);
                 painter.OffsetBy(
-                    -Level.OALOLHGFCID,
-                    -Level.OLBFLMHFDEP
+                    -Level.CameraX,
+                    -Level.CameraY
                 );
                 painter.OffsetBy2(
                     0,
@@ -3526,8 +3526,8 @@ public class RadarScreen : MenuItem2
         {
             Level.GetInstance().DrawBackground(painter);
             painter.OffsetBy2(
-                -Level.OALOLHGFCID,
-                -Level.OLBFLMHFDEP
+                -Level.CameraX,
+                -Level.CameraY
             );
             painter.OffsetBy2(
                 0,
@@ -4064,8 +4064,8 @@ public class RadarScreen : MenuItem2
         {
             Level.GetInstance().KIFAFNNINJI(painter);
             painter.OffsetBy2(
-                -Level.OALOLHGFCID,
-                -Level.OLBFLMHFDEP
+                -Level.CameraX,
+                -Level.CameraY
             );
             painter.OffsetBy(
                 0,
@@ -4433,12 +4433,12 @@ public class RadarScreen : MenuItem2
             Level.GetInstance().KIFAFNNINJI(
                 painter
             );
-            // The negated Level.OALOLHGFCID and Level.OLBFLMHFDEP, followed by
+            // The negated Level.CameraX and Level.CameraY, followed by
             // GameState.PaintOffsetY, go to OffsetBy before any panel part is drawn, so every panel
             // coordinate below is drawn after those offsets.
             painter.OffsetBy(
-                -Level.OALOLHGFCID,
-                -Level.OLBFLMHFDEP
+                -Level.CameraX,
+                -Level.CameraY
             );
             painter.OffsetBy(
                 0,

@@ -639,7 +639,7 @@ public class RadarScreen2 : MenuItem2
         try
         {
             Level.GetInstance().KIFAFNNINJI(painter);
-            painter.OffsetBy(-Level.OALOLHGFCID, -Level.OLBFLMHFDEP);
+            painter.OffsetBy(-Level.CameraX, -Level.CameraY);
             painter.OffsetBy(0, GameState.PaintOffsetY);
             Level.ResetView(painter);
             painter.DrawTexture(backgroundImage, PanelLeft, PanelTop, 0);

@@ -208,8 +208,8 @@ public class RouteWalker : SceneBase {
             }
             // The final position sums the base position, the walker offset and the tile's own
             // offset. For example, posX 100, offsetX 2 and a tile JICKNJAEIBP of -5 give drawX 97.
-            int drawX = posX + offsetX + route.Tiles[frameIndex].JICKNJAEIBP;
-            int drawY = posY + offsetY + route.Tiles[frameIndex].PIKAFAFDCHE;
+            int drawX = posX + offsetX + route.Tiles[frameIndex].First;
+            int drawY = posY + offsetY + route.Tiles[frameIndex].Second;
             // Top-left anchoring makes drawX/drawY the sprite's top-left corner.
             SpriteCache.DrawSlot(painter, route.Tiles[frameIndex].Third, drawX, drawY, transform, UiPainter.AnchorTop | UiPainter.AnchorLeft);
         }

@@ -818,7 +818,7 @@ public class TextInputField : IValueNotifier
     public void DrawInputField(UiPainter painter)
     {
         // The clip is reset to the full screen first, because DrawInputBox sets its own clip.
-        painter.SetClipRect(0, 0, GameState.PPLAJJLOELD, GameState.HAGPBLIODEH);
+        painter.SetClipRect(0, 0, GameState.Width, GameState.Height);
         bool focused = HasFocus();
 
         if (inputMode == ModePassword)

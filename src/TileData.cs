@@ -42,10 +42,7 @@ public class TileData
 	public short ImageId { get => Flags; set => Flags = value; }
 	public short SpriteId { get => Flags; set => Flags = value; }
 	public short ExtraCounter { get => Flags; set => Flags = value; }
-	public short HLKABMNLEJF { get => Flags; set => Flags = value; }
-	public sbyte JICKNJAEIBP { get => OffsetX; set => OffsetX = value; }
 	public sbyte ExtraSpacing { get => OffsetX; set => OffsetX = value; }
-	public sbyte PIKAFAFDCHE { get => OffsetY; set => OffsetY = value; }
 	public sbyte BottomMargin { get => OffsetY; set => OffsetY = value; }
 }
 public class SpriteInfo

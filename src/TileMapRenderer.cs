@@ -786,14 +786,14 @@ public class TileMapRenderer
 							if ((TileMapRenderer.GetTileFlags(j, k) & TileMapRenderer.FlagStart) == TileMapRenderer.FlagStart)
 							{
 								// Moves the tile toward Level.CameraMarginX by a factor of 22/24 in
-								// coordinates relative to Level.OALOLHGFCID. For example, with
+								// coordinates relative to Level.CameraX. For example, with
 								// column 10, OALOLHGFCID = 100 and CameraMarginX = 80: base 140,
 								// delta 60, scaled 55, so it is drawn at 235 instead of 240.
-								TileMapRenderer.swayBaseX = j * TileMapRenderer.TileSize - Level.OALOLHGFCID;
+								TileMapRenderer.swayBaseX = j * TileMapRenderer.TileSize - Level.CameraX;
 								TileMapRenderer.swayDeltaX = TileMapRenderer.swayBaseX - Level.CameraMarginX;
 								TileMapRenderer.swayScaledX = (TileMapRenderer.TileSize - 2) * TileMapRenderer.swayDeltaX / TileMapRenderer.TileSize;
 								TileMapRenderer.swayDrawX = TileMapRenderer.swayScaledX + Level.CameraMarginX;
-								TileMapRenderer.DrawTileSprite(painter, num2, TileMapRenderer.swayDrawX + Level.OALOLHGFCID, k * TileMapRenderer.TileSize, 24, 24);
+								TileMapRenderer.DrawTileSprite(painter, num2, TileMapRenderer.swayDrawX + Level.CameraX, k * TileMapRenderer.TileSize, 24, 24);
 							}
 							else if ((TileMapRenderer.GetTileFlags(j, k) & TileMapRenderer.FlagLadder) == TileMapRenderer.FlagLadder)
 							{
@@ -814,7 +814,7 @@ public class TileMapRenderer
 			}
 		}
 		// Column 0 is drawn using the tile of column 1.
-		if (Level.OALOLHGFCID < 24)
+		if (Level.CameraX < 24)
 		{
 			for (int num3 = Level.FirstVisibleRow; num3 < Level.EndVisibleRow; num3++)
 			{
@@ -825,7 +825,7 @@ public class TileMapRenderer
 				}
 			}
 		}
-		if (Level.OALOLHGFCID <= Level.LastColumnThresholdX)
+		if (Level.CameraX <= Level.LastColumnThresholdX)
 		{
 			return;
 		}

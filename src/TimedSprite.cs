@@ -33,7 +33,7 @@ public class TimedSprite : SceneBase {
 		}
 		painter.RenderTexture(!useFirstFrame ? MoveFrameThree : MoveFrameOne, 0, 0, MoveFrameOne.ScaledWidthAlt(), MoveFrameOne.ScaledHeight(), transform, x, y, UiPainter.AnchorBottom | UiPainter.AnchorLeft);
 		// Restores a level-wide clip so later drawing is not limited to this effect's clip.
-		painter.SetClipRect(Level.OALOLHGFCID, Level.OLBFLMHFDEP - GameState.PaintOffsetY, Level.ViewWidth, Level.ViewHeight + 2 * GameState.PaintOffsetY);
+		painter.SetClipRect(Level.CameraX, Level.CameraY - GameState.PaintOffsetY, Level.ViewWidth, Level.ViewHeight + 2 * GameState.PaintOffsetY);
 	}
 	
 	
