@@ -712,7 +712,7 @@ public partial class AnimationPlayer
             {
                 // Without local data, the id is handed to GameClient3 and the set is registered
                 // with no image, so the step and draw methods skip it until the image is present.
-                GameClient3.GetInstance().NGKBCBHCLDM((short) id);
+                GameClient3.GetInstance().RequestPlacedEffectData((short) id);
             }
 
             SpawnObject(spriteSet);

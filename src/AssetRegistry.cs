@@ -99,11 +99,11 @@ public class AssetRegistry
 		if (image.Connection == null)
 		{
 			image.Retries--;
-			// Each pixel-less lookup counts down, and at zero the name goes to FNBPECILHAK and the
+			// Each pixel-less lookup counts down, and at zero the name goes to RequestImageByName and the
 			// countdown restarts at 200 calls.
 			if (image.Retries <= 0)
 			{
-				GameClient3.GetInstance().FNBPECILHAK(name);
+				GameClient3.GetInstance().RequestImageByName(name);
 				image.Retries = 200;
 			}
 		}

@@ -278,7 +278,7 @@ public class AttendancePage : MenuItem2
 
 	private void ShowReward(int day)
 	{
-		GameClient3.GetInstance().KJBMLAPIHCN(day);
+		GameClient3.GetInstance().ViewAttendanceReward(day);
 		SettingsMenu.GetInstance().PlayFinalCue();
 	}
 
@@ -289,7 +289,7 @@ public class AttendancePage : MenuItem2
 	{
 		if (DayStates[day] == 0)
 		{
-			GameClient3.GetInstance().IJBOAEJCDBP(day);
+			GameClient3.GetInstance().ClaimAttendanceDay(day);
 			SettingsMenu.GetInstance().PlayFinalCue();
 		}
 	}

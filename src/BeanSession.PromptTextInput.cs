@@ -47,13 +47,13 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			TextBanner.ShowDefaultPinned();
 			Dialog.IsActive = false;
-			GameClient3.GetInstance().FMOACNDMHDA(text);
+			GameClient3.GetInstance().SendClanMessage(text);
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.ClanNameTitle))
 		{
 			TextBanner.ShowDefaultPinned();
 			Dialog.IsActive = false;
-			GameClient3.GetInstance().EDCPLNBGFID(0, text, -1);
+			GameClient3.GetInstance().CreateClan(0, text, -1);
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.PlayerSearchTitle))
 		{
@@ -79,7 +79,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 				Level.WorldStatus.AddInfoLine(GameCommandMenu.NameRequiredMessage, 0);
 				return;
 			}
-			GameClient3.GetInstance().HMMFAPPOHFA(4, (sbyte)Player.GetLocal().ClanInfo.LMMMEECCPIK, Dialog.InputBox.GetText());
+			GameClient3.GetInstance().SendClanNotice(4, (sbyte)Player.GetLocal().ClanInfo.LMMMEECCPIK, Dialog.InputBox.GetText());
 			Dialog.IsActive = false;
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.TextSlot22))
@@ -115,7 +115,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// Empty text keeps the dialog open; any other text is sent as typed.
 			if (!Dialog.InputBox.GetText().Equals(string.Empty))
 			{
-				GameClient3.GetInstance().EMEANFDHNNA(Dialog.InputBox.GetText());
+				GameClient3.GetInstance().SendWorldChat(Dialog.InputBox.GetText());
 				Dialog.IsActive = false;
 				UpdateScreen();
 			}
@@ -136,7 +136,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			// player's CharacterId.
 			if (element.Effect.CharacterId != Player.GetLocal().CharacterId)
 			{
-				GameClient3.GetInstance().CDOMIPIIDAO(text, element.Effect.CharacterId);
+				GameClient3.GetInstance().SendPrivateChat(text, element.Effect.CharacterId);
 			}
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.SplitAmountTitle))
@@ -171,7 +171,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			splitItem.SlotIndex = SelectedItem.SlotIndex;
 			splitItem.Options = SelectedItem.Options;
 			GameState.Client.SplitStacks.JoinEntry(splitItem);
-			GameClient3.GetInstance().FKLKDHNGLGH(2, -1, (sbyte)splitItem.SlotIndex, splitItem.Grade);
+			GameClient3.GetInstance().SendTradeOffer(2, -1, (sbyte)splitItem.SlotIndex, splitItem.Grade);
 			Dialog.IsActive = false;
 			Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 		}
@@ -200,7 +200,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 			else
 			{
 				SecondaryCode = count;
-				GameClient3.GetInstance().FKLKDHNGLGH(2, -1, -1, count);
+				GameClient3.GetInstance().SendTradeOffer(2, -1, -1, count);
 				Dialog.IsActive = false;
 				Dialog.InputBox.SetInputModeDefaultLength(TextInputField.ModeText);
 			}
@@ -209,12 +209,12 @@ public partial class BeanSession : IValueNotifier, IValueStore
 		{
 			// The two TextSlot27 variants send the same request and differ only in the last
 			// argument: 1 here, SelectedItem.ExpiryDays for the spaced variant.
-			GameClient3.GetInstance().DLDALPMHDIK(0, SelectedItem.Durability, 0, int.Parse(Dialog.InputBox.GetText()), 1);
+			GameClient3.GetInstance().PutItemOnSale(0, SelectedItem.Durability, 0, int.Parse(Dialog.InputBox.GetText()), 1);
 			Dialog.IsActive = false;
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.TextSlot27 + " "))
 		{
-			GameClient3.GetInstance().DLDALPMHDIK(0, SelectedItem.Durability, 0, int.Parse(Dialog.InputBox.GetText()), SelectedItem.ExpiryDays);
+			GameClient3.GetInstance().PutItemOnSale(0, SelectedItem.Durability, 0, int.Parse(Dialog.InputBox.GetText()), SelectedItem.ExpiryDays);
 			Dialog.IsActive = false;
 		}
 		else if (Dialog.TitlePrefix.Equals(GameCommandMenu.TextSlot28))

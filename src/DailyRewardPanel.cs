@@ -177,7 +177,7 @@ public class DailyRewardPanel : MenuItem2
 	{
 		if (DailyRewardPanel.ClaimStatuses[index] == 0)
 		{
-			GameClient3.GetInstance().NPLNBEMJDMF(index);
+			GameClient3.GetInstance().ClaimSpendingReward(index);
 			SettingsMenu.GetInstance().PlayBrassEffect();
 		}
 	}
@@ -187,7 +187,7 @@ public class DailyRewardPanel : MenuItem2
 	/// </summary>
 	private void SelectGoldBar(int index)
 	{
-		GameClient3.GetInstance().FLHGKNFHHPL(index);
+		GameClient3.GetInstance().ViewSpendingReward(index);
 		SettingsMenu.GetInstance().PlayBrassEffect();
 	}
 

@@ -64,19 +64,19 @@ public class GameClient3
 		}
 	}
 
-	public void AADFBAGBONP(int typeIndex)
+	public void RequestMonsterSprite(int typeIndex)
 	{
-		Send(Opcodes.ToServer.AADFBAGBONP, typeIndex);
+		Send(Opcodes.ToServer.RequestMonsterSprite, typeIndex);
 	}
 
-	public void ALBFIBMGMEG(short objectId)
+	public void RequestMapObjectImage(short objectId)
 	{
-		Send(Opcodes.ToServer.ALBFIBMGMEG, objectId);
+		Send(Opcodes.ToServer.RequestMapObjectImage, objectId);
 	}
 
-	public void APFAAHLNJCD(string account, string password, string version, sbyte type)
+	public void SubmitAccountLogin(string account, string password, string version, sbyte type)
 	{
-		Send(Opcodes.ToServer.APFAAHLNJCD, account, password, version, type);
+		Send(Opcodes.ToServer.SubmitAccountLogin, account, password, version, type);
 	}
 
 	public void AcceptRequest(int id, int value)
@@ -89,9 +89,9 @@ public class GameClient3
 		Send(Opcodes.ToServer.BDDAMMHEHJN, type, text);
 	}
 
-	public void CDOMIPIIDAO(string text, int value)
+	public void SendPrivateChat(string text, int value)
 	{
-		Send(Opcodes.ToServer.CDOMIPIIDAO, text, value);
+		Send(Opcodes.ToServer.SendPrivateChat, text, value);
 	}
 
 	public void CGNJENMKHDJ(string text)
@@ -124,9 +124,9 @@ public class GameClient3
 		Send(Opcodes.ToServer.DGMEMELJPPG, code);
 	}
 
-	public void DLDALPMHDIK(int type, int durability, int index, int amount, int days)
+	public void PutItemOnSale(int type, int durability, int index, int amount, int days)
 	{
-		Send(Opcodes.ToServer.DLDALPMHDIK, type, durability, index, amount, days);
+		Send(Opcodes.ToServer.PutItemOnSale, type, durability, index, amount, days);
 	}
 
 	public void DeclineRequest(int id, int value)
@@ -134,34 +134,34 @@ public class GameClient3
 		Send(Opcodes.ToServer.DeclineRequest, id, value);
 	}
 
-	public void EDCPLNBGFID(int type, string text, int value)
+	public void CreateClan(int type, string text, int value)
 	{
-		Send(Opcodes.ToServer.EDCPLNBGFID, type, text, value);
+		Send(Opcodes.ToServer.CreateClan, type, text, value);
 	}
 
-	public void EMEANFDHNNA(string text)
+	public void SendWorldChat(string text)
 	{
-		Send(Opcodes.ToServer.EMEANFDHNNA, text);
+		Send(Opcodes.ToServer.SendWorldChat, text);
 	}
 
-	public void FKLKDHNGLGH(int type, int id, sbyte slot, int value)
+	public void SendTradeOffer(int type, int id, sbyte slot, int value)
 	{
-		Send(Opcodes.ToServer.FKLKDHNGLGH, type, id, slot, value);
+		Send(Opcodes.ToServer.SendTradeOffer, type, id, slot, value);
 	}
 
-	public void FLHGKNFHHPL(int index)
+	public void ViewSpendingReward(int index)
 	{
-		Send(Opcodes.ToServer.FLHGKNFHHPL, index);
+		Send(Opcodes.ToServer.ViewSpendingReward, index);
 	}
 
-	public void FMOACNDMHDA(string text)
+	public void SendClanMessage(string text)
 	{
-		Send(Opcodes.ToServer.FMOACNDMHDA, text);
+		Send(Opcodes.ToServer.SendClanMessage, text);
 	}
 
-	public void FNBPECILHAK(string name)
+	public void RequestImageByName(string name)
 	{
-		Send(Opcodes.ToServer.FNBPECILHAK, name);
+		Send(Opcodes.ToServer.RequestImageByName, name);
 	}
 
 	public void GAIPPJAHAFM(int type, object text)
@@ -169,14 +169,14 @@ public class GameClient3
 		Send(Opcodes.ToServer.GAIPPJAHAFM, type, text);
 	}
 
-	public void HEJJDNBGPPD(int type, int id)
+	public void SendListEntryAction(int type, int id)
 	{
-		Send(Opcodes.ToServer.HEJJDNBGPPD, type, id);
+		Send(Opcodes.ToServer.SendListEntryAction, type, id);
 	}
 
-	public void HMMFAPPOHFA(int type, sbyte index, string text)
+	public void SendClanNotice(int type, sbyte index, string text)
 	{
-		Send(Opcodes.ToServer.HMMFAPPOHFA, type, index, text);
+		Send(Opcodes.ToServer.SendClanNotice, type, index, text);
 	}
 
 	public void HandleChoice(int choice)
@@ -184,19 +184,19 @@ public class GameClient3
 		Send(Opcodes.ToServer.HandleChoice, choice);
 	}
 
-	public void IJBOAEJCDBP(int day)
+	public void ClaimAttendanceDay(int day)
 	{
-		Send(Opcodes.ToServer.IJBOAEJCDBP, day);
+		Send(Opcodes.ToServer.ClaimAttendanceDay, day);
 	}
 
-	public void JFBJFEONIAG(string text)
+	public void RequestNewGuestAccount(string text)
 	{
-		Send(Opcodes.ToServer.JFBJFEONIAG, text);
+		Send(Opcodes.ToServer.RequestNewGuestAccount, text);
 	}
 
-	public void KJBMLAPIHCN(int day)
+	public void ViewAttendanceReward(int day)
 	{
-		Send(Opcodes.ToServer.KJBMLAPIHCN, day);
+		Send(Opcodes.ToServer.ViewAttendanceReward, day);
 	}
 
 	public void KONJBCGDKPB(sbyte value)
@@ -214,14 +214,14 @@ public class GameClient3
 		Send(Opcodes.ToServer.NGAONFPOLKC);
 	}
 
-	public void NGKBCBHCLDM(short id)
+	public void RequestPlacedEffectData(short id)
 	{
-		Send(Opcodes.ToServer.NGKBCBHCLDM, id);
+		Send(Opcodes.ToServer.RequestPlacedEffectData, id);
 	}
 
-	public void NPLNBEMJDMF(int index)
+	public void ClaimSpendingReward(int index)
 	{
-		Send(Opcodes.ToServer.NPLNBEMJDMF, index);
+		Send(Opcodes.ToServer.ClaimSpendingReward, index);
 	}
 
 	public void NotifyId(sbyte id)
@@ -229,14 +229,14 @@ public class GameClient3
 		Send(Opcodes.ToServer.NotifyId, id);
 	}
 
-	public void OFKGGGNJOJL(string account, string password, string version, sbyte type)
+	public void SendSavedGuestLogin(string account, string password, string version, sbyte type)
 	{
-		Send(Opcodes.ToServer.OFKGGGNJOJL, account, password, version, type);
+		Send(Opcodes.ToServer.SendSavedGuestLogin, account, password, version, type);
 	}
 
-	public void OIHCHBKNHJD(string first, string second)
+	public void SubmitTwoFieldForm(string first, string second)
 	{
-		Send(Opcodes.ToServer.OIHCHBKNHJD, first, second);
+		Send(Opcodes.ToServer.SubmitTwoFieldForm, first, second);
 	}
 
 	public void ONNFKFIELMJ()

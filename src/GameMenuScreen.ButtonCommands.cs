@@ -337,12 +337,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
                 GameState.OpenServerSession();
                 string guestName = SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString());
                 if (guestName == null || guestName.Equals(string.Empty)) {
-                    GameClient3.GetInstance().JFBJFEONIAG(string.Empty);
+                    GameClient3.GetInstance().RequestNewGuestAccount(string.Empty);
                 } else {
                     GameState.SharedLoginScreen.AutoModeOn = true;
                     GameState.OpenServerSession();
                     GameClient3.GetInstance().SendClientInfo();
-                    GameClient3.GetInstance().APFAAHLNJCD(guestName, string.Empty, GameClient.ClientVersion, 1);
+                    GameClient3.GetInstance().SubmitAccountLogin(guestName, string.Empty, GameClient.ClientVersion, 1);
                 }
                 // If connected, it goes on with BPBFBBHMJBL; if not, it shows TextSlot12 through
                 // ShowMessage.
@@ -363,7 +363,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             }
             GameState.SharedLoginScreen.Enter();
             GameState.OpenServerSession();
-            GameClient3.GetInstance().JFBJFEONIAG(string.Empty);
+            GameClient3.GetInstance().RequestNewGuestAccount(string.Empty);
             MathTables.LogStatus("tao user ao");
             GameState.BPBFBBHMJBL();
             LoginScreen.CharacterName = GameMenuScreen.ItemNames[GameMenuScreen.CurrentItemIndex];
@@ -428,12 +428,12 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
             GameState.SharedLoginScreen.Enter();
             string guestName = SaveStorage.LoadEncryptedText("userAo" + GameMenuScreen.CurrentItemIndex.ToString());
             if (guestName == null || guestName.Equals(string.Empty)) {
-                GameClient3.GetInstance().JFBJFEONIAG(string.Empty);
+                GameClient3.GetInstance().RequestNewGuestAccount(string.Empty);
             } else {
                 GameState.SharedLoginScreen.AutoModeOn = true;
                 GameState.OpenServerSession();
                 GameClient3.GetInstance().SendClientInfo();
-                GameClient3.GetInstance().APFAAHLNJCD(guestName, string.Empty, GameClient.ClientVersion, 1);
+                GameClient3.GetInstance().SubmitAccountLogin(guestName, string.Empty, GameClient.ClientVersion, 1);
             }
             GameState.BPBFBBHMJBL(GameCommandMenu.PleaseWaitMessage);
             MathTables.LogStatus("tao user ao");

@@ -253,7 +253,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 					GameState.SharedLoginScreen.AutoModeOn = false;
 					GameState.OpenServerSession();
 					GameClient3.GetInstance().SendClientInfo();
-					GameClient3.GetInstance().APFAAHLNJCD(text, string.Empty, GameClient.ClientVersion, 0);
+					GameClient3.GetInstance().SubmitAccountLogin(text, string.Empty, GameClient.ClientVersion, 0);
 				}
 				if (SessionClient.IsConnected)
 				{
@@ -358,14 +358,14 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			string text2 = SaveStorage.LoadEncryptedText("Tắt Auto Quay" + CurrentItemIndex.ToString());
 			if (text2 == null || text2.Equals(string.Empty))
 			{
-				GameClient3.GetInstance2().JFBJFEONIAG(string.Empty);
+				GameClient3.GetInstance2().RequestNewGuestAccount(string.Empty);
 			}
 			else
 			{
 				GameState.SharedLoginScreen.AutoModeOn = true;
 				GameState.StartConnect();
 				GameClient3.GetInstance2().SendClientInfo();
-				GameClient3.GetInstance().APFAAHLNJCD(text2, string.Empty, GameClient.ClientVersion, 1);
+				GameClient3.GetInstance().SubmitAccountLogin(text2, string.Empty, GameClient.ClientVersion, 1);
 			}
 			GameState.BPBFBBHMJBL(GameCommandMenu.PleaseWaitMessage);
 			MathTables.LogDebug("isInjure ");

@@ -353,7 +353,7 @@ public partial class GameMessageHandler : IWidgetControl
                                 if (image == null)
                                 {
                                     image = PixelImage.CreateImageFromPixels(new int[1], 1, 1, true);
-                                    GameClient3.GetInstance().ALBFIBMGMEG(creature.ObjectId);
+                                    GameClient3.GetInstance().RequestMapObjectImage(creature.ObjectId);
                                 }
 
                                 Creature.Cache.Put(creature.ObjectId + string.Empty, image);
@@ -401,7 +401,7 @@ public partial class GameMessageHandler : IWidgetControl
                                     if (image == null)
                                     {
                                         image = PixelImage.CreateImageFromPixels(new int[1], 1, 1, true);
-                                        GameClient3.GetInstance().ALBFIBMGMEG(creature.ObjectId);
+                                        GameClient3.GetInstance().RequestMapObjectImage(creature.ObjectId);
                                     }
 
                                     Creature.Cache.Put(creature.ObjectId + string.Empty, image);

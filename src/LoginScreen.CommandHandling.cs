@@ -53,14 +53,14 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 						string text = SaveStorage.LoadEncryptedText("PLG1" + GameMenuScreen.CurrentItemIndex.ToString());
 						if (text == null || text.Equals(string.Empty))
 						{
-							GameClient3.GetInstance().JFBJFEONIAG(string.Empty);
+							GameClient3.GetInstance().RequestNewGuestAccount(string.Empty);
 						}
 						else
 						{
 							GameState.SharedLoginScreen.AutoModeOn = true;
 							GameState.StartConnect();
 							GameClient3.GetInstance2().SendClientInfo();
-							GameClient3.GetInstance2().APFAAHLNJCD(text, string.Empty, GameClient.ClientVersion, 1);
+							GameClient3.GetInstance2().SubmitAccountLogin(text, string.Empty, GameClient.ClientVersion, 1);
 						}
 					}
 					break;
@@ -588,7 +588,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		array[2] = "Decrease resolution (weak devices)";
 		array[4] = ((sbyte)((!this.AutoModeOn) ? 0 : 1)).ToString();
 		MathTables.LogVerbose(string.Concat(array));
-		GameClient3.GetInstance().APFAAHLNJCD(text, text2, GameClient.ClientVersion, (sbyte)((!this.AutoModeOn) ? 0 : 0));
+		GameClient3.GetInstance().SubmitAccountLogin(text, text2, GameClient.ClientVersion, (sbyte)((!this.AutoModeOn) ? 0 : 0));
 		if (SessionClient.IsConnected)
 		{
 			GameState.ShowWaitMessage();

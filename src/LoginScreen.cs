@@ -151,13 +151,13 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 					string text2 = SaveStorage.LoadEncryptedText("::" + GameMenuScreen.CurrentItemIndex.ToString());
 					if(text2 == null || text2.Equals(string.Empty))
 					{
-						GameClient3.GetInstance2().JFBJFEONIAG(string.Empty);
+						GameClient3.GetInstance2().RequestNewGuestAccount(string.Empty);
 						break;
 					}
 					GameState.SharedLoginScreen.AutoModeOn = true;
 					GameState.StartConnect();
 					GameClient3.GetInstance2().SendClientInfo();
-					GameClient3.GetInstance().OFKGGGNJOJL(text2, string.Empty, GameClient.ClientVersion, 1);
+					GameClient3.GetInstance().SendSavedGuestLogin(text2, string.Empty, GameClient.ClientVersion, 1);
 					break;
 				}
 			case 182: 
@@ -550,7 +550,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			" ",
 			((sbyte)((!AutoModeOn) ? 0 : 1)).ToString()
 		}));
-		GameClient3.GetInstance().APFAAHLNJCD(text, text2, GameClient.ClientVersion, (sbyte)((!AutoModeOn) ? 0 : 1));
+		GameClient3.GetInstance().SubmitAccountLogin(text, text2, GameClient.ClientVersion, (sbyte)((!AutoModeOn) ? 0 : 1));
 		if(SessionClient.IsConnected)
 		{
 			GameState.BPBFBBHMJBL();

@@ -257,7 +257,7 @@ public class MenuScreen2 : MenuItem2, IValueNotifier
 				return;
 			}
 			// Both texts go to the client before the level resumes and the instance is cleared.
-			GameClient3.GetInstance().OIHCHBKNHJD(this.firstField.GetText(), this.secondField.GetText());
+			GameClient3.GetInstance().SubmitTwoFieldForm(this.firstField.GetText(), this.secondField.GetText());
 			Level.CMLJIBMOHIG.Enter();
 			this.ClearInstanceAfterDelete();
 		}

@@ -988,7 +988,7 @@ public class Monster : IScreenRegion {
 				MonsterTable[TypeIndex].Item.LoadResolved(path+"/data");
 				MonsterTable[TypeIndex].Item.Image=GameState.LoadImage(path+"/img.png");
 			}else{
-				GameClient3.GetInstance().AADFBAGBONP(TypeIndex);
+				GameClient3.GetInstance().RequestMonsterSprite(TypeIndex);
 			}
 			// With more than 15 entries, the oldest type's sprite set is dropped before the new
 			// key is added, so the history holds at most 16.

@@ -178,7 +178,7 @@ public class Monster2 : Monster, IScreenRegion {
             notice.LoadFile2(path);
             notice.Image = GameState.LoadImage("/effectdata/" + 108 + "/img.png");
         } catch (Exception) {
-            GameClient3.GetInstance().AADFBAGBONP(this.TypeIndex);
+            GameClient3.GetInstance().RequestMonsterSprite(this.TypeIndex);
         }
         // These sizes later set the contact distance in the chase methods and how far above PosY
         // the health bar sits.

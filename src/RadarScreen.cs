@@ -1077,7 +1077,7 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Button actions for the filter mode. 0 runs ToggleViewFull. 1 sends the selected entry's id
-    /// with first argument 0 through GameClient3.GetInstance().HEJJDNBGPPD, and only when an entry
+    /// with first argument 0 through GameClient3.GetInstance().SendListEntryAction, and only when an entry
     /// is selected. 2 calls Level.GetInstance().LBMOMCOIAJB(). The ambient hit sound plays after
     /// any id, including one outside 0 to 2.
     /// </summary>
@@ -1093,7 +1093,7 @@ public class RadarScreen : MenuItem2
                     if (selectedEntry != null)
                     {
                         GameClient3.GetInstance()
-                            .HEJJDNBGPPD(
+                            .SendListEntryAction(
                                 0,
                                 selectedEntry.Id
                             );
@@ -1128,7 +1128,7 @@ public class RadarScreen : MenuItem2
                     if (selectedEntry != null)
                     {
                         GameClient3.GetInstance2()
-                            .HEJJDNBGPPD(
+                            .SendListEntryAction(
                                 1,
                                 selectedEntry.Id
                             );
@@ -1822,7 +1822,7 @@ public class RadarScreen : MenuItem2
                     if (selectedEntry != null)
                     {
                         GameClient3.GetInstance()
-                            .HEJJDNBGPPD(
+                            .SendListEntryAction(
                                 0,
                                 selectedEntry.Id
                             );
@@ -2432,7 +2432,7 @@ public class RadarScreen : MenuItem2
                     if (selectedEntry != null)
                     {
                         GameClient3.GetInstance()
-                            .HEJJDNBGPPD(
+                            .SendListEntryAction(
                                 1,
                                 selectedEntry.Id
                             );
@@ -2854,7 +2854,7 @@ public class RadarScreen : MenuItem2
                     if (selectedEntry != null)
                     {
                         GameClient3.GetInstance2()
-                            .HEJJDNBGPPD(
+                            .SendListEntryAction(
                                 1,
                                 selectedEntry.Id
                             );
@@ -3227,7 +3227,7 @@ public class RadarScreen : MenuItem2
                     if (selectedEntry != null)
                     {
                         GameClient3.GetInstance()
-                            .HEJJDNBGPPD(
+                            .SendListEntryAction(
                                 1,
                                 selectedEntry.Id
                             );
@@ -3300,7 +3300,7 @@ public class RadarScreen : MenuItem2
     /// <summary>
     /// Button actions used by HandlePointerMain and UpdateHover. 0 runs ToggleView, which flips the
     /// list shown and returns to page 1. 1 sends the selected entry's id with first argument 1
-    /// through GameClient3.GetInstance().HEJJDNBGPPD, and only when an entry is selected, so an
+    /// through GameClient3.GetInstance().SendListEntryAction, and only when an entry is selected, so an
     /// empty slot sends nothing. 2 calls Level.GetInstance().Enter(). The ambient hit plays
     /// after any id, after the action has run.
     /// </summary>
@@ -3316,7 +3316,7 @@ public class RadarScreen : MenuItem2
                     if (selectedEntry != null)
                     {
                         GameClient3.GetInstance()
-                            .HEJJDNBGPPD(
+                            .SendListEntryAction(
                                 1,
                                 selectedEntry.Id
                             );

@@ -774,7 +774,7 @@ public class RadarScreen2 : MenuItem2
             case 1:
                 if (selectedItem != null)
                 {
-                    GameClient3.GetInstance().HEJJDNBGPPD(1, selectedItem.Id);
+                    GameClient3.GetInstance().SendListEntryAction(1, selectedItem.Id);
                 }
                 break;
 

@@ -5,7 +5,7 @@
  * GameMessageHandler.ReadGroupStatus). Requests are answered with what the client's handler reads:
  * a claimed day turns to state 1 and its gold is given (the counters, HandlePacket 4), a claimed day
  * or spending tier is refused when claimed again; the task list (SendListRequest type 0) is sent as
- * PacketDispatcher.ReadEntitySnapshot reads it, and a used entry (HEJJDNBGPPD) comes back owned
+ * PacketDispatcher.ReadEntitySnapshot reads it, and a used entry (SendListEntryAction) comes back owned
  * (status 1); a stats row bought (SendAmountRequest) spends its gold and raises its level (sent to
  * GameMessageHandler.ReadPlayerStats). Answers the client reads nowhere (a reward's contents, the
  * spending tiers' states) go on the info board (HandleServerMessage 35). The states are kept per
@@ -76,10 +76,10 @@ public static class Activities
 		State state = Of(c);
 		switch (name)
 		{
-			case "KJBMLAPIHCN":
+			case "ViewAttendanceReward":
 				Bag.Info(session, "Phần thưởng ngày " + (Number(fields, "day") + 1) + ": " + DayGold(Number(fields, "day")) + " vàng");
 				break;
-			case "IJBOAEJCDBP":
+			case "ClaimAttendanceDay":
 			{
 				int day = Number(fields, "day");
 				if (day >= 0 && day < 7 && state.Days[day] == 0)
@@ -95,7 +95,7 @@ public static class Activities
 				}
 				break;
 			}
-			case "NPLNBEMJDMF":
+			case "ClaimSpendingReward":
 			{
 				int tier = Number(fields, "index");
 				if (tier >= 0 && tier < state.Tiers.Length)
@@ -105,7 +105,7 @@ public static class Activities
 				}
 				break;
 			}
-			case "FLHGKNFHHPL":
+			case "ViewSpendingReward":
 				Bag.Info(session, "Mốc " + (Number(fields, "index") + 1) + ": " + (Number(fields, "index") + 1) + " thỏi vàng");
 				break;
 			case "SendListRequest":
@@ -114,7 +114,7 @@ public static class Activities
 					SendTasks(session, state);
 				}
 				break;
-			case "HEJJDNBGPPD":
+			case "SendListEntryAction":
 			{
 				Task task = state.Tasks.Find(t => t.Id == Number(fields, "id"));
 				if (Number(fields, "type") == 1 && task != null)

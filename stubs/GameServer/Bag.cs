@@ -11,7 +11,7 @@
  * (`shop <kind>`, 0 by default; kind 8 lists every offer in one tab, as it buys by row); the
  * consignment shop (kind 2) adds, at the tab index 4 the client reads (after empty tabs up to it), a
  * tab of the character's own goods: the bag's (phase 0) and those it put on sale (phase 1,
- * DLDALPMHDIK, or SendItemUpgrade 0 at the special price); kind 4 is the
+ * PutItemOnSale, or SendItemUpgrade 0 at the special price); kind 4 is the
  * gift box instead of goods, whose rows the panel's three choices take into the bag one at a time,
  * throw away, or take all (SendShopAction 0/1/2 with the row); the own goods' menu takes goods off
  * sale, and once bought (the console's `sold`, phase 2) collects their gold, and the goods tabs buy
@@ -216,7 +216,7 @@ public static class Bag
 			case "ShowStore":
 				SendShop(session, b);
 				break;
-			case "DLDALPMHDIK":
+			case "PutItemOnSale":
 				done = PutOnSale(session, b, (int)f["durability"], (int)f["amount"], (int)f["days"]);
 				if (done != null)
 				{

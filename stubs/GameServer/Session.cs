@@ -83,9 +83,9 @@ public class Session
 		Character before = character;
 		switch (name)
 		{
-			case "APFAAHLNJCD":
+			case "SubmitAccountLogin":
 			case "Login":
-			case "OFKGGGNJOJL":
+			case "SendSavedGuestLogin":
 			case "SendAccountLogin":
 				// type 1 is the automatic (guest) login, whose password the client does not keep.
 				LogIn(Text(fields, "account"), Text(fields, "password"), !(fields.TryGetValue("type", out object type) && (sbyte)type == 1));
@@ -102,7 +102,7 @@ public class Session
 			case "SendLoginAlt":
 				LogIn(Text(fields, "account"), Text(fields, "password"), true);
 				break;
-			case "JFBJFEONIAG":
+			case "RequestNewGuestAccount":
 			case "RequestGuestLogin":
 			case "RegisterGuest":
 			case "RegisterNew":

@@ -45,7 +45,7 @@ public static class Social
 			string text = fields.TryGetValue("text", out object value) ? value as string ?? string.Empty : string.Empty;
 			switch (name)
 			{
-				case "EMEANFDHNNA":
+				case "SendWorldChat":
 				case "SendMessage":
 					// A line said to everyone: the world chat row and the reply to a speech bubble.
 					if (text != string.Empty)
@@ -57,7 +57,7 @@ public static class Social
 						}
 					}
 					break;
-				case "CDOMIPIIDAO":
+				case "SendPrivateChat":
 					if (target != null)
 					{
 						Program.Log(session.Tag + " private chat from \"" + character.Name + "\" to \"" + target.Name + "\": \"" + text + "\"" + (IsOnline(target) ? string.Empty : " (offline)"));
@@ -94,7 +94,7 @@ public static class Social
 					// The clan tab opens.
 					SendClan(session, character);
 					break;
-				case "EDCPLNBGFID":
+				case "CreateClan":
 					// A new clan with the typed name, when the player has none.
 					if (clan == null && text != string.Empty)
 					{
@@ -127,7 +127,7 @@ public static class Social
 					}
 					SendClan(session, character);
 					break;
-				case "HMMFAPPOHFA":
+				case "SendClanNotice":
 					if (clan != null && clan.Members[0] == character)
 					{
 						clan.Notice = text;
@@ -135,7 +135,7 @@ public static class Social
 					}
 					SendClan(session, character);
 					break;
-				case "FMOACNDMHDA":
+				case "SendClanMessage":
 					// A line on the clan's message board, for every member in the world.
 					if (clan != null)
 					{

@@ -33,9 +33,9 @@ public class ActivityTests
 		Assert.Contains("trong tuần này: 1", printouts[2]);
 		Assert.Contains("Đã nhận", printouts[2]);
 		Assert.Contains("Phần thưởng ngày 3", printouts[2]);
-		Assert.Contains("<- IJBOAEJCDBP (25) len=4 day=2", run.ServerLog);
+		Assert.Contains("<- ClaimAttendanceDay (25) len=4 day=2", run.ServerLog);
 		Assert.Contains("attendance days=0,0,1,0,0,0,0", run.ServerLog);
-		Assert.Contains("<- KJBMLAPIHCN (27) len=4 day=2", run.ServerLog);
+		Assert.Contains("<- ViewAttendanceReward (27) len=4 day=2", run.ServerLog);
 		Assert.Contains("counters after day 3 claimed: gold=1300", run.ServerLog);
 	}
 
@@ -45,8 +45,8 @@ public class ActivityTests
 		using GameRun run = new GameRun();
 		string screens = Play(run, ToMenu, Row(2), Row(1), new[] { "print", "click 262 445", "wait 20", "click 262 360", "wait 20" });
 		Assert.True(screens.Contains("Số thỏi vàng đã tiêu: 0") && screens.Contains("2000"), screens + run.Errors);
-		Assert.Contains("<- NPLNBEMJDMF (32) len=4 index=1", run.ServerLog);
-		Assert.Contains("<- FLHGKNFHHPL (18) len=4 index=1", run.ServerLog);
+		Assert.Contains("<- ClaimSpendingReward (32) len=4 index=1", run.ServerLog);
+		Assert.Contains("<- ViewSpendingReward (18) len=4 index=1", run.ServerLog);
 	}
 
 	[Fact]
@@ -59,7 +59,7 @@ public class ActivityTests
 		Assert.Contains("Lv.1 Task 6", printouts[2]);
 		Assert.Contains("Lv.1 Task 2", printouts[3]);
 		Assert.Contains("<- SendListRequest (97) len=8 type=0 id=-1", run.ServerLog);
-		Assert.Contains("<- HEJJDNBGPPD (22) len=8 type=1 id=6", run.ServerLog);
+		Assert.Contains("<- SendListEntryAction (22) len=8 type=1 id=6", run.ServerLog);
 	}
 
 	[Fact]
@@ -78,7 +78,7 @@ public class ActivityTests
 	public void TheLuckyPickOpensFromTheServersTableAndCloses()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP send ApplyShortTable b:0 b:4 h:10 h:11 h:12 h:13 b:0 i:1 h:5");
+		run.Tell("on RequestMonsterSprite send ApplyShortTable b:0 b:4 h:10 h:11 h:12 h:13 b:0 i:1 h:5");
 		string screens = Play(run, ToMenu[..^4], new[] { "wait 10", "print", "key F2", "wait 20", "print" });
 		string[] printouts = screens.Split("---- screen");
 		Assert.True(printouts[1].Contains("Hủy1") && printouts[1].Contains("Bật0"), screens + run.Errors);
@@ -90,8 +90,8 @@ public class ActivityTests
 	public void TheLuckyPicksStartKeyDuringItsIconSequenceKeepsTheScreen()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP send ApplyShortTable b:0 b:4 h:10 h:11 h:12 h:13 b:0 i:1 h:5");
-		run.Tell("on AADFBAGBONP send ApplyShortTable b:1 b:2 h:7 h:8");
+		run.Tell("on RequestMonsterSprite send ApplyShortTable b:0 b:4 h:10 h:11 h:12 h:13 b:0 i:1 h:5");
+		run.Tell("on RequestMonsterSprite send ApplyShortTable b:1 b:2 h:7 h:8");
 		string screens = Play(run, ToMenu[..^4], new[] { "wait 30", "key F1", "wait 30", "print" });
 		Assert.True(screens.Contains("1000") && !screens.Contains("Shop"), screens + run.Errors);
 		Assert.DoesNotContain("DivideByZeroException", run.Errors);

@@ -65,7 +65,7 @@ public class BagTests
 		string screens = Play(run, "key F2", "wait 60", "click 700 180", "wait 20", "click 584 256", "wait 20", "type 2", "wait 5", "key Return", "wait 40", "type 30", "wait 5", "key Return", "wait 40", "print",
 			"click 700 230", "wait 20", "print", "click 584 304", "wait 40", "click 150 118", "wait 20", "click 200 170", "wait 40", "click 294 256", "wait 40", "print");
 		string[] shown = screens.Split("---- screen");
-		Assert.Contains("<- DLDALPMHDIK (13) len=20 type=0 durability=0 index=0 amount=30 days=2", run.ServerLog);
+		Assert.Contains("<- PutItemOnSale (13) len=20 type=0 durability=0 index=0 amount=30 days=2", run.ServerLog);
 		Assert.Contains("bag=[Herb x3] box=[] accessories=[] on sale=[Herb x2]", run.ServerLog);
 		Assert.True(shown[^3].Contains("[ 594, 186] 3") && shown[^3].Contains("[ 594, 234] 2") && shown[^3].Contains("[ 960, 210] 30"), screens + run.Errors);
 		Assert.True(shown[^2].Contains("Cancel") && shown[^2].Contains("Options"), screens + run.Errors);

@@ -11,8 +11,8 @@ public class BeanTreeTests
 	public void TheServersTreeGrowsAStageAndItsRowsOfferGrowHarvestAndPlant()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP bean 11");
-		run.Tell("on AADFBAGBONP bean 11 500");
+		run.Tell("on RequestMonsterSprite bean 11");
+		run.Tell("on RequestMonsterSprite bean 11 500");
 		// Row 6 is the planted node: a tap picks it and a second opens its menu; Grow's message is
 		// closed and the row below, scrolled into view, offers Plant.
 		string screens = ActivityTests.Play(run, ActivityTests.ToMenu, new[] { "click 248 118", "wait 10", "print", "click 230 540", "wait 5", "click 230 540", "wait 30", "print", "click 40 528", "wait 20", "print", "click 480 514", "wait 10", "key DownArrow", "wait 20", "key Return", "wait 20", "print", "click 30 528", "wait 20", "print" });

@@ -25,8 +25,8 @@ public class LoginTests
 		using GameRun run = new GameRun();
 		string screens = run.Play(Script(ToLoginScreen, new[] { "click 420 482", "wait 20", "click 500 262", "wait 30", "print", "type secret", "click 420 482", "wait 20", "click 500 262", "wait 30" }));
 		Assert.True(screens.Contains("tester1") && screens.Contains("Password"), screens + run.Errors);
-		Assert.Single(Regex.Matches(run.ServerLog, "<- APFAAHLNJCD"));
-		Assert.Contains("<- APFAAHLNJCD (3) len=25 account=\"tester1\" password=*** version=\"2.3.7\" type=0", run.ServerLog);
+		Assert.Single(Regex.Matches(run.ServerLog, "<- SubmitAccountLogin"));
+		Assert.Contains("<- SubmitAccountLogin (3) len=25 account=\"tester1\" password=*** version=\"2.3.7\" type=0", run.ServerLog);
 		Assert.Contains("login accepted for \"tester1\"", run.ServerLog);
 	}
 
@@ -48,7 +48,7 @@ public class LoginTests
 		using GameRun run = new GameRun();
 		run.Play(Script(ToLoginScreen, LogInAndEnter));
 		run.Play("wait 400", "key Return", "wait 60");
-		string second = run.ServerLog.Substring(run.ServerLog.LastIndexOf("<- APFAAHLNJCD"));
+		string second = run.ServerLog.Substring(run.ServerLog.LastIndexOf("<- SubmitAccountLogin"));
 		Assert.Contains("account=\"tester1\"", second);
 		Assert.DoesNotContain("Update", second);
 		Assert.Contains("<- ConfirmClientReady", second);

@@ -10,7 +10,7 @@ public class ServerMessageTests
 {
 	private static readonly string[] ToTitle = { "wait 130", "click 400 290", "wait 5", "click 400 290", "wait 200" };
 
-	// A new account makes its character and enters the world, which sends AADFBAGBONP.
+	// A new account makes its character and enters the world, which sends RequestMonsterSprite.
 	private static string[] InWorld(params string[] lines)
 	{
 		return ToTitle.Concat(new[] { "key Return", "wait 60", "type hero", "key Return", "wait 60", "click 802 150", "wait 5", "click 520 520", "wait 100" }).Concat(lines).ToArray();
@@ -43,13 +43,13 @@ public class ServerMessageTests
 	public void FormsSendWhatWasTypedAndCancelReturnsToTheWorld()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP form2");
-		run.Tell("on OIHCHBKNHJD form 2 \"Name and city\"");
+		run.Tell("on RequestMonsterSprite form2");
+		run.Tell("on SubmitTwoFieldForm form 2 \"Name and city\"");
 		run.Tell("on SendInputFields form2");
 		string[] printouts = run.Play(InWorld("print", "key DownArrow", "wait 2", "type second", "wait 2", "key UpArrow", "wait 2", "type first", "wait 2", "key Return", "wait 20",
 			"click 300 370", "wait 3", "type ann", "wait 2", "click 300 440", "wait 3", "type hue", "wait 2", "print", "key Return", "wait 20", "print", "key F1", "wait 10", "print")).Split("---- screen");
 		Assert.True(printouts[1].Contains("Please fill in both fields."), string.Join("", printouts) + run.ServerLog);
-		Assert.Contains("<- OIHCHBKNHJD (35) len=15 first=\"first\" second=\"second\"", run.ServerLog);
+		Assert.Contains("<- SubmitTwoFieldForm (35) len=15 first=\"first\" second=\"second\"", run.ServerLog);
 		Assert.Contains("Name and city", printouts[2]);
 		Assert.Contains("<- SendInputFields (93) len=11 count=2 text=\"ann\" text=\"hue\"", run.ServerLog);
 		Assert.Contains("Please fill in both fields.", printouts[3]);
@@ -61,8 +61,8 @@ public class ServerMessageTests
 	public void NoticesShowOnTheBoardAndInPagedDialogs()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP dialog \"First page|Second page\"");
-		run.Tell("on AADFBAGBONP info \"Hello board\"");
+		run.Tell("on RequestMonsterSprite dialog \"First page|Second page\"");
+		run.Tell("on RequestMonsterSprite info \"Hello board\"");
 		// A step of the player sends its move; the guide's bubble then shows the notice.
 		run.Tell("on SendCharacterMove notice \"Boss appears soon\"");
 		string[] printouts = run.Play(InWorld("print", "key Return", "wait 15", "print", "key Return", "wait 15", "print", "key RightArrow", "wait 20", "print")).Split("---- screen");
@@ -76,7 +76,7 @@ public class ServerMessageTests
 	public void CharacterCountersShowInTheCorner()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP counters 3000000 0 90 70 0");
+		run.Tell("on RequestMonsterSprite counters 3000000 0 90 70 0");
 		string screens = run.Play(InWorld("key F1", "wait 10", "click 92 118", "wait 10", "print"));
 		// The hit points and ki show on the Items tab.
 		Assert.True(screens.Contains("3m gold") && screens.Contains("HP: 90 / 200") && screens.Contains("MP: 70 / 0"), screens + run.Errors);
@@ -86,7 +86,7 @@ public class ServerMessageTests
 	public void APlayerPlacedByTheServerMovesInTheWorld()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP place 1 300 432");
+		run.Tell("on RequestMonsterSprite place 1 300 432");
 		string screens = run.Play(InWorld("print"));
 		Assert.True(screens.Contains("[ 490, 212] hero"), screens + run.Errors);
 	}
@@ -95,7 +95,7 @@ public class ServerMessageTests
 	public void AnotherPlayerSentByTheServerStandsAndMovesInTheWorld()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on AADFBAGBONP player 7 ann 200 432");
+		run.Tell("on RequestMonsterSprite player 7 ann 200 432");
 		run.Tell("on SendCharacterMove place 7 260 432");
 		string[] printouts = run.Play(InWorld("print", "key RightArrow", "wait 20", "print")).Split("---- screen");
 		Assert.True(printouts[1].Contains("] ann"), string.Join("", printouts) + run.ServerLog + run.Errors);
@@ -144,10 +144,10 @@ public class ServerMessageTests
 	{
 		using GameRun run = new GameRun();
 		// The other player shares the local player's flag, so it becomes the focused one.
-		run.Tell("on AADFBAGBONP flag 1 5");
-		run.Tell("on AADFBAGBONP player 7 ann 200 432");
-		run.Tell("on AADFBAGBONP flag 7 5");
-		run.Tell("on AADFBAGBONP menu \"Trade:Swap items:11\" \"Duel:Fight:12\"");
+		run.Tell("on RequestMonsterSprite flag 1 5");
+		run.Tell("on RequestMonsterSprite player 7 ann 200 432");
+		run.Tell("on RequestMonsterSprite flag 7 5");
+		run.Tell("on RequestMonsterSprite menu \"Trade:Swap items:11\" \"Duel:Fight:12\"");
 		string[] printouts = run.Play(InWorld("print", "key DownArrow", "wait 5", "key Return", "wait 20", "print")).Split("---- screen");
 		Assert.True(printouts[1].Contains("Trade") && printouts[1].Contains("Fight"), string.Join("", printouts) + run.Errors);
 		Assert.DoesNotContain("Fight", printouts[2]);

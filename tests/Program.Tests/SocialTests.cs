@@ -47,12 +47,12 @@ public class SocialTests
 		Assert.True(printouts[1].Contains("Chat") && printouts[1].Contains("Type a message"), screens + run.Errors);
 		Assert.Contains("hello all", printouts[2]);
 		Assert.Contains("Chat with ann", printouts[3]);
-		Assert.Single(Regex.Matches(run.ServerLog, "<- EMEANFDHNNA"));
-		Assert.Contains("<- EMEANFDHNNA (16) len=11 text=\"hello all\"", run.ServerLog);
+		Assert.Single(Regex.Matches(run.ServerLog, "<- SendWorldChat"));
+		Assert.Contains("<- SendWorldChat (16) len=11 text=\"hello all\"", run.ServerLog);
 		Assert.Contains("-> ReadChatMessage (60) len=22 world chat from \"hero\": \"hello all\"", run.ServerLog);
 		Assert.Single(Regex.Matches(run.ServerLog, "<- SendMessage .* text=\"again\""));
 		Assert.DoesNotMatch("<- SendMessage .*\"(yo|)\"", run.ServerLog);
-		Assert.Matches("<- CDOMIPIIDAO .* text=\"psst\" charId=1", run.ServerLog);
+		Assert.Matches("<- SendPrivateChat .* text=\"psst\" charId=1", run.ServerLog);
 	}
 
 	[Fact]
@@ -83,7 +83,7 @@ public class SocialTests
 		Assert.Contains("Clan name", printouts[2]);
 		Assert.True(printouts[3].Contains("knights") && printouts[3].Contains("Members: 1/50") && printouts[3].Contains("Total: 0"), screens);
 		Assert.Contains("-> ReadClan (62) len=2 no clan; clans to join: none", run.ServerLog);
-		Assert.Contains("<- EDCPLNBGFID (15) len=17 type=0 text=\"knights\" value=-1", run.ServerLog);
+		Assert.Contains("<- CreateClan (15) len=17 type=0 text=\"knights\" value=-1", run.ServerLog);
 		Assert.Contains("clan 1 \"knights\" notice=\"\" members: \"hero\"", run.ServerLog);
 	}
 
@@ -91,8 +91,8 @@ public class SocialTests
 	public void TheClanBoardOffersToWaitOnlyOnTheRequestsOfOtherMembers()
 	{
 		using GameRun run = new GameRun();
-		run.Tell("on EDCPLNBGFID send HandleBattleResult b:0 b:1 i:7 i:1 s:hero b:0 i:0 b:1 b:5 b:1");
-		run.Tell("on EDCPLNBGFID send HandleBattleResult b:0 b:1 i:8 i:2 s:ann b:2 i:0 b:2 b:5 b:1");
+		run.Tell("on CreateClan send HandleBattleResult b:0 b:1 i:7 i:1 s:hero b:0 i:0 b:1 b:5 b:1");
+		run.Tell("on CreateClan send HandleBattleResult b:0 b:1 i:8 i:2 s:ann b:2 i:0 b:2 b:5 b:1");
 		string screens = run.Play(Enter("hero", "click 332 118", "wait 20", "key DownArrow", "wait 3", "key F1", "wait 10", "type knights", "key Return", "wait 40", "print"));
 		string shown = screens.Split("---- screen")[^1];
 		Assert.True(shown.Contains("ann") && shown.Contains("Waiting"), screens + run.Errors);

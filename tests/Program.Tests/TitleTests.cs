@@ -87,12 +87,12 @@ public class TitleTests
 	{
 		using GameRun run = new GameRun();
 		run.Play(Title("click 880 106", "wait 60"));
-		Assert.Contains("JFBJFEONIAG (26) len=2 text=\"\"", run.ServerLog);
+		Assert.Contains("RequestNewGuestAccount (26) len=2 text=\"\"", run.ServerLog);
 		Assert.Contains("login accepted for \"guest", run.ServerLog);
 		Assert.Equal("0000", Saved(run, "userAo0"));
 		File.WriteAllBytes(Path.Combine(run.DataPath, "userAo0"), new byte[] { 0, 7, (byte)'g', (byte)'u', (byte)'e', (byte)'s', (byte)'t', (byte)'7', (byte)'7' });
 		run.Play("wait 330", "click 880 226", "wait 60");
-		Assert.Contains("APFAAHLNJCD (3) len=19 account=\"guest77\" password=*** version=\"2.3.7\" type=1", run.ServerLog);
+		Assert.Contains("SubmitAccountLogin (3) len=19 account=\"guest77\" password=*** version=\"2.3.7\" type=1", run.ServerLog);
 		Assert.Contains("login accepted for \"guest77\"", run.ServerLog);
 		Assert.Equal("0000", Saved(run, "acc"));
 	}
