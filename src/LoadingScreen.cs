@@ -24,8 +24,10 @@ public class LoadingScreen : MenuItem2
 
 	public static void ApplySavedSelection()
 	{
-		// A read of -1 means nothing is stored under "svselect", so a choice is made and saved.
-		if (SaveStorage.ReadFirstByteFromFile("svselect") == -1)
+		// A read of -1 means nothing is stored under "svselect", and a stored index past the end
+		// of ItemNames can't be used: in both cases a choice is made and saved.
+		int storedIndex = SaveStorage.ReadFirstByteFromFile("svselect");
+		if (storedIndex == -1 || storedIndex > GameMenuScreen.ItemNames.Length - 1)
 		{
 			// Index of the first entry of the current menu, found by summing the area counts of
 			// the menus before it. For example, counts {3, 4} with menu index 1 give 3.
@@ -55,26 +57,7 @@ public class LoadingScreen : MenuItem2
 			GameState.OpenServerSession();
 			return;
 		}
-		GameMenuScreen.CurrentItemIndex = SaveStorage.ReadFirstByteFromFile("svselect");
-		// A stored index past the end of ItemNames is replaced by a choice made as above from
-		// DelaySeconds and written back, so the bad value is not read again.
-		if (GameMenuScreen.CurrentItemIndex > GameMenuScreen.ItemNames.Length - 1)
-		{
-			if (GameMenuScreen.DelaySeconds == -1)
-			{
-				int firstIndex = 0;
-				for (int i = 0; i < GameCommandMenu.CurrentMenuIndex; i++)
-				{
-					firstIndex += GameMenuScreen.AreaTypeCounts[i];
-				}
-				GameMenuScreen.CurrentItemIndex = firstIndex + MathTables.RandomStepTowards(0, GameMenuScreen.AreaTypeCounts[GameCommandMenu.CurrentMenuIndex]);
-			}
-			else
-			{
-				GameMenuScreen.CurrentItemIndex = GameMenuScreen.DelaySeconds;
-			}
-			SaveStorage.WriteByteDirect("svselect", GameMenuScreen.CurrentItemIndex);
-		}
+		GameMenuScreen.CurrentItemIndex = storedIndex;
 		GameClient.ServerAddress = GameMenuScreen.ItemDescriptions[GameMenuScreen.CurrentItemIndex];
 		GameClient.ServerPort = GameMenuScreen.DiscipleLevels[GameMenuScreen.CurrentItemIndex];
 		GameCommandMenu.SetLanguageIndex(GameMenuScreen.Categories[GameMenuScreen.CurrentItemIndex]);
