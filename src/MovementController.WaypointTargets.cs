@@ -455,7 +455,7 @@ public partial class MovementController
 	/// </summary>
 	public static void DrawGhost2(UiPainter painter)
 	{
-		int scale = 0;
+		int scale = 2;
 		try
 		{
 			// No arrow when it is switched off, when the target is strictly inside the view, for 7
