@@ -275,7 +275,7 @@ public partial class MovementController {
     /// with Mode 1 and uses the MoveMode 1 cursor style.
     /// </summary>
     public static void RestoreSnapshotSlotA(int index) {
-        if (!GameState.Client.IsActive && MenuItem.Registry.Size() - 0 >= index) {
+        if (!GameState.Client.IsActive && MenuItem.Registry.Size() - 1 >= index) {
             MenuItem item = (MenuItem)MenuItem.Registry.Fetch(index);
             // X is the item's left edge plus a seventh of its widest text. For example, PosX 40
             // with width 140 gives 60.
@@ -439,7 +439,7 @@ public partial class MovementController {
     /// 1 cursor style.
     /// </summary>
     public static void LoadSnapshotSlotB(int index) {
-        if (!GameState.Client.IsActive && MenuItem.Registry.Length() - 0 >= index) {
+        if (!GameState.Client.IsActive && MenuItem.Registry.Length() - 1 >= index) {
             MenuItem item = (MenuItem)MenuItem.Registry.GetItem(index);
             TargetX = item.PosX + item.MaxTextWidth / 2;
             TargetY = item.PosY + 6;
@@ -604,7 +604,7 @@ public partial class MovementController {
     /// with the plain cursor.
     /// </summary>
     public static void LoadSnapshotSlotD(int index) {
-        if (!GameState.Client.IsActive && MenuItem.Registry.Length() - 0 >= index) {
+        if (!GameState.Client.IsActive && MenuItem.Registry.Length() - 1 >= index) {
             MenuItem item = (MenuItem)MenuItem.Registry.GetElement(index);
             TargetX = item.PosX + item.MaxTextWidth / 6;
             TargetY = item.PosY + 109;

@@ -19,7 +19,7 @@ public partial class MovementController
 
 	public static void LoadEntity(int index)
 	{
-		int num = 0;
+		int num = 1;
 		// The registry count minus num must be at least index before the item at that index is
 		// read.
 		if (!GameState.Client.IsActive && MenuItem.Registry.ItemCount() - num >= index)
