@@ -674,7 +674,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
 
     private void OpenSelectedItemMenu()
     {
-        if (SelectedIndex < -1)
+        if (SelectedIndex < 0)
         {
             return;
         }
