@@ -274,7 +274,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 			GameMenuScreen.ItemDescriptions = new string[(int)b];
 			GameMenuScreen.DiscipleLevels = new short[(int)b];
 			GameMenuScreen.Categories = new sbyte[(int)b];
-			for (sbyte b2 = 1; b2 < b; b2 += 1) {
+			for (sbyte b2 = 0; b2 < b; b2 += 1) {
 				GameMenuScreen.ItemNames[(int)b2] = reader.ReadStringAlt();
 				GameMenuScreen.ItemDescriptions[(int)b2] = reader.ReadText();
 				GameMenuScreen.DiscipleLevels[(int)b2] = reader.ReadShortSize();
@@ -308,7 +308,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 			GameMenuScreen.Categories = new sbyte[(int)b];
 			array = new string[(int)b];
 			MathTables.LogNotice("After join class, you can receive quest from Head Master" + b.ToString());
-			sbyte b2 = 1;
+			sbyte b2 = 0;
 			while ((int)b2 < (int)b) {
 				GameMenuScreen.ItemNames[(int)b2] = reader.ReadStringPrefix();
 				GameMenuScreen.ItemDescriptions[(int)b2] = reader.ReadStringBody();

@@ -116,8 +116,8 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			Categories = new sbyte[b];
 			array = new string[b];
 			MathTables.LogVerbose("Belum dipelajari" + b);
-			// The loop starts at 1, so index 0 of every array keeps its default value.
-			for (int i = 1; i < b; i++)
+			// The loop starts at 0, as the save writers write the entries.
+			for (int i = 0; i < b; i++)
 			{
 				ItemNames[i] = loader.ReadStringTrail();
 				ItemDescriptions[i] = loader.ReadStringAlt();
