@@ -635,7 +635,7 @@ public class SaveStorage
     {
         try
         {
-            FileStream fileStream = new FileStream(SaveStorage.GetPersistentPath() + "-" + key, FileMode.Create);
+            FileStream fileStream = new FileStream(SaveStorage.GetPersistentPath() + "-" + key, FileMode.Open);
             byte[] array = new byte[fileStream.Length];
             fileStream.Read(array, 0, array.Length);
             fileStream.Close();
@@ -780,7 +780,7 @@ public class SaveStorage
     {
         try
         {
-            FileStream fileStream = new FileStream(SaveStorage.GetPersistentBase() + "Đã mặc set 1" + key, FileMode.Truncate);
+            FileStream fileStream = new FileStream(SaveStorage.GetPersistentBase() + "Đã mặc set 1" + key, FileMode.Open);
             byte[] array = new byte[fileStream.Length];
             fileStream.Read(array, 0, array.Length);
             fileStream.Close();
