@@ -209,7 +209,7 @@ public partial class AnimatedSprite : Player
         // so the first choice is kept.
         if (ActiveEffect == null)
         {
-            sbyte[] kindTable = new sbyte[] { -1 };
+            sbyte[] kindTable = new sbyte[] { -1, 9, 9, 10, 10, 11, 11 };
             // The quest-map path requires the main player's map to be at least 109, the local
             // player's map to be at most 112, a task step above 1, and the table entry for that
             // step to equal this sprite's Kind.
