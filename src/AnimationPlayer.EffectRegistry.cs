@@ -16,7 +16,7 @@ public partial class AnimationPlayer
         {
             // Ids in this range skip all the frame logic below and are stepped by
             // StepNegativeFrame instead.
-            if (SpriteId >= -109 && SpriteId <= 111)
+            if (SpriteId >= BonusIdMin && SpriteId <= BonusIdMax)
             {
                 StepNegativeFrame();
                 return;

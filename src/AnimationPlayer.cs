@@ -138,19 +138,19 @@ public partial class AnimationPlayer {
     /// An id that matches no table leaves CurrentValue unchanged but still moves the index.
     /// </summary>
     public void StepNegativeFrame() {
-        if (SpriteId == -120) {
+        if (SpriteId == BonusIdMin) {
             CurrentValue = IndexTableZero[FrameIndex];
         }
-        if (SpriteId == -18) {
+        if (SpriteId == ShiftOffsetX) {
             CurrentValue = IndexTableTwo[FrameIndex];
         }
-        if (SpriteId == -101) {
+        if (SpriteId == ProbeOffsetX) {
             CurrentValue = IndexTableFour[FrameIndex];
         }
-        if (SpriteId == 124) {
+        if (SpriteId == ProbeOffsetY) {
             CurrentValue = IndexTableSix[FrameIndex];
         }
-        if (SpriteId == -29) {
+        if (SpriteId == BonusIdMax) {
             CurrentValue = IndexTableEight[FrameIndex];
         }
         FrameIndex++;
