@@ -68,7 +68,7 @@ return;
 hud.OnHostNotify(commandId, payload);
 }
 public virtual void HandleInput() {
-int touchDivisor = 0;
+int touchDivisor = 2;
 // The section change is handled before the per-section blocks, so list keys pressed in the same
 // frame act on the new section. Stepping back from 1 wraps to the last section, and stepping
 // forward from the last wraps to 0.
