@@ -298,7 +298,7 @@ public class SettingsMenu {
     }
 
     public void LoadSoundTable(int key) {
-        AudioManager.InitializeSoundAndMusic(new int[] { LeadSlot, (SoundSlot01), (SoundSlot02) }, new int[] { SecondarySlot, SoundSlot03, SoundSlot04, SoundSlot05, SoundSlot06, SoundSlot07, SoundSlot08, SoundSlot09, SoundSlot10, SoundSlot11, SoundSlot12, SoundSlot08, SoundSlot14, SoundSlot15, SoundSlot16, SoundSlot17, SoundSlot18, SoundSlot19, SoundSlot20, SoundSlot21, SoundSlot22, SoundSlot23, SoundSlot24, SoundSlot25, SoundSlot26, SoundSlot27, SoundSlot28, SoundSlot29, SoundSlot30, SoundSlot31, SoundSlot32, SoundSlot33, SoundSlot34, SoundSlot35, SoundSlot36, SoundSlot37, SoundSlot38, SoundSlot39, SoundSlot40});
+        AudioManager.InitializeSoundAndMusic(new int[] { LeadSlot, (SoundSlot01), (SoundSlot02) }, new int[] { SecondarySlot, SoundSlot03, SoundSlot04, SoundSlot05, SoundSlot06, SoundSlot07, SoundSlot08, SoundSlot09, SoundSlot10, SoundSlot11, SoundSlot12, SoundSlot13, SoundSlot14, SoundSlot15, SoundSlot16, SoundSlot17, SoundSlot18, SoundSlot19, SoundSlot20, SoundSlot21, SoundSlot22, SoundSlot23, SoundSlot24, SoundSlot25, SoundSlot26, SoundSlot27, SoundSlot28, SoundSlot29, SoundSlot30, SoundSlot31, SoundSlot32, SoundSlot33, SoundSlot34, SoundSlot35, SoundSlot36, SoundSlot37, SoundSlot38, SoundSlot39, SoundSlot40});
     }
      
     public void PauseGame() {
