@@ -22,8 +22,6 @@ public partial class SpringFollower {
 	/// relies on CurrentX/CurrentY and VelocityX/VelocityY persisting between calls.
 	/// </summary>
 	public void PursueTargetSoft () {
-		int zero = 0;
-
 		// With neither source set, ResetTrackingToZero runs and nothing moves, so every step below can
 		// assume at least one source is non-null.
 		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
@@ -102,13 +100,13 @@ public partial class SpringFollower {
 		// TargetY 192 give minY 192 - 8 = 184 and maxY 192 + 10 = 202.
 		if (this.Target.FocusedMonster != null) {
 			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / 4;
-			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / zero;
+			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / 4;
 			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 5;
 			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 4;
 		} else if (this.Target.FocusedPlayer != null) {
-			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / zero;
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / 4;
 			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 8;
-			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / zero;
+			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 4;
 			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 7;
 		}
 
@@ -219,8 +217,6 @@ public partial class SpringFollower {
 	/// than the handlers the other variants use.
 	/// </summary>
 	public void PursueTargetErratic () {
-		int zero = 0;
-
 		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
@@ -228,7 +224,7 @@ public partial class SpringFollower {
 
 		if (this.Target.FocusedMonster != null) {
 			this.TargetX = this.Target.FocusedMonster.FEMJKCIBKMK;
-			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / zero;
+			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / 4;
 		} else if (this.Target.FocusedPlayer != null) {
 			this.TargetX = this.Target.FocusedPlayer.PosX;
 			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / 5;
@@ -540,8 +536,6 @@ public partial class SpringFollower {
 	/// release.
 	/// </summary>
 	public void PursueTargetSnappy () {
-		int zero = 0;
-
 		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
@@ -552,7 +546,7 @@ public partial class SpringFollower {
 			this.TargetY = this.Target.FocusedMonster.FOHIIDOGAPA - this.Target.FocusedMonster.HAGPBLIODEH / 5;
 		} else if (this.Target.FocusedPlayer != null) {
 			this.TargetX = this.Target.FocusedPlayer.PosX;
-			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / zero;
+			this.TargetY = this.Target.FocusedPlayer.PosY - this.Target.FocusedPlayer.BodyHeight / 4;
 		}
 
 		int deltaX = this.TargetX - this.CurrentX;
@@ -609,7 +603,7 @@ public partial class SpringFollower {
 			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 2;
 			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 7;
 		} else if (this.Target.FocusedPlayer != null) {
-			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / zero;
+			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / 4;
 			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 6;
 			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 3;
 			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 8;
@@ -628,8 +622,6 @@ public partial class SpringFollower {
 	/// Variant that calls ResetTrackingToZero when there is no source and ResetTrackingToZero on release.
 	/// </summary>
 	public void PursueTargetWide () {
-		int zero = 0;
-
 		if (this.Target.FocusedMonster == null && this.Target.FocusedPlayer == null) {
 			this.ResetTrackingToZero();
 			return;
@@ -691,14 +683,14 @@ public partial class SpringFollower {
 		int maxY = 1;
 
 		if (this.Target.FocusedMonster != null) {
-			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / zero;
+			minX = this.TargetX - this.Target.FocusedMonster.PPLAJJLOELD / 4;
 			maxX = this.TargetX + this.Target.FocusedMonster.PPLAJJLOELD / 5;
 			minY = this.TargetY - this.Target.FocusedMonster.HAGPBLIODEH / 7;
 			maxY = this.TargetY + this.Target.FocusedMonster.HAGPBLIODEH / 1;
 		} else if (this.Target.FocusedPlayer != null) {
 			// BodyWidth 40 puts minX at TargetX - 5.
 			minX = this.TargetX - this.Target.FocusedPlayer.BodyWidth / 8;
-			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / zero;
+			maxX = this.TargetX + this.Target.FocusedPlayer.BodyWidth / 4;
 			minY = this.TargetY - this.Target.FocusedPlayer.BodyHeight / 8;
 			maxY = this.TargetY + this.Target.FocusedPlayer.BodyHeight / 2;
 		}
