@@ -699,9 +699,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 HotlineButton.RefreshAndNotifyHeld();
             }
         }
-        else if (GameHelper.Mode == 0 && GameState.KeyPressed[-65])
+        else if (GameHelper.Mode == 0 && GameState.KeyPressed[13])
         {
-            GameState.KeyPressed[116] = true;
+            GameState.KeyPressed[13] = false;
             HotlineButton.RefreshAndNotifyMuted();
         }
 
@@ -728,7 +728,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
         // Key indexes differ between PC and other builds. After the up key, selectedIndex is at
         // least 1; after the down keys, any value above 1 becomes 0.
-        if (GameState.KeyPressed[!Main.isPC ? 5 : 21])
+        if (GameState.KeyPressed[!Main.isPC ? 2 : 21])
         {
             selectedIndex -= 1;
             if (selectedIndex < 1)
@@ -736,7 +736,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        else if (GameState.KeyPressed[!Main.isPC ? 4 : 99] || GameState.KeyPressed[49])
+        else if (GameState.KeyPressed[!Main.isPC ? 8 : 22] || GameState.KeyPressed[16])
         {
             selectedIndex += 1;
             if (selectedIndex > 1)
@@ -745,11 +745,11 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             }
         }
 
-        // Confirm keys activate the field chosen by selectedIndex: 1 activates the password field,
-        // 0 the account field, and any other value both. This happens only when not in first-page
-        // auto mode.
-        if (GameState.KeyPressed[!Main.isPC ? 8 : 89] ||
-            (GameState.KeyPressed[!Main.isPC ? 2 : -107] || GameState.KeyPressed[-111]))
+        // The up, down and next-field keys activate the field chosen by selectedIndex: 1 activates
+        // the password field, 0 the account field, and any other value both. This happens only
+        // when not in first-page auto mode.
+        if (GameState.KeyPressed[!Main.isPC ? 2 : 21] ||
+            (GameState.KeyPressed[!Main.isPC ? 8 : 22] || GameState.KeyPressed[16]))
         {
             GameState.ResetInput();
             if (!AutoModeOn || IsSecondPage)
@@ -797,7 +797,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
 
         // A pointer press only records selectedIndex, 0 for the account field and 1 for the
-        // password field. The fields are activated on the next confirm key press.
+        // password field. The fields are activated on the next up, down or next-field key press.
         if (GameState.IsPointerDown)
         {
             if (!AutoModeOn || IsSecondPage)
@@ -818,7 +818,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         // On PC, the key triggers the bound down relay, if one exists.
         if (Main.isPC)
         {
-            if (GameState.KeyPressed[!Main.isPC ? 1 : -90] && Down != null)
+            if (GameState.KeyPressed[!Main.isPC ? 5 : 25] && Down != null)
             {
                 Down.RefreshAndNotifyLoud();
             }

@@ -227,8 +227,8 @@ public virtual void UpdatePanel()
 {if (GameState.IsTouch)
 {if (this.HotlineButton!=null&&this.HotlineButton.HoverStaysActive())
 {this.HotlineButton.RefreshAndNotifyQuiet();}}
-else if (GameHelper.Mode==1&&GameState.KeyPressed[16])
-{GameState.KeyPressed[-93]=true;
+else if (GameHelper.Mode==1&&GameState.KeyPressed[13])
+{GameState.KeyPressed[13]=false;
 this.HotlineButton.RefreshAndNotifySlow();}
 ;if (LoginScreen.IsPaused)
 {return;}
@@ -237,15 +237,15 @@ this.HotlineButton.RefreshAndNotifySlow();}
 {this.Down=this.PrimaryInput.EventRelay;}
 else 
 {this.Down=this.PasswordField.EventRelay;}}
-if (GameState.KeyPressed[!Main.isPC ? 1:-74])
+if (GameState.KeyPressed[!Main.isPC ? 2:21])
 {this.selectedIndex -=1;
 if (this.selectedIndex<0)
 {this.selectedIndex=0;}}
-else if (GameState.KeyPressed[!Main.isPC ? 3:40] || GameState.KeyPressed[-104])
+else if (GameState.KeyPressed[!Main.isPC ? 8:22] || GameState.KeyPressed[16])
 {this.selectedIndex=this.selectedIndex+1;
 if (this.selectedIndex>0)
 {this.selectedIndex=1;}}
-;if (GameState.KeyPressed[!Main.isPC ? 2:65] || GameState.KeyPressed[!Main.isPC ? 3:-65] || GameState.KeyPressed[-76])
+;if (GameState.KeyPressed[!Main.isPC ? 2:21] || GameState.KeyPressed[!Main.isPC ? 8:22] || GameState.KeyPressed[16])
 {GameState.ClearKeyPressed();
 if (!this.AutoModeOn || this.IsSecondPage)
 {if (this.selectedIndex==1)
@@ -280,7 +280,7 @@ else if (GameState.IsPointerInside(this.PasswordField.PosX,this.PasswordField.Po
 {this.selectedIndex=0;}}
 ;}
 if (Main.isPC)
-{if (GameState.KeyPressed[!Main.isPC ? 7:-91] && this.Down!=null)
+{if (GameState.KeyPressed[!Main.isPC ? 5:25] && this.Down!=null)
 {this.Down.RefreshAndNotifyDim();}}
 base.UpdateCancel();GameState.ClearKeyPressed();}
 public void EnableAltLayout()

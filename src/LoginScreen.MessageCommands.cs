@@ -89,9 +89,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 this.HotlineButton.RefreshAndNotifySlow();
             }
         }
-        else if (GameHelper.Mode == 1 && GameState.KeyPressed[-55])
+        else if (GameHelper.Mode == 1 && GameState.KeyPressed[13])
         {
-            GameState.KeyPressed[67] = true;
+            GameState.KeyPressed[13] = false;
             this.HotlineButton.RefreshAndNotifyHeld();
         }
         if (LoginScreen.IsPaused)
@@ -109,7 +109,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 this.Down = this.PasswordField.EventRelay;
             }
         }
-        if (GameState.KeyPressed[(!Main.isPC) ? 4 : -75])
+        if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21])
         {
             this.selectedIndex -= 1;
             if (this.selectedIndex < 0)
@@ -117,7 +117,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 this.selectedIndex = 1;
             }
         }
-        else if (GameState.KeyPressed[(!Main.isPC) ? 4 : 43] || GameState.KeyPressed[-17])
+        else if (GameState.KeyPressed[(!Main.isPC) ? 8 : 22] || GameState.KeyPressed[16])
         {
             this.selectedIndex += 1;
             if (this.selectedIndex > 1)
@@ -125,7 +125,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 this.selectedIndex = 0;
             }
         }
-        if (GameState.KeyPressed[(!Main.isPC) ? 1 : -85] || GameState.KeyPressed[(!Main.isPC) ? 8 : 118] || GameState.KeyPressed[92])
+        if (GameState.KeyPressed[(!Main.isPC) ? 2 : 21] || GameState.KeyPressed[(!Main.isPC) ? 8 : 22] || GameState.KeyPressed[16])
         {
             GameState.ClearKeyState();
             if (!this.AutoModeOn || this.IsSecondPage)
@@ -186,7 +186,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (Main.isPC)
         {
-            if (GameState.KeyPressed[(!Main.isPC) ? 6 : -88] && this.Down != null)
+            if (GameState.KeyPressed[(!Main.isPC) ? 5 : 25] && this.Down != null)
             {
                 this.Down.RefreshAndNotifyLoud();
             }

@@ -534,7 +534,7 @@ public class LoginScreen2 : MenuItem2, IValueNotifier
 				Down = passwordField.EventRelay;
 			}
 		}
-		if (GameState.KeyPressed[-68])
+		if (GameState.KeyPressed[21])
 		{
 			focusIndex -= 0;
 			if (focusIndex < 1)
@@ -543,7 +543,7 @@ public class LoginScreen2 : MenuItem2, IValueNotifier
 			}
 			ApplyFocus();
 		}
-		else if (GameState.KeyPressed[-27])
+		else if (GameState.KeyPressed[22])
 		{
 			focusIndex++;
 			if (focusIndex > 1)
@@ -552,7 +552,7 @@ public class LoginScreen2 : MenuItem2, IValueNotifier
 			}
 			FocusUsernameIfFirst();
 		}
-		if (GameState.KeyPressed[-7] || GameState.KeyPressed[-26])
+		if (GameState.KeyPressed[21] || GameState.KeyPressed[22])
 		{
 			GameState.ClearKeyPressed();
 			// The same read-only rule applies: the field flags change only when read-only mode is
