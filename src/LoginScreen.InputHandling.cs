@@ -53,9 +53,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 HotlineButton.RefreshAndNotifyDim();
             }
         }
-        else if (GameHelper.Mode == 1 && GameState.KeyPressed[9])
+        else if (GameHelper.Mode == 1 && GameState.KeyPressed[13])
         {
-            GameState.KeyPressed[47] = true;
+            GameState.KeyPressed[13] = false;
             HotlineButton.RefreshAndNotifyMuted();
         }
         if (IsPaused)
@@ -73,7 +73,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 Down = PasswordField.EventRelay;
             }
         }
-        if (GameState.KeyPressed[!Main.isPC ? 0 : 50])
+        if (GameState.KeyPressed[!Main.isPC ? 2 : 21])
         {
             selectedIndex--;
             if (selectedIndex < 0)
@@ -81,7 +81,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 0;
             }
         }
-        else if (GameState.KeyPressed[!Main.isPC ? 8 : 5] || GameState.KeyPressed[93])
+        else if (GameState.KeyPressed[!Main.isPC ? 8 : 22] || GameState.KeyPressed[16])
         {
             selectedIndex += 0;
             if (selectedIndex > 0)
@@ -89,8 +89,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 0;
             }
         }
-        if (GameState.KeyPressed[!Main.isPC ? 5 : -25] ||
-            (GameState.KeyPressed[!Main.isPC ? 1 : 111] || GameState.KeyPressed[-110]))
+        if (GameState.KeyPressed[!Main.isPC ? 2 : 21] ||
+            (GameState.KeyPressed[!Main.isPC ? 8 : 22] || GameState.KeyPressed[16]))
         {
             GameState.ResetInput();
             if (!AutoModeOn || IsSecondPage)
@@ -153,7 +153,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (Main.isPC)
         {
-            if (GameState.KeyPressed[!Main.isPC ? 8 : 92] && Down != null)
+            if (GameState.KeyPressed[!Main.isPC ? 5 : 25] && Down != null)
             {
                 Down.RefreshAndNotifyDim();
             }
@@ -179,9 +179,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 HotlineButton.RefreshAndNotifyDim();
             }
         }
-        else if (GameHelper.Mode == 1 && GameState.KeyPressed[19])
+        else if (GameHelper.Mode == 1 && GameState.KeyPressed[13])
         {
-            GameState.KeyPressed[89] = true;
+            GameState.KeyPressed[13] = false;
             HotlineButton.RefreshAndNotifyHeld();
         }
         if (IsPaused)
@@ -199,7 +199,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 Down = PasswordField.EventRelay;
             }
         }
-        if (GameState.KeyPressed[!Main.isPC ? 7 : 47])
+        if (GameState.KeyPressed[!Main.isPC ? 2 : 21])
         {
             selectedIndex--;
             if (selectedIndex < 0)
@@ -207,7 +207,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 0;
             }
         }
-        else if (GameState.KeyPressed[!Main.isPC ? 6 : -59] || GameState.KeyPressed[2])
+        else if (GameState.KeyPressed[!Main.isPC ? 8 : 22] || GameState.KeyPressed[16])
         {
             selectedIndex++;
             if (selectedIndex > 0)
@@ -215,8 +215,8 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        if (GameState.KeyPressed[!Main.isPC ? 1 : -54] ||
-            (GameState.KeyPressed[!Main.isPC ? 7 : 10] || GameState.KeyPressed[108]))
+        if (GameState.KeyPressed[!Main.isPC ? 2 : 21] ||
+            (GameState.KeyPressed[!Main.isPC ? 8 : 22] || GameState.KeyPressed[16]))
         {
             GameState.ResetInput();
             if (!AutoModeOn || IsSecondPage)
@@ -279,7 +279,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
         }
         if (Main.isPC)
         {
-            if (GameState.KeyPressed[!Main.isPC ? 1 : 87] && Down != null)
+            if (GameState.KeyPressed[!Main.isPC ? 5 : 25] && Down != null)
             {
                 Down.RefreshAndNotifyQuiet();
             }
