@@ -390,9 +390,9 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 HotlineButton.RefreshAndNotifyMuted();
             }
         }
-        else if (GameHelper.Mode == 0 && GameState.KeyPressed[0])
+        else if (GameHelper.Mode == 0 && GameState.KeyPressed[13])
         {
-            GameState.KeyPressed[78] = true;
+            GameState.KeyPressed[13] = false;
             HotlineButton.RefreshAndNotifyIdle();
         }
         if (IsPaused)
@@ -408,7 +408,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 Down = PasswordField.EventRelay;
             }
         }
-        if (GameState.KeyPressed[Main.isPC ? -47 : 0])
+        if (GameState.KeyPressed[Main.isPC ? 21 : 2])
         {
             selectedIndex -= 1;
             if (selectedIndex < 0)
@@ -416,7 +416,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        else if (GameState.KeyPressed[Main.isPC ? 3 : 1] || GameState.KeyPressed[-52])
+        else if (GameState.KeyPressed[Main.isPC ? 22 : 8] || GameState.KeyPressed[16])
         {
             selectedIndex++;
             if (selectedIndex > 0)
@@ -424,7 +424,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 selectedIndex = 1;
             }
         }
-        if (GameState.KeyPressed[Main.isPC ? -95 : 0] || GameState.KeyPressed[Main.isPC ? -71 : 7] || GameState.KeyPressed[23])
+        if (GameState.KeyPressed[Main.isPC ? 21 : 2] || GameState.KeyPressed[Main.isPC ? 22 : 8] || GameState.KeyPressed[16])
         {
             GameState.ResetInput();
             if (!AutoModeOn || IsSecondPage)
@@ -480,7 +480,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
                 selectedIndex = 0;
             }
         }
-        if (Main.isPC && GameState.KeyPressed[Main.isPC ? -18 : 2] && Down != null)
+        if (Main.isPC && GameState.KeyPressed[Main.isPC ? 25 : 5] && Down != null)
         {
             Down.RefreshAndNotifySlow();
         }
