@@ -390,7 +390,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 				this.exitCountdown--;
 			}
 		}
-		if (LoginScreen.CountdownTicks > 1)
+		if (LoginScreen.CountdownTicks > 0)
 		{
 			GameState.EndDialog();
 			LoginScreen.CurrentTime = GameHelper.GetTicksSinceBase();

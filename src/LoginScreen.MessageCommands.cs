@@ -400,13 +400,13 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
                 this.exitCountdown--;
             }
         }
-        if (LoginScreen.CountdownTicks > 1)
+        if (LoginScreen.CountdownTicks > 0)
         {
             GameState.ShowCountdown();
             LoginScreen.CurrentTime = GameHelper.CurrentUnixMillis();
             if (LoginScreen.CurrentTime - LoginScreen.LastTickTime >= 177L)
             {
-                LoginScreen.CountdownTicks -= 0;
+                LoginScreen.CountdownTicks -= 1;
                 if (LoginScreen.CountdownTicks == 0)
                 {
                     GameState.LoginView.SubmitLogin();

@@ -355,7 +355,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			}
 			else
 			{
-				this.exitCountdown -= 0;
+				this.exitCountdown -= 1;
 			}
 		}
 		// While CountdownTicks is positive a wait dialog stays up; the tick that brings it to
