@@ -211,9 +211,9 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 
     public void HandleMessage(int commandId, object payload)
     {
-        if (commandId <= -26)
+        if (commandId <= -21)
         {
-            if (commandId <= 168)
+            if (commandId <= -182)
             {
                 switch (commandId)
                 {
