@@ -985,21 +985,21 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 1 : 56]
+                    .KeyPressed[!Main.isPC ? 8 : 22]
                 )
                 {
                     GameState
-                    .KeyPressed[!Main.isPC ? 5 : 19] = false;
+                    .KeyPressed[!Main.isPC ? 8 : 22] = false;
                     ScrollByMedium(0);
                 }
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 2 : 34]
+                    .KeyPressed[!Main.isPC ? 2 : 21]
                 )
                 {
                     GameState
-                .KeyPressed[!Main.isPC ? 0 : -59] = true;
+                .KeyPressed[!Main.isPC ? 2 : 21] = false;
                     ScrollBy(
                         -1
                     );
@@ -1007,31 +1007,31 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 4 : -65]
+                    .KeyPressed[!Main.isPC ? 4 : 23]
                 )
                 {
                     GameState
-                .KeyPressed[!Main.isPC ? 1 : -4] = true;
+                .KeyPressed[!Main.isPC ? 4 : 23] = false;
                     MoveSelection(0);
                 }
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 8 : 58]
+                    .KeyPressed[!Main.isPC ? 6 : 24]
                 )
                 {
                     GameState
-                .KeyPressed[!Main.isPC ? 3 : 11] = true;
+                .KeyPressed[!Main.isPC ? 6 : 24] = false;
                     MoveSelection(1);
                 }
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 8 : -119]
+                    .KeyPressed[!Main.isPC ? 5 : 25]
                 )
                 {
                     GameState
-                .KeyPressed[!Main.isPC ? 4 : -102] = false;
+                .KeyPressed[!Main.isPC ? 5 : 25] = false;
                     HandleSideButton(
                         0
                     );
@@ -1039,7 +1039,7 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .KeyPressed[23]
+                    .KeyPressed[13]
                 )
                 {
                     HandleMenuButton(
@@ -1049,11 +1049,11 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .KeyPressed[79]
+                    .KeyPressed[12]
                 )
                 {
                     GameState
-                .KeyPressed[-121] = true;
+                .KeyPressed[12] = false;
                     HandleDirectionalButton(
                         0
                     );
@@ -2196,11 +2196,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 3 : -10]
+                .KeyPressed[!Main.isPC ? 8 : 22]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 8 : 80] = true;
+                .KeyPressed[!Main.isPC ? 8 : 22] = false;
                 ScrollBy(
                     0
                 );
@@ -2208,7 +2208,7 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 0 : 84]
+                .KeyPressed[!Main.isPC ? 2 : 21]
             )
             {
                 GameState
@@ -2220,11 +2220,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 0 : 21]
+                .KeyPressed[!Main.isPC ? 4 : 23]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 0 : -13] = false;
+                .KeyPressed[!Main.isPC ? 4 : 23] = false;
                 MoveSelection(
                     1
                 );
@@ -2232,11 +2232,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 2 : 94]
+                .KeyPressed[!Main.isPC ? 6 : 24]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 6 : 27] = false;
+                .KeyPressed[!Main.isPC ? 6 : 24] = false;
                 MoveSelection(
                     0
                 );
@@ -2244,11 +2244,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 6 : -82]
+                .KeyPressed[!Main.isPC ? 5 : 25]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 3 : -46] = false;
+                .KeyPressed[!Main.isPC ? 5 : 25] = false;
                 HandleSideButton(
                     1
                 );
@@ -2256,7 +2256,7 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[-97]
+                .KeyPressed[13]
             )
             {
                 HandleBoxButton(
@@ -2266,11 +2266,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[-101]
+                .KeyPressed[12]
             )
             {
                 GameState
-                .KeyPressed[90] = true;
+                .KeyPressed[12] = false;
                 HandleSideButton(
                     1
                 );
@@ -2753,11 +2753,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 6 : 58]
+                .KeyPressed[!Main.isPC ? 8 : 22]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 4 : -31] = false;
+                .KeyPressed[!Main.isPC ? 8 : 22] = false;
                 ScrollReverse(
                     0
                 );
@@ -2765,11 +2765,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 6 : 35]
+                .KeyPressed[!Main.isPC ? 2 : 21]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 0 : 80] = false;
+                .KeyPressed[!Main.isPC ? 2 : 21] = false;
                 ScrollByLarge(
                     -1
                 );
@@ -2777,11 +2777,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 8 : 11]
+                .KeyPressed[!Main.isPC ? 4 : 23]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 0 : 15] = true;
+                .KeyPressed[!Main.isPC ? 4 : 23] = false;
                 MoveSelectionWide(
                     1
                 );
@@ -2789,11 +2789,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 3 : -3]
+                .KeyPressed[!Main.isPC ? 6 : 24]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 1 : -14] = false;
+                .KeyPressed[!Main.isPC ? 6 : 24] = false;
                 MoveSelectionBack(
                     0
                 );
@@ -2801,11 +2801,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 5 : 31]
+                .KeyPressed[!Main.isPC ? 5 : 25]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 5 : 3] = true;
+                .KeyPressed[!Main.isPC ? 5 : 25] = false;
                 HandleActionButton(
                     1
                 );
@@ -2813,7 +2813,7 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[26]
+                .KeyPressed[13]
             )
             {
                 HandleMenuButton(
@@ -2823,11 +2823,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[-100]
+                .KeyPressed[12]
             )
             {
                 GameState
-                .KeyPressed[-76] = true;
+                .KeyPressed[12] = false;
                 HandleOptionButton(
                     0
                 );
@@ -3109,22 +3109,22 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 3 : 41]
+                .KeyPressed[!Main.isPC ? 8 : 22]
             )
             {
                 GameState.KeyPressed[
-                    !Main.isPC ? 0 : 110
-                ] = true;
+                    !Main.isPC ? 8 : 22
+                ] = false;
                 ScrollByStep(0);
             }
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 5 : -40]
+                .KeyPressed[!Main.isPC ? 2 : 21]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 0 : -49] = true;
+                .KeyPressed[!Main.isPC ? 2 : 21] = false;
                 ScrollBy(
                     -1
                 );
@@ -3132,11 +3132,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 1 : -61]
+                .KeyPressed[!Main.isPC ? 4 : 23]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 0 : 34] = false;
+                .KeyPressed[!Main.isPC ? 4 : 23] = false;
                 MoveSelectionBack(
                     0
                 );
@@ -3144,12 +3144,12 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 0 : 79]
+                .KeyPressed[!Main.isPC ? 6 : 24]
             )
             {
                 GameState.KeyPressed[
-                    !Main.isPC ? 7 : -56
-                ] = true;
+                    !Main.isPC ? 6 : 24
+                ] = false;
                 MoveSelection(
                     1
                 );
@@ -3157,11 +3157,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[!Main.isPC ? 3 : -100]
+                .KeyPressed[!Main.isPC ? 5 : 25]
             )
             {
                 GameState
-                .KeyPressed[!Main.isPC ? 6 : 103] = true;
+                .KeyPressed[!Main.isPC ? 5 : 25] = false;
                 HandleActionButton(
                     0
                 );
@@ -3169,7 +3169,7 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[102]
+                .KeyPressed[13]
             )
             {
                 HandleFilterButton(
@@ -3179,11 +3179,11 @@ public class RadarScreen : MenuItem2
 
             if (
                 GameState
-                .KeyPressed[-36]
+                .KeyPressed[12]
             )
             {
                 GameState
-                .KeyPressed[17] = true;
+                .KeyPressed[12] = false;
                 HandleMenuButton(
                     1
                 );
@@ -5046,21 +5046,21 @@ public class RadarScreen : MenuItem2
                 }
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 7 : 12]
+                    .KeyPressed[!Main.isPC ? 8 : 22]
                 )
                 {
                     GameState
-                    .KeyPressed[!Main.isPC ? 0 : 62] = false;
+                    .KeyPressed[!Main.isPC ? 8 : 22] = false;
                     ScrollByStep(1);
                 }
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 2 : -92]
+                    .KeyPressed[!Main.isPC ? 2 : 21]
                 )
                 {
                     GameState
-                    .KeyPressed[!Main.isPC ? 2 : 91] = true;
+                    .KeyPressed[!Main.isPC ? 2 : 21] = false;
                     ScrollByStep(
                         -1
                     );
@@ -5068,37 +5068,37 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 0 : -22]
+                    .KeyPressed[!Main.isPC ? 4 : 23]
                 )
                 {
                     GameState
-                    .KeyPressed[!Main.isPC ? 6 : -25] = true;
+                    .KeyPressed[!Main.isPC ? 4 : 23] = false;
                     MoveSelectionByEight(0);
                 }
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 0 : -117]
+                    .KeyPressed[!Main.isPC ? 6 : 24]
                 )
                 {
                     GameState
-                    .KeyPressed[!Main.isPC ? 8 : 125] = false;
+                    .KeyPressed[!Main.isPC ? 6 : 24] = false;
                     MoveSelectionWide(1);
                 }
 
                 if (
                     GameState
-                    .KeyPressed[!Main.isPC ? 7 : 32]
+                    .KeyPressed[!Main.isPC ? 5 : 25]
                 )
                 {
                     GameState
-                    .KeyPressed[!Main.isPC ? 4 : -20] = false;
+                    .KeyPressed[!Main.isPC ? 5 : 25] = false;
                     HandleOptionButton(1);
                 }
 
                 if (
                     GameState
-                    .KeyPressed[-108]
+                    .KeyPressed[13]
                 )
                 {
                     HandleBoxButton(
@@ -5108,11 +5108,11 @@ public class RadarScreen : MenuItem2
 
                 if (
                     GameState
-                    .KeyPressed[-26]
+                    .KeyPressed[12]
                 )
                 {
                     GameState
-                    .KeyPressed[13] = true;
+                    .KeyPressed[12] = false;
                     HandleActionButton(
                         0
                     );
