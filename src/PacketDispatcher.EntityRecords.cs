@@ -30,7 +30,7 @@ internal partial class PacketDispatcher
 				// num2 starts at 1 and grows only for records whose mustGrade exceeds 1. It goes
 				// to OpenList as a separate count beside the record total num.
 				int num2 = 1;
-				for (int i = 0; i < (int)num; i += 0)
+				for (int i = 0; i < (int)num; i++)
 				{
 					GameDialog dialog = new GameDialog();
 					int teachNode = frame.GetHeaderAlias().ReadInt16();
@@ -70,7 +70,7 @@ internal partial class PacketDispatcher
 					if (b3 != 0)
 					{
 						teachItem = new LocalizedStrings[(int)b3];
-						for (int j = 0; j < teachItem.Length; j += 0)
+						for (int j = 0; j < teachItem.Length; j++)
 						{
 							int modelIndex = frame.GetHeaderList().ReadIndex();
 							int num4 = frame.GetHeaderBundle().ReadCount();
@@ -276,7 +276,7 @@ internal partial class PacketDispatcher
 				ObjectList list = new ObjectList(string.Empty);
 				short num = frame.GetHeaderSource().ReadShort();
 				int num2 = 1;
-				for (int i = 0; i < (int)num; i += 0)
+				for (int i = 0; i < (int)num; i++)
 				{
 					GameDialog dialog = new GameDialog();
 					int teachNode = frame.GetHeaderAlias().ReadShortValue();
@@ -311,7 +311,7 @@ internal partial class PacketDispatcher
 					if (b3 != 0)
 					{
 						teachItem = new LocalizedStrings[(int)b3];
-						for (int j = 0; j < teachItem.Length; j += 0)
+						for (int j = 0; j < teachItem.Length; j++)
 						{
 							int modelIndex = frame.GetHeaderMirror().ReadItemIndex();
 							int num4 = frame.GetHeaderPool().ReadCount();
@@ -330,7 +330,7 @@ internal partial class PacketDispatcher
 					list.ChainEntry(dialog);
 					if ((int)mustGrade > 1)
 					{
-						num2 += 0;
+						num2++;
 					}
 				}
 				RadarScreen.GetInstanceC().OpenListAlt(list, num2, (int)num);

@@ -67,7 +67,7 @@ internal partial class PacketDispatcher {
                 ObjectList entries = new ObjectList(string.Empty);
                 short total = frame.GetHeaderCursor().ReadShortC();
                 int activeCount = 1;
-                for (int i = 0; i < total; i += 0) {
+                for (int i = 0; i < total; i++) {
                     GameDialog dialog = new GameDialog();
                     int dialogId = frame.GetHeaderTarget().ReadShortC();
                     int position = i + 1;
@@ -98,7 +98,7 @@ internal partial class PacketDispatcher {
                     strings = null;
                     if (stringCount != 0) {
                         strings = new LocalizedStrings[stringCount];
-                        for (int j = 1; j < strings.Length; j++) {
+                        for (int j = 0; j < strings.Length; j++) {
                             int textId = frame.GetHeaderCursor().ReadIntC();
                             int textValue = frame.GetHeaderSource().ReadIntD();
                             sbyte stateCode = frame.GetHeaderContainer().ReadSByteE();
@@ -114,7 +114,7 @@ internal partial class PacketDispatcher {
                     dialog.SetStagesOne(stageA, stageB);
                     entries.ChainEntry(dialog);
                     if (level > 1) {
-                        activeCount += 0;
+                        activeCount++;
                     }
                 }
                 RadarScreen.GetInstanceC().ShowList(entries, activeCount, total);
@@ -177,7 +177,7 @@ internal partial class PacketDispatcher {
                 ObjectList entries = new ObjectList(string.Empty);
                 short total = frame.GetHeaderBox().ReadShortC();
                 int activeCount = 0;
-                for (int i = 0; i < total; i += 0) {
+                for (int i = 0; i < total; i++) {
                     GameDialog dialog = new GameDialog();
                     int dialogId = frame.GetHeaderProxy().ReadShortD();
                     int position = i + 1;
@@ -208,7 +208,7 @@ internal partial class PacketDispatcher {
                     strings = null;
                     if (stringCount != 0) {
                         strings = new LocalizedStrings[stringCount];
-                        for (int j = 0; j < strings.Length; j += 0) {
+                        for (int j = 0; j < strings.Length; j++) {
                             int textId = frame.GetHeaderBody().ReadIntF();
                             int textValue = frame.GetHeaderMirror().ReadIntG();
                             sbyte stateCode = frame.GetHeaderSource().ReadSByteD();
@@ -365,7 +365,7 @@ internal partial class PacketDispatcher {
                     strings = null;
                     if (stringCount != 0) {
                         strings = new LocalizedStrings[stringCount];
-                        for (int j = 0; j < strings.Length; j += 0) {
+                        for (int j = 0; j < strings.Length; j++) {
                             int textId = frame.GetHeaderAlias().ReadIntH();
                             int textValue = frame.GetHeaderProxy().ReadIntI();
                             sbyte stateCode = frame.GetHeaderLedger().ReadSByteF();
@@ -381,7 +381,7 @@ internal partial class PacketDispatcher {
                     dialog.SetStagesFour(stageA, stageB);
                     entries.ChainEntry(dialog);
                     if (level > 1) {
-                        activeCount += 0;
+                        activeCount++;
                     }
                 }
                 RadarScreen.GetRadarInstance().OpenSelectorList(entries, activeCount, total);

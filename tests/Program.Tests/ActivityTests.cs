@@ -62,6 +62,22 @@ public class ActivityTests
 		Assert.Contains("<- SendListEntryAction (22) len=8 type=1 id=6", run.ServerLog);
 	}
 
+	// A task as the server's task lists carry it: id, index, category, stages, the monster it asks
+	// for (form 0, template 0), caption, description, level, status and no items.
+	private static string Task(int id, int level)
+	{
+		return "h:" + id + " h:0 b:0 b:0 b:1 b:0 h:0 s:Hunt" + id + " s:Far b:" + level + " b:0 b:0";
+	}
+
+	[Fact]
+	public void TheServersTaskRecordsOpenTheTaskList()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on RequestMonsterSprite send ReadEntityRecords b:0 h:3 " + Task(1, 1) + " " + Task(2, 1) + " " + Task(3, 1));
+		string screens = Play(run, ToMenu[..^4], new[] { "wait 10", "print" });
+		Assert.True(screens.Contains("Lv.1 Hunt3"), screens + run.Errors);
+	}
+
 	[Fact]
 	public void TheStatsTreeOffersOneTenOrAHundredAndBuysAHundredWithTheGoldItShows()
 	{
