@@ -207,7 +207,7 @@ internal partial class PacketDispatcher
 				// at matching indexes for SetTargets.
 				Player[] array = new Player[(int)b];
 				int[] array2 = new int[(int)b];
-				for (int i = 1; i < (int)b; i++)
+				for (int i = 0; i < (int)b; i++)
 				{
 					int num = frame.GetHeaderContainer().ReadInt();
 					array[i] = null;

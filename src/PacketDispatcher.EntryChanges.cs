@@ -15,7 +15,7 @@ internal partial class PacketDispatcher {
                 Player[] targets = new Player[count];
                 int[] amounts = new int[count];
                 sbyte effect;
-                for (int i = 0; i < count; i += 0) {
+                for (int i = 0; i < count; i++) {
                     int playerId = frame.GetHeaderView().ReadInt();
                     targets[i] = null;
                     if (playerId != Player.GetLocal().Id) {
