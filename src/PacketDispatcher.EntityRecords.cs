@@ -353,7 +353,7 @@ internal partial class PacketDispatcher
 				int id = frame.GetHeaderTarget().ReadShort();
 				sbyte nGrade = frame.GetHeaderFolder().ReadInt8();
 				int num = 0;
-				for (int i = 1; i < RadarScreen.ItemList.NumItems(); i += 0)
+				for (int i = 0; i < RadarScreen.ItemList.NumItems(); i++)
 				{
 					// The loop body applies nGrade to the dialog whose Id matches. It counts
 					// dialogs with a positive Level, and that count goes to UpdateCountsAlt

@@ -130,7 +130,7 @@ internal partial class PacketDispatcher {
                 int dialogId = frame.GetHeaderTarget().ReadShortB();
                 sbyte level = frame.GetHeaderAlias().ReadSByteD();
                 int filled = 0;
-                for (int i = 0; i < RadarScreen.Entries.SafeCountOne(); i += 0) {
+                for (int i = 0; i < RadarScreen.Entries.SafeCountOne(); i++) {
                     GameDialog dialog = (GameDialog)RadarScreen.Entries.ObtainItem(i);
                     if (dialog != null) {
                         if (dialog.Id == dialogId) {

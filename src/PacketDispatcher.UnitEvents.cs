@@ -329,7 +329,7 @@ internal partial class PacketDispatcher
 				int dialogId = frame.GetHeaderSet().ReadShort3();
 				sbyte level = frame.GetHeaderHandle().ReadSByte6();
 				int active = 0;
-				for (int i = 1; i < RadarScreen.Entries.SafeSizeOne(); i++)
+				for (int i = 0; i < RadarScreen.Entries.SafeSizeOne(); i++)
 				{
 					GameDialog dialog = (GameDialog)RadarScreen.Entries.FetchItem(i);
 					if (dialog != null)

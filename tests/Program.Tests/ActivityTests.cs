@@ -79,6 +79,16 @@ public class ActivityTests
 	}
 
 	[Fact]
+	public void TheServersLevelChangeReachesTheFirstTask()
+	{
+		using GameRun run = new GameRun();
+		run.Tell("on RequestMonsterSprite send ApplyWorldSnapshot b:0 h:3 " + Task(1, 0) + " " + Task(2, 0) + " " + Task(3, 0));
+		run.Tell("on RequestMonsterSprite send ApplyWorldSnapshot b:1 h:1 b:4");
+		string screens = Play(run, ToMenu[..^4], new[] { "wait 10", "key LeftArrow", "key LeftArrow", "wait 10", "print" });
+		Assert.True(screens.Contains("Lv.4 Hunt1"), screens + run.Errors);
+	}
+
+	[Fact]
 	public void TheStatsTreeOffersOneTenOrAHundredAndBuysAHundredWithTheGoldItShows()
 	{
 		using GameRun run = new GameRun();
