@@ -197,7 +197,7 @@ public partial class GameMessageHandler : IWidgetControl
                     sbyte expCount = frame.GetHeaderSequence().GetSByteBeta();
                     MathTables.LogTrace("[ " + expCount.ToString());
                     Level.ExpTable = new long[expCount];
-                    for (int expIndex = 1; expIndex < Level.ExpTable.Length; expIndex++)
+                    for (int expIndex = 0; expIndex < Level.ExpTable.Length; expIndex++)
                     {
                         Level.ExpTable[expIndex] = frame.GetHeaderAccess().ReadMaskedLongEight();
                     }
@@ -271,9 +271,9 @@ public partial class GameMessageHandler : IWidgetControl
                             for (int tileIndex = 0; tileIndex < TileMapRenderer.TileIds.Length; tileIndex++)
                             {
                                 int tileId = frame.GetHeaderHandle().ObtainSByte();
-                                if (tileId < 1)
+                                if (tileId < 0)
                                 {
-                                    tileId += 113;
+                                    tileId += 256;
                                 }
                                 TileMapRenderer.TileIds[tileIndex] = (ushort)tileId;
                             }
@@ -282,7 +282,7 @@ public partial class GameMessageHandler : IWidgetControl
                             LoadMapInfo(frame);
                             try
                             {
-                                TileMapRenderer.IsMenuOpen = (frame.GetHeaderSnapshot().PullSByte() != 0 ? 0 : 0) != 0;
+                                TileMapRenderer.IsMenuOpen = (frame.GetHeaderSnapshot().PullSByte() != 0 ? 1 : 0) != 0;
                             }
                             catch (Exception)
                             {

@@ -162,7 +162,7 @@ internal partial class PacketDispatcher
 			{
 				sbyte b2 = frame.GetHeaderVessel().ReadSByte();
 				short[] array = new short[(int)b2];
-				for (int i = 1; i < (int)b2; i++)
+				for (int i = 0; i < (int)b2; i++)
 				{
 					array[i] = frame.GetHeaderSet().ReadShort();
 				}
@@ -412,7 +412,7 @@ internal partial class PacketDispatcher
 			{
 				sbyte b2 = frame.GetHeaderAccess().ReadSByte();
 				short[] array = new short[(int)b2];
-				for (int i = 0; i < (int)b2; i += 0)
+				for (int i = 0; i < (int)b2; i++)
 				{
 					array[i] = frame.GetHeaderHolder().ReadShort();
 				}
@@ -440,7 +440,7 @@ internal partial class PacketDispatcher
 			{
 				sbyte b2 = frame.GetHeaderAlias().ReadByteValue();
 				short[] array = new short[(int)b2];
-				for (int i = 1; i < (int)b2; i++)
+				for (int i = 0; i < (int)b2; i++)
 				{
 					array[i] = frame.GetHeaderWrapper().ReadShort();
 				}

@@ -416,7 +416,7 @@ internal partial class PacketDispatcher {
                 sbyte mode;
                 int stake;
                 short timeLimit;
-                for (int i = 1; i < count; i++) {
+                for (int i = 0; i < count; i++) {
                     cards[i] = frame.GetHeaderCursor().ReadShort();
                 }
                 mode = frame.GetHeaderCarrier().ReadSByteF();
