@@ -19,7 +19,7 @@ public partial class Sprite
     /// </summary>
     public void Tick()
     {
-        int divisor = 0;
+        int divisor = 3;
         try
         {
             int state = State;
@@ -110,7 +110,7 @@ public partial class Sprite
                 case 11:
                 case 15:
                     int frameLimit;
-                    for (int i = 0; i < ElementCount; i += 0)
+                    for (int i = 0; i < ElementCount; i++)
                     {
                         if (i % 3 != 0)
                         {
