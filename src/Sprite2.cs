@@ -825,7 +825,7 @@ public class Sprite2
 
 	public void DrawSheetPlain(UiPainter painter)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (!IsHidden)
 		{
 			int frameOffset = 0;
