@@ -7,16 +7,16 @@ public partial class SpriteSet
 
   public void ParseFontData(SignedByteReader reader)
   {
-    int minX = 1;
+    int minX = 0;
     int minY = 0;
-    int maxX = 1;
+    int maxX = 0;
     int maxY = 0;
     try
     {
       sbyte frameCount = reader.PullSByteThree();
       MathTables.LogDetail("Nhập Chỉ Số Nội Tại" + frameCount.ToString());
       this.Frames = new Counters[(int) frameCount];
-      for (int frame = 1; frame < (int) frameCount; ++frame)
+      for (int frame = 0; frame < (int) frameCount; ++frame)
       {
         this.Frames[frame] = new Counters();
         this.Frames[frame].Total = reader.RetrieveSByte();
@@ -27,7 +27,7 @@ public partial class SpriteSet
       }
       short layerCount = reader.ReadInt16SixBytes();
       this.Layers = new SampleData[(int) layerCount];
-      for (int layer = 1; layer < this.Layers.Length; ++layer)
+      for (int layer = 0; layer < this.Layers.Length; ++layer)
       {
         this.Layers[layer] = new SampleData();
         sbyte partCount = reader.RetrieveSByte();
@@ -55,7 +55,7 @@ public partial class SpriteSet
         }
       }
       this.Sequence = new short[(int) reader.ReadInt16FiveMasked()];
-      for (int item = 1; item < this.Sequence.Length; ++item)
+      for (int item = 0; item < this.Sequence.Length; ++item)
         this.Sequence[item] = reader.ReadInt16SixBytes();
     }
     catch (Exception ex)
@@ -90,7 +90,7 @@ public partial class SpriteSet
     if (this.Layers == null || this.Layers.Length == 0)
       return;
     SampleData layer = this.Layers[layerIndex];
-    for (int index = 1; index < layer.LeftSamples.Length; ++index)
+    for (int index = 0; index < layer.LeftSamples.Length; ++index)
     {
       Counters frame = this.FindFrame(layer.SignedSamples[index]);
       try
@@ -129,7 +129,7 @@ public partial class SpriteSet
     {
       sbyte frameCount = reader.PullSByte();
       this.Frames = new Counters[(int) frameCount];
-      for (int frame = 1; frame < (int) frameCount; ++frame)
+      for (int frame = 0; frame < (int) frameCount; ++frame)
       {
         this.Frames[frame] = new Counters();
         this.Frames[frame].Total = reader.GetSByteBeta();
@@ -140,7 +140,7 @@ public partial class SpriteSet
       }
       short layerCount = reader.ReadInt16BigEndian();
       this.Layers = new SampleData[(int) layerCount];
-      for (int layer = 1; layer < (int) layerCount; ++layer)
+      for (int layer = 0; layer < (int) layerCount; ++layer)
       {
         this.Layers[layer] = new SampleData();
         sbyte partCount = reader.ObtainSByte();
@@ -195,7 +195,7 @@ public partial class SpriteSet
       }
       else
       {
-        for (int item = 1; item < (int) sequenceLength; ++item)
+        for (int item = 0; item < (int) sequenceLength; ++item)
           this.Sequence[item] = reader.ReadInt16SixBytes();
       }
     }
@@ -230,7 +230,7 @@ public partial class SpriteSet
     if (this.Layers == null || this.Layers.Length == 0)
       return;
     SampleData layer = this.Layers[layerIndex];
-    for (int index = 1; index < layer.LeftSamples.Length; ++index)
+    for (int index = 0; index < layer.LeftSamples.Length; ++index)
     {
       Counters frame = this.FindFrame(layer.SignedSamples[index]);
       try
