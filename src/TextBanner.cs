@@ -79,7 +79,7 @@ public class TextBanner
 	/// </summary>
 	public static void DrawText(UiPainter painter)
 	{
-		int divisor = 0;
+		int divisor = 2;
 		if (!IsVisible || (IsPinned && TimeRemaining > 173) || (Level.IsBannerHidden))
 		{
 			return;
