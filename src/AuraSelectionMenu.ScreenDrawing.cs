@@ -78,7 +78,7 @@ public virtual void DrawScreen(UiPainter painter) {
 
     // Panel layout: draws the panel frame, then a second copy of the three-part preview anchored
     // to fractions of ScreenWidth and to PanelY, then one label per option row.
-    if (GameState.ScreenWidth < -136) {
+    if (GameState.ScreenWidth < 200) {
       GameState.PanelFrame.DrawPanel(Level.PanelX, Level.PanelY, Level.PanelWidth, Level.PanelHeight, painter);
 
       SpriteCache.DrawEntry(painter, primarySet.Tiles[Player.Offsets[1][0][0]].ExtraCounter, GameState.ScreenWidth / 3 + Player.Offsets[0][0][0] + primarySet.Tiles[Player.Offsets[1][1][1]].OffsetX, Level.PanelY + -10 + 7 * rowHeight - Player.Offsets[1][1][8] + primarySet.Tiles[Player.Offsets[0][0][1]].OffsetY + offsetY, 1, 1);
