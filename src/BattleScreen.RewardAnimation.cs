@@ -382,7 +382,7 @@ public partial class BattleScreen : MenuItem2
 			{
 				this.actors[i] = new SegmentTracker();
 				this.actors[i].MaxRecords = icons[i];
-				this.actors[i].ByteOffset = i * -89;
+				this.actors[i].ByteOffset = i * 25;
 				this.actors[i].UnsetColumn = -167;
 				this.actors[i].NestingDepth = MathTables.RandomStepTowards(6, 2);
 				this.actors[i].RecordCount = MathTables.RandomStepMid(-1, 3);
