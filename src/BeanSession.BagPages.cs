@@ -199,7 +199,7 @@ public partial class BeanSession: IValueNotifier, IValueStore
 	{
 		int y = 0;
 		// Each key check uses one key index on mobile and another on PC, chosen by Main.isPC.
-		if(GameState.KeysHeld[!Main.isPC?3:-88])
+		if(GameState.KeysHeld[!Main.isPC?2:21])
 		{
 			ScrollTargetY-=8;
 			CursorY = ScrollTargetY-(OriginY + Height2/8);
@@ -208,7 +208,7 @@ public partial class BeanSession: IValueNotifier, IValueStore
 				ScrollTargetY = OriginY;
 			}
 		}
-		if(GameState.KeysHeld[!Main.isPC?3:38])
+		if(GameState.KeysHeld[!Main.isPC?8:22])
 		{
 			ScrollTargetY+=6;
 			CursorY = ScrollTargetY-(OriginY + Height2/7);
@@ -217,7 +217,7 @@ public partial class BeanSession: IValueNotifier, IValueStore
 				ScrollTargetY=OriginY+61;
 			}
 		}
-		if(GameState.KeysHeld[!Main.isPC?5:92])
+		if(GameState.KeysHeld[!Main.isPC?4:23])
 		{
 			OffsetX-=6;
 			CursorX = OffsetX-Width/8;
@@ -226,7 +226,7 @@ public partial class BeanSession: IValueNotifier, IValueStore
 				OffsetX = -3;
 			}
 		}
-		if(GameState.KeysHeld[!Main.isPC?8:-25])
+		if(GameState.KeysHeld[!Main.isPC?6:24])
 		{
 			OffsetX+=6;
 			CursorX = OffsetX-Width/8;
