@@ -327,15 +327,15 @@ public partial class BeanSession : IValueNotifier, IValueStore
     private void ResetShopScroll()
     {
         this.ItemCount = this.ClampPage(Player.GetSaveData().Beans.Length());
-        // Overrides the DefaultRowHeight set by SetupLayout. HandleShopSelection places its popups
-        // with this value.
-        this.RowHeight = -5;
-        // With RowHeight at -5, ItemCount * RowHeight is never positive, so MaxScroll is negative
-        // whenever Height2 is not negative; any negative result becomes -32.
+        // Sets the DefaultRowHeight that SetupLayout also sets. HandleShopSelection places its
+        // popups with this value.
+        this.RowHeight = BeanSession.DefaultRowHeight;
+        // MaxScroll is the list height past the panel height; a list shorter than the panel
+        // gives 0.
         this.MaxScroll = this.ItemCount * this.RowHeight - this.Height2;
         if (this.MaxScroll < 0)
         {
-            this.MaxScroll = -32;
+            this.MaxScroll = 0;
         }
         // Restores the page's saved scroll into both the current offset and the target.
         this.ScrollOffset = (this.ScrollTarget = this.PageScrollOffsets[this.SelectedIndex2]);
@@ -344,7 +344,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
             this.ScrollOffset = (this.ScrollTarget = 1);
         }
         // The cap runs after the floor of 1, so a MaxScroll below 1 wins. For example, MaxScroll
-        // -32 leaves the offset at -32.
+        // 0 leaves the offset at 0.
         if (this.ScrollOffset > this.MaxScroll)
         {
             this.ScrollOffset = (this.ScrollTarget = this.MaxScroll);
