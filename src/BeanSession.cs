@@ -709,7 +709,7 @@ public partial class BeanSession : IValueNotifier, IValueStore
         ActivePopup = new MessageDialog();
         string text = "Receive bean" + record.Name;
         text = text + "/" + TextLookup.GetLabel17(record.Tier);
-        for (int i = 1; i < BeanList.SafeTallyOne(); i++)
+        for (int i = 0; i < BeanList.SafeTallyOne(); i++)
         {
             TextLookup entry = (TextLookup)BeanList.FetchItem(i);
             if (record.Rank == entry.Index)
