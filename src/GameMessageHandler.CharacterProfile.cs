@@ -381,12 +381,12 @@ public partial class GameMessageHandler : IWidgetControl
                             Player.IAMHBLPFBKC[i] = msg.GetHeaderSet().ReadInt16BigEndian();
                         }
                         // Every row of Level.WorldStatus.NMJBOCCLBJB is replaced by a new int array
-                        // of seven values (the slots 1 and 6 written below).
+                        // of seven values (the slots 0, 1 and 6 written below).
                         for (int i = 0; i < Level.WorldStatus.NMJBOCCLBJB.Length; i++)
                         {
                             Level.WorldStatus.NMJBOCCLBJB[i] = new int[7];
                         }
-                        Level.WorldStatus.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][1] = msg.GetHeaderHolder().ReadInt16BigEndian();
+                        Level.WorldStatus.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][0] = msg.GetHeaderHolder().ReadInt16BigEndian();
                         Level.WorldStatus.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][1] = msg.GetHeaderTarget().ReadInt16BigEndian();
                         Level.WorldStatus.NMJBOCCLBJB[Player.GetLocal().EINPBFKJLIF][6] = msg.GetHeaderPair().ReadInt16BigEndian();
                         // FJFHBGGIDEM is true exactly when the read byte is 0.
