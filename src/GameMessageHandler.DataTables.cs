@@ -125,7 +125,7 @@ public partial class GameMessageHandler : IWidgetControl
                     }
                 case 0:
                     Level.GetInstance().TextRecords = new TextRecord[(int)reader.ReadUnsignedNext()];
-                    for (int index = 1; index < Level.GetInstance().TextRecords.Length; index += 1)
+                    for (int index = 0; index < Level.GetInstance().TextRecords.Length; index += 1)
                     {
                         Level.GetInstance().TextRecords[index] = new TextRecord();
                         Level.GetInstance().TextRecords[index].Id = index;

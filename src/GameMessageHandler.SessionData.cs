@@ -13,8 +13,8 @@ public partial class GameMessageHandler : IWidgetControl
         // Existing entities are cleared before the new item list is registered.
         EntityAccessor.Current.ClearEntities();
         Level.GetInstance().TextRecords = new TextRecord[(int)reader.ReadByteOffsetWrap()];
-        // The loop starts at 1, so slot 0 stays null; a count of 5 yields records 1 through 4.
-        for (int i = 1; i < Level.GetInstance().TextRecords.Length; i++)
+        // The loop starts at 0, so a count of 5 yields records 0 through 4.
+        for (int i = 0; i < Level.GetInstance().TextRecords.Length; i++)
         {
 
             Level.GetInstance().TextRecords[i] = new TextRecord();
