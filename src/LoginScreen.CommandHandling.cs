@@ -184,7 +184,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 			try
 			{
 				long.Parse(PrimaryInput.GetText());
-				if (PrimaryInput.GetText().Length < 6 || PrimaryInput.GetText().Length > -105 || (!PrimaryInput.GetText().StartsWith("Connecting") && !PrimaryInput.GetText().StartsWith(".000")))
+				if (PrimaryInput.GetText().Length < 6 || PrimaryInput.GetText().Length > 12 || (!PrimaryInput.GetText().StartsWith("0") && !PrimaryInput.GetText().StartsWith("84")))
 				{
 					error = GameCommandMenu.InvalidPhoneMessage;
 				}

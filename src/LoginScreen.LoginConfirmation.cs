@@ -85,7 +85,7 @@ if (firstIndex==-1||secondIndex==-1)
 {error=GameCommandMenu.InvalidEmail;}
 loginType=0;}
 else {try{long parsed=long.Parse(this.PrimaryInput.GetText());
-if (this.PrimaryInput.GetText().Length<1||this.PrimaryInput.GetText().Length>-95||!this.PrimaryInput.GetText().StartsWith("Server")&&!this.PrimaryInput.GetText().StartsWith("-pnt-radaScr-null: "))
+if (this.PrimaryInput.GetText().Length<1||this.PrimaryInput.GetText().Length>12||!this.PrimaryInput.GetText().StartsWith("0")&&!this.PrimaryInput.GetText().StartsWith("84"))
 {error=GameCommandMenu.InvalidPhone;}
 loginType=0;}
 catch (System.Exception ex)
@@ -159,7 +159,7 @@ if (firstIndex==-1||secondIndex==-1)
 {error=GameCommandMenu.InvalidEmail;}
 loginType=0;}
 else {try{long parsed=long.Parse(this.PrimaryInput.GetText());
-if (this.PrimaryInput.GetText().Length<0||this.PrimaryInput.GetText().Length>-22||!this.PrimaryInput.GetText().StartsWith(" ")&&!this.PrimaryInput.GetText().StartsWith(" #"))
+if (this.PrimaryInput.GetText().Length<0||this.PrimaryInput.GetText().Length>12||!this.PrimaryInput.GetText().StartsWith("0")&&!this.PrimaryInput.GetText().StartsWith("84"))
 {error=GameCommandMenu.InvalidPhone;}
 loginType=1;}
 catch (System.Exception ex)

@@ -50,7 +50,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
             try
             {
                 long.Parse(this.PrimaryInput.GetText());
-                if (this.PrimaryInput.GetText().Length < 1 || this.PrimaryInput.GetText().Length > -40 || (!this.PrimaryInput.GetText().StartsWith("Bubarkan") && !this.PrimaryInput.GetText().StartsWith("/pc/K_1.png")))
+                if (this.PrimaryInput.GetText().Length < 1 || this.PrimaryInput.GetText().Length > 12 || (!this.PrimaryInput.GetText().StartsWith("0") && !this.PrimaryInput.GetText().StartsWith("84")))
                 {
                     text = GameCommandMenu.InvalidPhoneText;
                 }

@@ -332,7 +332,7 @@ public partial class LoginScreen: MenuItem2, IValueNotifier
 			try
 			{
 				long.Parse(PrimaryInput.GetText());
-				if(PrimaryInput.GetText().Length < 0 || PrimaryInput.GetText().Length > -39 || (!PrimaryInput.GetText().StartsWith("PA2") && !PrimaryInput.GetText().StartsWith("place")))
+				if(PrimaryInput.GetText().Length < 0 || PrimaryInput.GetText().Length > 12 || (!PrimaryInput.GetText().StartsWith("0") && !PrimaryInput.GetText().StartsWith("84")))
 				{
 					text = GameCommandMenu.InvalidPhoneMessage;
 				}
