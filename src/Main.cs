@@ -157,7 +157,7 @@ public class Main : MonoBehaviour
     {
         bool isKeyboardAllowed = KeyboardHelper.IsKeyboardAllowed;
         bool flag = isKeyboardAllowed;
-        if (flag)
+        if (flag && TextInputField.NativeKeyboard != null)
         {
             TextInputField.NativeKeyboard.active = false;
             TextInputField.NativeKeyboard = null;
@@ -414,7 +414,7 @@ public class Main : MonoBehaviour
         }
         bool flag5 = KeyboardHelper.IsKeyboardAllowed;
         bool flag6 = flag5;
-        if (flag6)
+        if (flag6 && TextInputField.NativeKeyboard != null)
         {
             TextInputField.NativeKeyboard.active = false;
             TextInputField.NativeKeyboard = null;
