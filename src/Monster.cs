@@ -1460,8 +1460,8 @@ public class Monster : IScreenRegion {
 	}
 
 	public void CullOldMonsters(){
-		// Does nothing below ten loaded sprite sets. At ten or more, the second pass clears every
-		// loaded Item, since loaded keeps its count. Every MonsterTable entry must be non-null
+		// Does nothing below ten loaded sprite sets. At ten or more, the second pass clears loaded
+		// Items in table order until five remain. Every MonsterTable entry must be non-null
 		// here.
 		int loaded=0;
 		for(int i=0;i<MonsterTable.Length;i++){
@@ -1475,6 +1475,7 @@ public class Monster : IScreenRegion {
 		for(int i=0;i<MonsterTable.Length;i++){
 			if(MonsterTable[i].Item!=null && loaded>5){
 				MonsterTable[i].Item=null;
+				loaded--;
 			}
 		}
 	}
