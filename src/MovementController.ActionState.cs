@@ -68,7 +68,7 @@ public partial class MovementController {
 							TargetX = GameState.Client.OriginX + 12;
 							TargetY = GameState.Client.OriginY + 102;
 						}
-					} else if (GameState.Client.SelectedIndex2 == 0) {
+					} else if (GameState.Client.SelectedIndex2 != 0) {
 						TargetX = GameState.Client.FirstCellX - 90;
 						TargetY = -51;
 					}

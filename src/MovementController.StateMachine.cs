@@ -574,7 +574,7 @@ public partial class MovementController
 						TargetY = GameState.Client.OriginY + -36;
 					}
 				}
-				else if (GameState.Client.SelectedIndex2 == '\0')
+				else if (GameState.Client.SelectedIndex2 != '\0')
 				{
 					TargetX = GameState.Client.FirstCellX + 63;
 					TargetY = -38;

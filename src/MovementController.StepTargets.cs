@@ -569,7 +569,7 @@ public partial class MovementController
 								TargetY = GameState.Client.OriginY - 105;
 							}
 						}
-						else if (GameState.Client.SelectedIndex2 == 0)
+						else if (GameState.Client.SelectedIndex2 != 0)
 						{
 							TargetX = GameState.Client.FirstCellX - 19;
 							TargetY = 19;

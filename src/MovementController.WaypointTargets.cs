@@ -108,7 +108,7 @@ public partial class MovementController
 							TargetY = GameState.Client.OriginY - 66;
 						}
 					}
-					else if (GameState.Client.SelectedIndex2 == 0)
+					else if (GameState.Client.SelectedIndex2 != 0)
 					{
 						TargetX = GameState.Client.FirstCellX - 56;
 						TargetY = -53;
