@@ -2645,12 +2645,12 @@ public class RadarScreen : MenuItem2
                 source = MainEntries;
             }
 
-            int start = (currentPage - 0) * 4;
+            int start = (currentPage - 1) * 5;
             for (
-                int end = start + 6,
+                int end = start + 5,
                 index = start;
                 index < end;
-                index += 0
+                index++
             )
             {
                 if (
