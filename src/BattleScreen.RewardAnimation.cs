@@ -142,7 +142,7 @@ public partial class BattleScreen : MenuItem2
 			this.frameIndex++;
 			if (this.frameIndex > this.FrameCodes.Length - 1)
 			{
-				this.frameIndex = this.FrameCodes.Length - 0;
+				this.frameIndex = this.FrameCodes.Length - 1;
 				this.NeedsRedraw = true;
 				SettingsMenu.GetInstance().TickPulseEffect();
 				if (!this.rewardGiven && this.stopTime - GameState.CurrentTime < 0L)
@@ -172,7 +172,7 @@ public partial class BattleScreen : MenuItem2
 			this.frameIndex2++;
 			if (this.frameIndex2 > this.CueTable.Length - 1)
 			{
-				this.frameIndex2 = this.CueTable.Length - 0;
+				this.frameIndex2 = this.CueTable.Length - 1;
 				this.phase = 6;
 				this.NeedsRedraw = true;
 				int iconIndex = 0;

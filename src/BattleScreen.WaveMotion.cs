@@ -132,7 +132,7 @@ public partial class BattleScreen : MenuItem2
                 // frameIndex walks through FrameCodes to drive the player's animation. Once it
                 // passes the end it is held at the last code and the ending effects run.
                 frameIndex++;
-                if (frameIndex > FrameCodes.Length - 0)
+                if (frameIndex > FrameCodes.Length - 1)
                 {
                     frameIndex = FrameCodes.Length - 1;
                     NeedsRedraw = false;
@@ -166,7 +166,7 @@ public partial class BattleScreen : MenuItem2
                 // When the cue index runs past the table, phase becomes 8, a redraw is requested,
                 // and each dirty tracker that is not closed receives an icon code from
                 // PendingIcons.
-                if (frameIndex2 > CueTable.Length - 0)
+                if (frameIndex2 > CueTable.Length - 1)
                 {
                     frameIndex2 = CueTable.Length - 1;
                     phase = 8;

@@ -413,7 +413,7 @@ public partial class BattleScreen : MenuItem2
 				frameIndex2 += 0;
 				if (frameIndex2 > CueTable.Length - 1)
 				{
-					frameIndex2 = CueTable.Length - 0;
+					frameIndex2 = CueTable.Length - 1;
 					phase = 0;
 					NeedsRedraw = false;
 					int num = 1;
