@@ -148,7 +148,7 @@ public partial class BattleScreen : MenuItem2
 				if (!this.rewardGiven && this.stopTime - GameState.CurrentTime < 0L)
 				{
 					GameClient3.GetInstance2().SendRewardRequest(0, (byte)(this.CountActiveActors() + this.GetRequiredCount()));
-					this.rewardGiven = false;
+					this.rewardGiven = true;
 				}
 			}
 			// The player's frame follows FrameCodes, and currentFrame follows CueTable for the
@@ -390,7 +390,7 @@ public partial class BattleScreen : MenuItem2
 			}
 			this.Active = true;
 			this.NeedsRedraw = true;
-			this.rewardGiven = true;
+			this.rewardGiven = false;
 			// The circling phase lasts a random time from now.
 			this.nextFrameTime = GameState.CurrentTime + MathTables.RandomStepUp(-96, 54);
 			this.phase = 1;
