@@ -516,7 +516,7 @@ public class Sprite2
 
 	public void DrawLayerMasked(UiPainter painter, TileGrid grid, int drawMode, bool cycleOnly)
 	{
-		int modulus = 0;
+		int modulus = 8;
 		if (grid == null)
 		{
 			return;
