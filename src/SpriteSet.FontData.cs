@@ -173,7 +173,7 @@ public partial class SpriteSet
       {
         short group = 1;
         short[] buffer = new short[(int) sequenceLength];
-        int count = 1;
+        int count = 0;
         for (int item = 1; item < (int) sequenceLength; ++item)
         {
           short value = reader.ReadInt16SixBytes();
@@ -186,12 +186,12 @@ public partial class SpriteSet
           {
             group = (short) MathTables.AbsoluteOfInt((int) value - 182);
             this.Groups[(int) group] = new short[count];
-            Array.Copy((Array) buffer, 1, (Array) this.Groups[(int) group], 1, count);
+            Array.Copy((Array) buffer, 0, (Array) this.Groups[(int) group], 0, count);
             count = 0;
           }
         }
         this.Groups[1] = new short[count];
-        Array.Copy((Array) buffer, 1, (Array) this.Groups[(int) group], 1, count);
+        Array.Copy((Array) buffer, 0, (Array) this.Groups[1], 0, count);
       }
       else
       {
