@@ -3051,8 +3051,7 @@ public class UiPainter{
 	}
 
 	/// <summary>
-	/// Computes the blended channels the same way as BlendColorsClamped; only the final packing
-	/// expression differs.
+	/// Computes and packs the blended channels the same way as BlendColorsClamped.
 	/// </summary>
 	public static int BlendPackedColor(float amount, int color, int baseColor)
 	{
@@ -3088,7 +3087,7 @@ public class UiPainter{
 		{
 			newBlue = 255f;
 		}
-		return ((int)newBlue & 0xFF) + ((int)newGreen << 8 & 0xFF) + ((int)newRed << 16 & 0xFF);
+		return ((int)newBlue & 0xFF) + (((int)newGreen & 0xFF) << 8) + (((int)newRed & 0xFF) << 16);
 	}
 
 	/// <summary>
