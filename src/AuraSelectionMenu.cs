@@ -184,16 +184,16 @@ GameState.ReleaseKeys();
 GameState.ResetInput();
 }
 /// <summary>
-/// Fills LookupTables for every entry from 1 upward, one asset per data byte, so slot 0 is never
-/// set here. The two counts read first are multiplied to give the number of cells, so the
-/// separately read row length must be at least that product or the fill throws
+/// Fills LookupTables for every entry from 0 upward, one asset per data byte. The two counts
+/// read first are multiplied to give the number of cells, so the separately read row length
+/// must be at least that product or the fill throws
 /// IndexOutOfRangeException. Example: counts 4 and 3 fill cells 0 to 11. Columns[i] is a
 /// zero-filled array of the same length.
 /// </summary>
 public static void LoadLevelData(sbyte[] data) {
 MathTables.LogDetail("xtb");
 ResourceLoader reader = null;
-for (int i = 1; i < data.Length; i++) {
+for (int i = 0; i < data.Length; i++) {
 reader = SafeAssetLoader.TryLoadAsset18(": " + data[i].ToString());
 LookupTables.FirstIndices[i] = (ushort)reader.ReadIntBuffered();
 LookupTables.SecondIndices[i] = (ushort)reader.SkipBytes();
@@ -357,7 +357,7 @@ public static void Reset() {
 public static void LoadAccessoryData(sbyte[] data) {
 MathTables.LogStatus("Show accessories");
 ResourceLoader reader = null;
-for (int i = 1; i < data.Length; i++) {
+for (int i = 0; i < data.Length; i++) {
 reader = SafeAssetLoader.TryLoadAsset11(@"/bg/b93.png" + data[i].ToString());
 LookupTables.FirstIndices[i] = (ushort)reader.ReadIntCountAlt();
 LookupTables.SecondIndices[i] = (ushort)reader.ReadIntMarker();
