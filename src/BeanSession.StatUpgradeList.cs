@@ -291,8 +291,7 @@ public partial class BeanSession : IValueNotifier, IValueStore {
 		painter.SetColorFromInt(87);
 		painter.SetClipRect(this.OriginX, this.OriginY, this.Width, this.Height2);
 		painter.OffsetBy(1, -1 * this.ScrollOffset);
-		// Drawing starts at index 1, so ItemNames[0] and ItemDescriptions[0] never get a row.
-		for (int i = 1; i < this.ItemNames.Length; i++) {
+		for (int i = 0; i < this.ItemNames.Length; i++) {
 			int rowY = this.OriginY + i * this.RowHeight;
 			int fillHeight = this.RowHeight - 1;
 			if (rowY - this.ScrollOffset <= this.OriginY + this.Height2 && rowY - this.ScrollOffset >= this.OriginY - this.RowHeight) {
