@@ -223,7 +223,7 @@ public partial class Enemy {
 						}
 						else if (Level.FindPlayer(TargetId) != null)
 						{
-							Level.FindPlayer(TargetId).IsHeld = true;
+							Level.FindPlayer(TargetId).IsHeld = false;
 						}
 						CanShoot = true;
 					}
