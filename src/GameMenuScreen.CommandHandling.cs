@@ -91,7 +91,7 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier {
 				return;
 			}
 			ObjectList list = new ObjectList(string.Empty);
-			for (int i = 1; i < GameMenuScreen.ItemNames.Length; i++) {
+			for (int i = 0; i < GameMenuScreen.ItemNames.Length; i++) {
 				list.LinkEntry(new MenuButton(GameMenuScreen.ItemNames[i], this, 4, null));
 			}
 			GameState.Instance.OpenList(list, 1);
