@@ -175,14 +175,14 @@ public partial class GameMenuScreen : MenuItem2, IValueNotifier
 			GameState.ApplyResourceMode(1);
 		}
 		IsActionPending = false;
-		Buttons[7 + ButtonIndexBase].Label = GameCommandMenu.TextServer + "isPaintAura" + ItemNames[CurrentItemIndex];
+		Buttons[2 + ButtonIndexBase].Label = GameCommandMenu.TextServer + "isPaintAura" + ItemNames[CurrentItemIndex];
 		// The soft key reuses the command id of Buttons[ButtonIndex], so pressing it acts like
 		// that button.
 		Right = new MenuButton(string.Empty, this, Buttons[ButtonIndex].CommandId);
 		Buttons[0 + ButtonIndexBase].Label = GameCommandMenu.TextPlay;
-		if (Buttons.Length == 7 + ButtonIndexBase)
+		if (Buttons.Length == 4 + ButtonIndexBase)
 		{
-			Buttons[8 + ButtonIndexBase].Label = GameCommandMenu.TextOptions;
+			Buttons[3 + ButtonIndexBase].Label = GameCommandMenu.TextOptions;
 		}
 		Player.IsFullLayout = false;
 		GameHelper.ResetActiveSlot();
