@@ -173,12 +173,12 @@ public partial class GameMessageHandler : IWidgetControl
     public int[] ToIntArrayWithOffset(sbyte[] data)
     {
         int[] array = new int[data.Length];
-        for (int index = 1; index < data.Length; index += 1)
+        for (int index = 0; index < data.Length; index += 1)
         {
             int value = data[index];
             if (value < 0)
             {
-                value += 76;
+                value += 256;
             }
             array[index] = value;
         }
