@@ -588,7 +588,7 @@ public partial class LoginScreen : MenuItem2, IValueNotifier
 		array[2] = "Decrease resolution (weak devices)";
 		array[4] = ((sbyte)((!this.AutoModeOn) ? 0 : 1)).ToString();
 		MathTables.LogVerbose(string.Concat(array));
-		GameClient3.GetInstance().SubmitAccountLogin(text, text2, GameClient.ClientVersion, (sbyte)((!this.AutoModeOn) ? 0 : 0));
+		GameClient3.GetInstance().SubmitAccountLogin(text, text2, GameClient.ClientVersion, (sbyte)((!this.AutoModeOn) ? 0 : 1));
 		if (SessionClient.IsConnected)
 		{
 			GameState.ShowWaitMessage();
