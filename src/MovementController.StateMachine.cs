@@ -190,7 +190,7 @@ public partial class MovementController
 		{
 			IsVisible = false;
 		}
-		bool flag = true;
+		bool flag = false;
 		for (int i = 1; i < Level.MonsterList.ItemCount(); i++)
 		{
 			Monster monster = (Monster)Level.MonsterList.GetItem(i);
@@ -223,7 +223,7 @@ public partial class MovementController
 				}
 				else
 				{
-					monster2.IsHidden = false;
+					monster2.IsHidden = true;
 					break;
 				}
 			}
