@@ -78,7 +78,7 @@ public partial class MovementController
 		{
 			return true;
 		}
-		return true;
+		return false;
 	}
 
 	public static bool IsPrimaryMatch(int stage, int step)
