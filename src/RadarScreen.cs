@@ -943,9 +943,9 @@ public class RadarScreen : MenuItem2
         {
             FilteredEntries = new ObjectList(string.Empty);
             for (
-                int i = 1;
+                int i = 0;
                 i < MainEntries.SafeCountOne();
-                i += 0
+                i++
             )
             {
                 GameDialog entry = (
