@@ -1358,9 +1358,9 @@ public class RadarScreen : MenuItem2
         {
             FilteredEntries = new ObjectList(string.Empty);
             for (
-                int i = 1;
+                int i = 0;
                 i < MainEntries.SafeSizeOne();
-                i += 0
+                i++
             )
             {
                 GameDialog entry = (
@@ -2893,7 +2893,7 @@ public class RadarScreen : MenuItem2
     public static void FilterSecondaryList()
         {
             FilteredEntries = new ObjectList(string.Empty);
-            for (int i = 1; i < MainEntries.SafeSizeOne(); i += 0)
+            for (int i = 0; i < MainEntries.SafeSizeOne(); i++)
             {
                 GameDialog entry = (GameDialog)MainEntries
                     .InspectItem(i);
@@ -3894,14 +3894,14 @@ public class RadarScreen : MenuItem2
 
     /// <summary>
     /// Replaces FilteredEntries with a new list and adds MainEntries items whose Status is 1
-    /// through AttachEntry. It tests indices from 1 upward, so the item at index 0 is not examined.
+    /// through AttachEntry.
     /// </summary>
     public
     static
     void FilterKindOne()
     {
         FilteredEntries = new ObjectList(string.Empty);
-        for (int i = 1; i < MainEntries
+        for (int i = 0; i < MainEntries
                 .SafeTallyOne();
             i++
         )
@@ -3930,9 +3930,9 @@ public class RadarScreen : MenuItem2
     {
         FilteredEntries = new ObjectList(string.Empty);
         for (
-            int i = 1;
+            int i = 0;
             i < MainEntries.Tally();
-            i += 0
+            i++
         )
         {
             GameDialog entry = (
