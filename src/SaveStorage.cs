@@ -213,7 +213,7 @@ public class SaveStorage
         {
             SaveStorage.OperationState = 1;
             SaveStorage.PendingData = SaveStorage.LoadBackupBytes(SaveStorage.PendingKey);
-            SaveStorage.OperationState = 1;
+            SaveStorage.OperationState = 0;
         }
     }
 
