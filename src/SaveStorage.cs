@@ -622,7 +622,7 @@ public class SaveStorage
         {
             SaveStorage.OperationState = 1;
             SaveStorage.PendingData = SaveStorage.LoadFromDashFile(SaveStorage.PendingKey);
-            SaveStorage.OperationState = 1;
+            SaveStorage.OperationState = 0;
         }
     }
 
