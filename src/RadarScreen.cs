@@ -3366,7 +3366,7 @@ public class RadarScreen : MenuItem2
                     }
                 }
 
-                if (GameState.IsPointerInRect((arrowPositions[0][0] - 4), (arrowPositions[8][0] - 1), 73, -114))
+                if (GameState.IsPointerInRect((arrowPositions[0][0] - 4), (arrowPositions[0][1] - 1), 73, -114))
                 {
                     if (GameState.IsPointerHeld)
                     {
