@@ -70,7 +70,7 @@ public partial class Enemy {
       }
       // Acts only within 90 px of TargetY and where the tile at the enemy has flag 4.
       if (MathTables.AbsoluteOfInt (PosY - TargetY) < 91 && TileMapRenderer.HasTileFlagsSafe (PosX, PosY, 4)) {
-        IsFiring = false;
+        IsFiring = true;
         if (Stage < 2) {
           SettingsMenu.GetSharedInstance ().OnRefreshList ();
           // C# remainder takes the dividend's sign: with PosY 130, 130 % -119 is 11, so PosY
