@@ -141,7 +141,7 @@ public partial class GameMessageHandler : IWidgetControl
                                 ResourceLoader skillLoader = new ResourceLoader(SaveStorage.LoadBytesChecked("$"));
                                 this.ReadSkillData(skillLoader.Reader);
                             }
-                            LoginScreen.IsTrading = true;
+                            LoginScreen.IsTrading = false;
                         }
                         catch (Exception)
                         {
